@@ -1,0 +1,24 @@
+using System.Runtime.InteropServices;
+
+
+namespace eldefen.Appraisal.Legacy
+{
+    public static class LegacyCommon
+    {
+        /// <summary>
+        /// Blocks the calling thread. On a Windows Forms UI thread the window stops repainting and
+        /// responding until the call returns.
+        /// </summary>
+        [DllImport("KERNEL32.DLL", EntryPoint = "Sleep", CharSet = System.Runtime.InteropServices.CharSet.Ansi)]
+        public static extern int Sleep(long dwMilliseconds);
+
+        // -----------------------------------------------------
+        //  ConversionHistory function
+        // -----------------------------------------------------
+        public static void ConversionHistory(string strDir, string strSourceVer, string strDestVer, string strRptDesc,
+                                      string strRptP2ID, string strMajorForm, string strComments)
+        {
+
+        }
+    }
+}

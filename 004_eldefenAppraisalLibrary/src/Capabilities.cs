@@ -1,0 +1,27 @@
+using eldefen.Common.Library;
+using System.Runtime.CompilerServices;
+
+namespace eldefen.Appraisal.Library
+{
+  public static class Capabilities
+  {
+    private static bool _TimelineUICapable;
+    /// <summary>
+    /// A bool alone defaults to false. This second flag is what separates a cached false from a
+    /// value never computed.
+    /// </summary>
+    private static bool _TimelineUICapableSet;
+    private static object _SyncObject;
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    static Capabilities()
+    {
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static bool TimelineUICapable(SettingsManager settingsManager)
+    {
+      return false;
+    }
+  }
+}

@@ -1,0 +1,23 @@
+namespace ReportLibrary.Engines.LegacyTools.KeyMapConversion;
+
+/// <summary>
+/// Holds one legacy key-map entry, with one value for each navigation key.
+/// </summary>
+public struct KeyInfo
+{
+	public short Enter;
+
+	public short Tab;
+
+	public short ShiftEnter;
+
+	public short ShiftTab;
+
+	public short Down;
+
+	public short Up;
+
+	public short CtrlRight;
+
+	public short CtrlLeft;
+}

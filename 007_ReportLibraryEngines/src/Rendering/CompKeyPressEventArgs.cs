@@ -1,0 +1,21 @@
+using System.Windows.Forms;
+
+namespace ReportLibrary.Engines.Rendering
+{
+    /// <summary>
+    /// Key press event that also carries the number of the comp it came from.
+    /// </summary>
+    public class CompKeyPressEventArgs : KeyPressEventArgs
+    {
+        private int _Comp;
+        public int Comp
+        {
+            get { return _Comp; }
+            private set { _Comp = value; }
+        }
+
+        public CompKeyPressEventArgs(int comp, char keyChar) 
+            : base(keyChar) 
+        { _Comp = comp; }
+    }
+}

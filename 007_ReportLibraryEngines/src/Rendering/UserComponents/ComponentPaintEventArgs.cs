@@ -1,0 +1,44 @@
+using System;
+using System.Drawing;
+using ReportLibrary.App.Main.Logging;
+using ReportLibrary.Engines.LegacyTools.Utilities;
+using ReportLibrary.Engines.Rendering;
+
+namespace ReportLibrary.Engines.Rendering.UserComponents
+{
+	#region Event Args
+	/// <summary>
+	/// Summary description for ComponentPaintEventArgs.
+	/// </summary>
+	public class ComponentPaintEventArgs : EventArgs
+	{
+		private Graphics m_Graphics;
+		private RectangleF m_ClipRect;
+		
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public ComponentPaintEventArgs( Graphics graphics, RectangleF clipRect )
+		{
+			// The values are set once here; the private setters make both read-only afterwards.
+			Graphics = graphics;
+			// ClipRect is the region to repaint, in floating-point coordinates.
+			ClipRect = clipRect;
+		}
+
+		public Graphics Graphics
+		{
+			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+			get { return m_Graphics; }
+			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+			private set { m_Graphics = value; }
+		}
+
+		public RectangleF ClipRect
+		{
+			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+			get { return m_ClipRect; }
+			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+			private set { m_ClipRect = value; }
+		}
+	}
+	#endregion
+}

@@ -1,0 +1,12 @@
+namespace ReportLibrary.Engines.Reporting;
+
+/// <summary>
+/// Justify spreads text across the full width of the field.
+/// </summary>
+public enum HorzAligns
+{
+	Left,
+	Center,
+	Right,
+	Justify
+}

@@ -1,0 +1,1031 @@
+namespace ReportLibrary.Engines.Reporting {
+    #region Using statements
+
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.ComponentModel;
+    using System.Drawing;
+    using System.Linq;
+    using System.Runtime.CompilerServices;
+    using System.Windows.Forms;
+    using System.Xml;
+
+    using Common.Library;
+
+    using eldefen.Common.Controls;
+    using eldefen.Common.PDFLib;
+
+    using ReportLibrary.CalcQueues;
+    using ReportLibrary.Engines.Programming;
+    using ReportLibrary.Engines.Reporting.Commands;
+    using ReportLibrary.Engines.Reporting.Controls;
+    using ReportLibrary.Engines.Reporting.DataValues;
+    using ReportLibrary.Engines.Reporting.Dial;
+    using ReportLibrary.Engines.Reporting.Display;
+    using ReportLibrary.HighLevel;
+    using ReportLibrary.Loading;
+    #endregion
+
+    public partial class ReportEngine : IDisposable {
+
+        #region Public Form Methods
+
+        
+        /// <summary>
+        /// Loads a form command places it in the active report.  This method
+        /// is called from the form invoked by a user clicking
+        /// the 'Load' button.
+        /// </summary>
+        /// <returns>True if a the form was loaded, False if not.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool LoadForm(string a_strFilename,
+                             string a_strFormName,
+                             string a_strFormTitle,
+                             string a_strVersion) {
+            // This overload always reports False, so a caller that adds the form to its lists or
+            // refreshes the display only on True does neither here.
+            return false;
+        }
+
+        /// <summary>
+        /// Loads a form command places it in the active report.  This method
+        /// is called from the form invoked by a user clicking
+        /// the 'Load' button.
+        /// </summary>
+        /// <returns>True if a the form was loaded, False if not.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal bool FullPathLoadForm(string a_strFilename,
+                                       string a_strFormName,
+                                       string a_strFormTitle,
+                                       string a_strVersion) {
+            // Always returns False, the same result as the public LoadForm, so both entry points
+            // give callers one outcome to handle.
+            return false;
+        }
+
+        /// <summary>
+        /// Removes references to a form's pages in the PagePrintSettings.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void RemoveFromPagePrintSettings(FormCommand a_Form) {
+        }
+
+        /// <summary>
+        /// Removes a form's pages from the bitmap cache.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void RemoveBitmapsFromCache(FormCommand a_Form) {
+        }
+
+        /// <summary>
+        /// Removes the specified form command from the active
+        /// management report.  The specified page is cleared 
+        /// thus deleting it from the management report.
+        /// </summary>
+        /// <param name="a_Form">The form command to remove 
+        /// from the management report.</param>
+        /// <returns>True if the form command was removed,
+        /// False if not.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool RemoveForm(FormCommand a_Form) {
+            // Always returns False, so a caller that drops the form from its own lists only on
+            // success keeps the form listed.
+            return false;
+        }
+
+        /// <summary>
+        /// If an optional data font was specified in the template display node,
+        /// then we'll change the report node to use the data font.
+        /// </summary>
+        /// <remarks>
+        /// This may solve a bug in which the wrong font was used by the FaxUploadForm 
+        /// during startup because the bitmaps were created before the data font was used.
+        /// </remarks>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal void RestoreReportDefaultDataFont(XmlNode a_ReportNode) {
+        }
+
+        /// <summary>
+        /// Takes the whole data document so that handlers of the pre-load event see it before any
+        /// form is built from it; as written the body does nothing and raises no event.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void RaisePreLoadReportDataFileEvent(XmlDocument a_Xml) {
+        }
+
+        /// <summary>
+        /// This overload takes a plain object state, the shape a thread-pool or timer callback
+        /// passes, which keeps it apart from the XmlNode overload below.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void LoadForm(object state) {
+        }
+
+        /// <summary>
+        /// This form loads and merges the data from the given form node into the current engine context.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void LoadForm(XmlNode l_FormNode, EngineNavigation a_Navigation) {
+        }
+
+        /// <summary>
+        /// Takes only the form; no value is returned, so success cannot be checked from the result.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void TransferOutOfForm(FormCommand a_Form) {
+        }
+
+        /// <summary>
+        /// The navigation argument travels with the form data so that loading can carry the
+        /// caller's navigation through; the body does nothing with either.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void LoadFormDataFromXmlNode(XmlNode l_FormsNode, EngineNavigation a_Navigation) {
+        }
+
+        /// <summary>
+        /// Always returns False, so any caller that treats False as a failed load takes that path.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal bool LoadFromXml(XmlDocument a_XmlDocument, EngineNavigation a_Navigation) {
+            // False here is the only result this method produces.
+            return false;
+        }
+
+        /// <summary>
+        /// The parameterless Save and the overloads below share the name; only the overloads taking
+        /// EngineNavigation are internal, so outside callers cannot pass navigation state.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Save() {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal void Save(EngineNavigation a_Navigation) {
+        }
+
+        /// <summary>
+        /// Always returns False whatever path is given, including null or empty, so callers that go
+        /// on only after a saved file see every save as failed.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool SaveReportInfo(string strDataFile) {
+            return false;
+        }
+
+        /// <summary>
+        /// Saves by file name alone; the list overload below restricts the save to the given forms.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Save(string a_strFilename) {
+        }
+
+        /// <summary>
+        /// An empty or null list is not checked here; the body does nothing with either argument.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Save(string a_strFilename, List<FormCommand> a_lstForms) {
+        }
+
+        /// <summary>
+        /// The internal form of Save(string) that also takes navigation state.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal void Save(string a_strFilename, EngineNavigation a_Navigation) {
+        }
+
+        /// <summary>
+        /// The void overload gives no result; use the bool overload when the caller must know
+        /// whether the save took effect.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SaveForm(FormCommand a_Form) {
+        }
+
+        /// <summary>
+        /// Always returns False whether or not manual overrides are to be copied to script, so a
+        /// caller that acts only on True never does.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool SaveForm(FormCommand a_Form, bool a_bCopyManualOverridesToScript) { return false; }
+
+        /// <summary>
+        /// Takes the file name from a dialog together with navigation state; returns nothing, so a
+        /// cancelled or failed save looks the same to the caller.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SaveFromDialog(string a_strFilename, EngineNavigation a_Navigation) {
+        }
+
+        /// <summary>
+        /// Always returns null, so callers must check for null before reading or writing the
+        /// document.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public XmlDocument SaveToXmlDocument(EngineNavigation a_Navigation) {
+            // Null is the only value this method produces.
+            return null;
+        }
+
+        /// <summary>
+        /// Always returns null; a caller that appends the result to a document must skip null,
+        /// since appending null to an XmlNode throws.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public XmlNode BuildPagePrintSettingsNode() {
+            return null;
+        }
+
+        /// <summary>
+        /// Merges data from given form into given document then merges the data
+        /// into the report and then loads the form.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool ConvertDataAndLoadFormValues(XmlDocument a_Document, FormCommand a_Form, EngineNavigation a_Navigation) {
+            // Always returns False, so the merged data is never reported as loaded.
+            return false;
+        }
+        
+        /// <summary>
+        /// Merges the data from the given xml node into the report and then re-loads the form.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool LoadReportWithConvertedData(XmlNode a_Node, FormCommand a_Form, EngineNavigation a_Navigation) {
+            // Always returns False, which ConvertDataAndLoadFormValues would pass on if it called
+            // this.
+            return false;
+        }
+
+        /// <summary>
+        /// This function can be disposed with a 'using' statement to temporarily prevent BaseFieldCommands
+        /// from raising their ValueChanged events. Nested scopes are allowed.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DisableChangeTrackingScope DisableChangeTracking() {
+            // Always returns null; a using statement accepts a null resource and skips Dispose, so
+            // such a block runs with tracking left as it was and no count is changed.
+            return null;
+        }
+
+        /// <summary>
+        /// Hidden from IntelliSense because callers should go through DisableChangeTracking; each
+        /// increment must be matched by one decrement for nested scopes to unwind in order. The
+        /// body keeps no count.
+        /// </summary>
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal void IncrementChangeTrackingDisabledCount() { }
+        /// <summary>
+        /// Must be called once per increment; the body does nothing, so unbalanced calls have no
+        /// effect.
+        /// </summary>
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal void DecrementChangeTrackingDisabledCount() { }
+
+        #endregion Public Form Methods
+
+        #region Public Methods
+
+        /// <summary>
+        /// The ref flag lets the caller learn whether the page layout must be redrawn; this body
+        /// never writes it, so the caller's value comes back unchanged.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public PageCommand GetNextDisplayPage(List<PageCommand> a_DisplayPages,
+                                              PageCommand a_Page,
+                                              bool bDown,
+                                              ref bool bRefreshPageLayout) {
+            // Null means no next page, so a caller walking the pages stops here on the first call.
+            return null;
+        }
+
+        /// <summary>
+        /// The short overload gives no layout flag and no direction argument.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public PageCommand GetNextDisplayPage(List<PageCommand> a_DisplayPages,
+                                              PageCommand a_Page) {
+            // Always null, so callers must handle "no next page".
+            return null;
+        }
+
+        /// <summary>
+        /// Always null, so stepping back from any page, including the first, gives no page.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public PageCommand GetPreviousDisplayPage(List<PageCommand> a_DisplayPages,
+                                                  PageCommand a_Page) {
+            // Null is the only result.
+            return null;
+        }
+
+        /// <summary>
+        /// Looks a form up by name; the FormCommand overload below skips the lookup.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ShowForm(string a_strFormName, bool a_bShow) {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ShowForm(FormCommand a_Form, bool a_bShow) {
+        }
+
+        /// <summary>
+        /// Takes a form name and page number; whether page numbers start at 0 or 1 is not shown
+        /// here, and no range check is made.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ShowPage(string a_strFormName,
+                             int a_iPageNumber,
+                             bool a_bShow) {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ShowPage(PageCommand a_Page, bool a_bShow) {
+        }
+
+        /// <summary>
+        /// Takes the insert position as the third argument; the overload after it takes a bool
+        /// there instead, so an int literal picks this one.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ShowPage(PageCommand a_Page,
+                             bool a_bShow,
+                             int a_iInsertAtPosition) { }
+     
+        /// <summary>
+        /// Passing True for the bool asks to order the page by its page number instead of at a
+        /// given position.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ShowPage(PageCommand a_Page,
+                             bool a_bShow,
+                             bool a_bReorderByPageNumber) {
+        }
+
+        /// <summary>
+        /// Takes both an insert position and the reorder flag; the body uses neither.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ShowPage(PageCommand a_Page,
+                             bool a_bShow,
+                             int a_iInsertAtPosition,
+                             bool a_bReorderByPageNumber) {
+        }
+
+        /// <summary>
+        /// Always returns False, so callers that redraw only after a move see no move.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool MoveForm(FormCommand a_SourceForm,
+                             FormCommand a_TargetForm,
+                             bool a_bUp) {
+            return false;
+        }
+
+        /// <summary>
+        /// No check is made on newIndex; negative or past-the-end values reach an empty body.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void MovePage(PageCommand page, int newIndex) {
+        }
+
+        /// <summary>
+        /// Always returns False, so a drag that relies on True to refresh the page list leaves it
+        /// as it was.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool MoveSelectedPageBeforeTargetPage(int a_iSelectedPageIndex,
+                                                     int a_iTargetPageIndex,
+                                                     List<PageCommand> a_PagesToMove) {
+            return false;
+        }
+
+        /// <summary>
+        /// Takes IEnumerable instead of the List the Before variant takes; it may be enumerated
+        /// only once.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool MoveSelectedPageAfterTargetPage(int firstPageIndex,
+                                                    int targetPageIndex,
+                                                    IEnumerable<PageCommand> pagesToMove) {
+            return false;
+        }
+
+        /// <summary>
+        /// Always returns False for any count, including zero or negative.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool MovePageUp(int a_iMoveCount) {
+            return false;
+        }
+
+        /// <summary>
+        /// Always returns False for any count, including zero or negative.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool MovePageDown(int a_iMoveCount) {
+            return false;
+        }
+
+        /// <summary>
+        /// Queues up a command to have it's FieldChanged
+        /// event fired off later via the CommandFieldChanged(..) method.
+        /// </summary>      
+        [MethodImpl(MethodImplOptions.NoInlining)]  
+        public void CommandChanged(BaseCommand a_ChangingCommand) { }
+
+        /// <summary>
+        /// Takes one field; the quick note methods below do the same for one note or a list of
+        /// notes.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void InvalidateField(BaseFieldCommand field) { }
+
+        /// <summary>
+        /// A null or empty list reaches an empty body.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void InvalidateQuickNotes(List<QuickNoteData> quickNotes) { }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void InvalidateQuickNote(QuickNoteData quickNote) { }
+
+        /// <summary>
+        /// Always returns False, so every field name, including null, is treated as locked.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool IsFieldUnlocked(string a_strFieldName) {
+            return false;
+        }
+
+        /// <summary>
+        /// Begin and end calls are meant to be paired; the body keeps no count, so InRefreshCycle
+        /// stays False.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void BeginRefreshCycle() {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void EndRefreshCycle() {
+        }
+
+        /// <summary>
+        /// The flag chooses whether text still being typed into a field is committed as the cycle
+        /// ends.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void EndRefreshCycle(bool commitLiveFieldContent) {
+        }
+
+        /// <summary>
+        /// Always False, so code that waits for a refresh cycle to end never waits.
+        /// </summary>
+        internal bool InRefreshCycle {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return false; }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal void ComboBoxAutoShow() {
+        }
+
+        /// <summary>
+        /// Always returns null and ignores set, so callers must check for null before looking keys
+        /// up.
+        /// </summary>
+        public Dictionary<string, string> AltKeyNavigation {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return null; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+        
+        /// <summary>
+        /// Navigates the current pages from the given field and given direction to the next closest field to the given field.
+        /// </summary>
+        /// <param name="a_OptionalCaretPagePosition">Used when navigating up and down through the rows of multi-line text boxes.</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public BaseFieldCommand FindNearestFieldFromField(BaseFieldCommand a_Field,
+                                                          FindDirections a_Direction,
+                                                          List<PageCommand> a_OptionalDisplayPages,
+                                                          PagePoint a_OptionalCaretPagePosition) {
+            // A null starting field has no position to search from, so the search stops here and
+            // reports no field rather than touching the missing field's page or bounds.
+            if (a_Field == null) {
+                return null;
+            }
+
+            // Any non-null field also yields null as written, so callers must treat null as "no
+            // nearer field" and keep focus on the starting field.
+            return null;
+        }
+
+
+        /// <summary>
+        /// Returns nothing, so callers cannot tell whether the note was added; a null field, user
+        /// or content is not checked.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void AddQuickNoteToField(BaseFieldCommand a_oBfc,
+                                        QuickNoteData.Categories a_eQuickNoteCategory,
+                                        string a_strCurUser,
+                                        string a_strContent) {
+            
+        }
+
+        /// <summary>
+        /// Deletes a quick note data from the quick notes list, removes its page from the vb
+        /// compatible Pages collection and clears it from the field that is holding it.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool DeleteQuickNote(QuickNoteData a_QuickNoteData) {
+            // Always returns False, so the note stays listed from the caller's point of view.
+            return false;
+        }
+
+        /// <summary>
+        /// Always returns null, meaning the field has no quick note.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public QuickNoteData GetQuickNoteByField(BaseFieldCommand a_oBfc) {
+            return null;
+        }
+
+        /// <summary>
+        /// Always returns null, not an empty list, so callers must check before enumerating.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public List<QuickNoteData> GetQuickNotesByForm(FormCommand a_oFC) {
+            return null;
+        }
+
+        #endregion Public Methods
+
+        #region Properties
+
+        /// <summary>
+        /// Read-only and always null.
+        /// </summary>
+        public FieldNavigationContext FieldNavigation {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return null; }
+        }
+
+        /// <summary>
+        /// Set does nothing, so get returns False even right after True is assigned.
+        /// </summary>
+        public bool InRecalc {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return false; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        public bool TransferFieldOverrides {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return false; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        public bool ArrowsMoveToNextField {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return false; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        public bool ClearingCommand {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return false; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// DisabledListEditor is the only state besides Enabled; the property below always reads
+        /// Enabled.
+        /// </summary>
+        public enum MouseDragSelectState { Enabled, DisabledListEditor } 
+
+        public MouseDragSelectState MouseDragSelectionState {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return MouseDragSelectState.Enabled; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// Always null; callers enumerating the exceptions must guard against null.
+        /// </summary>
+        public string[] ClearPopupExceptions {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return null; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        public bool SignalFieldValueChanged {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return false; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        public string PrevUADField {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return null; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        public bool PopupDismissed {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return false; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// Only All is ever read back from UADReviewMode, since its setter stores nothing.
+        /// </summary>
+        public enum UADReviewModes { 
+        
+            /// <summary>
+            /// All fields that are out of compliance according to vendor performers
+            /// or local UAD rules defined by the customer will be displayed.
+            /// </summary>
+            All,
+            
+            /// <summary>
+            /// Only displays fields that would be out of compliance when in recalc mode.
+            /// When vendors are not run concurrently with NormalizeXmlForUad then 
+            /// fields that are UAD compliant in normal mode may be out of compliance in recalc mode.
+            /// </summary>
+            RecalcMode,
+            
+            /// <summary>
+            /// Displays fields that are out of compliance according to vendor performers
+            /// and do not have popups available to sanitize their values using local UAD rules.
+            /// </summary>
+            Vendor
+        }
+
+        /// <seealso cref="UADReviewModes"/>
+        public UADReviewModes UADReviewMode {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return UADReviewModes.All; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        public bool UadPopupVisible {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return false; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// Null is the value EventCause always reads back, not a null reference; the setter stores
+        /// nothing.
+        /// </summary>
+        public enum EventCauses { 
+           
+            Null,
+            
+            LostFocus,
+
+            EnterKey,
+
+            AllowQuickNote,
+
+            SetInitialValue,
+
+            Recalculate,
+
+            Reset,
+
+            Navigate, 
+
+            Validate, 
+
+            CommitLiveFieldContent,
+
+            Import, 
+
+            Export, 
+
+            Merge,
+
+            Recalc,
+
+            /// <summary>
+            /// UAD(s) are running.
+            /// </summary>
+            ScrubbingUadFields,
+        }
+
+        /// <summary>
+        /// Gets and sets the engine cause.
+        /// </summary>
+        public EventCauses EventCause {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return EventCauses.Null; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        public string NavigateScriptEvent {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return null; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        public bool ComboBoxAutoShowList {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return false; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// String representation of the valid checkbox characters.
+        /// </summary>
+        public string CheckBoxValidChars {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return null; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// Always reads Color.Empty, which callers drawing with it should treat as no colour set.
+        /// </summary>
+        public Color SxSBackground {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return Color.Empty; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// Nullable so that null can mean no border colour; get always returns null.
+        /// </summary>
+        public Color? UmdpPopupBorderColor {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return null; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// When True specifies to not display excpeption messages caused by ThreadAbortExceptions.
+        /// </summary>
+        public bool IgnoreThreadAbortExceptions {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return false; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        internal string ExtendedFocusField {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return null; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        public bool UseExtendedNavigation {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return false; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        } 
+
+        public Font ComboBoxListFont {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return null; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// Bug 13463: when we crawl we save the engine state before each crawl and restore it.  A user's
+        /// unlocked fields were being overwritten with a restored copy (that didn't have the new fields).  
+        /// The first step is to save the unlocked fields list so its not overwritten when
+        /// the other state is restored.  Stored as a public property so the crawl engine
+        /// has access.
+        /// </summary>
+        public List<string> UnlockedFields {
+            // Always returns null and set stores nothing, so a crawl that saves and restores this
+            // list gets null back.
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return null; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+     
+        public bool InternalPdfPrinting {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return false; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// When True specifies to use 'older' arrow key functionality where textboxes intercept
+        /// the arrow key presses.
+        /// </summary>
+        public bool LegacyArrowKeys {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return false; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        public bool TabKeyNavigatesAsEnter {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return false; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// Round is what CheckBoxAppearance always reads back.
+        /// </summary>
+        public enum CheckBoxRenderAppearance { Round, Square }
+
+        public CheckBoxRenderAppearance CheckBoxAppearance {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return CheckBoxRenderAppearance.Round; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        public bool IgnoreOverflowNotice {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return false; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        public bool SuspendUndo {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return false; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// Offsets all page info (signer info, file numbers, index values, etc.) in the X axis.  Positive offsets
+        /// move it right, negative offsets move it left.
+        /// </summary>
+        public double PageInfoOffsetX {
+            // Reads 0, meaning no shift, whatever is set.
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return 0; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// Offsets all page info (signer info, file numbers, index values, etc.) in the Y axis.  Positive offsets
+        /// move it down, negative offsets move it up.
+        /// </summary>
+        public double PageInfoOffsetY {
+            // Reads 0, meaning no shift, whatever is set.
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return 0; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// Changes the text color of all page info (signer info, file numbers, index values, etc.).
+        /// </summary>
+        public Color PageInfoColor {
+            // Color.Empty means no page info colour is set; this is always what is read back.
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return Color.Empty; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// Changes the font of all page info (signer info, file numbers, index values, etc.).
+        /// </summary>
+        public Font PageInfoFont {
+            // Always null; callers must fall back to another font.
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return null; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// Hides/shows the standard page info (page # of # text)
+        /// </summary>
+        public bool ShowPageNumbers {
+            // Always False, so page numbers read as hidden.
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return false; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// Changes the page number format to x of x with out the #.
+        /// </summary>
+        public bool ShowPageNumbersAsXofX {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return false; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// Hides/shows any form file numbers
+        /// </summary>
+        public bool ShowFileNumberOnForms {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return false; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// Hides/shows the boxes around photos normally on some forms
+        /// </summary>
+        public bool ShowBoxAroundPhotos {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return false; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// Shows/hides the sales comparison calc fields.
+        /// </summary>
+        public bool ShowNetGross {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return false; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// Toggle the All Report Summary visibility
+        /// </summary>
+        public bool ShowSummaryPhrase {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return false; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// Always null, so file number text must handle null.
+        /// </summary>
+        public string FileNumberIndex {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return null; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// The signer and serial properties always return null; callers building page info must
+        /// handle null.
+        /// </summary>
+        public string SignerA {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return null; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        public string SignerB {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return null; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        public string SerialA {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return null; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        #endregion Properties
+
+
+    }
+}

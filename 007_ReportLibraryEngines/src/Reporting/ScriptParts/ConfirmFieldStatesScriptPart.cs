@@ -1,0 +1,26 @@
+namespace ReportLibrary.Engines.Reporting.ScriptParts
+{
+    /// <summary>
+    ///     This simply returns all of the ids of the current fields as a pipe delimited collection of codes
+    /// </summary>
+    public class ConfirmFieldStatesScriptPart : FunctionBaseScriptPart
+    {
+        /// <summary>
+        ///     Constructor
+        /// </summary>
+        public ConfirmFieldStatesScriptPart() { }
+
+        protected override string UnParseHelperAutoNamePrefix
+        {
+            get
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Returns object rather than double, so a list of codes need not be a number.
+        /// </summary>
+        protected override object CalculateValueHelper(EngineNavigation a_Navigation) { return null; }
+    }
+}

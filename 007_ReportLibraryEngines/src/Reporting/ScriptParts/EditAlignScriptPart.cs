@@ -1,0 +1,34 @@
+using System.Runtime.CompilerServices;
+using ReportLibrary.Engines.Reporting.Commands;
+using ReportLibrary.Engines.Rendering.Graphics;
+
+namespace ReportLibrary.Engines.Reporting.ScriptParts
+{
+	/// <summary>
+	/// A port of the old Edit Align Script from the main report script engine.
+	/// Performs conversions from center justified to left justified strings, for monospaced fonts.
+	/// </summary>
+	public class EditAlignScriptPart : FunctionBaseScriptPart
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public EditAlignScriptPart()
+		{
+		}
+
+		protected override string UnParseHelperAutoNamePrefix
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get { return null; }
+		}
+
+		/// <summary>
+		/// Padding and trimming spaces only lines text up when every character has the same width.
+		/// This is why the conversion holds only for monospaced fonts.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected override object CalculateValueHelper(EngineNavigation a_Navigation)
+		{
+			return null;
+		}
+	}
+}

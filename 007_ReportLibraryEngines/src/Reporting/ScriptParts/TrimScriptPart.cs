@@ -1,0 +1,38 @@
+using System;
+
+namespace ReportLibrary.Engines.Reporting.ScriptParts
+{
+	public class TrimScriptPart : StringCommandBaseScriptPart
+	{
+		public TrimScriptPart()
+			: base(Enums.ScriptParts.GetEnumFromEnumPartValue(Enums.ScriptParts.Trim), TrimScriptPart.ScriptPartEnumValues.Trim)
+		{ }
+		protected override string UnParseHelperAutoNamePrefix
+		{
+			get { return ReportLibrary.Engines.Reporting.ScriptParts.Enums.ScriptParts.GetAcronymFromEnumPartValue(ReportLibrary.Engines.Reporting.ScriptParts.Enums.ScriptParts.Trim); }
+		}
+		/// <summary>
+		/// Only the first parameter is used, and extras are ignored. It must not be null, since
+		/// Trim is called on it.
+		/// </summary>
+		protected override string CalculateStringHelper(string[] a_strParameters)
+		{
+			string l_strToReturn;
+			// Get the first value (just a string)
+
+			if (0 == a_strParameters.Length)
+			{
+				// No parameters gives an empty string.
+				l_strToReturn = "";
+			}
+			else
+			{
+				l_strToReturn = a_strParameters[0];
+			}
+
+			l_strToReturn = l_strToReturn.Trim();
+
+			return l_strToReturn;
+		}
+	}
+}

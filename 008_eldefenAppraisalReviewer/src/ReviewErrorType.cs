@@ -1,0 +1,41 @@
+namespace eldefen.Appraisal.Reviewer
+{
+  using eldefen.Appraisal.Business;
+  using eldefen.Appraisal.Report;
+
+  /// <summary>
+  /// The error type generated.
+  /// </summary>
+  public enum ReviewErrorType
+  {
+    /// <summary>
+    /// Not actually used, these just give notification.
+    /// </summary>
+    Information = 0,
+
+    /// <summary>
+    /// Not used, and is depricated.
+    /// </summary>
+    Warning = 1,
+
+    /// <summary>
+    /// An error was generated and the code can not continue.
+    /// </summary>
+    Error = 2,
+
+    /// <summary>
+    /// Not used.
+    /// </summary>
+    Unknown = 3,
+
+    /// <summary>
+    /// Not used.
+    /// </summary>
+    Blind = 4,
+
+    /// <summary>
+    /// A fatal report parsing error has occured.
+    /// </summary>
+    Fatal = 5,
+  }
+}

@@ -1,0 +1,55 @@
+namespace eldefen.Common.Controls {
+	using System;
+	using System.Drawing;
+
+	/// <summary>
+	/// The outcome of testing one client point against the tabs. Area, TabInfo and DockButtonState
+	/// describe what was hit, and Success shows whether anything matched.
+	/// </summary>
+	internal class GradientTabHitTestResult {
+
+		#region Fields
+
+		/// <summary>
+		/// Kept in client coordinates, matching the rectangles held in GradientTabBounds.
+		/// </summary>
+		Point clientPoint;
+		Boolean success;
+		GradientTabArea area;
+		GradientTabInfo tabInfo;
+		GradientTabDockButtonState dockButtonState;
+
+		#endregion
+
+		#region Properties
+
+		public Point ClientPoint {
+			get { return this.clientPoint; }
+			set { this.clientPoint = value; }
+		}
+
+		public Boolean Success {
+			get { return this.success; }
+			set { this.success = value; }
+		}
+
+		public GradientTabArea Area {
+			get { return this.area; }
+			set { this.area = value; }
+		}
+
+		public GradientTabInfo TabInfo {
+			get { return this.tabInfo; }
+			set { this.tabInfo = value; }
+		}
+
+		public GradientTabDockButtonState DockButtonState {
+			get { return this.dockButtonState; }
+			set { this.dockButtonState = value; }
+		}
+
+		#endregion
+
+	}
+
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace eldefen.Common.UI.ViewProviders
+{
+    /// <summary>
+    /// Lets screens enable or hide a menu item and handle its click.
+    /// </summary>
+    public interface IToolStripMenuItemControlViewProvider
+    {
+        event Action ClickAction;
+
+        bool Enabled { get; set; }
+
+        bool Visible { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using eldefen.Common;
+
+namespace eldefen.Common.UI.ViewProviders
+{
+    /// <summary>
+    /// Menu item view that exposes only its click and its visibility.
+    /// </summary>
+    public interface IToolStripMenuItemControlViewProvider
+    {
+        event Action ClickAction;
+        bool Visible { get; set; }
+    }
+}

@@ -1,0 +1,69 @@
+using System.Windows.Forms;
+
+using eldefen.Common.Library;
+
+namespace eldefen.Common.Library
+{
+    public class ExtendedLogging
+    {
+        #region Member Variables (m_)
+        private ProductInfo.Applications m_productId;
+        private Logging.eLogProducts m_eLogProductId;
+        private bool m_enabled;
+        private string m_assemblyName;
+        private string m_assemblyInfo;
+        System.Reflection.Assembly m_assembly;
+        Service m_service;
+        #endregion
+
+        #region Constructors
+
+        /// <summary>
+        /// The public constructors differ only in the extra enabled flag or Service they accept.
+        /// </summary>
+        public ExtendedLogging (Module module, ProductInfo.Applications productId, Logging.eLogProducts elogProductId)
+        {
+        }
+
+        public ExtendedLogging (Module module, ProductInfo.Applications productId, Logging.eLogProducts elogProductId, bool enabled)
+        {
+        }
+
+        public ExtendedLogging (Module module, ProductInfo.Applications productId, Logging.eLogProducts elogProductId, Service service)
+        {
+        }
+        #endregion
+
+        #region WriteLine
+        public void WriteLine (string strMessage)
+        {
+        }
+
+        public void WriteLine (string strMessage, bool bInsertNewLineBefore)
+        {
+        }
+        #endregion
+
+        /// <summary>
+        /// Primary constructor. Other constructors call this one.<br />
+        /// To accomodate unit testing, this constructor and the property explicitly take the assembly name without extension.
+        /// </summary>
+        private ExtendedLogging (Module module, ProductInfo.Applications productId, Logging.eLogProducts elogProductId, Service service, bool dontUseService)
+        {
+        }
+
+        #region Enumerations
+        /// <summary>
+        /// Explicit values start at 1, so 0 is not a member and default(Module) matches no named
+        /// module.
+        /// </summary>
+        public enum Module
+        {
+            AppraisalReport = 1,
+            FileManager = 2,
+            WinTOTAL = 3,
+            AppraisalContacts = 4
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,79 @@
+using System;
+using System.Text;
+using Microsoft.Win32;
+using System.Runtime.InteropServices;
+
+using eldefen.Common.Library;
+
+namespace eldefen.Common.Library
+{
+    public abstract class FileAssociation
+    {
+        /// <summary>
+        /// This is a fixed marker string. Code that compares against it must use exactly this text.
+        /// </summary>
+        const string FORCE_OPEN = "FORCE_OPEN";
+        /// <summary>
+        /// SetLastError = true makes Marshal.GetLastWin32Error meaningful after a failed call.
+        /// pcchOut passes the buffer size in characters and returns the required or written length.
+        /// CharSet.Auto selects the Unicode entry point on current Windows.
+        /// </summary>
+        [DllImport("Shlwapi.dll", CharSet = CharSet.Auto, SetLastError = true)]
+        private static extern UInt32 AssocQueryString(AssocF flags, AssocStr str, string pszAssoc, string pszExtra, [Out] StringBuilder pszOut, [In][Out] ref UInt32 pcchOut);
+
+        /// <summary>
+        /// Get the extension of the default application that Windows uses to open the specified extension.<br />
+        /// Uses SHAssocEnumHandlers similar to what we do in 'OpenDocument' of 'Utilities.cs'.
+        /// </summary>
+        public static string Get (string pstrExtension)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Get the specified value for the default application that Windows uses to open the specified extension.<br />
+        /// Uses SHAssocEnumHandlers similar to what we do in 'OpenDocument' of 'Utilities.cs'.
+        /// </summary>
+        public static string Get (string pstrExtension, AssocStr eAssocStr)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// This takes the raw AssocQueryString result together with the extension being looked up,
+        /// and returns the string that Get hands back to its caller.
+        /// </summary>
+        private static string Windows8and10PDFfix (string AssocQueryStringReturn, string pstrExtension)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Create an association - if you need to they will probably also have to turn off the 'Always Ask' open file in 'Folder Options' / 'File Types' tab / 'Advanced'.
+        /// </summary>
+        public static bool Set (
+            string strDescription, 
+            string strDocumentName, 
+            string strExtension, 
+            string strMimeType, 
+            string strCommandLine, 
+            string strDefaultIcon)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Remove an association.
+        /// </summary>
+        public static void Remove (string strExtension)
+        {
+        }
+
+        /// <summary>
+        ///  If you do make a change force Windows to reload the shell file associations.
+        /// </summary>
+        private static void NotifyOfChange ()
+        {
+        }
+    }
+}

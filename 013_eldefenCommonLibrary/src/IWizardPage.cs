@@ -1,0 +1,17 @@
+namespace eldefen.Common.Library
+{
+  /// <summary>
+  /// Each bool return lets a page accept or veto the page change or close.
+  /// </summary>
+  public interface IWizardPage
+  {
+    bool OnSetActive();
+    bool OnKillActive();
+    bool OnWizardBack();
+    bool OnWizardNext();
+    bool OnWizardClose();
+
+    IWizardPage NextWizardPage { get; set; }
+    IWizardPage PrevWizardPage { get; set; }
+  }
+}

@@ -1,0 +1,5 @@
+using System.Security.Cryptography;
+
+namespace eldefen.Common.Library
+{
+}

@@ -1,0 +1,29 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using System.Xml.Serialization;
+namespace eldefen.Common.Library.WinTOTALSvc
+{
+  [GeneratedCode("System.Web.Services", "4.6.1055.0"), DesignerCategory("code"), DebuggerStepThrough]
+  public class GenAlaPlugInAuthCodeCompletedEventArgs : AsyncCompletedEventArgs
+  {
+    private object[] results;
+
+    public string Result
+    {
+      [DebuggerStepThrough, MethodImpl(MethodImplOptions.NoInlining)]
+      get
+      {
+        return null;
+      }
+    }
+
+    [DebuggerStepThrough, MethodImpl(MethodImplOptions.NoInlining)]
+    internal GenAlaPlugInAuthCodeCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState)
+      : base((Exception) null, false, (object) null)
+    {
+    }
+  }
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Resources;
+using System.Windows.Forms;
+
+namespace Mercury.DeliveryPlugin.Integration
+{
+    class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main(string[] args)
+        {
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using eldefen.Mercury.DeliveryPlugin.Common;
+
+namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
+{
+    /// <summary>
+    /// Shared base for the stock page controllers, binding each controller to one page type.
+    /// </summary>
+    internal abstract class ViewControllerBase<TPage> : DeliveryPluginPageViewControllerBase<TPage>
+        where TPage : DeliveryPluginPageBase
+    {
+        /// <summary>
+        /// Always null here; nothing in this class builds a generator.
+        /// </summary>
+        public object AIReadyGenerator
+        {
+            get { return null; }
+        }
+    }
+}

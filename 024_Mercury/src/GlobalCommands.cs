@@ -1,0 +1,10 @@
+using System.Web;
+using System.Windows.Forms;
+
+using eldefen.Network;
+using eldefen.Common;
+using eldefen.Common.Interop;
+using eldefen.Common.Messaging;
+
+using t = DevComponents.DotNetBar;
+using tt = DevComponents.DotNetBar.Controls;

@@ -1,0 +1,418 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Web.Services;
+using System.Web.Services.Description;
+using System.Web.Services.Protocols;
+using System.Xml.Serialization;
+
+namespace eldefen.MapWiz.MapPointService
+{
+	[DebuggerStepThrough]
+	[GeneratedCode("System.Web.Services", "4.0.30319.1")]
+	[WebServiceBinding(Name = "CommonServiceSoap", Namespace = "http://s.mappoint.net/mappoint-30/")]
+	[XmlInclude(typeof(MapPointConstants))]
+	[XmlInclude(typeof(FindResult[]))]
+	[DesignerCategory("code")]
+	public class CommonServiceSoap : SoapHttpClientProtocol
+	{
+		private CustomerInfoHeader customerInfoHeaderValueField;
+
+		private UserInfoHeader userInfoHeaderValueField;
+
+		private SendOrPostCallback GetVersionInfoOperationCompleted;
+
+		private SendOrPostCallback GetCountryRegionInfoOperationCompleted;
+
+		private SendOrPostCallback GetEntityTypesOperationCompleted;
+
+		private SendOrPostCallback GetDataSourceInfoOperationCompleted;
+
+		private SendOrPostCallback GetGreatCircleDistancesOperationCompleted;
+
+		private SendOrPostCallback GetClientTokenOperationCompleted;
+
+		private bool useDefaultCredentialsSetExplicitly;
+
+		public CommonServiceSoap()
+		{
+		}
+
+		public CustomerInfoHeader CustomerInfoHeaderValue
+		{
+			get
+			{
+				return this.customerInfoHeaderValueField;
+			}
+			set
+			{
+				this.customerInfoHeaderValueField = value;
+			}
+		}
+
+		public UserInfoHeader UserInfoHeaderValue
+		{
+			get
+			{
+				return this.userInfoHeaderValueField;
+			}
+			set
+			{
+				this.userInfoHeaderValueField = value;
+			}
+		}
+
+		public new string Url
+		{
+			get
+			{
+				return base.Url;
+			}
+			set
+			{
+				base.Url = value;
+			}
+		}
+
+		public new bool UseDefaultCredentials
+		{
+			get
+			{
+				return base.UseDefaultCredentials;
+			}
+			set
+			{
+				base.UseDefaultCredentials = value;
+				this.useDefaultCredentialsSetExplicitly = true;
+			}
+		}
+
+		public event GetVersionInfoCompletedEventHandler GetVersionInfoCompleted;
+
+		public event GetCountryRegionInfoCompletedEventHandler GetCountryRegionInfoCompleted;
+
+		public event GetEntityTypesCompletedEventHandler GetEntityTypesCompleted;
+
+		public event GetDataSourceInfoCompletedEventHandler GetDataSourceInfoCompleted;
+
+		public event GetGreatCircleDistancesCompletedEventHandler GetGreatCircleDistancesCompleted;
+
+		public event GetClientTokenCompletedEventHandler GetClientTokenCompleted;
+
+		[SoapDocumentMethod("http://s.mappoint.net/mappoint-30/GetVersionInfo", RequestNamespace = "http://s.mappoint.net/mappoint-30/", ResponseNamespace = "http://s.mappoint.net/mappoint-30/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		[SoapHeader("CustomerInfoHeaderValue")]
+		[SoapHeader("UserInfoHeaderValue")]
+		public VersionInfo[] GetVersionInfo()
+		{
+			return (VersionInfo[])base.Invoke("GetVersionInfo", new object[0])[0];
+		}
+
+		public void GetVersionInfoAsync()
+		{
+			this.GetVersionInfoAsync(null);
+		}
+
+		public void GetVersionInfoAsync(object userState)
+		{
+			bool flag = this.GetVersionInfoOperationCompleted == null;
+			if (flag)
+			{
+				this.GetVersionInfoOperationCompleted = new SendOrPostCallback(this.OnGetVersionInfoOperationCompleted);
+			}
+			bool flag2 = !this.IsLocalFileSystemWebService(base.Url);
+			if (flag2)
+			{
+				bool flag3 = !this.useDefaultCredentialsSetExplicitly;
+				if (flag3)
+				{
+					this.UseDefaultCredentials = true;
+				}
+			}
+			base.InvokeAsync("GetVersionInfo", new object[0], this.GetVersionInfoOperationCompleted, userState);
+		}
+
+		private void OnGetVersionInfoOperationCompleted(object arg)
+		{
+			bool flag = this.GetVersionInfoCompleted != null;
+			if (flag)
+			{
+				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
+				GetVersionInfoCompletedEventArgs e = new GetVersionInfoCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState);
+				this.GetVersionInfoCompleted(this, e);
+			}
+		}
+
+		[SoapDocumentMethod("http://s.mappoint.net/mappoint-30/GetCountryRegionInfo", RequestNamespace = "http://s.mappoint.net/mappoint-30/", ResponseNamespace = "http://s.mappoint.net/mappoint-30/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		[SoapHeader("UserInfoHeaderValue")]
+		[SoapHeader("CustomerInfoHeaderValue")]
+		public CountryRegionInfo[] GetCountryRegionInfo(int[] entityIDs)
+		{
+			return (CountryRegionInfo[])base.Invoke("GetCountryRegionInfo", new object[]
+			{
+				entityIDs
+			})[0];
+		}
+
+		public void GetCountryRegionInfoAsync(int[] entityIDs)
+		{
+			this.GetCountryRegionInfoAsync(entityIDs, null);
+		}
+
+		public void GetCountryRegionInfoAsync(int[] entityIDs, object userState)
+		{
+			bool flag = this.GetCountryRegionInfoOperationCompleted == null;
+			if (flag)
+			{
+				this.GetCountryRegionInfoOperationCompleted = new SendOrPostCallback(this.OnGetCountryRegionInfoOperationCompleted);
+			}
+			bool flag2 = !this.IsLocalFileSystemWebService(base.Url);
+			if (flag2)
+			{
+				bool flag3 = !this.useDefaultCredentialsSetExplicitly;
+				if (flag3)
+				{
+					this.UseDefaultCredentials = true;
+				}
+			}
+			base.InvokeAsync("GetCountryRegionInfo", new object[]
+			{
+				entityIDs
+			}, this.GetCountryRegionInfoOperationCompleted, userState);
+		}
+
+		private void OnGetCountryRegionInfoOperationCompleted(object arg)
+		{
+			bool flag = this.GetCountryRegionInfoCompleted != null;
+			if (flag)
+			{
+				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
+				GetCountryRegionInfoCompletedEventArgs e = new GetCountryRegionInfoCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState);
+				this.GetCountryRegionInfoCompleted(this, e);
+			}
+		}
+
+		[SoapHeader("CustomerInfoHeaderValue")]
+		[SoapDocumentMethod("http://s.mappoint.net/mappoint-30/GetEntityTypes", RequestNamespace = "http://s.mappoint.net/mappoint-30/", ResponseNamespace = "http://s.mappoint.net/mappoint-30/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		[SoapHeader("UserInfoHeaderValue")]
+		public EntityType[] GetEntityTypes(string dataSourceName)
+		{
+			return (EntityType[])base.Invoke("GetEntityTypes", new object[]
+			{
+				dataSourceName
+			})[0];
+		}
+
+		public void GetEntityTypesAsync(string dataSourceName)
+		{
+			this.GetEntityTypesAsync(dataSourceName, null);
+		}
+
+		public void GetEntityTypesAsync(string dataSourceName, object userState)
+		{
+			bool flag = this.GetEntityTypesOperationCompleted == null;
+			if (flag)
+			{
+				this.GetEntityTypesOperationCompleted = new SendOrPostCallback(this.OnGetEntityTypesOperationCompleted);
+			}
+			bool flag2 = !this.IsLocalFileSystemWebService(base.Url);
+			if (flag2)
+			{
+				bool flag3 = !this.useDefaultCredentialsSetExplicitly;
+				if (flag3)
+				{
+					this.UseDefaultCredentials = true;
+				}
+			}
+			base.InvokeAsync("GetEntityTypes", new object[]
+			{
+				dataSourceName
+			}, this.GetEntityTypesOperationCompleted, userState);
+		}
+
+		private void OnGetEntityTypesOperationCompleted(object arg)
+		{
+			bool flag = this.GetEntityTypesCompleted != null;
+			if (flag)
+			{
+				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
+				GetEntityTypesCompletedEventArgs e = new GetEntityTypesCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState);
+				this.GetEntityTypesCompleted(this, e);
+			}
+		}
+
+		[SoapDocumentMethod("http://s.mappoint.net/mappoint-30/GetDataSourceInfo", RequestNamespace = "http://s.mappoint.net/mappoint-30/", ResponseNamespace = "http://s.mappoint.net/mappoint-30/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		[SoapHeader("CustomerInfoHeaderValue")]
+		[SoapHeader("UserInfoHeaderValue")]
+		public DataSource[] GetDataSourceInfo(string[] dataSourceNames)
+		{
+			return (DataSource[])base.Invoke("GetDataSourceInfo", new object[]
+			{
+				dataSourceNames
+			})[0];
+		}
+
+		public void GetDataSourceInfoAsync(string[] dataSourceNames)
+		{
+			this.GetDataSourceInfoAsync(dataSourceNames, null);
+		}
+
+		public void GetDataSourceInfoAsync(string[] dataSourceNames, object userState)
+		{
+			bool flag = this.GetDataSourceInfoOperationCompleted == null;
+			if (flag)
+			{
+				this.GetDataSourceInfoOperationCompleted = new SendOrPostCallback(this.OnGetDataSourceInfoOperationCompleted);
+			}
+			bool flag2 = !this.IsLocalFileSystemWebService(base.Url);
+			if (flag2)
+			{
+				bool flag3 = !this.useDefaultCredentialsSetExplicitly;
+				if (flag3)
+				{
+					this.UseDefaultCredentials = true;
+				}
+			}
+			base.InvokeAsync("GetDataSourceInfo", new object[]
+			{
+				dataSourceNames
+			}, this.GetDataSourceInfoOperationCompleted, userState);
+		}
+
+		private void OnGetDataSourceInfoOperationCompleted(object arg)
+		{
+			bool flag = this.GetDataSourceInfoCompleted != null;
+			if (flag)
+			{
+				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
+				GetDataSourceInfoCompletedEventArgs e = new GetDataSourceInfoCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState);
+				this.GetDataSourceInfoCompleted(this, e);
+			}
+		}
+
+		[SoapHeader("CustomerInfoHeaderValue")]
+		[SoapDocumentMethod("http://s.mappoint.net/mappoint-30/GetGreatCircleDistances", RequestNamespace = "http://s.mappoint.net/mappoint-30/", ResponseNamespace = "http://s.mappoint.net/mappoint-30/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		[SoapHeader("UserInfoHeaderValue")]
+		public double[] GetGreatCircleDistances(LatLong[] latLongs)
+		{
+			return (double[])base.Invoke("GetGreatCircleDistances", new object[]
+			{
+				latLongs
+			})[0];
+		}
+
+		public void GetGreatCircleDistancesAsync(LatLong[] latLongs)
+		{
+			this.GetGreatCircleDistancesAsync(latLongs, null);
+		}
+
+		public void GetGreatCircleDistancesAsync(LatLong[] latLongs, object userState)
+		{
+			bool flag = this.GetGreatCircleDistancesOperationCompleted == null;
+			if (flag)
+			{
+				this.GetGreatCircleDistancesOperationCompleted = new SendOrPostCallback(this.OnGetGreatCircleDistancesOperationCompleted);
+			}
+			bool flag2 = !this.IsLocalFileSystemWebService(base.Url);
+			if (flag2)
+			{
+				bool flag3 = !this.useDefaultCredentialsSetExplicitly;
+				if (flag3)
+				{
+					this.UseDefaultCredentials = true;
+				}
+			}
+			base.InvokeAsync("GetGreatCircleDistances", new object[]
+			{
+				latLongs
+			}, this.GetGreatCircleDistancesOperationCompleted, userState);
+		}
+
+		private void OnGetGreatCircleDistancesOperationCompleted(object arg)
+		{
+			bool flag = this.GetGreatCircleDistancesCompleted != null;
+			if (flag)
+			{
+				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
+				GetGreatCircleDistancesCompletedEventArgs e = new GetGreatCircleDistancesCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState);
+				this.GetGreatCircleDistancesCompleted(this, e);
+			}
+		}
+
+		[SoapDocumentMethod("http://s.mappoint.net/mappoint-30/GetClientToken", RequestNamespace = "http://s.mappoint.net/mappoint-30/", ResponseNamespace = "http://s.mappoint.net/mappoint-30/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		[SoapHeader("CustomerInfoHeaderValue")]
+		[SoapHeader("UserInfoHeaderValue")]
+		public string GetClientToken(TokenSpecification specification)
+		{
+			return (string)base.Invoke("GetClientToken", new object[]
+			{
+				specification
+			})[0];
+		}
+
+		public void GetClientTokenAsync(TokenSpecification specification)
+		{
+			this.GetClientTokenAsync(specification, null);
+		}
+
+		public void GetClientTokenAsync(TokenSpecification specification, object userState)
+		{
+			bool flag = this.GetClientTokenOperationCompleted == null;
+			if (flag)
+			{
+				this.GetClientTokenOperationCompleted = new SendOrPostCallback(this.OnGetClientTokenOperationCompleted);
+			}
+			bool flag2 = !this.IsLocalFileSystemWebService(base.Url);
+			if (flag2)
+			{
+				bool flag3 = !this.useDefaultCredentialsSetExplicitly;
+				if (flag3)
+				{
+					this.UseDefaultCredentials = true;
+				}
+			}
+			base.InvokeAsync("GetClientToken", new object[]
+			{
+				specification
+			}, this.GetClientTokenOperationCompleted, userState);
+		}
+
+		private void OnGetClientTokenOperationCompleted(object arg)
+		{
+			bool flag = this.GetClientTokenCompleted != null;
+			if (flag)
+			{
+				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
+				GetClientTokenCompletedEventArgs e = new GetClientTokenCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState);
+				this.GetClientTokenCompleted(this, e);
+			}
+		}
+
+		public new void CancelAsync(object userState)
+		{
+			base.CancelAsync(userState);
+		}
+
+		private bool IsLocalFileSystemWebService(string url)
+		{
+			bool flag = url == null || url == string.Empty;
+			checked
+			{
+				bool result;
+				if (flag)
+				{
+					result = false;
+				}
+				else
+				{
+					Uri uri = new Uri(url);
+					bool flag2 = uri.Port >= 1024 && string.Compare(uri.Host, "localHost", StringComparison.OrdinalIgnoreCase) == 0;
+					result = flag2;
+				}
+				return result;
+			}
+		}
+	}
+}
