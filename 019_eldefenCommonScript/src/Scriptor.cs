@@ -50,6 +50,7 @@ public class CompilerErrorsEventArgs : EventArgs {
 	/// <param name="errors"></param>
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public CompilerErrorsEventArgs(CompilerErrorCollection errors) {
+		_Errors = errors;
 	}
 
 	#endregion
@@ -62,7 +63,7 @@ public class CompilerErrorsEventArgs : EventArgs {
 	public CompilerErrorCollection Errors {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get {
-			return default(CompilerErrorCollection);
+			return _Errors;
 		}
 	}
 
@@ -89,7 +90,14 @@ public enum Language : int {
 	CSharp = 1,
 	VisualBasic = 2,
 	JScript = 3,
-	VJSharp = 4
+	VJSharp = 4,
+	/// <summary>
+	/// Names the reviewer (008) parses from its ScriptLanguage setting: VBScript rules compile as
+	/// Visual Basic; Undefined and UcdScript have no compiler here.
+	/// </summary>
+	Undefined = -1,
+	VBScript = 5,
+	UcdScript = 6
 }
 
 #endregion
@@ -143,6 +151,7 @@ public class Scriptor : Component {
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public Scriptor() {
+		_Sources = new StringCollection();
 	}
 
 	#endregion
@@ -163,6 +172,7 @@ public class Scriptor : Component {
 	/// </summary>
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	protected virtual void OnCompilerErrors(CompilerErrorsEventArgs e) {
+		CompilerErrors?.Invoke(this, e);
 	}
 
 	#endregion
@@ -177,7 +187,7 @@ public class Scriptor : Component {
 	public StringCollection Sources {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get {
-			return default(StringCollection);
+			return _Sources;
 		}
 	}
 
@@ -189,7 +199,7 @@ public class Scriptor : Component {
 	public Assembly CompiledAssembly {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get {
-			return default(Assembly);
+			return HasErrors ? null : results?.CompiledAssembly;
 		}
 	}
 
@@ -201,7 +211,7 @@ public class Scriptor : Component {
 	public CompilerErrorCollection Errors {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get {
-			return default(CompilerErrorCollection);
+			return results?.Errors;
 		}
 	}
 
@@ -217,7 +227,7 @@ public class Scriptor : Component {
 	public bool HasErrors {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get {
-			return false;
+			return results != null && results.Errors.HasErrors;
 		}
 	}
 
@@ -228,10 +238,11 @@ public class Scriptor : Component {
 	public ScriptorOptionsBase Options {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get {
-			return default(ScriptorOptionsBase);
+			return _Options;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		set {
+			_Options = value;
 		}
 	}
 
@@ -242,10 +253,11 @@ public class Scriptor : Component {
 	public int WarningLevel {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get {
-			return default(int);
+			return _WarningLevel;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		set {
+			_WarningLevel = value;
 		}
 	}
 
@@ -256,10 +268,11 @@ public class Scriptor : Component {
 	public bool IncludeDebugInformation {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get {
-			return default(bool);
+			return _IncludeDebugInformation;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		set {
+			_IncludeDebugInformation = value;
 		}
 	}
 	#endregion
@@ -273,10 +286,11 @@ public class Scriptor : Component {
 	public string[] SourceFiles {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get {
-			return default(string[]);
+			return _SourceFiles;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		set {
+			_SourceFiles = value;
 		}
 	}
 
@@ -287,10 +301,11 @@ public class Scriptor : Component {
 	public string[] References {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get {
-			return default(string[]);
+			return _References;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		set {
+			_References = value;
 		}
 	}
 
@@ -301,10 +316,11 @@ public class Scriptor : Component {
 	public Language Language {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get {
-			return default(Language);
+			return _Language;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		set {
+			_Language = value;
 		}
 	}
 
@@ -315,10 +331,11 @@ public class Scriptor : Component {
 	public string[] Source {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get {
-			return default(string[]);
+			return _Source;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		set {
+			_Source = value;
 		}
 	}
 
@@ -329,10 +346,11 @@ public class Scriptor : Component {
 	public string CompilerOptions {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get {
-			return default(string);
+			return _CompilerOptions;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		set {
+			_CompilerOptions = value;
 		}
 	}
 	#endregion
@@ -350,7 +368,9 @@ public class Scriptor : Component {
 	/// <returns>Return value from executed method.</returns>
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public object ExecuteMethod(string type_name, string method_name, List<Type> types, params object[] args) {
-		return default(object);
+		Type type = CompiledAssembly.GetType(type_name, true);
+		MethodInfo method = types == null ? type.GetMethod(method_name) : type.GetMethod(method_name, types.ToArray());
+		return method.Invoke(method.IsStatic ? null : Activator.CreateInstance(type), args);
 	}
 
 	/// <summary>
@@ -362,7 +382,7 @@ public class Scriptor : Component {
 	/// <returns>Return value from executed method.</returns>
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public object ExecuteMethod(string type_name, string method_name, params object[] args) {
-		return default(object);
+		return ExecuteMethod(type_name, method_name, null, args);
 	}
 
 	/// <summary>
@@ -373,6 +393,9 @@ public class Scriptor : Component {
 	/// <param name="property_value">Property value.</param>
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void ExecutePropertySet(string type_name, string property_name, object property_value) {
+		Type type = CompiledAssembly.GetType(type_name, true);
+		PropertyInfo property = type.GetProperty(property_name);
+		property.SetValue(property.GetSetMethod().IsStatic ? null : Activator.CreateInstance(type), property_value, null);
 	}
 
 	/// <summary>
@@ -383,7 +406,9 @@ public class Scriptor : Component {
 	/// <returns>Property value.</returns>
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public object ExecutePropertyGet(string type_name, string property_name) {
-		return default(object);
+		Type type = CompiledAssembly.GetType(type_name, true);
+		PropertyInfo property = type.GetProperty(property_name);
+		return property.GetValue(property.GetGetMethod().IsStatic ? null : Activator.CreateInstance(type), null);
 	}
 
 	/// <summary>
@@ -391,7 +416,16 @@ public class Scriptor : Component {
 	/// </summary>
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private string GetExtension() {
-		return default(string);
+		switch (_Language) {
+			case Language.CSharp: return ".cs";
+			case Language.VisualBasic: case Language.VBScript: return ".vb";
+			case Language.JScript: return ".js";
+			case Language.VJSharp: return ".jsl";
+			case Language.Autodetect:
+				// The first source file names the language; plain source text is C#.
+				return _SourceFiles != null && _SourceFiles.Length > 0 ? System.IO.Path.GetExtension(_SourceFiles[0]) : ".cs";
+		}
+		throw new UnknownLanguageException();
 	}
 
 	/// <summary>
@@ -402,7 +436,35 @@ public class Scriptor : Component {
 	/// compiling.</returns>
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public bool LoadAndCompile() {
-		return default(bool);
+		_Sources.Clear();
+		if (_Options != null)
+			_Options.PrepareLoad(this);
+
+		string extension = GetExtension();
+		if (!CodeDomProvider.IsDefinedExtension(extension))
+			throw new UnknownLanguageException();
+		CodeDomProvider provider = CodeDomProvider.CreateProvider(CodeDomProvider.GetLanguageFromExtension(extension));
+
+		List<string> sources = new List<string>();
+		if (_Source != null)
+			sources.AddRange(_Source);
+		foreach (string source in _Sources)
+			sources.Add(source);
+		if (_SourceFiles != null)
+			foreach (string file in _SourceFiles)
+				sources.Add(System.IO.File.ReadAllText(file));
+
+		CompilerParameters parameters = new CompilerParameters(_References ?? new string[0]);
+		parameters.GenerateInMemory = true;
+		parameters.WarningLevel = _WarningLevel;
+		parameters.CompilerOptions = _CompilerOptions;
+		parameters.IncludeDebugInformation = _IncludeDebugInformation;
+		using (provider)
+			results = provider.CompileAssemblyFromSource(parameters, sources.ToArray());
+
+		if (HasErrors)
+			OnCompilerErrors(new CompilerErrorsEventArgs(results.Errors));
+		return !HasErrors;
 	}
 	#endregion
 

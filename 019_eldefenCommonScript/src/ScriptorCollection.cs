@@ -30,6 +30,8 @@ namespace eldefen.Common.Script {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ScriptorCollection() {
+			syncRoot = new object();
+			scriptorLookup = new Dictionary<string, Scriptor>();
 		}
 
 		/// <summary>
@@ -46,7 +48,23 @@ namespace eldefen.Common.Script {
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Scriptor GetScriptor(string script, ScriptType scriptType, string[] references, Language language = Language.Autodetect) {
-			return default(Scriptor);
+			string hash = GetScriptFileHash(script, scriptType);
+			lock (syncRoot) {
+				Scriptor scriptor;
+				if (!scriptorLookup.TryGetValue(hash, out scriptor)) {
+					scriptor = new Scriptor();
+					scriptor.References = references;
+					scriptor.Language = language;
+					if (scriptType == ScriptType.SourceFile)
+						scriptor.SourceFiles = new string[] { script };
+					else
+						scriptor.Source = new string[] { script };
+					scriptor.CompilerErrors += Scriptor_CompilerErrors;
+					scriptor.LoadAndCompile();
+					scriptorLookup.Add(hash, scriptor);
+				}
+				return scriptor;
+			}
 		}
 		#endregion
 		#region IDisposable Members
@@ -54,24 +72,38 @@ namespace eldefen.Common.Script {
 		protected bool IsDisposed {
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get {
-				return false;
+				return isDisposed;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			private set {
+				isDisposed = value;
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void Dispose(bool disposing) {
+			if (IsDisposed)
+				return;
+			if (disposing) {
+				lock (syncRoot) {
+					foreach (Scriptor scriptor in scriptorLookup.Values) {
+						scriptor.CompilerErrors -= Scriptor_CompilerErrors;
+						scriptor.Dispose();
+					}
+					scriptorLookup.Clear();
+				}
+			}
+			IsDisposed = true;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnCompilerErrors(object sender, CompilerErrorsEventArgs e) {
+			CompilerErrors?.Invoke(sender, e);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private string GetScriptFileHash(string script, ScriptType scriptType) {
-			return default(string);
+			return GetScriptFileHash(scriptType == ScriptType.SourceFile ? System.IO.File.ReadAllBytes(script) : System.Text.Encoding.UTF8.GetBytes(script));
 		}
 
 		/// <summary>
@@ -80,15 +112,19 @@ namespace eldefen.Common.Script {
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private string GetScriptFileHash(byte[] data) {
-			return default(string);
+			using (SHA256 sha = SHA256.Create())
+				return Convert.ToBase64String(sha.ComputeHash(data));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void Scriptor_CompilerErrors(object sender, CompilerErrorsEventArgs e) {
+			OnCompilerErrors(sender, e);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Dispose() {
+			Dispose(true);
+			GC.SuppressFinalize(this);
 		}
 		#endregion
 	}

@@ -2,7 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Runtime.CompilerServices;
-using stringex = eldefen.Common.StringEx;
+using System.Collections.Specialized;
+using System.Configuration;
 
 namespace eldefen.Common.Script {
 	/// <summary>
@@ -35,6 +36,8 @@ namespace eldefen.Common.Script {
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void PrepareLoad(Scriptor scriptor) {
+			scriptor.References = FillReferencesFromConfig();
+			scriptor.SourceFiles = FillSourceFilesFromConfig();
 		}
 
 		#endregion
@@ -48,10 +51,11 @@ namespace eldefen.Common.Script {
 		public string Section {
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get {
-				return default(string);
+				return _Section;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set {
+				_Section = value;
 			}
 		}
 		#endregion
@@ -63,7 +67,8 @@ namespace eldefen.Common.Script {
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private string[] FillReferencesFromConfig() {
-			return default(string[]);
+			// The section is a NameValueSectionHandler section: one <add key="Reference" value="..."/> per reference.
+			return ((NameValueCollection)ConfigurationManager.GetSection(_Section)).GetValues("Reference");
 		}
 		#endregion
 
@@ -74,7 +79,7 @@ namespace eldefen.Common.Script {
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private string[] FillSourceFilesFromConfig() {
-			return default(string[]);
+			return ((NameValueCollection)ConfigurationManager.GetSection(_Section)).GetValues("SourceFile");
 		}
 		#endregion
 	}

@@ -2,9 +2,9 @@ using System;
 using System.Drawing;
 using Microsoft.Win32;
 using System.ComponentModel;
-using eldefen.Common.Reflection;
+// using eldefen.Common.Reflection: a namespace found nowhere; this file needs nothing from it.
 using System.Runtime.CompilerServices;
-using eldefen.Common.Collections.Generic;
+// using eldefen.Common.Collections.Generic: likewise.
 
 namespace eldefen.Common.Script {
 	/// <summary>
@@ -39,6 +39,8 @@ namespace eldefen.Common.Script {
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void PrepareLoad(Scriptor scriptor) {
+			scriptor.References = FillReferencesFromRegistry();
+			scriptor.SourceFiles = FillSourceFilesFromRegistry();
 		}
 
 		#endregion
@@ -51,20 +53,22 @@ namespace eldefen.Common.Script {
 		public string Key {
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get {
-				return default(string);
+				return _Key;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set {
+				_Key = value;
 			}
 		}
 
 		public bool IsCurrentUser {
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get {
-				return false;
+				return _IsCurrentUser;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set {
+				_IsCurrentUser = value;
 			}
 		}
 
@@ -77,7 +81,9 @@ namespace eldefen.Common.Script {
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private string[] FillReferencesFromRegistry() {
-			return default(string[]);
+			// Multi-string (REG_MULTI_SZ) value "References" under Key.
+			using (RegistryKey key = (_IsCurrentUser ? Registry.CurrentUser : Registry.LocalMachine).OpenSubKey(_Key))
+				return (string[])key.GetValue("References");
 		}
 		#endregion
 
@@ -85,7 +91,8 @@ namespace eldefen.Common.Script {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private string[] FillSourceFilesFromRegistry() {
-			return default(string[]);
+			using (RegistryKey key = (_IsCurrentUser ? Registry.CurrentUser : Registry.LocalMachine).OpenSubKey(_Key))
+				return (string[])key.GetValue("SourceFiles");
 		}
 		#endregion
 	}

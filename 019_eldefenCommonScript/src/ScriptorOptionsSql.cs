@@ -1,11 +1,11 @@
 using System;
 using System.Drawing;
 using System.ComponentModel;
-using eldefen.Common.Data;
+using System.Data;
 using System.Data.SqlClient;
 using System.Collections.Specialized;
 using System.Runtime.CompilerServices;
-using stringex = eldefen.Common.StringEx;
+using System.Collections.Generic;
 
 namespace eldefen.Common.Script {
 	/// <summary>
@@ -36,10 +36,11 @@ namespace eldefen.Common.Script {
 		public string ConnectionString {
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get {
-				return default(string);
+				return _ConnectionString;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set {
+				_ConnectionString = value;
 			}
 		}
 
@@ -52,6 +53,9 @@ namespace eldefen.Common.Script {
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void PrepareLoad(Scriptor scriptor) {
+			FillSourcesFromDb(scriptor.Sources);
+			scriptor.References = FillReferencesFromDb();
+			scriptor.SourceFiles = FillSourceFilesFromDb();
 		}
 
 		#region Sources
@@ -60,6 +64,9 @@ namespace eldefen.Common.Script {
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void FillSourcesFromDb(StringCollection strCol) {
+			using (SqlDataReader reader = GetReader("SELECT Source FROM ScriptorSources"))
+				while (reader.Read())
+					strCol.Add(reader.GetString(0));
 		}
 
 		#endregion
@@ -68,7 +75,11 @@ namespace eldefen.Common.Script {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private string[] FillReferencesFromDb() {
-			return default(string[]);
+			List<string> values = new List<string>();
+			using (SqlDataReader reader = GetReader("SELECT Reference FROM ScriptorReferences"))
+				while (reader.Read())
+					values.Add(reader.GetString(0));
+			return values.ToArray();
 		}
 		#endregion
 
@@ -76,7 +87,11 @@ namespace eldefen.Common.Script {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private string[] FillSourceFilesFromDb() {
-			return default(string[]);
+			List<string> values = new List<string>();
+			using (SqlDataReader reader = GetReader("SELECT SourceFile FROM ScriptorSourceFiles"))
+				while (reader.Read())
+					values.Add(reader.GetString(0));
+			return values.ToArray();
 		}
 		#endregion
 
@@ -89,7 +104,9 @@ namespace eldefen.Common.Script {
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private SqlDataReader GetReader(string cmdText) {
-			return default(SqlDataReader);
+			SqlConnection connection = new SqlConnection(_ConnectionString);
+			connection.Open();
+			return new SqlCommand(cmdText, connection).ExecuteReader(CommandBehavior.CloseConnection);
 		}
 
 		#endregion
