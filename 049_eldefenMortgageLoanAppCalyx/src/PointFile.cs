@@ -487,93 +487,192 @@ namespace eldefen.Mortgage.LoanApp.Calyx
 
 		#endregion
 
+		/// <summary>
+		/// Marks the start of a Point file; a file without it is refused as invalid.
+		/// </summary>
+		private const string kFileSignature = "POINTFILE";
+
+		/// <summary>
+		/// Reads the field map, then the borrower file and, when one is given, the co-borrower file.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public PointFile(Stream Borrower, Stream CoBorrower, string CSVPath)
+		public PointFile(Stream Borrower, Stream CoBorrower, string CSVPath) : this(CSVPath)
 		{
+			LoadFile(Borrower, Applicant.Borrower);
+			if (CoBorrower != null)
+				LoadFile(CoBorrower, Applicant.CoBorrower);
 		}
 
+		/// <summary>
+		/// An empty file holding only the field map read from CSVPath.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public PointFile(string CSVPath)
 		{
+			m_htNamesByFieldID = new Hashtable();
+			m_htBRWValuesByFieldID = new Hashtable();
+			m_htCB1ValuesByFieldID = new Hashtable();
+			m_lstFieldIDs = new ArrayList();
+			if (CSVPath == null || CSVPath.Trim() == "")
+				throw new PointIDEnvPathNotDefined("The path of the Point field ID list is not defined.");
+			ReadFieldIDs(CSVPath);
 		}
 
+		/// <summary>
+		/// Each line is "field id,description"; lines not starting with a number (a heading) are
+		/// skipped.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ReadFieldIDs(string strFilePath)
 		{
+			foreach (string strLine in File.ReadAllLines(strFilePath))
+			{
+				int nComma = strLine.IndexOf(',');
+				int nFieldID;
+				if (nComma < 0 || !int.TryParse(strLine.Substring(0, nComma).Trim(), out nFieldID))
+					continue;
+				if (!m_htNamesByFieldID.ContainsKey(nFieldID))
+					m_lstFieldIDs.Add(nFieldID);
+				m_htNamesByFieldID[nFieldID] = strLine.Substring(nComma + 1).Trim();
+			}
 		}
 
+		/// <summary>
+		/// Reads what Save writes: the signature, the count of fields, then each field id and value.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void LoadFile(Stream oStream, Applicant app)
 		{
+			if (!oStream.CanRead)
+				throw new InvalidFileMode("The Point file was not opened for reading.");
+			// Not disposed, so the caller's stream stays open.
+			BinaryReader r = new BinaryReader(oStream);
+			try
+			{
+				if (r.ReadString() != kFileSignature)
+					throw new InvalidPointFile("The file is not a Point file.");
+				int nCount = r.ReadInt32();
+				for (int i = 0; i < nCount; i++)
+				{
+					int nFieldID = r.ReadInt32();
+					string strValue = r.ReadString();
+					if (app == Applicant.Borrower)
+						SetValueByID(nFieldID, strValue);
+					else
+						SetValueByIDCB1(nFieldID, strValue);
+				}
+			}
+			catch (EndOfStreamException ex)
+			{
+				throw new InvalidPointFile("The Point file ends early.", ex);
+			}
+			catch (System.FormatException ex)
+			{
+				throw new InvalidPointFile("The file is not a Point file.", ex);
+			}
 		}
 
+		/// <summary>
+		/// The number of fields in the field map.
+		/// </summary>
 		public int FieldCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return 0;
+				return m_lstFieldIDs.Count;
 			}
 		}
 
+		/// <summary>
+		/// The number of co-borrower values held.
+		/// </summary>
 		public int FieldCountCB1
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return 0;
+				return m_htCB1ValuesByFieldID.Count;
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string GetDescription(int index)
 		{
-			return null;
+			return (string)m_htNamesByFieldID[GetFieldID(index)];
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public int GetFieldID(int index)
 		{
-			return 0;
+			return (int)m_lstFieldIDs[index];
 		}
 
+		/// <summary>
+		/// The borrower value of the field at this index of the field map.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string GetValue(int index)
 		{
-			return null;
+			return GetValueByID(GetFieldID(index));
 		}
 
+		/// <summary>
+		/// Null when the borrower has no value for the field.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string GetValueByID(int FieldID)
 		{
-			return null;
+			return (string)m_htBRWValuesByFieldID[FieldID];
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string GetValueByIDCB1(int FieldID)
 		{
-			return null;
+			return (string)m_htCB1ValuesByFieldID[FieldID];
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetValueByID(int FieldID, string strValue)
 		{
+			m_htBRWValuesByFieldID[FieldID] = strValue;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetValueByIDCB1(int FieldID, string strValue)
 		{
+			m_htCB1ValuesByFieldID[FieldID] = strValue;
 		}
 
+		/// <summary>
+		/// True when the field id is in the field map.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool FieldIDExists(int FieldID)
 		{
-			return false;
+			return m_htNamesByFieldID.ContainsKey(FieldID);
 		}
 
+		/// <summary>
+		/// Writes one applicant's values, in field id order, to the file at strFilePath that w
+		/// writes to.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Save(BinaryWriter w, Applicant app, string strFilePath)
 		{
+			if (!w.BaseStream.CanWrite)
+				throw new InvalidFileMode("The Point file " + strFilePath + " was not opened for writing.");
+			Hashtable htValues = (app == Applicant.Borrower) ? m_htBRWValuesByFieldID : m_htCB1ValuesByFieldID;
+			ArrayList lstFieldIDs = new ArrayList(htValues.Keys);
+			lstFieldIDs.Sort();
+			w.Write(kFileSignature);
+			w.Write(lstFieldIDs.Count);
+			foreach (int nFieldID in lstFieldIDs)
+			{
+				w.Write(nFieldID);
+				w.Write((string)htValues[nFieldID] ?? "");
+			}
+			w.Flush();
 		}
 	}
 }

@@ -812,14 +812,16 @@ namespace eldefen.Common.Controls
 				// fading from opaque down to transparent.
 				Rectangle oRect = new Rectangle(this.mrectPath.Left,this.mrectPath.Bottom,this.mrectPath.Width,this.ShadowOffset);
 				oBrush1 = new LinearGradientBrush(oRect,Color.Black,Color.Transparent,LinearGradientMode.Vertical);
-				oBrush1.WrapMode = WrapMode.Clamp;
+				// GDI+ refuses Clamp on a linear gradient; the brush covers exactly the filled
+				// rectangle, so the wrap mode never shows.
+				oBrush1.WrapMode = WrapMode.TileFlipXY;
 				oBrush1.InterpolationColors = this.GetColorBlend();
 				oGraphics.FillRectangle(oBrush1,oRect);
 				// The side gradient starts TopCornerFactor pixels down so it does not show in the
 				// top chamfer.
 				oRect = new Rectangle(this.mrectPath.Left,this.mrectPath.Top + this.TopCornerFactor,this.mrectPath.Width,this.mrectPath.Height - this.TopCornerFactor);
 				LinearGradientBrush oBrush2 = new LinearGradientBrush(oRect,Color.Black,Color.Transparent,LinearGradientMode.Horizontal);
-				oBrush2.WrapMode = WrapMode.Clamp;
+				oBrush2.WrapMode = WrapMode.TileFlipXY;
 				oBrush2.InterpolationColors = this.GetColorBlend();
 				oGraphics.FillRectangle(oBrush2,oRect);
 				Color oColor = this.GetDitheredColor(this.BorderGradientColor2,this.BorderGradientColor1,0.4f);
@@ -889,6 +891,13 @@ namespace eldefen.Common.Controls
 				}
 				oTargetGraphics.DrawImage(image,rectTarget,rectTarget.X,rectTarget.Y,rectTarget.Width,rectTarget.Height,GraphicsUnit.Pixel);
 				oTargetGraphics.Dispose();
+				// DrawHeader puts the image and caption straight onto the control, where the
+				// buffer just copied covers them, so they are drawn once more on top.
+				using(Graphics oScratchGraphics = Graphics.FromImage(image))
+				{
+					oScratchGraphics.SetClip(rectClip,CombineMode.Replace);
+					this.DrawHeader(oScratchGraphics);
+				}
 				image.Dispose();
 			}
 			else
@@ -1101,14 +1110,15 @@ namespace eldefen.Common.Controls
 			ColorBlend oBlend = new ColorBlend(20);
 			int nTransparency = 0;
 			int nTransparencyDif = 16;
-			float fFactor = (float)0.05f;
+			float fFactor = 0f;
 			for(int I = 0;I < oBlend.Colors.Length;I++)
 			{
 				oBlend.Colors[I] = Color.FromArgb(nTransparency,0,0,0);
-				// Positions go up in steps of 0.05, from 0.05 to 1.0, because the ratio function
-				// returns its argument unchanged.
+				// Positions go up in 19 equal steps from 0.0 to 1.0 (GDI+ refuses a blend that
+				// does not start at 0 and end at 1), because the ratio function returns its
+				// argument unchanged.
 				oBlend.Positions[I] = (float)this.GetColorBlendRatio(fFactor);
-				fFactor = fFactor + (float)0.05f;
+				fFactor = (float)(I + 1) / (oBlend.Positions.Length - 1);
 				nTransparency = nTransparency + nTransparencyDif;
 				nTransparencyDif = Convert.ToInt32(0.8f * nTransparencyDif);
 			}
