@@ -9,7 +9,7 @@ namespace eldefen.Common.PDFLib
     /// StartPage/EndPage, draw on Canvas, and finish with EndDoc. This class only stores the
     /// reference DC handle and never releases it; whoever created it keeps ownership.
     /// </summary>
-    public abstract class BasePDFEngine : IDisposable
+    public abstract partial class BasePDFEngine : IDisposable
     {
         #region Member variables
 
@@ -76,7 +76,7 @@ namespace eldefen.Common.PDFLib
         /// the source rectangle.</param>
         /// <param name="a_ImgAttributes"> ImageAttributes that specifies
         /// information about image.</param>
-        public abstract int DrawTransparentImage(   System.Drawing.Graphics a_Graphics,
+        public virtual int DrawTransparentImage(   System.Drawing.Graphics a_Graphics,
                                                     System.Drawing.Image a_srcImage, 
                                                     System.Drawing.Rectangle a_Rect,
                                                     int a_srcX,
@@ -84,7 +84,12 @@ namespace eldefen.Common.PDFLib
                                                     int a_srcWidth,
                                                     int a_srcHeight,
                                                     System.Drawing.GraphicsUnit a_srcUnit,
-                                                    System.Drawing.Imaging.ImageAttributes a_ImgAttributes);
+                                                    System.Drawing.Imaging.ImageAttributes a_ImgAttributes)
+        {
+            // Drawn straight onto the given Graphics.
+            a_Graphics.DrawImage( a_srcImage, a_Rect, a_srcX, a_srcY, a_srcWidth, a_srcHeight, a_srcUnit, a_ImgAttributes );
+            return 0;
+        }
 
         #endregion
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Bytescout.PDF;
+using Core.Common;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;

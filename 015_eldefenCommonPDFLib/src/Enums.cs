@@ -75,6 +75,11 @@ namespace eldefen.Common.PDFLib
         DinA5 = 5,
 
         /// <summary>DinA6</summary>
-        DinA6 = 6
+        DinA6 = 6,
+
+        DinA0 = 7,
+        DinA1 = 8,
+        DinA2 = 9,
+        Quarto = 10
     }
 }

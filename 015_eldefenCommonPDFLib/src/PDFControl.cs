@@ -13,13 +13,13 @@ namespace eldefen.Common.PDFLib
 {
 	[Serializable()]
 	[Description("Component\tto be used as interface\tto the DLL wPDFControl.DLL")]
-	public class PDFControl : System.ComponentModel.Component
+	public partial class PDFControl : System.ComponentModel.Component
 	{
 	  /// <summary>
 	  /// Shared lock object for code that must not run for two controls at the same time.
 	  /// </summary>
 	  private static Object SyncRoot = new Object();
-	  internal CustomwPDFWrap   wPDFWrap; 
+	  internal wPDFWrap   wPDFWrap; 
 	  /// <summary>
 	  /// Engine environment handle; native callbacks carry it and are routed back to this control
 	  /// by comparing it.
@@ -186,8 +186,8 @@ namespace eldefen.Common.PDFLib
 		   return null;
 		 }
 		 /// <summary>
-		 /// The stream open, write and close callbacks are registered with the engine but do
-		 /// nothing, so stream data is not forwarded through them.
+		 /// The stream open and close callbacks do nothing; the write callback forwards the data to
+		 /// the output stream given to BeginDoc.
 		 /// </summary>
 		 private static void DoStreamOpen(int pdfenv, int number,
 									   IntPtr buffer, int bufsize)
@@ -200,6 +200,12 @@ namespace eldefen.Common.PDFLib
 		 private static void DoStreamWrite(int pdfenv, int number,
 									   IntPtr buffer, int bufsize)
 		 {
+		   PDFControl ctr = PDFControlByEnv(pdfenv);
+		   if ((ctr != null) && (ctr.Stream != null) && (bufsize > 0))
+		   { byte[] data = new byte[bufsize];
+			 Marshal.Copy(buffer, data, 0, bufsize);
+			 ctr.Stream.Write(data, 0, bufsize);
+		   }
 		 }
 		 /// <summary>
 		 /// Engine error callback, forwarded to the control's OnError event.
@@ -541,10 +547,11 @@ namespace eldefen.Common.PDFLib
 	  protected override void Dispose(bool disposing) 
 	  { 
 		CallBackHandler.RemovePDFControl(this);
-		if (wPDFWrap != null)
-		  wPDFWrap.Dispose();
+		// The document is finished before the engine is released.
 		if (pdf_is_open == wPDFDefines.WPDFW_TRUE)
 		   EndDoc();
+		if (wPDFWrap != null)
+		  wPDFWrap.Dispose();
 		if (aCanvas!=null)
 		  aCanvas.Dispose();
 		if (aMetafile!=null)
@@ -651,6 +658,13 @@ namespace eldefen.Common.PDFLib
 	  /// </summary>
 	  private void EndGraphic()
 	  {
+		 // The metafile's device context is given back before the metafile goes.
+		 if (aMetaGraphics != null)
+		 {
+		  aMetaGraphics.ReleaseHdc();
+		  aMetaGraphics.Dispose();
+		  aMetaGraphics = null;
+		 }
 		 if (aCanvasUsed)
 		 {
 		  aCanvas.Dispose();
@@ -693,10 +707,10 @@ namespace eldefen.Common.PDFLib
 			 sDebugFile += m_nDebugPage.ToString();
 			 sDebugFile+= ".emf";
 			 m_nDebugPage++;
-			 aMetafile = new Metafile(sDebugFile, new IntPtr(RefCanvasHDC.ToInt32()));
+			 aMetafile = new Metafile(sDebugFile, RefCanvasHDC);
 			 wPDFWrap.SetEMFStream(pdf_env, aMSMetaFile);
 		   } else {
-			 aMetafile = new Metafile(aMSMetaFile, new IntPtr(RefCanvasHDC.ToInt32()));
+			 aMetafile = new Metafile(aMSMetaFile, RefCanvasHDC);
 		   }
 
 		   Graphics metaGr = Graphics.FromImage(aMetafile);
@@ -708,7 +722,8 @@ namespace eldefen.Common.PDFLib
 		   if (PageIsLandscape)
 			  metaGr.RotateTransform(-90);
 		   metaGr.ScaleTransform(1,1/ratio);
-		   int hdc = metaGr.GetHdc().ToInt32();
+		   IntPtr hdc = metaGr.GetHdc();
+		   aMetaGraphics = metaGr;
 		   if (RefCanvasHDC!=IntPtr.Zero)
 		   {
 			 if (!wPDFWrap.SetReferenceHDC(pdf_env, hdc))
@@ -726,7 +741,7 @@ namespace eldefen.Common.PDFLib
 		  }
 		 }
 		 else
-		  wPDFWrap.SetReferenceHDC(pdf_env, aReference.ToInt32());
+		  wPDFWrap.SetReferenceHDC(pdf_env, aReference);
 	  }
 	  private void NeedGraphic()
 	  {
@@ -748,7 +763,7 @@ namespace eldefen.Common.PDFLib
 	  internal virtual void NeedEngine()
 	  {
 		  if (wPDFWrap==null)
-			  wPDFWrap = new CustomwPDFWrap();
+			  wPDFWrap = new wPDFWrap();
 		 if (pdf_env == wPDFDefines.WPDFW_INVALID_PDF_ENV)
 		 {
 			// create new env
@@ -1000,6 +1015,11 @@ namespace eldefen.Common.PDFLib
 	  PageIsLandscape = landscape;
 	  StartGraphic();
 	  bool isSet = wPDFWrap.StartPage(pdf_env, w, h, landscape);
+	  // The page is drawn through the engine's device context.
+	  if (isSet)
+	  { aCanvas = Graphics.FromHdc(wPDFWrap.GetDC(pdf_env));
+		aCanvasUsed = true;
+	  }
 	  // A page counts as open only if the engine accepted it.
 	  page_is_open = isSet;
 	  return isSet;

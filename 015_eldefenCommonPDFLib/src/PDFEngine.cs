@@ -23,7 +23,11 @@ namespace eldefen.Common.PDFLib
 		V13 = 3,
 		v14 = 4,
 		v15 = 5,
-		v16 = 6
+		v16 = 6,
+		// Engine modes and the PDF 1.1 output the engines ask for.
+		Version11 = 1,
+		Original = 7,
+		Annotations = 8
 	}
 
 	public enum PDFSecurityKeyLength

@@ -69,6 +69,14 @@ namespace eldefen.Common.PDFLib
         }
 
         /// <summary>
+        /// The JPEG quality under the name the wPDF engine reads.
+        /// </summary>
+        public int ImageQuality
+        {
+            get { return JPEGQuality; }
+        }
+
+        /// <summary>
         /// Stored as given; no range is enforced here.
         /// </summary>
         public virtual int JPEGQuality

@@ -303,7 +303,7 @@ namespace eldefen.Common.PDFLib
             this.AllowFormsFill = false;
 #endif
 
-            return this.BeginDoc( FileName, this.ReferencePrinterName, PDFVersion.Version14 );
+            return this.BeginDoc( FileName, this.ReferencePrinterName, PDFVersion.v14 );
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -322,7 +322,7 @@ namespace eldefen.Common.PDFLib
             this.AllowFormsFill = false;
 #endif
 
-            return this.BeginDoc( FileName, ReferencePrinterName, PDFVersion.Version14 );
+            return this.BeginDoc( FileName, ReferencePrinterName, PDFVersion.v14 );
         }
 
         /// <summary>
@@ -363,7 +363,7 @@ namespace eldefen.Common.PDFLib
             switch( m_PDFLibrary )
             {
                 #region Bytescout Selection
-                case PDFLibrary.Bytescout:
+                case PDFLibrary.ByteScout:
                     #region Bytescout Code
 
                     if( ReferencePrinterName.Length > 0 )
@@ -393,8 +393,15 @@ namespace eldefen.Common.PDFLib
                     break;
                 #endregion
 
-                #region iTextSharp Selection
-                case PDFLibrary.iTextSharp:
+                #region wPDF Selection
+                case PDFLibrary.wPDFControl:
+                    if( ReferencePrinterName.Length > 0 )
+                    {
+                        ClearDC();
+                        m_hRefDC = CreateDC( "Winspool", ReferencePrinterName, "", IntPtr.Zero );
+                    }
+                    m_BasePDFEngine = new wPDFEngine( m_PDFSettings );
+                    bReturn = m_BasePDFEngine.BeginDoc( FileName, m_hRefDC, this.PDFVersion );
                     break;
                 #endregion
             }

@@ -7,115 +7,129 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Drawing.Drawing2D;
 using Core.Common;
+using System.Runtime.InteropServices;
 
 namespace eldefen.Common.PDFLib
 {
 	//
-	// Registration wRTF2PDF.DLL v3
+	// Registration wRTF2PDF.DLL v3: the calls the managed engine (wPDF.WPDF, a stand-in for the DLL)
+	// offers go to it, the others to the DLL itself.
 	//
 	class wRTF2PDFWrap : CustomwPDFWrap
 	{
 		public override int SetLicenseKey(System.UInt32 Number, string Name, string Code)
 		{
-			return 0;
+			return wRTF2PDFDLL.SetLicenseKey(Number, Name, Code);
 		}
 
 		public override int InitializeEngine()
 		{
-			return 0;
+			return wPDF.WPDF.WPDF_Initialize();
 		}
 
 		public override void FinalizeEngine(int env)
 		{
+			wPDF.WPDF.WPDF_Finalize(env);
 		}
 
 		public override bool BeginDoc(int env, string fileName, bool UseStream)
 		{
-			return false;
+			return wPDF.WPDF.WPDF_BeginDoc(env, fileName, UseStream);
 		}
 
 		public override void EndDoc(int env)
 		{
+			wPDF.WPDF.WPDF_EndDoc(env);
 		}
 
 		public override void StartPage(int env, int Width, int Height, int Rotation)
 		{
+			wPDF.WPDF.WPDF_StartPageEx(env, Width, Height, Rotation);
 		}
 
 		public override void EndPage(int env)
 		{
+			wPDF.WPDF.WPDF_EndPage(env);
 		}
 
 		public override void StartWatermark(int env, string Name, int Width, int Height)
 		{
+			wRTF2PDFDLL.StartWatermark(env, Name, Width, Height);
 		}
 
 		public override void EndWatermark(int env)
 		{
+			wRTF2PDFDLL.EndWatermark(env);
 		}
 
 		public override void DrawWatermark(int env, string Name, int Rotation)
 		{
+			wRTF2PDFDLL.DrawWatermark(env, Name, Rotation);
 		}
 
 		public override IntPtr GetDC(int env)
 		{
-			return (IntPtr)0; // empty IntPtr struct
+			return wPDF.WPDF.WPDF_DC(env);
 		}
 
 		public override void DrawMetafile(int env, IntPtr meta, int x, int y, int w, int h, int xres, int yres)
 		{
+			wRTF2PDFDLL.DrawMetafile(env, meta, x, y, w, h, xres, yres);
 		}
 
 		public override void DrawMetafileBuf(int env, IntPtr meta_h_global, int buflen, int x, int y, int w, int h, int xres, int yres)
 		{
+			wRTF2PDFDLL.DrawMetafileBuf(env, meta_h_global, buflen, x, y, w, h, xres, yres);
 		}
 
 		public override int DrawBMP(int env, int x, int y, int w, int h, IntPtr BitmapHandle)
 		{
-			return 0;
+			return wPDF.WPDF.WPDF_DrawBMP(env, x, y, w, h, BitmapHandle);
 		}
 
 		public override int DrawJPEG(int env, int x, int y, int w, int h, int jpeg_w, int jpeg_h, byte[] buffer, int buflen)
 		{
-			return 0;
+			return wRTF2PDFDLL.DrawJPEG(env, x, y, w, h, jpeg_w, jpeg_h, buffer, buflen);
 		}
 
 		public override int DrawBitmapFile(int env, int x, int y, int w, int h, string FileName)
 		{
-			return 0;
+			return wRTF2PDFDLL.DrawBitmapFile(env, x, y, w, h, FileName);
 		}
 
 		public override int DrawBitmapClone(int env, int x, int y, int w, int h, int BitmapID)
 		{
-			return 0;
+			return wRTF2PDFDLL.DrawBitmapClone(env, x, y, w, h, BitmapID);
 		}
 
 		public override void SetSProp(int env, int id, string Value)
 		{
+			wPDF.WPDF.WPDF_SetSProp(env, id, Value);
 		}
 
 		public override void SetIProp(int env, int id, int Value)
 		{
+			// The managed engine has no integer option that changes its output.
 		}
 
 		public override void SetCallback(int env, int id, CallBack PDFCallback)
 		{
+			wPDF.WPDF.WPDF_SetCallback(env, id, (e, n, b, l) => PDFCallback(e, n, b, l));
 		}
 
 		public override int ExecCommand(int env, int id, int Value, string Text, int TextLen)
 		{
-			return 0;
+			return wRTF2PDFDLL.ExecCommand(env, id, Value, Text, TextLen);
 		}
 
 		public override int ExecXCommand(int env, int id, int Value, IntPtr Buffer, int BufferLen)
 		{
-			return 0;
+			return wRTF2PDFDLL.ExecXCommand(env, id, Value, Buffer, BufferLen);
 		}
 
 		public override int ExecEmbCommand(int env, int id, EmDataRec data)
 		{
-			return 0;
+			return wRTF2PDFDLL.ExecEmbCommand(env, id, 0, data, Marshal.SizeOf(data));
 		}
 	};
 
@@ -169,7 +183,7 @@ namespace eldefen.Common.PDFLib
 				// BeginDoc call.
 				ApplySecuritySettings();
 
-				if (m_PDFControl.BeginDoc(null, bCreate))
+				if (m_PDFControl.BeginDoc(null, m_PDFStream))
 				{
 					m_PDFControl.RefDC = hDCRef;
 
@@ -193,7 +207,8 @@ namespace eldefen.Common.PDFLib
 			// height.
 			m_PDFControl.m_Rotation = (bLandScape ? 90 : 0);
 
-			m_PDFControl.StartPage();
+			m_PDFControl.StartPage(nWidth, nHeight, bLandScape);
+			this.Canvas = m_PDFControl.Canvas;
 
 			// Counts pages since the last successful begin. Once the count is non-zero, BeginDoc
 			// with a null name no longer restarts the document.
@@ -205,6 +220,7 @@ namespace eldefen.Common.PDFLib
 		public override bool EndPage()
 		{
 			m_PDFControl.EndPage();
+			this.Canvas = null;
 			return true;
 		}
 
@@ -237,6 +253,26 @@ namespace eldefen.Common.PDFLib
 		#endregion Overrides
 
 		#region Private Methods
+		/// <summary>
+		/// A new file: its name is kept and the PDF is collected in a new stream until EndDoc.
+		/// </summary>
+		private void Clear(string strFileName)
+		{
+			this.FileName = strFileName;
+			m_PDFStream = CreateMemoryStream();
+		}
+
+		/// <summary>
+		/// The document is open already, so the entries go to the engine through SetSProp.
+		/// </summary>
+		private void SetInformation(string strAuthor, string strCreator, string strSubject, string strTitle, string strKeyWords)
+		{
+			m_PDFControl.SetSProp((int)wPDFDefines.eStringProps.WPDFW_CTRL_STR_INFO_AUTHOR, strAuthor);
+			m_PDFControl.SetSProp((int)wPDFDefines.eStringProps.WPDFW_CTRL_STR_INFO_SUBJECT, strSubject);
+			m_PDFControl.SetSProp((int)wPDFDefines.eStringProps.WPDFW_CTRL_STR_INFO_TITLE, strTitle);
+			m_PDFControl.SetSProp((int)wPDFDefines.eStringProps.WPDFW_CTRL_STR_INFO_KEYWORDS, strKeyWords);
+		}
+
 		private void ApplySecuritySettings()
 		{
 			// Set password protection
@@ -290,7 +326,12 @@ namespace eldefen.Common.PDFLib
 
 		private void DisposePdfControl()
 		{
-
+			// Ends an open document and releases the engine environment.
+			if (m_PDFControl != null)
+			{
+				m_PDFControl.Dispose();
+				m_PDFControl = null;
+			}
 		}
 
 		#endregion IDisposable Members

@@ -1,0 +1,134 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using eldefen.Common.PDFLib;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.Advanced;
+using PdfSharp.Pdf.IO;
+using Xunit;
+
+namespace eldefen.Tests
+{
+    public class PDFEngineTests
+    {
+        // The reference device context the writer would get from the reference printer.
+        private static T WithReferenceDC<T>(Func<IntPtr, T> job)
+        {
+            using (Bitmap refBmp = new Bitmap(10, 10))
+            using (Graphics refG = Graphics.FromImage(refBmp))
+            {
+                IntPtr hdc = refG.GetHdc();
+                try { return job(hdc); }
+                finally { refG.ReleaseHdc(hdc); }
+            }
+        }
+
+        private static PdfDictionary PageImage(PdfPage page)
+        {
+            PdfDictionary xobjects = page.Resources.Elements.GetDictionary("/XObject");
+            return xobjects.Elements.Values.OfType<PdfReference>()
+                .Select(r => (PdfDictionary)r.Value)
+                .Single(d => d.Elements.GetName("/Subtype") == "/Image");
+        }
+
+        // Alpha of the page image at (x, y) in points (the page image has one pixel per point).
+        private static byte Alpha(PdfDictionary image, int x, int y)
+        {
+            PdfDictionary mask = (PdfDictionary)image.Elements.GetReference("/SMask").Value;
+            int w = mask.Elements.GetInteger("/Width");
+            return mask.Stream.UnfilteredValue[y * w + x];
+        }
+
+        [Fact]
+        public void WPDFEngine_WritesTwoPagesWithTextAndImage()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            PDFSettings settings = new PDFSettings();
+            settings.PDFVersion = PDFVersion.v14;
+            using (Bitmap photo = new Bitmap(40, 20))
+            {
+                using (Graphics g = Graphics.FromImage(photo))
+                    g.Clear(Color.Red);
+                bool ok = WithReferenceDC(hdc =>
+                {
+                    using (wPDFEngine engine = new wPDFEngine(settings))
+                    {
+                        engine.Title = "Report";
+                        bool done = engine.BeginDoc(path, hdc, PDFVersion.v14);
+                        for (int page = 1; page <= 2; page++)
+                        {
+                            done &= engine.StartPage(612, 792, false);
+                            using (Font font = new Font(FontFamily.GenericSansSerif, 24))
+                                engine.Canvas.DrawString("Page " + page, font, Brushes.Black, 72, 72);
+                            engine.DrawTransparentImage(engine.Canvas, photo, new Rectangle(72, 200, 80, 40),
+                                0, 0, photo.Width, photo.Height, GraphicsUnit.Pixel, null);
+                            done &= engine.EndPage();
+                        }
+                        return done & engine.EndDoc();
+                    }
+                });
+                Assert.True(ok);
+            }
+
+            using (PdfDocument doc = PdfReader.Open(path, PdfDocumentOpenMode.Import))
+            {
+                Assert.Equal(2, doc.PageCount);
+                Assert.Equal("Report", doc.Info.Title);
+                foreach (PdfPage page in doc.Pages)
+                {
+                    Assert.Equal(612, page.Width.Point, 1);
+                    PdfDictionary image = PageImage(page);
+                    // text strokes around (72..150, 72..100), the image at (72..152, 200..240),
+                    // nothing drawn below them
+                    Assert.Contains(Enumerable.Range(72, 80), x => Alpha(image, x, 90) > 0);
+                    Assert.Equal(255, Alpha(image, 110, 220));
+                    Assert.Equal(0, Alpha(image, 300, 500));
+                }
+            }
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void WPDFEngine_WithPassword_WritesProtectedPDF()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            PDFSettings settings = new PDFSettings();
+            settings.UserPassword = "user";
+            settings.OwnerPassword = "owner";
+            settings.SecurityKeyLength = PDFSecurityKeyLength.Use128BitKey;
+            Assert.True(WithReferenceDC(hdc =>
+            {
+                using (wPDFEngine engine = new wPDFEngine(settings))
+                {
+                    engine.BeginDoc(path, hdc, PDFVersion.v14);
+                    engine.StartPage(612, 792, true);
+                    engine.EndPage();
+                    return engine.EndDoc();
+                }
+            }));
+
+            Assert.ThrowsAny<Exception>(() => PdfReader.Open(path, PdfDocumentOpenMode.Import).Dispose());
+            using (PdfDocument doc = PdfReader.Open(path, "user", PdfDocumentOpenMode.Import))
+            {
+                Assert.Equal(1, doc.PageCount);
+                // landscape pages are turned by 90 degrees
+                Assert.Equal(90, doc.Pages[0].Elements.GetInteger("/Rotate"));
+            }
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void PDFControl_SecondBeginDocWhileOpen_Throws()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            using (PDFControl control = new PDFControl())
+            {
+                Assert.True(control.BeginDoc(path));
+                Assert.Throws<wPDFBaseException>(() => control.BeginDoc(path));
+            }
+            File.Delete(path);
+        }
+    }
+}
