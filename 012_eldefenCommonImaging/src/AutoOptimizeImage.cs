@@ -251,8 +251,9 @@ namespace eldefen.Common.Imaging
                                                                       BackgroundImage.Width, 
                                                                       BackgroundImage.Height ) );
 
-                        // save the new resized image over the old one.
-                        bmp.Save( a_strTargetFile, bmp.RawFormat );
+                        // save the new resized image over the old one, in the JPEG format of the
+                        // temporary file (a new bitmap's own RawFormat has no encoder).
+                        bmp.Save( a_strTargetFile, BackgroundImage.RawFormat );
                      }
                   }
 

@@ -105,8 +105,8 @@ namespace eldefen.Common.Imaging
       /// <returns></returns>
       public void Show( Control ctlOwner, Control ctlMessageTarget )
       {
-         // Show only wires the owner's mouse events; the control itself is left hidden and
-         // disabled.
+         // Show places the control on the owner at the rectangle's location and wires the owner's
+         // mouse events; it stays hidden and disabled until a press on the owner reveals it.
          Debug.Assert( ctlOwner != null );
          this.m_ctlOwner = ctlOwner;
          this.m_ctlMessageTarget = ctlMessageTarget;
@@ -114,6 +114,8 @@ namespace eldefen.Common.Imaging
          m_ctlOwner.MouseDown += new System.Windows.Forms.MouseEventHandler( OnMouseDown );
          m_ctlOwner.MouseUp += new System.Windows.Forms.MouseEventHandler( OnMouseUp );
          m_ctlOwner.MouseMove += new System.Windows.Forms.MouseEventHandler( OnMouseMove );
+         this.Location = m_rect.Location;
+         m_ctlOwner.Controls.Add( this );
          HideControl();
       }
 
@@ -355,9 +357,12 @@ namespace eldefen.Common.Imaging
       {
          if ( m_bFinishedGrowing == false )
          {
-            // Snaps the control to m_MaxSize, repositions it only if it was narrower than that,
-            // invalidates the old bounds and stops the timer.
+            // Shows the control on top of the owner, snaps it to m_MaxSize, repositions it only if
+            // it was narrower than that, invalidates the old bounds and stops the timer.
             m_rect = this.Bounds;
+            this.Visible = true;
+            this.Enabled = true;
+            this.BringToFront();
             this.Size = m_MaxSize;
             if ( m_rect.Width < m_MaxSize.Width )
                RepositionWithinOwner();

@@ -3,11 +3,7 @@ namespace eldefen.Common.Library
     using System.Web;
     using System.Collections.Concurrent;
     using System.Collections.Generic; 
-    using Data;
-    using Merchandising.Messages;
-    using Processing;
     using Library;
-    using Utility;
     using Microsoft.VisualBasic;
     using System.Runtime.CompilerServices;
 

@@ -6,7 +6,6 @@ namespace eldefen.Common.Library
     using System.Windows.Forms;
     using DevComponents.DotNetBar;
     using System.Runtime.CompilerServices;
-    using Processing;
     using UI.WinForms.Views;
 
     /// <summary>
@@ -81,9 +80,9 @@ namespace eldefen.Common.Library
             msgBox.ButtonText1 = String.Empty;
             msgBox.ButtonText2 = String.Empty;
             msgBox.ButtonText3 = String.Empty;
-            msgBox.ButtonAlign1 = alaMessageBox.ButtonAlignment.Left;
-            msgBox.ButtonAlign2 = alaMessageBox.ButtonAlignment.Left;
-            msgBox.ButtonAlign3 = alaMessageBox.ButtonAlignment.Left;
+            msgBox.ButtonAlign1 = AlaMessage.ButtonAlignment.Left;
+            msgBox.ButtonAlign2 = AlaMessage.ButtonAlignment.Left;
+            msgBox.ButtonAlign3 = AlaMessage.ButtonAlignment.Left;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -211,15 +210,30 @@ namespace eldefen.Common.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DialogResult ShowOnePartMessage(IWin32Window owner, string firstPart, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
         {
-            // Always returns None; nothing is shown.
-            return DialogResult.None;
+            return ShowDialog(firstPart, String.Empty, caption, buttons, icon, MessageBoxDefaultButton.Button1, null, null, null, false, false, owner);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DialogResult ShowTwoPartMessage(IWin32Window owner, string firstPart, string secondPart, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
         {
-            // Always returns None; nothing is shown.
-            return DialogResult.None;
+            return ShowDialog(firstPart, secondPart, caption, buttons, icon, MessageBoxDefaultButton.Button1, null, null, null, false, false, owner);
+        }
+
+        /// <summary>
+        /// The result of each button, left to right, for a MessageBoxButtons set. RetryCancel puts
+        /// Cancel first, as the message box labels it.
+        /// </summary>
+        internal static DialogResult[] ResultsOf(MessageBoxButtons buttons)
+        {
+            switch (buttons)
+            {
+                case MessageBoxButtons.OKCancel: return new[] { DialogResult.OK, DialogResult.Cancel };
+                case MessageBoxButtons.AbortRetryIgnore: return new[] { DialogResult.Abort, DialogResult.Retry, DialogResult.Ignore };
+                case MessageBoxButtons.YesNoCancel: return new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel };
+                case MessageBoxButtons.YesNo: return new[] { DialogResult.Yes, DialogResult.No };
+                case MessageBoxButtons.RetryCancel: return new[] { DialogResult.Cancel, DialogResult.Retry };
+                default: return new[] { DialogResult.OK };
+            }
         }
 
         #endregion
@@ -227,79 +241,105 @@ namespace eldefen.Common.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DialogResult Show(string Text)
         {
-            // Every Show overload here returns None without showing a dialog, so callers cannot
-            // tell which button was pressed.
-            return DialogResult.None;
+            return ShowDialog(Text, String.Empty, null, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1, null, null, null, false, false);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DialogResult Show(string Text, string Caption)
         {
-            return DialogResult.None;
+            return ShowDialog(Text, String.Empty, Caption, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1, null, null, null, false, false);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DialogResult Show(string Text, string Caption, MessageBoxButtons Buttons)
         {
-            return DialogResult.None;
+            return ShowDialog(Text, String.Empty, Caption, Buttons, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1, null, null, null, false, false);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DialogResult Show(string Text, string Caption, MessageBoxButtons Buttons, MessageBoxIcon Icon)
         {
-            return DialogResult.None;
+            return ShowDialog(Text, String.Empty, Caption, Buttons, Icon, MessageBoxDefaultButton.Button1, null, null, null, false, false);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DialogResult Show(string Text, string Caption, MessageBoxButtons Buttons, MessageBoxIcon Icon, bool DontShowAgainVisible)
         {
-            return DialogResult.None;
+            return ShowDialog(Text, String.Empty, Caption, Buttons, Icon, MessageBoxDefaultButton.Button1, null, null, null, DontShowAgainVisible, false);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DialogResult Show(string Text, string Caption, MessageBoxButtons Buttons, MessageBoxIcon Icon, MessageBoxDefaultButton btn)
         {
-            return DialogResult.None;
+            return ShowDialog(Text, String.Empty, Caption, Buttons, Icon, btn, null, null, null, false, false);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DialogResult Show(string Text, string Caption, MessageBoxButtons Buttons, MessageBoxIcon Icon, MessageBoxDefaultButton btn, bool DontShowAgainVisible)
         {
-            return DialogResult.None;
+            return ShowDialog(Text, String.Empty, Caption, Buttons, Icon, btn, null, null, null, DontShowAgainVisible, false);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DialogResult Show(string Text, string Caption, MessageBoxButtons Buttons, MessageBoxIcon Icon, MessageBoxDefaultButton btn, string strButtonText1, string strButtonText2, string strButtonText3)
         {
-            return DialogResult.None;
+            return ShowDialog(Text, String.Empty, Caption, Buttons, Icon, btn, strButtonText1, strButtonText2, strButtonText3, false, false);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DialogResult Show(string Text, string Caption, MessageBoxButtons Buttons, MessageBoxIcon Icon, MessageBoxDefaultButton btn, string strButtonText1, string strButtonText2, string strButtonText3, bool DontShowAgainVisible)
         {
-            return DialogResult.None;
+            return ShowDialog(Text, String.Empty, Caption, Buttons, Icon, btn, strButtonText1, strButtonText2, strButtonText3, DontShowAgainVisible, false);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DialogResult Show(string PrimaryText, string SecondaryText, string Caption, MessageBoxButtons Buttons, MessageBoxIcon Icon, MessageBoxDefaultButton btn, string strButtonText1, string strButtonText2, string strButtonText3, bool DontShowAgainVisible)
         {
-            return DialogResult.None;
+            return ShowDialog(PrimaryText, SecondaryText, Caption, Buttons, Icon, btn, strButtonText1, strButtonText2, strButtonText3, DontShowAgainVisible, false);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DialogResult Show(string Text, string Caption, MessageBoxButtons Buttons, MessageBoxIcon Icon, MessageBoxDefaultButton btn, string strButtonText1, string strButtonText2, string strButtonText3, bool DontShowAgainVisible, bool ControlBoxVisible)
         {
-            return DialogResult.None;
+            return ShowDialog(Text, String.Empty, Caption, Buttons, Icon, btn, strButtonText1, strButtonText2, strButtonText3, DontShowAgainVisible, ControlBoxVisible);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DialogResult ShowCompoundDialog(Control HeaderControl, Control ContentsControl, string Caption, MessageBoxButtons Buttons, MessageBoxIcon Icon, MessageBoxDefaultButton btn, string strButtonText1, string strButtonText2, string strButtonText3, bool DontShowAgainVisible, bool ControlBoxVisible)
         {
-            // Returns None without showing the compound dialog.
-            return DialogResult.None;
+            using (CompoundMessageBox msgBox = new CompoundMessageBox())
+            {
+                msgBox.HeaderControl = HeaderControl;
+                msgBox.ContentsControl = ContentsControl;
+                msgBox.Text = Caption;
+                msgBox.ControlBox = ControlBoxVisible;
+                msgBox.ButtonText1 = strButtonText1;
+                msgBox.ButtonText2 = strButtonText2;
+                msgBox.ButtonText3 = strButtonText3;
+                msgBox.SetButtons(Buttons, btn);
+                msgBox.DontShowAgainVisible = DontShowAgainVisible;
+                msgBox.DontShowAgainText = DontShowAgainText;
+                DialogResult result = msgBox.ShowDialog();
+                DontShowAgainResult = msgBox.DontShowAgainResult;
+                return result;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static DialogResult ShowDialog(string PrimaryText, string SecondaryText, string Caption, MessageBoxButtons Buttons, MessageBoxIcon Icon, MessageBoxDefaultButton btn, string strButtonText1, string strButtonText2, string strButtonText3, bool DontShowAgainVisible, bool ControlBoxVisible)
         {
-            // Returns None; this overload takes no owner window.
-            return DialogResult.None;
+            return ShowDialog(PrimaryText, SecondaryText, Caption, Buttons, Icon, btn, strButtonText1, strButtonText2, strButtonText3, DontShowAgainVisible, ControlBoxVisible, null);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static DialogResult ShowDialog(string PrimaryText, string SecondaryText, string Caption, MessageBoxButtons Buttons, MessageBoxIcon Icon, MessageBoxDefaultButton btn, string strButtonText1, string strButtonText2, string strButtonText3, bool DontShowAgainVisible, bool ControlBoxVisible, IWin32Window owner)
         {
-            // Returns None; this overload is the one that takes an owner window.
-            return DialogResult.None;
+            using (alaMessageBox msgBox = new alaMessageBox(PrimaryText, Caption ?? String.Empty, Buttons, Icon, btn, DontShowAgainVisible, ControlBoxVisible))
+            {
+                msgBox.SecondaryMessage = SecondaryText ?? String.Empty;
+                // Empty texts take the standard labels of the button set.
+                msgBox.ButtonText1 = strButtonText1 ?? String.Empty;
+                msgBox.ButtonText2 = strButtonText2 ?? String.Empty;
+                msgBox.ButtonText3 = strButtonText3 ?? String.Empty;
+                msgBox.ButtonAlign1 = ButtonAlign1;
+                msgBox.ButtonAlign2 = ButtonAlign2;
+                msgBox.ButtonAlign3 = ButtonAlign3;
+                msgBox.DontShowAgainText = DontShowAgainText;
+                msgBox.lblPrimaryMessage.LinkClicked += lblPrimaryMessage_LinkClicked;
+                msgBox.lblSecondaryMessage.LinkClicked += lblSecondaryMessage_LinkClicked;
+                DialogResult result = owner != null ? msgBox.ShowDialog(owner) : msgBox.ShowDialog();
+                DontShowAgainResult = msgBox.DontShowAgainResult;
+                return result;
+            }
         }
     }
 }

@@ -2,6 +2,7 @@ namespace eldefen.Common.Library
 {
     using eldefen.Common.Library.Interfaces;
     using DevComponents.DotNetBar;
+    using dznets;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -455,6 +456,11 @@ namespace eldefen.Common.Library
         public class WizardPage : AlaWizardPage
         {
             private AlaWizardForm m_frmParent;
+
+            /// <summary>
+            /// The Intralink page this page stands for, when it was loaded from Intralink.
+            /// </summary>
+            public object WebControl { get; set; }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             public override bool OnSetActive()

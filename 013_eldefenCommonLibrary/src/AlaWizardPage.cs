@@ -23,8 +23,22 @@ namespace eldefen.Common.Library {
 			Next = 0x0002,
 			Cancel = 0x0004,
 			Finish = 0x0008,
-			All = Back | Next | Cancel | Finish
+			All = Back | Next | Cancel | Finish,
+			// Names AlaWizardForm.SetButtonState uses for the same states.
+			BACK = Back,
+			NEXT = Next,
+			BACK_NEXT = Back | Next,
+			CANCEL = Cancel,
+			FINISH = Finish,
+			ALL_ON = All,
+			ALL_OFF = 0
 		}
+
+		/// <summary>
+		/// The buttons this page wants; AlaWizardForm shows Finish in place of Next when a page
+		/// it moves to reports FINISH.
+		/// </summary>
+		public WizardButtonState WizardState { get; set; }
 
 		/// <summary>
 		/// Does nothing here; only a derived page that overrides it reacts to button state.
@@ -60,6 +74,12 @@ namespace eldefen.Common.Library {
 
 		public virtual bool OnWizardClose() {
 			return false;
+		}
+
+		/// <summary>
+		/// Called once by the wizard after all pages are loaded.
+		/// </summary>
+		public virtual void OnInit() {
 		}
 
 		private void InitializeComponent() {

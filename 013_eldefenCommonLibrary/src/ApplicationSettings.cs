@@ -25,27 +25,31 @@ namespace eldefen.Common.Library
 
 		#region Constructor
 		/// <summary>
-		/// Every constructor passes null and SettingsMode.Common to the base, whatever node or
-		/// application is given, so all instances start in common mode.
+		/// Application settings live in their own file (SettingsMode.Application), apart from the
+		/// common settings file.
 		/// </summary>
-		public ApplicationSettings(ProductInfo.Applications piApp) : base(null, SettingsMode.Common)
+		public ApplicationSettings(ProductInfo.Applications piApp) : base(null, SettingsMode.Application)
 		{
+			m_piApp = piApp;
+			Init(null);
 		}
 
-		public ApplicationSettings(String strCurrentNode, ProductInfo.Applications piApp) : base(null, SettingsMode.Common)
+		public ApplicationSettings(String strCurrentNode, ProductInfo.Applications piApp) : base(null, SettingsMode.Application)
 		{
+			m_piApp = piApp;
+			Init(null);
 		}
 
-		/// <summary>
-		/// The supplied CommonSettings is not stored here, so m_oCommonSettings keeps its default
-		/// of null after construction.
-		/// </summary>
-		public ApplicationSettings(String strCurrentNode, ProductInfo.Applications piApp, CommonSettings oCommonSetting) : base(null, SettingsMode.Common)
+		public ApplicationSettings(String strCurrentNode, ProductInfo.Applications piApp, CommonSettings oCommonSetting) : base(null, SettingsMode.Application)
 		{
+			m_piApp = piApp;
+			Init(oCommonSetting);
 		}
 
-		public ApplicationSettings(ProductInfo.Applications piApp, CommonSettings oCommonSettings) : base(null, SettingsMode.Common)
+		public ApplicationSettings(ProductInfo.Applications piApp, CommonSettings oCommonSettings) : base(null, SettingsMode.Application)
 		{
+			m_piApp = piApp;
+			Init(oCommonSettings);
 		}
 
 		/// <summary>
@@ -53,6 +57,24 @@ namespace eldefen.Common.Library
 		/// </summary>
 		private void Init(CommonSettings oCommonSettings)
 		{
+			m_oCommonSettings = oCommonSettings;
+		}
+
+		/// <summary>Folder holding this settings file.</summary>
+		public string SettingsPath
+		{
+			get { return Path.GetDirectoryName(FilePath); }
+		}
+
+		/// <summary>True when the settings file on disk is newer than the one loaded.</summary>
+		public bool IsRefreshNeeded
+		{
+			get { return File.Exists(FilePath) && File.GetLastWriteTime(FilePath).ToUniversalTime() > LoadedFileTime; }
+		}
+
+		public void Save()
+		{
+			SaveSettings();
 		}
 		#endregion
 		#region Properties
@@ -62,8 +84,7 @@ namespace eldefen.Common.Library
 		/// </summary>
 		public ProductInfo.Applications ProductAppID
 		{
-			// Always reports DaVinci, regardless of the application passed to the constructor.
-			get { return ProductInfo.Applications.DaVinci; }
+			get { return m_piApp; }
 		}
 
 		/// <summary>
@@ -72,11 +93,7 @@ namespace eldefen.Common.Library
 		public string ProductName
 		{
 			get 
-			{ 
-				// Returns null, so callers building paths from this must check for null before
-				// combining.
-				return null;
-			}
+			{ return ProductInfo.GetFormalAppName(m_piApp); }
 		}
 
 		/// <summary>
@@ -86,11 +103,7 @@ namespace eldefen.Common.Library
 		public string BaseDir
 		{
 			get 
-			{
-				// Returns null; Path.Combine with a null argument throws, so guard before joining
-				// folders onto this.
-				return null;
-			}
+			{ return m_strAppBaseDir; }
 		}
 
 		/// <summary>
@@ -100,11 +113,7 @@ namespace eldefen.Common.Library
 		public string DataDir
 		{
 			get 
-			{
-				// Returns null, the same as UsersDir, so neither can be used as a root without a
-				// null check.
-				return null;
-			} 
+			{ return m_strAppDataDir; } 
 		}
 		
 		/// <summary>
@@ -114,9 +123,7 @@ namespace eldefen.Common.Library
 		public string UsersDir
 		{
 			get 
-			{
-				return null;
-			} 
+			{ return Path.Combine(m_strAppDataDir, "Users"); } 
 		}
 
 		/// <summary>
@@ -125,14 +132,9 @@ namespace eldefen.Common.Library
 		public string ReportsDirPublic
 		{
 			get
-			{
-				// The getter returns null no matter what was last set, so a value written here
-				// cannot be read back.
-				return null;
-			}
+			{ return GetDataPath("REPORTSDIRPUBLIC", Path.Combine(m_strAppDataDir, "Reports")); }
 			set
-			{
-			}
+			{ SetDataPath("REPORTSDIRPUBLIC", value); }
 		}
 
 		/// <summary>
@@ -141,13 +143,9 @@ namespace eldefen.Common.Library
 		public string ImagesDir
 		{
 			get
-			{
-				// Assigning this does not change what the getter returns, which stays null.
-				return null;
-			}
+			{ return GetDataPath("IMAGESDIR", Path.Combine(m_strAppDataDir, "Images")); }
 			set
-			{
-			}
+			{ SetDataPath("IMAGESDIR", value); }
 		}
 
 		/// <summary>
@@ -156,12 +154,9 @@ namespace eldefen.Common.Library
 		public string ThumbsDir
 		{
 			get
-			{
-				return null;
-			}
+			{ return GetDataPath("THUMBSDIR", Path.Combine(m_strAppDataDir, "Thumbs")); }
 			set
-			{
-			}
+			{ SetDataPath("THUMBSDIR", value); }
 		}
 
 		/// <summary>
@@ -170,12 +165,9 @@ namespace eldefen.Common.Library
 		public string SketchesDir
 		{
 			get
-			{
-				return null;
-			}
+			{ return GetDataPath("SKETCHESDIR", Path.Combine(m_strAppDataDir, "Sketches")); }
 			set
-			{
-			}
+			{ SetDataPath("SKETCHESDIR", value); }
 		}
 
 		/// <summary>
@@ -184,12 +176,9 @@ namespace eldefen.Common.Library
 		public string PDFFilesDir
 		{
 			get
-			{
-				return null;
-			}
+			{ return GetDataPath("PDFFILESDIR", Path.Combine(m_strAppDataDir, "PDF")); }
 			set
-			{
-			}
+			{ SetDataPath("PDFFILESDIR", value); }
 		}
 
 		/// <summary>
@@ -200,14 +189,9 @@ namespace eldefen.Common.Library
 		public string DatabaseDir
 		{
 			get
-			{
-				// Returns null; open no SQLite or other local database file from this value
-				// without checking it first.
-				return null;
-			}
+			{ return GetDataPath("DATABASEDIR", Path.Combine(m_strAppDataDir, "Database")); }
 			set
-			{
-			}
+			{ SetDataPath("DATABASEDIR", value); }
 		}
 		
 		/// <summary>
@@ -216,9 +200,7 @@ namespace eldefen.Common.Library
 		public string ServerName
 		{
 			get
-			{
-				return null;
-			}
+			{ return m_strServerName; }
 		}
 
 		#endregion
@@ -258,14 +240,18 @@ namespace eldefen.Common.Library
 			return false;
 		}
 
+		/// <summary>A data folder from the DATAPATHS settings, else the default given.</summary>
 		private string GetDataPath(string strNodeName, string strDirectoryPath)
 		{
-			return null;
+			return GetValue(DATAPATHS_NODE, strNodeName, strDirectoryPath);
 		}
 
 		private void SetDataPath(string strNodeName, string strValue)
 		{
+			SetValue(DATAPATHS_NODE, strNodeName, strValue);
 		}
+
+		private const string DATAPATHS_NODE = "DATAPATHS";
 		#endregion	
 
 		#region User directories helper methods

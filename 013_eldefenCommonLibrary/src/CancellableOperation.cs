@@ -253,7 +253,7 @@ namespace eldefen.Common.Library
             lock (cancellationLock)
             {
                 if (inProgress)
-                    CancellationToken.Cancel();
+                    CancellationToken.IsCancellationRequested = true;
             }
         }
     }

@@ -11,15 +11,15 @@ using DevComponents.DotNetBar;
 namespace eldefen.Common.Library
 {
     /// <summary>
-    /// General extension helpers; several return a fixed false, null, zero or default as shown.
+    /// General extension helpers.
     /// </summary>
     public static class CommonExtensions
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool HasFlag(this Enum variable, Enum value)
         {
-            // Returns false for every input as shown.
-            return false;
+            ulong flag = Convert.ToUInt64(value);
+            return (Convert.ToUInt64(variable) & flag) == flag;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -56,7 +56,10 @@ namespace eldefen.Common.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DateTime Truncate(this DateTime dateTime, TimeSpan timeSpan)
         {
-            return default(DateTime);
+            // Cuts the time down to a whole multiple of timeSpan, e.g. 10:47:31 to 10:45 for 5 minutes.
+            if (timeSpan == TimeSpan.Zero)
+                return dateTime;
+            return dateTime.AddTicks(-(dateTime.Ticks % timeSpan.Ticks));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -66,17 +69,19 @@ namespace eldefen.Common.Library
             // null as shown.
             var lookup = new HashSet<T>(allowed);
 
-            return null;
+            return Enum.GetValues(typeof(T)).Cast<T>().Where(v => !lookup.Contains(v)).ToList();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void UseSystemProxy(this WebRequest webRequest)
         {
+            INet.SetWebRequestProxy(webRequest);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void UseSystemProxy(this HttpWebClientProtocol httpWebClient)
         {
+            INet.SetWebReferenceProxy(httpWebClient);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -106,6 +111,10 @@ namespace eldefen.Common.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void InvokeIfRequired(this ISynchronizeInvoke obj, MethodInvoker action)
         {
+            if (obj.InvokeRequired)
+                obj.Invoke(action, null);
+            else
+                action();
         }
     }
 }

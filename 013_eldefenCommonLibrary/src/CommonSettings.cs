@@ -13,7 +13,7 @@ namespace eldefen.Common.Library
 	/// <summary>
 	/// Basic settings.
 	/// </summary>
-	public class CommonSettings : EldefenSettings
+	public partial class CommonSettings : EldefenSettings
 	{
 		// The fully-qualified (i.e. UNC) network node name, if we're connected to one.
 		private string m_strNetworkNode;
@@ -164,17 +164,20 @@ namespace eldefen.Common.Library
 		}
 
 		/// <summary>
-		/// Each path property returns null, and the setters below ignore the assigned value.
+		/// The other path properties return null, and their setters ignore the assigned value.
 		/// </summary>
 		public string PathToBinaries
 		{
 			get { return null; }
 		}
 
+		/// <summary>
+		/// The program folder: the one set in the common settings, else the running program's.
+		/// </summary>
 		public string ProgramDir
 		{
-			get { return null; }
-			set { }
+			get { return GetValue(COMMON_SETTINGS_NODE, "PROGRAMDIR", AppDomain.CurrentDomain.BaseDirectory); }
+			set { SetValue(COMMON_SETTINGS_NODE, "PROGRAMDIR", value); }
 		}
 
 		public string LocalAppsDir

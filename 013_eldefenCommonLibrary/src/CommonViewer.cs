@@ -24,6 +24,7 @@ namespace eldefen.Common.Library
 
 			public CommonViewerEventArgs(bool bBringToFront)
 			{
+				BringToFront = bBringToFront;
 			}
 		}
 
@@ -82,18 +83,19 @@ namespace eldefen.Common.Library
 		{
 			get
 			{
-				return null;
+				return m_strCaption;
 			}
 			set
 			{
+				m_strCaption = value;
 			}
 		}
 
-		/// <summary>
-		/// Always returns null, so callers must not dereference the result.
-		/// </summary>
 		public static Process GetProcess()
 		{
+			// The running viewer is the process named Common.
+			foreach (Process oProcess in Process.GetProcessesByName("Common"))
+				return oProcess;
 			return null;
 		}
 
@@ -103,40 +105,64 @@ namespace eldefen.Common.Library
 		/// <returns></returns>
 		private static IntPtr MainWindowHandle
 		{
-			// Always returns IntPtr.Zero, which means no viewer window is found.
 			get
 			{
-				return IntPtr.Zero;
+				Process oProcess = GetProcess();
+				return oProcess != null ? oProcess.MainWindowHandle : IntPtr.Zero;
 			}
 		}
 
 		// Returns true if Common is currently running.
 		public static bool IsRunning()
 		{
-			// Always false, so callers that only send to a running viewer will skip sending.
-			return false;
+			return GetProcess() != null;
 		}
 
 		// Runs Common.exe if it isn't already running,
 		private static IntPtr ShellCommonViewer(string strExe, string strURL)
 		{
-			// Returns IntPtr.Zero whether or not the viewer is started.
-			return IntPtr.Zero;
+			if (!IsRunning())
+			{
+				Process oProcess = Process.Start(strExe, "\"" + strURL + "\"");
+				oProcess.WaitForInputIdle(10000);
+			}
+			m_hWndViewer = MainWindowHandle;
+			return m_hWndViewer;
 		}
 
 		public static void Close()
 		{
+			Process oProcess = GetProcess();
+			if (oProcess != null)
+				oProcess.CloseMainWindow();
+			m_hWndViewer = IntPtr.Zero;
+			m_hWndEdit = IntPtr.Zero;
 		}
 
 		public static void Navigate(string strExe, string strURL)
 		{
+			Navigate(strExe, strURL, true);
 		}
 
-		/// <summary>
-		/// The bBringToFront flag and the arguments of both overloads are not used.
-		/// </summary>
 		public static void Navigate(string strExe, string strURL, bool bBringToFront)
 		{
+			// A running viewer gets the address (and the caption, if one was set) in its edit control;
+			// otherwise the viewer is started with the address on its command line.
+			if (!IsRunning())
+			{
+				ShellCommonViewer(strExe, strURL);
+				return;
+			}
+			m_hWndViewer = MainWindowHandle;
+			m_hWndEdit = GetDlgItem(m_hWndViewer, 1);
+			if (!string.IsNullOrEmpty(m_strCaption))
+			{
+				SendMessage(m_hWndViewer, WM_SETTEXT, 0, m_strCaption);
+				m_strCaption = null;
+			}
+			SendMessage(m_hWndEdit != IntPtr.Zero ? m_hWndEdit : m_hWndViewer, WM_SETTEXT, 0, strURL);
+			if (bBringToFront)
+				Microsoft.VisualBasic.Interaction.AppActivate(GetProcess().Id);
 		}
 
 		private class NativeMethods

@@ -20,41 +20,46 @@ namespace eldefen.Common.Library
 
 		TDispinterface m_implementation;
 
-		/// <summary>
-		/// The implementation argument is not stored, and m_cookie stays 0.
-		/// </summary>
 		public ConnectionPointManager(TDispinterface implementation)
 		{
+			m_implementation = implementation;
+			m_iid = typeof(TDispinterface).GUID;
 		}
-		/// <summary>
-		/// The finalizer and both Dispose methods are empty, so no connection is ever released
-		/// through them.
-		/// </summary>
 		~ConnectionPointManager()
 		{
+			Dispose(false);
 		}
 
 		protected virtual void Dispose(bool disposing)
 		{
+			Unadvise();
 		}
 
 
-		/// <summary>
-		/// Advise does not register anything with the source, so no COM events reach the
-		/// implementation.
-		/// </summary>
 		public void Advise(object source)
 		{
+			// Finds the source's connection point for the dispinterface and registers the implementation with it.
+			IConnectionPointContainer container = (IConnectionPointContainer)source;
+			container.FindConnectionPoint(ref m_iid, out m_connectionPoint);
+			m_connectionPoint.Advise(m_implementation, out m_cookie);
 		}
 
 		public void Unadvise()
 		{
+			if (m_connectionPoint == null)
+				return;
+			if (m_cookie != 0)
+				m_connectionPoint.Unadvise(m_cookie);
+			m_cookie = 0;
+			m_connectionPoint = null;
 		}
 
 		#region IDisposable Members
 
 		public void Dispose()
 		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
 		}
 
 		#endregion

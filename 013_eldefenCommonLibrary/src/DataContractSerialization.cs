@@ -11,11 +11,14 @@ namespace eldefen.Common.Library
         /// </summary>
         public static void WriteFile<T> (T objectGraph, string filePath) where T : class
         {
+            using (var stream = System.IO.File.Create(filePath))
+                new System.Runtime.Serialization.DataContractSerializer(typeof(T)).WriteObject(stream, objectGraph);
         }
 
         public static T ReadFile<T> (string filePath) where T : class
         {
-            return null;
+            using (var stream = System.IO.File.OpenRead(filePath))
+                return (T)new System.Runtime.Serialization.DataContractSerializer(typeof(T)).ReadObject(stream);
         }
 
         /// <summary>
@@ -24,11 +27,17 @@ namespace eldefen.Common.Library
         /// </summary>
         public static void WriteBinaryFile<T> (T objectGraph, string filePath) where T : class
         {
+            // Binary XML (XmlDictionaryWriter) of the same data contract.
+            using (var stream = System.IO.File.Create(filePath))
+            using (var writer = System.Xml.XmlDictionaryWriter.CreateBinaryWriter(stream))
+                new System.Runtime.Serialization.DataContractSerializer(typeof(T)).WriteObject(writer, objectGraph);
         }
 
         public static T ReadBinaryFile<T> (string filePath) where T : class
         {
-            return null;
+            using (var stream = System.IO.File.OpenRead(filePath))
+            using (var reader = System.Xml.XmlDictionaryReader.CreateBinaryReader(stream, System.Xml.XmlDictionaryReaderQuotas.Max))
+                return (T)new System.Runtime.Serialization.DataContractSerializer(typeof(T)).ReadObject(reader);
         }
     }
 }

@@ -61,6 +61,10 @@ namespace eldefen.Common.Library
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public WindowStateEventArgs(Point a_Location, Size a_Size, FormWindowState a_WindowState, XmlNode a_XmlNode)
 			{
+				this.m_Location = a_Location;
+				this.m_Size = a_Size;
+				this.m_WindowState = a_WindowState;
+				this.m_XmlNode = a_XmlNode;
 			}
 
 			#endregion
@@ -186,6 +190,7 @@ namespace eldefen.Common.Library
 		public EldefenForm()
 			: base()
 		{
+			CommonConstruct();
 		}
 
 		/// <summary>
@@ -196,17 +201,40 @@ namespace eldefen.Common.Library
 		public EldefenForm(string a_NodeName, UserSettings a_UserSettings)
 			: base()
 		{
+			this.m_NodeName = a_NodeName;
+			this.m_UserSettings = a_UserSettings;
+			CommonConstruct();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public EldefenForm(string a_NodeName, SettingsManager a_SettingsManager)
 			: base()
 		{
+			this.m_NodeName = a_NodeName;
+			this.m_SettingsManager = a_SettingsManager;
+			CommonConstruct();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void CommonConstruct()
 		{
+			this.m_bSaveSettings = true;
+			this.m_eFormStyle = WindowStyle.Normal;
+			InitializeComponent();
+		}
+
+		/// <summary>
+		/// The settings the window state lives in: the UserSettings given, else those of the
+		/// SettingsManager.
+		/// </summary>
+		private UserSettings Store
+		{
+			get { return this.m_UserSettings ?? (this.m_SettingsManager != null ? this.m_SettingsManager.UserSettings : null); }
+		}
+
+		private XmlNode StoreNode(UserSettings a_Store)
+		{
+			return a_Store.XmlDoc != null ? a_Store.XmlDoc.SelectSingleNode("//" + a_Store.CurrentNode + "/" + this.m_NodeName) : null;
 		}
 
 		#endregion
@@ -226,12 +254,10 @@ namespace eldefen.Common.Library
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// This getter always reports MainWindow, and the setter does not keep the value it
-				// is given.
-				return WindowStyle.MainWindow;
+				return this.m_eFormStyle;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			set { ; }
+			set { this.m_eFormStyle = value; }
 		}
 
 		public SettingsManager SettingsManager
@@ -266,43 +292,131 @@ namespace eldefen.Common.Library
 
 		#endregion
 
+		/// <summary>
+		/// Applies the position, size and state stored under NodeName. Nothing happens when no
+		/// settings, no node name or no stored position exist, or a RestoreWindowState handler
+		/// cancels.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void Restore()
 		{
+			UserSettings l_Store = this.Store;
+			if (!this.m_bSaveSettings || l_Store == null || string.IsNullOrEmpty(this.m_NodeName))
+				return;
+
+			int l_Left, l_Top, l_Width, l_Height, l_State;
+			if (!int.TryParse(l_Store.GetValue(this.m_NodeName, "Left", ""), out l_Left)
+				|| !int.TryParse(l_Store.GetValue(this.m_NodeName, "Top", ""), out l_Top)
+				|| !int.TryParse(l_Store.GetValue(this.m_NodeName, "Width", ""), out l_Width)
+				|| !int.TryParse(l_Store.GetValue(this.m_NodeName, "Height", ""), out l_Height))
+				return;
+			if (!int.TryParse(l_Store.GetValue(this.m_NodeName, "WindowState", ""), out l_State))
+				l_State = (int)FormWindowState.Normal;
+
+			WindowStateEventArgs l_Args = new WindowStateEventArgs(new Point(l_Left, l_Top), new Size(l_Width, l_Height), (FormWindowState)l_State, StoreNode(l_Store));
+			if (RestoreWindowState != null)
+				RestoreWindowState(l_Args);
+			if (l_Args.Cancel)
+				return;
+
+			Point l_Location = l_Args.Location;
+			Size l_Size = l_Args.Size;
+			VerifyScreenCoordinates(ref l_Location, ref l_Size);
+
+			if (!l_Args.IgnoreSize)
+				this.Size = l_Size;
+			if (l_Args.CenterToParent)
+				this.CenterToParent();
+			else if (!l_Args.DefaultPosition)
+			{
+				this.StartPosition = FormStartPosition.Manual;
+				this.Location = l_Location;
+			}
+			// A window is never brought back minimized.
+			if (!l_Args.IgnoreWindowState && l_Args.WindowState != FormWindowState.Minimized)
+				this.WindowState = l_Args.WindowState;
+			this.m_lLastWindowState = (long)this.WindowState;
 		}
 
 		/// <summary>
 		/// Takes the location and size by ref so that it can correct them in place for the caller.
+		/// A window wider or taller than the working area of its screen is shrunk to it, and one
+		/// that lies outside every screen is moved onto the primary screen.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void VerifyScreenCoordinates(ref Point a_Location, ref Size a_Size)
 		{
+			Rectangle l_Bounds = new Rectangle(a_Location, a_Size);
+			Rectangle l_Area = Screen.GetWorkingArea(l_Bounds);
+			bool l_Visible = false;
+			foreach (Screen l_Screen in Screen.AllScreens)
+				l_Visible |= l_Screen.WorkingArea.IntersectsWith(l_Bounds);
+			if (!l_Visible)
+			{
+				l_Area = Screen.PrimaryScreen.WorkingArea;
+				a_Location = l_Area.Location;
+			}
+
+			a_Size = new Size(Math.Min(a_Size.Width, l_Area.Width), Math.Min(a_Size.Height, l_Area.Height));
 		}
 
+		/// <summary>
+		/// Stores the normal-state position and size and the window state under NodeName and saves
+		/// the settings file, unless SaveSettings is off or a SaveWindowState handler cancels.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void Save()
 		{
+			UserSettings l_Store = this.Store;
+			if (!this.m_bSaveSettings || l_Store == null || string.IsNullOrEmpty(this.m_NodeName))
+				return;
+
+			Rectangle l_Bounds = this.WindowState == FormWindowState.Normal ? this.Bounds : this.RestoreBounds;
+			WindowStateEventArgs l_Args = new WindowStateEventArgs(l_Bounds.Location, l_Bounds.Size, this.WindowState, StoreNode(l_Store));
+			if (SaveWindowState != null)
+				SaveWindowState(l_Args);
+			if (l_Args.Cancel)
+				return;
+
+			FormWindowState l_State = l_Args.WindowState == FormWindowState.Minimized ? FormWindowState.Normal : l_Args.WindowState;
+			l_Store.SetValue(this.m_NodeName, "Left", l_Args.Location.X.ToString());
+			l_Store.SetValue(this.m_NodeName, "Top", l_Args.Location.Y.ToString());
+			l_Store.SetValue(this.m_NodeName, "Width", l_Args.Size.Width.ToString());
+			l_Store.SetValue(this.m_NodeName, "Height", l_Args.Size.Height.ToString());
+			l_Store.SetValue(this.m_NodeName, "WindowState", ((int)l_State).ToString());
+			l_Store.SaveSettings();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void GalletecForm_Load(object sender, EventArgs e)
 		{
+			Restore();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void GalletecForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
+			if (!e.Cancel)
+				Save();
 		}
 
+		/// <summary>
+		/// Records the window state once moving or resizing has settled.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void m_tmrResizeTimer_Tick(object sender, EventArgs e)
 		{
+			this.m_tmrResizeTimer.Stop();
+			this.m_lLastWindowState = (long)this.WindowState;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void EldefenForm_LocationChanged(object sender, EventArgs e)
 		{
-
+			if (this.m_tmrResizeTimer == null)
+				return;
+			this.m_tmrResizeTimer.Stop();
+			this.m_tmrResizeTimer.Start();
 		}
 
 		System.Action<FormClosingEventArgs> _FormClosing;
@@ -315,16 +429,21 @@ namespace eldefen.Common.Library
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				_FormClosing += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				_FormClosing -= value;
 			}
 		}
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
+            base.OnFormClosing(e);
+            if (_FormClosing != null)
+                _FormClosing(e);
         }
 
 		System.Action<KeyEventArgs> _KeyDown;
@@ -336,16 +455,21 @@ namespace eldefen.Common.Library
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				_KeyDown += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				_KeyDown -= value;
 			}
 		}
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnKeyDown(KeyEventArgs e)
         {
+            base.OnKeyDown(e);
+            if (_KeyDown != null)
+                _KeyDown(e);
         }
 
 		Action _Load;
@@ -357,16 +481,21 @@ namespace eldefen.Common.Library
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				_Load += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				_Load -= value;
 			}
 		}
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
+            if (_Load != null)
+                _Load();
         }
 
 		/// <summary>
@@ -382,6 +511,9 @@ namespace eldefen.Common.Library
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && components != null)
+				components.Dispose();
+			base.Dispose(disposing);
 		}
 
 		#region Windows Form Designer generated code
@@ -389,6 +521,14 @@ namespace eldefen.Common.Library
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
+			this.components = new System.ComponentModel.Container();
+			this.m_tmrResizeTimer = new System.Windows.Forms.Timer(this.components);
+			this.m_tmrResizeTimer.Interval = 500;
+			this.m_tmrResizeTimer.Tick += new EventHandler(this.m_tmrResizeTimer_Tick);
+			this.Load += new EventHandler(this.GalletecForm_Load);
+			this.FormClosing += new FormClosingEventHandler(this.GalletecForm_FormClosing);
+			this.LocationChanged += new EventHandler(this.EldefenForm_LocationChanged);
+			this.SizeChanged += new EventHandler(this.EldefenForm_LocationChanged);
 		}
 
 		#endregion
@@ -404,10 +544,10 @@ namespace eldefen.Common.Library
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return DialogResult.None;
+				return this.DialogResult;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			set { ; }
+			set { this.DialogResult = value; }
 		}
 
 		Size UI.ViewProviders.IEldefenFormViewProvider.Size
@@ -415,25 +555,28 @@ namespace eldefen.Common.Library
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return new Size();
+				return this.Size;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			set { ; }
+			set { this.Size = value; }
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		void UI.ViewProviders.IEldefenFormViewProvider.Activate()
 		{
+			this.Activate();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		void UI.ViewProviders.IEldefenFormViewProvider.BringToFront()
 		{
+			this.BringToFront();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		void UI.ViewProviders.IEldefenFormViewProvider.Close()
 		{
+			this.Close();
 		}
 
 		public IWin32Window Win32Window
@@ -441,34 +584,32 @@ namespace eldefen.Common.Library
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// This getter always returns null, so code that passes it on as an owner window
-				// gets no owner.
-				return null;
+				return this;
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		bool UI.ViewProviders.IEldefenFormViewProvider.Focus()
 		{
-			// This implementation always reports false.
-			return false;
+			return this.Focus();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		void UI.ViewProviders.IEldefenFormViewProvider.ResumeLayout()
 		{
+			this.ResumeLayout();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		DialogResult UI.ViewProviders.IEldefenFormViewProvider.ShowDialog()
 		{
-			// This implementation always returns DialogResult.None.
-			return DialogResult.None;
+			return this.ShowDialog();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		void UI.ViewProviders.IEldefenFormViewProvider.SuspendLayout()
 		{
+			this.SuspendLayout();
 		}
 
 		#endregion

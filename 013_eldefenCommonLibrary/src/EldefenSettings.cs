@@ -617,21 +617,21 @@ namespace eldefen.Common.Library
         /// <param name="oCommonSettings">Setttings class for setting up product paths.</param>
         private void InitEldefenSettings(string strCurrentNode, SettingsMode Mode, string szSettingsFile, ProductInfo.Applications piApp, CommonSettings oCommonSettings)
         {
-            ProductInfo oProdInfo = new ProductInfo();
-
             if (piApp == ProductInfo.Applications.NONE)
-                m_piApp = oProdInfo.AppInfo.App_Code;
+                m_piApp = ProductInfo.GetAppFromName(AppDomain.CurrentDomain.FriendlyName);
             else
                 m_piApp = piApp;
 
             if (oCommonSettings == null)
             {
-                CommonSettings oCommon = new CommonSettings(m_piApp);
+                // The common settings read their own folders; any other settings make a CommonSettings for them.
+                CommonSettings oCommon = this as CommonSettings ?? new CommonSettings(m_piApp);
                 m_strXMLVersion = oCommon.GetAppInfo(m_piApp).SettingsVersion;
                 m_strAppBaseDir = oCommon.GetAppInfo(m_piApp).BasePath;
                 m_strAppDataDir = oCommon.GetAppInfo(m_piApp).AppDataPath;
                 m_strMachineDataDir = oCommon.GetAppInfo(m_piApp).MachineDataPath;
-                ParseAppSettings(oCommon, Logging.eLogProducts.COMMON, Logging.eAppName);
+                if (oCommon != this)
+                    ParseAppSettings(oCommon, Logging.eLogProducts.COMMON, Logging.eAppName);
             }
             else
             {
@@ -645,27 +645,27 @@ namespace eldefen.Common.Library
             switch (Mode)
             {
                 case SettingsMode.Application:
-                    m_strEldefenXMLPath = m_strAppBaseDir + "\\eldefen_settings.xml";
+                    m_strEldefenXMLPath = Path.Combine(m_strAppBaseDir, "eldefen_settings.xml");
                     m_strCurrentNode = "settings";
                     break;
                 case SettingsMode.Common:
-                    m_strEldefenXMLPath = m_strMachineDataDir + "\\CommonSettings.xml";
+                    m_strEldefenXMLPath = Path.Combine(m_strMachineDataDir, "CommonSettings.xml");
                     m_strCurrentNode = "settings";
                     break;
                 default:
                     {	// SettingsMode.User and any custom stuff gets the current user's app support directory:
-                        string experimentSettingsXML = "\\Test\\Settings.xml";
-                        string productionSettingsXML = "\\Settings.xml";
+                        string experimentSettingsXML = Path.Combine("Test", "Settings.xml");
+                        string productionSettingsXML = "Settings.xml";
 
-                        m_strEldefenXMLPath = m_strAppDataDir
+                        m_strEldefenXMLPath = Path.Combine(m_strAppDataDir,
 #if EXPERIMENTAL
-                            + experimentSettingsXML
+                            experimentSettingsXML
 #else
-                            + productionSettingsXML
+                            productionSettingsXML
 #endif
-                            ;
+                            );
 
-                        m_strCurrentNode = CurUser + "\\" + strCurrentNode;
+                        m_strCurrentNode = string.IsNullOrEmpty(CurUser) ? strCurrentNode : CurUser + "/" + strCurrentNode;
                     }
                     break;
             }

@@ -14,6 +14,7 @@ namespace eldefen.Common.Library
         private string m_assemblyInfo;
         System.Reflection.Assembly m_assembly;
         Service m_service;
+        private Module m_module;
         #endregion
 
         #region Constructors
@@ -22,14 +23,18 @@ namespace eldefen.Common.Library
         /// The public constructors differ only in the extra enabled flag or Service they accept.
         /// </summary>
         public ExtendedLogging (Module module, ProductInfo.Applications productId, Logging.eLogProducts elogProductId)
+            : this(module, productId, elogProductId, null, true)
         {
         }
 
         public ExtendedLogging (Module module, ProductInfo.Applications productId, Logging.eLogProducts elogProductId, bool enabled)
+            : this(module, productId, elogProductId, null, true)
         {
+            m_enabled = enabled;
         }
 
         public ExtendedLogging (Module module, ProductInfo.Applications productId, Logging.eLogProducts elogProductId, Service service)
+            : this(module, productId, elogProductId, service, false)
         {
         }
         #endregion
@@ -37,10 +42,16 @@ namespace eldefen.Common.Library
         #region WriteLine
         public void WriteLine (string strMessage)
         {
+            WriteLine(strMessage, false);
         }
 
         public void WriteLine (string strMessage, bool bInsertNewLineBefore)
         {
+            if (!m_enabled)
+                return;
+            if (bInsertNewLineBefore)
+                Logging.Write("EXTENDED", m_eLogProductId, m_assemblyName, "");
+            Logging.Write("EXTENDED", m_eLogProductId, m_assemblyName, m_module + " (" + m_assemblyInfo + "): " + strMessage);
         }
         #endregion
 
@@ -50,6 +61,14 @@ namespace eldefen.Common.Library
         /// </summary>
         private ExtendedLogging (Module module, ProductInfo.Applications productId, Logging.eLogProducts elogProductId, Service service, bool dontUseService)
         {
+            m_module = module;
+            m_productId = productId;
+            m_eLogProductId = elogProductId;
+            m_enabled = true;
+            m_service = dontUseService ? null : service;
+            m_assembly = System.Reflection.Assembly.GetEntryAssembly() ?? typeof(ExtendedLogging).Assembly;
+            m_assemblyName = m_assembly.GetName().Name;
+            m_assemblyInfo = m_assemblyName + " " + m_assembly.GetName().Version;
         }
 
         #region Enumerations

@@ -11,6 +11,8 @@ namespace eldefen.Common.Library
     bool OnWizardNext();
     bool OnWizardClose();
 
+    AlaWizardPage.WizardButtonState WizardState { get; }
+
     IWizardPage NextWizardPage { get; set; }
     IWizardPage PrevWizardPage { get; set; }
   }

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using eldefen.Common.Controls;
 using eldefen.Common.Library;
-using eldefen.Common.Library.Controls;
 
 namespace eldefen.Common.Library
 {

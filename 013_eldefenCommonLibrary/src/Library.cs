@@ -441,6 +441,22 @@ namespace eldefen.Common.Library
 
         public void ShowDarkenPanel()
         {
+            // Covers the parent with a darkened picture of itself, so the module looks busy.
+            if (m_parent == null || m_parent.ClientSize.Width <= 0 || m_parent.ClientSize.Height <= 0)
+                return;
+            Bitmap l_Bmp = new Bitmap(m_parent.ClientSize.Width, m_parent.ClientSize.Height);
+            m_parent.DrawToBitmap(l_Bmp, new Rectangle(Point.Empty, l_Bmp.Size));
+            using (Graphics l_Graphics = Graphics.FromImage(l_Bmp))
+            using (Brush l_Brush = new SolidBrush(Color.FromArgb((int)(255 * Math.Max(0, Math.Min(1, m_percentDark))), Color.Black)))
+                l_Graphics.FillRectangle(l_Brush, 0, 0, l_Bmp.Width, l_Bmp.Height);
+            m_bmp?.Dispose();
+            m_bmp = l_Bmp;
+            BackgroundImage = m_bmp;
+            Bounds = m_parent.ClientRectangle;
+            if (Parent != m_parent)
+                m_parent.Controls.Add(this);
+            BringToFront();
+            Show();
         }
     }
 
@@ -449,7 +465,19 @@ namespace eldefen.Common.Library
 
         public static DialogResult DisplayTwainError(TwainErrors eError)
         {
-            return DialogResult.None;
+            string l_Message;
+            switch (eError)
+            {
+                case TwainErrors.FileAcquired: return DialogResult.None;
+                case TwainErrors.DeviceNotSelected: l_Message = "No scanner or camera has been selected."; break;
+                case TwainErrors.DeviceConnectionFailed: l_Message = "The connection to the scanner or camera failed."; break;
+                case TwainErrors.OperationCancelled: l_Message = "The scan was cancelled."; break;
+                case TwainErrors.TwainCompatibleDeviceUnavailable: l_Message = "No TWAIN compatible scanner or camera is available."; break;
+                case TwainErrors.CommunicationNotEstablishedWithDevice: l_Message = "Communication with the scanner or camera could not be established."; break;
+                case TwainErrors.FileSaveError: l_Message = "The scanned image could not be saved."; break;
+                default: l_Message = "The scanner or camera reported an error."; break;
+            }
+            return AlaMessage.Show(l_Message, "Scan", MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
 
     }
@@ -507,13 +535,43 @@ namespace eldefen.Common.Library
         public bool Ping(string strAddress, out int nResponseTime)
         {
             nResponseTime = -1;
-            return false;
+            System.Net.IPAddress l_Address;
+            try
+            {
+                if (!System.Net.IPAddress.TryParse(strAddress, out l_Address))
+                    l_Address = System.Net.Dns.GetHostAddresses(strAddress).First(a => a.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            return Ping(l_Address, out nResponseTime);
         }
 
         public bool Ping(long lAddress, out int nResponseTime)
         {
+            return Ping(new System.Net.IPAddress(lAddress), out nResponseTime);
+        }
+
+        private static bool Ping(System.Net.IPAddress address, out int nResponseTime)
+        {
+            // An echo through System.Net.NetworkInformation; -1 when there is no answer in 5 seconds.
             nResponseTime = -1;
-            return false;
+            try
+            {
+                using (var l_Ping = new System.Net.NetworkInformation.Ping())
+                {
+                    var l_Reply = l_Ping.Send(address, 5000);
+                    if (l_Reply.Status != System.Net.NetworkInformation.IPStatus.Success)
+                        return false;
+                    nResponseTime = (int)l_Reply.RoundtripTime;
+                    return true;
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
     }
 
@@ -570,8 +628,7 @@ namespace eldefen.Common.Library
 
         public static bool IsSupportedImage(string filePath)
         {
-            // Every detector shown here returns Unknown as its Format, so this is false even for
-            // files that match a detector.
+            
             bool bMatch = (GetImageFormat(filePath) != ImageDetectorFormat.Unknown);
             return bMatch;
         }
@@ -633,8 +690,8 @@ namespace eldefen.Common.Library
 
     class BmpImageDetector : ImageDetector
     {
-        protected override ImageDetectorFormat Format { get { return ImageDetectorFormat.Unknown; } }
-        protected override int RequiredHeaderBytes { get { return 0; } }
+        protected override ImageDetectorFormat Format { get { return ImageDetectorFormat.Bmp; } }
+        protected override int RequiredHeaderBytes { get { return 2; } }
 
         protected override bool IsValidImage(byte[] header)
         {
@@ -646,8 +703,8 @@ namespace eldefen.Common.Library
 
     class EmfImageDetector : ImageDetector
     {
-        protected override ImageDetectorFormat Format { get { return ImageDetectorFormat.Unknown; } }
-        protected override int RequiredHeaderBytes { get { return 0; } }
+        protected override ImageDetectorFormat Format { get { return ImageDetectorFormat.Emf; } }
+        protected override int RequiredHeaderBytes { get { return 4; } }
 
         protected override bool IsValidImage(byte[] header)
         {
@@ -660,8 +717,8 @@ namespace eldefen.Common.Library
 
     class GifImageDetector : ImageDetector
     {
-        protected override ImageDetectorFormat Format { get { return ImageDetectorFormat.Unknown; } }
-        protected override int RequiredHeaderBytes { get { return 0; } }
+        protected override ImageDetectorFormat Format { get { return ImageDetectorFormat.Gif; } }
+        protected override int RequiredHeaderBytes { get { return 6; } }
 
         protected override bool IsValidImage(byte[] header)
         {
@@ -675,8 +732,8 @@ namespace eldefen.Common.Library
 
     class JpegImageDetector : ImageDetector
     {
-        protected override ImageDetectorFormat Format { get { return ImageDetectorFormat.Unknown; } }
-        protected override int RequiredHeaderBytes { get { return 0; } }
+        protected override ImageDetectorFormat Format { get { return ImageDetectorFormat.Jpeg; } }
+        protected override int RequiredHeaderBytes { get { return 3; } }
         protected override bool IsValidImage(byte[] header)
         {
             return (header[0] == 0xFF && header[1] == 0xD8 && header[2] == 0xFF);
@@ -685,8 +742,8 @@ namespace eldefen.Common.Library
 
     class PngImageDetector : ImageDetector
     {
-        protected override ImageDetectorFormat Format { get { return ImageDetectorFormat.Unknown; } }
-        protected override int RequiredHeaderBytes { get { return 0; } }
+        protected override ImageDetectorFormat Format { get { return ImageDetectorFormat.Png; } }
+        protected override int RequiredHeaderBytes { get { return 8; } }
         protected override bool IsValidImage(byte[] header)
         {
             bool bResult = ((header[0] == 0x89)
@@ -698,8 +755,8 @@ namespace eldefen.Common.Library
 
     class TiffImageDetector : ImageDetector
     {
-        protected override ImageDetectorFormat Format { get { return ImageDetectorFormat.Unknown; } }
-        protected override int RequiredHeaderBytes { get { return 0; } }
+        protected override ImageDetectorFormat Format { get { return ImageDetectorFormat.Tiff; } }
+        protected override int RequiredHeaderBytes { get { return 6; } }
         protected override bool IsValidImage(byte[] header)
         {
             // Little-endian "II" headers have 0x2A at byte 2, but big-endian "MM" headers are
@@ -730,8 +787,8 @@ namespace eldefen.Common.Library
             public UInt16 NoParameters;
         };
 
-        protected override ImageDetectorFormat Format { get { return ImageDetectorFormat.Unknown; } }
-        protected override int RequiredHeaderBytes { get { return 0; } }
+        protected override ImageDetectorFormat Format { get { return ImageDetectorFormat.Wmf; } }
+        protected override int RequiredHeaderBytes { get { return 18; } }
         protected override bool IsValidImage(byte[] header)
         {
             IntPtr ipHeader = Marshal.AllocHGlobal(header.Length);

@@ -1,5 +1,6 @@
 namespace eldefen.Common.Library
 {
+    using System;
     using System.Runtime.CompilerServices;
 
     namespace Proxy.Configurations
@@ -10,12 +11,25 @@ namespace eldefen.Common.Library
         /// </summary>
         public static class ManualConfiguration
         {
+            /// <summary>
+            /// The proxy the system sends an outside address through, or null when it goes direct.
+            /// </summary>
+            private static Uri ProxyFor()
+            {
+                var proxy = System.Net.WebRequest.DefaultWebProxy;
+                if (proxy == null)
+                    return null;
+                var outside = new Uri("http://www.example.com/");
+                var through = proxy.GetProxy(outside);
+                return through == null || through == outside ? null : through;
+            }
+
             public static bool ProxyServerEnabled
             {
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 get
                 {
-                    return false;
+                    return System.Net.WebRequest.DefaultWebProxy != null && ProxyServerAddress != null;
                 }
             }
 
@@ -24,7 +38,8 @@ namespace eldefen.Common.Library
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 get
                 {
-                    return null;
+                    Uri proxy = ProxyFor();
+                    return proxy != null ? proxy.Host : null;
                 }
             }
 
@@ -36,7 +51,8 @@ namespace eldefen.Common.Library
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 get
                 {
-                    return null;
+                    Uri proxy = ProxyFor();
+                    return proxy != null ? proxy.Port.ToString() : null;
                 }
             }
 
@@ -48,7 +64,8 @@ namespace eldefen.Common.Library
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 get
                 {
-                    return false;
+                    var proxy = System.Net.WebRequest.DefaultWebProxy;
+                    return proxy != null && proxy.IsBypassed(new Uri("http://127.0.0.1:8132"));
                 }
             }
         }

@@ -48,6 +48,28 @@ namespace eldefen.Common.Library
             Exact = 10,
             TotalMobileSync = 11,
             MileageEstimator = 12,
+
+            // Names other parts use; values follow on from the ones above.
+            None = -5,
+            NONE = None,
+            UNKNOWN = None,
+            UserManagement = 13,
+            SmartPlot = 14,
+            MapMarker = 15,
+            DesktopX = 16,
+            TandemX = 17,
+            Reports = 18,
+            TOTAL = 19,
+            SCOut = 20,
+            SCOut_PLA = 21,
+            SCMust = 22,
+            WTModular = 23,
+            UADFormMapper = 24,
+            Solo = 25,
+            Mercury = 26,
+            Eldefen = 27,
+            CalcTotalPlugIn = 28,
+            XSOMDefault = 29,
         }
 
         /// <summary>
@@ -77,19 +99,29 @@ namespace eldefen.Common.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetAppName(Applications nApp)
         {
-            return null;
+            return nApp.ToString();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetFormalAppName(Applications nApp)
         {
-            return null;
+            switch (nApp)
+            {
+                case Applications.XSitesDesktop: return "XSites Desktop";
+                case Applications.MercuryDesktop: return "Mercury Desktop";
+                case Applications.DataDesktop: return "Data Desktop";
+                case Applications.UadViewer: return "UAD Viewer";
+                case Applications.MobileSync: return "Mobile Sync";
+                case Applications.TotalMobileSync: return "TOTAL Mobile Sync";
+                case Applications.MileageEstimator: return "Mileage Estimator";
+                default: return nApp.ToString();
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetAppSettingsName(Applications nApp)
         {
-            return null;
+            return GetAppName(nApp) + SettingsManager.INIFILE_SETTINGS;
         }
 
         /// <summary>
@@ -98,6 +130,10 @@ namespace eldefen.Common.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Applications GetAppFromName(string strAppName)
         {
+            Applications app;
+            string name = System.IO.Path.GetFileNameWithoutExtension(strAppName ?? "");
+            if (System.Enum.TryParse(name, true, out app) && System.Enum.IsDefined(typeof(Applications), app))
+                return app;
             return Applications.DaVinci;
         }
         #endregion

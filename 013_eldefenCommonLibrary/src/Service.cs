@@ -6,6 +6,7 @@ using System.Management;
 using Microsoft.Win32;
 using System.Windows.Forms;
 using System.IO;
+using System.Configuration;
 using System.IO.IsolatedStorage;
 using System.Web.Services.Protocols;
 using System.Runtime.Remoting;
@@ -253,7 +254,7 @@ namespace eldefen.Common.Library
 
                 if (m_strStaticRedunPath == null)
                     m_strStaticRedunPath = String.Format("{0}{1}", System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData), 
-                                                                     SystemInformation.CM_SETTINGSFOLDER);
+                                                                     SettingsManager.CM_SETTINGSFOLDER);
                 m_ServiceCount = 0;
                 m_slSources = new SortedList();
                 m_bUseDomain = false;
@@ -267,6 +268,7 @@ namespace eldefen.Common.Library
                 m_bCurrentBalanced = false;
                 m_bVerificationWebServicesAvailable = true;
                 m_strForcedUpdateInfoXml = string.Empty;
+                m_strEldefenIni = Registration.IniPath;
 
                 // Get the name of the alaredun file from aliases & set the path appropriately.
                 if ((strSection != null) && (strRedunFile == null))
@@ -931,6 +933,8 @@ namespace eldefen.Common.Library
             RDREDUN eResult;
 
             rBool = false;
+            if (strRedunFile != null)
+                m_strRedunPath = strRedunFile;
             try
             {
                 // Get redundancy file from web service
@@ -1287,6 +1291,10 @@ namespace eldefen.Common.Library
                     nServices = 1;
                 }
 
+                // Room for the backup services after any already held.
+                if (m_ServiceArray == null || m_ServiceArray.Length < m_ServiceCount + nServices)
+                    Array.Resize(ref m_ServiceArray, m_ServiceCount + nServices);
+
                 strKey = INIFile.CreateINIKey(m_oCommonSettings.BackupFilename, SettingsManager.INIFILE_SECTION_BACKUP, SettingsManager.INIFILE_KEY_LOADBALANCE);
                 strDef = "0";
                 m_bLoadBalance = Convert.ToBoolean(Convert.ToInt32(CommonSettings.GetBackupEntry(strKey, strDef)));
@@ -1321,6 +1329,8 @@ namespace eldefen.Common.Library
 
                 // Force load balancing per KRF triad requirement
                 m_bLoadBalance |= true;
+                if (m_ServiceArray == null || m_ServiceArray.Length < m_ServiceCount + 3)
+                    Array.Resize(ref m_ServiceArray, m_ServiceCount + 3);
                 for (i = 0; i < 3; i++)
                 {
                     if (m_bBeta == true)

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Configuration;
 using System.Threading;
 using System.Windows.Forms;
 using eldefen.Common.Library.AutoCorrect;
@@ -379,7 +380,7 @@ namespace eldefen.Common.Library
             if (m_piApplication == ProductInfo.Applications.None) { m_piApplication = ProductInfo.Applications.DaVinci; }
 
             m_strAppName = m_piApplication.ToString();
-            m_strFormalAppName = ProductInfo.GetFormalApplicationName(m_piApplication);
+            m_strFormalAppName = ProductInfo.GetFormalAppName(m_piApplication);
             m_strAppSettingsName = StringTools.CStrSafe(m_strAppName) + INIFILE_SETTINGS;
 
             //initalize common settings first in order to have acess to settingspath

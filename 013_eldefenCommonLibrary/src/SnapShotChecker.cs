@@ -26,9 +26,17 @@ namespace eldefen.Common.Library
         private const int WebBrowserTimeoutInSeconds = 10;
 
         /// <summary>
+        /// The snapshot page is read from the URL in the user settings (SNAPSHOT/URL), else from
+        /// this address, with the product added as the query.
+        /// </summary>
+        internal const string DefaultSnapShotURL = "http://www.vendor-updates.example/snapshot/snapshot.htm";
+        private const string SnapShotNode = "SNAPSHOT";
+
+        /// <summary>
         /// The ctor
         /// </summary>
         public SnapShotChecker(SettingsManager oSettingsManager, INet oInet)
+            : this(oSettingsManager, oInet, SnapshotProduct.COMMON_LIBRARY)
         {
         }
 
@@ -37,6 +45,19 @@ namespace eldefen.Common.Library
         /// </summary>
         public SnapShotChecker(SettingsManager oSettingsManager, INet oInet, SnapshotProduct product)
         {
+            if (oSettingsManager == null || oSettingsManager.UserSettings == null)
+                return;
+
+            oInet = oInet ?? INet.Get();
+            string strURL = oSettingsManager.UserSettings.GetValue(SnapShotNode, "URL", DefaultSnapShotURL);
+            m_strURL = strURL + (strURL.Contains("?") ? "&" : "?") + "product=" + product;
+            string strBuffer = string.Empty;
+            oInet.GetURLAsBuffer(m_strURL, ref strBuffer);
+            if (string.IsNullOrEmpty(strBuffer))
+                return;
+
+            m_dtURLFileDateTime = oInet.GetURLFileInfo(m_strURL).URLFileDateTime;
+            CheckSnapShotForDateTime(strBuffer);
         }
 
         #region Public Instance Properties ----------------------------
@@ -69,10 +90,16 @@ namespace eldefen.Common.Library
         #endregion
 
         /// <summary>
-        /// Empty, so it returns right away without waiting for the given number of seconds.
+        /// Pumps messages until the browser has loaded its page or nSecondsToWait have passed.
         /// </summary>
         private void WaitForWebBrowser(System.Windows.Forms.WebBrowser webBrowser, int nSecondsToWait)
         {
+            DateTime dtGiveUp = DateTime.Now.AddSeconds(nSecondsToWait);
+            while (webBrowser.ReadyState != WebBrowserReadyState.Complete && DateTime.Now < dtGiveUp)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
         }
 
         /// <summary>
@@ -81,13 +108,25 @@ namespace eldefen.Common.Library
         /// <param name="strBuffer"></param>
         private void CheckSnapShotForDateTime(string strBuffer)
         {
+            DateTime dtStart, dtEnd;
+            if (!AlertChecker.ReadTimeWindow(strBuffer, out dtStart, out dtEnd))
+            {
+                m_bSnapShotExists = false;
+                return;
+            }
+
+            m_dtStartTime = dtStart;
+            m_dtEndTime = dtEnd;
+            m_bSnapShotExists = DateTime.Now >= dtStart && DateTime.Now <= dtEnd;
         }
 
         /// <summary>
-        /// The URL is ignored and nothing is shown.
+        /// Shows the snapshot page in its own window.
         /// </summary>
         public void ShowSnapshot(string strURL)
         {
+            using (frmSnapShot frmSnap = new frmSnapShot(strURL))
+                frmSnap.ShowDialog();
         }
     }
 }

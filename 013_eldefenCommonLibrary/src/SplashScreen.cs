@@ -28,11 +28,16 @@ namespace eldefen.Common.Library
         private System.Windows.Forms.RadioButton radChoice1;
         private System.Windows.Forms.RadioButton radChoice2;
         private alaCheckBox chkDoNotShow;
+        private XmlNode xmlRoot;
+        private readonly UtilityIndexControl ctlUtilityIndex = new UtilityIndexControl();
 
         #region Constructors
         public SplashScreen(System.IO.FileInfo fiFilePath)
         {
             InitializeComponent();
+            XmlDocument xDoc = new XmlDocument();
+            xDoc.Load(fiFilePath.FullName);
+            this.xmlRoot = xDoc.DocumentElement;
             foreach(XmlNode xn in this.xmlRoot.ChildNodes)
                 ConstructForm(xn);
         }
@@ -253,7 +258,38 @@ namespace eldefen.Common.Library
         #region AddControl
         private int AddControl(XmlNode xControlNode)
         {
+            // One element of the splash XML becomes one control on the splash panel: label (text),
+            // link (text, href) or image (src), placed by its x, y, width and height attributes.
+            // Returns 1 when a control was added.
             int functionReturnValue = 0;
+            XmlElement xElement = xControlNode as XmlElement;
+            if(xElement == null)
+                return functionReturnValue;
+            Control ctl;
+            switch(xElement.Name.ToLowerInvariant())
+            {
+                case "label":
+                    ctl = new Label { Text = xElement.GetAttribute("text"), BackColor = Color.Transparent };
+                    break;
+                case "link":
+                    LinkLabel lnk = new LinkLabel { Text = xElement.GetAttribute("text"), Tag = xElement.GetAttribute("href"), BackColor = Color.Transparent };
+                    lnk.Click += linkLabel_Click;
+                    ctl = lnk;
+                    break;
+                case "image":
+                    string strSrc = xElement.GetAttribute("src");
+                    if(!File.Exists(strSrc))
+                        return functionReturnValue;
+                    ctl = new PictureBox { Image = Image.FromFile(strSrc), SizeMode = PictureBoxSizeMode.StretchImage };
+                    break;
+                default:
+                    return functionReturnValue;
+            }
+            Rectangle rc = new UtilityItem(xElement).ReadShape();
+            ctl.Bounds = new Rectangle(rc.Location, new System.Drawing.Size(rc.Width > 0 ? rc.Width : 100, rc.Height > 0 ? rc.Height : 20));
+            pnlSplash.Controls.Add(ctl);
+            ctl.BringToFront();
+            functionReturnValue = 1;
             return functionReturnValue;
         }
         #endregion
@@ -274,6 +310,9 @@ namespace eldefen.Common.Library
         {
             long lngNow = DateHelper.DateTimeUTCNow;
             Settings.SaveSetting("SplashScreenLastView:" + m_strSplashScreenKey, lngNow.ToString());
+            // "Do not show" makes the next start-ups skip the splash for SplashScreenSkipDays.
+            if(chkDoNotShow.Checked)
+                Settings.SaveSetting("IgnoreSplashScreenOnStartup:" + m_strSplashScreenKey, "1");
             this.Close();
         }
         #endregion
@@ -347,6 +386,7 @@ namespace eldefen.Common.Library
             this.btnOK.Size = new System.Drawing.Size(99, 32);
             this.btnOK.TabIndex = 18;
             this.btnOK.Text = "GlassButton2";
+            this.btnOK.Click += new System.EventHandler(this.btnCancel_Click);
             //
             //pctSplash
             //

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
-using eldefen.Common.Library.Net;
-using Interfaces.Common;
 
 namespace eldefen.Common.Library
 {
@@ -22,7 +20,7 @@ namespace eldefen.Common.Library
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return inet.Value;
             }
         }
 
@@ -35,12 +33,13 @@ namespace eldefen.Common.Library
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return ProductInfo.Applications.DaVinci;
+                return application;
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public WebFileUpdate()
+            : this(ProductInfo.Applications.DaVinci)
         {
         }
 
@@ -51,12 +50,22 @@ namespace eldefen.Common.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         public WebFileUpdate(ProductInfo.Applications application)
         {
+            this.application = application;
+            if (inet == null)
+                inet = new Lazy<INet>(() => new INet());
         }
 
+        /// <summary>
+        /// True when there is no local file, the server does not give the file's date, or the
+        /// server's copy is newer than the local one.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool HasFileBeenModified(string strUrl, string strFilePath)
         {
-            return false;
+            if (!System.IO.File.Exists(strFilePath))
+                return true;
+            DateTime dtServer = this.Inet.GetURLFileInfo(strUrl).URLFileDateTime;
+            return dtServer == DateTime.MinValue || dtServer > System.IO.File.GetLastWriteTime(strFilePath);
         }
 
         /// <summary>
@@ -70,7 +79,7 @@ namespace eldefen.Common.Library
             WebFileUpdateMode updateMode,
             WebFileUpdate.ValidateFile validateFileCallback)
         {
-            return false;
+            return this.UpdateFile(strAlaRedunSection, strFilePath, updateMode, validateFileCallback, System.IO.Path.GetFileName(strFilePath));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -81,7 +90,51 @@ namespace eldefen.Common.Library
             WebFileUpdate.ValidateFile validateFileCallback,
             string strRelativeUrl)
         {
-            return false;
+            string strUrl;
+            try
+            {
+                if (m_Service == null)
+                    m_Service = new Service(this.application, strAlaRedunSection, null);
+                strUrl = BuildUrl(m_Service.CurrentService(), strRelativeUrl);
+            }
+            catch (Exception)
+            {
+                // No redundancy file or service for the section: nothing to download from.
+                return false;
+            }
+
+            return this.UpdateFileFromUrl(strUrl, strFilePath, updateMode, validateFileCallback);
+        }
+
+        /// <summary>
+        /// Downloads strUrl next to strFilePath and puts it in place only when the download and
+        /// the validation succeed, so a failed update keeps the old file.
+        /// </summary>
+        internal bool UpdateFileFromUrl(string strUrl, string strFilePath, WebFileUpdateMode updateMode, WebFileUpdate.ValidateFile validateFileCallback)
+        {
+            if (updateMode == WebFileUpdateMode.DownloadWhenModified && !this.HasFileBeenModified(strUrl, strFilePath))
+                return true;
+
+            string strDownload = strFilePath + ".download";
+            if (!this.Inet.GetURLAsFile(strUrl, strDownload))
+                return false;
+
+            if (validateFileCallback != null && !validateFileCallback(strDownload))
+            {
+                System.IO.File.Delete(strDownload);
+                return false;
+            }
+
+            if (System.IO.File.Exists(strFilePath))
+                System.IO.File.Delete(strFilePath);
+            System.IO.File.Move(strDownload, strFilePath);
+            return true;
+        }
+
+        private static string BuildUrl(string strService, string strRelativeUrl)
+        {
+            string strBase = strService.Contains("://") ? strService : "http://" + strService;
+            return strBase.TrimEnd('/') + "/" + (strRelativeUrl ?? string.Empty).TrimStart('/');
         }
 
         /// <summary>

@@ -1,5 +1,5 @@
+using System;
 using System.IO;
-using eldefen.Common.Library.Net;
 using System.Runtime.CompilerServices;
 
 namespace eldefen.Common.Library
@@ -49,7 +49,7 @@ namespace eldefen.Common.Library
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return m_strCustomDir;
             }
         }
 
@@ -58,7 +58,7 @@ namespace eldefen.Common.Library
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return m_strAlaredunSection;
             }
         }
 
@@ -67,11 +67,12 @@ namespace eldefen.Common.Library
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return m_strRelativeUrl;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                m_strRelativeUrl = value;
             }
         }
 
@@ -80,7 +81,7 @@ namespace eldefen.Common.Library
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return m_strDownloadDir;
             }
         }
 
@@ -89,7 +90,7 @@ namespace eldefen.Common.Library
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return m_strFallbackDir;
             }
         }
 
@@ -98,7 +99,7 @@ namespace eldefen.Common.Library
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return m_strZipFileName;
             }
         }
 
@@ -107,11 +108,12 @@ namespace eldefen.Common.Library
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return WebFileUpdateMode.AlwaysDownload;
+                return m_updateMode;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                m_updateMode = value;
             }
         }
 
@@ -120,11 +122,12 @@ namespace eldefen.Common.Library
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return false;
+                return m_bBypassDownload;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                m_bBypassDownload = value;
             }
         }
 
@@ -133,11 +136,12 @@ namespace eldefen.Common.Library
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return false;
+                return m_bAsyncDownload;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                m_bAsyncDownload = value;
             }
         }
 
@@ -146,7 +150,7 @@ namespace eldefen.Common.Library
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return m_strZipFilePath;
             }
         }
 
@@ -159,7 +163,51 @@ namespace eldefen.Common.Library
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return false;
+                return !string.IsNullOrEmpty(m_strFallbackDir) && File.Exists(Path.Combine(m_strFallbackDir, m_strZipFileName));
+            }
+        }
+
+        /// <summary>
+        /// All constructors end here; fields that are not given stay null.
+        /// </summary>
+        private void Init(string strZipFileName, string strAlaredunSection, string strDownloadDir, string strFallbackDir, string strCustomDir, ProductInfo.Applications application)
+        {
+            m_strZipFileName = strZipFileName;
+            m_strAlaredunSection = strAlaredunSection;
+            m_strDownloadDir = strDownloadDir;
+            m_strFallbackDir = strFallbackDir;
+            m_strCustomDir = strCustomDir;
+            m_strRelativeUrl = strZipFileName;
+            m_strZipFilePath = Path.Combine(strDownloadDir ?? string.Empty, strZipFileName);
+            m_updateMode = WebFileUpdateMode.DownloadWhenModified;
+            m_zip = new Zip();
+            m_fileUpdate = new WebFileUpdate(application);
+        }
+
+        private bool m_bDownloaded = false;
+
+        /// <summary>
+        /// Brings the package up to date once (unless BypassDownload), and falls back to the copy
+        /// in FallbackDir when the download fails or is forced off. False when no package exists.
+        /// </summary>
+        private bool EnsureZip()
+        {
+            lock (this)
+            {
+                if (!m_bDownloaded && !m_bBypassDownload && !m_bforceFallback)
+                {
+                    m_bDownloaded = true;
+                    if (!m_fileUpdate.UpdateFile(m_strAlaredunSection, m_strZipFilePath, m_updateMode, ValidateZip, m_strRelativeUrl) && !File.Exists(m_strZipFilePath))
+                        m_bforceFallback = true;
+                }
+
+                if ((m_bforceFallback || !File.Exists(m_strZipFilePath)) && CanFallback)
+                {
+                    m_strZipFilePath = Path.Combine(m_strFallbackDir, m_strZipFileName);
+                    m_bhasUsedFallbackZip = true;
+                }
+
+                return File.Exists(m_strZipFilePath);
             }
         }
 
@@ -173,6 +221,7 @@ namespace eldefen.Common.Library
             string strAlaredunSection,
             string strDownloadDir)
         {
+            Init(strZipFileName, strAlaredunSection, strDownloadDir, null, null, ProductInfo.Applications.DaVinci);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -182,6 +231,7 @@ namespace eldefen.Common.Library
             string strDownloadDir,
             ProductInfo.Applications application)
         {
+            Init(strZipFileName, strAlaredunSection, strDownloadDir, null, null, application);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -191,6 +241,7 @@ namespace eldefen.Common.Library
             string strDownloadDir,
             string strFallbackDir)
         {
+            Init(strZipFileName, strAlaredunSection, strDownloadDir, strFallbackDir, null, ProductInfo.Applications.DaVinci);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -201,6 +252,7 @@ namespace eldefen.Common.Library
             string strFallbackDir,
             ProductInfo.Applications application)
         {
+            Init(strZipFileName, strAlaredunSection, strDownloadDir, strFallbackDir, null, application);
         }
 
         /// <summary>
@@ -214,6 +266,7 @@ namespace eldefen.Common.Library
             string strFallbackDir,
             string strCustomDir)
         {
+            Init(strZipFileName, strAlaredunSection, strDownloadDir, strFallbackDir, strCustomDir, ProductInfo.Applications.DaVinci);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -225,18 +278,31 @@ namespace eldefen.Common.Library
             string strCustomDir,
             ProductInfo.Applications application)
         {
+            Init(strZipFileName, strAlaredunSection, strDownloadDir, strFallbackDir, strCustomDir, application);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool FileExists(string strFileName)
         {
-            return false;
+            if (GetCustomFilePath(strFileName) != null)
+                return true;
+            return EnsureZip() && m_zip.CountNamedZipMembers(m_strZipFilePath, strFileName) > 0;
         }
 
+        /// <summary>
+        /// Puts the file (from the custom directory, else from the package) into extractDir.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Extract(string strFileName, string extractDir)
         {
-            return false;
+            string strCustom = GetCustomFilePath(strFileName);
+            if (strCustom != null)
+            {
+                Directory.CreateDirectory(extractDir);
+                File.Copy(strCustom, Path.Combine(extractDir, Path.GetFileName(strFileName)), true);
+                return true;
+            }
+            return EnsureZip() && m_zip.UnZIPFiles(m_strZipFilePath, extractDir, strFileName, true) == Zip.UNZIPRESPONSE.UE_OK;
         }
 
         /// <summary>
@@ -245,7 +311,10 @@ namespace eldefen.Common.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetCustomFilePath(string strFileName)
         {
-            return (string)null;
+            if (string.IsNullOrEmpty(m_strCustomDir))
+                return (string)null;
+            string strPath = Path.Combine(m_strCustomDir, strFileName);
+            return File.Exists(strPath) ? strPath : (string)null;
         }
 
         /// <summary>
@@ -254,7 +323,10 @@ namespace eldefen.Common.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Stream ExtractToStream(string strFileName)
         {
-            return null;
+            string strCustom = GetCustomFilePath(strFileName);
+            if (strCustom != null)
+                return File.OpenRead(strCustom);
+            return EnsureZip() ? m_zip.UnZIPItemToMemoryStream(m_strZipFilePath, strFileName, null) : null;
         }
 
         /// <summary>
@@ -263,11 +335,13 @@ namespace eldefen.Common.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CancelDownload()
         {
+            m_fileUpdate.Inet.CancelDownload = true;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void DownloadAsynchronously()
         {
+            System.Threading.ThreadPool.QueueUserWorkItem(DownloadAsynchronouslyInternal);
         }
 
         /// <summary>
@@ -277,6 +351,7 @@ namespace eldefen.Common.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void DownloadAsynchronouslyInternal(object state)
         {
+            EnsureZip();
         }
 
         /// <summary>
@@ -286,7 +361,14 @@ namespace eldefen.Common.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ValidateZip(string strPath)
         {
-            return false;
+            try
+            {
+                return m_zip.CountAllZipMembers(strPath) > 0;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Xml;
 using System.Xml.XPath;
 using System.Drawing;
@@ -57,13 +58,13 @@ namespace eldefen.Common.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static XmlNode WriteXMLNode(XmlNode xBaseNode, string strNodeName)
         {
-            return (XmlNode)null;
+            return WriteXMLNode(xBaseNode, strNodeName, null, new string[0]);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static XmlNode WriteXMLNode(XmlNode xBaseNode, string strNodeName, string strValue)
         {
-            return (XmlNode)null;
+            return WriteXMLNode(xBaseNode, strNodeName, strValue, new string[0]);
         }
 
         /// <summary>
@@ -76,7 +77,18 @@ namespace eldefen.Common.Library
           string strValue,
           params string[] strAttribute)
         {
-            return (XmlNode)null;
+            XmlDocument xDoc = xBaseNode as XmlDocument ?? xBaseNode.OwnerDocument;
+            XmlNode xNode = xBaseNode.AppendChild(xDoc.CreateElement(strNodeName));
+            if (strValue != null)
+            {
+                xNode.InnerText = strValue;
+            }
+            // attributes come as name, value pairs
+            for (int i = 0; i + 1 < strAttribute.Length; i += 2)
+            {
+                WriteXmlAttribute(xNode, strAttribute[i], strAttribute[i + 1]);
+            }
+            return xNode;
         }
 
         /// <summary>
@@ -126,7 +138,7 @@ namespace eldefen.Common.Library
           string strSubNode,
           string strDefault)
         {
-            return null;
+            return ReadXMLStringEx(strFileName, strParentNode, strSubNode, strDefault, true, null);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -169,7 +181,8 @@ namespace eldefen.Common.Library
           bool bCaseSensitive,
           XmlDocument xDoc)
         {
-            return null;
+            XmlNode xNode = GetXMLNodeEx(strFileName, strParentNode, strSubNode, bCaseSensitive, xDoc);
+            return xNode == null ? strDefault : xNode.InnerText;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -181,7 +194,7 @@ namespace eldefen.Common.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static XmlNode GetXMLNode(XmlDocument xDoc, string strParentNode, string strSubNode)
         {
-            return (XmlNode)null;
+            return GetXMLNodeEx(null, strParentNode, strSubNode, true, xDoc);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -193,7 +206,7 @@ namespace eldefen.Common.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static XmlNode GetXMLNode(string strFileName, string strParentNode)
         {
-            return (XmlNode)null;
+            return GetXMLNodeEx(strFileName, strParentNode, null, true, null);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -215,7 +228,7 @@ namespace eldefen.Common.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static XmlNode GetXMLNode(XmlNode oParentNode, string strSubNode)
         {
-            return (XmlNode)null;
+            return GetXMLNode(oParentNode, strSubNode, false);
         }
 
         /// <summary>
@@ -224,7 +237,16 @@ namespace eldefen.Common.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static XmlNode GetXMLNode(XmlNode oParentNode, string strSubNode, bool bAddIfNotFound)
         {
-            return (XmlNode)null;
+            if (oParentNode == null)
+            {
+                return null;
+            }
+            XmlNode xNode = oParentNode.SelectSingleNode(strSubNode);
+            if (xNode == null && bAddIfNotFound)
+            {
+                xNode = WriteXMLNode(oParentNode, strSubNode);
+            }
+            return xNode;
         }
 
         /// <summary>
@@ -239,7 +261,13 @@ namespace eldefen.Common.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool WriteXmlAttribute(XmlNode ar_Node, string a_strAttributeName, string a_strValue)
         {
-            return false;
+            if (ar_Node == null)
+            {
+                return false;
+            }
+            XmlAttribute xAttr = ar_Node.Attributes[a_strAttributeName] ?? ar_Node.Attributes.Append(ar_Node.OwnerDocument.CreateAttribute(a_strAttributeName));
+            xAttr.Value = a_strValue;
+            return true;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -251,7 +279,7 @@ namespace eldefen.Common.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetXmlAttributeValue(XmlNode a_Node, string a_strAttributeName)
         {
-            return null;
+            return GetXmlAttributeValue(a_Node, a_strAttributeName, string.Empty);
         }
 
         /// <summary>
@@ -263,7 +291,8 @@ namespace eldefen.Common.Library
           string a_strAttributeName,
           string a_strDefaultValue)
         {
-            return null;
+            XmlAttribute xAttr = a_Node == null || a_Node.Attributes == null ? null : a_Node.Attributes[a_strAttributeName];
+            return xAttr == null ? a_strDefaultValue : xAttr.Value;
         }
 
         /// <summary>
@@ -323,7 +352,34 @@ namespace eldefen.Common.Library
           bool bCaseSensitive,
           XmlDocument xDoc)
         {
-            return (XmlNode)null;
+            try
+            {
+                if (xDoc == null)
+                {
+                    xDoc = new XmlDocument();
+                    xDoc.XmlResolver = null;
+                    xDoc.Load(strFileName);
+                }
+                XmlNode xNode = xDoc.SelectSingleNode(strParentNode);
+                if (xNode != null && !string.IsNullOrEmpty(strSubNode))
+                {
+                    XmlNode xFound = null;
+                    foreach (XmlNode xChild in xNode.ChildNodes)
+                    {
+                        if (string.Compare(xChild.Name, strSubNode, !bCaseSensitive) == 0)
+                        {
+                            xFound = xChild;
+                            break;
+                        }
+                    }
+                    xNode = xFound;
+                }
+                return xNode;
+            }
+            catch (Exception)
+            {
+                return null;
+            }
         }
 
         /// <summary>

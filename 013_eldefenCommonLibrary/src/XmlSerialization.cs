@@ -17,8 +17,8 @@ namespace eldefen.Common.Library
         /// Cache keyed by a long computed from the type and its extra types. Every access must hold
         /// cacheLock.
         /// </summary>
-        private static readonly Dictionary<long, XmlSerializer> serializerCache;
-        private static readonly object cacheLock;
+        private static readonly Dictionary<long, XmlSerializer> serializerCache = new Dictionary<long, XmlSerializer>();
+        private static readonly object cacheLock = new object();
 
         /// <summary>
         /// Entry point for every overload below. A null extraTypes means the type is serialized on
@@ -26,7 +26,22 @@ namespace eldefen.Common.Library
         /// </summary>
         public static XmlSerializer GetSerializer(Type type, Type[] extraTypes = null)
         {
-            return null;
+            // The key combines the hash codes of the type and of each extra type, in order.
+            long key = type.TypeHandle.Value.ToInt64();
+            if (extraTypes != null)
+                foreach (Type extra in extraTypes)
+                    key = key * 31 + extra.TypeHandle.Value.ToInt64();
+
+            lock (cacheLock)
+            {
+                XmlSerializer serializer;
+                if (!serializerCache.TryGetValue(key, out serializer))
+                {
+                    serializer = extraTypes == null ? new XmlSerializer(type) : new XmlSerializer(type, extraTypes);
+                    serializerCache.Add(key, serializer);
+                }
+                return serializer;
+            }
         }
 
         public static T FromFile<T>(string strFilePath) where T : class
@@ -56,15 +71,20 @@ namespace eldefen.Common.Library
 
         public static void ToFile<T>(string strFilePath, T obj) where T : class
         {
+            ToFile<T>(strFilePath, obj, null);
         }
 
         public static void ToFile<T>(String strFilePath, T obj, Type[] extraTypes) where T : class
         {
+            ToFile<T>(strFilePath, obj, extraTypes, null);
         }
 
 
         public static void ToFile<T>(String strFilePath, T obj, Type[] extraTypes, XmlSerializerNamespaces ns) where T : class
         {
+            using (FileStream file = File.Create(strFilePath))
+            using (XmlWriter writer = XmlWriter.Create(file, new XmlWriterSettings { Indent = true }))
+                ToXmlWriter<T>(writer, obj, extraTypes, ns);
         }
 
         public static T FromStream<T>(Stream inputStream) where T : class
@@ -84,20 +104,26 @@ namespace eldefen.Common.Library
 
         public static void ToStream<T>(Stream outputStream, T obj) where T : class
         {
+            ToStream<T>(outputStream, obj, null);
         }
 
         public static void ToStream<T>(Stream outputStream, T obj, Type[] extraTypes) where T : class
         {
+            GetSerializer(typeof(T), extraTypes).Serialize(outputStream, obj);
         }
 
         public static String ToXml<T>(T obj) where T : class
         {
-            return null;
+            return ToXml<T>(obj, null);
         }
 
         public static String ToXml<T>(T obj, Type[] extraTypes) where T : class
         {
-            return null;
+            using (var writer = new StringWriter())
+            {
+                GetSerializer(typeof(T), extraTypes).Serialize(writer, obj);
+                return writer.ToString();
+            }
         }
 
         public static T FromXml<T>(String strXml) where T : class
@@ -136,14 +162,19 @@ namespace eldefen.Common.Library
 
         public static void ToXmlWriter<T>(XmlWriter xmlWriter, T obj) where T : class
         {
+            ToXmlWriter<T>(xmlWriter, obj, null);
         }
 
         public static void ToXmlWriter<T>(XmlWriter xmlWriter, T obj, Type[] extraTypes) where T : class
         {
+            ToXmlWriter<T>(xmlWriter, obj, extraTypes, null);
         }
 
         public static void ToXmlWriter<T>(XmlWriter xmlWriter, T obj, Type[] extraTypes, XmlSerializerNamespaces ns) where T : class
         {
+            XmlSerializer serializer = GetSerializer(typeof(T), extraTypes);
+            if (ns == null) serializer.Serialize(xmlWriter, obj);
+            else serializer.Serialize(xmlWriter, obj, ns);
         } 
     }
 }

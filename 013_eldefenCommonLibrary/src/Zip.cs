@@ -304,6 +304,29 @@ namespace eldefen.Common.Library
     /// </summary>
     private const int MAX_PATH = 260;
 
+    private string m_strRelativeTo;
+
+    public Zip()
+    {
+      mobjZip = new CDZipSNET();
+      mobjUnZip = new CDUnZipSNET();
+    }
+
+    private CDUnZipSNET Unzipper(string strZipFile, string strFileSpec, string strPassword)
+    {
+      return new CDUnZipSNET { ZIPFile = strZipFile, Filespec = strFileSpec, DecryptFlag = !string.IsNullOrEmpty(strPassword), DecryptCode = strPassword };
+    }
+
+    /// <summary>Items come as ';'-separated or quoted, space-separated lists.</summary>
+    private static List<string> SplitItems(string strItems)
+    {
+      var items = new List<string>();
+      if (string.IsNullOrEmpty(strItems)) return items;
+      foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(strItems, "\"([^\"]*)\"|([^;\\s\"]+)"))
+        items.Add(m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value);
+      return items;
+    }
+
     private void initUNZIPCmdStruct()
     {
     }
@@ -318,6 +341,11 @@ namespace eldefen.Common.Library
     private static readonly object zipLock = new object();
     private static void InitializeZip(CDZipSNET zip)
     {
+      zip.ItemList.Clear();
+      zip.ExcludeList.Clear();
+      zip.Comment = null;
+      zip.EncryptFlag = false;
+      zip.EncryptCode = null;
     }
 
     private void mobjZip_ZipMajorStatus(string ItemName, int Percent, ref int bCancel)
@@ -380,161 +408,199 @@ namespace eldefen.Common.Library
 
     public ZIPRESPONSE ZipFiles(string strZIPFile, string strItems)
     {
-      return ZIPRESPONSE.ZE_OK;
+      return ZipFiles(strZIPFile, strItems, null);
     }
 
     public ZIPRESPONSE ZipFiles(string strZIPFile, string strItems, string strComment)
     {
-      return ZIPRESPONSE.ZE_OK;
+      return ZipFiles(strZIPFile, strItems, strComment, null);
     }
 
     public ZIPRESPONSE ZipFiles(string strZIPFile, string strItems, string strComment, string strDontCompressList)
     {
-      return ZIPRESPONSE.ZE_OK;
+      return ZipFiles(strZIPFile, strItems, strComment, strDontCompressList, false);
     }
 
     public ZIPRESPONSE ZipFiles(string strZIPFile, string strItems, string strComment, string strDontCompressList, bool bDirectories)
     {
-      return ZIPRESPONSE.ZE_OK;
+      return ZipFiles(strZIPFile, strItems, strComment, strDontCompressList, bDirectories, ZIPACTION.ZIP_ADD);
     }
 
     public ZIPRESPONSE ZipFiles(string strZIPFile, string strItems, string strComment, string strDontCompressList, bool bDirectories, ZIPACTION Action)
     {
-      return ZIPRESPONSE.ZE_OK;
+      return ZipFiles(strZIPFile, strItems, strComment, strDontCompressList, bDirectories, Action, null, null);
     }
 
     public ZIPRESPONSE ZipFiles(string strZIPFile, string strItems, string strComment, string strDontCompressList, bool bDirectories, ZIPACTION Action, string strIncludeFollowing, string strDirectoryName)
     {
-      return ZIPRESPONSE.ZE_OK;
+      return ZipFilesEncrpyt(strZIPFile, strItems, strComment, strDontCompressList, bDirectories, Action, null, strIncludeFollowing, strDirectoryName);
     }
 
     // Include Encryption
 
     public ZIPRESPONSE ZipFilesEncrpyt(string strZIPFile, string strItems, string strEncryptPassword)
     {
-      return ZIPRESPONSE.ZE_OK;
+      return ZipFilesEncrpyt(strZIPFile, strItems, null, strEncryptPassword);
     }
 
     public ZIPRESPONSE ZipFilesEncrpyt(string strZIPFile, string strItems, string strComment, string strEncryptPassword)
     {
-      return ZIPRESPONSE.ZE_OK;
+      return ZipFilesEncrpyt(strZIPFile, strItems, strComment, null, strEncryptPassword);
     }
 
     public ZIPRESPONSE ZipFilesEncrpyt(string strZIPFile, string strItems, string strComment, string strDontCompressList, string strEncryptPassword)
     {
-      return ZIPRESPONSE.ZE_OK;
+      return ZipFilesEncrpyt(strZIPFile, strItems, strComment, strDontCompressList, false, strEncryptPassword);
     }
 
     public ZIPRESPONSE ZipFilesEncrpyt(string strZIPFile, string strItems, string strComment, string strDontCompressList, bool bDirectories, string strEncryptPassword)
     {
-      return ZIPRESPONSE.ZE_OK;
+      return ZipFilesEncrpyt(strZIPFile, strItems, strComment, strDontCompressList, bDirectories, ZIPACTION.ZIP_ADD, strEncryptPassword);
     }
 
     public ZIPRESPONSE ZipFilesEncrpyt(string strZIPFile, string strItems, string strComment, string strDontCompressList, bool bDirectories, ZIPACTION Action, string strEncryptPassword)
     {
-      return ZIPRESPONSE.ZE_OK;
+      return ZipFilesEncrpyt(strZIPFile, strItems, strComment, strDontCompressList, bDirectories, Action, strEncryptPassword, null, null);
     }
 
     public ZIPRESPONSE ZipFilesEncrpyt(string strZIPFile, string strItems, string strComment, string strDontCompressList, bool bDirectories, ZIPACTION Action, string strEncryptPassword, string strIncludeFollowing, string strDirectoryName)
     {
-      return ZIPRESPONSE.ZE_OK;
+      return ZipFilesEncrpyt(strZIPFile, strItems, strComment, strDontCompressList, bDirectories, Action, strEncryptPassword, strIncludeFollowing, strDirectoryName, null);
     }
 
     public ZIPRESPONSE ZipFilesEncrpyt(string strZIPFile, string strItems, string strComment, string strDontCompressList, bool bDirectories, ZIPACTION Action, string strEncryptPassword, string strIncludeFollowing, string strDirectoryName, string excludeFollowing)
     {
-      return ZIPRESPONSE.ZE_OK;
+      var args = new ZipArgs { ZipFile = strZIPFile, Items = SplitItems(strItems), DontZipItems = SplitItems(excludeFollowing), Comment = strComment,
+                               IncludeSubDirectories = bDirectories, EncryptionKey = strEncryptPassword, Action = Action };
+      if (strDirectoryName != null) args.SubOptions = ZIPSUBOPTION.ZSO_RELATIVEPATHFLAG;
+      m_strRelativeTo = strDirectoryName;
+      return ZipFilesEncrpyt(args);
     }
 
     public ZIPRESPONSE ZipFilesEncrpyt(ZipArgs oZipArgs)
     {
-      return ZIPRESPONSE.ZE_OK;
+      lock (GetFileSyncRoot(oZipArgs.ZipFile))
+      {
+        CDZipSNET zip = mobjZip;
+        InitializeZip(zip);
+        zip.ZIPFile = oZipArgs.ZipFile;
+        if (oZipArgs.Items != null) zip.ItemList.AddRange(oZipArgs.Items);
+        if (oZipArgs.DontZipItems != null) zip.ExcludeList.AddRange(oZipArgs.DontZipItems);
+        zip.Comment = oZipArgs.Comment;
+        zip.RecurseFlag = oZipArgs.IncludeSubDirectories;
+        zip.EncryptFlag = !string.IsNullOrEmpty(oZipArgs.EncryptionKey);
+        zip.EncryptCode = oZipArgs.EncryptionKey;
+        zip.RelativeTo = (oZipArgs.SubOptions & ZIPSUBOPTION.ZSO_RELATIVEPATHFLAG) != 0 ? m_strRelativeTo : null;
+        zip.ActionDZ = oZipArgs.Action == ZIPACTION.ZIP_NOACTION ? CDZipSNET.ZIPACTION.ZIP_ADD : (CDZipSNET.ZIPACTION)(int)oZipArgs.Action;
+        if (mbTestModeOnly) return ZIPRESPONSE.ZE_OK;
+        return (ZIPRESPONSE)(int)zip.ZIPExecute();
+      }
     }
 
     // UnZip Files
 
     public UNZIPRESPONSE UnZIPFiles(string strUnZipFILE, string strDestPath, string strFileSpec)
     {
-      return UNZIPRESPONSE.UE_OK;
+      return UnZIPFiles(strUnZipFILE, strDestPath, strFileSpec, true);
     }
 
     public UNZIPRESPONSE UnZIPFiles(string strUnZipFILE, string strDestPath, string strFileSpec, bool bOverWrite)
     {
-      return UNZIPRESPONSE.UE_OK;
+      return UnZIPFiles(strUnZipFILE, strDestPath, strFileSpec, bOverWrite, true, null);
     }
 
     public UNZIPRESPONSE UnZIPFiles(string strUnZipFILE, string strDestPath, string strFileSpec, bool bOverWrite, bool bSaveDirStructure, string strEncryptPassword)
     {
-      return UNZIPRESPONSE.UE_OK;
+      return UnZIPFilesDecrypt(strUnZipFILE, strDestPath, strFileSpec, bOverWrite, bSaveDirStructure, strEncryptPassword);
     }
 
     public UNZIPRESPONSE UnZIPFilesDecrypt(string strUnZipFILE, string strDestPath, string strFileSpec, string strEncryptPassword)
     {
-      return UNZIPRESPONSE.UE_OK;
+      return UnZIPFilesDecrypt(strUnZipFILE, strDestPath, strFileSpec, true, strEncryptPassword);
     }
 
     public UNZIPRESPONSE UnZIPFilesDecrypt(string strUnZipFILE, string strDestPath, string strFileSpec, bool bOverWrite, string strEncryptPassword)
     {
-      return UNZIPRESPONSE.UE_OK;
+      return UnZIPFilesDecrypt(strUnZipFILE, strDestPath, strFileSpec, bOverWrite, true, strEncryptPassword);
     }
 
     public UNZIPRESPONSE UnZIPFilesDecrypt(string strUnZipFILE, string strDestPath, string strFileSpec, bool bOverWrite, bool bSaveDirStructure, string strEncryptPassword)
     {
-      return UNZIPRESPONSE.UE_OK;
+      lock (GetFileSyncRoot(strUnZipFILE))
+      {
+        CDUnZipSNET unzip = Unzipper(strUnZipFILE, strFileSpec, strEncryptPassword);
+        unzip.Destination = strDestPath;
+        unzip.OverWriteFlag = bOverWrite;
+        unzip.NoDirectoryNamesFlag = !bSaveDirStructure;
+        return (UNZIPRESPONSE)(int)unzip.UnZIPExecute();
+      }
     }
 
     public string UnZIPItemToString(string strZipFile, string strExtractFile)
     {
-      return null;
+      return UnZIPItemToString(strZipFile, strExtractFile, null);
     }
 
     public string UnZIPItemToString(string strZipFile, string strExtractFile, string strEncryptPassword)
     {
-      return null;
+      using (MemoryStream ms = UnZIPItemToMemoryStream(strZipFile, strExtractFile, strEncryptPassword))
+        return ms == null ? null : new StreamReader(ms).ReadToEnd();
     }
 
     public MemoryStream UnZIPItemToMemoryStream(string strZipFile, string strExtractFile, string strEncryptPassword)
     {
-      return null;
+      lock (GetFileSyncRoot(strZipFile))
+        return Unzipper(strZipFile, strExtractFile, strEncryptPassword).UnZIPToMemory();
     }
 
     public List<String> ForceUnZIPFilesDecrypt(string filePath, string strDestPath, string password)
     {
-      return null;
+      CDUnZipSNET unzip = Unzipper(filePath, null, password);
+      unzip.Destination = strDestPath;
+      unzip.OverWriteFlag = true;
+      UNZIPRESPONSE rc = (UNZIPRESPONSE)(int)unzip.UnZIPExecute();
+      if (rc != UNZIPRESPONSE.UE_OK)
+        throw new ZipException(rc.ToString());
+      return new List<string>(unzip.ExtractedFiles);
     }
 
     public ZIPRESPONSE DeleteFromZip(ZipArgs oZipArgs)
     {
-      return ZIPRESPONSE.ZE_OK;
+      oZipArgs.Action = ZIPACTION.ZIP_DELETE;
+      return ZipFilesEncrpyt(oZipArgs);
     }
 	
 	public int CountAllZipMembers(string strUnZipFILE)
 	{
-	  return 0;
-	}
+      return CountNamedZipMembers(strUnZipFILE, null);
+    }
 
     public int CountNamedZipMembers(string strUnZipFILE, string strFileSpec, bool bRecurseFolders = true)
     {
-      return 0;
+      CDUnZipSNET unzip = Unzipper(strUnZipFILE, strFileSpec, null);
+      unzip.RecurseFlag = bRecurseFolders;
+      return unzip.GetZipInfos().Count;
     }
 
     public List<Dictionary<string, Object>> GetAllZipInfos(string zipFilePath)
     {
-      return null;
+      return Unzipper(zipFilePath, null, null).GetZipInfos();
     }
 
     public Dictionary<string, Object> GetAllZipInfo(string zipFilePath, string fileTarget)
     {
-      return null;
+      List<Dictionary<string, Object>> infos = Unzipper(zipFilePath, fileTarget, null).GetZipInfos();
+      return infos.Count > 0 ? infos[0] : null;
     }
 
     public string GetZipComment(string strFile)
     {
-      return null;
+      return GetZipComment(strFile, false);
     }
 
     public string ZipError(CDZipSNET.ZIPRESPONSE ErrorCode)
     {
-      return null;
+      return ErrorCode == CDZipSNET.ZIPRESPONSE.ZE_OK ? null : ErrorCode.ToString();
     }
 
     /// <summary>
@@ -552,12 +618,29 @@ namespace eldefen.Common.Library
 
     public static string GetZipComment(string strFilePath, Boolean bThrowOnError)
     {
-	  return null;
+      try
+      {
+        return new CDUnZipSNET { ZIPFile = strFilePath }.GetComment();
+      }
+      catch (Exception)
+      {
+        if (bThrowOnError) throw;
+        return null;
+      }
     }
 
     public static void AddStreamToZip(string zipFilePath, string fileName, Stream stream, string encryptionKey = null)
     {
-      
+      string tmp = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+      Directory.CreateDirectory(tmp);
+      try
+      {
+        string file = Path.Combine(tmp, fileName);
+        using (var o = File.Create(file)) stream.CopyTo(o);
+        ZIPRESPONSE rc = new Zip().ZipFilesEncrpyt(zipFilePath, file, encryptionKey);
+        if (rc != ZIPRESPONSE.ZE_OK) throw new ZipException(rc.ToString());
+      }
+      finally { Directory.Delete(tmp, true); }
     }
 
   }

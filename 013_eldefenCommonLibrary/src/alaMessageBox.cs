@@ -137,6 +137,30 @@ namespace eldefen.Common.Library
             set { chkDontShowAgain.Text = value; }
         }
 
+        public bool ShowButton1
+        {
+            get { return btnButton1.Visible; }
+            set { btnButton1.Visible = value; }
+        }
+
+        public bool ShowButton2
+        {
+            get { return btnButton2.Visible; }
+            set { btnButton2.Visible = value; }
+        }
+
+        public bool ShowButton3
+        {
+            get { return btnButton3.Visible; }
+            set { btnButton3.Visible = value; }
+        }
+
+        /// <summary>
+        /// Set when one of the buttons closed the box, so the close-box default result is not
+        /// applied over the button's result.
+        /// </summary>
+        private bool m_bButtonClicked;
+
         #endregion
 
         #region Constructors
@@ -188,6 +212,7 @@ namespace eldefen.Common.Library
             this.m_oDefaultButton = MessageBoxDefaultButton.Button1;
             this.m_oType = oType;
             InitializeComponent();
+            this.chkDontShowAgain.Visible = DontShowAgainVisible;
         }
 
         public alaMessageBox(string strMessageText, string strCaption, MessageBoxButtons oButtons, MessageBoxIcon oType, MessageBoxDefaultButton oDefault)
@@ -208,6 +233,7 @@ namespace eldefen.Common.Library
             this.m_oDefaultButton = oDefault;
             this.m_oType = oType;
             InitializeComponent();
+            this.chkDontShowAgain.Visible = DontShowAgainVisible;
         }
 
         /// <summary>
@@ -222,6 +248,7 @@ namespace eldefen.Common.Library
             this.m_oType = oType;
             this.m_bControlBoxVisible = ControlBoxVisible;
             InitializeComponent();
+            this.chkDontShowAgain.Visible = DontShowAgainVisible;
         }
         #endregion
 
@@ -234,8 +261,24 @@ namespace eldefen.Common.Library
         private void InitializeForm()
         {
             this.Text = this.m_strCaption;
+            this.ControlBox = this.m_bControlBoxVisible;
+            this.lblPrimaryMessage.Text = this.m_strMessageText;
+            this.lblSecondaryMessage.Text = this.m_strSecondaryMessage;
+            this.lblSecondaryMessage.Visible = !string.IsNullOrEmpty(this.m_strSecondaryMessage);
 
             SetButtonText();
+
+            // Each shown button closes the box with the result of its place in the button set.
+            DialogResult[] results = AlaMessage.ResultsOf(m_oButtons);
+            eldefen.Common.Controls.GlassButton[] buttons = { btnButton1, btnButton2, btnButton3 };
+            for (int i = 0; i < results.Length; i++)
+            {
+                DialogResult result = results[i];
+                buttons[i].Click += (s, e) => { m_bButtonClicked = true; this.DialogResult = result; };
+            }
+            int defaultIndex = m_oDefaultButton == MessageBoxDefaultButton.Button3 ? 2 : m_oDefaultButton == MessageBoxDefaultButton.Button2 ? 1 : 0;
+            if (defaultIndex < results.Length)
+                this.AcceptButton = buttons[defaultIndex];
 
             // MessageBoxIcon aliases share values (Hand and Stop equal Error, Asterisk equals
             // Information, Exclamation equals Warning), so they pick the same image; None leaves
@@ -303,7 +346,9 @@ namespace eldefen.Common.Library
 
         public static RectangleF CalcStringSize(string str, float minWidth, float maxWidth, System.Drawing.Font font, IDeviceContext deviceContext)
         {
-            return new RectangleF();
+            // The size the text needs when wrapped at maxWidth, but at least minWidth wide.
+            Size size = TextRenderer.MeasureText(deviceContext, str ?? string.Empty, font, new Size((int)maxWidth, int.MaxValue), TextFormatFlags.WordBreak);
+            return new RectangleF(0, 0, Math.Max(minWidth, Math.Min(maxWidth, size.Width)), size.Height);
         }
 
         /// <summary>
@@ -387,6 +432,10 @@ namespace eldefen.Common.Library
 
 
             }
+
+            btnButton1.Text = m_strButtonText1;
+            btnButton2.Text = m_strButtonText2;
+            btnButton3.Text = m_strButtonText3;
         }
 
         /// <summary>
@@ -394,6 +443,8 @@ namespace eldefen.Common.Library
         /// </summary>
         private void alaMessageBox_Shown(object sender, EventArgs e)
         {
+            if (m_bButtonClicked)
+                return;
             if (chkDontShowAgain.Checked)
                 this.DialogResult = DialogResult.Ignore;
             else
@@ -405,6 +456,7 @@ namespace eldefen.Common.Library
         private void alaMessageBox_Load(object sender, EventArgs e)
         {
             MainStartup.SetAppStyle(this, this.DEFAULT_CAPTION);
+            InitializeForm();
         }
 
         private static Font CreateFont(string a_FamilyName, float a_EmSize, System.Drawing.FontStyle a_Style)
@@ -598,7 +650,8 @@ namespace eldefen.Common.Library
             this.ShowIcon = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Eldefen Software Solutions (tm) by DrameVo, LLC (tm)";
-            this.Shown += new System.EventHandler(this.alaMessageBox_Shown);
+            // Applied when the box closes (not when it is shown, which would close it at once).
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.alaMessageBox_Shown);
             this.Load += new System.EventHandler(this.alaMessageBox_Load);
             ((System.ComponentModel.ISupportInitialize)(this.panelEx1)).EndInit();
             this.panelEx1.ResumeLayout(false);

@@ -49,44 +49,101 @@ namespace eldefen.Common.Library
         private const int MinimumFormHeight = 350;
 
         /// <summary>
-        /// Empty, so the form keeps its current size.
+        /// Sizes the window to RatioToScreen of the working area, but not below the minimums.
         /// </summary>
         private void SetWindowToFallbackSize()
         {
+            System.Drawing.Rectangle area = Screen.FromControl(this).WorkingArea;
+            this.Size = new System.Drawing.Size(
+                Math.Max(MinimumFormWidth, (int)(area.Width * RatioToScreen)),
+                Math.Max(MinimumFormHeight, (int)(area.Height * RatioToScreen)));
+            this.CenterToScreen();
         }
 
-        /// <summary>
-        /// The URL is not stored, so snapShotUrl stays null and pageLoaded stays false.
-        /// </summary>
         public frmSnapShot(string strURL)
         {
+            InitializeComponent();
+            this.snapShotUrl = strURL;
+            SetWindowToFallbackSize();
+            if (!string.IsNullOrEmpty(strURL))
+            {
+                try
+                {
+                    this.webBrowser.Navigate(strURL);
+                }
+                catch (System.Runtime.InteropServices.COMException)
+                {
+                    // The browser could not load the page; the fallback size stays.
+                }
+            }
         }
 
         private void btnOK_Click(object sender, System.EventArgs e)
         {
-        }
-
-        private void webBrowser_NewWindow(object sender, System.ComponentModel.CancelEventArgs e)
-        {
+            this.Close();
         }
 
         /// <summary>
-        /// Empty, so pageLoaded never becomes true and no resizing happens.
+        /// Links that would open a new window open in the snapshot window instead.
+        /// </summary>
+        private void webBrowser_NewWindow(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            e.Cancel = true;
+        }
+
+        /// <summary>
+        /// Once the snapshot page has loaded, fits the window to the page (within the screen).
         /// </summary>
         private void webBrowser_DocumentCompleted(object sender, System.Windows.Forms.WebBrowserDocumentCompletedEventArgs e)
         {
+            if (this.pageLoaded || this.webBrowser.Document == null || this.webBrowser.Document.Body == null)
+                return;
+            this.pageLoaded = true;
+            System.Drawing.Rectangle page = this.webBrowser.Document.Body.ScrollRectangle;
+            System.Drawing.Rectangle area = Screen.FromControl(this).WorkingArea;
+            if (page.Width <= 0 || page.Height <= 0)
+                return;
+            this.ClientSize = new System.Drawing.Size(
+                Math.Min((int)(area.Width * RatioToScreen), Math.Max(MinimumFormWidth, page.Width + SystemInformation.VerticalScrollBarWidth)),
+                Math.Min((int)(area.Height * RatioToScreen), Math.Max(MinimumFormHeight, page.Height)));
+            this.CenterToScreen();
         }
 
+        /// <summary>
+        /// Once the snapshot has loaded, links leave it for the user's own browser.
+        /// </summary>
         private void webBrowser_Navigating(object sender, System.Windows.Forms.WebBrowserNavigatingEventArgs e)
         {
+            if (!this.pageLoaded || e.Url.ToString() == this.snapShotUrl)
+                return;
+            e.Cancel = true;
+            System.Diagnostics.Process.Start(e.Url.ToString());
         }
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && components != null)
+                components.Dispose();
+            base.Dispose(disposing);
         }
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
+            this.webBrowser = new System.Windows.Forms.WebBrowser();
+            this.SuspendLayout();
+            this.webBrowser.Dock = DockStyle.Fill;
+            this.webBrowser.ScriptErrorsSuppressed = true;
+            this.webBrowser.NewWindow += new CancelEventHandler(this.webBrowser_NewWindow);
+            this.webBrowser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(this.webBrowser_DocumentCompleted);
+            this.webBrowser.Navigating += new WebBrowserNavigatingEventHandler(this.webBrowser_Navigating);
+            this.Controls.Add(this.webBrowser);
+            this.KeyPreview = true;
+            this.KeyDown += (s, e) => { if (e.KeyCode == Keys.Escape) btnOK_Click(s, e); };
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.Name = "frmSnapShot";
+            this.Text = "Snapshot";
+            this.ResumeLayout(false);
         }
     }
 }

@@ -1,7 +1,10 @@
 using System;
 using System.IO;
 using System.Collections;
+using System.Diagnostics;
+using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Xml;
 
 using eldefen.Common.Library;
 
@@ -21,6 +24,25 @@ namespace eldefen.Common.Updates
 	{
 		private const string DEFAPPNAME = "WinTOTAL";
 		private const string DEFFORMALAPPNAME = "TOTAL for Windows";
+		// the local record of downloads and installs, in the user data folder
+		private const string XUPDATES = "xUpdates.xml";
+		// lists shipped inside an update: files to remove after installing, programs that must be closed
+		private const string ICUCLEAN = "ICUClean.txt";
+		private const string ICUEXEC = "ICUExec.txt";
+
+		/// <summary>
+		///	Keys read from the settings Hashtable (folders and the update site) and from the data
+		///	Hashtable (the customer and the contract state the host application verified).
+		/// </summary>
+		public const string HT_PROGDIR = "ProgramDir";
+		public const string HT_USERDATADIR = "UserDataDir";
+		public const string HT_UPDATEDIR = "UpdateDir";
+		public const string HT_EXTRACTDIR = "ExtractDir";
+		public const string HT_UPDATEURL = "UpdateURL";
+		public const string HT_CUSTOMERNUMBER = "CustomerNumber";
+		public const string HT_CONTRACTVALID = "ContractValid";
+		public const string HT_CONTRACTEXPIRED = "ContractExpired";
+		public const string HT_BETA = "Beta";
 
 		/// <summary>
 		/// Same signature as UpdateEventHandler, but delegate types are not interchangeable. A
@@ -123,6 +145,9 @@ namespace eldefen.Common.Updates
 
 		protected virtual void OnUpdate(UpdateEventArgs e)
 		{
+			UpdateEventHandler handler = UpdateProgress;
+			if (handler != null)
+				handler(this, e);
 		}
 
 		/// <summary>
@@ -133,6 +158,9 @@ namespace eldefen.Common.Updates
 
 		protected virtual void OnCheck(UpdateEventArgs e)
 		{
+			CheckEventHandler handler = UpdateCheckProgress;
+			if (handler != null)
+				handler(this, e);
 		}
 
 		// the various objects we'll need throughout
@@ -185,7 +213,9 @@ namespace eldefen.Common.Updates
 		///	5.3.0.15
 		/// </since>
 		public ICU()
-		{ }
+		{
+			Init(DEFAPPNAME, DEFFORMALAPPNAME, null, null, null, null);
+		}
 
 		/// <summary>
 		///	Constructor where you can specify the application that
@@ -199,14 +229,21 @@ namespace eldefen.Common.Updates
 		///	5.3.0.15
 		/// </since>
 		public ICU(UpdateApps nApp)
-		{ }
+		{
+			Init(GetAppName(nApp), GetFormalAppName(nApp), null, null, null, null);
+		}
 
 		/// <summary>
 		/// This is the only overload that accepts a customer number and the installer-mode flag. It
 		/// takes UserSettings but no CommonSettings.
 		/// </summary>
 		public ICU(UpdateApps nApp, UserSettings oSettings, string strProgramDir, string strCustomerNumber, bool bInstallerMode)
-		{ }
+		{
+			m_strProgDir = strProgramDir;
+			m_strCustomerNumber = strCustomerNumber;
+			m_bInstallerMode = bInstallerMode;
+			Init(GetAppName(nApp), GetFormalAppName(nApp), oSettings, null, null, null);
+		}
 
 		/// <summary>
 		///	Constructor where you can specify the application
@@ -224,7 +261,9 @@ namespace eldefen.Common.Updates
 		///	5.3.0.15
 		/// </since>
 		public ICU(UpdateApps nApp, CommonSettings oCommonSettings)
-		{ }
+		{
+			Init(GetAppName(nApp), GetFormalAppName(nApp), null, oCommonSettings, null, null);
+		}
 
 		/// <summary>
 		///	Constructor where you can specify the application
@@ -245,7 +284,9 @@ namespace eldefen.Common.Updates
 		///	5.3.0.15
 		/// </since>
 		public ICU(UpdateApps nApp, CommonSettings oCommonSettings, UserSettings oUserSettings)
-		{ }
+		{
+			Init(GetAppName(nApp), GetFormalAppName(nApp), oUserSettings, oCommonSettings, null, null);
+		}
 
 		/// <summary>
 		///	Constructor where you can specify the application
@@ -263,7 +304,9 @@ namespace eldefen.Common.Updates
 		///	5.3.0.19
 		/// </since>
 		public ICU(string strAppName, string strFormalAppName)
-		{ }
+		{
+			Init(strAppName, strFormalAppName, null, null, null, null);
+		}
 
 		/// <summary>
 		///	Constructor where you can specify the application
@@ -277,17 +320,24 @@ namespace eldefen.Common.Updates
 		///	Current CommonSettings objct
 		/// </param>
 		public ICU(UserSettings oUserSettings, CommonSettings oCommonSettings)
-		{ }
+		{
+			Init(DEFAPPNAME, DEFFORMALAPPNAME, oUserSettings, oCommonSettings, null, null);
+		}
 
 		public ICU(string strAppName, string strFormalAppName, UserSettings oUserSettings, CommonSettings oCommonSettings)
-		{ }
+		{
+			Init(strAppName, strFormalAppName, oUserSettings, oCommonSettings, null, null);
+		}
 
 		/// <summary>
-		/// Both tables are untyped, so the keys they must hold and the types of their values are
-		/// not checked at compile time.
+		/// Both tables are untyped: htSettings holds the HT_*DIR folders and HT_UPDATEURL, htData
+		/// the HT_CUSTOMERNUMBER and the contract state (HT_CONTRACTVALID, HT_CONTRACTEXPIRED,
+		/// HT_BETA) that the host application got from its contract verification.
 		/// </summary>
 		public ICU(Hashtable htSettings, Hashtable htData)
-		{ }
+		{
+			Init(DEFAPPNAME, DEFFORMALAPPNAME, null, null, htSettings, htData);
+		}
 
 		/// <summary>
 		///	Default constructor for the Internet Check Update class
@@ -296,7 +346,9 @@ namespace eldefen.Common.Updates
 					string strFormalAppName,
 					Hashtable htSettings,
 					Hashtable htData)
-		{ }
+		{
+			Init(strAppName, strFormalAppName, null, null, htSettings, htData);
+		}
 		#endregion
 
 		#region ICU Methods
@@ -311,6 +363,70 @@ namespace eldefen.Common.Updates
 							Hashtable htSettings,
 							Hashtable htData)
 		{
+			m_strAppName = strAppName;
+			m_strFormalAppName = strFormalAppName;
+			m_nUpdateApp = UpdateAppFromName(strAppName);
+			m_oUserSettings = oUserSettings;
+			m_oCommonSettings = oCommonSettings;
+			m_htSettings = htSettings;
+			m_cInet = new INet();
+			m_cInet.TransferProgress += new INet.DataTransferHandler(InetProgress);
+
+			if (htSettings != null)
+			{
+				m_strProgDir = (htSettings[HT_PROGDIR] as string) ?? m_strProgDir;
+				m_strUserDataDir = htSettings[HT_USERDATADIR] as string;
+				m_strUpdateDir = htSettings[HT_UPDATEDIR] as string;
+				m_strExtactDir = htSettings[HT_EXTRACTDIR] as string;
+			}
+			if (htData != null)
+			{
+				// the host application verified the contract; its result is taken as it stands
+				m_strCustomerNumber = (htData[HT_CUSTOMERNUMBER] as string) ?? m_strCustomerNumber;
+				m_bAccountIsValid = htData[HT_CONTRACTVALID] is bool && (bool)htData[HT_CONTRACTVALID];
+				m_bAccountIsExpired = htData[HT_CONTRACTEXPIRED] is bool && (bool)htData[HT_CONTRACTEXPIRED];
+				m_bAccountIsBeta = htData[HT_BETA] is bool && (bool)htData[HT_BETA];
+			}
+			else
+			{
+				// verify the contract of this application through the services
+				ProductInfo.Applications piApp;
+				if (Enum.TryParse(m_strAppName, out piApp) == false)
+					piApp = ProductInfo.Applications.WinTOTAL;
+				try
+				{
+					if (m_oCommonSettings == null)
+						m_oCommonSettings = SettingsManager.GetSettingsManager(piApp).CommonSettings;
+					m_oAppSettings = new ApplicationSettings(piApp, m_oCommonSettings);
+					m_cService = new Service(piApp, m_oCommonSettings, m_cRegistration);
+					m_bAccountIsValid = (m_strCustomerNumber != null) ? m_cService.VerifyContract(m_strCustomerNumber, piApp.ToString())
+																	 : m_cService.ContractVerified;
+					m_bAccountIsExpired = m_cService.ContractExpired;
+					m_bAccountIsBeta = m_cService.Beta;
+					m_strProgDir = m_strProgDir ?? m_oCommonSettings.ProgramDir;
+					m_strUserDataDir = m_oAppSettings.DataDir;
+				}
+				catch (Exception)
+				{
+					m_bAccountIsValid = false;
+				}
+			}
+			if (m_strUserDataDir != null)
+			{
+				m_strUpdateDir = m_strUpdateDir ?? Path.Combine(m_strUserDataDir, "Updates");
+				m_strExtactDir = m_strExtactDir ?? Path.Combine(m_strUpdateDir, "Extract");
+			}
+		}
+
+		/// <summary>
+		///	Maps an application name to its UpdateApps value (Invalid when it has none).
+		/// </summary>
+		private static UpdateApps UpdateAppFromName(string strAppName)
+		{
+			UpdateApps nApp;
+			if (strAppName == null || Enum.TryParse(strAppName, out nApp) == false || nApp == UpdateApps.Invalid)
+				return UpdateApps.Invalid;
+			return nApp;
 		}
 
 		/// <summary>
@@ -318,9 +434,31 @@ namespace eldefen.Common.Updates
 		/// </summary>
 		public string ErrorDescription(UpdateErrors iCode)
 		{
-			// Every code yields null here, so callers need a fallback before displaying the
-			// result.
-			return null;
+			switch (iCode)
+			{
+				case UpdateErrors.None:					return "The operation completed successfully.";
+				case UpdateErrors.NoSettingsCommon:		return "The common settings could not be read.";
+				case UpdateErrors.NoSettingsUser:		return "The user settings could not be read.";
+				case UpdateErrors.NoDirectories:		return "The update folders are not set.";
+				case UpdateErrors.InvalidApp:			return "The application to update is not valid.";
+				case UpdateErrors.NoServices:			return "The update site is not known.";
+				case UpdateErrors.DownloadFailed:		return "The update could not be downloaded.";
+				case UpdateErrors.ArchiveExtract:		return "The update archive could not be extracted.";
+				case UpdateErrors.InvalidFileParam:		return "The update file does not exist.";
+				case UpdateErrors.ApplicationRunning:	return "The application must be closed before the update is installed.";
+				case UpdateErrors.ZipError:				return "The update archive is damaged.";
+				case UpdateErrors.UpdateFailed:			return "The update files could not be copied.";
+				case UpdateErrors.XMLUpdate:			return "The update record could not be written.";
+				case UpdateErrors.InvalidFolderParam:	return "The update folder is not valid.";
+				case UpdateErrors.ExtractionFailed:		return "The update archive holds no files.";
+				case UpdateErrors.UserCanceled:			return "The update was canceled.";
+				case UpdateErrors.NoUpdatesNeeded:		return "No updates are needed.";
+				case UpdateErrors.UpdatesAreAvailable:	return "Updates are available.";
+				case UpdateErrors.NoInternet:			return "The update site could not be reached.";
+				case UpdateErrors.ContractInvalid:		return "Your contract is not valid for updates.";
+				case UpdateErrors.ContractExpired:		return "Your contract has expired.";
+				default:								return "An unknown error occurred.";
+			}
 		}
 
 		/// <summary>
@@ -365,7 +503,88 @@ namespace eldefen.Common.Updates
 										bool bForce,
 										bool bDownload,
 										bool bLaunched,
-										int nReInstall) { return UpdateErrors.None; }
+										int nReInstall)
+		{
+			if (string.IsNullOrEmpty(strProgDir) == false)
+				m_strProgDir = strProgDir;
+			if (bExtract && (string.IsNullOrEmpty(m_strProgDir) || Directory.Exists(m_strProgDir) == false))
+				return UpdateErrors.InvalidFolderParam;
+
+			UpdateErrors nResult = UpdatesAreAvailable(nApp, nReInstall);
+			if (nResult == UpdateErrors.NoUpdatesNeeded && bForce && m_nLastUpdate > 0)
+			{
+				// install the most recent update once more
+				m_nFirstUpdate = m_nLastUpdate;
+				nResult = UpdateErrors.UpdatesAreAvailable;
+			}
+			if (nResult != UpdateErrors.UpdatesAreAvailable || bDownload == false)
+				return nResult;
+
+			m_bCancelUpdate = false;
+			foreach (XmlElement xUpdate in AvailableUpdates())
+			{
+				int nUpdateNo = CInt(xUpdate.GetAttribute("No"));
+				if (nUpdateNo < m_nFirstUpdate || nUpdateNo > m_nLastUpdate)
+					continue;
+				if (m_bCancelUpdate)
+					return UpdateErrors.UserCanceled;
+
+				m_nCurrentUpdate = nUpdateNo;
+				m_strUpdateName = xUpdate.GetAttribute("File");
+				string strType = xUpdate.GetAttribute("Type");
+				string strDesc = xUpdate.GetAttribute("Description");
+				int nBetaIndex = CInt(xUpdate.GetAttribute("Beta"));
+				string strZipFile = Path.Combine(m_strUpdateDir, m_strUpdateName);
+
+				// an update downloaded in an earlier pass is not fetched again
+				if (GetUpdateStatus(nApp, nUpdateNo) == UpdateStatus.Missing || File.Exists(strZipFile) == false || bForce)
+				{
+					m_bSendProgress = true;
+					m_nBytesSent = 0;
+					m_nTotalFileSize = 0;
+					bool bDownloaded = m_cInet.GetURLAsFile(GetUrlRoot(m_strAppName) + m_strUpdateName, strZipFile);
+					m_bSendProgress = false;
+					if (m_bCancelUpdate)
+						return UpdateErrors.UserCanceled;
+					if (bDownloaded == false || File.Exists(strZipFile) == false)
+						return UpdateErrors.DownloadFailed;
+					if (SetUpdateRecord(m_strAppName, nUpdateNo, UpdateStatus.Downloaded, m_strUpdateName, strType, strDesc) == false)
+						return UpdateErrors.XMLUpdate;
+					OnUpdate(new UpdateEventArgs(nUpdateNo, (int)FileSize(strZipFile), (int)FileSize(strZipFile), 100, true));
+				}
+
+				if (bExtract == false)
+					continue;
+
+				nResult = ExtractUpdateFile(nApp, strZipFile, m_strExtactDir);
+				if (nResult != UpdateErrors.None)
+					return nResult;
+
+				// programs the update replaces must be closed, unless this is the second pass
+				m_astrICUExec = new string[0];
+				GetUniqueLineItemsFromFile(Path.Combine(m_strExtactDir, ICUEXEC), ref m_astrICUExec);
+				if (bLaunched == false && m_bInstallerMode == false
+					&& m_astrICUExec.Any(strExe => Process.GetProcessesByName(Path.GetFileNameWithoutExtension(strExe)).Length > 0))
+					return UpdateErrors.ApplicationRunning;
+
+				if (UpdateFolder(m_strExtactDir, m_strProgDir) == false)
+					return UpdateErrors.UpdateFailed;
+
+				// remove the files the update retires
+				m_astrICUClean = new string[0];
+				GetUniqueLineItemsFromFile(Path.Combine(m_strExtactDir, ICUCLEAN), ref m_astrICUClean);
+				foreach (string strClean in m_astrICUClean.Concat(new[] { ICUCLEAN, ICUEXEC }))
+				{
+					string strTarget = Path.Combine(m_strProgDir, strClean);
+					if (File.Exists(strTarget))
+						File.Delete(strTarget);
+				}
+
+				if (UpdateXML(m_strAppName, nUpdateNo, nBetaIndex, m_strUpdateName, strType, strDesc) == false)
+					return UpdateErrors.XMLUpdate;
+			}
+			return UpdateErrors.None;
+		}
 
 		/// <summary>
 		///	Begins the process of retrieving an update based on the application specified
@@ -400,7 +619,10 @@ namespace eldefen.Common.Updates
 										bool bExtract,
 										bool bForce,
 										bool bLaunched,
-										int nReInstall) { return UpdateErrors.None; }
+										int nReInstall)
+		{
+			return GetUpdates(nApp, m_strProgDir, bExtract, bForce, true, bLaunched, nReInstall);
+		}
 
 		/// <summary>
 		///	Checks to see if any updates are available for the given update Id
@@ -409,7 +631,10 @@ namespace eldefen.Common.Updates
 		///	Enum value indicating the initial results of trying
 		///	to get the specified update.
 		/// </returns>
-		public UpdateErrors UpdatesAreAvailable(UpdateApps nApp) { return UpdateErrors.None; }
+		public UpdateErrors UpdatesAreAvailable(UpdateApps nApp)
+		{
+			return UpdatesAreAvailable(nApp, 0);
+		}
 
         /// <summary>
 		///	Checks to see if any updates are available for the given update Id, including reinstall builds
@@ -428,7 +653,49 @@ namespace eldefen.Common.Updates
         ///	Enum value indicating the initial results of trying
         ///	to get the specified update.
         /// </returns>
-		public UpdateErrors UpdatesAreAvailable(UpdateApps nApp, int nReInstall) { return UpdateErrors.None; }
+		public UpdateErrors UpdatesAreAvailable(UpdateApps nApp, int nReInstall)
+		{
+			if (nApp == UpdateApps.Invalid)
+				return UpdateErrors.InvalidApp;
+			UpdateApp = nApp;
+
+			// updates are only for customers under a valid contract
+			if (m_bAccountIsValid == false)
+				return UpdateErrors.ContractInvalid;
+			if (m_bAccountIsExpired)
+				return UpdateErrors.ContractExpired;
+
+			if (string.IsNullOrEmpty(m_strUserDataDir) || string.IsNullOrEmpty(m_strUpdateDir))
+				return UpdateErrors.NoDirectories;
+			string strUrl = GetUrlRoot(m_strAppName);
+			if (strUrl == null)
+				return UpdateErrors.NoServices;
+
+			Directory.CreateDirectory(m_strUpdateDir);
+			string strList = AvailableUpdatesFile();
+			if (File.Exists(strList))
+				File.Delete(strList);
+			if (m_cInet.GetURLAsFile(strUrl + XUPDATES, strList) == false || File.Exists(strList) == false)
+				return UpdateErrors.NoInternet;
+
+			int nFirst, nLast;
+			bool bAny = GetUpdateRange(out nFirst, out nLast);
+			OnCheck(new UpdateEventArgs(nLast, (int)FileSize(strList), (int)FileSize(strList), 100, true));
+			m_nLastUpdate = nLast;
+			if (bAny == false)
+				return UpdateErrors.NoUpdatesNeeded;
+
+			// 1 offers the installed build again, -1 that build and the ones after it
+			int nInstalled = GetLastInstall(nApp);
+			m_nFirstUpdate = Math.Max(nFirst, nInstalled + 1);
+			if (nReInstall != 0 && nInstalled > 0)
+			{
+				m_nFirstUpdate = nInstalled;
+				if (nReInstall == 1)
+					m_nLastUpdate = nInstalled;
+			}
+			return (m_nFirstUpdate <= m_nLastUpdate) ? UpdateErrors.UpdatesAreAvailable : UpdateErrors.NoUpdatesNeeded;
+		}
 
 		/// <summary>
 		///	Returns the last known download update from the xUpdates.xml file for the
@@ -439,7 +706,11 @@ namespace eldefen.Common.Updates
 		///	Value of he UpdateApps enum identifying
 		///	the app to check for updates
 		/// </param>
-		public int GetLastDownload(UpdateApps nApp) { return 0; }
+		public int GetLastDownload(UpdateApps nApp)
+		{
+			XmlElement xApp = GetAppRecord(GetAppName(nApp), false);
+			return (xApp == null) ? 0 : CInt(xApp.GetAttribute("LastDownload"));
+		}
 
 		/// <summary>
 		///	Returns the last known install update from the xUpdates.xml file for the
@@ -450,7 +721,11 @@ namespace eldefen.Common.Updates
 		///	Value of he UpdateApps enum identifying
 		///	the app to check for updates
 		/// </param>
-		public int GetLastInstall(UpdateApps nApp) { return 0; }
+		public int GetLastInstall(UpdateApps nApp)
+		{
+			XmlElement xApp = GetAppRecord(GetAppName(nApp), false);
+			return (xApp == null) ? 0 : CInt(xApp.GetAttribute("LastInstall"));
+		}
 
 		/// <summary>
 		///	Sets the last known install update in the xUpdates.xml file for the
@@ -464,7 +739,20 @@ namespace eldefen.Common.Updates
 		///	Int indicating the Update Build Number to set as the
 		///	last known install build
 		/// </param>
-		public int SetLastInstall(UpdateApps nApp, int nUpdateNo) { return 0; }
+		public int SetLastInstall(UpdateApps nApp, int nUpdateNo)
+		{
+			try
+			{
+				XmlElement xApp = GetAppRecord(GetAppName(nApp), true);
+				xApp.SetAttribute("LastInstall", nUpdateNo.ToString());
+				xApp.OwnerDocument.Save(Path.Combine(m_strUserDataDir, XUPDATES));
+				return nUpdateNo;
+			}
+			catch (Exception)
+			{
+				return 0;
+			}
+		}
 
 		/// <summary>
 		///	Returns the last known install update (for the current beta cycle
@@ -479,7 +767,11 @@ namespace eldefen.Common.Updates
 		///	5.3.0.22
 		///	Created specifically for the 4.x Updater
 		/// </since>
-		public int GetLastBetaInstall(UpdateApps nApp) { return 0; }
+		public int GetLastBetaInstall(UpdateApps nApp)
+		{
+			XmlElement xApp = GetAppRecord(GetAppName(nApp), false);
+			return (xApp == null) ? 0 : CInt(xApp.GetAttribute("LastBetaInstall"));
+		}
 
 		/// <summary>
 		///	Returns the last known install beta index from the xUpdates.xml file for the
@@ -494,7 +786,11 @@ namespace eldefen.Common.Updates
 		///	5.3.0.22
 		///	Created specifically for the 4.x Updater
 		/// </since>
-		public int GetLastBetaIndex(UpdateApps nApp) { return 0; }
+		public int GetLastBetaIndex(UpdateApps nApp)
+		{
+			XmlElement xApp = GetAppRecord(GetAppName(nApp), false);
+			return (xApp == null) ? 0 : CInt(xApp.GetAttribute("LastBetaIndex"));
+		}
 
 		/// <summary>
 		///	Simple method for determining if a given update has been
@@ -508,7 +804,14 @@ namespace eldefen.Common.Updates
 		///	Int value of teh build number being looked at
 		///	to determine its status
 		/// </param>
-		public UpdateStatus GetUpdateStatus(UpdateApps nApp, int nUpdateNo) { return UpdateStatus.Missing; }
+		public UpdateStatus GetUpdateStatus(UpdateApps nApp, int nUpdateNo)
+		{
+			XmlElement xUpdate = GetUpdateRecord(GetAppName(nApp), nUpdateNo, false);
+			UpdateStatus nStatus;
+			if (xUpdate == null || Enum.TryParse(xUpdate.GetAttribute("Status"), out nStatus) == false)
+				return UpdateStatus.Missing;
+			return nStatus;
+		}
 
 		/// <summary>
 		///	Returns the requested value for on update in the xUpdates.xml file
@@ -530,7 +833,11 @@ namespace eldefen.Common.Updates
 		///	5.3.0.22
 		///	This function was created for the 4.x Updater
 		/// </since>
-		public string GetUpdateValue(UpdateApps nApp, UpdateValues uv, int nUpdateNo) { return null; }
+		public string GetUpdateValue(UpdateApps nApp, UpdateValues uv, int nUpdateNo)
+		{
+			XmlElement xUpdate = GetUpdateRecord(GetAppName(nApp), nUpdateNo, false);
+			return (xUpdate == null) ? null : xUpdate.GetAttribute(uv.ToString());
+		}
 
 		/// <summary>
 		/// Returns the Db app name
@@ -543,7 +850,10 @@ namespace eldefen.Common.Updates
 		///	5.3.0.22
 		///	This function was created for the 4.x Updater
 		/// </since>
-		public string GetAppName(UpdateApps nApp) { return null; }
+		public string GetAppName(UpdateApps nApp)
+		{
+			return (nApp == UpdateApps.Invalid) ? null : nApp.ToString();
+		}
 
 		/// <summary>
 		/// Returns the app formal name (title case)
@@ -556,7 +866,16 @@ namespace eldefen.Common.Updates
 		///	5.3.0.22
 		///	This function was created for the 4.x Updater
 		/// </since>
-		public string GetFormalAppName(UpdateApps nApp) { return null; }
+		public string GetFormalAppName(UpdateApps nApp)
+		{
+			switch (nApp)
+			{
+				case UpdateApps.DaVinci:		return "DaVinci";
+				case UpdateApps.XSitesDesktop:	return "XSites Desktop";
+				case UpdateApps.Armstrong:		return "Armstrong";
+				default:						return null;
+			}
+		}
 
 		/// <summary>
 		///	Returns the lowest and highest version numbers from
@@ -577,7 +896,106 @@ namespace eldefen.Common.Updates
 		///	5.3.0.22
 		///	This function was created for the 4.x Updater
 		/// </since>
-		public bool GetUpdateRange(out int nFirst, out int nLast) { nFirst = 0; nLast = 0; return false; }
+		public bool GetUpdateRange(out int nFirst, out int nLast)
+		{
+			int[] anUpdates = AvailableUpdates().Select(x => CInt(x.GetAttribute("No"))).Where(n => n > 0).ToArray();
+			nFirst = anUpdates.Length > 0 ? anUpdates.Min() : 0;
+			nLast = anUpdates.Length > 0 ? anUpdates.Max() : 0;
+			return anUpdates.Length > 0;
+		}
+
+		/// <summary>
+		///	The update site's list for the current app, as last downloaded.
+		/// </summary>
+		private string AvailableUpdatesFile()
+		{
+			return Path.Combine(m_strUpdateDir, m_strAppName + "." + XUPDATES);
+		}
+
+		/// <summary>
+		///	The updates in the update site's list, in build order; beta builds only for beta customers.
+		/// </summary>
+		private XmlElement[] AvailableUpdates()
+		{
+			string strList = AvailableUpdatesFile();
+			if (File.Exists(strList) == false)
+				return new XmlElement[0];
+			XmlDocument xDoc = new XmlDocument();
+			xDoc.Load(strList);
+			return xDoc.SelectNodes("/xUpdates/Update").Cast<XmlElement>()
+					   .Where(x => m_bAccountIsBeta || CInt(x.GetAttribute("Beta")) == 0)
+					   .OrderBy(x => CInt(x.GetAttribute("No"))).ToArray();
+		}
+
+		/// <summary>
+		///	The app's element in the local xUpdates.xml, created on request.
+		/// </summary>
+		private XmlElement GetAppRecord(string strAppName, bool bCreate)
+		{
+			if (strAppName == null || string.IsNullOrEmpty(m_strUserDataDir))
+				return null;
+			string strFile = Path.Combine(m_strUserDataDir, XUPDATES);
+			XmlDocument xDoc = new XmlDocument();
+			if (File.Exists(strFile))
+			{
+				try { xDoc.Load(strFile); }
+				catch (XmlException) { return null; }
+			}
+			else if (bCreate)
+				xDoc.AppendChild(xDoc.CreateElement("xUpdates"));
+			else
+				return null;
+			XmlElement xApp = xDoc.DocumentElement.SelectNodes("App").Cast<XmlElement>().FirstOrDefault(x => x.GetAttribute("Name") == strAppName);
+			if (xApp == null && bCreate)
+			{
+				xApp = (XmlElement)xDoc.DocumentElement.AppendChild(xDoc.CreateElement("App"));
+				xApp.SetAttribute("Name", strAppName);
+			}
+			return xApp;
+		}
+
+		/// <summary>
+		///	An update's element under the app's element in the local xUpdates.xml.
+		/// </summary>
+		private XmlElement GetUpdateRecord(string strAppName, int nUpdateNo, bool bCreate)
+		{
+			XmlElement xApp = GetAppRecord(strAppName, bCreate);
+			if (xApp == null)
+				return null;
+			XmlElement xUpdate = xApp.SelectNodes("Update").Cast<XmlElement>().FirstOrDefault(x => CInt(x.GetAttribute("No")) == nUpdateNo);
+			if (xUpdate == null && bCreate)
+			{
+				xUpdate = (XmlElement)xApp.AppendChild(xApp.OwnerDocument.CreateElement("Update"));
+				xUpdate.SetAttribute("No", nUpdateNo.ToString());
+			}
+			return xUpdate;
+		}
+
+		/// <summary>
+		///	Records an update's state and values in the local xUpdates.xml.
+		/// </summary>
+		private bool SetUpdateRecord(string strAppName, int nUpdateNo, UpdateStatus nStatus, string strZipFile, string strType, string strDesc)
+		{
+			try
+			{
+				XmlElement xUpdate = GetUpdateRecord(strAppName, nUpdateNo, true);
+				XmlElement xApp = (XmlElement)xUpdate.ParentNode;
+				xUpdate.SetAttribute("Status", nStatus.ToString());
+				xUpdate.SetAttribute(UpdateValues.File.ToString(), strZipFile ?? "");
+				xUpdate.SetAttribute(UpdateValues.Type.ToString(), strType ?? "");
+				xUpdate.SetAttribute(UpdateValues.Description.ToString(), strDesc ?? "");
+				if (nStatus == UpdateStatus.Installed)
+					xUpdate.SetAttribute(UpdateValues.InstallDate.ToString(), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+				else if (nUpdateNo > CInt(xApp.GetAttribute("LastDownload")))
+					xApp.SetAttribute("LastDownload", nUpdateNo.ToString());
+				xUpdate.OwnerDocument.Save(Path.Combine(m_strUserDataDir, XUPDATES));
+				return true;
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
 
 		/// <summary>
 		///	Extracts the supplied update Zip file to the update extraction folder
@@ -591,7 +1009,31 @@ namespace eldefen.Common.Updates
 		/// <param name="strCopyDir">
 		///	Folder where the files should be placed
 		/// </param>
-		private UpdateErrors ExtractUpdateFile(UpdateApps nApp, string strFile, string strCopyDir) { return UpdateErrors.None; }
+		private UpdateErrors ExtractUpdateFile(UpdateApps nApp, string strFile, string strCopyDir)
+		{
+			if (nApp == UpdateApps.Invalid)
+				return UpdateErrors.InvalidApp;
+			if (string.IsNullOrEmpty(strFile) || File.Exists(strFile) == false)
+				return UpdateErrors.InvalidFileParam;
+			if (string.IsNullOrEmpty(strCopyDir))
+				return UpdateErrors.InvalidFolderParam;
+			try
+			{
+				// start from an empty extraction folder so no earlier update's files are copied
+				if (Directory.Exists(strCopyDir))
+					Directory.Delete(strCopyDir, true);
+				Directory.CreateDirectory(strCopyDir);
+				if (new Zip().UnZIPFiles(strFile, strCopyDir, "*.*", true, true, null) != Zip.UNZIPRESPONSE.UE_OK)
+					return UpdateErrors.ZipError;
+			}
+			catch (Exception)
+			{
+				return UpdateErrors.ArchiveExtract;
+			}
+			m_nExtractTotal = FilesInDirectory(strCopyDir);
+			m_nExtractSoFar = 0;
+			return (m_nExtractTotal > 0) ? UpdateErrors.None : UpdateErrors.ExtractionFailed;
+		}
 
 		/// <summary>
 		///	Protected member to set or retrieve the update app
@@ -599,8 +1041,13 @@ namespace eldefen.Common.Updates
 		public UpdateApps UpdateApp
 		{
 			// DaVinci is 0, the same value as default(UpdateApps), and distinct from Invalid (-1).
-			get { return UpdateApps.DaVinci; }
-			set { }
+			get { return m_nUpdateApp; }
+			set
+			{
+				m_nUpdateApp = value;
+				m_strAppName = GetAppName(value) ?? m_strAppName;
+				m_strFormalAppName = GetFormalAppName(value) ?? m_strFormalAppName;
+			}
 		}
 
 		/// <summary>
@@ -609,20 +1056,20 @@ namespace eldefen.Common.Updates
 		/// </summary>
 		public string ExtractionFolder
 		{
-			get { return null; }
-			set { }
+			get { return m_strExtactDir; }
+			set { m_strExtactDir = value; }
 		}
 
 		public bool CancelUpdate
 		{
-			get { return false; }
-			set { }
+			get { return m_bCancelUpdate; }
+			set { m_bCancelUpdate = value; }
 		}
 
 		public string UpdateName
 		{
-			get { return null; }
-			set { }
+			get { return m_strUpdateName; }
+			set { m_strUpdateName = value; }
 		}
 
 		/// <summary>
@@ -631,7 +1078,22 @@ namespace eldefen.Common.Updates
 		/// <since>
 		///	5.3.0.15
 		/// </since>
-		private string GetUrlRoot(string strAppName) { return null; }
+		private string GetUrlRoot(string strAppName)
+		{
+			string strRoot = (m_htSettings != null) ? m_htSettings[HT_UPDATEURL] as string : null;
+			try
+			{
+				if (string.IsNullOrEmpty(strRoot))
+					strRoot = Service.GetRedunEntry("UPDATES", "URL", null, false);
+			}
+			catch (Exception)
+			{
+				strRoot = null;
+			}
+			if (string.IsNullOrEmpty(strRoot) || string.IsNullOrEmpty(strAppName))
+				return null;
+			return strRoot.TrimEnd('/') + "/" + strAppName + "/";
+		}
 
 		/// <summary>
 		///	Updates files from the source folder to the destination folder for App
@@ -642,7 +1104,24 @@ namespace eldefen.Common.Updates
 		/// <param name="strTarget">
 		///	Directory to receive the updated files
 		/// </param>
-		private bool UpdateFolder(string strSource, string strTarget) { return false; }
+		private bool UpdateFolder(string strSource, string strTarget)
+		{
+			try
+			{
+				foreach (string strFile in Directory.GetFiles(strSource, "*", SearchOption.AllDirectories))
+				{
+					string strDest = Path.Combine(strTarget, strFile.Substring(strSource.Length).TrimStart(Path.DirectorySeparatorChar));
+					Directory.CreateDirectory(Path.GetDirectoryName(strDest));
+					File.Copy(strFile, strDest, true);
+					m_nExtractSoFar++;
+				}
+				return true;
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
 
 		/// <summary>
 		///	Updates the xUpdates.xml file to display the update
@@ -657,7 +1136,27 @@ namespace eldefen.Common.Updates
 		/// <param name="nBetaIndex">
 		///	Integer value of the beta index to mark as installed
 		/// </param>
-		private bool UpdateXML(string strAppName, int nUpdateNo, int nBetaIndex, string strZipFile, string strType, string strDesc) { return false; }
+		private bool UpdateXML(string strAppName, int nUpdateNo, int nBetaIndex, string strZipFile, string strType, string strDesc)
+		{
+			if (SetUpdateRecord(strAppName, nUpdateNo, UpdateStatus.Installed, strZipFile, strType, strDesc) == false)
+				return false;
+			try
+			{
+				XmlElement xApp = GetAppRecord(strAppName, true);
+				xApp.SetAttribute("LastInstall", nUpdateNo.ToString());
+				if (nBetaIndex > 0)
+				{
+					xApp.SetAttribute("LastBetaInstall", nUpdateNo.ToString());
+					xApp.SetAttribute("LastBetaIndex", nBetaIndex.ToString());
+				}
+				xApp.OwnerDocument.Save(Path.Combine(m_strUserDataDir, XUPDATES));
+				return true;
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
 
 		/// <summary>
 		///	Returns an integer value representing the supplied string value.
@@ -673,7 +1172,14 @@ namespace eldefen.Common.Updates
 		/// <since>
 		///	5.3.0.05
 		/// </since>
-		private int CInt(string str, int nDefault) { return 0; }
+		private int CInt(string str, int nDefault)
+		{
+			int nValue;
+			str = (str ?? "").Trim();
+			if (str.StartsWith("0x", StringComparison.OrdinalIgnoreCase))
+				return int.TryParse(str.Substring(2), System.Globalization.NumberStyles.HexNumber, null, out nValue) ? nValue : nDefault;
+			return int.TryParse(str, out nValue) ? nValue : nDefault;
+		}
 
 		/// <summary>
 		///	Returns an integer value representing the supplied string value.
@@ -697,7 +1203,10 @@ namespace eldefen.Common.Updates
 		/// <since>
 		///	5.3.0.15
 		/// </since>
-		private long FileSize(string strFile)  { return 0L; }
+		private long FileSize(string strFile)
+		{
+			return File.Exists(strFile) ? new FileInfo(strFile).Length : 0L;
+		}
 
 		/// <summary>
 		///	Returns the number of files in the supplied folder
@@ -708,7 +1217,10 @@ namespace eldefen.Common.Updates
 		/// <since>
 		///	5.3.0.22
 		/// </since>
-		private int FilesInDirectory(string strDir) { return 0; }
+		private int FilesInDirectory(string strDir)
+		{
+			return Directory.Exists(strDir) ? Directory.GetFiles(strDir, "*", SearchOption.AllDirectories).Length : 0;
+		}
 
 		/// <summary>
 		///	Migrates the files from the previous update version
@@ -716,7 +1228,26 @@ namespace eldefen.Common.Updates
 		/// </summary>
 		private bool MigrateExistingUpdates(string strAppName,
 											string strSource,
-											string strTarget) { return false; }
+											string strTarget)
+		{
+			try
+			{
+				if (Directory.Exists(strSource) == false)
+					return false;
+				Directory.CreateDirectory(strTarget);
+				foreach (string strFile in Directory.GetFiles(strSource, strAppName + "*"))
+				{
+					string strDest = Path.Combine(strTarget, Path.GetFileName(strFile));
+					if (File.Exists(strDest) == false)
+						File.Move(strFile, strDest);
+				}
+				return true;
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
 
 		/// <summary>
 		///	Parses the supplied file where each file is on
@@ -729,7 +1260,14 @@ namespace eldefen.Common.Updates
 		/// <param name="astrList">
 		/// The string array that will contain the files
 		/// </param>
-		private bool GetUniqueLineItemsFromFile(string strFileName, ref string[] astrList) { return false; }
+		private bool GetUniqueLineItemsFromFile(string strFileName, ref string[] astrList)
+		{
+			if (File.Exists(strFileName) == false)
+				return false;
+			astrList = File.ReadAllLines(strFileName).Select(str => str.Trim()).Where(str => str.Length > 0)
+						   .Distinct(StringComparer.OrdinalIgnoreCase).ToArray();
+			return true;
+		}
 
 		/// <summary>
 		///	Writes the array passed into the supplied file.
@@ -740,24 +1278,60 @@ namespace eldefen.Common.Updates
 		/// <param name="astrList">
 		///	Array of strings to write to the file
 		/// </param>
-		private bool WriteArrayItemsToFile(string strFileName, string[] astrList) { return false; }
+		private bool WriteArrayItemsToFile(string strFileName, string[] astrList)
+		{
+			try
+			{
+				File.WriteAllLines(strFileName, astrList);
+				return true;
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
 
 		/// <summary>
 		///	This function copies any HTML files to the default orientation folders
 		///	so the Guided Dictation UI will be the same as built-in Forms.
 		/// </summary>
-		public int InjectFormFiles(string strDirectory, bool bCleanup) { return 0; }
+		public int InjectFormFiles(string strDirectory, bool bCleanup)
+		{
+			int nCopied = 0;
+			if (Directory.Exists(strDirectory) == false)
+				return 0;
+			foreach (string strFile in Directory.GetFiles(strDirectory, "*.htm*"))
+			{
+				foreach (string strOrientation in new[] { "Portrait", "Landscape" })
+				{
+					string strDir = Path.Combine(strDirectory, strOrientation);
+					if (Directory.Exists(strDir) == false)
+						continue;
+					File.Copy(strFile, Path.Combine(strDir, Path.GetFileName(strFile)), true);
+					nCopied++;
+				}
+				if (bCleanup)
+					File.Delete(strFile);
+			}
+			return nCopied;
+		}
 
 		#endregion
 
 		/// <summary>
-		/// NoInlining keeps this as its own frame, so it shows in stack traces and profilers even
-		/// though the body is small. Its (object, TransferEventArgs) signature matches a handler
-		/// for events that carry TransferEventArgs.
+		/// Passes INet's transfer progress on: as update progress while an update downloads, as
+		/// check progress while the update list downloads.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InetProgress(object sender, eldefen.Common.Library.TransferEventArgs e)
 		{
+			m_nBytesSent = e.BytesTransfered;
+			m_nTotalFileSize = e.TotalBytesToTransfer;
+			UpdateEventArgs args = new UpdateEventArgs(m_nCurrentUpdate, m_nBytesSent, m_nTotalFileSize, e.PercentDownloaded, e.Finished);
+			if (m_bSendProgress)
+				OnUpdate(args);
+			else
+				OnCheck(args);
 		}
 	}
 }

@@ -31,6 +31,11 @@ namespace eldefen.Common.Updates
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public UpdateEventArgs(int nUpdate, int nBytes, int nTotal, double dPercent, bool bFinished)
 		{
+			m_nUpdate = nUpdate;
+			m_nBytes = nBytes;
+			m_nTotal = nTotal;
+			m_dPercent = dPercent;
+			m_bFinished = bFinished;
 		}
 
 		/// <summary>
@@ -41,7 +46,7 @@ namespace eldefen.Common.Updates
 			// NoInlining on a one-line getter keeps each read a real call, visible in stack traces
 			// and to profilers. The getters below carry it for the same reason.
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			get { return 0; }
+			get { return m_nUpdate; }
 		}
 		/// <summary>
 		/// Number of bytes transfered
@@ -49,7 +54,7 @@ namespace eldefen.Common.Updates
 		public int BytesTransfered
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			get { return 0; }
+			get { return m_nBytes; }
 		}
 
 		/// <summary>
@@ -58,7 +63,7 @@ namespace eldefen.Common.Updates
 		public int TotalBytesToTransfer
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			get { return 0; }
+			get { return m_nTotal; }
 		}
 
 		/// <summary>
@@ -67,7 +72,7 @@ namespace eldefen.Common.Updates
 		public double PercentDownloaded
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			get { return 0; }
+			get { return m_dPercent; }
 		}
 
 		/// <summary>
@@ -76,7 +81,7 @@ namespace eldefen.Common.Updates
 		public bool Finished
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			get { return false; }
+			get { return m_bFinished; }
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 namespace eldefen.Common.Controls
 {
@@ -10,27 +9,29 @@ namespace eldefen.Common.Controls
     {
         public int ColumnIndex
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get;
-            [MethodImpl(MethodImplOptions.NoInlining)] private set;
+            get;
+            private set;
         }
         public Type DataType
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get;
-            [MethodImpl(MethodImplOptions.NoInlining)] private set;
+            get;
+            private set;
         }
         public bool UseTag
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get;
-            [MethodImpl(MethodImplOptions.NoInlining)] private set;
+            get;
+            private set;
         }
 
         /// <summary>
         /// dataType defaults to null and useTag to false. The setters are private, so the options
         /// cannot change after construction.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ColumnOptions(int columnIndex, Type dataType = null, bool useTag = false)
         {
+            this.ColumnIndex = columnIndex;
+            this.DataType = dataType;
+            this.UseTag = useTag;
         }
     }
 }

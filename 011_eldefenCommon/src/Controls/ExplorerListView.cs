@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 
 namespace eldefen.Common.Controls
 {
@@ -11,38 +11,45 @@ namespace eldefen.Common.Controls
     /// </summary>
     public class ExplorerListView : ListView
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
+        [DllImport("uxtheme.dll", CharSet = CharSet.Unicode)]
+        private static extern int SetWindowTheme(IntPtr hWnd, string pszSubAppName, string pszSubIdList);
+
         public ExplorerListView()
             : base()
         {
+            base.FullRowSelect = true;
+            base.HideSelection = false;
+            base.MultiSelect = true;
+            base.ShowItemToolTips = true;
+            base.View = View.Details;
         }
 
         [DefaultValue(true)]
-        public bool FullRowSelect
+        public new bool FullRowSelect
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return false; }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { }
+            get { return base.FullRowSelect; }
+            set { base.FullRowSelect = value; }
         }
 
         [DefaultValue(false)]
-        public bool HideSelection
+        public new bool HideSelection
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return false; }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { }
+            get { return base.HideSelection; }
+            set { base.HideSelection = value; }
         }
 
         [DefaultValue(true)]
-        public bool MultiSelect
+        public new bool MultiSelect
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return false; }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { }
+            get { return base.MultiSelect; }
+            set { base.MultiSelect = value; }
         }
 
         [DefaultValue(true)]
-        public bool ShowItemToolTips
+        public new bool ShowItemToolTips
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return false; }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { }
+            get { return base.ShowItemToolTips; }
+            set { base.ShowItemToolTips = value; }
         }
 
         /// <summary>
@@ -52,24 +59,42 @@ namespace eldefen.Common.Controls
         [DefaultValue(View.Details)]
         public new View View
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return View.LargeIcon; }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { }
+            get { return base.View; }
+            set { base.View = value; }
         }
 
         /// <summary>
         /// Runs every time the native handle is created, including when the handle is recreated.
         /// Any native styling applied here must therefore be safe to repeat.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnHandleCreated(EventArgs e)
         {
+            base.OnHandleCreated(e);
 
+            // The explorer theme (hot-tracked, rounded selection) exists only on Windows.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                SetWindowTheme(this.Handle, "explorer", null);
+            }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
+        /// <summary>
+        /// Ctrl+A selects every item when several may be selected.
+        /// </summary>
         protected override void OnKeyDown(KeyEventArgs e)
         {
+            base.OnKeyDown(e);
 
+            if (e.KeyCode == Keys.A && e.Modifiers == Keys.Control && this.MultiSelect)
+            {
+                this.BeginUpdate();
+                foreach (ListViewItem item in this.Items)
+                {
+                    item.Selected = true;
+                }
+                this.EndUpdate();
+                e.Handled = true;
+            }
         }
     }
 }

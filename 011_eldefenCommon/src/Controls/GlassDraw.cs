@@ -66,7 +66,23 @@ namespace eldefen.Common.Controls
             Rectangle = 1,
             RoundRectangle = 2,
             RoundBottom = 3,
-            RoundTop = 4
+            RoundTop = 4,
+            // Frame shapes of HeaderPanel and MsgHeaderPanel (see ButtonDrawing).
+            StraightEdges,
+            Round,
+            Trapezoid,
+            StartArrow,
+            EndArrow,
+            Elliptic,
+            ExclamationPoint,
+            Star,
+            SawTooth,
+            InwardCurve,
+            OutwardCurve,
+            Ticket,
+            Square,
+            RoundRect,
+            RoundRectTop
         } 
 
         #endregion ButtonShape enumerator
@@ -122,6 +138,17 @@ namespace eldefen.Common.Controls
             timer.Interval = 10;
             timer.Tick += new EventHandler(timer_Tick);
         } 
+
+        /// <summary>
+        /// A drawer with no control and no prerendered frames; its owner sets Parameters and
+        /// calls DrawButton on each paint.
+        /// </summary>
+        public GlassDraw()
+        {
+            m_Frames = new List<Image>();
+            m_eButtonShape = ButtonShape.RoundRectangle;
+            m_nCornerFactor = 8;
+        }
 
         #endregion Constructors
 
@@ -551,6 +578,24 @@ namespace eldefen.Common.Controls
         }
 
         #endregion Control events
+
+        /// <summary>
+        /// Colours and shape used by DrawButton.
+        /// </summary>
+        public ButtonParameters Parameters { get; set; }
+
+        /// <summary>
+        /// When true DrawButton adds the glow, at the opacity of Parameters.GlowColor's alpha.
+        /// </summary>
+        public bool ShowGlow { get; set; }
+
+        public void DrawButton(Graphics g, Rectangle rect)
+        {
+            ButtonParameters p = this.Parameters ?? new ButtonParameters();
+            DrawButtonBackground(g, rect, p.Shape, m_nCornerFactor, p.BackgroundColor, p.InnerOutlineColor,
+                                 p.OuterOutlineColor, p.GlowColor, p.ShineColor, false, false, ShowGlow, true,
+                                 p.GlowColor.A / 255f);
+        }
 
         #region Static Drawing Methods
 

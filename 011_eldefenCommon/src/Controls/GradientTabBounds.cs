@@ -95,6 +95,13 @@ namespace eldefen.Common.Controls {
 			set { this.autoReduced = value; }
 		}
 
+		/// <summary>
+		/// Set while the mouse is over the tab's dock or undock button.
+		/// </summary>
+		internal Boolean DockButtonHovered { get; set; }
+
+		internal Boolean UndockButtonHovered { get; set; }
+
 		#endregion
 
 	}

@@ -48,6 +48,20 @@ namespace eldefen.Common.Controls {
 			set { this.dockButtonState = value; }
 		}
 
+		/// <summary>
+		/// True when the point is on the dock (or undock) button of a tab.
+		/// </summary>
+		public Boolean DockButtonHovered {
+			get { return this.area == GradientTabArea.DockButton; }
+		}
+
+		/// <summary>
+		/// The bounds of the tab that was hit, or null.
+		/// </summary>
+		public GradientTabBounds GradientTabBounds {
+			get { return this.tabInfo != null ? this.tabInfo.Bounds : null; }
+		}
+
 		#endregion
 
 	}

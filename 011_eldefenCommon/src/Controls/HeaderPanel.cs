@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Security.Permissions;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using GlassDraw;
+using static eldefen.Common.Controls.GlassDraw;
 using eldefen.Common;
 using eldefen.Common.UI.ViewProviders;
 
@@ -47,7 +47,7 @@ namespace eldefen.Common.Controls
 		private Rectangle	mrectNC					= Rectangle.Empty;				// NC client area
 		private Rectangle	mrectClient				= Rectangle.Empty;				// client area
 		
-		private string		mstrText				= null;
+		private string		mstrText				= string.Empty;
 
 		/* For Close Button */
 		private bool		m_bCloseButton			= false;
@@ -1061,11 +1061,11 @@ namespace eldefen.Common.Controls
         {
             get
             {
-                return 0;
+                return this.Height;
             }
             set
             {
-                
+                this.Height = value;
             }
         }
 
@@ -1073,11 +1073,11 @@ namespace eldefen.Common.Controls
         {
             get
             {
-                return false;
+                return this.Visible;
             }
             set
             {
-               
+                this.Visible = value;
             }
         }
     }

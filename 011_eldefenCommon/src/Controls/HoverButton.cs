@@ -71,6 +71,40 @@ namespace eldefen.Common.Controls
                 Invalidate();
         }
 
+        private bool mbPressed;
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            mbPressed = e.Button == MouseButtons.Left;
+            Invalidate();
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            mbPressed = false;
+            Invalidate();
+        }
+
+        /// <summary>
+        /// Back colours used while the mouse is over the button and while it is pressed; empty
+        /// keeps BackColor.
+        /// </summary>
+        public Color ButtonColorMouseOver { get; set; }
+
+        public Color ButtonColorMouseDown { get; set; }
+
+        /// <summary>
+        /// Where the button sits in a row of joined buttons, and the bevel of its left and right
+        /// ends.
+        /// </summary>
+        public eConnectionPointType Position { get; set; }
+
+        public int BevelLeft { get; set; }
+
+        public int BevelRight { get; set; }
+
         protected override void OnMouseClick(MouseEventArgs e)
         {
             base.OnMouseClick(e);
@@ -209,8 +243,14 @@ namespace eldefen.Common.Controls
             else
             {
                 // --- select colors
-                backColorUsed = mBackColor;
-                foreColorUsed = mForeColor;
+                // mBackColor and mForeColor are never assigned; the colours are held by BackColor
+                // and ForeColor. While hovered or pressed the mouse colours take over when set.
+                backColorUsed = BackColor;
+                if (mbPressed && !ButtonColorMouseDown.IsEmpty)
+                    backColorUsed = ButtonColorMouseDown;
+                else if (mbHovering && !ButtonColorMouseOver.IsEmpty)
+                    backColorUsed = ButtonColorMouseOver;
+                foreColorUsed = ForeColor;
                 shineColorUsed = mShineColor;
 
                 // ---  set glowcolor (alpha) according to current hover position
@@ -298,7 +338,7 @@ namespace eldefen.Common.Controls
             // integer division.
             int TextUp = (int)(rect.Y + (rect.Height - Font.Height) / 2) - 1;
 
-            SolidBrush brush = mbSelected ? new SolidBrush(mSelectedForeColor) : new SolidBrush(mForeColor);
+            SolidBrush brush = mbSelected ? new SolidBrush(mSelectedForeColor) : new SolidBrush(ForeColor);
 
             // The text box starts at x=3 whatever the inset, and is 7 pixels narrower than the
             // inset width.

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Security.Permissions;
 using System.Diagnostics; 
 using System.Drawing;
-using GlassDraw;
+using static eldefen.Common.Controls.GlassDraw;
 using eldefen.Common;
 using eldefen.Common.Controls;
 

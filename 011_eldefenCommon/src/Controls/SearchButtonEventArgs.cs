@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 namespace eldefen.Common.Controls
 {
@@ -12,25 +11,45 @@ namespace eldefen.Common.Controls
         private string _searchText;
         private SearchButtonState _state;
         private bool _cancel;
+        private string _selColumn;
 
         /// <summary>
         /// Both values can also be changed later through the public setters.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SearchButtonEventArgs(SearchButtonState buttonState, string searchText)
         {
+            _state = buttonState;
+            _searchText = searchText;
         }
 
         public string SearchText
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return null; }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { }
+            get { return _searchText; }
+            set { _searchText = value; }
+        }
+
+        /// <summary>
+        /// The conditions typed into the search box: the search text.
+        /// </summary>
+        public string Conditions
+        {
+            get { return _searchText; }
+        }
+
+        /// <summary>
+        /// The column the search runs on, as chosen beside the search box; empty when there is no
+        /// column choice.
+        /// </summary>
+        public string SelColumn
+        {
+            get { return _selColumn ?? string.Empty; }
+            set { _selColumn = value; }
         }
 
         public SearchButtonState ButtonState
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return SearchButtonState.SearchStart; }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { }
+            get { return _state; }
+            set { _state = value; }
         }
 
         /// <summary>
@@ -38,8 +57,8 @@ namespace eldefen.Common.Controls
         /// </summary>
         public bool Cancel
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return false; }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { }
+            get { return _cancel; }
+            set { _cancel = value; }
         }
     }
 }

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Runtime.CompilerServices;
 
 namespace eldefen.Common.Controls
 {
@@ -17,9 +16,11 @@ namespace eldefen.Common.Controls
         /// </summary>
         private const Orientation DefaultOrientation = Orientation.Horizontal;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SeparatorLine()
         {
+            this.SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.ResizeRedraw, true);
+            this.BackColor = Color.White;
+            this.ForeColor = Color.Gray;
         }
 
         private Orientation orientation = DefaultOrientation;
@@ -33,11 +34,11 @@ namespace eldefen.Common.Controls
         [Browsable(true)]
         public Orientation Orientation
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return Orientation.Horizontal; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return this.orientation; }
             set
             {
+                this.orientation = value;
+                this.Invalidate();
             }
         }
 
@@ -48,23 +49,37 @@ namespace eldefen.Common.Controls
         [DefaultValue(typeof(Color), "White")]
         public override Color BackColor
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return new Color(); }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { }
+            get { return base.BackColor; }
+            set { base.BackColor = value; }
         }
 
         /// <summary>
         /// The control draws its line itself in OnPaint rather than relying on child controls.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnPaint(PaintEventArgs e)
         {
+            // An etched line: ForeColor along the top (or left) edge, BackColor just after it.
+            using (Pen dark = new Pen(this.ForeColor))
+            using (Pen light = new Pen(this.BackColor))
+            {
+                if (this.orientation == Orientation.Horizontal)
+                {
+                    e.Graphics.DrawLine(dark, 0, 0, this.Width, 0);
+                    e.Graphics.DrawLine(light, 0, 1, this.Width, 1);
+                }
+                else
+                {
+                    e.Graphics.DrawLine(dark, 0, 0, 0, this.Height);
+                    e.Graphics.DrawLine(light, 1, 0, 1, this.Height);
+                }
+            }
         }
 
         [DefaultValue(typeof(Color), "Gray")]
         public override Color ForeColor
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return new Color(); }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { }
+            get { return base.ForeColor; }
+            set { base.ForeColor = value; }
         }
     }
 }

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Windows.Forms.Design;
 using System.Drawing.Design;
-using System.Runtime.CompilerServices;
 
 namespace eldefen.Common.Controls
 {
@@ -16,17 +15,22 @@ namespace eldefen.Common.Controls
 	public class alaRadioButton : RadioButton
 	{
 		#region Constructor
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public alaRadioButton()
             : base()
 		{
+			this.InitializeComponent();
+			m_bEnabled = true;
+			m_clrDisabledForeColor = Color.FromArgb(0xCC, 0xCC, 0xCC);
+			m_clrEnabledForeColor = Color.FromArgb(0xCC, 0xCC, 0xCC);
+			base.ForeColor = m_clrEnabledForeColor;
 		}
 		#endregion
 
 		#region Control Event Overrides
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnResize(EventArgs e)
 		{
+			base.OnResize(e);
+			this.Invalidate();
 		}
 		#endregion
 
@@ -39,10 +43,16 @@ namespace eldefen.Common.Controls
 		[DefaultValue(true), Browsable(true)]
 		new public bool Enabled
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			get { return false; }
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			set { }
+			get { return m_bEnabled; }
+			set
+			{
+				// The base control stays enabled, so the text keeps the colour given here instead
+				// of the system's grey; the mouse is refused below while this is false.
+				m_bEnabled = value;
+				base.ForeColor = value ? m_clrEnabledForeColor : m_clrDisabledForeColor;
+				this.TabStop = value;
+				this.Invalidate();
+			}
 		}
 
 		/// <summary>
@@ -52,10 +62,16 @@ namespace eldefen.Common.Controls
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public override Color ForeColor
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			get { return new Color(); }
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			set { }
+			get { return base.ForeColor; }
+			set
+			{
+				// Sets the colour of the current state.
+				if (m_bEnabled)
+					m_clrEnabledForeColor = value;
+				else
+					m_clrDisabledForeColor = value;
+				base.ForeColor = value;
+			}
 		}
 
 		/// <summary>
@@ -65,10 +81,13 @@ namespace eldefen.Common.Controls
 		[Category("Appearance"), DefaultValue(typeof(Color), "0xCCCCCC"), Browsable(true)]
 		public Color DisabledForeColor
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			get { return new Color(); }
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			set { }
+			get { return m_clrDisabledForeColor; }
+			set
+			{
+				m_clrDisabledForeColor = value;
+				if (!m_bEnabled)
+					base.ForeColor = value;
+			}
 		}
 
 		/// <summary>
@@ -79,42 +98,54 @@ namespace eldefen.Common.Controls
 		[Category("Appearance"), DefaultValue(typeof(Color), "0xCCCCCC"), Browsable(true)]
 		public Color EnabledForeColor
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			get { return new Color(); }
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			set { }
+			get { return m_clrEnabledForeColor; }
+			set
+			{
+				m_clrEnabledForeColor = value;
+				if (m_bEnabled)
+					base.ForeColor = value;
+			}
 		}
 		#endregion
 
 		#region Easier Radio Button Clicking
-		[MethodImpl(MethodImplOptions.NoInlining)]
+		/// <summary>
+		/// A press anywhere on the control (text included) checks the button at once; while the
+		/// hidden Enabled is false the mouse does nothing.
+		/// </summary>
 		protected override void OnMouseDown(MouseEventArgs mevent)
 		{
-
+			if (!m_bEnabled)
+				return;
+			base.OnMouseDown(mevent);
+			if (mevent.Button == MouseButtons.Left && !this.Checked)
+				this.Checked = true;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnMouseEnter(EventArgs eventargs)
 		{
-
+			if (!m_bEnabled)
+				return;
+			base.OnMouseEnter(eventargs);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnMouseLeave(EventArgs eventargs)
 		{
-
+			base.OnMouseLeave(eventargs);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnClick(EventArgs e)
 		{
-
+			if (!m_bEnabled)
+				return;
+			base.OnClick(e);
 		}
 		#endregion
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
-
+			if (disposing && components != null)
+				components.Dispose();
+			base.Dispose(disposing);
 		}
 
 		#region Component Designer generated code
@@ -127,10 +158,9 @@ namespace eldefen.Common.Controls
 		/// Required method for Designer support - do not modify
 		/// the contents of this method with the code editor.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
-
+			this.components = new System.ComponentModel.Container();
 		}
 		#endregion
 

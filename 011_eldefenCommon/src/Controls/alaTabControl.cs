@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.ComponentModel;
-using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 
 namespace eldefen.Common.Controls
 {
@@ -68,8 +68,8 @@ namespace eldefen.Common.Controls
         [Browsable(true)]
         public int TabCornerFactor
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return 0; }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { }
+            get { return this.tabCornerFactor; }
+            set { this.tabCornerFactor = value; this.Invalidate(); }
         }
 
         [Category("Tab Appearance"), DefaultValue(typeof(Color), "Black")]
@@ -77,8 +77,8 @@ namespace eldefen.Common.Controls
         [Browsable(true)]
         public Color TabBackColor
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return new Color(); }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { }
+            get { return this.tabBackColor; }
+            set { this.tabBackColor = value; this.Invalidate(); }
         }
 
         [Category("Tab Appearance"), DefaultValue(typeof(Color), "DarkGray")]
@@ -86,8 +86,8 @@ namespace eldefen.Common.Controls
         [Browsable(true)]
         public Color TabInnerBorderColor
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return new Color(); }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { }
+            get { return this.tabInnerBorderColor; }
+            set { this.tabInnerBorderColor = value; this.Invalidate(); }
         }
 
         [Category("Tab Appearance"), DefaultValue(typeof(Color), "Black")]
@@ -95,8 +95,8 @@ namespace eldefen.Common.Controls
         [Browsable(true)]
         public Color TabOuterBorderColor
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return new Color(); }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { }
+            get { return this.tabOuterBorderColor; }
+            set { this.tabOuterBorderColor = value; this.Invalidate(); }
         }
 
         /// <summary>
@@ -107,8 +107,8 @@ namespace eldefen.Common.Controls
         [Browsable(true)]
         public Color TabGlowColor
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return new Color(); }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { }
+            get { return this.tabGlowColor; }
+            set { this.tabGlowColor = value; this.Invalidate(); }
         }
 
         [Category("Tab Appearance"), DefaultValue(typeof(Color), "White")]
@@ -116,8 +116,8 @@ namespace eldefen.Common.Controls
         [Browsable(true)]
         public Color TabShineColor
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return new Color(); }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { }
+            get { return this.tabShineColor; }
+            set { this.tabShineColor = value; this.Invalidate(); }
         }
 
         /// <summary>
@@ -130,8 +130,8 @@ namespace eldefen.Common.Controls
         [Browsable(true)]
         public float GlowOpacity
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return 0f; }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { }
+            get { return this.glowOpacity; }
+            set { this.glowOpacity = value; this.Invalidate(); }
         }
 
         /// <summary>
@@ -143,8 +143,8 @@ namespace eldefen.Common.Controls
         [Browsable(true)]
         public bool ShowFullBorder
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return false; }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { }
+            get { return this.showFullBorder; }
+            set { this.showFullBorder = value; this.Invalidate(); }
         }
 
         [Category("Appearance"), DefaultValue(typeof(Color), "128,128,128")]
@@ -152,8 +152,8 @@ namespace eldefen.Common.Controls
         [Browsable(true)]
         public Color BorderColor
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return new Color(); }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { }
+            get { return this.borderColor; }
+            set { this.borderColor = value; this.Invalidate(); }
         }
 
         [Category("Appearance"), DefaultValue(typeof(Color), "White")]
@@ -161,8 +161,8 @@ namespace eldefen.Common.Controls
         [Browsable(true)]
         public Color BackgroundColor
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return new Color(); }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { }
+            get { return this.backgroundColor; }
+            set { this.backgroundColor = value; this.Invalidate(); }
         }
 
         /// <summary>
@@ -174,8 +174,8 @@ namespace eldefen.Common.Controls
         [Browsable(true)]
         public GlassDraw.ButtonShape ContentPanelShape
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return default(GlassDraw.ButtonShape); }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { }
+            get { return this.contentPanelShape; }
+            set { this.contentPanelShape = value; this.Invalidate(); }
         }
 
         [Category("Appearance"), DefaultValue(8)]
@@ -183,8 +183,8 @@ namespace eldefen.Common.Controls
         [Browsable(true)]
         public int ContentPanelCornerRadius
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return 0; }
-            [MethodImpl(MethodImplOptions.NoInlining)] set { }
+            get { return this.contentPanelCornerRadius; }
+            set { this.contentPanelCornerRadius = value; this.Invalidate(); }
         }
 
         /// <summary>
@@ -192,25 +192,47 @@ namespace eldefen.Common.Controls
         /// </summary>
         private int? HoveredTabIndex
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get;
-            [MethodImpl(MethodImplOptions.NoInlining)] set;
+            get { return this.hoveredTabIndex; }
+            set { this.hoveredTabIndex = value; }
         }
 
         #endregion Public Properties
         #region Constructor
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public alaTabControl()
         {
+            this.SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint |
+                          ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
+
+            this.tabCornerFactor = 5;
+            this.tabBackColor = Color.Black;
+            this.tabInnerBorderColor = Color.DarkGray;
+            this.tabOuterBorderColor = Color.Black;
+            this.tabGlowColor = Color.FromArgb(141, 189, 255);
+            this.tabShineColor = Color.White;
+            this.borderColor = Color.FromArgb(128, 128, 128);
+            this.backgroundColor = Color.White;
+            this.contentPanelShape = GlassDraw.ButtonShape.Rectangle;
+            this.contentPanelCornerRadius = 8;
         }
 
         /// <summary>
         /// Runs once per AppDomain, before the first instance is created or any static member is
         /// used.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static alaTabControl()
         {
+            normalBlend = new ColorBlend();
+            normalBlend.Colors = new Color[] { Color.FromArgb(250, 250, 250), Color.FromArgb(225, 228, 232), Color.FromArgb(200, 205, 212) };
+            normalBlend.Positions = new float[] { 0.0f, 0.5f, 1.0f };
+
+            hoverBlend = new ColorBlend();
+            hoverBlend.Colors = new Color[] { Color.FromArgb(255, 252, 240), Color.FromArgb(255, 232, 170), Color.FromArgb(250, 210, 120) };
+            hoverBlend.Positions = new float[] { 0.0f, 0.5f, 1.0f };
+
+            selectedBlend = new ColorBlend();
+            selectedBlend.Colors = new Color[] { Color.White, Color.FromArgb(245, 248, 252), Color.White };
+            selectedBlend.Positions = new float[] { 0.0f, 0.5f, 1.0f };
         }
 
         #endregion Constructor
@@ -219,32 +241,110 @@ namespace eldefen.Common.Controls
         /// <summary>
         /// Leaving the control must clear the hover index so no tab stays drawn in its hover state.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseLeave(EventArgs e)
         {
-
+            base.OnMouseLeave(e);
+            this.HoveredTabIndex = null;
+            this.Invalidate();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseMove(MouseEventArgs e)
         {
-
+            base.OnMouseMove(e);
+            int? index = this.TabHitTest(e.X, e.Y);
+            if (index != this.HoveredTabIndex)
+            {
+                this.HoveredTabIndex = index;
+                this.Invalidate();
+            }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
+        /// <summary>
+        /// Paints the content panel (BackgroundColor in ContentPanelShape, with the full border or
+        /// only the line under the tabs) and then each tab with the selected, hovered or normal
+        /// blend, its borders and caption.
+        /// </summary>
         protected override void OnPaintBackground(PaintEventArgs pevent)
         {
+            Graphics g = pevent.Graphics;
+            using (SolidBrush brush = new SolidBrush(this.Parent != null ? this.Parent.BackColor : SystemColors.Control))
+            {
+                g.FillRectangle(brush, this.ClientRectangle);
+            }
 
+            Rectangle content = this.DisplayRectangle;
+            content.Inflate(1, 1);
+            g.SmoothingMode = SmoothingMode.AntiAlias;
+            using (GraphicsPath path = GlassDraw.CreateShape(content, this.contentPanelShape, this.contentPanelCornerRadius))
+            using (SolidBrush brush = new SolidBrush(this.backgroundColor))
+            using (Pen pen = new Pen(this.borderColor))
+            {
+                g.FillPath(brush, path);
+                if (this.showFullBorder)
+                {
+                    g.DrawPath(pen, path);
+                }
+                else
+                {
+                    g.DrawLine(pen, content.Left, content.Top, content.Right, content.Top);
+                }
+            }
+
+            for (int i = 0; i < this.TabCount; i++)
+            {
+                Rectangle tab = this.GetTabRect(i);
+                if (tab.Width <= 0 || tab.Height <= 0)
+                {
+                    continue;
+                }
+                ColorBlend blend = (i == this.SelectedIndex) ? selectedBlend : (i == this.HoveredTabIndex ? hoverBlend : normalBlend);
+                using (GraphicsPath path = GlassDraw.CreateShape(tab, GlassDraw.ButtonShape.RoundTop, this.tabCornerFactor))
+                {
+                    using (LinearGradientBrush brush = new LinearGradientBrush(tab, blend.Colors[0], blend.Colors[blend.Colors.Length - 1], LinearGradientMode.Vertical))
+                    {
+                        brush.InterpolationColors = blend;
+                        g.FillPath(brush, path);
+                    }
+                    if (this.glowOpacity > 0 && i == this.HoveredTabIndex)
+                    {
+                        using (SolidBrush glow = new SolidBrush(Color.FromArgb((int)(Math.Min(1f, this.glowOpacity) * 255), this.tabGlowColor)))
+                        {
+                            g.FillPath(glow, path);
+                        }
+                    }
+                    using (Pen pen = new Pen(this.tabOuterBorderColor))
+                    {
+                        g.DrawPath(pen, path);
+                    }
+                }
+                Rectangle inner = tab;
+                inner.Inflate(-1, -1);
+                using (GraphicsPath path = GlassDraw.CreateShape(inner, GlassDraw.ButtonShape.RoundTop, Math.Max(0, this.tabCornerFactor - 1)))
+                using (Pen pen = new Pen(this.tabInnerBorderColor))
+                {
+                    g.DrawPath(pen, path);
+                }
+                TextRenderer.DrawText(g, this.TabPages[i].Text, this.Font, tab, this.ForeColor,
+                                      TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+            }
         }
 
         /// <summary>
         /// Window messages pass through here, which is where the TCM_ADJUSTRECT message defined
         /// above can be intercepted.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void WndProc(ref Message m)
         {
+            base.WndProc(ref m);
 
+            // For a window-to-display conversion (wParam 0) the native 4 px frame is taken back,
+            // so the pages fill the content panel drawn above.
+            if (m.Msg == (int)TCM_ADJUSTRECT && m.WParam == IntPtr.Zero && !this.DesignMode)
+            {
+                Marshal.WriteInt32(m.LParam, 0, Marshal.ReadInt32(m.LParam, 0) - 3);
+                Marshal.WriteInt32(m.LParam, 8, Marshal.ReadInt32(m.LParam, 8) + 3);
+                Marshal.WriteInt32(m.LParam, 12, Marshal.ReadInt32(m.LParam, 12) + 3);
+            }
         }
 
         #endregion Protected Methods
@@ -254,9 +354,15 @@ namespace eldefen.Common.Controls
         /// Returns the index of the tab containing the given client coordinates, or null when the
         /// point is over no tab.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private int? TabHitTest(int x, int y)
         {
+            for (int i = 0; i < this.TabCount; i++)
+            {
+                if (this.GetTabRect(i).Contains(x, y))
+                {
+                    return i;
+                }
+            }
             return null;
         }
 

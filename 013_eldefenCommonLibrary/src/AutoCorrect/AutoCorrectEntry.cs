@@ -29,11 +29,11 @@ namespace eldefen.Common.Library.AutoCorrect
 		{
 			get
 			{
-				// Returns null, so every entry looks unsaved to code that tests HasValue.
-				return null;
+				return entryId;
 			}
 			set
 			{
+				entryId = value;
 			}
 		}
 
@@ -42,11 +42,11 @@ namespace eldefen.Common.Library.AutoCorrect
 		{
 			get
 			{
-				return Guid.Empty;
+				return userGuid;
 			}
 			set
 			{
-
+				userGuid = value;
 			}
 		}
 
@@ -55,10 +55,11 @@ namespace eldefen.Common.Library.AutoCorrect
 		{
 			get
 			{
-				return false;
+				return newEntry;
 			}
 			set
 			{
+				newEntry = value;
 			}
 		}
 
@@ -67,10 +68,11 @@ namespace eldefen.Common.Library.AutoCorrect
 		{
 			get
 			{
-				return false;
+				return dirty;
 			}
 			set
 			{
+				dirty = value;
 			}
 		}
 
@@ -83,10 +85,13 @@ namespace eldefen.Common.Library.AutoCorrect
 		{
 			get
 			{
-				return null;
+				return entry;
 			}
 			set
 			{
+				if (!newEntry && entry != value)
+					dirty = true;
+				entry = value;
 			}
 		}
 
@@ -95,10 +100,13 @@ namespace eldefen.Common.Library.AutoCorrect
 		{
 			get
 			{
-				return null;
+				return completeEntry;
 			}
 			set
 			{
+				if (!newEntry && completeEntry != value)
+					dirty = true;
+				completeEntry = value;
 			}
 		}
 		#endregion
@@ -113,11 +121,19 @@ namespace eldefen.Common.Library.AutoCorrect
 		/// <param name="userGuid"></param>
 		public AutoCorrectEntry(string entry, string completeEntry, Guid userGuid)
 		{
+			this.entry = entry;
+			this.completeEntry = completeEntry;
+			this.userGuid = userGuid;
+			this.newEntry = true;
 		}
 
 		// When retrieving an existing
 		public AutoCorrectEntry(int id, string entry, string completeEntry, Guid userGuid)
 		{
+			this.entryId = id;
+			this.entry = entry;
+			this.completeEntry = completeEntry;
+			this.userGuid = userGuid;
 		}
 
 		#endregion

@@ -30,38 +30,43 @@ namespace eldefen.Common.Library.AutoCorrect
 		#endregion
 
 		#region Public Memeber Functions
-		public ObservableCollection<AutoCorrectEntry> CachedEntryCollection
+				public ObservableCollection<AutoCorrectEntry> CachedEntryCollection
 		{
 			get
 			{
-				return null;
+				return cachedEntryCollection;
 			}
 			set
 			{
-
+				if (cachedEntryCollection != null)
+					cachedEntryCollection.CollectionChanged -= HandleChange;
+				cachedEntryCollection = value;
+				if (cachedEntryCollection != null)
+					cachedEntryCollection.CollectionChanged += HandleChange;
 			}
 		}
 
 		public IAutoCorrectDatabase EntryDatabase
 		{
-			private get
+						private get
 			{
-				return null;
+				return entryDatabase;
 			}
 			set
 			{
-
+				entryDatabase = value;
 			}
 		}
 
-		public Guid CurrentUserGuid
+				public Guid CurrentUserGuid
 		{
 			get
 			{
-				return Guid.Empty;
+				return currentUserGuid;
 			}
 			set
 			{
+				currentUserGuid = value;
 			}
 		}
 		#endregion
@@ -73,20 +78,31 @@ namespace eldefen.Common.Library.AutoCorrect
 		/// </summary>
 		public AutoCorrectManager(IAutoCorrectDatabase autocompleteDatabase, Guid userGuid)
 		{
+			entryDatabase = autocompleteDatabase;
+			currentUserGuid = userGuid;
+			entriesToDelete = new List<AutoCorrectEntry>();
+			RefreshCachedCollection();
 		}
 		#endregion
 		#region Public Member Functions
 
 		public string GetAutoCompleteEntry(string textToComplete, bool useCachedCollection)
 		{
-			// Returns null whether or not the cache is used, so a caller must treat null as "no
-			// match".
+			if (string.IsNullOrEmpty(textToComplete))
+				return null;
+			if (!useCachedCollection)
+				return entryDatabase.GetCompletedEntry(textToComplete, currentUserGuid);
+			foreach (AutoCorrectEntry entry in cachedEntryCollection)
+			{
+				if (string.Equals(entry.EntryText, textToComplete, StringComparison.OrdinalIgnoreCase))
+					return entry.CorrectedEntryText;
+			}
 			return null;
 		}
 
 		public string GetAutoCompleteEntry(string textToComplete)
 		{
-			return null;
+			return GetAutoCompleteEntry(textToComplete, true);
 		}
 
 
@@ -94,14 +110,35 @@ namespace eldefen.Common.Library.AutoCorrect
 		// E.g. ALA corrects to EldeFen even though you didn't enter the whole word
 		public string findEntry(string text)
 		{
+			if (string.IsNullOrEmpty(text))
+				return null;
+			foreach (AutoCorrectEntry entry in cachedEntryCollection)
+			{
+				if (entry.EntryText != null && entry.EntryText.StartsWith(text, StringComparison.OrdinalIgnoreCase))
+					return entry.CorrectedEntryText;
+			}
 			return null;
 		}
 
 		public string ReplaceLastWordFromCurrentPosition(string text, int currentPosition)
 		{
-			// Returns null, so a caller must not put the result back into the editor without
-			// checking it.
-			return null;
+			// The word ending at currentPosition is replaced by its entry; a word that starts a
+			// sentence or was typed with a capital gets a capital. Without a match the text comes
+			// back unchanged.
+			if (string.IsNullOrEmpty(text) || currentPosition <= 0 || currentPosition > text.Length)
+				return text;
+			List<char> delimiters = AutoCorrectDelimiters();
+			int start = currentPosition;
+			while (start > 0 && !delimiters.Contains(text[start - 1]))
+				start--;
+			string word = text.Substring(start, currentPosition - start);
+			string replacement = GetAutoCompleteEntry(word);
+			if (replacement == null)
+				return text;
+			string before = text.Substring(0, start).TrimEnd(' ');
+			if (before.Length == 0 || before.EndsWith(".") || before.EndsWith("!") || before.EndsWith("?") || char.IsUpper(word[0]))
+				replacement = FirstLetterToUpper(replacement);
+			return text.Substring(0, start) + replacement + text.Substring(currentPosition);
 		}
 
 
@@ -112,10 +149,25 @@ namespace eldefen.Common.Library.AutoCorrect
 		/// <param name="newEntry"></param>
 		public void AddEntry(AutoCorrectEntry newEntry)
 		{
+			cachedEntryCollection.Add(newEntry);
 		}
 
 		public void Save()
 		{
+			foreach (AutoCorrectEntry entry in entriesToDelete)
+			{
+				if (entry.EntryID.HasValue)
+					entryDatabase.DeleteEntryById(entry.EntryID.Value);
+			}
+			entriesToDelete.Clear();
+			foreach (AutoCorrectEntry entry in cachedEntryCollection)
+			{
+				if (entry.NewEntry)
+					entryDatabase.AddEntry(entry);
+				else if (entry.Dirty)
+					entryDatabase.UpdateEntry(entry);
+			}
+			RefreshCachedCollection();
 		}
 
 
@@ -124,6 +176,8 @@ namespace eldefen.Common.Library.AutoCorrect
 		/// </summary>
 		public void RefreshCachedCollection()
 		{
+			CachedEntryCollection = new ObservableCollection<AutoCorrectEntry>(
+				entryDatabase != null ? entryDatabase.GetAllEntriesByUser(currentUserGuid) : new List<AutoCorrectEntry>());
 		}
 
 		#endregion
@@ -131,18 +185,21 @@ namespace eldefen.Common.Library.AutoCorrect
 		#region Private Member Functions
 		public void Dispose()
 		{
+			CachedEntryCollection = null;
+			entriesToDelete.Clear();
 		}
 
 		public static List<char> AutoCorrectDelimiters()
 		{
-			// Returns null rather than an empty list; enumerating the result throws.
-			return null;
+			return new List<char> { ' ', '\t', '\r', '\n', '.', ',', ';', ':', '!', '?', '(', ')', '"' };
 		}
 
 		// Capitalize the first letter (E.g. when the word starts a new sentence)
 		private string FirstLetterToUpper(string text)
 		{
-			return null;
+			if (string.IsNullOrEmpty(text))
+				return text;
+			return char.ToUpper(text[0]) + text.Substring(1);
 		}
 		#endregion
 
@@ -154,7 +211,12 @@ namespace eldefen.Common.Library.AutoCorrect
 		/// <param name="e"></param>
 		private void HandleChange(object sender, NotifyCollectionChangedEventArgs e)
 		{
-
+			if (e.OldItems != null)
+				foreach (AutoCorrectEntry entry in e.OldItems)
+					HandleDelete(entry);
+			if (e.NewItems != null)
+				foreach (AutoCorrectEntry entry in e.NewItems)
+					HandleAdd(entry);
 		}
 
 		/// <summary>
@@ -162,10 +224,17 @@ namespace eldefen.Common.Library.AutoCorrect
 		/// </summary>
 		private void HandleDelete(AutoCorrectEntry e)
 		{
+			if (!e.NewEntry)
+				entriesToDelete.Add(e);
 		}
 
 		private void HandleAdd(AutoCorrectEntry e)
 		{
+			// An entry added here belongs to the current user; one removed and added back before
+			// Save is no longer deleted.
+			if (e.UserGuid == Guid.Empty)
+				e.UserGuid = currentUserGuid;
+			entriesToDelete.Remove(e);
 		}
 
 		#endregion

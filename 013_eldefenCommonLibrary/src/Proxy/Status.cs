@@ -1,5 +1,4 @@
 #region Imports
-using eldefen.Common.Library.Proxy.Internal;
 #endregion
 
 namespace eldefen.Common.Library.Proxy
@@ -7,13 +6,13 @@ namespace eldefen.Common.Library.Proxy
     public static class Status
     {
         /// <summary>
-        /// Always reports that no proxy is enabled.
+        /// True when the system has a proxy set up for web requests.
         /// </summary>
         public static bool IsProxyEnabled
         {
             get
             {
-                return false;
+                return System.Net.WebRequest.DefaultWebProxy != null;
             }
         }
     }

@@ -20,7 +20,8 @@ namespace eldefen.Common.Library.WinTOTALSvc
       [DebuggerStepThrough, MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return null;
+        this.RaiseExceptionIfNecessary();
+        return (CustomerHasProductServerResponse) this.results[0];
       }
     }
 
@@ -30,8 +31,9 @@ namespace eldefen.Common.Library.WinTOTALSvc
     /// </summary>
     [DebuggerStepThrough, MethodImpl(MethodImplOptions.NoInlining)]
     internal CustomerHasProductCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState)
-      : base((Exception) null, false, (object) null)
+      : base(exception, cancelled, userState)
     {
+      this.results = results;
     }
   }
 }

@@ -16,14 +16,16 @@ namespace eldefen.Common.Library.WinTOTALSvc
       [DebuggerStepThrough, MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return null;
+        this.RaiseExceptionIfNecessary();
+        return (string) this.results[0];
       }
     }
 
     [DebuggerStepThrough, MethodImpl(MethodImplOptions.NoInlining)]
     internal GenMercury2AuthCodeCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState)
-      : base((Exception) null, false, (object) null)
+      : base(exception, cancelled, userState)
     {
+      this.results = results;
     }
   }
 }

@@ -19,7 +19,8 @@ namespace eldefen.Common.Library.WinTOTALSvc
       [DebuggerStepThrough, MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return null;
+        this.RaiseExceptionIfNecessary();
+        return (string) this.results[0];
       }
     }
 
@@ -29,8 +30,9 @@ namespace eldefen.Common.Library.WinTOTALSvc
     /// </summary>
     [DebuggerStepThrough, MethodImpl(MethodImplOptions.NoInlining)]
     internal GenVIPWTAuthCodeCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState)
-      : base((Exception) null, false, (object) null)
+      : base(exception, cancelled, userState)
     {
+      this.results = results;
     }
   }
 }

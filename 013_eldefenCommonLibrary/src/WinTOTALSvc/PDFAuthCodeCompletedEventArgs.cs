@@ -20,7 +20,8 @@ namespace eldefen.Common.Library.WinTOTALSvc
       [DebuggerStepThrough, MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return null;
+        this.RaiseExceptionIfNecessary();
+        return (object) this.results[0];
       }
     }
 
@@ -29,8 +30,9 @@ namespace eldefen.Common.Library.WinTOTALSvc
     /// </summary>
     [DebuggerStepThrough, MethodImpl(MethodImplOptions.NoInlining)]
     internal PDFAuthCodeCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState)
-      : base((Exception) null, false, (object) null)
+      : base(exception, cancelled, userState)
     {
+      this.results = results;
     }
   }
 }

@@ -5,7 +5,7 @@ namespace eldefen.Common.UI.ViewProviders
     /// <summary>
     /// Wraps a DotNetBar ButtonX so screens can drive and test it through state and events alone.
     /// </summary>
-    public interface IButtonXControlViewProvider
+    public partial interface IButtonXControlViewProvider
     {
         /// <summary>
         /// The click hands a state provider to handlers rather than plain event arguments.

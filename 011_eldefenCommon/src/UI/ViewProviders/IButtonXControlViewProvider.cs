@@ -5,9 +5,9 @@ using IButtonXControlViewClickActionStateProvider =
 namespace eldefen.Common.UI.ViewProviders
 {
     /// <summary>
-    /// Button view interface that declares no members.
+    /// Button view interface; its members are declared in IButtonXControlViewProvider.2.cs.
     /// </summary>
-    public interface IButtonXControlViewProvider
+    public partial interface IButtonXControlViewProvider
     {
     }
 }

@@ -5,7 +5,7 @@ namespace eldefen.Common.UI.ViewProviders
     /// <summary>
     /// Exposes a slider's range, value, caption and tag, raising an action when the value changes.
     /// </summary>
-    public interface ISliderControlViewProvider
+    public partial interface ISliderControlViewProvider
     {
         event Action ValueChangedAction;
 

@@ -6,12 +6,7 @@ namespace eldefen.Common.UI.ViewProviders
     /// Slider view contract. ValueChangedAction carries no arguments, so handlers read Value
     /// themselves.
     /// </summary>
-    public interface ISliderControlViewProvider
+    public partial interface ISliderControlViewProvider
     {
-        event Action ValueChangedAction;
-        int Maximum { get; set; }
-        int Minimum { get; set; }
-        object Tag { get; set; }
-        int Value { get; set; }
     }
 }

@@ -5,7 +5,7 @@ namespace eldefen.Common.UI.ViewProviders
     /// <summary>
     /// Wraps a timer so screens can start and stop it and react to each tick.
     /// </summary>
-    public interface ITimerControlViewProvider
+    public partial interface ITimerControlViewProvider
     {
         event Action TickAction;
 

@@ -5,7 +5,7 @@ namespace eldefen.Common.UI.ViewProviders
     /// <summary>
     /// Lets screens enable or hide a menu item and handle its click.
     /// </summary>
-    public interface IToolStripMenuItemControlViewProvider
+    public partial interface IToolStripMenuItemControlViewProvider
     {
         event Action ClickAction;
 

@@ -5,9 +5,7 @@ namespace eldefen.Common.UI.ViewProviders
     /// <summary>
     /// Menu item view that exposes only its click and its visibility.
     /// </summary>
-    public interface IToolStripMenuItemControlViewProvider
+    public partial interface IToolStripMenuItemControlViewProvider
     {
-        event Action ClickAction;
-        bool Visible { get; set; }
     }
 }

@@ -7,6 +7,7 @@ using System.IO;
 using Microsoft.VisualBasic;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
+using eldefen.Common.Library;
 
 namespace eldefen.ui
 {

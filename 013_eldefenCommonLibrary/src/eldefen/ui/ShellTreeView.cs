@@ -7,6 +7,7 @@ using System;
 using System.Linq;
 using System.Data;
 using System.IO;
+using eldefen.Common.Library;
 using Microsoft.VisualBasic;
 
 namespace eldefen.ui
@@ -178,6 +179,11 @@ namespace eldefen.ui
 				ndRoot.Nodes.AddRange (m_dirInfo.GetDirectories ().Select (di => CreateNode (di)).ToArray ());
 			}
 			EndUpdate ();
+		}
+		//Makes the node of one folder; its subfolders are added by AddSubNode
+		private TreeNode CreateNode(DirectoryInfo di)
+		{
+			return new TreeNode (di.Name) { Tag = di.FullName };
 		}
 		//Adds the subdirectories of a node
 		[MethodImpl (MethodImplOptions.NoInlining)]

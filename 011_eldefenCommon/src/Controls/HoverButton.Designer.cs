@@ -1,0 +1,10 @@
+namespace eldefen.Common.Controls
+{
+    partial class HoverButton
+    {
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System.IO;
+
+namespace eldefen.Common.Library
+{
+    /// <summary>
+    /// Per-user settings: the user's node in the user settings XML file (UserSettings.xml in the
+    /// given settings folder, or the product's user data folder).
+    /// </summary>
+    public class UserSettings : EldefenSettings
+    {
+        public const string PREVIOUS_USER_NODE = "PREVIOUSUSER";
+
+        public UserSettings(string strCurrentNode)
+            : base(strCurrentNode, SettingsMode.User)
+        {
+        }
+
+        public UserSettings(string strCurrentNode, string strSettingsPath)
+            : base(strCurrentNode, SettingsMode.User, SettingsFile(strSettingsPath))
+        {
+        }
+
+        static string SettingsFile(string strSettingsPath)
+        {
+            if (string.IsNullOrEmpty(strSettingsPath))
+                return "";
+            return Path.HasExtension(strSettingsPath) ? strSettingsPath : Path.Combine(strSettingsPath, CurrentUserSettings.UserSettingsFilename);
+        }
+
+        /// <summary>Forgets the user who logged in last (no company is selected any more).</summary>
+        public void RemovePreviousUser()
+        {
+            RemoveSetting(PREVIOUS_USER_NODE, false);
+        }
+
+        public void Save()
+        {
+            SaveSettings();
+        }
+    }
+
+    /// <summary>Names of the per-user settings file and folder.</summary>
+    public static class CurrentUserSettings
+    {
+        public const string UserSettingsFilename = "UserSettings.xml";
+        public static string UserSettingsPathExt { get { return Path.Combine(CommonSettings.SettingsRoot, "Users"); } }
+    }
+}

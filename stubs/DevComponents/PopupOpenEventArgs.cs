@@ -1,0 +1,9 @@
+// Stand-in for DevComponents.DotNetBar.PopupOpenEventArgs (commercial, not served): data of a popup opening.
+using System;
+
+namespace DevComponents.DotNetBar
+{
+    public class PopupOpenEventArgs : EventArgs
+    {
+    }
+}

@@ -1,0 +1,103 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using eldefen.Common.Controls;
+using Xunit;
+
+namespace eldefen.Tests
+{
+    public class HeaderPanelTests
+    {
+        private const int WM_NCLBUTTONDOWN = 0x00A1;
+
+        /// <summary>Records where the panel drew its close button and passes messages on to WndProc.</summary>
+        private class TestHeaderPanel : HeaderPanel
+        {
+            public Rectangle CloseArea { get; private set; }
+
+            protected override void DrawCloseButton(Graphics g, Rectangle rectangle)
+            {
+                base.DrawCloseButton(g, rectangle);
+                this.CloseArea = rectangle;
+            }
+
+            public void SendNonClientClick(Point client)
+            {
+                Point screen = this.PointToScreen(client);
+                Message m = Message.Create(this.Handle, WM_NCLBUTTONDOWN, IntPtr.Zero, new IntPtr((screen.Y << 16) | (screen.X & 0xFFFF)));
+                this.WndProc(ref m);
+            }
+        }
+
+        private static TestHeaderPanel ShowPanel(Form form, bool closeButton)
+        {
+            TestHeaderPanel panel = new TestHeaderPanel();
+            panel.Text = "Orders";
+            panel.CloseButton = closeButton;
+            form.Controls.Add(panel);
+            form.Show();
+            for (int i = 0; i < 20 && (!closeButton || panel.CloseArea.IsEmpty); i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return panel;
+        }
+
+        [Fact]
+        public void CloseButtonClickRaisesOnClosedThenHidesPanel()
+        {
+            using (Form form = new Form())
+            {
+                TestHeaderPanel panel = ShowPanel(form, true);
+                Assert.False(panel.CloseArea.IsEmpty);
+
+                object sender = null;
+                bool visibleDuringHandler = false, closedDuringHandler = true;
+                panel.OnClosed += s => { sender = s; visibleDuringHandler = panel.Visible; closedDuringHandler = panel.Closed; };
+
+                // The close button is the 17 x 17 square two pixels in from the top-right corner.
+                panel.SendNonClientClick(new Point(panel.CloseArea.Right - 10, panel.CloseArea.Top + 10));
+
+                Assert.Same(panel, sender);
+                Assert.True(visibleDuringHandler);
+                Assert.False(closedDuringHandler);
+                Assert.False(panel.Visible);
+                Assert.True(panel.Closed);
+            }
+        }
+
+        [Fact]
+        public void ClickAwayFromCloseButtonOrWithoutOneDoesNotClose()
+        {
+            using (Form form = new Form())
+            {
+                TestHeaderPanel panel = ShowPanel(form, true);
+                int raised = 0;
+                panel.OnClosed += s => raised++;
+
+                panel.SendNonClientClick(new Point(panel.CloseArea.Left + 40, panel.CloseArea.Top + 10));
+                Assert.Equal(0, raised);
+                Assert.True(panel.Visible);
+
+                TestHeaderPanel plain = ShowPanel(form, false);
+                plain.OnClosed += s => raised++;
+                plain.SendNonClientClick(new Point(plain.Width - 12, 10));
+                Assert.Equal(0, raised);
+                Assert.False(plain.Closed);
+            }
+        }
+
+        [Fact]
+        public void CornerFactorOutsideZeroToTenIsRejected()
+        {
+            using (HeaderPanel panel = new HeaderPanel())
+            {
+                panel.CornerFactor = 10;
+                Assert.Equal(10, panel.CornerFactor);
+                Assert.Throws<ArgumentOutOfRangeException>(() => panel.CornerFactor = 11);
+                Assert.Throws<ArgumentOutOfRangeException>(() => panel.HeaderOverhang = -1);
+            }
+        }
+    }
+}
