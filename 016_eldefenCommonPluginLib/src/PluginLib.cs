@@ -74,8 +74,7 @@ namespace eldefen.Common.PluginLib
         }
     }
     /// <summary>
-    /// Adapter over MenuControl2. RemoveMenuItem does nothing here, so items added through this
-    /// controller stay in the menu.
+    /// Adapter over MenuControl2.
     /// </summary>
     public class ShellMenuController : ShellMenuControllerBase
     {
@@ -92,6 +91,7 @@ namespace eldefen.Common.PluginLib
         }
         public override void RemoveMenuItem(ButtonItem item)
         {
+            this.menuControl.RemoveMenu(item);
         }
 
         public override BaseItem GetMenuItem(string name)
@@ -580,9 +580,10 @@ namespace eldefen.Common.PluginLib
         }
 
         /// <summary>
-        /// bDeactivatePlugin is accepted but not read, and the delegate overload arguments are not
-        /// used either. Returns null when no plugin has this name, or when its control could not be
-        /// created.
+        /// With bDeactivatePlugin the previously active plugin is told it is no longer active. A
+        /// given createPluginInstanceMethod builds the control in place of reflection, and a given
+        /// addMenuItemMethod receives the plugin's menu in place of the shell's menu controller.
+        /// Returns null when no plugin has this name, or when its control could not be created.
         /// </summary>
         public IPlugin ActivatePlugin(string szName, AddMenuItemAction addMenuItemMethod, CreatePluginInstanceAction createPluginInstanceMethod, bool bDeactivatePlugin)
         {
@@ -605,13 +606,22 @@ namespace eldefen.Common.PluginLib
             // A non-preloaded active plugin that differs from the requested one is dropped as
             // active. Its control is not unloaded here.
             if (m_oActivePlugin != null && m_oActivePlugin.LoadedControl != null)
+            {
+                if (bDeactivatePlugin && m_oActivePlugin != oRequestedPlugin)
+                    m_oActivePlugin.LoadedControl.Deactive();
                 if (!m_oActivePlugin.PreLoaded && m_oActivePlugin != oRequestedPlugin)
                     this.m_oActivePlugin = null;
+            }
 
             // Step3: We should now have isolated the requested plugin details from our cache in oRequestedPlugin
             // so let's now see if we need to load it.
             if (!oRequestedPlugin.Loaded && !oRequestedPlugin.PreLoaded)
-                this.LoadPluginControl(oRequestedPlugin);
+            {
+                if (createPluginInstanceMethod != null)
+                    this.LoadPluginControl(oRequestedPlugin, createPluginInstanceMethod);
+                else
+                    this.LoadPluginControl(oRequestedPlugin);
+            }
             oPlugin = oRequestedPlugin.LoadedControl;
             // Set even when loading failed, for example when the DLL file is missing. Later
             // activations then skip the load and keep returning null until LoadedControl is set.
@@ -626,7 +636,7 @@ namespace eldefen.Common.PluginLib
                 // same plugin does not add a duplicate entry.
                 if (oPreviousPlugin == null || oPreviousPlugin.LoadedControl != oPlugin)
                     // request a menu item for this plugin
-                    this.AddMenuItem(new DynamicMenu(this.m_oActivePlugin.ToolName, new ButtonItem(), this.m_oActivePlugin.IsDockable));
+                    this.AddMenuItem(new DynamicMenu(this.m_oActivePlugin.ToolName, new ButtonItem(), this.m_oActivePlugin.IsDockable), addMenuItemMethod);
 
                 // run any commandline arguments that might have been sent in.
                 oPlugin.CommandLineArgs(this.m_oActivePlugin.CommandLineArgs);
@@ -741,7 +751,7 @@ namespace eldefen.Common.PluginLib
 
         public void LoadPlugin(PluginStruct plugin)
         {
-            // Matches the first definition with this name. AddResource is not shown in this file.
+            // Matches the first definition with this name. AddResource is in PluginController.2.cs.
             foreach (DynamicPlugin dynamicPlugin in this.m_oPlugins)
                 if (dynamicPlugin.ToolName == plugin.Name)
                 {
@@ -767,8 +777,15 @@ namespace eldefen.Common.PluginLib
         }
 
         #region Private Methods for Plugin and Menu Controlling
-        private void AddMenuItem(DynamicMenu dynamicMenu)
+        /// <summary>
+        /// The caller's method places the menu; without one it goes to the shell's menu control.
+        /// </summary>
+        private void AddMenuItem(DynamicMenu dynamicMenu, AddMenuItemAction addMenuItemMethod)
         {
+            if (addMenuItemMethod != null)
+                addMenuItemMethod(dynamicMenu);
+            else if (m_oParent != null && m_oParent.ShellMenuController != null)
+                m_oParent.ShellMenuController.AddMenuItem(dynamicMenu.MenuItem);
         }
 
         private void LoadPluginsFromXml()
@@ -801,9 +818,8 @@ namespace eldefen.Common.PluginLib
                 // Create a plugin instance
                 DynamicPlugin oDynamicPlugin = new DynamicPlugin();
 
-                // PreLoaded is read but never applied, so every definition stays non-preloaded.
                 // PreLoaded, Type and Name are mandatory, and a missing one throws a
-                // NullReferenceException.
+                // NullReferenceException. PreLoaded must be "true" or "false".
                 string strPreLoad = oXmlNode.Attributes.GetNamedItem("PreLoaded").Value;
                 string strTypeName = oXmlNode.Attributes.GetNamedItem("Type").Value;
                 string strPluginName = oXmlNode.Attributes.GetNamedItem("Name").Value;
@@ -826,6 +842,7 @@ namespace eldefen.Common.PluginLib
                     oDynamicPlugin.CommandLineArgs = strCommandLineInfo;
                 }
 
+                oDynamicPlugin.PreLoaded = Convert.ToBoolean(strPreLoad);
                 oDynamicPlugin.DLLTypeName = strTypeName;
                 oDynamicPlugin.ToolName = strPluginName;
 

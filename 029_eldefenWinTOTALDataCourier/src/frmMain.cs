@@ -466,7 +466,7 @@ namespace eldefen.WinTOTAL.DataCourier
                                 int nExpectedZipMembers = 0;
                                 //Add attachment to xap
                                 Zip zip = new Zip();
-                                Zip.ZIPRESPONSE eResponse = Zip.ZIPRESPONSE.ZIPRESPONSE_OK;
+                                Zip.ZIPRESPONSE eResponse = Zip.ZIPRESPONSE.ZE_OK;
                                 if (File.Exists(m_strReportXML))
                                 {
                                     nExpectedZipMembers++;
@@ -1025,7 +1025,7 @@ namespace eldefen.WinTOTAL.DataCourier
             this.shadowLine3.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(177)))), ((int)(((byte)(177)))), ((int)(((byte)(177)))));
             this.shadowLine3.Location = new System.Drawing.Point(12, 34);
             this.shadowLine3.Name = "shadowLine3";
-            this.shadowLine3.Orientation = eldefen.Common.Controls.ShadowLine.ORIENTATION.HORIZONTAL;
+            this.shadowLine3.Orientation = eldefen.Common.Controls.ShadowLine.ORIENTATION.Horizontal;
             this.shadowLine3.Shadow = true;
             this.shadowLine3.ShadowColor = System.Drawing.Color.Gainsboro;
             this.shadowLine3.Size = new System.Drawing.Size(695, 8);

@@ -293,9 +293,9 @@ namespace eldefen.Common.MenuControl
 
                 foreach (BaseItem item in m_oAcrossMenu.Items)
                 {
-                    if (item is HoverButton)
+                    if (AsHoverButton(item) != null)
                     {
-                        ((HoverButton)item).Shape = value;
+                        AsHoverButton(item).Shape = value;
                     }
                 }
 
@@ -345,18 +345,158 @@ namespace eldefen.Common.MenuControl
             ShowMenu();
         }
 
+        /// <summary>
+        /// Adds the item to the drop-down menu (moMenu) along the slash-separated path, in the same
+        /// way as MenuControl2.AddMenu does on its menu bar. The item and its direct sub-items are
+        /// listed in the manager, where RemoveMenu takes them out again.
+        /// </summary>
         public void AddMenu(BaseItem oItem, string strPath, bool bBoldRootMenu, bool resizeMenuIfNeeded)
         {
-            
+            string[] aPaths = strPath.Split('/');
+            BaseItem oParentItem = moMenu;
+            strPath = "";
+            if (bBoldRootMenu == true)
+                strPath = aPaths[0].Trim();
+
+            foreach (string strParent in aPaths)
+            {
+                if (strPath.Length > 0)
+                    strPath += "/";
+
+                strPath += strParent.Trim();
+                BaseItem oPathItem = oParentItem.SubItems[strPath] as BaseItem;
+                if (oPathItem == null)
+                {
+                    if (resizeMenuIfNeeded)
+                        oParentItem.SubItems.Add(oItem);
+                    else
+                        oParentItem = CreateMenu(oParentItem, oItem);
+                }
+                else
+                {
+                    if (resizeMenuIfNeeded)
+                    {
+                        if (oItem.HasChildren)
+                            CreateLayeredMenu(oPathItem, oItem);
+                    }
+                    else
+                    {
+                        oParentItem = oPathItem;
+                    }
+                }
+            }
+
+            this.DotNetBarMgr.Items.Add(oItem);
+            foreach (BaseItem oSubItem in oItem.SubItems)
+                this.DotNetBarMgr.Items.Add(oSubItem);
+
+            ShowMenu();
         }
 
+        /// <summary>
+        /// Adds a plug-in's menu at the top of the drop-down menu, merged with an item of the same
+        /// name that is there already.
+        /// </summary>
+        public void AddMenuHome(ButtonItem oItem)
+        {
+            AddMenu(oItem, oItem.Text.Trim(), false, true);
+        }
+
+        /// <summary>
+        /// Takes the item out of the drop-down menu (top level or one level down) without disposing
+        /// it, so it can be added again.
+        /// </summary>
+        public void RemoveMenuSubItems(ButtonItem oItem)
+        {
+            if (moMenu.SubItems.Contains(oItem))
+                moMenu.SubItems.Remove(oItem);
+            else
+                RemoveLayeredMenu(oItem);
+            this.DotNetBarMgr.Items.Remove(oItem);
+
+            ShowMenu();
+        }
+
+        /// <summary>Shows the toolbar buttons whose text is szName.</summary>
+        public void ShowTab(string szName)
+        {
+            SetToolBarButtonVisible(szName, true);
+        }
+
+        /// <summary>Hides the toolbar buttons whose text is szName.</summary>
+        public void HideTab(string szName)
+        {
+            SetToolBarButtonVisible(szName, false);
+        }
+
+        private void SetToolBarButtonVisible(string szName, bool bVisible)
+        {
+            if (m_oAcrossMenu == null)
+                return;
+
+            foreach (BaseItem item in m_oAcrossMenu.Items)
+            {
+                if (item.Text == szName)
+                {
+                    item.Visible = bVisible;
+                    if (AsHoverButton(item) != null)
+                        AsHoverButton(item).Visible = bVisible;
+                }
+            }
+            ResizeAcrossMenu();
+        }
+
+        /// <summary>
+        /// The toolbar's HoverButtons are Windows Forms controls; the bar holds each one in a
+        /// ControlContainerItem. Null for any other item.
+        /// </summary>
+        private static HoverButton AsHoverButton(BaseItem item)
+        {
+            ControlContainerItem oHost = item as ControlContainerItem;
+            return (oHost == null) ? null : oHost.Control as HoverButton;
+        }
+
+        /// <summary>
+        /// Merges into a path that already exists, as in MenuControl2: a sub-item with the same
+        /// text ends the merge; a child marked BeginGroup gives its own sub-items instead of itself.
+        /// </summary>
         private void CreateLayeredMenu(BaseItem oBaseMenu, BaseItem oNewItem)
         {
+            ButtonItem oRootButton = oBaseMenu as ButtonItem;
+            ButtonItem oChildButton = oNewItem as ButtonItem;
+            foreach (BaseItem item in oRootButton.SubItems)
+            {
+                ButtonItem oExisting = item as ButtonItem;
+
+                if (oExisting != null && oChildButton != null && oExisting.Text == oChildButton.Text)
+                {
+                    oExisting.Enabled = oChildButton.Enabled;
+                    return;
+                }
+            }
+
+            if (oChildButton == null || oChildButton.BeginGroup == false)
+                oRootButton.SubItems.Add(oNewItem);
+            else
+                foreach (BaseItem item in oChildButton.SubItems)
+                    oRootButton.SubItems.Add(item);
         }
 
+        /// <summary>
+        /// Copies grouping and hover settings from the new item onto the parent and returns the
+        /// parent itself, as in MenuControl2.
+        /// </summary>
         private BaseItem CreateMenu(BaseItem oBaseMenu, BaseItem oNewItem)
         {
-            return null;
+            oBaseMenu.BeginGroup = oNewItem.BeginGroup;
+
+            ButtonItem oBtnItem = oNewItem as ButtonItem;
+            if (oBtnItem != null)
+            {
+                oBaseMenu.MouseOver = oBtnItem.MouseOver;
+                oBaseMenu.ItemAligned = true;
+            }
+            return oBaseMenu;
         }
 
         public void ClearMenus()
@@ -402,8 +542,24 @@ namespace eldefen.Common.MenuControl
         }
 
 
+        /// <summary>
+        /// Removes the first second-level button (a sub-item of a top-level item of the drop-down
+        /// menu) whose text matches, as MenuControl2 does on its bar.
+        /// </summary>
         private void RemoveLayeredMenu(BaseItem oItem)
         {
+            foreach (BaseItem item in moMenu.SubItems)
+            {
+                foreach (BaseItem item2 in item.SubItems)
+                {
+                    ButtonItem oChildItem = item2 as ButtonItem;
+                    if (oChildItem != null && oChildItem.Text == oItem.Text)
+                    {
+                        item.SubItems.Remove(oChildItem);
+                        return;
+                    }
+                }
+            }
         }
 
         #region Events
@@ -588,11 +744,11 @@ namespace eldefen.Common.MenuControl
             {
                 m_oAcrossMenu.Items.Add(item);
 
-                if (item is HoverButton)
+                if (AsHoverButton(item) != null)
                 {
-                    ((HoverButton)item).Position = eConnectionPointType.Left;
-                    ((HoverButton)item).BevelLeft = (oRand.NextDouble() > 0.5f) ? 3 : 1;
-                    ((HoverButton)item).BevelRight = (oRand.NextDouble() > 0.5f) ? 3 : 1;
+                    AsHoverButton(item).Position = eConnectionPointType.Left;
+                    AsHoverButton(item).BevelLeft = (oRand.NextDouble() > 0.5f) ? 3 : 1;
+                    AsHoverButton(item).BevelRight = (oRand.NextDouble() > 0.5f) ? 3 : 1;
                 }
             }
 
@@ -715,7 +871,7 @@ namespace eldefen.Common.MenuControl
             // The width stays at nWidth until ResizeAcrossMenu rescales it. This throws if the
             // bar's Tag is not a GlassPanel.
             oBtn.Size = new System.Drawing.Size(nWidth, 36);
-            m_oAcrossMenu.Items.Add(oBtn);
+            m_oAcrossMenu.Items.Add(new ControlContainerItem { Control = oBtn, Text = szText });
 
             ((GlassPanel)m_oAcrossMenu.Tag).AddControl(oBtn);
             Invalidate();
@@ -731,9 +887,9 @@ namespace eldefen.Common.MenuControl
         {
             foreach (BaseItem item in m_oAcrossMenu.Items)
             {
-                if (item is HoverButton)
+                if (AsHoverButton(item) != null)
                 {
-                    ((HoverButton)item).Selected = (item == m_oAcrossMenu.Items[nIndex]);
+                    AsHoverButton(item).Selected = (item == m_oAcrossMenu.Items[nIndex]);
                 }
             }
         }

@@ -544,6 +544,46 @@ namespace eldefen.Common.MenuControl
       tabStrip.SetDockingAllowed(bIsAllowed);
     }
 
+    public void ShowTab(string strName)
+    {
+      SetTabVisibility(strName, true);
+    }
+
+    public void HideTab(string strName)
+    {
+      SetTabVisibility(strName, false);
+    }
+
+    /// <summary>
+    /// Adds a plug-in's menu to the menu bar, merged with a top-level menu of the same path.
+    /// </summary>
+    public void AddNonStaticMenu(ButtonItem oItem)
+    {
+      AddMenu(oItem);
+    }
+
+    /// <summary>
+    /// The first menu item, at any depth of the menu bar, whose displayed text is strText; null if
+    /// there is none.
+    /// </summary>
+    public BaseItem GetMenuItemByText(string strText)
+    {
+      return FindMenuItemByText(m_acrossMenu.LayoutItem, strText);
+    }
+
+    private static BaseItem FindMenuItemByText(BaseItem oParent, string strText)
+    {
+      foreach (BaseItem item in oParent.SubItems)
+      {
+        if (item.Text == strText)
+          return item;
+        BaseItem oFound = FindMenuItemByText(item, strText);
+        if (oFound != null)
+          return oFound;
+      }
+      return null;
+    }
+
     // Custom event handlers
 
     private void ButtonItem_EnabledChanged(object sender, EventArgs e)
@@ -634,6 +674,7 @@ namespace eldefen.Common.MenuControl
     private DevComponents.DotNetBar.DockSite dockSite8;
     private DevComponents.DotNetBar.ButtonItem moMenu;
     private PictureBox picHelp;
+    private PictureBox picLabs;
     private GlassPanel pnlMenu;
     private GradientTabStrip tabStrip;
     private GlassButton btnEldefen;

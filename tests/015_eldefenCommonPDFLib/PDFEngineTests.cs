@@ -90,6 +90,80 @@ namespace eldefen.Tests
             File.Delete(path);
         }
 
+        // The writer's job: two pages with text and an image through the wPDF engine, against the
+        // reference printer's device context (CreateDC/DeleteDC: stubs/win32 under Mono).
+        [Fact]
+        public void PDFWriter_WPDF_WritesTwoPagesWithTextAndImage()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            using (Bitmap photo = new Bitmap(40, 20))
+            using (PDFWriter writer = new PDFWriter(PDFLibrary.wPDFControl))
+            {
+                using (Graphics g = Graphics.FromImage(photo))
+                    g.Clear(Color.Red);
+                writer.ReferencePrinterName = "Reference Printer";
+                Assert.True(writer.BeginDoc(path));
+                for (int page = 1; page <= 2; page++)
+                {
+                    Assert.True(writer.StartPage(612, 792, false));
+                    using (Font font = new Font(FontFamily.GenericSansSerif, 24))
+                        writer.Canvas.DrawString("Page " + page, font, Brushes.Black, 72, 72);
+                    writer.DrawTransparentImage(writer.Canvas, photo, new Rectangle(72, 200, 80, 40),
+                        0, 0, photo.Width, photo.Height, GraphicsUnit.Pixel, null);
+                    Assert.True(writer.EndPage());
+                }
+                Assert.True(writer.EndDoc());
+            }
+
+            using (PdfDocument doc = PdfReader.Open(path, PdfDocumentOpenMode.Import))
+            {
+                Assert.Equal(2, doc.PageCount);
+                foreach (PdfPage page in doc.Pages)
+                {
+                    PdfDictionary image = PageImage(page);
+                    Assert.Contains(Enumerable.Range(72, 80), x => Alpha(image, x, 90) > 0);
+                    Assert.Equal(255, Alpha(image, 110, 220));
+                    Assert.Equal(0, Alpha(image, 300, 500));
+                }
+            }
+            File.Delete(path);
+        }
+
+        // Without a reference printer the wPDF engine records against the screen DC (GetDC(0)).
+        [Fact]
+        public void PDFWriter_WPDF_WithoutReferencePrinter_UsesScreenDC()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            using (PDFWriter writer = new PDFWriter(PDFLibrary.wPDFControl))
+            {
+                writer.ReferencePrinterName = "";
+                Assert.True(writer.BeginDoc(path));
+                Assert.True(writer.StartPage(612, 792, false));
+                writer.Canvas.FillRectangle(Brushes.Blue, 10, 10, 20, 20);
+                writer.EndPage();
+                writer.EndDoc();
+            }
+            using (PdfDocument doc = PdfReader.Open(path, PdfDocumentOpenMode.Import))
+                Assert.Equal(255, Alpha(PageImage(doc.Pages[0]), 20, 20));
+            File.Delete(path);
+        }
+
+        // The Bytescout engine needs the reference printer's DC: without a printer nothing is begun.
+        [Fact]
+        public void PDFWriter_ByteScout_WithoutReferencePrinter_BeginsNothing()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            using (PDFWriter writer = new PDFWriter(PDFLibrary.ByteScout))
+            {
+                writer.ReferencePrinterName = "";
+                Assert.False(writer.BeginDoc(path));
+                Assert.False(writer.StartPage(612, 792, false));
+                Assert.Null(writer.Canvas);
+                Assert.False(writer.EndDoc());
+            }
+            Assert.False(File.Exists(path));
+        }
+
         [Fact]
         public void WPDFEngine_WithPassword_WritesProtectedPDF()
         {

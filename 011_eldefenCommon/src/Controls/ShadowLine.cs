@@ -31,6 +31,8 @@ namespace eldefen.Common.Controls
 		{
 			//This call is required by the Windows.Forms Designer.
 			InitializeComponent();
+			// Forms set the line's BackColor to Transparent.
+			SetStyle(ControlStyles.SupportsTransparentBackColor, true);
 		}
 
 		[Bindable(true), DisplayName("Orientation"), Description("Orientation (vertical or horizontal) that line will be drawn in"), Category("Appearance")]

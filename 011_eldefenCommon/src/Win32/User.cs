@@ -32,6 +32,11 @@ namespace eldefen.Common.Win32
 		[DllImport("user32.dll", EntryPoint = "SetCursor")]
 		private static extern IntPtr NativeSetCursor(IntPtr hCursor);
 
+		// Without user32: one Graphics per window, kept so that the HDC it hands out stays valid
+		// and the Graphics is never finalized while its HDC is out.
+		private static readonly System.Collections.Generic.Dictionary<IntPtr, IntPtr> s_windowDCs = new System.Collections.Generic.Dictionary<IntPtr, IntPtr>();
+		private static readonly System.Collections.Generic.List<Graphics> s_windowGraphics = new System.Collections.Generic.List<Graphics>();
+
 		/// <summary>
 		/// A device context for the whole window. Without user32 it is the HDC of a Graphics on
 		/// the window, which Graphics.FromHdc takes back.
@@ -41,7 +46,19 @@ namespace eldefen.Common.Win32
 			if (s_bWin32)
 				return NativeGetWindowDC(hWnd);
 
-			return Graphics.FromHwnd(hWnd).GetHdc();
+			lock (s_windowDCs)
+			{
+				IntPtr hdc;
+				if (!s_windowDCs.TryGetValue(hWnd, out hdc))
+				{
+					Graphics g = Graphics.FromHwnd(hWnd);
+					s_windowGraphics.Add(g);
+					hdc = g.GetHdc();
+					GC.SuppressFinalize(g);
+					s_windowDCs[hWnd] = hdc;
+				}
+				return hdc;
+			}
 		}
 
 		public static bool ScreenToClient(IntPtr hWnd, ref Point lpPoint)

@@ -96,5 +96,19 @@ namespace eldefen.Common.MenuControl.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        internal static System.Drawing.Bitmap menu_collapse {
+            get {
+                object obj = ResourceManager.GetObject("menu_collapse", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap menu_expand {
+            get {
+                object obj = ResourceManager.GetObject("menu_expand", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 }

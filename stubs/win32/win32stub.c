@@ -1,0 +1,71 @@
+/* Stand-in for the Win32 device-context calls that Mono lacks: gdi32 CreateDCA/DeleteDC and
+   user32 GetDC. Each DC gets a distinct, small handle and is tracked until it is deleted;
+   libgdiplus, which records the metafiles, takes such a handle as a reference only. */
+#include <pthread.h>
+#include <stdint.h>
+#include <stdlib.h>
+
+typedef struct dc { struct dc *next; uintptr_t handle; int window; } dc;
+
+static dc *s_dcs;
+static uintptr_t s_last = 0x100;
+static pthread_mutex_t s_lock = PTHREAD_MUTEX_INITIALIZER;
+
+static void *new_dc(int window)
+{
+    dc *d = calloc(1, sizeof(dc));
+    if (!d)
+        return NULL;
+    d->window = window;
+    pthread_mutex_lock(&s_lock);
+    d->handle = (s_last += 4);
+    d->next = s_dcs;
+    s_dcs = d;
+    pthread_mutex_unlock(&s_lock);
+    return (void *)d->handle;
+}
+
+/* A DC for a device: the driver ("DISPLAY") or, with the "Winspool" driver, the named printer. */
+void *CreateDCA(const char *driver, const char *device, const char *output, const void *initData)
+{
+    return ((device && *device) || (driver && *driver)) ? new_dc(0) : NULL;
+}
+
+/* Deletes a DC made by CreateDCA; FALSE for any other handle. */
+int DeleteDC(void *hdc)
+{
+    int found = 0;
+    pthread_mutex_lock(&s_lock);
+    for (dc **p = &s_dcs; *p; p = &(*p)->next)
+        if ((*p)->handle == (uintptr_t)hdc && !(*p)->window) {
+            dc *d = *p;
+            *p = d->next;
+            free(d);
+            found = 1;
+            break;
+        }
+    pthread_mutex_unlock(&s_lock);
+    return found;
+}
+
+/* The DC of a window's client area; GetDC(NULL) gives the DC of the screen. */
+void *GetDC(void *hwnd)
+{
+    return new_dc(1);
+}
+
+/* mapi32 MAPIInitialize / MAPIUninitialize (the XSites desktop contact sync): counts the MAPI
+   sessions of the process; the stand-in Outlook store needs no other setup. S_OK is 0. */
+static int s_mapi_sessions;
+
+int MAPIInitialize(void *lpMapiInit)
+{
+    __sync_add_and_fetch(&s_mapi_sessions, 1);
+    return 0;
+}
+
+void MAPIUninitialize(void)
+{
+    if (__sync_fetch_and_sub(&s_mapi_sessions, 1) <= 0)
+        __sync_add_and_fetch(&s_mapi_sessions, 1);
+}
