@@ -1,3 +1,4 @@
+using System;
 using System.Xml;
 using System.Xml.Serialization;
 
@@ -56,10 +57,8 @@ namespace eldefen.XSitesDesktop.Common
         /// </summary>
         public override string CompanyName
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            set {}
+            get { return base.CompanyName; }
+            set { base.CompanyName = value; }
         }
 
         public bool OnlineChatEnabled
@@ -83,10 +82,10 @@ namespace eldefen.XSitesDesktop.Common
         /// deserialization.
         /// </summary>
         [XmlIgnore]
-        public decimal CustomerNumber { get { return new decimal();}}
+        public decimal CustomerNumber { get { return m_decCustomerNumber;}}
 
         [XmlIgnore]
-        public bool HasCertMail { get { return false;}}
+        public bool HasCertMail { get { return m_bHasCertMail;}}
 
         [XmlIgnore]
         public bool HasCreditCardProcessing { get { return false;}}
@@ -97,13 +96,63 @@ namespace eldefen.XSitesDesktop.Common
         [XmlIgnore]
         public bool HasXSiteWizardPermission { get { return false;}}
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public bool Load(string strUserName, string strPassword, string strWebSite){return false;}
+        /// <summary>
+        /// Logs in at the Account service of strWebSite and takes the user, account and sites it
+        /// returns; false when the service refuses the login.
+        /// </summary>
+        public bool Load(string strUserName, string strPassword, string strWebSite)
+        {
+            WebServices.wsXSDAccount.XMLResults oResult = WebServicesManager.XSDAccount(strWebSite).Login(strUserName, strPassword, "");
+            if (oResult == null || !oResult.Success)
+                return false;
+
+            XmlDocument xmlDoc = new XmlDocument();
+            xmlDoc.XmlResolver = null;
+            xmlDoc.LoadXml(oResult.Data);
+            XmlNode xmlUser = xmlDoc.DocumentElement;
+
+            UserName = strUserName;
+            Password = strPassword;
+            m_nPassportID = XmlConvert.ToInt32(xmlUser.SelectSingleNode("passportid").InnerText);
+            m_nParentPassportID = XmlConvert.ToInt32(xmlUser.SelectSingleNode("parentpassportid").InnerText);
+            m_decCustomerNumber = XmlConvert.ToDecimal(xmlUser.SelectSingleNode("customernumber").InnerText);
+            m_bHasCertMail = xmlUser.SelectSingleNode("hascertmail").InnerText == "1";
+            FirstName = xmlUser.SelectSingleNode("firstname").InnerText;
+            LastName = xmlUser.SelectSingleNode("lastname").InnerText;
+            EmailAddress = xmlUser.SelectSingleNode("email").InnerText;
+            CompanyName = xmlUser.SelectSingleNode("company").InnerText;
+
+            XSDAccount = new XSDAccount();
+            XSDAccount.AccountID = XmlConvert.ToInt32(xmlUser.SelectSingleNode("account/id").InnerText);
+            XSDAccount.Level = (AWSAccountLevel)Enum.Parse(typeof(AWSAccountLevel), xmlUser.SelectSingleNode("account/level").InnerText, true);
+
+            m_oUserSites = RetrieveUserSites(xmlUser.SelectNodes("sites/site"));
+            UpdateSelectedWebSite(strWebSite);
+            return true;
+        }
+
+        /// <summary>
+        /// The account of the last login (null before one).
+        /// </summary>
+        [XmlIgnore]
+        public XSDAccount XSDAccount;
+
+        /// <summary>
+        /// The settings of the desktop the user works in (contact sync keys and the like).
+        /// </summary>
+        [XmlIgnore]
+        public XSDSettings Settings;
+
+        /// <summary>
+        /// Browser to open links in ("" for the system default) and its program path.
+        /// </summary>
+        public string WebBrowser = "";
+        public string WebBrowserPath = "";
 
         [XmlIgnore]
-        public int ParentPassportID { get { return new int();}}
+        public int ParentPassportID { get { return m_nParentPassportID;}}
         [XmlIgnore]
-        public int PassportID { get { return new int();}}
+        public int PassportID { get { return m_nPassportID;}}
 
         /// <summary>
         /// A get-only List is still serialized by XmlSerializer through its getter, so XmlIgnore is
@@ -116,25 +165,37 @@ namespace eldefen.XSitesDesktop.Common
         public List<UserSite> RetrieveUserSites(){return null;}
 
         [XmlIgnore]
-        public UserSite SelectedSite { get { return null;}}
+        public UserSite SelectedSite { get { return m_oSelectedSite;}}
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void UpdateSelectedDomain(string strDomain){}
         
         [XmlIgnore]
-        public List<UserSite> UserSites { get { return null;}}
+        public List<UserSite> UserSites { get { return m_oUserSites;}}
 
         /// <summary>
         /// Private overload that builds the site list from XML nodes, separate from the public call
         /// with no arguments.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private List<UserSite> RetrieveUserSites(XmlNodeList xmlSites){return null;}
+        private List<UserSite> RetrieveUserSites(XmlNodeList xmlSites)
+        {
+            List<UserSite> oSites = new List<UserSite>();
+            foreach (XmlNode xmlSite in xmlSites)
+                oSites.Add(new UserSite(xmlSite));
+            return oSites;
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UploadWebGreeting(){}
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void UpdateSelectedWebSite(string strWebSite){}
+        /// <summary>
+        /// Selects the site whose domain is strWebSite, else the first site.
+        /// </summary>
+        private void UpdateSelectedWebSite(string strWebSite)
+        {
+            m_oSelectedSite = m_oUserSites.Find(o => string.Equals(o.Domain, strWebSite, StringComparison.OrdinalIgnoreCase));
+            if (m_oSelectedSite == null && m_oUserSites.Count > 0)
+                m_oSelectedSite = m_oUserSites[0];
+        }
     }
 }

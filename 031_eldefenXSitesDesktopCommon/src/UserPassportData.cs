@@ -50,10 +50,8 @@ namespace eldefen.XSitesDesktop.Common
         /// </summary>
         public virtual string CompanyName
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            set {}
+            get { return m_strCompany; }
+            set { m_strCompany = value; }
         }
     }
 }

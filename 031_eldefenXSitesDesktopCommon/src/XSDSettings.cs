@@ -11,7 +11,7 @@ namespace eldefen.XSitesDesktop.Common
     /// Settings kept under the XSITESDESKTOP element of an XML file. Every setter here saves at
     /// once, so each assignment writes the file.
     /// </summary>
-    public class XSDSettings : UserSettings
+    public partial class XSDSettings : UserSettings
     {
         public const string PARENT_NODE = "XSITESDESKTOP";
 

@@ -13,7 +13,7 @@ namespace eldefen.XSitesDesktop.Common
 	/// counted number of checks, then fades or closes. It shares one static list with the other
 	/// toasts for stacking, and as an IMessageFilter it also sees left clicks.
 	/// </summary>
-	public class frmToastBase : System.Windows.Forms.Form, IMessageFilter
+	public partial class frmToastBase : System.Windows.Forms.Form, IMessageFilter
 	{
 		/// <summary>
 		/// Pixel gap left between stacked toasts when their heights are summed.
@@ -51,7 +51,7 @@ namespace eldefen.XSitesDesktop.Common
 		/// </summary>
 		private static object m_oLockStart = new object();
 		private static object m_oLockRemove = new object();
-		private System.ComponentModel.IContainer components = null;
+		protected System.ComponentModel.IContainer components = null;
 		#endregion
 
 		#region Properties
@@ -69,6 +69,7 @@ namespace eldefen.XSitesDesktop.Common
 		public frmToastBase()
 		{
             InitializeComponent();
+            InitializeToastContent();
         }
 		#endregion
 

@@ -27,7 +27,9 @@ namespace eldefen.XSitesDesktop.Common
          ChatFlexApp = 7,
          ChatListingsXPress = 8,
          ChatOriginator = 9,
-         ChatStandard = 10
+         ChatStandard = 10,
+         NativeProductMenu = 11,
+         DesktopStartup = 12
       } ;
 
       private const int DEFAULT_TRIAL_LENGTH = 20;
@@ -44,6 +46,35 @@ namespace eldefen.XSitesDesktop.Common
       public frmUpgrade()
       {
          InitializeComponent();
+      }
+
+      /// <summary>
+      /// Without the user's account: the text is the program's own upgrade text for src
+      /// (Upgrade_Text_&lt;Source&gt;), where it has one.
+      /// </summary>
+      public frmUpgrade( Source src )
+      {
+         InitializeComponent();
+
+         string strValue = Properties.Resources.ResourceManager.GetString("Upgrade_Text_" + src.ToString());
+         if ( !string.IsNullOrEmpty(strValue) )
+            lblText.Text = strValue;
+      }
+
+      public frmUpgrade( Source src, string strApplicationPath )
+         : this( src )
+      {
+         m_strApplicationPath = strApplicationPath;
+      }
+
+      private string m_strApplicationPath;
+
+      /// <summary>
+      /// Shows the form over the shell's window.
+      /// </summary>
+      public void ShowShell( eldefen.Common.PluginLib.IShell oShell )
+      {
+         Show( oShell.ParentForm );
       }
 
       public frmUpgrade( UserData UserData )
@@ -199,9 +230,30 @@ namespace eldefen.XSitesDesktop.Common
          }
       }
 
+      /// <summary>
+      /// Asks the Account service for a DEFAULT_TRIAL_LENGTH day trial. Only a successful answer
+      /// creates it (and sets CreatedAWSLevel); a refusal is Ineligible, a failed call Error.
+      /// </summary>
       private CreateTrialConstants CreateFreeTrial()
       {
-         return CreateTrialConstants.Success;
+         if ( m_oUserData == null || m_oUserData.Settings == null )
+            return CreateTrialConstants.Error;
+
+         try
+         {
+            WebServices.wsXSDAccount.XMLResults oResult = WebServicesManager.XSDAccount(m_oUserData.Settings.WebSite)
+               .CreateFreeTrial(m_oUserData.UserName, m_oUserData.Password, "<trial><length>" + DEFAULT_TRIAL_LENGTH + "</length></trial>");
+
+            if ( oResult == null || !oResult.Success )
+               return CreateTrialConstants.Ineligible;
+
+            m_nCreatedLevel = AWSAccountLevel.Trial;
+            return CreateTrialConstants.Success;
+         }
+         catch ( Exception )
+         {
+            return CreateTrialConstants.Error;
+         }
       }
 
    }

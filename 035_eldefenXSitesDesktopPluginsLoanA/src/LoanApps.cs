@@ -237,14 +237,14 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 			{
 				// Assumes this control sits exactly two levels below a frmMain. Otherwise the cast
 				// or the Parent chain throws.
-				return ((Plugins.frmMain)this.Parent.Parent).UserData;
+				return ((eldefen.XSitesDesktop.UI.frmMain)this.Parent.Parent).UserData;
 			}
 		}
 		internal ProgramInfo ProgramInfo
 		{
 			get
 			{
-				return ((Plugins.frmMain)this.Parent.Parent).ProgramInfo;
+				return ((eldefen.XSitesDesktop.UI.frmMain)this.Parent.Parent).ProgramInfo;
 			}
 		}
 
@@ -995,7 +995,7 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 				this.Enabled = false;
 			}));
 
-			frmUpgrade frmUpgrade = (frmUpgrade)((Main)this.m_oShell).CloseChildForm("Upgrade");
+			frmUpgrade frmUpgrade = (frmUpgrade)((eldefen.XSitesDesktop.UI.frmMain)this.m_oShell).CloseChildForm("Upgrade");
 
 			// An existing "Upgrade" child form is reused when CloseChildForm returns one.
 			if (frmUpgrade == null)

@@ -41,7 +41,7 @@ namespace Mercury.Library
         /// </summary>
         public SnapShotChecker(eldefen.Common.Library.SettingsManager oSettingsManager,
             eldefen.Common.Library.INet oInet)
-            : this(oSettingsManager, oInet, eldefen.Common.Library.SnapshotProduct.Mercury)
+            : this(oSettingsManager, oInet, eldefen.Common.Library.SnapshotProduct.XSOM_MERCURY)
         { }
         /// <summary>
         /// Creates a new instance

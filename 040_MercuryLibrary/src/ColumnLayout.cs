@@ -223,6 +223,7 @@ namespace Mercury.Library
         {
             m_eColumnViewType = eColumnViewType;
             m_oDataGridView = dgView;
+            m_oSettingsManager = SettingsManager.GetSettingsManager(ProductInfo.Applications.MercuryDesktop);
             m_bSaveUserSettings = false;
 
             ////Switch on the ColumnViewType. Note any new columnviewtypes MUST get added
@@ -233,11 +234,13 @@ namespace Mercury.Library
                 case ColumnViewType.ORDERSVIEW:
                     m_strXPathDefault = "mailcenter_view/ordersview_default/employee_column_default";
                     m_strXPathUserColumns = "user_preferences/ordersview_columns_preferences/user_column_preferences";
+                    m_strXPathUserSearch = "user_preferences/ordersview_search_preferences/user_search_preferences";
                     break;
 
                 case ColumnViewType.INBOXVIEW:
                     m_strXPathDefault = "mailcenter_view/inboxview_default/employee_column_default";
                     m_strXPathUserColumns = "user_preferences/inboxview_columns_preferences/user_column_preferences";
+                    m_strXPathUserSearch = "user_preferences/inboxview_search_preferences/user_search_preferences";
                     break;
             }
 
@@ -836,7 +839,7 @@ namespace Mercury.Library
                 if (m_strSortByColumn == null)
                 {
 
-                    if (Version.CompareVersions(this.m_oSettingsManager.ApplicationVersion, "1.8.8.37") < 0)
+                    if (new Version(this.m_oSettingsManager.ApplicationVersion).CompareTo(new Version("1.8.8.37")) < 0)
                     {
                             //means we should default to sorting by the 7th column, assuming
                             //we could get this information. This was a stipulation noted for
@@ -950,7 +953,11 @@ namespace Mercury.Library
                     //handler gets called when the datagridview gets sorted)
 
                     //save changes that were made to the user_columns
+                    // The sort settings node lives among the columns and is kept (Load reads it).
+                    XmlNode l_oSortSettings = m_oSettingsManager[m_strXPathUserColumns + "/columns/settings"];
                     m_oSettingsManager[m_strXPathUserColumns + "/columns"].RemoveAll();
+                    if (l_oSortSettings != null)
+                        m_oSettingsManager[m_strXPathUserColumns + "/columns"].AppendChild(l_oSortSettings);
                     foreach (ColumnXmlNode l_colNode in AvailableItems)
                     {
                         m_oSettingsManager.AddXmlNode(m_oSettingsManager[m_strXPathUserColumns + "/columns"], l_colNode.Node.OuterXml);

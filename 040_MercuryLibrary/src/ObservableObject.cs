@@ -11,7 +11,7 @@ namespace Mercury.Library
     /// Base for data objects that report per-property validation errors through IDataErrorInfo. It
     /// raises change notifications, optionally posted to a SynchronizationContext.
     /// </summary>
-    public abstract class ObservableObject : IDataErrorInfo, INotifyPropertyChanged
+    public abstract partial class ObservableObject : IDataErrorInfo, INotifyPropertyChanged
     {
 		#region Fields
 

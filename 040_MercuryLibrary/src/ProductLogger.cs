@@ -28,29 +28,33 @@ namespace Mercury.Library
 
         public static void ErrorLog(System.Exception ex)
         {
+            ErrorLog(ex, Context.MainApplicationException);
         }
 
         public static void ErrorLog(System.Exception ex, Context contextCode)
         {
+            eldefen.Common.Library.Logging.LogException(ex, eldefen.Common.Library.Logging.eLogPriority.HIGH_PRIORITY, LoggingID, ProductName, (int)contextCode);
         }
 
         public static void ErrorLog(System.Exception ex, Context contextCode, string message)
         {
+            ErrorLog(new System.Exception(message, ex), contextCode);
         }
 
 
 
         public static void Log(Context contextCode)
         {
-#if DEBUG
-#else
-#endif
+            Log(contextCode, null);
         }
 
         public static void Log(Context contextCode, string strMessage)
         {
+            string strEntry = ProductName + " context " + (int)contextCode + ": " + strMessage;
 #if DEBUG
+            System.Diagnostics.Debug.WriteLine(strEntry);
 #else
+            eldefen.Common.Library.Logging.Logger.LogIOEventToFile(strEntry, LoggingID, eldefen.Common.Library.Logging.eLogOutputType.file);
 #endif
         }
 
@@ -64,10 +68,7 @@ namespace Mercury.Library
         /// <param name="strMessage">additional info to be written to log</param>
         public static void Log(string strModuleName, string strMethodName, Context contextCode, string strMessage)
         {
-#if DEBUG
-#else
-     
-#endif
+            Log(contextCode, strModuleName + "." + strMethodName + ": " + strMessage);
         }
 
     }

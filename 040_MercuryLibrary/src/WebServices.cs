@@ -11,6 +11,7 @@ using Mercury.Library.LegacyReviewScriptSvc;
 using System.IO;
 using eldefen.Common;
 using eldefen.Common.Win32;
+using Mercury.Library.Common;
 
 namespace Mercury.Library
 {
@@ -132,7 +133,7 @@ namespace Mercury.Library
             try
             {
                 // Retrieving the document from the web
-                DataSet ds = Get.CommandResultCacheData(0).DocProductItemPdf(oUser, nLoanID, nProductItemID, strFilenameOrExtension);
+                byte[] abDocument = _MercuryDesktopSvc_Mercury().DownloadDocument(oUser.UserName, oUser.Password, nLoanID, nProductItemID, strFilenameOrExtension);
 
                 // Are we just deleting an existing file?
                 if (strDestination=="delete")
@@ -144,12 +145,12 @@ namespace Mercury.Library
                 }
                 else
                 {
-                    // Do we have valid dataset?
-                    if (ds != null && ds.Tables.Count > 0)
+                    // Do we have valid data?
+                    if (abDocument != null && abDocument.Length > 0)
                     {
-                        // Save out the dataset to the file system
-                        Modules.Mercury.Document docPdf = new Modules.Mercury.Document(oUser, ds);
-                        bResult = docPdf.ToDisk(strDestination);
+                        // Save out the document to the file system
+                        File.WriteAllBytes(strDestination, abDocument);
+                        bResult = true;
                     }
                     else
                     {
@@ -164,7 +165,7 @@ namespace Mercury.Library
             catch (Exception ex)
             {
                 // not sure how this will fail, but we should try to tell the user about it
-                eldefen.Common.Logger.CaptureException(ex);
+                ProductLogger.ErrorLog(ex);
             }
 
             return bResult;

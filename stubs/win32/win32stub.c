@@ -1,4 +1,4 @@
-/* Stand-in for the Win32 device-context calls that Mono lacks: gdi32 CreateDCA/DeleteDC and
+/* Stand-in for the Win32 calls that Mono lacks: gdi32 CreateDCA/DeleteDC and
    user32 GetDC. Each DC gets a distinct, small handle and is tracked until it is deleted;
    libgdiplus, which records the metafiles, takes such a handle as a reference only. */
 #include <pthread.h>
@@ -68,4 +68,54 @@ void MAPIUninitialize(void)
 {
     if (__sync_fetch_and_sub(&s_mapi_sessions, 1) <= 0)
         __sync_add_and_fetch(&s_mapi_sessions, 1);
+}
+
+/* kernel32 WritePrivateProfileString (DataCourier's debug path in eldefen.ini): sets key=value in
+   [section] of the INI file, replacing the key's line or adding it (and the section) if missing.
+   Section and key names match without regard to case, as on Windows. Returns nonzero on success. */
+#include <stdio.h>
+#include <string.h>
+#include <strings.h>
+
+long WritePrivateProfileString(const char *section, const char *key, const char *value, const char *file)
+{
+    FILE *f = fopen(file, "r");
+    char *old = NULL;
+    long len = 0;
+    if (f) {
+        fseek(f, 0, SEEK_END);
+        len = ftell(f);
+        fseek(f, 0, SEEK_SET);
+        old = calloc(1, len + 1);
+        if (!old || fread(old, 1, len, f) != (size_t)len) { fclose(f); free(old); return 0; }
+        fclose(f);
+    }
+    f = fopen(file, "w");
+    if (!f) { free(old); return 0; }
+    size_t slen = strlen(section), klen = strlen(key);
+    int in_section = 0, done = 0;
+    char *line = old;
+    while (line && *line) {
+        char *next = strchr(line, '\n');
+        size_t n = next ? (size_t)(next - line + 1) : strlen(line);
+        const char *p = line;
+        while (*p == ' ' || *p == '\t') p++;
+        if (*p == '[') {
+            if (in_section && !done) { fprintf(f, "%s=%s\n", key, value); done = 1; }
+            in_section = strncasecmp(p + 1, section, slen) == 0 && p[1 + slen] == ']';
+        } else if (in_section && !done && strncasecmp(p, key, klen) == 0) {
+            const char *q = p + klen;
+            while (*q == ' ' || *q == '\t') q++;
+            if (*q == '=') { fprintf(f, "%s=%s\n", key, value); done = 1; line += n; continue; }
+        }
+        fwrite(line, 1, n, f);
+        if (!next && n && line[n - 1] != '\n') fputc('\n', f);
+        line += n;
+    }
+    if (!done) {
+        if (!in_section) fprintf(f, "[%s]\n", section);
+        fprintf(f, "%s=%s\n", key, value);
+    }
+    free(old);
+    return fclose(f) == 0;
 }

@@ -43,6 +43,11 @@ namespace Mercury.Library.Controls
         {
             InitializeComponent();
 
+            if (strLicenseAgreement != null && strLicenseAgreement.TrimStart().StartsWith(@"{\rtf"))
+                rtbEula.Rtf = strLicenseAgreement;
+            else
+                rtbEula.Text = strLicenseAgreement ?? String.Empty;
+
 			rtbEula.Select(0, 0); //--remove initially highlighted text
         	RtfKeywordSynonymConverter.ConvertRtfKeywordsToSynonyms(rtbEula);
             
@@ -55,14 +60,14 @@ namespace Mercury.Library.Controls
             Contract.Requires(svc != null);
             Contract.Requires(mercUser != null);
 
-            var myReturn = svc.GetEulaForUser(MercuryDesktopLicenseId, mercUser.Id, mercUser.GetUserName(),
-                                                  bAlwaysIncludeContent);
+            var myReturn = svc.GetLicenseAgreement(mercUser.UserName, mercUser.Password, bAlwaysIncludeContent);
             Contract.Assume(myReturn != null);
 			return myReturn;
         }
 
         /// <summary>
-        /// Returns true when no agreement is pending or the user pressed I Agree. Returns false on
+        /// Returns true when no agreement is pending or the user pressed I Agree and the service recorded
+        /// the acceptance. Returns false on
         /// Cancel, on closing the dialog, and on any failure, which callers treat as locked.
         /// </summary>
         public static bool CheckEula(MercUser mercUser)
@@ -119,10 +124,17 @@ namespace Mercury.Library.Controls
                 Contract.Assume(dlg.DialogResult != null);
                 // Only btnAgree sets DialogResult.OK. Cancel, Escape and the window's close box
                 // all return false.
-                return dlg.DialogResult == DialogResult.OK;
+                if (dlg.DialogResult != DialogResult.OK)
+                    return false;
+
+                // The acceptance of the version shown is recorded with the service; the software
+                // stays locked unless the service records it.
+                var acceptReturn = WebServiceUtils.GetMercuryService().AcceptLicenseAgreement(mercUser.UserName, mercUser.Password, myReturn.LatestVersion);
+                return acceptReturn != null && acceptReturn.Successful;
             }
-            catch (Exception)
+            catch (Exception exc)
             {
+                LogUtils.ErrorLog.Log(exc.Message);
                 return false;
             }
             finally
@@ -170,14 +182,17 @@ namespace Mercury.Library.Controls
 
             rtbEula.Name = "rtbEula";
             rtbEula.ReadOnly = true;
+            rtbEula.Dock = DockStyle.Fill;
 
             btnAgree.Name = "btnAgree";
             btnAgree.Text = "I Agree";
             btnAgree.DialogResult = DialogResult.OK;
+            btnAgree.Dock = DockStyle.Bottom;
 
             btnCancel.Name = "btnCancel";
             btnCancel.Text = "Cancel";
             btnCancel.DialogResult = DialogResult.Cancel;
+            btnCancel.Dock = DockStyle.Bottom;
 
             Controls.Add(rtbEula);
             Controls.Add(btnAgree);

@@ -14,7 +14,7 @@ namespace Mercury.Library.LegacyReviewScriptSvc
 
         public LegacyReviewScripts()
         {
-            this.Url = global::Mercury.Library.Properties.Settings.Default.Mercury_Library_LegacyReviewScriptSvc_LegacyReviewScripts;
+            this.Url = global::Mercury.Library.Properties.Settings.Default.eldefen_Mercury_Library_LegacyReviewScriptSvc_LegacyReviewScripts;
             if (this.IsLocalFileSystemWebService(this.Url))
             {
                 this.UseDefaultCredentials = true;

@@ -15,7 +15,10 @@ namespace Mercury.Library.Proxy
         {
             get
             {
-                return (System.Net.WebRequest.DefaultWebProxy != null);
+                // A system proxy object exists even where none is set up: the proxy is in use only
+                // when it sends an outside address through another host.
+                var outside = new System.Uri("http://www.microsoft.com/");
+                return (System.Net.WebRequest.DefaultWebProxy != null) && System.Net.WebRequest.DefaultWebProxy.GetProxy(outside).Host != outside.Host;
             }
         }
     }

@@ -81,7 +81,9 @@ namespace Mercury.Library.Remoting
                 if (!m_bServerChannelRegistered)
                 {
                     m_serverChannel = new IpcChannel(m_strPortName);
-                    ChannelServices.RegisterChannel(m_serverChannel, true);
+                    // Secured where the runtime's IPC channel can be (Windows); Mono's local-socket
+                    // IPC channel is not securable and refuses ensureSecurity.
+                    ChannelServices.RegisterChannel(m_serverChannel, m_serverChannel is ISecurableChannel);
                     RemotingServices.Marshal(this, "IpcMessenger.rem");
                     m_bServerChannelRegistered = true;
                 }
@@ -162,7 +164,7 @@ namespace Mercury.Library.Remoting
                 if (!m_clientChannels.ContainsKey(strPortName))
                 {
                     IChannel channel = new IpcChannel();
-                    ChannelServices.RegisterChannel(channel, true);
+                    ChannelServices.RegisterChannel(channel, channel is ISecurableChannel);
                     m_clientChannels.Add(strPortName, channel);
                 }
                 return (IChannel)m_clientChannels[strPortName];

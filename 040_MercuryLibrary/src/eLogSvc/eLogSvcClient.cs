@@ -13,7 +13,7 @@ namespace Mercury.Library.eLogSvc
 
         public Logging()
         {
-            this.Url = global::Mercury.Library.Properties.Settings.Default.Mercury_Library_eLogSvc_Logging;
+            this.Url = global::Mercury.Library.Properties.Settings.Default.eldefen_Mercury_Library_eLogSvc_Logging;
             if (this.IsLocalFileSystemWebService(this.Url))
             {
                 this.UseDefaultCredentials = true;

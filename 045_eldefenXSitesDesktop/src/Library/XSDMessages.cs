@@ -28,12 +28,12 @@ namespace eldefen.XSitesDesktop.Library
             // A positive height selects the sized overload, and the width is passed through as it
             // is.
             if (oMessage.MessageHeight > 0)
-                return (eldefen.Common.Controls.MessageBox.Show(oMessage.MessageText, oMessage.MessageTitle, ""
+                return (eldefen.XSitesDesktop.Common.MessageBox.Show(oMessage.MessageText, oMessage.MessageTitle, ""
                     , oMessage.MessageHeight, oMessage.MessageWidth
                     , MessageBoxButtons.OK, MessageBoxIcon.Information
                     , oParent));
             else
-                return (eldefen.Common.Controls.MessageBox.Show(oMessage.MessageText, oMessage.MessageTitle
+                return (eldefen.XSitesDesktop.Common.MessageBox.Show(oMessage.MessageText, oMessage.MessageTitle
                     , MessageBoxButtons.OK, MessageBoxIcon.Information
                     , oParent));
         }
@@ -45,7 +45,7 @@ namespace eldefen.XSitesDesktop.Library
         {
             string text = oMessage.MessageText;
 
-            return (eldefen.Common.Controls.MessageBox.Show(text, oMessage.MessageTitle, ""
+            return (eldefen.XSitesDesktop.Common.MessageBox.Show(text, oMessage.MessageTitle, ""
                 , oMessage.MessageHeight, oMessage.MessageWidth, MessageBoxButtons.OK, MessageBoxIcon.Information
                 , oParent));
         }

@@ -17,6 +17,35 @@ namespace eldefen.XSitesDesktop.UI
         [STAThread]
         static void Main()
         {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            XSDSettings oSettings = new XSDSettings(Library.Paths.User.Settings_XML);
+            UserData oUserData = LoadUserData(oSettings);
+
+            frmMain oMain = new frmMain(oSettings, oUserData);
+            oMain.StartProductMessages();
+            Application.Run(oMain);
+        }
+
+        /// <summary>
+        /// The user of the desktop: logged in at the XSites web site with the account kept in the
+        /// settings; a refused or failed login leaves the user without account data.
+        /// </summary>
+        internal static UserData LoadUserData(XSDSettings oSettings)
+        {
+            UserData oUserData = new UserData();
+            oUserData.Settings = oSettings;
+            try
+            {
+                if (oSettings.UserName != "")
+                    oUserData.Load(oSettings.UserName, oSettings.Password, oSettings.WebSite);
+            }
+            catch (System.Net.WebException ex)
+            {
+                System.Diagnostics.Trace.WriteLine("XSites login failed: " + ex.Message);
+            }
+            return oUserData;
         }
     }
 }

@@ -32,6 +32,21 @@ namespace eldefen.Common.ProductMessages
 			get{return this.moWindowSize;}
 		}
 
+		public override string MessageText
+		{
+			get{return this.mszURL;}
+		}
+
+		public override int MessageHeight
+		{
+			get{return this.moWindowSize.Height;}
+		}
+
+		public override int MessageWidth
+		{
+			get{return this.moWindowSize.Width;}
+		}
+
 		/// <summary>
 		/// Expects "WIDTHxHEIGHT", so "800x600" gives 800 by 600. Null, a single part or a
 		/// non-numeric part falls back to 700 by 500, and any parts after the second are ignored.

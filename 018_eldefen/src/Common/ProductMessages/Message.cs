@@ -41,5 +41,22 @@ namespace eldefen.Common.ProductMessages
 			get{return this.mnTypeID;}
 		}
 
+		/// <summary>
+		/// Title from the message row (MessageTitle column), set by Messages when it builds the message.
+		/// </summary>
+		public string MessageTitle { get; internal set; }
+
+		/// <summary>
+		/// What the message box shows: the text of a text message, the page of an HTML message.
+		/// </summary>
+		public abstract string MessageText { get; }
+
+		/// <summary>
+		/// Box size; 0 leaves the size to the box.
+		/// </summary>
+		public virtual int MessageHeight { get { return 0; } }
+
+		public virtual int MessageWidth { get { return 0; } }
+
 	}
 }

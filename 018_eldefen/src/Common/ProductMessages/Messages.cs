@@ -256,7 +256,7 @@ namespace eldefen.Common.ProductMessages
 					// plain.
 					string szText = Core.Library.Encryption.Decrypt(dr["MessageTextENC"].ToString()); // Message Text from the database
 
-					return new TextMessage(nMessageID, (Type)nMessageType, bDisplayOnce, bPreventLoad, szText);
+					return this.SetTitle(new TextMessage(nMessageID, (Type)nMessageType, bDisplayOnce, bPreventLoad, szText), dr);
 
                 // Html message
 				case((int)Type.HTML):
@@ -265,7 +265,7 @@ namespace eldefen.Common.ProductMessages
 
 					Boolean bCloseButton = Core.Library.Numeric.ParseBln(dr["CloseButton"]); // Does the HTML message leave a close button
 
-					return new HTMLMessage(nMessageID, (Type)nMessageType, bDisplayOnce, bPreventLoad, szURL, szWindowSize, bCloseButton);
+					return this.SetTitle(new HTMLMessage(nMessageID, (Type)nMessageType, bDisplayOnce, bPreventLoad, szURL, szWindowSize, bCloseButton), dr);
 
 				default:
 				    return null;

@@ -20,5 +20,10 @@ namespace eldefen.Common.ProductMessages
 			get{return this.mszText;}
 		}
 
+		public override string MessageText
+		{
+			get{return this.mszText;}
+		}
+
 	}
 }

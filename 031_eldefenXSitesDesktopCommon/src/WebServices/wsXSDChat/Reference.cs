@@ -5,7 +5,7 @@ namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDChat {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.1433")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class Chat : System.Web.Services.Protocols.SoapHttpClientProtocol {
+    public partial class Chat : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         private System.Threading.SendOrPostCallback CreateDemoOperationCompleted;
         
@@ -58,17 +58,20 @@ namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDChat {
         
         public new string Url {
             get {
-                return null;
+                return base.Url;
             }
             set {
+                base.Url = value;
             }
         }
         
         public new bool UseDefaultCredentials {
             get {
-                return false;
+                return base.UseDefaultCredentials;
             }
             set {
+                base.UseDefaultCredentials = value;
+                this.useDefaultCredentialsSetExplicitly = true;
             }
         }
         
@@ -130,7 +133,10 @@ namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDChat {
 
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://wwww.desktop-service.example/XSitesDesktopSVC/Chat/HasLicense", RequestNamespace="http://wwww.desktop-service.example/XSitesDesktopSVC/Chat", ResponseNamespace="http://wwww.desktop-service.example/XSitesDesktopSVC/Chat", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public XMLResults HasLicense(string UserName, string Password) {
-            return null;
+            object[] results = this.Invoke("HasLicense", new object[] {
+                        UserName,
+                        Password});
+            return ((XMLResults)(results[0]));
         }
         
         public void HasLicenseAsync(string UserName, string Password) {
@@ -247,17 +253,19 @@ namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDChat {
 
         public bool Success {
             get {
-                return false;
+                return this.successField;
             }
             set {
+                this.successField = value;
             }
         }
         
         public string Error {
             get {
-                return null;
+                return this.errorField;
             }
             set {
+                this.errorField = value;
             }
         }
     }
@@ -273,9 +281,10 @@ namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDChat {
         
         public string Data {
             get {
-                return null;
+                return this.dataField;
             }
             set {
+                this.dataField = value;
             }
         }
     }

@@ -12,7 +12,7 @@ namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDDashboard {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Web.Services.WebServiceBindingAttribute(Name="DashboardSoap", Namespace="http://www.sitesvc.example/XSitesDesktopSVC/Dashboard")]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(Results))]
-    public class Dashboard : System.Web.Services.Protocols.SoapHttpClientProtocol {
+    public partial class Dashboard : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         private System.Threading.SendOrPostCallback GetDataOperationCompleted;
         

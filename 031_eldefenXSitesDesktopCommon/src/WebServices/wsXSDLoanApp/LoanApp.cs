@@ -11,7 +11,7 @@ namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDLoanApp {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Web.Services.WebServiceBindingAttribute(Name="LoanAppSoap", Namespace="http://loanservice.example/XSitesDesktopSVC/LoanApp")]
-    public class LoanApp : System.Web.Services.Protocols.SoapHttpClientProtocol {
+    public partial class LoanApp : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         private System.Threading.SendOrPostCallback CheckIncompleteStatusOperationCompleted;
         

@@ -19,7 +19,7 @@ namespace Mercury.Library.Proxy.Configurations
                 var proxy = System.Net.WebRequest.DefaultWebProxy;
                 if (proxy == null)
                     return false;
-                return true;
+                return proxy.GetProxy(new Uri("http://www.microsoft.com/")).Host != "www.microsoft.com";
             }
         }
 

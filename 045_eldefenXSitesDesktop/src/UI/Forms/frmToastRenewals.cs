@@ -65,11 +65,11 @@ namespace eldefen.XSitesDesktop.UI.Forms
 						// image.
 						if (UserSite.XSiteType == XSiteType.Server)
 						{
-								x.lblTitle.Image = global::eldefen.XSitesDesktop.Properties.Resources.icon_32;
+								x.lblTitle.Image = global::eldefen.XSitesDesktop.UI.Properties.Resources.icon_32;
 						}
 						else if (UserSite.XSiteType == XSiteType.Server_x64)
 						{
-								x.lblTitle.Image = global::eldefen.XSitesDesktop.Properties.Resources.icon_32;
+								x.lblTitle.Image = global::eldefen.XSitesDesktop.UI.Properties.Resources.icon_32;
 						}
 
 						this.SetLinkLabelColor(x.lblDescription);
@@ -78,7 +78,7 @@ namespace eldefen.XSitesDesktop.UI.Forms
 
 				private void onClick(object sender, EventArgs e)
 				{
-						DialogResult dlg = MessageBox.Show("free message", "free message header"
+						DialogResult dlg = System.Windows.Forms.MessageBox.Show("free message", "free message header"
 								, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
 				}
 

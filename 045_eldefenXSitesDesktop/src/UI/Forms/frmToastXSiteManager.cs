@@ -40,13 +40,14 @@ namespace eldefen.XSitesDesktop.UI.Forms
 			// Both server types get the same icon; other types keep the designer image.
 			if (UserSite.XSiteType == XSiteType.Server)
 			{
-				x.lblTitle.Image = global::eldefen.XSitesDesktop2.Resources.icon_32;
+				x.lblTitle.Image = global::eldefen.XSitesDesktop.UI.Properties.Resources.icon_32;
 			}
 			else if (UserSite.XSiteType == XSiteType.Server_x64)
 			{
-				x.lblTitle.Image = global::eldefen.XSitesDesktop2.Resources.icon_32;
+				x.lblTitle.Image = global::eldefen.XSitesDesktop.UI.Properties.Resources.icon_32;
 			}
 
+			x.tag = UserSite;
 			x.lblTitle.Text = Title;
 			x.lblDescription.Text = Description;
 			x.lblDescription.Width = 202;

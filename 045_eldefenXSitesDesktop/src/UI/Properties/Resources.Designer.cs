@@ -193,6 +193,13 @@ namespace eldefen.XSitesDesktop.UI.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap icon_32 {
+            get {
+                object obj = ResourceManager.GetObject("icon_32", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static System.Drawing.Bitmap newicon {
             get {
                 object obj = ResourceManager.GetObject("newicon", resourceCulture);

@@ -1,0 +1,7 @@
+// Generated SOAP proxy pieces the first commit lacks: the *Completed delegates
+// (and their event args where missing) for the events declared in wsPIP.WebService.cs.
+namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDPIP {
+
+    public delegate void GetScoreCompletedEventHandler(object sender, GetScoreCompletedEventArgs e);
+
+}

@@ -1,0 +1,32 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+
+namespace eldefen.XSitesDesktop.Common
+{
+    /// <summary>
+    /// Title band of the upgrade and free-trial forms: a top-down gradient with the caption.
+    /// </summary>
+    public class ctlGradientHeader : Control
+    {
+        public Color StartColor = Color.White;
+        public Color EndColor = Color.FromArgb(190, 210, 240);
+
+        public ctlGradientHeader()
+        {
+            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
+            Font = new Font("Tahoma", 12F, FontStyle.Bold);
+            ForeColor = Color.FromArgb(0, 102, 204);
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            Rectangle rc = ClientRectangle;
+            if (rc.Width <= 0 || rc.Height <= 0)
+                return;
+            using (LinearGradientBrush br = new LinearGradientBrush(rc, StartColor, EndColor, LinearGradientMode.Vertical))
+                e.Graphics.FillRectangle(br, rc);
+            TextRenderer.DrawText(e.Graphics, Text, Font, new Rectangle(8, 0, rc.Width - 8, rc.Height), ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+        }
+    }
+}

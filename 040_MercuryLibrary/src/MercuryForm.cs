@@ -1,0 +1,10 @@
+namespace Mercury.Library
+{
+    /// <summary>
+    /// Base form of the Mercury programs' windows (EulaDialog, the delivery, pre-check and review
+    /// main forms): the suite's EldefenForm.
+    /// </summary>
+    public class MercuryForm : eldefen.Common.Library.EldefenForm
+    {
+    }
+}

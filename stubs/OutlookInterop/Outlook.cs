@@ -1,0 +1,256 @@
+// Stand-in for Microsoft.Office.Interop.Outlook (Office automation, not to be had here): the
+// members the XSites desktop contact sync uses. The profile's contacts folder is an XML file
+// (Application.StorePath, by default <ApplicationData>/OutlookStandIn/contacts.xml): each
+// contact with its fields, user properties and MAPI properties; Save writes it back.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace Microsoft.Office.Interop.Outlook
+{
+    public enum OlDefaultFolders
+    {
+        olFolderContacts = 10,
+        olPublicFoldersAllPublicFolders = 18
+    }
+
+    public enum OlUserPropertyType
+    {
+        olText = 1,
+        olNumber = 3
+    }
+
+    public class Application
+    {
+        public static string StorePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "OutlookStandIn", "contacts.xml");
+
+        public NameSpace GetNamespace(string strType)
+        {
+            if (strType != "MAPI")
+                throw new ArgumentException("Only the MAPI namespace exists.", "strType");
+            return new NameSpace();
+        }
+    }
+
+    public class NameSpace
+    {
+        /// <summary>
+        /// The contacts folder of the store file; the public folders hold the contacts the file
+        /// marks public.
+        /// </summary>
+        public MAPIFolder GetDefaultFolder(OlDefaultFolders nFolder)
+        {
+            return new MAPIFolder(Application.StorePath, nFolder == OlDefaultFolders.olPublicFoldersAllPublicFolders);
+        }
+
+        public AddressList GetGlobalAddressList()
+        {
+            return new AddressList();
+        }
+    }
+
+    public class MAPIFolder
+    {
+        private readonly string m_strFile;
+        private readonly bool m_bPublic;
+        private readonly XElement m_xStore;
+
+        internal MAPIFolder(string strFile, bool bPublic)
+        {
+            m_strFile = strFile;
+            m_bPublic = bPublic;
+            m_xStore = File.Exists(strFile) ? XElement.Load(strFile) : new XElement("contacts");
+        }
+
+        public Items Items
+        {
+            get
+            {
+                return new Items(this, m_xStore.Elements("contact")
+                    .Where(x => ((string)x.Attribute("public") == "1") == m_bPublic)
+                    .Select(x => new ContactItem(this, x)).ToList());
+            }
+        }
+
+        internal XElement Store { get { return m_xStore; } }
+        internal bool IsPublic { get { return m_bPublic; } }
+
+        internal void Save()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(m_strFile)));
+            m_xStore.Save(m_strFile);
+        }
+    }
+
+    public class Items : IEnumerable
+    {
+        private readonly MAPIFolder m_oFolder;
+        private readonly List<ContactItem> m_oItems;
+
+        internal Items(MAPIFolder oFolder, List<ContactItem> oItems)
+        {
+            m_oFolder = oFolder;
+            m_oItems = oItems;
+        }
+
+        public int Count { get { return m_oItems.Count; } }
+
+        /// <summary>
+        /// A new contact in the folder; it is written with its first Save.
+        /// </summary>
+        public ContactItem Add()
+        {
+            XElement x = new XElement("contact", new XAttribute("public", m_oFolder.IsPublic ? "1" : "0"));
+            ContactItem oItem = new ContactItem(m_oFolder, x);
+            m_oItems.Add(oItem);
+            return oItem;
+        }
+
+        public IEnumerator GetEnumerator() { return m_oItems.GetEnumerator(); }
+    }
+
+    public class ContactItem
+    {
+        private readonly MAPIFolder m_oFolder;
+        private readonly XElement m_x;
+
+        internal ContactItem(MAPIFolder oFolder, XElement x)
+        {
+            m_oFolder = oFolder;
+            m_x = x;
+        }
+
+        private string Get(string strName) { return (string)m_x.Element(strName); }
+        private void Set(string strName, string strValue) { m_x.SetElementValue(strName, strValue); }
+
+        public string FirstName { get { return Get("FirstName"); } set { Set("FirstName", value); } }
+        public string LastName { get { return Get("LastName"); } set { Set("LastName", value); } }
+        public string MiddleName { get { return Get("MiddleName"); } set { Set("MiddleName", value); } }
+        public string Suffix { get { return Get("Suffix"); } set { Set("Suffix", value); } }
+        public string Title { get { return Get("Title"); } set { Set("Title", value); } }
+        public string CompanyName { get { return Get("CompanyName"); } set { Set("CompanyName", value); } }
+        public string JobTitle { get { return Get("JobTitle"); } set { Set("JobTitle", value); } }
+        public string BusinessFaxNumber { get { return Get("BusinessFaxNumber"); } set { Set("BusinessFaxNumber", value); } }
+        public string BusinessTelephoneNumber { get { return Get("BusinessTelephoneNumber"); } set { Set("BusinessTelephoneNumber", value); } }
+        public string HomeTelephoneNumber { get { return Get("HomeTelephoneNumber"); } set { Set("HomeTelephoneNumber", value); } }
+        public string AssistantTelephoneNumber { get { return Get("AssistantTelephoneNumber"); } set { Set("AssistantTelephoneNumber", value); } }
+        public string PagerNumber { get { return Get("PagerNumber"); } set { Set("PagerNumber", value); } }
+        public string MobileTelephoneNumber { get { return Get("MobileTelephoneNumber"); } set { Set("MobileTelephoneNumber", value); } }
+        public string BusinessAddressCity { get { return Get("BusinessAddressCity"); } set { Set("BusinessAddressCity", value); } }
+        public string BusinessAddressStreet { get { return Get("BusinessAddressStreet"); } set { Set("BusinessAddressStreet", value); } }
+        public string BusinessAddressState { get { return Get("BusinessAddressState"); } set { Set("BusinessAddressState", value); } }
+        public string BusinessAddressPostalCode { get { return Get("BusinessAddressPostalCode"); } set { Set("BusinessAddressPostalCode", value); } }
+        public string HomeAddressCity { get { return Get("HomeAddressCity"); } set { Set("HomeAddressCity", value); } }
+        public string HomeAddressStreet { get { return Get("HomeAddressStreet"); } set { Set("HomeAddressStreet", value); } }
+        public string HomeAddressState { get { return Get("HomeAddressState"); } set { Set("HomeAddressState", value); } }
+        public string HomeAddressPostalCode { get { return Get("HomeAddressPostalCode"); } set { Set("HomeAddressPostalCode", value); } }
+        public string Categories { get { return Get("Categories"); } set { Set("Categories", value); } }
+        public string Email1Address { get { return Get("Email1Address"); } set { Set("Email1Address", value); } }
+        public string Email1AddressType { get { return Get("Email1AddressType") ?? "SMTP"; } set { Set("Email1AddressType", value); } }
+        public string Email2Address { get { return Get("Email2Address"); } set { Set("Email2Address", value); } }
+        public string Email2AddressType { get { return Get("Email2AddressType") ?? "SMTP"; } set { Set("Email2AddressType", value); } }
+
+        /// <summary>
+        /// Outlook's "no date" is 4501-01-01.
+        /// </summary>
+        public DateTime Birthday
+        {
+            get { string s = Get("Birthday"); return s == null ? new DateTime(4501, 1, 1) : DateTime.Parse(s, CultureInfo.InvariantCulture); }
+            set { Set("Birthday", value.ToString("s", CultureInfo.InvariantCulture)); }
+        }
+
+        public ItemProperties ItemProperties { get { return new ItemProperties(m_x); } }
+
+        public PropertyAccessor PropertyAccessor { get { return new PropertyAccessor(m_x); } }
+
+        public void Save()
+        {
+            if (m_x.Parent == null)
+                m_oFolder.Store.Add(m_x);
+            m_oFolder.Save();
+        }
+    }
+
+    public class ItemProperties
+    {
+        private readonly XElement m_x;
+
+        internal ItemProperties(XElement x) { m_x = x; }
+
+        private XElement Find(string strName)
+        {
+            return m_x.Elements("UserProperty").FirstOrDefault(p => (string)p.Attribute("name") == strName);
+        }
+
+        public bool Contains(string strName) { return Find(strName) != null; }
+
+        public ItemProperty this[string strName]
+        {
+            get
+            {
+                XElement p = Find(strName);
+                if (p == null)
+                    throw new IndexOutOfRangeException("No property " + strName + ".");
+                return new ItemProperty(p);
+            }
+        }
+
+        public ItemProperty Add(string strName, OlUserPropertyType nType, bool bAddToFolderFields)
+        {
+            XElement p = new XElement("UserProperty", new XAttribute("name", strName), new XAttribute("type", nType.ToString()));
+            m_x.Add(p);
+            return new ItemProperty(p);
+        }
+    }
+
+    public class ItemProperty
+    {
+        private readonly XElement m_x;
+
+        internal ItemProperty(XElement x) { m_x = x; }
+
+        public object Value
+        {
+            get { return m_x.Value; }
+            set { m_x.Value = Convert.ToString(value, CultureInfo.InvariantCulture); }
+        }
+    }
+
+    public class PropertyAccessor
+    {
+        private readonly XElement m_x;
+
+        internal PropertyAccessor(XElement x) { m_x = x; }
+
+        public void SetProperty(string strSchemaName, object oValue)
+        {
+            XElement p = m_x.Elements("Property").FirstOrDefault(e => (string)e.Attribute("name") == strSchemaName);
+            if (p == null)
+                m_x.Add(p = new XElement("Property", new XAttribute("name", strSchemaName)));
+            p.Value = oValue is DateTime ? ((DateTime)oValue).ToString("o", CultureInfo.InvariantCulture) : Convert.ToString(oValue, CultureInfo.InvariantCulture);
+        }
+    }
+
+    /// <summary>
+    /// The global address list of an Exchange server; this profile has none, so every lookup
+    /// finds nothing.
+    /// </summary>
+    public class AddressList
+    {
+        public AddressEntries AddressEntries { get { return new AddressEntries(); } }
+    }
+
+    public class AddressEntries
+    {
+        public object this[string strName] { get { return null; } }
+    }
+
+    public class AddressEntry
+    {
+        public string Address { get; set; }
+    }
+}

@@ -1,0 +1,98 @@
+using System.Net;
+using System.Windows.Forms;
+using Eldefen.Mercury;
+using Mercury.Library;
+using Mercury.Library.Classes;
+using Mercury.Library.Controls;
+using Mercury.Library.Proxy;
+using Mercury.Library.Proxy.Configurations;
+using Xunit;
+
+namespace eldefen.Tests
+{
+    // Shares the Mercury.Library URL settings and the system proxy: never run beside the other 040 tests.
+    [Collection("Mercury.Library")]
+    public class EulaAlertProxyTests
+    {
+        static T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        [Fact]
+        public void EulaDialogShowsTheAgreementAndAgreeingRecordsIt()
+        {
+            using (new MercuryStandIn())
+            {
+                var user = new MercUser { UserName = "appraiser1", Password = "Secret#1" };
+                string shown = null;
+                bool passed = MercuryStandIn.RunModal<EulaDialog, bool>(() => EulaDialog.CheckEula(user), dlg =>
+                {
+                    shown = Find<RichTextBox>(dlg, "rtbEula").Text;
+                    Find<Button>(dlg, "btnAgree").PerformClick();
+                });
+                Assert.True(passed);
+                Assert.Contains("END USER LICENSE AGREEMENT (version 3)", shown);
+
+                var after = WebServices._MercuryDesktopSvc_Mercury().GetLicenseAgreement("appraiser1", "Secret#1", false);
+                Assert.Equal(3, after.LatestVersionAgreedTo);
+                Assert.Null(after.LicenseAgreement);
+                // Agreed already: no dialog, the gate opens.
+                Assert.True(EulaDialog.CheckEula(user));
+            }
+        }
+
+        [Fact]
+        public void CancellingTheEulaKeepsTheSoftwareLockedAndRecordsNothing()
+        {
+            using (new MercuryStandIn())
+            {
+                var user = new MercUser { UserName = "appraiser1", Password = "Secret#1" };
+                bool passed = MercuryStandIn.RunModal<EulaDialog, bool>(() => EulaDialog.CheckEula(user), dlg => Find<Button>(dlg, "btnCancel").PerformClick());
+                Assert.False(passed);
+                Assert.Equal(0, WebServices._MercuryDesktopSvc_Mercury().GetLicenseAgreement("appraiser1", "Secret#1", false).LatestVersionAgreedTo);
+            }
+        }
+
+        [Fact]
+        public void AlertCheckerShowsTheAlertFromTheServer()
+        {
+            using (var standIn = new MercuryStandIn())
+            {
+                string text = null, subject = null;
+                MercuryStandIn.RunModal<FrmMercAlert, object>(() =>
+                {
+                    new MercuryAlertChecker().ShowAlert(standIn.Server.BaseUrl + "alerts/maintenance.htm", "Scheduled maintenance");
+                    return null;
+                }, form => { text = form.AlertText; subject = form.Subject; form.Close(); });
+                Assert.Contains("unavailable on Sunday from 01:00 to 03:00", text);
+                Assert.Equal("Scheduled maintenance", subject);
+            }
+        }
+
+        [Fact]
+        public void ProxyDetectionWithoutAndWithAManualProxy()
+        {
+            IWebProxy saved = WebRequest.DefaultWebProxy;
+            try
+            {
+                WebRequest.DefaultWebProxy = new WebProxy();
+                Assert.False(Status.IsProxyEnabled);
+                Assert.False(ManualConfiguration.ProxyServerEnabled);
+                Assert.Null(ManualConfiguration.ProxyServerAddress);
+                Assert.Null(ManualConfiguration.ProxyServerPort);
+
+                WebRequest.DefaultWebProxy = new WebProxy("10.1.2.3", 3128) { BypassProxyOnLocal = true };
+                Assert.True(Status.IsProxyEnabled);
+                Assert.True(ManualConfiguration.ProxyServerEnabled);
+                Assert.Equal("10.1.2.3", ManualConfiguration.ProxyServerAddress);
+                Assert.Equal("3128", ManualConfiguration.ProxyServerPort);
+                Assert.True(ManualConfiguration.BypassProxyServerForLocalAddresses);
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = saved;
+            }
+        }
+    }
+}
