@@ -73,7 +73,7 @@ namespace eldefen.Common.Library
         private string RedundancyFilePath()
         {
             string file = string.IsNullOrEmpty(m_strRedunPath) ? SettingsManager.INIFILE_DEFAULT_REDUNDANCY_FILENAME : m_strRedunPath;
-            return Path.IsPathRooted(file) ? file : Path.Combine(m_strStaticRedunPath, file);
+            return Path.IsPathRooted(file) ? file : Path.Combine(CommonSettings.SettingsRoot, file);
         }
 
         /// <summary>Address checks for the services of a redundancy file.</summary>

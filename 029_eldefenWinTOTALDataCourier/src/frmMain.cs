@@ -304,7 +304,7 @@ namespace eldefen.WinTOTAL.DataCourier
                 string strAppName = "eldefen.ini";
                 if (this.m_eCallingProgram == enCallingProduct.eAurora)
                 {
-                    string strWindir = Environment.GetEnvironmentVariable("SystemRoot");
+                    string strWindir = Utility.alaWinDir();
                     string strFilename = Path.Combine(strWindir, strAppName);
                     WritePrivateProfileString("DataCourier", "DebugPath", strDebugOutputPath, strFilename);
                 }
@@ -415,7 +415,7 @@ namespace eldefen.WinTOTAL.DataCourier
                         }
 
                         //Copy all files in temp to output folder
-                        string[] filesXML = Directory.GetFiles(m_strTempDir, "*.XML");
+                        string[] filesXML = Directory.GetFiles(m_strTempDir, "*.xml");
                         foreach (string f in filesXML)
                         {
                             if (File.Exists(Path.Combine(strDebugOutputPath, Path.GetFileName(f))))
