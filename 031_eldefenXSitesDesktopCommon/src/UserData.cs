@@ -149,6 +149,43 @@ namespace eldefen.XSitesDesktop.Common
         public string WebBrowser = "";
         public string WebBrowserPath = "";
 
+        /// <summary>
+        /// The chat (XMPP) server the Chat plug-in logs in at, host[:port] ("" until set).
+        /// </summary>
+        public string ChatServer = "";
+
+        /// <summary>
+        /// The password as the chat server's pages take it: the hex MD5 of Password.
+        /// </summary>
+        [XmlIgnore]
+        public string PasswordHash
+        {
+            get
+            {
+                using (System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create())
+                    return BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(Password ?? ""))).Replace("-", "").ToLowerInvariant();
+            }
+        }
+
+        /// <summary>
+        /// Writes the user data (its public fields) to UserData.xml in strFolder.
+        /// </summary>
+        public void SaveUserInfo(string strFolder)
+        {
+            System.IO.Directory.CreateDirectory(strFolder);
+            using (System.IO.StreamWriter w = new System.IO.StreamWriter(System.IO.Path.Combine(strFolder, "UserData.xml")))
+                new XmlSerializer(typeof(UserData)).Serialize(w, this);
+        }
+
+        /// <summary>
+        /// Date of the last update offered to the user ("" when none); the LoanApps plug-in offers
+        /// the upgrade when the installed files are older.
+        /// </summary>
+        public string LastUpdateAvailable = "";
+
+        [XmlIgnore]
+        public string FullName { get { return FirstName + " " + LastName; } }
+
         [XmlIgnore]
         public int ParentPassportID { get { return m_nParentPassportID;}}
         [XmlIgnore]

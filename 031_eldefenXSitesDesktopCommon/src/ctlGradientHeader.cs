@@ -12,6 +12,15 @@ namespace eldefen.XSitesDesktop.Common
         public Color StartColor = Color.White;
         public Color EndColor = Color.FromArgb(190, 210, 240);
 
+        /// <summary>The colour the gradient starts with (StartColor).</summary>
+        public Color LargeGradientColor { get { return StartColor; } set { StartColor = value; Invalidate(); } }
+
+        /// <summary>The colour the gradient ends with (EndColor).</summary>
+        public Color SmallGradientColor { get { return EndColor; } set { EndColor = value; Invalidate(); } }
+
+        /// <summary>True: the gradient runs over the top half and repeats mirrored below.</summary>
+        public bool RepeatGradient { get; set; }
+
         public ctlGradientHeader()
         {
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
@@ -24,8 +33,13 @@ namespace eldefen.XSitesDesktop.Common
             Rectangle rc = ClientRectangle;
             if (rc.Width <= 0 || rc.Height <= 0)
                 return;
-            using (LinearGradientBrush br = new LinearGradientBrush(rc, StartColor, EndColor, LinearGradientMode.Vertical))
+            Rectangle rcBrush = RepeatGradient ? new Rectangle(rc.X, rc.Y, rc.Width, System.Math.Max(1, rc.Height / 2)) : rc;
+            using (LinearGradientBrush br = new LinearGradientBrush(rcBrush, StartColor, EndColor, LinearGradientMode.Vertical))
+            {
+                if (RepeatGradient)
+                    br.WrapMode = WrapMode.TileFlipXY;
                 e.Graphics.FillRectangle(br, rc);
+            }
             TextRenderer.DrawText(e.Graphics, Text, Font, new Rectangle(8, 0, rc.Width - 8, rc.Height), ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
         }
     }

@@ -365,9 +365,24 @@ namespace eldefen.XSitesDesktop.Plugins.Appraiser
             m_oShell.UpdateActionProgress(0);
         }
 
+        /// <summary>
+        /// The dashboard page for the current filter from the Dashboard service: the filter's
+        /// WHERE clause goes with today's date in place of @date.
+        /// </summary>
         private XmlDocument DownloadData(UserData oUserData)
         {
-            return null;
+            string strFilter = m_oCurrentFilter.SQLFilter.Replace("@date", DateTime.Today.ToString("yyyy-MM-dd"));
+            XmlDocument xmlRequest = new XmlDocument();
+            xmlRequest.AppendChild(xmlRequest.CreateElement(XML_NODE_DASHBOARD)).AppendChild(xmlRequest.CreateElement(XML_VALUE_FILTER)).InnerText = strFilter;
+
+            Common.WebServices.wsXSDDashboard.XMLResults oResult = WebServicesManager.XSDDashboard(oUserData.Settings.WebSite).GetData(oUserData.UserName, oUserData.Password, xmlRequest.OuterXml);
+            if (!oResult.Success)
+                throw new Exception(oResult.Error);
+
+            XmlDocument xmlDoc = new XmlDocument();
+            xmlDoc.XmlResolver = null;
+            xmlDoc.LoadXml(oResult.Data);
+            return xmlDoc;
         }
 
         private void GetData()
@@ -443,7 +458,7 @@ namespace eldefen.XSitesDesktop.Plugins.Appraiser
             string strHTML = null;
 
             // The company's portal page is fetched only to read the secure key from its HTML.
-            strHTML = Shell.ServerDownload().RetreiveHTMLData("https://" + UserData.Company + ".portal.example", this.UserData, Shell, null, true);
+            strHTML = Shell.ServerDownload().RetreiveHTMLData("https://" + UserData.CompanyName + ".portal.example", this.UserData, Shell, null, true);
 
             //get the secure key
             int iPos = strHTML.IndexOf("SECURE_KEY");
@@ -454,7 +469,7 @@ namespace eldefen.XSitesDesktop.Plugins.Appraiser
 
             // Each order-page setting holds a "[guid]" placeholder, which is replaced by the key
             // so the path opens through the login page.
-            strURL = "https://" + UserData.Company + ".portal.example" + strURL.Replace("[guid]", secureKey);
+            strURL = "https://" + UserData.CompanyName + ".portal.example" + strURL.Replace("[guid]", secureKey);
 
             try
             {

@@ -114,25 +114,25 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 			this.btnFind.Size = new System.Drawing.Size(32, 32);
 			this.btnFind.Click += new System.EventHandler(this.btnFind_Click);
 			// btnAlpha
-			this.btnAlpha.Image = Properties.Resources.btnAlpha;
+			this.btnAlpha.Image = Properties.Resources.Alpha;
 			this.btnAlpha.Location = new System.Drawing.Point(108, 4);
 			this.btnAlpha.Name = "btnAlpha";
 			this.btnAlpha.Size = new System.Drawing.Size(32, 32);
 			this.btnAlpha.Click += new System.EventHandler(this.btnAlpha_Click);
 			// btnFilter
-			this.btnFilter.Image = Properties.Resources.btnFilter;
+			this.btnFilter.Image = Properties.Resources.Filter;
 			this.btnFilter.Location = new System.Drawing.Point(144, 4);
 			this.btnFilter.Name = "btnFilter";
 			this.btnFilter.Size = new System.Drawing.Size(32, 32);
 			this.btnFilter.Click += new System.EventHandler(this.btnFilter_Click);
 			// btnLoanApp
-			this.btnLoanApp.Image = Properties.Resources.btnLoanApp;
+			this.btnLoanApp.Image = Properties.Resources.LoanApp;
 			this.btnLoanApp.Location = new System.Drawing.Point(180, 4);
 			this.btnLoanApp.Name = "btnLoanApp";
 			this.btnLoanApp.Size = new System.Drawing.Size(32, 32);
 			this.btnLoanApp.Click += new System.EventHandler(this.btnLoanApp_Click);
 			// btnStatus
-			this.btnStatus.Image = Properties.Resources.btnStatus;
+			this.btnStatus.Image = Properties.Resources.Status;
 			this.btnStatus.Location = new System.Drawing.Point(216, 4);
 			this.btnStatus.Name = "btnStatus";
 			this.btnStatus.Size = new System.Drawing.Size(32, 32);
@@ -299,7 +299,7 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 				// Each assignment adds another handler, and a handler on a previous shell is not
 				// removed.
 				m_oShell = value as IShell;
-				m_oShell.ShellActionEvent += new ShellActionHandler(Shell_ShellActionEvent);
+				m_oShell.ShellActionEvent += new ShellAction(Shell_ShellActionEvent);
 
 				Logger.ApplicationPath = m_oShell.ApplicationPath + @"\log.xml";
 			}
@@ -307,9 +307,9 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 
 		void Shell_ShellActionEvent(ShellEventArgs args)
 		{
-			switch (args.EventType)
+			switch (args.Name)
 			{
-				case ShellEvents.ExitApplication:
+				case "ExitApplication":
 					{
 						// Nothing is saved until the first load has completed, so exiting before
 						// then keeps the stored downloaded-ID list unchanged.
@@ -474,7 +474,7 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 					}
 					catch (Exception ex)
 					{
-						eldefen.Common.Utility.LogException(ex, ApplicationPath);
+						Logger.LogException(ex, ApplicationPath);
 					}
 				}
 			}
@@ -570,12 +570,14 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 		
 		void ctlAlphaFilter1_AlphaChangedEvent(string strLetter)
 		{
+			m_oController.AlphaFilter = strLetter;
 			lblLimit.Visible = false;
 			FilterGridList();
 		}
 		
 		void ctlFind1_FindChangedEvent(string szFindText)
 		{
+			m_oController.FindFilter = szFindText;
 			FilterGridList();
 		}
 		
@@ -625,6 +627,8 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 		
 		void ctlOfficerFilter1_FilterChangedEvent(string strLO, clsController.FilterGroup oGroup)
 		{
+			m_oController.LOFilter = strLO;
+			m_oController.GroupFilter = oGroup;
 			lblLimit.Visible = false;
 			FilterGridList();
 		}
@@ -640,7 +644,7 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 		{
 			foreach (ctlLoanApp oLoanApp in pnlApps.Controls)
 			{
-				clsController.ExecuteUpdate(oLoanApp.LoanAppID);
+				m_oController.UpdateStatus(oLoanApp.LoanAppID);
 			}
 		}
 		
@@ -656,10 +660,10 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 		
 		private void lblNone_Click(object sender, EventArgs e)
 		{
-			btnAlpha.Image = Properties.Resources.btnAlpha;
-			btnFilter.Image = Properties.Resources.btnFilter;
-			btnLoanApp.Image = Properties.Resources.btnLoanApp;
-			btnStatus.Image = Properties.Resources.btnStatus;
+			btnAlpha.Image = Properties.Resources.Alpha;
+			btnFilter.Image = Properties.Resources.Filter;
+			btnLoanApp.Image = Properties.Resources.LoanApp;
+			btnStatus.Image = Properties.Resources.Status;
 		}
 		
 		/// <summary>
@@ -671,11 +675,11 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 			this.SuspendLayout();
 			try
 			{
-				m_oSettings = new clsSettings();
+				m_oSettings = new clsSettings(((eldefen.XSitesDesktop.UI.frmMain)this.Parent.Parent).XSDSettings);
 				m_arrDownloadedLoanAppIDs = m_oSettings.DownloadedLoanAppIDs;
 
-				m_oController = new clsController(m_oSettings);
-				m_oController.LoanAppLoadComplete += new LoadHandler(Controller_LoanAppLoadComplete);
+				m_oController = new clsController(this.UserData, m_oSettings);
+				m_oController.LoanAppLoadComplete += new clsController.LoanAppLoadCompleteDelegate(Controller_LoanAppLoadComplete);
 
 				ctlLoanAppMenu1.ExportEnabled = m_oController.SupportsXSites;
 				ctlLoanAppMenu1.FormattingEnabled = m_oController.SupportsXSites;
@@ -688,7 +692,7 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 				if (!Directory.Exists(m_strTempFolder))
 					Directory.CreateDirectory(m_strTempFolder);
 
-				ctlOfficerFilter1.Officers = m_oController.LOs;
+				ctlOfficerFilter1.SetLoanOfficers(m_oController.LOs);
 
 				this.InitCheckNewAppsTimer();
 				this.InitCompletesTimer();
@@ -873,12 +877,15 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 				foreach (clsLoanApp oLoanApp in arrLoanApps)
 				{
 					ctlLoanApp ctlApp = new ctlLoanApp(oLoanApp);
+					ctlApp.Dock = DockStyle.Top;
 					ctlApp.Width = pnlApps.ClientSize.Width - System.Windows.Forms.SystemInformation.VerticalScrollBarWidth - 3;
 					ctlApp.SelectedChangedEvent += new ctlLoanApp.SelectedChanged(this.ctlLoanApp_SelectedChangedEvent);
 					pnlApps.Controls.Add(ctlApp);
 				}
 
 				// hide the "Loading" message and show the Controls
+				lblLoading.Visible = false;
+				pnlApps.Visible = true;
 				pnlApps.SuspendLayout();
 				// set the toolbar to the last test state
 				m_bAlpha = m_oSettings.Alpha;
@@ -1021,8 +1028,8 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 			ctlStatusMenu1.Visible = false;
 
 			// Unlike Reload, this builds a new controller so changed settings take effect.
-			m_oController = new clsController(m_oSettings);
-			m_oController.LoanAppLoadComplete += new LoadHandler(Controller_LoanAppLoadComplete);
+			m_oController = new clsController(this.UserData, m_oSettings);
+			m_oController.LoanAppLoadComplete += new clsController.LoanAppLoadCompleteDelegate(Controller_LoanAppLoadComplete);
 			LoadLoanApps();
 		}
 		private void WriteCompletes()

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Net.Mail;
@@ -25,6 +27,27 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
       private string m_strLOFilter;
       private FilterGroup m_oGroupFilter;
       private string m_strLastFilter;
+      private List<clsLoanApp> m_arrLoanApps = new List<clsLoanApp>();
+      private List<string> m_arrDownloadedLoanApps = new List<string>();
+      private bool m_bLoanAppsChanged;
+
+      /// <summary>
+      /// The Point file fields an exported loan application fills and an imported one is read
+      /// from, each with the loan application element it holds.
+      /// </summary>
+      private static readonly KeyValuePair<int, string>[] s_arrCalyxFields = new KeyValuePair<int, string>[]
+      {
+         new KeyValuePair<int, string>((int)PointFile.LoanMap.LOANNUMBER, "LoanApplicationID"),
+         new KeyValuePair<int, string>((int)PointFile.LoanMap.AMOUNT, "LoanAmount"),
+         new KeyValuePair<int, string>((int)PointFile.PersonalMap.FIRST_NAME, "BOFirst"),
+         new KeyValuePair<int, string>((int)PointFile.PersonalMap.LAST_NAME, "BOLast"),
+         new KeyValuePair<int, string>((int)PointFile.PersonalMap.COBORROWER_FIRST, "COBOFirst"),
+         new KeyValuePair<int, string>((int)PointFile.PersonalMap.COBORROWER_LAST, "COBOLast"),
+         new KeyValuePair<int, string>((int)PointFile.AddressMap.SUBPROPADDRESS_STREET, "SubPropStreet"),
+         new KeyValuePair<int, string>((int)PointFile.AddressMap.SUBPROPADDRESS_CITY, "SubPropCity"),
+         new KeyValuePair<int, string>((int)PointFile.AddressMap.SUBPROPADDRESS_STATE, "SubPropState"),
+         new KeyValuePair<int, string>((int)PointFile.AddressMap.SUBPROPADDRESS_ZIP, "SubPropZip")
+      };
 
       /// <summary>
       /// Values are explicit; None = 0 is the default value, which is also what new FilterGroup()
@@ -61,11 +84,13 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
       #region "Constructor"
 
       /// <summary>
-      /// Neither argument is stored; the UserData property stays null until assigned.
+      /// Starts loading the user's loan applications; LoanAppLoadComplete tells when they are in.
       /// </summary>
       internal clsController(UserData UserData, clsSettings Settings)
       {
-         return;
+         this.UserData = UserData;
+         m_oSettings = Settings;
+         LoadApps();
       }
 
       #endregion
@@ -74,26 +99,55 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 
       public string AlphaFilter
       {
-         get { return null; }
-         set { }
+         get { return m_strAlphaFilter; }
+         set { m_strAlphaFilter = value; }
        }
 
       public string FindFilter
       {
-         get { return null; }
-         set { }
+         get { return m_strFindFilter; }
+         set { m_strFindFilter = value; }
       }
 
       public string LOFilter
       {
-         get { return null; }
-         set { }
+         get { return m_strLOFilter; }
+         set { m_strLOFilter = value; }
       }
 
       public FilterGroup GroupFilter
       {
-         get { return new FilterGroup(); }
-         set { }
+         get { return m_oGroupFilter; }
+         set { m_oGroupFilter = value; }
+      }
+
+      /// <summary>
+      /// Loan application files of the download folder already taken in.
+      /// </summary>
+      public List<string> DownloadedLoanApps
+      {
+         get { return m_arrDownloadedLoanApps; }
+      }
+
+      /// <summary>
+      /// True once a loan application was imported since the list was last saved.
+      /// </summary>
+      public bool LoanAppsChanged
+      {
+         get { return m_bLoanAppsChanged; }
+      }
+
+      /// <summary>
+      /// Export, import and print go through the user's XSite, so they need one.
+      /// </summary>
+      public bool SupportsXSites
+      {
+         get { return UserData != null && UserData.UserSites != null && UserData.UserSites.Count > 0; }
+      }
+
+      public List<string> LOs
+      {
+         get { return GetUniqueLoanOfficers(); }
       }
 
       public List<ctlLoanApp> LoanApps
@@ -139,7 +193,67 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
       }
       public void ExportLoan(int nLoanAppID, string strFileName)
       {
-         return;
+         ExportCalyx(nLoanAppID, strFileName);
+      }
+
+      /// <summary>
+      /// Writes the loan application to strFileName as a Calyx Point file; with bPrint the file is
+      /// then opened to print. False when the export failed (the error is logged).
+      /// </summary>
+      public bool ExportToCalyx(int nLoanAppID, string strFileName, bool bPrint = false)
+      {
+         try
+         {
+            ExportLoan(nLoanAppID, strFileName);
+            if (bPrint)
+               System.Diagnostics.Process.Start(strFileName);
+            return true;
+         }
+         catch (Exception ex)
+         {
+            Logger.LogException(ex, strFileName);
+            return false;
+         }
+      }
+
+      public clsLoanApp[] GetLoanApps()
+      {
+         return m_arrLoanApps.ToArray();
+      }
+
+      public List<clsStatus> GetStatus(int nLoanAppID)
+      {
+         return DownloadStatus(nLoanAppID);
+      }
+
+      /// <summary>
+      /// The status a downloaded loan application file holds ("" when none).
+      /// </summary>
+      public static string GetStatus(string strCalyxFile)
+      {
+         XmlDocument xmlDoc = new XmlDocument();
+         xmlDoc.XmlResolver = null;
+         xmlDoc.Load(strCalyxFile);
+         XmlNodeList xmlStatus = xmlDoc.GetElementsByTagName("Status");
+         return xmlStatus.Count > 0 ? xmlStatus[0].InnerText : "";
+      }
+
+      public void DownloadIncompletes()
+      {
+         CheckIncompletes();
+      }
+
+      /// <summary>
+      /// Keeps the IDs of the completed loan applications in the settings ("1,2,3").
+      /// </summary>
+      public void SaveLoanApps()
+      {
+         List<string> arrIDs = new List<string>();
+         foreach (clsLoanApp oLoanApp in m_arrLoanApps)
+            if (!oLoanApp.Incomplete)
+               arrIDs.Add(oLoanApp.LoanAppID.ToString());
+         m_oSettings.CompleteLoanAppIDList = string.Join(",", arrIDs.ToArray());
+         m_bLoanAppsChanged = false;
       }
       public int GetCalyxLoanAppID(string strFileName)
       {
@@ -157,11 +271,17 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
       }
       public List<string> GetUniqueLoanOfficers()
       {
-         return null;
+         List<string> lstLOs = new List<string>();
+         foreach (clsLoanApp oLoanApp in m_arrLoanApps)
+            if (oLoanApp.LoanOfficer != "" && !lstLOs.Contains(oLoanApp.LoanOfficer))
+               lstLOs.Add(oLoanApp.LoanOfficer);
+         lstLOs.Sort();
+         return lstLOs;
       }
       public void ImportLoan(string strFileName)
       {
-         return;
+         ImportCalyx(strFileName);
+         m_bLoanAppsChanged = true;
       }
 
       public bool HasDailyStatus(int nLoanAppID)
@@ -172,13 +292,19 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
       {
          return;
       }
+      /// <summary>
+      /// Loads the loan applications in the background and raises LoanAppLoadComplete.
+      /// </summary>
       public void LoadApps()
       {
-         return;
+         BackgroundWorker oBW = new BackgroundWorker();
+         oBW.DoWork += new DoWorkEventHandler(oBW_DoWork);
+         oBW.RunWorkerCompleted += new RunWorkerCompletedEventHandler(oBW_RunWorkerCompleted);
+         oBW.RunWorkerAsync();
       }
       public void Refresh()
       {
-         return;
+         LoadApps();
       }
       public bool ReplaceStatusWithCalyx(int nLoanAppID, string strCalyxFile)
       {
@@ -223,7 +349,7 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
       /// </summary>
       private void oBW_DoWork(object sender, DoWorkEventArgs e)
       {
-         return;
+         e.Result = DoLoadApps();
       }
 
       /// <summary>
@@ -233,7 +359,12 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
       /// </summary>
       private void oBW_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
       {
-         return;
+         if (e.Error != null)
+            Logger.LogException(e.Error, "LoadApps");
+         else
+            m_arrLoanApps = (List<clsLoanApp>)e.Result;
+         if (LoanAppLoadComplete != null)
+            LoanAppLoadComplete();
       }
 
       #endregion
@@ -268,14 +399,59 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
          return;
       }
 
+      /// <summary>
+      /// The user's loan applications from the LoanApp service.
+      /// </summary>
       private List<clsLoanApp> DoLoadApps()
       {
-         return null;
+         List<clsLoanApp> arrLoanApps = new List<clsLoanApp>();
+         foreach (XmlElement xmlLoanApp in CallLoanApp("GetLoanApplications", "").GetElementsByTagName("LoanApplication"))
+            arrLoanApps.Add(new clsLoanApp(xmlLoanApp));
+         return arrLoanApps;
+      }
+
+      /// <summary>
+      /// Calls the LoanApp service operation with the user's login; the XML it answers, or its
+      /// error as an exception.
+      /// </summary>
+      private XmlDocument CallLoanApp(string strOperation, string strData)
+      {
+         eldefen.XSitesDesktop.Common.WebServices.wsXSDLoanApp.LoanApp ws = WebServicesManager.XSDLoanApp(UserData.Settings.WebSite);
+         eldefen.XSitesDesktop.Common.WebServices.wsXSDLoanApp.XMLResults oResult;
+         if (strOperation == "GetLoanApplications")
+            oResult = ws.GetLoanApplications(UserData.UserName, UserData.Password, strData);
+         else if (strOperation == "GetLoanCalyx")
+            oResult = ws.GetLoanCalyx(UserData.UserName, UserData.Password, strData);
+         else
+            oResult = ws.LoadCalyx(UserData.UserName, UserData.Password, strData);
+         if (!oResult.Success)
+            throw new Exception(oResult.Error);
+         XmlDocument xmlDoc = new XmlDocument();
+         xmlDoc.XmlResolver = null;
+         xmlDoc.LoadXml(oResult.Data);
+         return xmlDoc;
+      }
+
+      /// <summary>
+      /// The field map of Point files (field id, description), shipped beside this plug-in.
+      /// </summary>
+      private static string PointFieldMap
+      {
+         get { return Path.Combine(Path.GetDirectoryName(new Uri(typeof(clsController).Assembly.CodeBase).LocalPath), "PointFieldIDs.csv"); }
       }
 
       private void ExportCalyx(int nLoanAppID, string strFileName)
       {
-         return;
+         XmlElement xmlLoan = CallLoanApp("GetLoanCalyx", "<LoanApplicationID>" + nLoanAppID + "</LoanApplicationID>").DocumentElement;
+         PointFile pfCalyx = new PointFile(PointFieldMap);
+         foreach (KeyValuePair<int, string> oField in s_arrCalyxFields)
+         {
+            XmlNode xmlValue = xmlLoan.SelectSingleNode(oField.Value);
+            if (xmlValue != null)
+               pfCalyx.SetValueByID(oField.Key, xmlValue.InnerText);
+         }
+         using (BinaryWriter w = new BinaryWriter(File.Create(strFileName)))
+            pfCalyx.Save(w, PointFile.Applicant.Borrower, strFileName);
       }
 
       private void ExportFNM(int nLoanAppID, string strFileName)
@@ -293,9 +469,24 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
          return false;
       }
 
+      /// <summary>
+      /// Sends the loan application of a Calyx Point file to the LoanApp service: the one of its
+      /// loan number is replaced, a file without a known one adds a new application.
+      /// </summary>
       private void ImportCalyx(string strFileName)
       {
-         return;
+         PointFile pfCalyx;
+         using (FileStream oStream = File.OpenRead(strFileName))
+            pfCalyx = new PointFile(oStream, null, PointFieldMap);
+         XmlDocument xmlDoc = new XmlDocument();
+         XmlElement xmlLoan = (XmlElement)xmlDoc.AppendChild(xmlDoc.CreateElement("LoanApplication"));
+         foreach (KeyValuePair<int, string> oField in s_arrCalyxFields)
+         {
+            string strValue = pfCalyx.GetValueByID(oField.Key);
+            if (strValue != null)
+               xmlLoan.AppendChild(xmlDoc.CreateElement(oField.Value)).InnerText = strValue;
+         }
+         CallLoanApp("LoadCalyx", xmlDoc.OuterXml);
       }
 
       private void ImportFNM(string strFileName)

@@ -21,6 +21,7 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 		/// </summary>
 		private int m_nHasDates;
 		private bool m_bChanged;
+		private clsController.FilterGroup m_oFilterGroup;
 
 		/// <summary>
 		/// Used only by Clone, which fills every field itself.
@@ -38,6 +39,7 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 			this.m_nHasDates = XML.GetNodeValue( xmlStatus, "HasDates", 0 );
 			this.m_bCompleted = XML.GetNodeValue( xmlStatus, "Completed", false );
 			this.m_bChanged = XML.GetNodeValue( xmlStatus, "Changed", false );
+			this.m_oFilterGroup = (clsController.FilterGroup)XML.GetNodeValue( xmlStatus, "FilterGroup", 0 );
 		}
 
 		public bool Changed { get { return this.m_bChanged; } set { this.m_bChanged = value; } }
@@ -52,6 +54,7 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 			cln.m_nHasDates = this.m_nHasDates;
 			cln.Completed = this.m_bCompleted;
 			cln.Changed = this.m_bChanged;
+			cln.m_oFilterGroup = this.m_oFilterGroup;
 
 			return cln;
 		}	// Clone()
@@ -87,6 +90,10 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 
 			return false;
 		}
+		/// <summary>
+		/// The group of the loan list filter (FilterGroup node) the status belongs to.
+		/// </summary>
+		public clsController.FilterGroup FilterGroup { get { return this.m_oFilterGroup; } }
 		public bool ShowOrdered { get { return ( ( this.m_nHasDates & 1 ) == 1 ); } }
 		public bool ShowReceived { get { return ( ( this.m_nHasDates & 2 ) == 2 ); } }
 		public int StatusID { get { return this.m_nStatusID; } set { this.m_nStatusID = value; } }

@@ -273,7 +273,7 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 			{
 				if (m_oLoanApp.Status.Count > 0)
 				{
-					lblStatus.Text = m_oLoanApp.Status[0].Status;
+					lblStatus.Text = m_oLoanApp.Status[0].Description;
 					pb1.Image = Properties.Resources.express_no_progress;
 					pb2.Image = Properties.Resources.express_no_point;
 					// The switch below tests the raw status rather than the relabelled text, so an
@@ -281,7 +281,7 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 					// them too.
 					if (lblStatus.Text.ToLower().Contains("unknown"))
 						lblStatus.Text = "Pending";
-					switch (m_oLoanApp.Status[0].Status.ToLower())
+					switch (m_oLoanApp.Status[0].Description.ToLower())
 					{
 						case "rate locked":
 							pb1.Image = Properties.Resources.express_loan_app_progress;

@@ -151,7 +151,7 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 			DialogResult rslt = oDialog.ShowDialog();
 
 			if (rslt == DialogResult.OK)
-				m_oController.ReplaceAndPublishLoanApp(oDialog.FileName, m_nLoanAppID);
+				m_oController.ReplaceStatusWithCalyx(m_nLoanAppID, oDialog.FileName);
 
 			Close();
 		}

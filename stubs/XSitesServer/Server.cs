@@ -1,5 +1,5 @@
 // Stand-in for the XSites desktop services, which cannot be had here: Account (Login,
-// CreateFreeTrial), Chat (HasLicense), ProductMessages (GetMessages, GetMessage) and the XSite
+// CreateFreeTrial), Chat (HasLicense), Dashboard and LoanApp (DashboardLoanApp.cs), ProductMessages (GetMessages, GetMessage) and the XSite
 // users request service (POST /users: create-contact, update-contact, get-contact-groups).
 // It listens on 127.0.0.1, answers the SOAP 1.1 literal calls on the accounts and messages in its
 // data folder (accounts.xml, messages.xml) and keeps the contacts it is sent (contacts.xml).
@@ -20,7 +20,7 @@ using System.Xml.Linq;
 
 namespace XSitesServer
 {
-    public class Server : IDisposable
+    public partial class Server : IDisposable
     {
         readonly HttpListener m_listener = new HttpListener();
         readonly string m_dataDir;
@@ -102,6 +102,25 @@ namespace XSitesServer
                 return;
             }
 
+            if (ctx.Request.Url.AbsolutePath.Equals("/api_xml/GetCurrentVersion.cfm", StringComparison.OrdinalIgnoreCase))
+            {
+                // The product page the Chat plug-in reads its licence level from (form post,
+                // Product=Chat): the product codes and price. Billing stays in force: no account
+                // has paid, so the answer holds no licence element.
+                var form = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd().Split('&')
+                    .Select(kv => kv.Split(new[] { '=' }, 2)).Where(kv => kv.Length == 2)
+                    .ToDictionary(kv => Uri.UnescapeDataString(kv[0]), kv => Uri.UnescapeDataString(kv[1].Replace('+', ' ')));
+                string product;
+                form.TryGetValue("Product", out product);
+                bool known = product == "Chat";
+                WriteXml(ctx, new XElement("response", new XElement("results",
+                    new XElement("successful", known ? "true" : "false"),
+                    known ? new XElement("live_product_code", "XSDCHAT") : null,
+                    known ? new XElement("demo_product_code", "XSDCHATDEMO") : null,
+                    known ? new XElement("price", new XElement("monthly", "12.95")) : null)).ToString(SaveOptions.DisableFormatting), 200);
+                return;
+            }
+
             XDocument request = XDocument.Load(ctx.Request.InputStream);
             XElement call = request.Root.Elements().First(e => e.Name.LocalName == "Body").Elements().First();
             var args = call.Elements().ToDictionary(e => e.Name.LocalName, e => (string)e);
@@ -170,6 +189,18 @@ namespace XSitesServer
                     success = true;
                     data = Messages(op, XElement.Parse(args["Data"]));
                     return;
+                case "GetData":
+                case "GetLoanApplications":
+                case "GetLoanCalyx":
+                case "LoadCalyx":
+                    {
+                        XElement a = FindAccount(args["UserName"], args["Password"]);
+                        if (a == null) { error = "Invalid user name or password."; return; }
+                        data = op == "GetData" ? Dashboard((string)a.Attribute("user"), XElement.Parse(args["Data"]))
+                            : LoanApp(op, (string)a.Attribute("user"), args["Data"]);
+                        success = true;
+                        return;
+                    }
                 default:
                     error = "Unknown operation " + op;
                     return;

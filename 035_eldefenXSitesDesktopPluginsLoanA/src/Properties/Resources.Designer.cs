@@ -25,7 +25,11 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps.Properties {
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
-                return null;
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("eldefen.XSitesDesktop.Plugins.LoanApps.Properties.Resources", typeof(Resources).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
             }
         }
         
@@ -36,9 +40,10 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps.Properties {
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Globalization.CultureInfo Culture {
             get {
-                return null;
+                return resourceCulture;
             }
             set {
+                resourceCulture = value;
             }
         }
         
@@ -50,7 +55,8 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps.Properties {
         
         internal static System.Drawing.Bitmap Alpha {
             get {
-                return null;
+                object obj = ResourceManager.GetObject("Alpha", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -80,7 +86,8 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps.Properties {
         
         internal static System.Drawing.Bitmap Filter {
             get {
-                return null;
+                object obj = ResourceManager.GetObject("Filter", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -158,7 +165,8 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps.Properties {
         
         internal static System.Drawing.Bitmap LoanApp {
             get {
-                return null;
+                object obj = ResourceManager.GetObject("LoanApp", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -182,7 +190,64 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps.Properties {
         
         internal static System.Drawing.Bitmap Status {
             get {
-                return null;
+                object obj = ResourceManager.GetObject("Status", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+            
+        internal static System.Drawing.Bitmap toast_001 {
+            get {
+                object obj = ResourceManager.GetObject("toast_001", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap express_no_progress {
+            get {
+                object obj = ResourceManager.GetObject("express_no_progress", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap express_no_point {
+            get {
+                object obj = ResourceManager.GetObject("express_no_point", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap express_loan_app_progress {
+            get {
+                object obj = ResourceManager.GetObject("express_loan_app_progress", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap express_loan_4_point_done {
+            get {
+                object obj = ResourceManager.GetObject("express_loan_4_point_done", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap express_loan_submitted_progress {
+            get {
+                object obj = ResourceManager.GetObject("express_loan_submitted_progress", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap express_loan_closed_progress {
+            get {
+                object obj = ResourceManager.GetObject("express_loan_closed_progress", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap express_loan_2_closed_done {
+            get {
+                object obj = ResourceManager.GetObject("express_loan_2_closed_done", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
     }

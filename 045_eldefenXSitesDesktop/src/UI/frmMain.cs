@@ -210,12 +210,20 @@ namespace eldefen.XSitesDesktop.UI
 				ShellActionEvent(args);
 		}
 
-		public string ApplicationPath { get { return Library.Paths.Application.Program; } }
+		public string ApplicationPath { get { return m_oPluginController.ProgramDir; } }
 		Form IShell.ParentForm { get { return this; } }
 
+		private ApplicationSettings m_oAppSettings;
+
+		/// <summary>
+		/// The desktop's application settings (the eldefen server name comes from the common
+		/// settings' HOST), read once.
+		/// </summary>
 		public ApplicationSettings GetSettings()
 		{
-			return null;
+			if (m_oAppSettings == null)
+				m_oAppSettings = new ApplicationSettings(ProductInfo.Applications.XSitesDesktop);
+			return m_oAppSettings;
 		}
 
 		public string GetStoragePath()
@@ -255,6 +263,8 @@ namespace eldefen.XSitesDesktop.UI
 
 		protected override void OnFormClosed(FormClosedEventArgs e)
 		{
+			// The plug-ins save their state on this event (LoanApps: its loan list and settings).
+			RaiseShellEvent(new ShellEventArgs("ExitApplication"));
 			if (m_oMessages != null)
 				m_oMessages.Stop();
 			m_oPluginController.Dispose();

@@ -27,10 +27,10 @@ namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDDashboard {
         public new string Url {
             [System.Runtime.CompilerServices.MethodImpl(
 				System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get{return null;}
+            get{return base.Url;}
             [System.Runtime.CompilerServices.MethodImpl(
 				System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			set {}
+			set {base.Url = value;}
         }
         
         /// <remarks/>
@@ -50,7 +50,8 @@ namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDDashboard {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.sitesvc.example/XSitesDesktopSVC/Dashboard/GetData", RequestNamespace="http://www.sitesvc.example/XSitesDesktopSVC/Dashboard", ResponseNamespace="http://www.sitesvc.example/XSitesDesktopSVC/Dashboard", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public XMLResults GetData(string UserName, string Password, string Data) {
-            return null;
+            object[] results = this.Invoke("GetData", new object[] {UserName, Password, Data});
+            return ((XMLResults)(results[0]));
         }
         
         /// <remarks/>

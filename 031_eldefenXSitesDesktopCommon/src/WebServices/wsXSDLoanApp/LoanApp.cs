@@ -52,9 +52,10 @@ namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDLoanApp {
         /// <remarks/>
         public new string Url {
             get {
-                return null;
+                return base.Url;
             }
             set {
+                base.Url = value;
             }
         }
         
@@ -166,7 +167,8 @@ namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDLoanApp {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://loanservice.example/XSitesDesktopSVC/LoanApp/GetLoanCalyx", RequestNamespace="http://loanservice.example/XSitesDesktopSVC/LoanApp", ResponseNamespace="http://loanservice.example/XSitesDesktopSVC/LoanApp", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public XMLResults GetLoanCalyx(string UserName, string Password, string Data) {
-            return null;
+            object[] results = this.Invoke("GetLoanCalyx", new object[] {UserName, Password, Data});
+            return ((XMLResults)(results[0]));
         }
         
         /// <remarks/>
@@ -200,7 +202,8 @@ namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDLoanApp {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://loanservice.example/XSitesDesktopSVC/LoanApp/GetLoanApplications", RequestNamespace="http://loanservice.example/XSitesDesktopSVC/LoanApp", ResponseNamespace="http://loanservice.example/XSitesDesktopSVC/LoanApp", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public XMLResults GetLoanApplications(string UserName, string Password, string Data) {
-            return null;
+            object[] results = this.Invoke("GetLoanApplications", new object[] {UserName, Password, Data});
+            return ((XMLResults)(results[0]));
         }
         
         /// <remarks/>
@@ -268,7 +271,8 @@ namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDLoanApp {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://loanservice.example/XSitesDesktopSVC/LoanApp/LoadCalyx", RequestNamespace="http://loanservice.example/XSitesDesktopSVC/LoanApp", ResponseNamespace="http://loanservice.example/XSitesDesktopSVC/LoanApp", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public XMLResults LoadCalyx(string UserName, string Password, string Data) {
-            return null;
+            object[] results = this.Invoke("LoadCalyx", new object[] {UserName, Password, Data});
+            return ((XMLResults)(results[0]));
         }
         
         /// <remarks/>
