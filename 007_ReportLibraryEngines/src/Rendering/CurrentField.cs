@@ -6,9 +6,6 @@ using ReportLibrary.Engines.Reporting;
 using ReportLibrary.Engines.Reporting.Commands;
 using eldefen.Common.Library;
 using eldefen.Common.Win32;
-using eldefen.Common.Win32.Controls;
-using eldefen.Common.Win32.Graphics;
-using eldefen.Common.Win32.Text.Layout;
 using ReportLibrary.Engines.Rendering.Layout;
 
 

@@ -2,9 +2,8 @@ using System;
 using System.ComponentModel;
 
 using eldefen.Common.Library;
-using eldefen.Common.Library.Logging;
+using static eldefen.Common.Library.Logging;
 using eldefen.Common.Win32;
-using Win32Printer.Exceptions;
 
 namespace ReportLibrary.Engines.Rendering
 {

@@ -6,13 +6,9 @@ using System.Drawing.Text;
 using System.Threading;
 
 using eldefen.Common.Library;
-using eldefen.Common.Library.Logging;
+using static eldefen.Common.Library.Logging;
 using ReportLibrary.Engines.Rendering.Layout;
 using eldefen.Common.Win32;
-using eldefen.Common.Win32.Controls;
-using eldefen.Common.Win32.Controls.Layout;
-using eldefen.Common.Win32.Graphics;
-using eldefen.Common.Win32.Text;
 
 namespace ReportLibrary.Engines.Rendering
 {

@@ -12,9 +12,7 @@ namespace ReportLibrary.Engines.Rendering
 	using eldefen.Common.Controls;
 	using System.Drawing.Drawing2D;
 	using eldefen.Common.Win32;
-	using ReportLibrary.Engines.Reporting.Utilities;
 	using ReportLibrary.Engines.Reporting.Commands;
-	using ReportLibrary.Engines.Reporting.HTMLLibrary;
 
 	/// <summary>
 	/// Summary description for HeaderSubject.

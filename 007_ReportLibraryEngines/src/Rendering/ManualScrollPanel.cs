@@ -2,7 +2,6 @@
 
 using System.Drawing;
 using System.Windows.Forms;
-using eldefen.Common.Win32.Controls;
 #endregion
 
 namespace ReportLibrary.Engines.Rendering

@@ -95,6 +95,9 @@ namespace ReportLibrary.Engines.Rendering
 
 		#region Properties
 
+		/// <summary>Dots per inch the PDF pages are drawn at (X across, Y down).</summary>
+		public System.Drawing.Point Resolution { get; set; } = new System.Drawing.Point(300, 300);
+
 		/// <summary>The PDF file on disk to save the PDF to</summary>
 		public string PDFFile
 		{

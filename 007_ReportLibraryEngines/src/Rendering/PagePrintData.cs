@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Drawing.Printing;
-using ReportLibrary.Drawing;
 using ReportLibrary.Engines.Reporting.Commands;
 
 namespace ReportLibrary.Engines.Rendering
@@ -87,6 +86,21 @@ namespace ReportLibrary.Engines.Rendering
             get { return m_Margins; }
             set { m_Margins = value; }
         }
+        /// <summary>Width of the page in hundredths of an inch (the print graphics' unit).</summary>
+        public float PageWidth
+        {
+            get { return (float)(m_Page.Width * 100.0); }
+        }
+
+        /// <summary>Height of the page in hundredths of an inch.</summary>
+        public float PageHeight
+        {
+            get { return (float)(m_Page.Height * 100.0); }
+        }
+
+        /// <summary>Colour the page is filled with before its fields are drawn.</summary>
+        public Color BackColor { get; set; } = Color.White;
+
         public bool Landscape
         {
             get { return m_bLandscape; }
@@ -205,7 +219,7 @@ namespace ReportLibrary.Engines.Rendering
 	        m_PrinterType			= a_PrinterType;
 	        // Starts from the page's own orientation; AutoOrient is kept separately and does not
 	        // change this value here.
-	        m_bLandscape			= a_Page.Landscape;
+	        m_bLandscape			= a_Page.Width > a_Page.Height;
 	        m_bAutoOrient			= a_bAutoOrient;
 	        // Paper size and source stay null until assigned, so callers must handle null before
 	        // using them.
@@ -246,7 +260,7 @@ namespace ReportLibrary.Engines.Rendering
 		{
 			m_Page					= a_Page;
 	        m_PrinterType			= a_PrinterType;
-	        m_bLandscape			= a_Page.Landscape;
+	        m_bLandscape			= a_Page.Width > a_Page.Height;
 	        m_bAutoOrient			= a_bAutoOrient;
 	        m_PaperSize				= null;
 	        m_PaperSource			= null;
@@ -282,7 +296,7 @@ namespace ReportLibrary.Engines.Rendering
         {
             m_Page = a_Page;
             m_PrinterType = a_PrinterType;
-            m_bLandscape = a_Page.Landscape;
+            m_bLandscape = a_Page.Width > a_Page.Height;
             m_bAutoOrient = a_bAutoOrient;
             m_PaperSize = null;
             m_PaperSource = null;

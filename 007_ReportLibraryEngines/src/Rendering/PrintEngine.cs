@@ -9,10 +9,8 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 
-using eldefen.Common.Delegates;
 using eldefen.Common.Library;
 using eldefen.Common.PDFLib;
-using eldefen.Common.Strings;
 
 using ReportLibrary.Engines.Reporting;
 using ReportLibrary.Engines.Reporting.Commands;
@@ -804,8 +802,7 @@ namespace ReportLibrary.Engines.Rendering
                 bForceDrawBorderLinesAroundImageFields = true;
 
             PageCommand a_PageCommand = a_PagePrintData.Page;
-            a_PageCommand.Render ( a_Graphics, CenterOutput, true, a_RenderFlags, bPrintBackgroundColorsOnFields, bForceDrawBorderLinesAroundImageFields, null,
-                                   m_WaterMarkData, m_WaterMarkOnBottom, a_PDFWriter );
+            PageRenderer.DrawPage ( a_Graphics, a_PageCommand, 100f, bPrintBackgroundColorsOnFields, null );
         }
 
 		//
@@ -815,6 +812,10 @@ namespace ReportLibrary.Engines.Rendering
 
 		private bool PrintPages ( List <PagePrintData> a_PagesToPrint, PrinterSettings a_PrinterSettings, PrinterTypes a_PrinterType, PDFPrintSettings a_PDFSettings )
 		{
+			// The PDF printer writes the pages into the PDF file of the settings.
+			if ( a_PrinterType == PrinterTypes.PDF && a_PDFSettings != null )
+				return ( PrintPagesToPDF ( a_PagesToPrint, a_PDFSettings ) );
+
 			try
 			{
                 // The display order is rebuilt for every job. EndPrint reports its Count as the
@@ -869,6 +870,45 @@ namespace ReportLibrary.Engines.Rendering
 			}
 
 			return ( true );
+		}
+
+		//
+		// PrintPagesToPDF:  Writes the pages, one PDF page each at the page's size, through the
+		// PDF library the settings name.
+		//
+
+		private bool PrintPagesToPDF ( List <PagePrintData> a_PagesToPrint, PDFPrintSettings a_PDFSettings )
+		{
+			CurrentPrintDisplayOrder = new List <PageCommand> ( );
+			foreach ( PagePrintData a_PagePrintData in a_PagesToPrint )
+				CurrentPrintDisplayOrder.Add ( a_PagePrintData.Page );
+			CurrentlyPrintingPages = a_PagesToPrint;
+			m_bPrintSuccess = false;
+
+			using ( PDFWriter writer = new PDFWriter ( ( eldefen.Common.PDFLib.PDFLibrary ) a_PDFSettings.Library ) )
+			{
+				writer.ReferencePrinterName = a_PDFSettings.ReferencePrinter ?? "";
+				writer.UserPassword = a_PDFSettings.UserPassword;
+				writer.OwnerPassword = a_PDFSettings.OwnerPassword;
+				if ( !writer.BeginDoc ( a_PDFSettings.PDFFile ) )
+					return ( false );
+
+				BeginPrint ( this, new PrintEventArgs ( ) );
+				foreach ( PagePrintData a_PagePrintData in a_PagesToPrint )
+				{
+					// PDF pages are measured in points; the page is drawn in hundredths of an inch.
+					if ( !writer.StartPage ( ( int ) Math.Round ( a_PagePrintData.Page.Width * 72 ), ( int ) Math.Round ( a_PagePrintData.Page.Height * 72 ), false ) )
+						return ( false );
+					System.Drawing.Drawing2D.GraphicsState state = writer.Canvas.Save ( );
+					writer.Canvas.ScaleTransform ( 0.72f, 0.72f );
+					RenderPage ( writer.Canvas, a_PagePrintData, RenderFlagsTypes.Printing, writer );
+					writer.Canvas.Restore ( state );
+					writer.EndPage ( );
+				}
+				m_bPrintSuccess = writer.EndDoc ( );
+				EndPrint ( this, new PrintEventArgs ( ) );
+			}
+			return ( m_bPrintSuccess );
 		}
 
 		#endregion
@@ -953,8 +993,7 @@ namespace ReportLibrary.Engines.Rendering
 					else
 						m_CurrentPrinterMargins = m_DefaultDocumentMargins;
 
-					// Without a report engine, the main printer prints at a scale of 1.0.
-					m_dScale = m_Engine != null ? ( m_Engine.Scale ) : ( 1.0 );
+					m_dScale = 1.0;
 
 					// Resolution is divided by 100 because PaperSize is given in hundredths of an
 					// inch. For example, at 600 dpi the factor is 6, and a paper width of 850 with
@@ -971,13 +1010,13 @@ namespace ReportLibrary.Engines.Rendering
 						fYScaleFactor = a_PDFSettings.Resolution.Y / 100f;
 					}
 
-                    m_dCurrentPrinterLeftOrigin = ( int ) ( m_CurrentPrinterMargins.LeftMargin * fXScaleFactor );
-                    m_dCurrentPrinterTopOrigin = ( int ) ( m_CurrentPrinterMargins.TopMargin * fYScaleFactor );
+                    m_dCurrentPrinterLeftOrigin = ( int ) ( m_CurrentPrinterMargins.Left * fXScaleFactor );
+                    m_dCurrentPrinterTopOrigin = ( int ) ( m_CurrentPrinterMargins.Top * fYScaleFactor );
 
                     // The left and top margins are applied twice, so they also stand in for the
                     // right and bottom margins.
-                    m_dCurrentPrinterPrintableWidth = ( int ) ( ( iPaperWidth - 2.0 * m_CurrentPrinterMargins.LeftMargin ) * fXScaleFactor );
-                    m_dCurrentPrinterPrintableHeight = ( int ) ( ( iPaperHeight - 2.0 * m_CurrentPrinterMargins.TopMargin ) * fYScaleFactor );
+                    m_dCurrentPrinterPrintableWidth = ( int ) ( ( iPaperWidth - 2.0 * m_CurrentPrinterMargins.Left ) * fXScaleFactor );
+                    m_dCurrentPrinterPrintableHeight = ( int ) ( ( iPaperHeight - 2.0 * m_CurrentPrinterMargins.Top ) * fYScaleFactor );
 
 					// Output is centred only when the main printer is the only printer given.
 					if ( a_Printers.Count == 1 )
@@ -1009,20 +1048,20 @@ namespace ReportLibrary.Engines.Rendering
 
 					// PDF output always uses fixed 0.25 margins and ignores every configured
 					// margin.
-					m_CurrentPrinterMargins = new PrinterMargin ( 0.25, 0.25, 0.25, 0.25, 0.25, 0.25 );
+					m_CurrentPrinterMargins = new PrinterMargin ( 0.25, 0.25, 0.25, 0.25 );
 
 					m_dScale = 1.0;
 
 					float fXScaleFactor = a_PDFSettings.Resolution.X / 100f;
 					float fYScaleFactor = a_PDFSettings.Resolution.Y / 100f;
 
-					m_dCurrentPrinterLeftOrigin = ( int ) ( m_CurrentPrinterMargins.LeftMargin * fXScaleFactor );
-					m_dCurrentPrinterTopOrigin = ( int ) ( m_CurrentPrinterMargins.TopMargin * fYScaleFactor );
+					m_dCurrentPrinterLeftOrigin = ( int ) ( m_CurrentPrinterMargins.Left * fXScaleFactor );
+					m_dCurrentPrinterTopOrigin = ( int ) ( m_CurrentPrinterMargins.Top * fYScaleFactor );
 
 					// Here the resolution itself is used as the paper size, and only the margin is
 					// scaled. This differs from the main printer's formula.
-					m_dCurrentPrinterPrintableWidth = ( int ) ( iPaperWidth - 2.0 * m_CurrentPrinterMargins.LeftMargin * fXScaleFactor );
-					m_dCurrentPrinterPrintableHeight = ( int ) ( iPaperHeight - 2.0 * m_CurrentPrinterMargins.TopMargin * fYScaleFactor );
+					m_dCurrentPrinterPrintableWidth = ( int ) ( iPaperWidth - 2.0 * m_CurrentPrinterMargins.Left * fXScaleFactor );
+					m_dCurrentPrinterPrintableHeight = ( int ) ( iPaperHeight - 2.0 * m_CurrentPrinterMargins.Top * fYScaleFactor );
 				}
 			}
 
@@ -1045,8 +1084,13 @@ namespace ReportLibrary.Engines.Rendering
                         }
                     }
 
-                    // The return value is not checked here, and Print still returns true.
-                    PrintPages ( a_PagesToPrint, pdPrinter.PrinterSettings, PrinterTypes.Main, a_PDFSettings );
+                    // The return value is not checked here, and Print still returns true. A single
+                    // printer prints as its own type (the PDF printer to the PDF file).
+                    PrinterTypes ePrinterType = PrinterTypes.Main;
+                    if ( a_Printers.Count == 1 )
+                        foreach ( PrinterTypes eType in a_Printers.Keys )
+                            ePrinterType = eType;
+                    PrintPages ( a_PagesToPrint, pdPrinter.PrinterSettings, ePrinterType, a_PDFSettings );
                 }
 			}
 			else
@@ -1127,14 +1171,9 @@ namespace ReportLibrary.Engines.Rendering
 
 		public Color GetPrinterColor ( string a_strColor, Color a_Default )
 		{
-			string a_strHexCode = ReportEngine.GetPrinterColor ( a_strColor );
-
-			// A colour name that gives no well-formed hex string falls back to the supplied
-			// default, which is black for the one-argument overload.
-			if ( DataConversion.IsWellFormattedHexString ( a_strHexCode ) )
-				return ( DataConversion.GetColorFromHexString ( a_strHexCode ) );
-			else
-				return ( a_Default );
+			// Without an engine the supplied default is used, which is black for the one-argument
+			// overload.
+			return ( m_Engine != null ? m_Engine.GetPrinterColor ( a_strColor, a_Default ) : a_Default );
 		}
 
 		//
@@ -1143,7 +1182,8 @@ namespace ReportLibrary.Engines.Rendering
 
 		public void SetPrinterColor ( string a_strColorName, Color a_Color )
 		{
-			ReportEngine.SetPrinterColor ( a_strColorName, DataConversion.GetHexStringFromColor ( a_Color ) );
+			if ( m_Engine != null )
+				m_Engine.SetPrinterColor ( a_strColorName, a_Color );
 		}
 
 		#endregion

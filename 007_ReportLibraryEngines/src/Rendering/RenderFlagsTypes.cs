@@ -9,5 +9,8 @@ public enum RenderFlagsTypes
 	None = 0,
 	PDFVerticalTextAsBitmap = 1,
 	UsePDFVerticalTextOffset = 2,
-	SkipImageRendering = 4
+	SkipImageRendering = 4,
+	Printing = 8,
+	Rendering = 16,
+	TemplateDesign = 32
 }

@@ -7,12 +7,9 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using ReportLibrary.Engines.Reporting.Commands;
-using ReportLibrary.Engines.Reporting.FieldOptions;
 using ReportLibrary.Engines.Reporting;
 using ReportLibrary.Engines.Reporting.DataValues;
 using eldefen.Common.Library;
-using ReportLibrary.Engines.Reporting.ProfileSettings;
-using GdiPlus;
 using ReportLibrary.Engines.Reporting.ScriptParts;
 using ReportLibrary.Engines.LegacyTools.ScriptConversion;
 

@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using ReportLibrary.Engines.Reporting;
 using ReportLibrary.Engines.Reporting.Commands;
 using ReportLibrary.Engines.Rendering.UserComponents;
-using ReportLibrary.Item;
-using ReportLibrary.Utils;
 
 namespace ReportLibrary.Engines.Rendering
 {

@@ -4,7 +4,6 @@ using System.Xml;
 using eldefen.Common.Library;
 using ReportLibrary;
 using ReportLibrary.Fields;
-using ReportLibrary.Classes;
 using ReportLibrary.Engines.Reporting;
 using ReportLibrary.Engines.Reporting.Commands;
 using ReportLibrary.Engines.Reporting.DataValues;
@@ -68,7 +67,7 @@ namespace ReportLibrary.Engines.Rendering
 		private string m_GridletNavigationXml;
 		private bool m_bDetailView;
 		private XmlNode m_FormOverridesNode;
-		private SideBySideCompsControl m_CompsControl;
+		private System.Windows.Forms.Control m_CompsControl;
 		private XmlNode m_SourceNode;
 		
 		private string MajorForm
@@ -137,7 +136,7 @@ namespace ReportLibrary.Engines.Rendering
 			set { m_FormOverridesNode = value; }
 		}
 
-		private SideBySideCompsControl CompsControl
+		private System.Windows.Forms.Control CompsControl
 		{
 			get { return m_CompsControl; }
 			set { m_CompsControl = value; }
@@ -149,7 +148,7 @@ namespace ReportLibrary.Engines.Rendering
 			set { m_SourceNode = value; }
 		}
 
-		public SideBySideFormBuilder(string majorForm, string subjectGrid, string compGrid, string outputFile, string formCode, int compCount, PropertyType propertyType, QuickListArrowSide arrowSide, string gridletNavigationXml, SideBySideCompsControl compsControl)
+		public SideBySideFormBuilder(string majorForm, string subjectGrid, string compGrid, string outputFile, string formCode, int compCount, PropertyType propertyType, QuickListArrowSide arrowSide, string gridletNavigationXml, System.Windows.Forms.Control compsControl)
 		{
 			this.MajorForm = majorForm;
 			this.SubjectGrid = subjectGrid;
@@ -791,6 +790,10 @@ namespace ReportLibrary.Engines.Rendering
 			pageAttrib = targetXml.CreateAttribute("height");
 			pageAttrib.Value = XmlDoc.SelectSingleNode(sourceXml.DocumentElement, "//page/@height", height.ToString());
 			page.Attributes.Append(pageAttrib);
+
+			// The page goes into the target's xfdf/pages, made on first use.
+			XmlNode pages = targetXml.DocumentElement.SelectSingleNode("pages") ?? targetXml.DocumentElement.AppendChild(targetXml.CreateElement("pages"));
+			pages.AppendChild(page);
 
 			return page;
 		}

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using ReportLibrary.Container;
 namespace ReportLibrary.Engines.RenderingEx
 {
 	#region Delegates

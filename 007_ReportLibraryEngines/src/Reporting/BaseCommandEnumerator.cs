@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Debug = System.Diagnostics.Debug;
+using ReportLibrary.Engines.Reporting.Commands;
 
 namespace ReportLibrary.Engines.Reporting
 {

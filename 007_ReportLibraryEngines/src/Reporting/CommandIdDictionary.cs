@@ -74,17 +74,6 @@ namespace ReportLibrary.Engines.Reporting
 		{
 			var group = GetGroupCollection(key, true);
 
-			// Paragraph and table commands get a label from COMMON.COMMAND_ID_COUNT before they
-			// are stored. This overwrites any label already on the command.
-			if (value is Commands.ParagraphCommand)
-			{
-				((Commands.ParagraphCommand) value).Paragraph = COMMON.COMMAND_ID_COUNT.ToString();
-			}
-			else if (value is Commands.TableCommand)
-			{
-				((Commands.TableCommand) value).TableID = COMMON.COMMAND_ID_COUNT.ToString();
-			}
-
 			// Dictionary.Add throws ArgumentException on a duplicate key, so Add never replaces an
 			// existing entry.
 			m_Items[GetGroupKey(key)].Add(key, value);
@@ -134,10 +123,7 @@ namespace ReportLibrary.Engines.Reporting
 			var group = GetGroupCollection(key);
 			Commands.BaseCommand command;
 
-			// A pending command is stored but is treated as not found by the indexer, which
-			// throws. TryGetValue still returns it.
-			if ((!group.TryGetValue(key, out command)) ||
-				(command is Commands.BasePendingCommand))
+			if (!group.TryGetValue(key, out command))
 			{
 				throw new KeyNotFoundException("CommandIdDictionary does not contain an entry associated with the key '" + key.ToString() + "'");
 			}
@@ -353,24 +339,7 @@ namespace ReportLibrary.Engines.Reporting
 			ExecuteRead(() =>
 				{
 					var group = GetGroupCollection(item.Key);
-					Guid id = ConstAgent.NULLGUID;
-
-					// For a pending command that reports a target id, the result depends on
-					// whether that target id is in the same group as the item's key, not only on
-					// whether the item itself is present.
-					if ((group.Contains(item)) &&
-						(item.Value != null) &&
-						(item.Value is Commands.BasePendingCommand) &&
-						(((Commands.BasePendingCommand) item.Value).GetPendingCommandID(out id)))
-					{
-						var workCommand = group.Get(id);
-
-						result = (workCommand != null);
-					}
-					else
-					{
-						result = group.Contains(item);
-					}
+					result = ((ICollection<KeyValuePair<Guid, Commands.BaseCommand>>)group).Contains(item);
 				});
 
 			return result;
@@ -449,7 +418,7 @@ namespace ReportLibrary.Engines.Reporting
 
 			// The enumerator is only built under the read lock. Iterating it afterwards happens
 			// without holding the lock.
-			ExecuteRead(() => item = new CommandIdEnumerator(this));
+			ExecuteRead(() => item = new CommandIdEnumerator(((IEnumerable<Dictionary<Guid, Commands.BaseCommand>>)m_Items.Values).GetEnumerator(), m_Lock));
 
 			return item;
 		}
@@ -459,7 +428,7 @@ namespace ReportLibrary.Engines.Reporting
 		{
 			IEnumerator item = null;
 
-			ExecuteRead(() => item = new CommandIdEnumerator(this));
+			ExecuteRead(() => item = new CommandIdEnumerator(((IEnumerable<Dictionary<Guid, Commands.BaseCommand>>)m_Items.Values).GetEnumerator(), m_Lock));
 
 			return item;
 		}
@@ -483,7 +452,7 @@ namespace ReportLibrary.Engines.Reporting
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		System.Collections.IDictionaryEnumerator IDictionary.GetEnumerator()
 		{
-			return new CommandIdEnumerator(this);
+			return new CommandIdEnumerator(((IEnumerable<Dictionary<Guid, Commands.BaseCommand>>)m_Items.Values).GetEnumerator(), m_Lock) { AsDictionaryEntries = true };
 		}
 
 		public bool IsFixedSize

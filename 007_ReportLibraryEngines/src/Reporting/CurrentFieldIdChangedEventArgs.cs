@@ -2,7 +2,6 @@
 
 using System;
 using ReportLibrary.Engines.Reporting.Commands;
-using ReportLibrary.PdfWriter;
 
 
 // ----------------------------------------------------------------------------
@@ -11,7 +10,7 @@ namespace ReportLibrary.Engines.Reporting
   /// <summary lang="en-us">
   /// This class repreents an event produced when a current field changed.
   /// </summary>
-  internal class CurrentFieldIdChangedEventArgs : EventArgs
+  public class CurrentFieldIdChangedEventArgs : EventArgs
   {
     #region -- Data ---------------------------------------------
 

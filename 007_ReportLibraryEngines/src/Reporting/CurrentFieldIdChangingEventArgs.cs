@@ -10,7 +10,7 @@ namespace ReportLibrary.Engines.Reporting
 	/// <summary>
 	/// Contains information about a <see cref="ReportEngine.CurrentFieldIdChanging"/> event.
 	/// </summary>
-	internal class CurrentFieldIdChangingEventArgs : System.EventArgs
+	public class CurrentFieldIdChangingEventArgs : System.EventArgs
 	{
 		#region Fields.
 		private readonly ReportEngine.EventCauses cause;

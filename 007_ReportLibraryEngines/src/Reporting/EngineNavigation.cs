@@ -546,6 +546,63 @@ namespace ReportLibrary.Engines.Reporting
         /// <see cref="ForceTraversePopups"/> to true.
         /// </summary>
         /// <param name="engine">The <see cref="ReportEngine"/>.</param>
+        /// <summary>
+        /// Navigation from a_Command; with a_bFromCommand the command is also the FromCommand,
+        /// otherwise only its engine is taken.
+        /// </summary>
+        public EngineNavigation(Commands.BaseCommand a_Command, bool a_bFromCommand)
+        {
+            this.ReportEngine = a_Command.ParentReportEngine;
+            if (a_bFromCommand)
+                this.FromCommand = a_Command;
+        }
+
+        /// <summary>The command being run.</summary>
+        public Commands.BaseCommand CurrentCommand { get; set; }
+
+        /// <summary>Set by a command to stop the calculation in progress.</summary>
+        public bool EndCalculation { get; set; }
+
+        /// <summary>Whether the last calc run through this navigation changed a field (so the calculations reading it ran).</summary>
+        public bool LastCalcCausedRecalculation { get; set; }
+
+        /// <summary>The data of the field being calculated.</summary>
+        public DataValues.FieldData FieldData { get; set; }
+
+        /// <summary>The value of a variable seen from the command being run, or null when there is none.</summary>
+        public object ResolveVariable(string a_strVariableName)
+        {
+            if (this.ReportEngine == null)
+                return null;
+            Commands.InitVariableCommand variable = this.ReportEngine.GetVariable(this.CurrentCommand ?? this.FromCommand, a_strVariableName);
+            return variable == null ? null : variable.GetValueAsString();
+        }
+
+        /// <summary>Gives a variable a new value, creating it (in the running command's form) when there is none.</summary>
+        public void SetVariable(string a_strVariableName, object a_Value)
+        {
+            if (this.ReportEngine == null)
+                return;
+            Commands.InitVariableCommand variable = new Commands.InitVariableCommand(this, a_strVariableName,
+                a_Value == null ? typeof(string) : a_Value.GetType(), Convert.ToString(a_Value, System.Globalization.CultureInfo.InvariantCulture));
+            Commands.BaseCommand scope = this.CurrentCommand ?? this.FromCommand;
+            if (scope != null)
+                variable.FormCommand = scope.FormCommand;
+            this.ReportEngine.SetVariable(this, variable);
+        }
+
+        /// <summary>The engine navigated (same as <see cref="ReportEngine"/>).</summary>
+        public ReportEngine Engine
+        {
+            get { return this.ReportEngine; }
+        }
+
+        /// <summary>Name of the field that has the focus in the engine, or "" when none.</summary>
+        public string FieldNameThatHasFocus
+        {
+            get { return this.ReportEngine == null || this.ReportEngine.GetCurrentFieldID() == Guid.Empty ? "" : this.ReportEngine.GetCurrentFieldName(); }
+        }
+
         public EngineNavigation(ReportEngine engine)
         {
             // Only this constructor turns popup traversal on; the parameterless one leaves it off.

@@ -1,9 +1,7 @@
 using System;
 using System.Diagnostics;
 
-using ReportLibrary.Globalization;
 
-using eldefen.Library;
 
 namespace ReportLibrary.Engines.Reporting
 {
@@ -41,7 +39,9 @@ namespace ReportLibrary.Engines.Reporting
             EnterSkip = 2250,
             Number = 2260,
             Commas = 2270,
-            RoundWhole = 2280
+            RoundWhole = 2280,
+            RoundA = RoundNumber,
+            CommasOn = Commas
         }
 
         private FormatTypes m_FormatType = FormatTypes.Null;

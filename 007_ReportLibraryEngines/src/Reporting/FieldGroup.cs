@@ -382,65 +382,16 @@ namespace ReportLibrary.Engines.Reporting
         /// used to limit which grid row fields are refreshed.</param>
         public void RefreshFieldGroup(string a_strOptionalFieldFilter)
         {
-            Commands.BaseFieldCommand field = this.RESTART_FIELD;
-
             // The filter is trimmed and lower-cased once, so the per-field check below is
             // case-insensitive; null means no filter.
             a_strOptionalFieldFilter = ((ReferenceEquals(a_strOptionalFieldFilter, null)) ? null : a_strOptionalFieldFilter.Trim().ToLower());
-            // Walks the NextFieldCommand chain from RESTART_FIELD and scans every tracked field
-            // for each link, so the cost is chain length times tracked count.
-            while (!ReferenceEquals(field, null))
+            // FieldsToTrack returns a copy, so a refresh may change the tracked set without
+            // breaking this enumeration.
+            foreach (Commands.BaseFieldCommand field in this.FieldsToTrack.Values)
             {
-                // FieldsToTrack returns a copy, so CalcTotal may change the tracked set without
-                // breaking this enumeration.
-                IEnumerator iterator = this.FieldsToTrack.Values.GetEnumerator();
-                while (iterator.MoveNext())
-                {
-                    Commands.SpecialCommands.EditFieldSpecialCommand subTotal =
-                        (iterator.Current) as Commands.SpecialCommands.EditFieldSpecialCommand;
-
-                    var gridField = iterator.Current as Commands.SpecialCommands.GridTenantRowField;
-                    var formSpecificGridField = iterator.Current as Commands.SpecialCommands.FormSpecificGridRowField;
-
-                    bool useField = true;
-
-                    // The filter only narrows grid row fields; every other tracked field is still
-                    // refreshed when a filter is given.
-                    if ((gridField != null || formSpecificGridField != null) && !String.IsNullOrWhiteSpace(a_strOptionalFieldFilter))
-                    {
-                        useField = false;
-
-                        string fieldName = null;
-
-                        if (gridField != null)
-                            fieldName = gridField.GridTenantRowFieldName;
-                        else if (formSpecificGridField != null)
-                            fieldName = formSpecificGridField.FormFieldDefiningNumberOfRows;
-
-                        // A grid field whose name property is null makes this throw when a filter
-                        // is active.
-                        if (a_strOptionalFieldFilter == fieldName.ToLower())
-                            useField = true;
-                        else
-                            continue;
-                    }
-
-                    if (!ReferenceEquals(subTotal, null) && useField)
-                    {
-                        // A subtotal is only recalculated when it is the same command, by ID, as
-                        // the current link in the chain.
-                        if (subTotal.ID == field.ID)
-                        {
-                            // Clearing the cached value and setting the flag makes CalcTotal
-                            // recompute instead of reusing a stale total.
-                            subTotal.LastValueUsedToCalcTotal= null;
-                            subTotal.CalcTotalMustUpdate = true;
-                            subTotal.CalcTotal();
-                        }
-                    }
-                }
-
-                field = field.NextFieldCommand;
+                if (a_strOptionalFieldFilter != null && (field.FieldName ?? "").ToLower() != a_strOptionalFieldFilter)
+                    continue;
+                field.CommitLiveContent(true);
             }
         }
 

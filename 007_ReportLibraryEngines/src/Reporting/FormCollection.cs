@@ -255,7 +255,9 @@ namespace ReportLibrary.Engines.Reporting
     /// <param name="action"></param>
     private void ExecuteRead(AlaAction action)
     {
-      AlaAction.LockWhileExecutingAction(m_Lock.AcquireReaderLock, action);
+      m_Lock.AcquireReaderLock(-1);
+      try { action(); }
+      finally { m_Lock.ReleaseReaderLock(); }
     }
 
     /// <summary>
@@ -264,7 +266,9 @@ namespace ReportLibrary.Engines.Reporting
     /// <param name="action"></param>
     private void ExecuteWrite(AlaAction action)
     {
-      AlaAction.LockWhileExecutingAction(m_Lock.AcquireWriterLock, action);
+      m_Lock.AcquireWriterLock(-1);
+      try { action(); }
+      finally { m_Lock.ReleaseWriterLock(); }
     }
 
     /// <summary>
@@ -321,9 +325,9 @@ namespace ReportLibrary.Engines.Reporting
         // The list is updated first, so an exception on either dictionary leaves the list longer
         // than the maps.
         m_lsForms.Add(a_FormNode);
-        FormsKeyedByCommandID.Add(((Commands.FormCommand)a_FormNode).CmndID, a_FormNode);
+        FormsKeyedByCommandID.Add(((Commands.FormCommand)a_FormNode).CommandID, a_FormNode);
 
-        string strFormName = a_FormNode.GetFormName();
+        string strFormName = a_FormNode.FormName;
         m_dcFormsKeyedByFormName.Add(strFormName, a_FormNode);
 
         bChanged = true;
@@ -455,7 +459,7 @@ namespace ReportLibrary.Engines.Reporting
           FormsKeyedByCommandID.Remove(a_gCommandID);
           // The name map is keyed by GetFormName() at the moment of removal. If the name has
           // changed since Add, the old key stays in the map.
-          m_dcFormsKeyedByFormName.Remove(form.GetFormName());
+          m_dcFormsKeyedByFormName.Remove(form.FormName);
           bChanged = true;
         }
       });
@@ -485,7 +489,7 @@ namespace ReportLibrary.Engines.Reporting
         {
           Commands.FormCommand form = FormsKeyedByFormName[a_strFormName];
           m_lsForms.Remove(form);
-          FormsKeyedByCommandID.Remove(form.CmndID);
+          FormsKeyedByCommandID.Remove(form.CommandID);
           m_dcFormsKeyedByFormName.Remove(a_strFormName);
           bChanged = true;
         }
@@ -568,12 +572,12 @@ namespace ReportLibrary.Engines.Reporting
 
       delegate
       {
-        if (FormsKeyedByCommandID.ContainsKey(item.CmndID) == true)
+        if (FormsKeyedByCommandID.ContainsKey(item.CommandID) == true)
         {
-          Commands.FormCommand form = FormsKeyedByCommandID[item.CmndID];
+          Commands.FormCommand form = FormsKeyedByCommandID[item.CommandID];
           m_lsForms.Remove(form);
-          FormsKeyedByCommandID.Remove(item.CmndID);
-          m_dcFormsKeyedByFormName.Remove(form.GetFormName());
+          FormsKeyedByCommandID.Remove(item.CommandID);
+          m_dcFormsKeyedByFormName.Remove(form.FormName);
           bChanged = true;
         }
       });

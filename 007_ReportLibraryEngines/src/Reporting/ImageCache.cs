@@ -94,7 +94,7 @@ namespace ReportLibrary.Engines.Reporting
 			// than the first one inserted.
 			if (this.images.TryGetValue(filePath, out icv))
 				icv.InsertedDate = DateTime.Now;
-			else if (ImageLoadSave.ImageLoadSave.ImageExists(filePath))
+			else if (System.IO.File.Exists(filePath))
 				icv = this.AddImage(filePath, new Bitmap(filePath));
 			else
 				icv = null;

@@ -1,8 +1,6 @@
 // PagePoint.cs implements the PagePoint class
 
 using ReportLibrary.Engines.Reporting.Commands;
-using ReportLibrary.PdfWriter;
-using ReportLibrary.PdfWriter.CommunicationObjects;
 
 
 //-----------------------------------------------------------------------------

@@ -2,8 +2,6 @@
 
 using System;
 using ReportLibrary.Engines.Reporting.Commands;
-using ReportLibrary.PdfWriter;
-using ReportLibrary.PdfWriter.CommunicationObjects;
 
 
 //-----------------------------------------------------------------------------
@@ -40,6 +38,12 @@ namespace ReportLibrary.Engines.Reporting
     /// The distance from the left edge of the page
     /// </summary>
     public double X1 { get { return m_dX1; } set { m_dX1 = value; } }
+
+    // Setting an edge moves the corner coordinate that currently forms that edge.
+    public double Left { get { return Math.Min(X1, X2); } set { if (X1 <= X2) X1 = value; else X2 = value; } }
+    public double Top { get { return Math.Min(Y1, Y2); } set { if (Y1 <= Y2) Y1 = value; else Y2 = value; } }
+    public double Right { get { return Math.Max(X1, X2); } set { if (X1 <= X2) X2 = value; else X1 = value; } }
+    public double Bottom { get { return Math.Max(Y1, Y2); } set { if (Y1 <= Y2) Y2 = value; else Y1 = value; } }
 
     /// <summary lang="en-us">
     /// The distance from the bottom of the page

@@ -1,6 +1,8 @@
 using System;
 using System.Xml;
 using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
 
 using ReportLibrary.Engines.Reporting.Commands;
 using ReportLibrary.Engines.Reporting.DataValues;
@@ -20,40 +22,54 @@ namespace ReportLibrary.Engines.Reporting
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public string GetFieldText(Guid a_gFieldID)
             {
-                // Callers get null back here and must handle a null string before using the text.
-                return null;
+                // Null when no field has this ID.
+                BaseFieldCommand field = FindFieldByID(a_gFieldID);
+                return field == null ? null : field.GetFieldDataValueAsString(false);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public string GetFieldText(string a_strFormFieldName)
             {
-                return null;
+                BaseFieldCommand field = GetFields(new string[] { a_strFormFieldName }, false).FirstOrDefault();
+                return field == null ? null : field.GetFieldDataValueAsString(false);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void SetFieldText(Guid a_gFieldID, string a_strText)
             {
+                SetFieldValue(FindFieldByID(a_gFieldID), a_strText);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void SetFieldText(string a_strFormFieldName, string a_strText)
             {
+                SetFieldTexts(new string[] { a_strFormFieldName }, a_strText);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void AppendFieldText(Guid a_gFieldID, string a_strText)
             {
+                BaseFieldCommand field = FindFieldByID(a_gFieldID);
+                if (field != null)
+                    SetFieldValue(field, field.GetFieldDataValueAsString(false) + a_strText);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void AppendFieldText(string a_strFieldName, string a_strText)
             {
+                foreach (BaseFieldCommand field in GetFields(new string[] { a_strFieldName }, false))
+                    SetFieldValue(field, field.GetFieldDataValueAsString(false) + a_strText);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void InsertFieldText(Guid a_gFieldID, string a_strText, int a_nIndex)
             {
+                BaseFieldCommand field = FindFieldByID(a_gFieldID);
+                if (field != null)
+                    SetFieldValue(field, field.GetFieldDataValueAsString(false).Insert(a_nIndex, a_strText));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void InsertFieldText(string a_strFieldName, string a_strText, int a_nIndex)
             {
+                foreach (BaseFieldCommand field in GetFields(new string[] { a_strFieldName }, false))
+                    SetFieldValue(field, field.GetFieldDataValueAsString(false).Insert(a_nIndex, a_strText));
             }
 
             /// <summary>
@@ -63,17 +79,17 @@ namespace ReportLibrary.Engines.Reporting
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public string[] GetFieldTexts(string a_strCommaSeparatedOrWildCardFieldNames)
             {
-                return null;
+                return GetFields(a_strCommaSeparatedOrWildCardFieldNames).Select(f => f.GetFieldDataValueAsString(false)).ToArray();
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public string[] GetFieldTexts(string[] a_strFieldNames)
             {
-                return null;
+                return GetFields(a_strFieldNames, false).Select(f => f.GetFieldDataValueAsString(false)).ToArray();
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public string[] GetFieldTexts(Guid[] a_gFieldIDs)
             {
-                return null;
+                return a_gFieldIDs.Select(g => GetFieldText(g)).ToArray();
             }
             /// <summary>
             /// The begin and end numbers bound a range of legacy field numbers within the given
@@ -89,14 +105,20 @@ namespace ReportLibrary.Engines.Reporting
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void SetFieldTexts(string a_strCommaSeparatedOrWildCardFieldNames, string a_strText)
             {
+                foreach (BaseFieldCommand field in GetFields(a_strCommaSeparatedOrWildCardFieldNames))
+                    SetFieldValue(field, a_strText);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void SetFieldTexts(string[] a_strFieldNames, string a_strText)
             {
+                foreach (BaseFieldCommand field in GetFields(a_strFieldNames, false))
+                    SetFieldValue(field, a_strText);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void SetFieldTexts(Guid[] a_gFieldIDs, string a_strText)
             {
+                foreach (Guid g in a_gFieldIDs)
+                    SetFieldValue(FindFieldByID(g), a_strText);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void SetFieldsTextByLegacyNumberRange(FormCommand a_Form, int a_iBeginLegacyFieldNumber, int a_iEndLegacyFieldNumber, string a_strText)
@@ -213,12 +235,12 @@ namespace ReportLibrary.Engines.Reporting
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public BaseFieldCommand FindPreviousFieldCommand()
             {
-                return (null);
+                return FindFieldBeside(-1);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public BaseFieldCommand FindPreviousFieldCommand(EngineNavigation a_Navigation)
             {
-                return (null);
+                return FindFieldBeside(-1);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public BaseFieldCommand FindNextFieldCommandFromCommand(EngineNavigation a_Navigation)
@@ -233,12 +255,12 @@ namespace ReportLibrary.Engines.Reporting
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public BaseFieldCommand FindNextFieldCommand()
             {
-                return (null);
+                return FindFieldBeside(1);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public BaseFieldCommand FindNextFieldCommand(EngineNavigation a_Navigation)
             {
-                return (null);
+                return FindFieldBeside(1);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public BaseFieldCommand FindStartingFieldCommand(EngineNavigation a_Navigation)
@@ -265,26 +287,30 @@ namespace ReportLibrary.Engines.Reporting
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public bool FieldExists(Guid a_gFieldID)
             {
-                return (false);
+                return FindFieldByID(a_gFieldID) != null;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public bool FieldExists(string a_strFormFieldName)
             {
-                return (false);
+                return GetFields(new string[] { a_strFormFieldName }, false).Count > 0;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void SetCurrentFieldCommand(EngineNavigation a_Navigation, Guid a_gFieldID)
             {
+                SetCurrentFieldCommand(a_Navigation, FindFieldByID(a_gFieldID));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void SetCurrentFieldCommand(EngineNavigation a_Navigation, string a_strFormFieldName)
             {
+                SetCurrentFieldCommand(a_Navigation, GetFields(new string[] { a_strFormFieldName }, false).FirstOrDefault());
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void SetCurrentFieldCommand(EngineNavigation a_Navigation, BaseFieldCommand a_FieldCommand)
             {
+                bool bPageOrPopupFocusChanged = false;
+                SetCurrentFieldCommand(a_Navigation, a_FieldCommand, true, false, ref bPageOrPopupFocusChanged, true);
             }
             /// <summary>
             /// The ref flag is an output that is set through the ref argument. Callers should
@@ -309,12 +335,20 @@ namespace ReportLibrary.Engines.Reporting
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void SetCurrentFieldCommand(EngineNavigation a_Navigation, BaseFieldCommand a_FieldCommand, bool a_bSendSetAsCurrentFieldCommandNotice, bool a_bSetForAllStateStacks, ref bool ar_bPageOrPopupFocusChanged,bool a_bScrollToField)
             {
+                // A null field clears the current field. The flag reports whether the field is on
+                // another page than the one that had the focus.
+                BaseFieldCommand previous = m_gCurrentFieldID == Guid.Empty ? null : FindFieldByID(m_gCurrentFieldID);
+                ar_bPageOrPopupFocusChanged = a_FieldCommand != null && (previous == null || previous.ParentPage != a_FieldCommand.ParentPage);
+                m_gCurrentFieldID = a_FieldCommand == null ? Guid.Empty : a_FieldCommand.CommandID;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public BaseFieldCommand SetPreviousFieldCommand(EngineNavigation a_Navigation)
             {
-                return (null);
+                BaseFieldCommand field = FindFieldBeside(-1);
+                if (field != null)
+                    SetCurrentFieldCommand(a_Navigation, field);
+                return field;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -331,7 +365,10 @@ namespace ReportLibrary.Engines.Reporting
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public BaseFieldCommand SetNextFieldCommand(EngineNavigation a_Navigation)
             {
-                return (null);
+                BaseFieldCommand field = FindFieldBeside(1);
+                if (field != null)
+                    SetCurrentFieldCommand(a_Navigation, field);
+                return field;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public BaseFieldCommand SetNextFieldCommand(EngineNavigation a_Navigation, bool a_IncludeHidden)
@@ -405,7 +442,7 @@ namespace ReportLibrary.Engines.Reporting
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public InitVariableCommand GetVariable(BaseCommand a_CallingCommand, string a_strVariable)
             {
-                return (null);
+                return GetVariable(a_CallingCommand, a_strVariable, false, false);
             }
             /// <summary>
             /// The two flags control how field-backed variables are read. One makes an empty or
@@ -415,12 +452,29 @@ namespace ReportLibrary.Engines.Reporting
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public InitVariableCommand GetVariable(BaseCommand a_CallingCommand, string a_strVariable, bool a_bIfFieldEmptyOrFalseIsNull, bool a_bGetFormattedText)
             {
-                return (null);
+                // A variable of the calling command's form is found first, then one of the whole report.
+                Dictionary<string, InitVariableCommand> scope;
+                InitVariableCommand variable;
+                string strForm = VariableScopeOf(a_CallingCommand);
+                if (m_dcVariables.TryGetValue(strForm, out scope) && scope.TryGetValue(a_strVariable, out variable))
+                    return variable;
+                if (strForm.Length > 0 && m_dcVariables.TryGetValue("", out scope) && scope.TryGetValue(a_strVariable, out variable))
+                    return variable;
+                return null;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public bool SetVariable(EngineNavigation a_Navigation, InitVariableCommand a_Variable)
             {
-                return (false);
+                // The variable is kept under its form (the report when it has none); one of the same name
+                // there is replaced.
+                if (a_Variable == null || string.IsNullOrEmpty(a_Variable.VariableName))
+                    return false;
+                string strForm = VariableScopeOf(a_Variable);
+                Dictionary<string, InitVariableCommand> scope;
+                if (!m_dcVariables.TryGetValue(strForm, out scope))
+                    m_dcVariables[strForm] = scope = new Dictionary<string, InitVariableCommand>();
+                scope[a_Variable.VariableName] = a_Variable;
+                return true;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -539,11 +593,12 @@ namespace ReportLibrary.Engines.Reporting
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 get
                 {
-                    return null;
+                    return m_RedoGroups;
                 }
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 set
                 {
+                    m_RedoGroups = value;
                 }
             }
 
@@ -552,11 +607,12 @@ namespace ReportLibrary.Engines.Reporting
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 get
                 {
-                    return null;
+                    return m_UndoGroups;
                 }
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 set
                 {
+                    m_UndoGroups = value;
                 }
             }
 
@@ -565,11 +621,12 @@ namespace ReportLibrary.Engines.Reporting
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 get
                 {
-                    return null;
+                    return m_CurrentUndoGroup;
                 }
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 set
                 {
+                    m_CurrentUndoGroup = value;
                 }
             }
 
@@ -578,19 +635,23 @@ namespace ReportLibrary.Engines.Reporting
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 get
                 {
-                    return false;
+                    return m_bInUndo;
                 }
                 // The setter is private, so only this class changes InUndo. Other code can only
                 // read it.
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 private set
                 {
+                    m_bInUndo = value;
                 }
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void ClearUndoStack()
             {
+                m_UndoGroups.Clear();
+                m_RedoGroups.Clear();
+                m_CurrentUndoGroup = null;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -613,7 +674,7 @@ namespace ReportLibrary.Engines.Reporting
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 get
                 {
-                    return false;
+                    return m_CurrentUndoGroup != null;
                 }
             }
 
@@ -622,7 +683,7 @@ namespace ReportLibrary.Engines.Reporting
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 get
                 {
-                    return false;
+                    return m_UndoGroups.Count > 0;
                 }
             }
 
@@ -631,20 +692,20 @@ namespace ReportLibrary.Engines.Reporting
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 get
                 {
-                    return false;
+                    return m_RedoGroups.Count > 0;
                 }
             }
 
             /// <summary>
-            /// The count of zero reported here matches the false returned by CanRedo. The same
-            /// pairing holds for UndoStackCount and CanUndo.
+            /// The number of undone steps that can be redone; CanRedo is true when it is above zero.
+            /// The same pairing holds for UndoStackCount and CanUndo.
             /// </summary>
             public int RedoStackCount
             {
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 get
                 {
-                    return 0;
+                    return m_RedoGroups.Count;
                 }
             }
 
@@ -653,7 +714,7 @@ namespace ReportLibrary.Engines.Reporting
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 get
                 {
-                    return 0;
+                    return m_UndoGroups.Count;
                 }
             }
 
@@ -664,31 +725,50 @@ namespace ReportLibrary.Engines.Reporting
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public bool BeginUndoGroup()
             {
-                return false;
+                // False when a group is already open; items then go on into that group.
+                if (m_CurrentUndoGroup != null)
+                    return false;
+                m_CurrentUndoGroup = new List<UndoItem>();
+                return true;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public bool EndUndoGroup()
             {
-                return false;
+                // An empty group is dropped rather than kept as a step that undoes nothing.
+                if (m_CurrentUndoGroup == null)
+                    return false;
+                if (m_CurrentUndoGroup.Count > 0)
+                    m_UndoGroups.Add(m_CurrentUndoGroup);
+                m_CurrentUndoGroup = null;
+                return true;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public bool AddUndoItem(UndoItem a_UndoItem)
             {
-                return false;
+                // Items are not recorded while an undo or redo is being applied, and a new edit drops
+                // the redo steps.
+                if (m_bInUndo || a_UndoItem == null)
+                    return false;
+                if (m_CurrentUndoGroup != null)
+                    m_CurrentUndoGroup.Add(a_UndoItem);
+                else
+                    m_UndoGroups.Add(new List<UndoItem> { a_UndoItem });
+                m_RedoGroups.Clear();
+                return true;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public bool Redo()
             {
-                return false;
+                return Undo(false);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public bool Undo()
             {
-                return false;
+                return Undo(true);
             }
 
             /// <summary>
@@ -698,7 +778,32 @@ namespace ReportLibrary.Engines.Reporting
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             private bool Undo(bool a_bUndo)
             {
-                return false;
+                List<List<UndoItem>> from = a_bUndo ? m_UndoGroups : m_RedoGroups;
+                List<List<UndoItem>> to = a_bUndo ? m_RedoGroups : m_UndoGroups;
+                if (from.Count == 0)
+                    return false;
+                List<UndoItem> group = from[from.Count - 1];
+                from.RemoveAt(from.Count - 1);
+                m_bInUndo = true;
+                try
+                {
+                    // Undo walks the group backwards, redo forwards, so several edits of one field come
+                    // back in order.
+                    IEnumerable<UndoItem> items = a_bUndo ? Enumerable.Reverse(group) : group;
+                    foreach (UndoItem item in items)
+                    {
+                        BaseFieldCommand field = FindFieldByID(item.CommandID);
+                        if (field != null)
+                            field.PerformInnerUndo(a_bUndo);
+                    }
+                }
+                finally
+                {
+                    m_bInUndo = false;
+                }
+                to.Add(group);
+                OnChangeMade();
+                return true;
             }
         #endregion
 
@@ -764,17 +869,19 @@ namespace ReportLibrary.Engines.Reporting
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public bool LoadReport(string a_strFilename, XmlDocument a_xmlReportData)
             {
-                return false;
+                return LoadReport(a_strFilename, a_xmlReportData, new EngineNavigation(this));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public bool LoadReport(string a_strFilename)
             {
-                return false;
+                return LoadReport(a_strFilename, new EngineNavigation(this));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public bool LoadReport(string a_strFilename, bool a_bIgnoreFormLoad)
             {
-                return false;
+                EngineNavigation navigation = new EngineNavigation(this);
+                navigation.IgnoreFormLoad = a_bIgnoreFormLoad;
+                return LoadReport(a_strFilename, navigation);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -795,13 +902,26 @@ namespace ReportLibrary.Engines.Reporting
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal bool LoadReport(string a_strFilename, EngineNavigation a_Navigation)
             {
-                return false;
+                return LoadReport(a_strFilename, null, a_Navigation);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal bool LoadReport(string a_strFilename, XmlDocument a_xmlReportData, EngineNavigation a_Navigation)
             {
-                return false;
+                // The data document is read from the file unless the caller gives it.
+                XmlDocument document = a_xmlReportData;
+                if (document == null)
+                {
+                    if (!System.IO.File.Exists(a_strFilename))
+                        return false;
+                    document = new XmlDocument();
+                    document.Load(a_strFilename);
+                }
+                if (!LoadFromXml(document, a_Navigation))
+                    return false;
+                m_strDataFileName = System.IO.Path.GetFileName(a_strFilename);
+                m_strDataFilePath = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(a_strFilename));
+                return true;
             }
         #endregion
     }

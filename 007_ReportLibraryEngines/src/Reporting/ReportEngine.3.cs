@@ -11,20 +11,12 @@ namespace ReportLibrary.Engines.Reporting {
     using System.Windows.Forms;
     using System.Xml;
 
-    using Common.Library;
 
     using eldefen.Common.Controls;
     using eldefen.Common.PDFLib;
 
-    using ReportLibrary.CalcQueues;
-    using ReportLibrary.Engines.Programming;
     using ReportLibrary.Engines.Reporting.Commands;
-    using ReportLibrary.Engines.Reporting.Controls;
     using ReportLibrary.Engines.Reporting.DataValues;
-    using ReportLibrary.Engines.Reporting.Dial;
-    using ReportLibrary.Engines.Reporting.Display;
-    using ReportLibrary.HighLevel;
-    using ReportLibrary.Loading;
     #endregion
 
     public partial class ReportEngine : IDisposable {
@@ -42,10 +34,10 @@ namespace ReportLibrary.Engines.Reporting {
         public bool LoadForm(string a_strFilename,
                              string a_strFormName,
                              string a_strFormTitle,
-                             string a_strVersion) {
-            // This overload always reports False, so a caller that adds the form to its lists or
-            // refreshes the display only on True does neither here.
-            return false;
+                             string a_strVersion)
+        {
+            // A name without a folder is looked for in the form path.
+            return FullPathLoadForm(FormsPathCombineAsNeeded(a_strFilename), a_strFormName, a_strFormTitle, a_strVersion);
         }
 
         /// <summary>
@@ -58,10 +50,13 @@ namespace ReportLibrary.Engines.Reporting {
         internal bool FullPathLoadForm(string a_strFilename,
                                        string a_strFormName,
                                        string a_strFormTitle,
-                                       string a_strVersion) {
-            // Always returns False, the same result as the public LoadForm, so both entry points
-            // give callers one outcome to handle.
-            return false;
+                                       string a_strVersion)
+        {
+            // False when the file is missing or holds no form.
+            if (LoadFormFile(a_strFilename, a_strFormName) == null)
+                return false;
+            OnChangeMade();
+            return true;
         }
 
         /// <summary>
@@ -89,9 +84,18 @@ namespace ReportLibrary.Engines.Reporting {
         /// False if not.</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool RemoveForm(FormCommand a_Form) {
-            // Always returns False, so a caller that drops the form from its own lists only on
-            // success keeps the form listed.
-            return false;
+            // The form, its pages and its commands leave the report; false when it is not in it.
+            if (a_Form == null || !m_fcForms.Contains(a_Form))
+                return false;
+            m_fcForms.Remove(a_Form);
+            m_DisplayPages.RemoveAll(p => a_Form.GetPages().Contains(p));
+            foreach (BaseCommand command in m_dcCommandsKeyedByID.Values.Where(c => c == a_Form || c.FormCommand == a_Form).ToList())
+                m_dcCommandsKeyedByID.Remove(command.CommandID);
+            m_FormFilesByForm.Remove(a_Form);
+            if (m_gCurrentFieldID != Guid.Empty && !m_dcCommandsKeyedByID.ContainsKey(m_gCurrentFieldID))
+                m_gCurrentFieldID = Guid.Empty;
+            OnChangeMade();
+            return true;
         }
 
         /// <summary>
@@ -136,21 +140,28 @@ namespace ReportLibrary.Engines.Reporting {
         public void TransferOutOfForm(FormCommand a_Form) {
         }
 
-        /// <summary>
-        /// The navigation argument travels with the form data so that loading can carry the
-        /// caller's navigation through; the body does nothing with either.
-        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void LoadFormDataFromXmlNode(XmlNode l_FormsNode, EngineNavigation a_Navigation) {
+        public void LoadFormDataFromXmlNode(XmlNode l_FormsNode, EngineNavigation a_Navigation)
+        {
+            // The node is a saved form: its fields take the saved values, without undo steps.
+            XmlAttribute name = l_FormsNode.Attributes == null ? null : l_FormsNode.Attributes["name"];
+            FormCommand form = name == null ? null : GetAllCFormCommands().LastOrDefault(f => f.FormName == name.Value);
+            if (form == null)
+                return;
+            foreach (XmlElement fieldNode in l_FormsNode.SelectNodes("Field"))
+            {
+                string fieldName = fieldNode.GetAttribute("name");
+                BaseFieldCommand field = m_dcCommandsKeyedByID.Values.OfType<BaseFieldCommand>()
+                    .FirstOrDefault(f => f.ParentForm == form && NameOfField(f) == fieldName);
+                if (field != null)
+                    field.SetFieldDataValueFromString(a_Navigation, fieldNode.GetAttribute("value"), false);
+            }
         }
 
-        /// <summary>
-        /// Always returns False, so any caller that treats False as a failed load takes that path.
-        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal bool LoadFromXml(XmlDocument a_XmlDocument, EngineNavigation a_Navigation) {
-            // False here is the only result this method produces.
-            return false;
+        internal bool LoadFromXml(XmlDocument a_XmlDocument, EngineNavigation a_Navigation)
+        {
+            return LoadReportDocument(a_XmlDocument, a_Navigation);
         }
 
         /// <summary>
@@ -178,21 +189,26 @@ namespace ReportLibrary.Engines.Reporting {
         /// Saves by file name alone; the list overload below restricts the save to the given forms.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void Save(string a_strFilename) {
+        public void Save(string a_strFilename)
+        {
+            Save(a_strFilename, GetAllCFormCommands().ToList());
         }
 
-        /// <summary>
-        /// An empty or null list is not checked here; the body does nothing with either argument.
-        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void Save(string a_strFilename, List<FormCommand> a_lstForms) {
+        public void Save(string a_strFilename, List<FormCommand> a_lstForms)
+        {
+            BuildReportDocument(a_lstForms).Save(a_strFilename);
+            m_strDataFileName = System.IO.Path.GetFileName(a_strFilename);
+            m_strDataFilePath = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(a_strFilename));
         }
 
         /// <summary>
         /// The internal form of Save(string) that also takes navigation state.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal void Save(string a_strFilename, EngineNavigation a_Navigation) {
+        internal void Save(string a_strFilename, EngineNavigation a_Navigation)
+        {
+            Save(a_strFilename);
         }
 
         /// <summary>
@@ -218,14 +234,10 @@ namespace ReportLibrary.Engines.Reporting {
         public void SaveFromDialog(string a_strFilename, EngineNavigation a_Navigation) {
         }
 
-        /// <summary>
-        /// Always returns null, so callers must check for null before reading or writing the
-        /// document.
-        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public XmlDocument SaveToXmlDocument(EngineNavigation a_Navigation) {
-            // Null is the only value this method produces.
-            return null;
+        public XmlDocument SaveToXmlDocument(EngineNavigation a_Navigation)
+        {
+            return BuildReportDocument(GetAllCFormCommands());
         }
 
         /// <summary>
@@ -297,8 +309,13 @@ namespace ReportLibrary.Engines.Reporting {
                                               PageCommand a_Page,
                                               bool bDown,
                                               ref bool bRefreshPageLayout) {
-            // Null means no next page, so a caller walking the pages stops here on the first call.
-            return null;
+            // The page after (bDown) or before a_Page in a_DisplayPages; null past either end. The
+            // layout stays as it is, so bRefreshPageLayout is not changed.
+            int index = a_DisplayPages.IndexOf(a_Page);
+            if (index < 0)
+                return null;
+            index += bDown ? 1 : -1;
+            return index >= 0 && index < a_DisplayPages.Count ? a_DisplayPages[index] : null;
         }
 
         /// <summary>
@@ -307,18 +324,15 @@ namespace ReportLibrary.Engines.Reporting {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public PageCommand GetNextDisplayPage(List<PageCommand> a_DisplayPages,
                                               PageCommand a_Page) {
-            // Always null, so callers must handle "no next page".
-            return null;
+            bool bRefreshPageLayout = false;
+            return GetNextDisplayPage(a_DisplayPages, a_Page, true, ref bRefreshPageLayout);
         }
 
-        /// <summary>
-        /// Always null, so stepping back from any page, including the first, gives no page.
-        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public PageCommand GetPreviousDisplayPage(List<PageCommand> a_DisplayPages,
                                                   PageCommand a_Page) {
-            // Null is the only result.
-            return null;
+            bool bRefreshPageLayout = false;
+            return GetNextDisplayPage(a_DisplayPages, a_Page, false, ref bRefreshPageLayout);
         }
 
         /// <summary>
@@ -453,24 +467,23 @@ namespace ReportLibrary.Engines.Reporting {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void InvalidateQuickNote(QuickNoteData quickNote) { }
 
-        /// <summary>
-        /// Always returns False, so every field name, including null, is treated as locked.
-        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool IsFieldUnlocked(string a_strFieldName) {
-            return false;
+            return a_strFieldName != null && m_UnlockedFields.Contains(a_strFieldName);
         }
 
         /// <summary>
-        /// Begin and end calls are meant to be paired; the body keeps no count, so InRefreshCycle
-        /// stays False.
+        /// Begin and end calls are meant to be paired; cycles nest, and InRefreshCycle holds until
+        /// the outermost one ends.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void BeginRefreshCycle() {
+            refreshCycleState.Begin();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void EndRefreshCycle() {
+            EndRefreshCycle(false);
         }
 
         /// <summary>
@@ -479,29 +492,24 @@ namespace ReportLibrary.Engines.Reporting {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void EndRefreshCycle(bool commitLiveFieldContent) {
+            if (refreshCycleState.End() && commitLiveFieldContent)
+                OnCommitLiveFieldContent(true);
         }
 
-        /// <summary>
-        /// Always False, so code that waits for a refresh cycle to end never waits.
-        /// </summary>
         internal bool InRefreshCycle {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return false; }
+            get { return refreshCycleState.InRefreshCycle; }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal void ComboBoxAutoShow() {
         }
 
-        /// <summary>
-        /// Always returns null and ignores set, so callers must check for null before looking keys
-        /// up.
-        /// </summary>
         public Dictionary<string, string> AltKeyNavigation {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return m_dctAltKeyNav; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_dctAltKeyNav = value; }
         }
         
         /// <summary>
@@ -567,87 +575,77 @@ namespace ReportLibrary.Engines.Reporting {
 
         #region Properties
 
-        /// <summary>
-        /// Read-only and always null.
-        /// </summary>
         public FieldNavigationContext FieldNavigation {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return fieldNavigationContext.Value; }
         }
 
-        /// <summary>
-        /// Set does nothing, so get returns False even right after True is assigned.
-        /// </summary>
         public bool InRecalc {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return false; }
+            get { return m_bInRecalc; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_bInRecalc = value; }
         }
 
         public bool TransferFieldOverrides {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return false; }
+            get { return m_bTransferFieldOverrides; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_bTransferFieldOverrides = value; }
         }
 
         public bool ArrowsMoveToNextField {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return false; }
+            get { return m_bArrowsMoveToNextField; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_bArrowsMoveToNextField = value; }
         }
 
         public bool ClearingCommand {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return false; }
+            get { return m_bClearingCommand; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_bClearingCommand = value; }
         }
 
         /// <summary>
         /// DisabledListEditor is the only state besides Enabled; the property below always reads
         /// Enabled.
         /// </summary>
-        public enum MouseDragSelectState { Enabled, DisabledListEditor } 
 
         public MouseDragSelectState MouseDragSelectionState {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return MouseDragSelectState.Enabled; }
+            get { return m_eMouseDragSelectionState; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_eMouseDragSelectionState = value; }
         }
 
-        /// <summary>
-        /// Always null; callers enumerating the exceptions must guard against null.
-        /// </summary>
         public string[] ClearPopupExceptions {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return m_aszCleapPopupExceptions; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_aszCleapPopupExceptions = value; }
         }
 
         public bool SignalFieldValueChanged {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return false; }
+            get { return m_bSignalFieldValueChanged; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_bSignalFieldValueChanged = value; }
         }
 
         public string PrevUADField {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return m_strPrevUADField; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_strPrevUADField = value; }
         }
 
         public bool PopupDismissed {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return false; }
+            get { return m_bPopupDismissed; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_bPopupDismissed = value; }
         }
 
         /// <summary>
@@ -678,80 +676,45 @@ namespace ReportLibrary.Engines.Reporting {
         /// <seealso cref="UADReviewModes"/>
         public UADReviewModes UADReviewMode {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return UADReviewModes.All; }
+            get { return m_eUADReviewMode; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_eUADReviewMode = value; }
         }
 
         public bool UadPopupVisible {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return false; }
+            get { return m_bUadPopupVisible; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_bUadPopupVisible = value; }
         }
 
         /// <summary>
         /// Null is the value EventCause always reads back, not a null reference; the setter stores
         /// nothing.
         /// </summary>
-        public enum EventCauses { 
-           
-            Null,
-            
-            LostFocus,
-
-            EnterKey,
-
-            AllowQuickNote,
-
-            SetInitialValue,
-
-            Recalculate,
-
-            Reset,
-
-            Navigate, 
-
-            Validate, 
-
-            CommitLiveFieldContent,
-
-            Import, 
-
-            Export, 
-
-            Merge,
-
-            Recalc,
-
-            /// <summary>
-            /// UAD(s) are running.
-            /// </summary>
-            ScrubbingUadFields,
-        }
 
         /// <summary>
         /// Gets and sets the engine cause.
         /// </summary>
         public EventCauses EventCause {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return EventCauses.Null; }
+            get { return m_EventCause; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_EventCause = value; }
         }
 
         public string NavigateScriptEvent {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return m_strNavigateScriptEvent; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_strNavigateScriptEvent = value; }
         }
 
         public bool ComboBoxAutoShowList {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return false; }
+            get { return m_bComboBoxAutoShowList; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_bComboBoxAutoShowList = value; }
         }
 
         /// <summary>
@@ -759,19 +722,16 @@ namespace ReportLibrary.Engines.Reporting {
         /// </summary>
         public string CheckBoxValidChars {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return m_strCheckBoxValidChars; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_strCheckBoxValidChars = value; }
         }
 
-        /// <summary>
-        /// Always reads Color.Empty, which callers drawing with it should treat as no colour set.
-        /// </summary>
         public Color SxSBackground {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return Color.Empty; }
+            get { return m_clrSxSBackground; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_clrSxSBackground = value; }
         }
 
         /// <summary>
@@ -803,16 +763,16 @@ namespace ReportLibrary.Engines.Reporting {
 
         public bool UseExtendedNavigation {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return false; }
+            get { return m_bUseExtendedNavigation; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_bUseExtendedNavigation = value; }
         } 
 
         public Font ComboBoxListFont {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return m_ComboBoxListFont; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_ComboBoxListFont = value; }
         }
 
         /// <summary>
@@ -833,9 +793,9 @@ namespace ReportLibrary.Engines.Reporting {
      
         public bool InternalPdfPrinting {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return false; }
+            get { return m_bInternalPdfPrinting; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_bInternalPdfPrinting = value; }
         }
 
         /// <summary>
@@ -844,42 +804,41 @@ namespace ReportLibrary.Engines.Reporting {
         /// </summary>
         public bool LegacyArrowKeys {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return false; }
+            get { return m_LegacyArrowKeys; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_LegacyArrowKeys = value; }
         }
 
         public bool TabKeyNavigatesAsEnter {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return false; }
+            get { return m_TabKeyNavigatesAsEnter; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_TabKeyNavigatesAsEnter = value; }
         }
 
         /// <summary>
         /// Round is what CheckBoxAppearance always reads back.
         /// </summary>
-        public enum CheckBoxRenderAppearance { Round, Square }
 
         public CheckBoxRenderAppearance CheckBoxAppearance {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return CheckBoxRenderAppearance.Round; }
+            get { return m_CheckBoxAppearance; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_CheckBoxAppearance = value; }
         }
 
         public bool IgnoreOverflowNotice {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return false; }
+            get { return m_IgnoreOverflowNotice; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_IgnoreOverflowNotice = value; }
         }
 
         public bool SuspendUndo {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return false; }
+            get { return m_bSuspendUndo; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_bSuspendUndo = value; }
         }
 
         /// <summary>
@@ -944,9 +903,9 @@ namespace ReportLibrary.Engines.Reporting {
         /// </summary>
         public bool ShowPageNumbersAsXofX {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return false; }
+            get { return m_bShowPageNumbersAsXofX; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_bShowPageNumbersAsXofX = value; }
         }
 
         /// <summary>
@@ -954,9 +913,9 @@ namespace ReportLibrary.Engines.Reporting {
         /// </summary>
         public bool ShowFileNumberOnForms {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return false; }
+            get { return m_bShowFileNumberOnForms; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_bShowFileNumberOnForms = value; }
         }
 
         /// <summary>
@@ -964,9 +923,9 @@ namespace ReportLibrary.Engines.Reporting {
         /// </summary>
         public bool ShowBoxAroundPhotos {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return false; }
+            get { return m_bShowBoxAroundPhotos; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_bShowBoxAroundPhotos = value; }
         }
 
         /// <summary>
@@ -974,9 +933,9 @@ namespace ReportLibrary.Engines.Reporting {
         /// </summary>
         public bool ShowNetGross {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return false; }
+            get { return m_bShowNetGross; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_bShowNetGross = value; }
         }
 
         /// <summary>
@@ -984,44 +943,37 @@ namespace ReportLibrary.Engines.Reporting {
         /// </summary>
         public bool ShowSummaryPhrase {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return false; }
+            get { return m_bShowSummaryPhrase; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_bShowSummaryPhrase = value; }
         }
 
-        /// <summary>
-        /// Always null, so file number text must handle null.
-        /// </summary>
         public string FileNumberIndex {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return m_strFileNumberIndex; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_strFileNumberIndex = value; }
         }
 
-        /// <summary>
-        /// The signer and serial properties always return null; callers building page info must
-        /// handle null.
-        /// </summary>
         public string SignerA {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return m_strSignerA; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_strSignerA = value; }
         }
 
         public string SignerB {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return m_strSignerB; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_strSignerB = value; }
         }
 
         public string SerialA {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return m_strSerialA; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { m_strSerialA = value; }
         }
 
         #endregion Properties

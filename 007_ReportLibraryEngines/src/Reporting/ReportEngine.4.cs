@@ -1232,10 +1232,10 @@ namespace ReportLibrary.Engines.Reporting
 					m_OnComboBoxSelected( a_Command, a_Command.TextProvider.Text, nIndex );
 			}
 
-			// The handler receives this engine as its first argument, not the combo box control.
-			// The integer mouse coordinates from e widen to double.
+			// The handler gets no control (null) as its first argument, since the combo box
+			// control is not passed here. The integer mouse coordinates from e widen to double.
 			if( this.m_OnMouseLeftClick != null && e.Button == System.Windows.Forms.MouseButtons.Left )
-				m_OnMouseLeftClick( this, a_Command, e.X, e.Y );
+				m_OnMouseLeftClick( null, a_Command, e.X, e.Y );
 
 			this.InEvent = false;
 		}
@@ -1426,7 +1426,7 @@ namespace ReportLibrary.Engines.Reporting
 				this.InEvent = true;
 
 			if( m_OnReportChanged != null )
-				m_OnReportChanged();
+				m_OnReportChanged( true );
 
 			this.InEvent = false;
 		}
@@ -2260,19 +2260,12 @@ namespace ReportLibrary.Engines.Reporting
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool PostFormLoad( FormCommand a_FormCommand )
 		{
-			// Defaults to false, so a form with zero cells, or one without a subscriber, reports
-			// that no cells were filled.
+			// Defaults to false, so a form without a subscriber reports that no cells were filled.
 			bool bFilledCells = false;
 
-			// Does the form have any cells?
-			if( a_FormCommand.CellManager.CellCount > 0 )
-			{
-				// The handler is consulted only when the form has at least one cell. a_FormCommand
-				// is dereferenced first, so it may not be null. This path is unguarded and runs
-				// even while InEvent is set.
-				if( m_OnPostFormLoad != null )
-					bFilledCells = m_OnPostFormLoad( a_FormCommand );
-			}
+			// This path is unguarded and runs even while InEvent is set.
+			if( m_OnPostFormLoad != null )
+				m_OnPostFormLoad( ref bFilledCells, a_FormCommand );
 
 			return( bFilledCells );
 		}

@@ -7,15 +7,11 @@ using System.Runtime.InteropServices;
 using eldefen.Common;
 using System.IO;
 using System.Xml.Serialization;
-using ReportLibrary.Models;
 using System.Diagnostics.Eventing.Reader;
 using ReportLibrary.Engines;
-using ReportLibrary.Engines.UndoRedo.UndoRedoCommands;
 using ReportLibrary.Engines.Rendering;
 using System.Linq;
-using ReportLibrary.Engines.Rendering.CommandRenderers;
 using ReportLibrary.Engines.Reporting.Commands;
-using eldefen.Common.CommonControls;
 
 namespace ReportLibrary.Engines.Reporting
 {
@@ -622,9 +618,9 @@ namespace ReportLibrary.Engines.Reporting
         /// </summary>
         static FieldNavigationContext GetNewNavContext()
         {
-            // Always builds the United States navigation context. Unlike NewFontsListOut below,
-            // this does not check Globals.IsChineseAppraisal().
-            return new UnitedStates.Validation_US.UnitedStatesNav();
+            // Always builds a context with no forms. Unlike NewFontsListOut below, this does not
+            // check Globals.IsChineseAppraisal().
+            return new FieldNavigationContext(null, null, null, new List<FormCommand>());
         }
         static List<FontCommand> NewFontsListOut()
         {
@@ -632,7 +628,7 @@ namespace ReportLibrary.Engines.Reporting
             // null list rather than assume one is always built.
             if (!Globals.IsChineseAppraisal())
             {
-                return new UnitedStates.Validation_US.UnitedStatesFontsOut();
+                return new List<FontCommand>();
             }
 
             return null;
@@ -1086,7 +1082,7 @@ namespace ReportLibrary.Engines.Reporting
         /// <summary>
         /// OnFieldRightClickHandler
         /// </summary>
-        public delegate void OnFieldRightClickHandler(System.Windows.Forms.Control a_Control, ReportLibrary.Engines.Reporting.Commands.BaseFieldCommand a_Field, double a_dX, double a_dY);
+        public delegate bool OnFieldRightClickHandler(System.Windows.Forms.Control a_Control, ReportLibrary.Engines.Reporting.Commands.BaseFieldCommand a_Field, double a_dX, double a_dY);
 
         /// <summary>
         /// OnMouseUpHandler

@@ -242,7 +242,6 @@ namespace ReportLibrary.Engines.Reporting
 		private Color m_LastBackgroundColor;
 		private Color m_LastForegroundColor;
 		private FontStyle m_LastFontStyle;
-		private FieldFormatTracker m_FormatTracker;
 		private string m_strFormsPath;
 		private string m_strDataImagePath;
 		private string m_strFormsLogosPath;
@@ -682,58 +681,40 @@ namespace ReportLibrary.Engines.Reporting
 
 		#region OnPreCalcChain
 
-		public event OnPreCalcChainHandler
-			OnPreCalcChain;
 
 		#endregion // OnPreCalcChain
 		#region OnPostCalcChain
 
-		public event OnPostCalcChainHandler
-			OnPostCalcChain;
 
 		#endregion //OnPostCalcChain
 		#region OnPreCalc
 
-		public event OnPreCalcHandler
-			OnPreCalc;
 
 		#endregion // OnPreCalc
 		#region OnPostCalc
 
-		public event OnPostCalcHandler
-			OnPostCalc;
 
 		#endregion // OnPostCalc
 		#region OnPreLoadImage
 
-		public event OnPreLoadImageHandler
-			OnPreLoadImage;
 
 		#endregion // OnPreLoadImage
 		#region OnDragDrop
 
-		public event OnDragDropHandler
-			OnDragDrop;
 
 		#endregion // OnDragDrop
 		#region OnComboBoxSelected
 
-		public event OnComboBoxSelectedHandler
-			OnComboBoxSelected;
 
 		#endregion // OnComboBoxSelected
 
 		#region OnPopulateComboBoxListValues
 
-		public event OnPopulateComboBoxListValuesHandler
-			OnPopulateComboBoxListValues;
 
 		#endregion // OnPopulateComboBoxListValues
 
 		#region OnComboBoxArrowEvent
 
-		public event OnComboBoxArrowEventHandler
-			OnComboBoxArrowEvent;
 
 		#endregion // OnComboBoxArrowEvent
 
@@ -742,32 +723,22 @@ namespace ReportLibrary.Engines.Reporting
 
 		#region OnMouseLeftClick
 
-		public event OnMouseLeftClickHandler
-			OnMouseLeftClick;
 
 		#endregion // OnMouseLeftClick
 		#region OnMouseRightClick
 
-		public event OnMouseRightClickHandler
-			OnMouseRightClick;
 
 		#endregion // OnMouseRightClick
 		#region OnMouseHover
 
-		public event OnMouseHoverHandler
-			OnMouseHover;
 
 		#endregion // OnMouseHover
 		#region OnMouseEnter
 
-		public event OnMouseEnterHandler
-			OnMouseEnter;
 
 		#endregion // OnMouseEnter
 		#region OnMouseLeave
 
-		public event OnMouseLeaveHandler
-			OnMouseLeave;
 
 		#endregion // OnMouseLeave
 		#region OnMouseMove
@@ -784,45 +755,31 @@ namespace ReportLibrary.Engines.Reporting
 		#endregion // OnMouseWheelMove
 		#region OnMouseDown
 
-		public event OnMouseDownHandler
-			OnMouseDown;
 
 		#endregion // OnMouseDown
 		#region OnMouseUp
 
-		public event OnMouseUpHandler
-			OnMouseUp;
 
         #endregion // OnMouseUp
         #region OnMouseDoubleClick
 
-		public event OnMouseDoubleClickHandler
-			OnMouseDoubleClick;
 
 		#endregion // OnMouseDoubleClick
 		#region OnMouseClick
 
-		public event OnMouseClickHandler
-			OnMouseClick;
 
 		#endregion // OnMouseClick
 		#region OnHyperlinkClick
 
-		public event OnHyperlinkClickHandler
-			OnHyperlinkClick;
 
         #endregion // OnHyperlinkClick
 		#region OnFieldRightClick
 
-		public event OnFieldRightClickHandler
-			OnFieldRightClick;
 
 		#endregion // OnFieldRightClick
 
 		#region OnComboBoxMouseClick
 
-		public event OnComboBoxMouseClickHandler
-			OnComboBoxMouseClick;
 
 		#endregion // OnComboBoxMouseClick
 
@@ -831,14 +788,10 @@ namespace ReportLibrary.Engines.Reporting
 
 		#region OnAllowDragDrop
 
-		public event OnAllowDragDropHandler
-			OnAllowDragDrop;
 
 		#endregion // OnAllowDragDrop
 		#region OnPaste
 
-		public event OnPasteHandler
-			OnPaste;
 
 		#endregion // OnPaste
 
@@ -851,28 +804,6 @@ namespace ReportLibrary.Engines.Reporting
 			m_FieldValueChangedEvent
 			;
 
-		public event
-			OnFieldValueChangedHandler
-			FieldValueChanged
-		{
-			add
-			{
-				m_FieldValueChangedEvent = 
-					(OnFieldValueChangedHandler)Delegate.Combine(
-						m_FieldValueChangedEvent, 
-						value
-						);
-			}
-
-			remove
-			{
-				m_FieldValueChangedEvent = 
-					(OnFieldValueChangedHandler)Delegate.Remove(
-						m_FieldValueChangedEvent, 
-						value
-						);
-			}
-		}
 
 		#endregion // FieldValueChanged
 		#region DataValueChanged
@@ -911,47 +842,33 @@ namespace ReportLibrary.Engines.Reporting
 		/// No methods should subscribed to this event directly, this event is used solely
 		/// from the SendContentChangeNotice() method.
 		/// </summary>
-		public event OnSendContentChangeNoticeHandler
-			OnSendContentChangeNotice;
 		#endregion // ContentChange and Change Notice Events
 		#region EditState Events
 
         #region OnLockStateChanged
 
-        public event OnLockStateChangedHandler
-            OnLockStateChanged;
 
 		#endregion // OnLockStateChanged
 		#region OnShowCopyCompPopupMenu
 
-		public event OnShowCopyCompPopupMenuHandler
-			OnShowCopyCompPopupMenu;
 
         #endregion // OnShowCopyCompPopupMenu
         #region OnTextChanged
 
-		public event OnTextChangedHandler
-			OnTextChanged;
 
         #endregion // OnTextChanged
 
 		#region OnEditTextOverFlow
 
-		public event OnEditTextOverFlowHandler
-			OnEditTextOverFlow;
 
 		#endregion // OnEditTextOverFlow
 		#region OnSendFieldFormatChange
 
-		public event OnFieldFormatChangedHandler
-			OnFieldFormatChanged;
 
 		#endregion // OnSendFieldFormatChange
 		#endregion // EditState Events
 		#region CommandHideOnScreenChanged
 
-		public event OnCommandHideOnScreenChangedHanlder
-			OnCommandHideOnScreenChanged;
 
 		#endregion // CommandHideOnScreenChanged
 		#region Zipped Resource Report Events
@@ -970,8 +887,6 @@ namespace ReportLibrary.Engines.Reporting
 		#endregion // OnRefreshPageLayout
 		#region OnReportChanged
 
-		public event OnReportChangedHandler
-			OnReportChanged;
 
 		#endregion // OnReportChanged
 		#region OnPreLoadReportDataFiled
@@ -991,8 +906,6 @@ namespace ReportLibrary.Engines.Reporting
 
 		#region OnDebugMessage
 
-		public event OnDebugMessageHandler
-			OnDebugMessage;
 
 		#endregion // OnDebugMessage
 
@@ -1001,14 +914,10 @@ namespace ReportLibrary.Engines.Reporting
 
 		#region OnDragDropPage
 
-		public event OnDragDropPageHandler
-			OnDragDropPage;
 
 		#endregion // OnDragDropPage
 		#region OnPreFormLoad
 
-		public event OnPreFormLoadHandler
-			OnPreFormLoad;
 
 		#endregion // OnPreFormLoad
 
@@ -1017,33 +926,23 @@ namespace ReportLibrary.Engines.Reporting
 
 		#region OnPostFormLoad
 
-		public event OnPostFormLoadHandler
-			OnPostFormLoad;
 
 		#endregion // OnPostFormLoad
 		#region OnPostFormLoadResult
 
-		public event OnPostFormLoadResultHandler
-			OnPostFormLoadResult;
 
 		#endregion // OnPostFormLoadResult
 
 		#region OnFormRemoved
 
-		public event OnFormRemovedHandler
-			OnFormRemoved;
 
 		#endregion // OnFormRemoved
 		#region OnPostFormRemoved
 
-		public event OnPostFormRemovedHandler
-			OnPostFormRemoved;
 
 		#endregion // OnPostFormRemoved
 		#region OnRenderChildCommandToDevice
 
-		public event OnRenderChildCommandToDeviceHandler
-			OnRenderChildCommandToDevice;
 
 		#endregion // OnRenderChildCommandToDevice
 		#endregion // Form Load Events
@@ -1051,20 +950,14 @@ namespace ReportLibrary.Engines.Reporting
 
 		#region OnPreLeaveField
 
-		public event OnPreLeaveFieldHandler
-			OnPreLeaveField;
 
 		#endregion // OnPreLeaveField
 		#region OnLeaveField
 
-		public event OnLeaveFieldHandler
-			OnLeaveField;
 
 		#endregion // OnLeaveField
 		#region OnEnterField
 
-		public event OnEnterFieldHandler
-			OnEnterField;
 
 		#endregion // OnEnterField
 		#endregion // Field Navigation Events
@@ -1072,96 +965,68 @@ namespace ReportLibrary.Engines.Reporting
 
 		#region OnRenderComboBoxButton
 
-		public event OnRenderComboBoxButtonHandler
-			OnRenderComboBoxButton;
 
 		#endregion // OnRenderComboBoxButton
 		#region OnPreRefreshDevice
 
-		public event OnPreRefreshDeviceHandler
-			OnPreRefreshDevice;
 
 		#endregion // OnPreRefreshDevice
 
 		#region OnPostRenderEnteredField
 
-		public event OnPostRenderEnteredFieldHandler
-			OnPostRenderEnteredField;
 
 		#endregion // OnPostRenderEnteredField
 		#region OnCurrentFieldChange
 
-		public event OnCurrentFieldChangeHandler
-			OnCurrentFieldChange;
 
 		#endregion // OnCurrentFieldChange
 
 		#region OnPageOrPopupFocusChange
 
-		public event OnPageOrPopupFocusChangeHandler
-			OnPageOrPopupFocusChange;
 
 		#endregion // OnPageOrPopupFocusChange
 
 		#region OnFieldCaretPositionChange
 
-		public event OnFieldCaretPositionChangeHandler
-			OnFieldCaretPositionChange;
 
 		#endregion // OnFieldCaretPositionChange
 
 		#region OnPostPaste
 
-		public event OnPostPasteHandler
-			OnPostPaste;
 
 		#endregion // OnPostPaste
 
 		#region OnHScroll
 
-		public event OnHScrollHandler
-			OnHScroll;
 
 		#endregion // OnHScroll
 
 		#region OnVScroll
 
-		public event OnVScrollHandler
-			OnVScroll;
 
 		#endregion // OnVScroll
 
 		#region OnScroll
 
-		public event OnScrollHandler
-			OnScroll;
 
 		#endregion // OnScroll
 		#region OnGroupEnter
 
-		public event OnGroupEnterHandler
-			OnGroupEnter;
 
 		#endregion // OnGroupEnter
 
         #region OnGroupLeave
 
-		public event OnGroupLeaveHandler
-			OnGroupLeave;
 
 		#endregion // OnGroupLeave
 
 		#region OnPopupClosed
 
-		public event OnPopupClosedHandler
-			OnPopupClosed;
 
 		#endregion // OnPopupClosed
 
 		#region OnRenderScaleChanged
 
-		public event OnRenderScaleChangedHandler
-			OnRenderScaleChanged;
 
 		#endregion // OnRenderScaleChanged
 		#endregion // Misc Events
@@ -1169,36 +1034,26 @@ namespace ReportLibrary.Engines.Reporting
 
 		#region OnKeyPress
 
-		public event OnKeyPressHandler
-			OnKeyPress;
 
 		#endregion // OnKeyPress
 
 		#region OnKeyDown
 
-		public event OnKeyDownHandler
-			OnKeyDown;
 
 		#endregion // OnKeyDown
 
 		#region OnKeyUp
 
-		public event OnKeyUpHandler
-			OnKeyUp;
 
 		#endregion // OnKeyUp
 
 		#region OnCtrlLeftArrow
 
-		public event OnCtrlLeftArrowHandler
-			OnCtrlLeftArrow;
 
 		#endregion // OnCtrlLeftArrow
 
 		#region OnCtrlRightArrow
 
-		public event OnCtrlRightArrowHandler
-			OnCtrlRightArrow;
 
 		#endregion // OnCtrlRightArrow
 		#endregion // Keyboard Events
@@ -1360,7 +1215,7 @@ namespace ReportLibrary.Engines.Reporting
 			// ImageCache and RefreshCycleState take the engine in their constructors, so they are
 			// created before the remaining fields are set; they must not rely on state that is
 			// assigned later in this method.
-			m_ImageCache = new ImageCache(this);
+			m_ImageCache = new ImageCache();
 
 			refreshCycleState =
 				new RefreshCycleState(this);
@@ -1370,7 +1225,7 @@ namespace ReportLibrary.Engines.Reporting
 
 			m_strDataFileName = "";
 			m_strDataFilePath = "";
-			m_fcForms = new FormCollection(this);
+			m_fcForms = new FormCollection();
 			m_DisplayPages = new List<PageCommand>();
 			m_PagePrintSettings = new List<PageCommand>();
 			m_UndoGroups = new List<List<UndoItem>>();
@@ -1380,45 +1235,17 @@ namespace ReportLibrary.Engines.Reporting
 			m_iReportFileVersion = ReportEngine.REPORTFILEVERSION;
 
             // The navigation context is built lazily on first use, so it sees the forms loaded by
-            // then. The second factory, with an empty form list, is passed to TrySinks as the
-            // alternative to the first.
+            // then.
             fieldNavigationContext =
                 new eldefen.Common.Library.Lazy
                     <FieldNavigationContext>
                     (	() =>
-                    {
-                        FieldNavigationContext fnc =
-                            eldefen.Common.Library.CreationOptions.TrySinks
-                            (
-                                ()
-                                =>
-                                {
-
-                                    return
-                                        new FieldNavigationContext(
+                        new FieldNavigationContext(
                                 m_ReportInfo,
                                 null,
                                 null,
-                                m_fcForms.Values.OfType<FormCommand>()
-                            );
-                                },		// -- std product configuration
-
-                                ()
-                                =>
-                                {
-                                    return
-                                new FieldNavigationContext(
-                                m_ReportInfo,
-                                null,
-                                null,
-                                new List<FormCommand>()
-                            );
-
-                                }  // inproc no launch configuration
-                            );
-
-                        return fnc;
-                    }
+                                m_fcForms
+                            )
                     );
 
 
@@ -1426,7 +1253,7 @@ namespace ReportLibrary.Engines.Reporting
 
             // Created after the lazy context is declared, which is safe because the factory only
             // reads m_ReportInfo when it runs.
-            m_ReportInfo = new ReportLibrary.Engines.Reporting.ReportInformation(this);
+            m_ReportInfo = new ReportLibrary.Engines.Reporting.ReportInformation();
 
             m_LastChangeTrackingCommand = null;
 			m_strUserName = "";
@@ -1543,7 +1370,7 @@ namespace ReportLibrary.Engines.Reporting
 			m_bAutoHighlightFields = false;
 			m_bDataLoading = false;
 			m_bUadPopupVisible = false;
-			m_eUADReviewMode = UADReviewModes.NotSet;
+			m_eUADReviewMode = UADReviewModes.All;
 			m_bPopupDismissed = false;
 			m_strPrevUADField = null;
 			// Field names listed here are exceptions to popup clearing.
@@ -1559,9 +1386,9 @@ namespace ReportLibrary.Engines.Reporting
 			m_bInternalPdfPrinting = false;
 			m_bVersioningEnabled = false;
 			m_bFocusSuspended = false;
-			m_eMouseDragSelectionState = MouseDragSelectState.Unknown;
+			m_eMouseDragSelectionState = MouseDragSelectState.Enabled;
 			m_bCanDragRemovePage = true;
-			m_EventCause = EventCauses.Unknown;
+			m_EventCause = EventCauses.Null;
 			m_strNavigateScriptEvent = "";
 
 			m_dcPrePageCommandsKeyedByFormCommandID = new Dictionary
@@ -1632,7 +1459,7 @@ namespace ReportLibrary.Engines.Reporting
 		protected void Dispose(bool bDisposing)
         {
             // The function maps are cleared on every call, even when Dispose has already run.
-            ReportLibrary.Engines.Reporting.FunctionMetaData.ClearAllMaps();
+            m_dcFunctions.Clear();
 
             // Take yourself off the Finalization queue
             // to prevent finalization code for this object
@@ -1779,10 +1606,7 @@ namespace ReportLibrary.Engines.Reporting
 			string a_strFormName
 			)
 		{
-			Command cmd = m_fcForms.GetByFormName(
-					a_strFormName
-				);
-			return cmd as FormCommand;
+			return m_fcForms[a_strFormName];
 		}
 		#endregion // GetForm
 
@@ -1795,8 +1619,8 @@ namespace ReportLibrary.Engines.Reporting
 			string a_strCommaSeparatedFormNames
 			)
 		{
-			return m_fcForms.GetByFormName(
-				Util.ParseString(a_strCommaSeparatedFormNames, ",")
+			return GetFormsByName(
+				ParseString(a_strCommaSeparatedFormNames, ",")
 				);
 		}
 
@@ -1808,7 +1632,7 @@ namespace ReportLibrary.Engines.Reporting
 			string[] a_strFormNames
 			)
 		{
-			return m_fcForms.GetByFormName(
+			return GetFormsByName(
 				a_strFormNames
 				);
 		}
@@ -1847,12 +1671,7 @@ namespace ReportLibrary.Engines.Reporting
 		]
 		internal void SendFieldFormatChange(Guid a_gOwnerID,Commands.BaseFieldCommand a_Field, FieldFormat a_Format)
 		{
-			// The event is raised only when it has subscribers; an unsubscribed event is skipped
-			// without error.
-			if(OnFieldFormatChanged != null)
-			{
-				OnFieldFormatChanged(this,new FieldFormatChangedEventArgs(ReportEventArgs.EventActions.FieldFormatChanged,a_Field, a_Format, DateTime.Now, a_gOwnerID));
-			}
+			FieldFormatChanged(a_gOwnerID, a_Field, new FieldFormat[] { a_Format });
 		}
 
 		[
@@ -1861,10 +1680,7 @@ namespace ReportLibrary.Engines.Reporting
 		]
 		internal void SendFieldFormatChanges(Guid a_gOwnerID,Commands.BaseFieldCommand a_Field, FieldFormat[] a_Formats)
 		{
-			if(OnFieldFormatChanged != null)
-			{
-				OnFieldFormatChanged(this,new FieldFormatChangedEventArgs(ReportEventArgs.EventActions.FieldFormatChanged,a_Field, a_Formats, DateTime.Now, a_gOwnerID));
-			}
+			FieldFormatChanged(a_gOwnerID, a_Field, a_Formats);
 		}
 
 		[
@@ -2005,6 +1821,7 @@ namespace ReportLibrary.Engines.Reporting
 			bool a_bSerialize
 			)
 		{
+			bool bExisted = m_dcSharedValuesByShareName.ContainsKey(a_strSharedName);
 			SharedValue sv =
 			GetSharedValue
 				(
@@ -2016,13 +1833,10 @@ namespace ReportLibrary.Engines.Reporting
 			if(sv != null)
 			{
 				// ...did not exist
-				if(sv.CountCreates == 1)
+				if(!bExisted)
 				{
-					sv.SetStringValue(
-							a_strValue, 
-							DataValue.ValueSetMode.SetNotChanged | DataValue.ValueSetMode.SetNoChangesDetected	 		
-						);
-
+					sv.SetShareValues(null, a_strValue, Guid.Empty);
+					AddSharedValue(sv);
 				}
 				// ...did exist
 				else
@@ -2031,16 +1845,13 @@ namespace ReportLibrary.Engines.Reporting
 					// write is marked as changed.
 					if(a_bPushIfExists)
 					{
-						sv.SetStringValue(
-								a_strValue, 
-								DataValue.ValueSetMode.SetChanged 			
-							);
-
+						sv.SetShareValues(null, a_strValue, Guid.Empty);
+						AddSharedValue(sv);
 					}
 				}
 				// True only when this call created the share.
 				return
-					sv.CountCreates == 1;
+					!bExisted;
 			}
 			return false;
 		}
@@ -2074,7 +1885,7 @@ namespace ReportLibrary.Engines.Reporting
 					// A newly created share starts with an empty value, so AddSharedValue below
 					// drops it from the dictionary straight away; the returned object is kept only
 					// until a non-empty value is stored through some other path.
-					sv = new SharedValue(a_strSharedName,"");
+					sv = new SharedValue(a_strSharedName, a_bIfCreatedSetToSerialize);
 				}
 				else
 				{
@@ -2265,8 +2076,12 @@ namespace ReportLibrary.Engines.Reporting
 			if(a_bSharedDataOut && sv != null)
 			{
 				// Only outgoing shares record their associated fields and serialize setting.
-				sv.AssociatedFields =
-					GetFields(a_strFormFieldNames);
+				foreach (BaseFieldCommand field in GetFields(a_strFormFieldNames))
+				{
+					ISharingCommand sharingField = field as ISharingCommand;
+					if (sharingField != null)
+						sv.AddSharingCommand(a_Navigation, sharingField, false, a_bSharedDataIn, a_bSharedDataOut, a_bSharedDataAutoLock);
+				}
 
 				bool bSerialize = a_bSerialize;
 				sv.Serialize = bSerialize;
@@ -2285,11 +2100,8 @@ namespace ReportLibrary.Engines.Reporting
 				&& sv != null
 			)
 			{
-				sv.SetStringValue
-				(
-					GetFirstRefState(a_strFormFieldNames),
-					DataValue.ValueSetMode.SetChanged | DataValue.ValueSetMode.SetAllowRecalc
-				);
+				sv.SetShareValues(a_Navigation, GetFirstRefState(a_strFormFieldNames), Guid.Empty);
+				AddSharedValue(sv);
 			}
 
 			// True only for an incoming-only share, meaning the fields took their value from the
@@ -2409,18 +2221,11 @@ namespace ReportLibrary.Engines.Reporting
 			// EditCommand, so they must not assume the result is a real field.
 			if(m_gCurrentFieldID == Guid.Empty)
 			{
-				BaseFieldCommand bfc = new EditCommand(null,DisplayStates.NotApplicable,
-					false,
-					true,
-					true,
-					this,
-					"nf",
-					"data0_170",
-					Guid.Empty);
-				bfc.SetStringValue("CurrentField not set.", Commands.DataValue.ValueSetMode.SetErrorState);
+				BaseFieldCommand bfc = NewPlaceholderField();
+				bfc.SetFieldDataValueFromString(null, "CurrentField not set.", false);
 				// The second call stores the same message as not changed, so the placeholder does
 				// not count as an edit.
-				bfc.SetStringValue("CurrentField not set.", Commands.DataValue.ValueSetMode.SetNotChanged);	// This is needed
+				bfc.SetFieldDataValueFromString(null, "CurrentField not set.", false);	// This is needed
 				
 				return bfc;
 
@@ -2432,14 +2237,7 @@ namespace ReportLibrary.Engines.Reporting
 			// ID is returned.
 			if(b == null)
 			{
-				b = new EditCommand(null,DisplayStates.NotApplicable,
-					false,
-					true,
-					true,
-					this,
-					"nf",
-					"data0_170",
-					Guid.Empty);
+				b = NewPlaceholderField();
 				
 				string strError = String.Concat
 						(
@@ -2447,20 +2245,8 @@ namespace ReportLibrary.Engines.Reporting
 							,m_gCurrentFieldID
 							,"' is stale.  Possible illegal removal."
 						);
-				
-				b.SetData
-					(
-						new LString
-							(
-								strError
-							)
-					);
 
-				b.SetStringValue
-					(
-						strError, 
-						Commands.DataValue.ValueSetMode.SetNotChanged
-					);	// This is needed
+				b.SetFieldDataValueFromString(null, strError, false);	// This is needed
 			}
 
 
@@ -2479,19 +2265,12 @@ namespace ReportLibrary.Engines.Reporting
 			// If a field with the given ID exists, return it.
 			if(m_dcCommandsKeyedByID.Contains(a_gFieldID))
 			{
-				Command c = m_dcCommandsKeyedByID[a_gFieldID];
+				BaseCommand c = m_dcCommandsKeyedByID[a_gFieldID];
 				BaseFieldCommand b = c as BaseFieldCommand;
 
 				// this happens when said field was on a data frame of a hidden
 				// form or some such thing.
-				return b ?? new EditCommand(null,DisplayStates.NotApplicable,
-				                      false,
-				                      true,
-				                      true,
-				                      this,
-									  "nf",
-				                      "data0_171",
-				                      Guid.Empty);
+				return b ?? NewPlaceholderField();
 
 			}
 
@@ -2533,28 +2312,18 @@ namespace ReportLibrary.Engines.Reporting
 				.OfType<FormCommand>()
 				.FirstOrDefault
 				(
-					c => c.Name.ToLower() == a_strFormName.ToLower()
+					c => string.Equals(c.FormName, a_strFormName, StringComparison.OrdinalIgnoreCase)
 				);
 
 			if(frm != null)
 			{
-				// The field name is split on dots, so a dotted name reaches a field inside groups.
-				bfcBlockField = frm.FieldCommands.GetWithGroupsByNames
-					(
-						Util.ParseString(a_strFieldName,".")
-					);
+				bfcBlockField = GetFields(new string[] { a_strFieldName }, false)
+					.FirstOrDefault(f => f.ParentForm == frm);
 			}
 
 			// An unknown form or field gives a placeholder, never null, so null checks by callers
 			// of this overload never fire.
-			return bfcBlockField ?? new EditCommand(null,DisplayStates.NotApplicable,
-				false,
-				true,
-				true,
-				this,
-				"nf",
-				"data0_173",
-				Guid.Empty);
+			return bfcBlockField ?? NewPlaceholderField();
 		}
 
 		[
@@ -2615,7 +2384,7 @@ namespace ReportLibrary.Engines.Reporting
 		{
 
 			string[] aszFormFieldNames =
-				Util.ParseString(
+				ParseString(
 							a_strCommaSeparatedOrWildCardFieldNames,
 							","
 						);
@@ -2656,71 +2425,16 @@ namespace ReportLibrary.Engines.Reporting
 			SelectModes a_SelectMode
 			)
 		{
-			List<BaseFieldCommand> arrSelection = new List<BaseFieldCommand>(); 
-			// The page's fields are gathered with duplicates ignored and then narrowed to the
-			// selection rectangle.
-			arrSelection = (List<BaseFieldCommand>) GetFields(
-				a_Page.DataGroupPath,
-				true);
-
-			// Calculate bounds of selection rectangle.
-			int intXMin = Math.Min(
-				a_PageCoordinate.X,(a_PageCoordinate.X + a_PageCoordinate.Width));
-			int intXMax = Math.Max(
-				a_PageCoordinate.X,(a_PageCoordinate.X + a_PageCoordinate.Width));
-
-			int intYMin = Math.Min(
-				a_PageCoordinate.Y,(a_PageCoordinate.Y + a_PageCoordinate.Height));
-			int intYMax = Math.Max(
-				a_PageCoordinate.Y,(a_PageCoordinate.Y + a_PageCoordinate.Height));
-    
-			// Walking backwards keeps the indexes valid while RemoveAt runs.
-			for( int i = arrSelection.Count - 1; i > -1; i--)
-			{
-				// Start by eliminating fields that don't show on the current screen.
-				if(!m_ContainersShowing.GetShowing
-					(((BaseFieldCommand)arrSelection[i]).EntryString))
-				{
-					arrSelection.RemoveAt(i);
-					continue;
-				}
-
-				// Now go through a series of tests to determine if border of
-				// field is contained in our selection rectangle.
-				int intFieldLeft= ((BaseFieldCommand)arrSelection[i]).X;
-				// A field stays only when all four of its edges lie inside the rectangle; partly
-				// covered fields are removed.
-				if(intFieldLeft < intXMin || intFieldLeft > intXMax)
-				{
-					arrSelection.RemoveAt(i);
-					continue;
-				}
-				int intFieldRight = ((BaseFieldCommand)arrSelection[i]).X +
-					((BaseFieldCommand)arrSelection[i]).Width;
-				if(intFieldRight < intXMin || intFieldRight > intXMax)
-				{
-					arrSelection.RemoveAt(i);
-					continue;
-				}
-
-				int intFieldTop = ((BaseFieldCommand)arrSelection[i]).Y;
-				if(intFieldTop < intYMin || intFieldTop > intYMax)
-				{
-					arrSelection.RemoveAt(i);
-					continue;
-				}
-				int intFieldBottom = ((BaseFieldCommand)arrSelection[i]).Y + 
-					((BaseFieldCommand)arrSelection[i]).Height;
-				if(intFieldBottom < intYMin || intFieldBottom > intYMax)
-				{
-					arrSelection.RemoveAt(i);
-					continue;
-				}
-
-				// If we made it to here the field fell within our
-				// selection rectangle...so leave it be.
-			}
-
+			// The page's fields, each once, narrowed to the selection rectangle: a field stays only
+			// when all four of its edges lie inside the rectangle; partly covered fields are removed.
+			double dXMin = Math.Min(a_PageCoordinate.X1, a_PageCoordinate.X2);
+			double dXMax = Math.Max(a_PageCoordinate.X1, a_PageCoordinate.X2);
+			double dYMin = Math.Min(a_PageCoordinate.Y1, a_PageCoordinate.Y2);
+			double dYMax = Math.Max(a_PageCoordinate.Y1, a_PageCoordinate.Y2);
+			List<BaseFieldCommand> arrSelection = a_Page.GetFields().OfType<BaseFieldCommand>().Distinct()
+				.Where(f => f.CommandPageX1 >= dXMin && f.CommandPageX2 <= dXMax
+					&& f.CommandPageY1 >= dYMin && f.CommandPageY2 <= dYMax)
+				.ToList();
 			return arrSelection;
 		}
 		#endregion // GetFields
@@ -2741,24 +2455,24 @@ namespace ReportLibrary.Engines.Reporting
 				new List<Commands.BaseFieldCommand>();
 
 			foreach(ReportLibrary.Engines.Reporting.Commands.PageCommand pc in
-				a_Form.PageCommands.Values)
+				a_Form.GetPages())
 			{
 				PageCommand pgc = pc as PageCommand;
 				if(pgc == null) continue;
 
-				for(int index = 0;index < pgc.Fields.Count;index++)
+				foreach(object o in pgc.GetFields())
 				{
 					BaseFieldCommand bfc =
-						pgc.Fields.Values[index] as BaseFieldCommand;
+						o as BaseFieldCommand;
 
 					// A negative legacy number means the field has none, and such fields are
 					// skipped.
-					if((bfc == null) || (bfc.LegacyFieldNumber < 0))  continue;
+					if((bfc == null) || (bfc.LegacyCommandNumber < 0))  continue;
 
 
 					// Both ends of the range are inclusive.
-					if(bfc.LegacyFieldNumber < a_iBeginLegacyFieldNumber ||
-						bfc.LegacyFieldNumber > a_iEndLegacyFieldNumber)
+					if(bfc.LegacyCommandNumber < a_iBeginLegacyFieldNumber ||
+						bfc.LegacyCommandNumber > a_iEndLegacyFieldNumber)
 					{
 						continue;
 					}
@@ -2807,7 +2521,7 @@ namespace ReportLibrary.Engines.Reporting
 				}
 			}
 
-			return bFieldCmd.ID;
+			return bFieldCmd.CommandID;
 
 		}
 		#endregion // GetFieldID
@@ -2820,15 +2534,14 @@ namespace ReportLibrary.Engines.Reporting
 		]
 		public string GetCurrentFieldName()
 		{
-			// Any failure during the lookup is reported as LastError.FieldNotFound instead of
-			// being thrown.
+			// Any failure during the lookup is reported as "FieldNotFound" instead of being thrown.
 			try
 			{
-				return GetField(m_gCurrentFieldID).EntryString;
+				return NameOfField(GetField(m_gCurrentFieldID));
 			}
 			catch
 			{
-				return LastError.FieldNotFound;
+				return "FieldNotFound";
 			}
 		}
 		#endregion // GetCurrentFieldName
@@ -2844,9 +2557,9 @@ namespace ReportLibrary.Engines.Reporting
 			List<string> lstrFieldIDs = new List<string>();
 			foreach(BaseFieldCommand b in lFields)
 			{
-				// FieldRef is collected, not EntryString; unknown IDs are dropped by GetFields, so
-				// the names may not line up with the input IDs by position.
-				lstrFieldIDs.Add(b.FieldRef);
+				// Unknown IDs are dropped by GetFields, so the names may not line up with the input
+				// IDs by position.
+				lstrFieldIDs.Add(NameOfField(b));
 			}
 			return lstrFieldIDs.ToArray();
 		}

@@ -18,23 +18,21 @@ namespace ReportLibrary.Engines.Reporting
         }
         public enum SelectModes
         {
+            NoSelection,
             SequentialCommandToCommand,
-            InsideSelectionArea
+            InsideSelectionArea,
+            Normal,
+            AddSelection,
+            RemoveSelection,
+            InvertSelection
         }
         public enum SelectionFilterModes
         {
             FieldsOnly,
-            AllCommands
-        }
-        public enum UADReviewModes
-        {
-            /// <summary>
-            /// Numbering starts at 1, so default(UADReviewModes) and an uninitialised field hold 0,
-            /// which matches no named mode.
-            /// </summary>
-            AlwaysShowPopups = 1,
-            ShowPopupsAsNeeded,
-            ShowPopupsAsNeededDisableMouse
+            AllCommands,
+            All,
+            LocalChildOnly,
+            NonProviderLinkedOnly
         }
 
         public delegate void OnPostRenderEnteredFieldHandler(BaseFieldCommand a_Field);
@@ -42,11 +40,7 @@ namespace ReportLibrary.Engines.Reporting
         public delegate bool OnRenderChildCommandToDeviceHandler(IDevice a_Device, ChildCommand a_ChildCommand, Panel a_ParentPanel);
         public delegate void OnReportChangedHandler(bool a_bReportHasChanges);
         public delegate void OnPreLoadReportDataFiledHandler(List<String> a_FormFiles);
-        /// <summary>
-        /// Internal, so only this assembly can use it, and a public event or member of this type
-        /// would not compile.
-        /// </summary>
-        internal delegate void OnRenderComboBoxButtonHandler(EngineNavigation a_Navigation, BaseFieldCommand a_Field);
+        public delegate void OnRenderComboBoxButtonHandler(EngineNavigation a_Navigation, BaseFieldCommand a_Field);
         public delegate void OnRefreshPageLayoutHandler();
         public delegate void OnSendContentChangeNoticeHandler(BaseCommand a_ChangingContentCommand);
         public delegate void OnSbySToolClickHandler(SxSTool a_Event, int a_nCurrentComp);
@@ -56,7 +50,7 @@ namespace ReportLibrary.Engines.Reporting
         /// Every argument is ref, so a handler may rewrite the name, file and title or clear
         /// a_bLoad. With several subscribers, each sees the values the one before left.
         /// </summary>
-        public delegate void OnPreFormLoadHandler(ref string a_strFormName, ref string a_strFormFile, ref string a_strFormTitle, ref bool a_bLoad);
+        public delegate void OnPreFormLoadHandler(string a_strFormPath, ref string a_strFormName, ref string a_strFormFile, ref string a_strFormTitle);
         /// <summary>
         /// ar_bRanOk is ref, so a handler can overwrite the outcome, while
         /// OnPostFormLoadResultHandler only receives it by value.

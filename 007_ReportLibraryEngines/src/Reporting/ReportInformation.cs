@@ -3,15 +3,15 @@ using System.Collections;
 
 using System.Windows.Forms;
 using System.Xml;
-
 using ReportLibrary.Engines.LegacyTools.Utilities;
+
 
 namespace ReportLibrary.Engines.Reporting
 {
 	/// <summary>
 	/// Summary description for ReportInformation.
 	/// </summary>
-	public class ReportInformation
+	public partial class ReportInformation
 	{
 		/// <summary>
 		/// The numeric values matter because LoadAttributes picks between these two from the

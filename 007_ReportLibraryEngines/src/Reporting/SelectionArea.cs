@@ -23,6 +23,21 @@ namespace ReportLibrary.Engines.Reporting
         // The last command guid bordering the selection.
         Guid m_gLastCommandID;
         
+        /// <summary>The bounds of the whole selection (its top, body and bottom parts).</summary>
+        public double X1 { get { return Edge(r => r.Left, Math.Min); } }
+        public double Y1 { get { return Edge(r => r.Top, Math.Min); } }
+        public double X2 { get { return Edge(r => r.Right, Math.Max); } }
+        public double Y2 { get { return Edge(r => r.Bottom, Math.Max); } }
+
+        private double Edge(Func<PageRectangle, double> a_Edge, Func<double, double, double> a_Pick)
+        {
+            double? d = null;
+            foreach (PageRectangle r in new[] { m_TopMost, m_Body, m_BottomMost })
+                if (r != null)
+                    d = d.HasValue ? a_Pick(d.Value, a_Edge(r)) : a_Edge(r);
+            return d ?? 0.0;
+        }
+
         public PageRectangle TopMost
         {
             get { return m_TopMost; }

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
-using eldefen.Common.Reports.Functions;
 
 using ReportLibrary.Engines.Reporting.Commands;
 

@@ -18,10 +18,11 @@ public class LegacyDataConversionItem
 	{
 		get
 		{
-			return null;
+			return m_sLegacyFormDataFileName;
 		}
 		set
 		{
+			m_sLegacyFormDataFileName = value;
 		}
 	}
 
@@ -29,10 +30,11 @@ public class LegacyDataConversionItem
 	{
 		get
 		{
-			return null;
+			return m_sFormScriptFileName;
 		}
 		set
 		{
+			m_sFormScriptFileName = value;
 		}
 	}
 
@@ -40,10 +42,11 @@ public class LegacyDataConversionItem
 	{
 		get
 		{
-			return false;
+			return m_bIsLegacyFormScript;
 		}
 		set
 		{
+			m_bIsLegacyFormScript = value;
 		}
 	}
 
@@ -53,5 +56,17 @@ public class LegacyDataConversionItem
 
 	public LegacyDataConversionItem(string _sLegacyFormDataFileName, string _sFormScriptFileName, bool _bIsLegacyFormScript)
 	{
+		m_sLegacyFormDataFileName = _sLegacyFormDataFileName;
+		m_sFormScriptFileName = _sFormScriptFileName;
+		m_bIsLegacyFormScript = _bIsLegacyFormScript;
 	}
+
+	/// <summary>
+	/// The form and task the converted fields belong to, and the fields read from the data file.
+	/// </summary>
+	public int FormID { get; set; }
+
+	public int TaskID { get; set; }
+
+	public System.Collections.Generic.List<LegacyDataField> DataFields { get; set; } = new System.Collections.Generic.List<LegacyDataField>();
 }

@@ -11,11 +11,8 @@ using System.Reflection;
 using ReportLibrary.Engines.Rendering;
 using ReportLibrary.Engines.Reporting;
 using ReportLibrary.Engines.Reporting.Commands;
-using ReportLibrary.Engines.Reporting.StringEngines;
 using ReportLibrary.Engines.Reporting.XmlConstants;
 
-using Eldefen.Common.Library.Parsing;
-using Eldefen.Common.Library.Parsing.Expression;
 
 namespace ReportLibrary.Engines.LegacyTools.DataConversion
 {
@@ -61,8 +58,8 @@ namespace ReportLibrary.Engines.LegacyTools.DataConversion
                     // DataCode becomes an element name, so it must be a valid XML name or
                     // CreateElement throws. Data is written as a text node, so markup characters
                     // in it are escaped when saved.
-                    XmlElement l_ele_Data = l_doc.CreateElement(field.DataCode);
-                    l_ele_Data.AppendChild(l_doc.CreateTextNode(field.Data));
+                    XmlElement l_ele_Data = l_doc.CreateElement(field.Name);
+                    l_ele_Data.AppendChild(l_doc.CreateTextNode(field.DataString));
 
                     l_ele_formData.AppendChild(l_ele_Data);
                 }

@@ -44,10 +44,11 @@ public class LegacyDataField
 	{
 		get
 		{
-			return 0;
+			return m_newFieldIndex;
 		}
 		set
 		{
+			m_newFieldIndex = value;
 		}
 	}
 
@@ -55,10 +56,11 @@ public class LegacyDataField
 	{
 		get
 		{
-			return null;
+			return m_name;
 		}
 		set
 		{
+			m_name = value;
 		}
 	}
 
@@ -66,10 +68,11 @@ public class LegacyDataField
 	{
 		get
 		{
-			return null;
+			return m_dataBytes;
 		}
 		set
 		{
+			m_dataBytes = value;
 		}
 	}
 
@@ -77,10 +80,11 @@ public class LegacyDataField
 	{
 		get
 		{
-			return null;
+			return m_dataString;
 		}
 		set
 		{
+			m_dataString = value;
 		}
 	}
 
@@ -88,10 +92,11 @@ public class LegacyDataField
 	{
 		get
 		{
-			return false;
+			return m_isData;
 		}
 		set
 		{
+			m_isData = value;
 		}
 	}
 

@@ -20,4 +20,13 @@ public struct KeyInfo
 	public short CtrlRight;
 
 	public short CtrlLeft;
+
+	// the key-map file record: key number, key name, description and user-defined function
+	public double num;
+
+	public string name;
+
+	public string description;
+
+	public uint udf;
 }

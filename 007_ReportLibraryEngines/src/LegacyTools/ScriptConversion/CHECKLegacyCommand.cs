@@ -2,7 +2,6 @@
 
 
 using ReportLibrary.Engines.Reporting.Commands;
-using ReportLibrary.Engines.Reporting.CommandParameters;
 using ReportLibrary.Utilities;
 #endregion
 

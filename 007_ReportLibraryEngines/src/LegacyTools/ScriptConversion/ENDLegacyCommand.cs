@@ -14,10 +14,11 @@ namespace ReportLibrary.Engines.LegacyTools.ScriptConversion
 		public LegacyCommand.CommandTypes EndCommandType
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			get { return CommandTypes.Null; }
+			get { return m_EndCommandType; }
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				m_EndCommandType = value;
 			}
 		}
 
@@ -45,8 +46,19 @@ namespace ReportLibrary.Engines.LegacyTools.ScriptConversion
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override bool ParseHelper(ref string ar_strPostCommandContent)
 		{
-			// A false result reports the text after END as not valid.
-			return false;
+			// A false result reports the text after END as not valid: it must be empty or name
+			// the kind of command closed ("END CALCULATIONS", "ENDPAGE").
+			string strRest = System.Text.RegularExpressions.Regex.Replace(ar_strPostCommandContent, "^\\s*END", "",
+				System.Text.RegularExpressions.RegexOptions.IgnoreCase).Trim();
+			ar_strPostCommandContent = string.Empty;
+			m_EndCommandType = CommandTypes.Null;
+			if (strRest.Length == 0)
+				return true;
+			CommandTypes closed;
+			if (!System.Enum.TryParse(strRest.Split(' ')[0], true, out closed))
+				return false;
+			m_EndCommandType = closed;
+			return true;
 		}
 
 		#endregion

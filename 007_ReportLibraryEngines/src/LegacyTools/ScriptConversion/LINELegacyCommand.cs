@@ -8,7 +8,7 @@ namespace ReportLibrary.Engines.LegacyTools.ScriptConversion
     public class LINELegacyCommand : LegacyFieldCommandBase
     {
         public LINELegacyCommand()
-            : base(LegacyCommand.LegacyCommandEnumValues.LINE)
+            : base(LegacyCommand.CommandTypes.LINE)
         {
         }
     }

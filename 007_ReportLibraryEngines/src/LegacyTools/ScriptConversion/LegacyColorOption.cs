@@ -76,6 +76,15 @@ namespace ReportLibrary.Engines.LegacyTools.ScriptConversion
             INACTTRIGGER
         }
 
+        /// <summary>
+        /// The color as its OptionColors number, held in Value.
+        /// </summary>
+        public int Fill
+        {
+            get => Value == null ? 0 : (int)Value;
+            set => Value = value;
+        }
+
         public OptionColors OptionColor
         {
             // Any int converts without error. Values outside 0–61 give an unnamed member.

@@ -574,6 +574,11 @@ namespace ReportLibrary.Engines.LegacyTools.ScriptConversion
         {
         }
 
+        public LegacyFieldCommandBase(CommandTypes a_CommandType)
+            : base(a_CommandType)
+        {
+        }
+
         private bool CheckForMatchContent(string a_strPostCommandContent, string a_strMatch)
         {
             return (Regex.Match(a_strPostCommandContent, a_strMatch, RegexOptions.IgnoreCase).Success);
@@ -638,7 +643,7 @@ namespace ReportLibrary.Engines.LegacyTools.ScriptConversion
             // Drops the first whitespace-delimited token and keeps the rest with its leading
             // whitespace, so "abc def" becomes " def".
             ar_strPostCommandContent = Regex.Replace(ar_strPostCommandContent, "^([^\\s]+)(.*)$", "${2}");
-            m_strFieldName = Regex.Replace(ar_strPostCommandContent, "^[^\\s]+", "${1}");
+            m_strFieldName = Regex.Match(ar_strPostCommandContent, "[^\\s]+").Value;
 
             // *********************************************
             // *** Okay, Now Extract Any Optional Fields ***

@@ -1,5 +1,4 @@
 using System;
-using aUI_Singletons;
 
 namespace ReportLibrary.Engines.LegacyTools.ScriptConversion
 {

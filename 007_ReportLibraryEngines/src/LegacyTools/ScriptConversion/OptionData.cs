@@ -2,7 +2,6 @@ using System.Windows.Forms;
 
 using ReportLibrary.Engines.Reporting;
 using eldefen.Common.Library;
-using eldefen.Common.Library.Values;
 using eldefen.Common.Controls;
 using System.Runtime.CompilerServices;
 

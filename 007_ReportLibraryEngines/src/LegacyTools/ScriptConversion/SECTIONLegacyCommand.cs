@@ -17,13 +17,22 @@ namespace ReportLibrary.Engines.LegacyTools.ScriptConversion
         public override bool CanHaveOptions => false;
 
         public SECTIONLegacyCommand()
-            : base(LegacyCommand.LegacyCommandEnumValues.SECTION)
+            : base(LegacyCommand.CommandTypes.SECTION)
         {
         }
 
+        /// <summary>
+        /// "SECTION title res n": the title is the word after SECTION.
+        /// </summary>
         protected override bool ParseHelper(ref string ar_strPostCommandContent)
         {
-            return false;
+            System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(ar_strPostCommandContent,
+                "^\\s*SECTION\\s+([^\\s]+)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            if (!m.Success)
+                return false;
+            m_strTitle = m.Groups[1].Value;
+            ar_strPostCommandContent = string.Empty;
+            return true;
         }
     }
 }

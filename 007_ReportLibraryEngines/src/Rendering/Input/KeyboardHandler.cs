@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using ReportLibrary.Exceptions;
-using ReportLibrary.Engines.Contexts;
 using ReportLibrary.Engines.Reporting.Commands;
 using AppContext = ReportLibrary.Engines.Contexts.ApplicationContext;
 

@@ -1,5 +1,4 @@
 using System.Drawing;
-using ReportLibrary.Drawing;
 using ReportLibrary.Engines.Reporting.Commands;
 
 namespace ReportLibrary.Engines.Rendering.Layout

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using ReportLibrary.Drawing;
 
 namespace ReportLibrary.Engines.Rendering.Layout
 {

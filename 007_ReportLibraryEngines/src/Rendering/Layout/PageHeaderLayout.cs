@@ -1,11 +1,9 @@
 using System.Drawing;
 
-using ReportLibrary.Engines.Rendering.Metrics;
 using ReportLibrary.Engines.Rendering;
 using ReportLibrary.Engines.Reporting;
 using ReportLibrary.Engines.Rendering.UserComponents;
 using eldefen.Common.Library;
-using eldefen.Common.Win32.Controls.Layout;
 
 namespace ReportLibrary.Engines.Rendering.Layout
 {

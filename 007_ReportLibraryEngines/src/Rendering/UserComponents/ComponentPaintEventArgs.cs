@@ -1,7 +1,5 @@
 using System;
 using System.Drawing;
-using ReportLibrary.App.Main.Logging;
-using ReportLibrary.Engines.LegacyTools.Utilities;
 using ReportLibrary.Engines.Rendering;
 
 namespace ReportLibrary.Engines.Rendering.UserComponents

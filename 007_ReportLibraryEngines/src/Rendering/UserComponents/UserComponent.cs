@@ -8,7 +8,6 @@ using System.Security.Permissions;
 using System.Windows.Forms;
 using eldefen.Common.Library;
 using eldefen.Common.PDFLib;
-using ReportLibrary.Engines.Helpers;
 using ReportLibrary.Engines.Reporting.Commands;
 
 namespace ReportLibrary.Engines.Rendering.UserComponents

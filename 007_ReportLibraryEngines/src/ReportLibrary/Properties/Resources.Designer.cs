@@ -103,6 +103,33 @@ namespace ReportLibrary.Properties
             }
         }
 
+        internal static global::System.Drawing.Bitmap btn_combobox_open_normal
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("btn_combobox_open_normal", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static global::System.Drawing.Bitmap btn_combobox_open_pressed
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("btn_combobox_open_pressed", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static global::System.Drawing.Bitmap btn_combobox_open_hover
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("btn_combobox_open_hover", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
         internal static global::System.Drawing.Bitmap AVButton
         {
             get

@@ -24,7 +24,7 @@ namespace ReportLibrary.Utilities
 	/// value will be used.
 	/// It is possible to convert setting values to numbers and other types.
 	/// </summary>
-	public class SystemSetting
+	public partial class SystemSetting
 	{
 		#region Instance Methods
 
@@ -602,7 +602,8 @@ namespace ReportLibrary.Utilities
 
 					if (a_bAddChildrenAsNeeded)
 					{
-						foreach (KeyValuePair<string, SystemSetting> kvp in a_SystemSetting.SubSystemSettingsByLocalKey)
+						// A copy is walked: adding a child sets it again in this dictionary.
+						foreach (KeyValuePair<string, SystemSetting> kvp in new List<KeyValuePair<string, SystemSetting>>(a_SystemSetting.SubSystemSettingsByLocalKey))
 						{
 							// Children are added downward only, so each subtree is visited once.
 							AddSystemSetting(kvp.Value, false, true);

@@ -7,7 +7,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using eldefen.Common.Library;
-using ReportLibrary.Common;
 using ReportLibrary.Engines.Reporting.DataValues;
 using ReportLibrary.Engines.Reporting.Commands;
 using ReportLibrary.Engines.Rendering;
@@ -18,14 +17,13 @@ using System.Runtime;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.Drawing.Drawing2D;
-using ReportLibrary.Engines.Rendering.TemplateGroup;
 using System.Reflection.Emit;
 using static System.Runtime.CompilerServices.RuntimeHelpers;
 using static System.Net.WebRequestMethods;
 
 namespace ReportLibrary.Utilities
 {
-   public class Utility
+   public partial class Utility
    {
       #region Fields
 
@@ -376,7 +374,13 @@ namespace ReportLibrary.Utilities
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool ObjectToBoolean( object a_Object, bool a_DefaultValue )
 		{
-			return false;
+			if( a_Object is bool ) return (bool)a_Object;
+			string s = a_Object?.ToString().Trim();
+			if( string.IsNullOrEmpty( s ) ) return a_DefaultValue;
+			if( bool.TryParse( s, out bool b ) ) return b;
+			if( s.Equals( "yes", StringComparison.OrdinalIgnoreCase ) || s == "1" ) return true;
+			if( s.Equals( "no", StringComparison.OrdinalIgnoreCase ) || s == "0" ) return false;
+			return a_DefaultValue;
 		}// bool ObjectToBoolean( object a_Object, bool a_DefaultValue )
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -396,7 +400,9 @@ namespace ReportLibrary.Utilities
 		}// AddWrappersAsNeeded()
 
 		/// <summary>
-		/// ar_MeasurementUnit is left as passed in, and the result is 0 instead of a_dDefaultValue.
+		/// Reads a number with an optional unit suffix ("in" or a double quote, "mm", "cm", "pt");
+		/// ar_MeasurementUnit is set to the suffix's unit and left as passed in when there is none.
+		/// Text that is no number gives a_dDefaultValue.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static double GetValueStringAndMeasurementUnits(
@@ -404,22 +410,33 @@ namespace ReportLibrary.Utilities
 			ref Utility.MeasurementUnits ar_MeasurementUnit,
 			double a_dDefaultValue )
 		{
-			return 0d;
+			Match m = Regex.Match( a_strValue ?? "", @"^\s*([-+]?[0-9]*\.?[0-9]+(?:[eE][-+]?[0-9]+)?)\s*(in|""|mm|cm|pt)?\s*$", RegexOptions.IgnoreCase );
+			if( !m.Success ) return a_dDefaultValue;
+			switch( m.Groups[2].Value.ToLowerInvariant() )
+			{
+				case "in": case "\"": ar_MeasurementUnit = MeasurementUnits.Inches; break;
+				case "mm": ar_MeasurementUnit = MeasurementUnits.Millimeters; break;
+				case "cm": ar_MeasurementUnit = MeasurementUnits.Centimeters; break;
+				case "pt": ar_MeasurementUnit = MeasurementUnits.Points; break;
+			}
+			return double.Parse( m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture );
 		}// GetValueStringAndMeasurementUnits()
 
 		/// <summary>
-		/// Returns 0 for any unit pair. For reference, 1 inch is 25.4 millimeters, 2.54 centimeters
-		/// or 72 points.
+		/// Converts through inches: 1 inch is 25.4 millimeters, 2.54 centimeters or 72 points. An
+		/// Unknown unit leaves the value as it is.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static double ConvertUnits( double a_dValue, Utility.MeasurementUnits a_FromUnit, Utility.MeasurementUnits a_ToUnit )
 		{
-			return 0.0;
+			if( a_FromUnit == a_ToUnit || a_FromUnit == MeasurementUnits.Unknown || a_ToUnit == MeasurementUnits.Unknown )
+				return a_dValue;
+			return a_dValue / UnitsPerInch( a_FromUnit ) * UnitsPerInch( a_ToUnit );
 		}// ConvertUnits()
 
 		/// <summary>
-		/// The unit-specific converters below all return 0, whatever the object, the default value
-		/// and the default unit are.
+		/// The unit-specific converters read the object's text as a number with an optional unit
+		/// suffix; a plain number is in a_DefaultMeasurementUnit.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static double ObjectToInch(
@@ -427,7 +444,7 @@ namespace ReportLibrary.Utilities
 			double a_dDefaultValue,
 			Utility.MeasurementUnits a_DefaultMeasurementUnit )
 		{
-			return 0.0;
+			return ObjectToMeasurmentUnitValue( a_Object, a_dDefaultValue, MeasurementUnits.Inches, a_DefaultMeasurementUnit );
 		}// ObjectToInch()
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -436,7 +453,7 @@ namespace ReportLibrary.Utilities
 			double a_dDefaultValue,
 			Utility.MeasurementUnits a_DefaultMeasurementUnit )
 		{
-			return 0.0;
+			return ObjectToMeasurmentUnitValue( a_Object, a_dDefaultValue, MeasurementUnits.Points, a_DefaultMeasurementUnit );
 		}// ObjectToPoints()
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -464,17 +481,29 @@ namespace ReportLibrary.Utilities
 			Utility.MeasurementUnits a_ReturnAsMeasurementUnit,
 			Utility.MeasurementUnits a_DefaultMeasurementUnit )
 		{
-			return 0.0;
+			if( a_Object == null ) return a_dDefaultValue;
+			if( a_Object is double || a_Object is int || a_Object is float )
+				return ConvertUnits( Convert.ToDouble( a_Object ), a_DefaultMeasurementUnit, a_ReturnAsMeasurementUnit );
+			MeasurementUnits unit = a_DefaultMeasurementUnit;
+			string s = Convert.ToString( a_Object, System.Globalization.CultureInfo.InvariantCulture );
+			if( !Regex.IsMatch( s, @"^\s*[-+]?[0-9]*\.?[0-9]" ) ) return a_dDefaultValue;
+			double d = GetValueStringAndMeasurementUnits( s, ref unit, double.NaN );
+			return double.IsNaN( d ) ? a_dDefaultValue : ConvertUnits( d, unit, a_ReturnAsMeasurementUnit );
 		}// ObjectToMeasurmentUnitValue()
 
 
 		/// <summary>
-		/// Returns 0 rather than a_DefaultValue. m_ObjectToDoubleRegEx is not used here.
+		/// Numbers convert directly; text is read invariantly (thousands separators allowed);
+		/// anything else gives a_DefaultValue.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static double ObjectToDouble( object a_Object, double a_DefaultValue )
 		{
-			return 0.0;
+			if( a_Object == null ) return a_DefaultValue;
+			if( a_Object is IConvertible && !(a_Object is string) && !(a_Object is bool) && !(a_Object is DateTime) )
+				return Convert.ToDouble( a_Object, System.Globalization.CultureInfo.InvariantCulture );
+			return double.TryParse( a_Object.ToString().Trim(), System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands,
+				System.Globalization.CultureInfo.InvariantCulture, out double d ) ? d : a_DefaultValue;
 		}//ObjectToDouble( object a_Object, double a_DefaultValue )
 
 		/// <summary>
@@ -497,13 +526,14 @@ namespace ReportLibrary.Utilities
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int ObjectToInt32( string a_Object, int a_DefaultValue )
 		{
-			return 0;
+			return ObjectToInt32( (object)a_Object, a_DefaultValue );
 		}//ObjectToInt32( string a_Object, int a_DefaultValue )
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int ObjectToInt32( object a_Object, int a_DefaultValue )
 		{
-			return 0;
+			double d = ObjectToDouble( a_Object, double.NaN );
+			return ( double.IsNaN( d ) || d < int.MinValue || d > int.MaxValue ) ? a_DefaultValue : (int)d;
 		}//ObjectToInt32( object a_Object, int a_DefaultValue )
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -604,13 +634,14 @@ namespace ReportLibrary.Utilities
 			);
 
 		/// <summary>
-		/// Both overloads return null, even when a_bUseDefaultIfNullOrEmptyString is true.
+		/// The object's invariant text; a_strDefault for null, and for an empty text when
+		/// a_bUseDefaultIfNullOrEmptyString is true.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string ObjectToString( string a_Object,
 			string a_strDefault, bool a_bUseDefaultIfNullOrEmptyString )
 		{
-			return null;
+			return ObjectToString( (object)a_Object, a_strDefault, a_bUseDefaultIfNullOrEmptyString );
 
 		}//ObjectToString( object a_Object, string a_strDefault, ( true or false )a_bUseDefaultIfEmptyString)
 
@@ -618,7 +649,9 @@ namespace ReportLibrary.Utilities
 		public static string ObjectToString( object a_Object,
 			string a_strDefault, bool a_bUseDefaultIfNullOrEmptyString )
 		{
-			return null;
+			if( a_Object == null ) return a_strDefault;
+			string s = Convert.ToString( a_Object, System.Globalization.CultureInfo.InvariantCulture );
+			return ( a_bUseDefaultIfNullOrEmptyString && s.Length == 0 ) ? a_strDefault : s;
 		}//ObjectToString( object a_Object, string a_strDefault, ( true or false )a_bUseDefaultIfEmptyString)
 		#endregion String
 

@@ -11,16 +11,15 @@ using System.Windows.Forms;
 using System.Xml;
 using eldefen.Common;
 using eldefen.Common.Controls;
-using eldefen.Common.Logging;
+using static eldefen.Common.Library.Logging;
 using eldefen.Common.UI;
-using ReportLibrary.Engines.Reporting.ReportDocument;
 using ReportLibrary.Engines.Reporting.ScriptParts;
 using ReportLibrary.Engines.Reporting.WinGDI;
 using ReportLibrary.Utilities;
 
 namespace ReportLibrary.Engines.Reporting.Commands
 {
-    public abstract class BaseCommand
+    public abstract partial class BaseCommand
     {
         public enum ChangeTypes
         {
@@ -62,7 +61,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
         private BaseCommand m_ParentCommand;
         private BaseCommand m_HiddenParentCommand;
         private Guid? m_guidCommandID;
-        private ThreadSafeList<BaseCommand> m_SubCommands;
+        protected ThreadSafeList<BaseCommand> m_SubCommands;
         private List<BaseCommand> m_ComboBoxButtonCommands;
         private List<BaseCommand> m_HiddenSubCommands;
         private ThreadSafeDictionary<Guid, BaseCommand> m_SubCommandsKeyedByID;
@@ -354,9 +353,9 @@ namespace ReportLibrary.Engines.Reporting.Commands
                 if (o is double)
                     return (double)o;
                 else if (o is string)
-                    return Utility.ConvertStringToDoublePoints((string)o, a_Default, a_DefaultMeasurementUnit);
+                    return Utility.ObjectToPoints((string)o, a_Default, a_DefaultMeasurementUnit);
                 else
-                    return Utility.ConvertStringToDoublePoints(o.ToString(), a_Default, a_DefaultMeasurementUnit);
+                    return Utility.ObjectToPoints(o.ToString(), a_Default, a_DefaultMeasurementUnit);
             }
             else
                 return a_Default;
@@ -388,9 +387,9 @@ namespace ReportLibrary.Engines.Reporting.Commands
                 if (o is double)
                     return (double)o;
                 else if (o is string)
-                    return Utility.ConvertStringToDoubleInch((string)o, a_Default, a_DefaultMeasurementUnit);
+                    return Utility.ObjectToInch((string)o, a_Default, a_DefaultMeasurementUnit);
                 else
-                    return Utility.ConvertStringToDoubleInch(o.ToString(), a_Default, a_DefaultMeasurementUnit);
+                    return Utility.ObjectToInch(o.ToString(), a_Default, a_DefaultMeasurementUnit);
             }
             else
                 return a_Default;
@@ -621,18 +620,18 @@ namespace ReportLibrary.Engines.Reporting.Commands
                         return StringHelpers.SizeParse((string)o, (Size)a_Default);
                     else
                         return new Size(
-                            (int)Utility.ConvertObjectToInt32(o, 0),
-                            (int)Utility.ConvertObjectToInt32(o, 0));
+                            (int)Utility.ObjectToInt32(o, 0),
+                            (int)Utility.ObjectToInt32(o, 0));
                 }
 
                 if (a_Type == typeof(int))
-                    return (int)Utility.ConvertObjectToInt32(o, 0);
+                    return (int)Utility.ObjectToInt32(o, 0);
 
                 if (a_Type == typeof(double))
-                    return Utility.ConvertObjectToDouble(o, 0.0);
+                    return Utility.ObjectToDouble(o, 0.0);
 
                 if (a_Type == typeof(bool))
-                    return Utility.ConvertObjectToBoolean(o, false);
+                    return Utility.ObjectToBoolean(o, false);
 
                 if (a_Type == typeof(DateTime))
                 {
@@ -1362,9 +1361,9 @@ namespace ReportLibrary.Engines.Reporting.Commands
             // pageCommand is reassigned and passed down to the recursive calls below.
             if ((bc is FormCommand) || (bc is PageCommand))
             {
-                bc.PageCommand = pageCommand = (PageCommand)bc;
+                bc.PageCommand = pageCommand = bc as PageCommand;
             }
-            else if (bc is FieldCommand)
+            else if (bc is BaseFieldCommand)
             {
                 // Each field is registered under its command name in the form's relaxed-name list.
                 // When that name is already taken, the name from FieldUtilities.GetFieldName is
@@ -1387,13 +1386,12 @@ namespace ReportLibrary.Engines.Reporting.Commands
                     formCommand.FieldListByTag[bc.CommandTag] = bc;
             }
 
-            // When AutoAddToParentCommand is true the command is not added here; the subclass is
-            // expected to attach itself.
-            if (!bc.AutoAddToParentCommand)
+            // When AutoAddToParentCommand is false the command is not added here; the subclass is
+            // expected to attach itself (through PerformAlternateAutoAddToParent).
             {
-                #region !AutoAddToParentCommand
+                #region AutoAddToParentCommand
                 bool bAddedToParent = false;
-                if (a_FutureParentCommand != null)
+                if (bc.AutoAddToParentCommand && a_FutureParentCommand != null)
                 {
                     bAddedToParent = a_FutureParentCommand.AddSubCommand(bc);
                 }
@@ -1535,13 +1533,13 @@ namespace ReportLibrary.Engines.Reporting.Commands
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return false;
+                return m_bReadOnly;
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-
+                m_bReadOnly = value;
             }
         }
         #endregion
@@ -1829,7 +1827,8 @@ namespace ReportLibrary.Engines.Reporting.Commands
             if (a_ParentCommand != null)
             {
                 this.PageCommand = a_ParentCommand.PageCommand;
-                this.FormCommand = a_ParentCommand.FormCommand;
+                // A command added to a form belongs to that form.
+                this.FormCommand = (a_ParentCommand as FormCommand) ?? a_ParentCommand.FormCommand;
                 this.ParentReportEngine = a_ParentCommand.ParentReportEngine;
                 this.CommandPageX1 = a_ParentCommand.CommandPageX1;
                 this.CommandPageX2 = a_ParentCommand.CommandPageX2;
@@ -1896,7 +1895,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
             get
             {
                 if (this.FormCommand != null)
-                    return this.FormCommand.DefaultMeasurementUnit;
+                    return this.FormCommand.DefaultMeasurementUnits;
                 else
                     return Utility.MeasurementUnits.Unknown;
             }
@@ -1931,13 +1930,13 @@ namespace ReportLibrary.Engines.Reporting.Commands
                     pg.CheckCorrectSubCommand<RectangleCommand>();
                 else if (a_SubCommand is BarcodeCommand)
                     pg.CheckCorrectSubCommand<BarcodeCommand>();
-                else if (a_SubCommand is StaticTextCommand)
-                    pg.CheckCorrectSubCommand<StaticTextCommand>();
+                else if (a_SubCommand is TextCommand)
+                    pg.CheckCorrectSubCommand<TextCommand>();
                 else if (a_SubCommand is GenericEditCommand)
                     pg.CheckCorrectSubCommand<GenericEditCommand>();
                 else if (
                     (a_SubCommand is BaseFieldCommand) &&
-                    (a_SubCommand is BaseCheckboxCommand) == false)
+                    (a_SubCommand is CheckBoxRadioButtonBaseCommand) == false)
                 {
                     if (a_SubCommand is TextFieldCommand)
                     {
@@ -2196,7 +2195,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
                     for (int iIndex2 = iIndex; iIndex2 > 0; --iIndex2)
                     {
                         bc = bc.HiddenParentCommand;
-                        if (bc is FieldCommand && StringHelpers.EqualsIgnoreCase((bc as BaseFieldCommand).CommandName, a_strFieldName))
+                        if (bc is BaseFieldCommand && StringHelpers.EqualsIgnoreCase((bc as BaseFieldCommand).CommandName, a_strFieldName))
                         {
                             return bc as BaseFieldCommand;
                         }
@@ -2865,7 +2864,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 
                     if (a_bSelectionBeginEndMode)
                     {
-                        if (bcSub is BaseCheckboxCommand)
+                        if (bcSub is CheckBoxRadioButtonBaseCommand)
                         {
                             // Checkboxes in begin/end mode use inclusive edges on all four sides
                             // and are returned without recursing into them.

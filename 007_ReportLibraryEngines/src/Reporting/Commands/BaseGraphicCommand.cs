@@ -68,6 +68,32 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		public BaseGraphicCommand()
 			: base()
 		{}
+
+		/// <summary>The drawing engine the command's colour keys belong to.</summary>
+		public string EngineName { get; set; } = "Report";
+
+		/// <summary>The comment written with the command in the form file.</summary>
+		public string Comment { get; set; }
+
+		/// <summary>Id and comment text written before the command's element.</summary>
+		private string m_strIdAndOptionalCommentBeforeEachCloseTag = null;
+
+		/// <summary>The command the storage text of this command is written inside.</summary>
+		protected BaseCommand ParentSuperSection
+		{
+			get { return ParentCommand; }
+		}
+
+		/// <summary>
+		/// The borders of the command's page: its margins (top and bottom take the top margin,
+		/// left and right the left margin); 0 when the command is on no page.
+		/// </summary>
+		protected void GetPageCommandOffset(out double ar_dTop, out double ar_dBottom, out double ar_dLeft, out double ar_dRight, PageCommand a_Page)
+		{
+			PageCommand pg = a_Page ?? PageCommand;
+			ar_dTop = ar_dBottom = (pg != null) ? pg.PageMarginTop : 0.0;
+			ar_dLeft = ar_dRight = (pg != null) ? pg.PageMarginLeft : 0.0;
+		}
 		//----------------------------------------------------------------------------------------------------
 		// This function will override how a command "prints" itself to a string
 		//	It will be called by various functions in the StorageEngine interface
@@ -474,6 +500,17 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		// by XmlToCommands functions and subclasses and not by clients
 		internal override bool ProcessXmlAttribute(ReportEngine a_ReportEngine, BaseCommand a_FutureParentCommand, XmlAttribute a_XmlAttribute)
 		{
+			return ProcessGraphicXmlAttribute(a_ReportEngine, a_FutureParentCommand, a_XmlAttribute);
+		}
+
+		// Subclasses that read their own attributes by reflection still take position and colours here.
+		protected override bool ProcessUnreflectedXmlAttribute(ReportEngine a_ReportEngine, BaseCommand a_FutureParentCommand, XmlAttribute a_XmlAttribute)
+		{
+			return ProcessGraphicXmlAttribute(a_ReportEngine, a_FutureParentCommand, a_XmlAttribute);
+		}
+
+		private bool ProcessGraphicXmlAttribute(ReportEngine a_ReportEngine, BaseCommand a_FutureParentCommand, XmlAttribute a_XmlAttribute)
+		{
 			//------
 			if (a_XmlAttribute.Name == "x")
 			{
@@ -638,11 +675,8 @@ namespace ReportLibrary.Engines.Reporting.Commands
 			get {
 				// A new list is built on every read, so callers may change it without affecting
 				// the command.
-				ThreadSafeList<Type> HaltListLet = new ThreadSafeList<Type>(
-					typeof(ForSubSectionCommand),
-					typeof(Programming.BaseLaxRhsCommand),
-					typeof(Programming.BaseRegularRhsCommand),
-					typeof(BaseCommand)
+				ThreadSafeList<Type> HaltListLet = new ThreadSafeList<Type>(new Type[] {
+					typeof(BaseCommand) }
 				);
 				return(HaltListLet);
 			}

@@ -15,7 +15,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
     /// <summary>
     /// This command defines a button and all attributes that can be applied
     /// </summary>
-    public class ButtonCommand : BaseFieldCommand
+    public partial class ButtonCommand : BaseFieldCommand
     {
 
         #region Constructors a* Destructors

@@ -80,10 +80,11 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		{
 			get
 			{
-				return null;
+				return m_CallingCommand;
 			}
 			set
 			{
+				m_CallingCommand = value;
 			}
 		}
 
@@ -93,7 +94,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		/// </summary>
 		public string GetLabelsAsSingleString()
 		{
-			return null;
+			return string.Join(" ", GetLabels());
 		}
 
 		/// <summary>
@@ -101,12 +102,12 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		/// </summary>
 		public string[] GetLabels()
 		{
-			return null;
+			return LabelsAsTyped.ToArray();
 		}
 
 		public bool HasLabel(string a_strLabel)
 		{
-			return false;
+			return a_strLabel != null && Labels.ContainsKey(a_strLabel.Trim().ToUpperInvariant());
 		}
 
 		/// <summary>
@@ -116,7 +117,12 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		/// <returns></returns>
 		public bool AddLabelData(string a_strLabelData)
 		{
-			return false;
+			string strLabel = (a_strLabelData ?? "").Trim();
+			if (strLabel.Length == 0 || HasLabel(strLabel))
+				return false;
+			LabelsAsTyped.Insert(0, strLabel);
+			Labels[strLabel.ToUpperInvariant()] = strLabel;
+			return true;
 		}
 
 		/// <summary>
@@ -126,7 +132,12 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		/// <returns></returns>
 		public bool RemoveLabelData(string a_strLabelData)
 		{
-			return false;
+			string strLabel = (a_strLabelData ?? "").Trim();
+			if (!HasLabel(strLabel))
+				return false;
+			Labels.Remove(strLabel.ToUpperInvariant());
+			LabelsAsTyped.RemoveAll(l => string.Equals(l, strLabel, System.StringComparison.OrdinalIgnoreCase));
+			return true;
 		}
 
 		/// <summary>
@@ -138,10 +149,11 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		{
 			get
 			{
-				return null;
+				return m_lsLabelsAsTyped ?? (m_lsLabelsAsTyped = new List<string>());
 			}
 			set
 			{
+				m_lsLabelsAsTyped = value;
 			}
 		}
 
@@ -149,10 +161,11 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		{
 			get
 			{
-				return null;
+				return m_dcLabels ?? (m_dcLabels = new Dictionary<string, object>());
 			}
 			set
 			{
+				m_dcLabels = value;
 			}
 		}
 
@@ -160,10 +173,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		{
 			get
 			{
-				return null;
-			}
-			set
-			{
+				return GetLabelsAsSingleString();
 			}
 		}
 
@@ -182,18 +192,94 @@ namespace ReportLibrary.Engines.Reporting.Commands
 			}
 		}
 
+		private string m_strContent;
+
 		/// <summary>
-		/// Free-form source of the calc. Setting it causes the labels to be parsed again.
+		/// Free-form source of the calc: one assignment per line ("Total = Price + Tax").
+		/// Setting it causes the labels to be parsed again: the names the right-hand sides read
+		/// (function names excepted), so the calc runs when one of those fields changes.
 		/// </summary>
 		public string Content
 		{
 			get
 			{
-				return null;
+				return m_strContent;
 			}
 			set
 			{
+				m_strContent = value;
+				Labels.Clear();
+				LabelsAsTyped.Clear();
+				foreach (string[] astrAssignment in GetAssignments())
+				{
+					System.Text.RegularExpressions.MatchCollection mc = System.Text.RegularExpressions.Regex.Matches(
+						astrAssignment[1], @"(?<![\w.""])([A-Za-z_][A-Za-z0-9_]*)(?![\w""]*\s*\()");
+					foreach (System.Text.RegularExpressions.Match m in mc)
+						AddLabelData(m.Groups[1].Value);
+				}
 			}
+		}
+
+		/// <summary>The calc's assignments as (target field, expression) pairs.</summary>
+		private List<string[]> GetAssignments()
+		{
+			List<string[]> lsAssignments = new List<string[]>();
+			foreach (string strLine in (m_strContent ?? "").Split(new[] { '\n', ';' }, System.StringSplitOptions.RemoveEmptyEntries))
+			{
+				int iEquals = strLine.IndexOf('=');
+				if (iEquals > 0 && strLine.Substring(0, iEquals).Trim().Length > 0)
+					lsAssignments.Add(new[] { strLine.Substring(0, iEquals).Trim(), strLine.Substring(iEquals + 1).Trim() });
+			}
+			return lsAssignments;
+		}
+
+		/// <summary>
+		/// Works out each assignment with the navigation's engine and sets the target field with
+		/// change notices (so shares follow). False when the calc has no engine to work in.
+		/// </summary>
+		internal override bool Execute(EngineNavigation a_Navigation)
+		{
+			ReportEngine engine = ParentReportEngine ?? ((a_Navigation != null) ? a_Navigation.Engine : null);
+			if (engine == null)
+				return false;
+			EngineNavigation nav = (a_Navigation != null && a_Navigation.Engine != null) ? a_Navigation : new EngineNavigation(engine);
+			bool bChanged = false;
+			foreach (string[] astrAssignment in GetAssignments())
+			{
+				BaseFieldCommand field = FindField(engine, astrAssignment[0]);
+				ScriptParts.ScriptPart sp = ScriptParts.ScriptPart.Parse(astrAssignment[1], null);
+				if (field == null || sp == null)
+					continue;
+				object value = sp.CalculateValue(nav);
+				bChanged |= field.SetFieldDataValueFromString(nav, System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture), true);
+			}
+			nav.LastCalcCausedRecalculation = bChanged;
+			return true;
+		}
+
+		/// <summary>The field of that name: on the calc's own form first, else anywhere in the report.</summary>
+		private BaseFieldCommand FindField(ReportEngine a_Engine, string a_strName)
+		{
+			BaseCommand bc;
+			if (FormCommand != null && FormCommand.FieldRelaxedNameList.TryGetValue(a_strName, out bc) && bc is BaseFieldCommand)
+				return (BaseFieldCommand)bc;
+			List<BaseFieldCommand> lsFields = a_Engine.GetFields(new string[] { a_strName }, true);
+			return (lsFields.Count > 0) ? lsFields[0] : null;
+		}
+
+		/// <summary>A calc written as element text takes that text as its content.</summary>
+		protected override bool PostTrackCommand(XmlNode a_Node)
+		{
+			if (string.IsNullOrEmpty(m_strContent) && a_Node != null)
+			{
+				System.Text.StringBuilder sb = new System.Text.StringBuilder();
+				foreach (XmlNode xn in a_Node.ChildNodes)
+					if (xn.NodeType == XmlNodeType.Text || xn.NodeType == XmlNodeType.CDATA)
+						sb.Append(xn.Value).Append('\n');
+				if (sb.Length > 0)
+					Content = sb.ToString();
+			}
+			return base.PostTrackCommand(a_Node);
 		}
 
 		public CalcCommandTypes CalcCommandType
@@ -245,7 +331,12 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		/// <returns></returns>
 		protected override bool PerformAlternateAutoAddToParent(ReportEngine a_ReportEngine, BaseCommand a_FutureParentCommand)
 		{
-			return false;
+			// The calc belongs to the command it is written in, as a hidden sub command (it is
+			// neither drawn nor navigated to).
+			if (a_FutureParentCommand == null)
+				return false;
+			CallingCommand = a_FutureParentCommand;
+			return a_FutureParentCommand.AddHiddenSubCommand(this);
 		}
 
 		protected override bool CommandToXmlNodeSaveParametersHelper(XmlDocument a_ParentDocument, XmlNode a_FutureParentXmlNode, XmlNode a_NewXmlNode)
@@ -253,9 +344,13 @@ namespace ReportLibrary.Engines.Reporting.Commands
 			return false;
 		}
 
+		/// <summary>The calc's source may also be given as its "content" attribute.</summary>
 		internal override bool ProcessXmlAttribute(ReportEngine a_ReportEngine, BaseCommand a_FutureParentCommand, XmlAttribute a_XmlAttribute)
 		{
-			return false;
+			if (a_XmlAttribute.Name.ToLowerInvariant() != "content")
+				return false;
+			Content = a_XmlAttribute.Value;
+			return true;
 		}
 
 		/// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Xml;
 
-using ReportLibrary.Globalization;
 
 namespace ReportLibrary.Engines.Reporting.Commands
 {
@@ -12,6 +11,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
     public class CallCalcCommand : BaseCommand
     {
         private string m_strCalcLabel = String.Empty;
+        private static ThreadSafeList<Type> m_EmptyTypeArray = new ThreadSafeList<Type>();
 
         public CallCalcCommand()
         {
@@ -21,14 +21,16 @@ namespace ReportLibrary.Engines.Reporting.Commands
         }
 
         /// <summary>
-        /// Always returns false after Assert runs, and the label plays no part in the result.
+        /// Runs the calc of the form whose label is CalcLabel; false when the form has none.
         /// </summary>
         internal override Boolean Execute(EngineNavigation a_Navigation)
         {
             Trace.WriteLine(String.Format("Execute: {0}", this.ToString()), this.ClassName);
 
             Boolean bReturnCode = false;
-            Assert();
+            CalcCommand calc = (FormCommand != null) ? FormCommand.GetCalc(m_strCalcLabel) : null;
+            if (calc != null)
+                bReturnCode = calc.Execute(a_Navigation);
 
             return bReturnCode;
         }

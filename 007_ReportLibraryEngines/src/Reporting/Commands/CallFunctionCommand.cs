@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Xml;
 
-using ReportLibrary.Engines.LegacyTools.Utilities;
 
 namespace ReportLibrary.Engines.Reporting.Commands
 {

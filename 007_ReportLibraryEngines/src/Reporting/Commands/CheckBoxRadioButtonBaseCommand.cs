@@ -12,7 +12,7 @@ using ReportLibrary.Engines.Reporting.DataValues;
 
 namespace ReportLibrary.Engines.Reporting.Commands
 {
-    public abstract class CheckBoxRadioButtonBaseCommand : BaseFieldCommand
+    public abstract partial class CheckBoxRadioButtonBaseCommand : BaseFieldCommand
     {
         private Dictionary<string, RLB.FieldGroup> m_dcFieldGroupsByName;
         private string m_strFontName;
@@ -291,13 +291,13 @@ namespace ReportLibrary.Engines.Reporting.Commands
             else
             {
 
-                CheckBoxRadioButtonBaseCommand crbbcNewCommand = (CheckBoxRadioButtonBaseCommand)RequestIterateReduceQuery.FindCommandByFieldName(a_strFieldName, typeof(CheckBoxRadioButtonBaseCommand));
+                CheckBoxRadioButtonBaseCommand crbbcNewCommand = (CheckBoxRadioButtonBaseCommand)this.FindCommandByFieldName(a_strFieldName, typeof(CheckBoxRadioButtonBaseCommand));
                 if (crbbcNewCommand != null)
                 {
                     System.Collections.ObjectModel.ReadOnlyCollection<string> newFieldNames = crbbcNewCommand.m_dcFieldGroupsByName[a_strFieldGroupName].TargetFieldNames.Keys;
                     foreach (string strFieldName in newFieldNames)
                     {
-                        BaseControl bcControl = RequestIterateReduceQuery.FindControlByFieldName(strFieldName, typeof(CheckBoxRadioButtonBaseControl));
+                        BaseControl bcControl = this.FindControlByFieldName(strFieldName, typeof(CheckBoxRadioButtonBaseControl));
                         CheckBoxRadioButtonBaseCommand crbbcCommand = (CheckBoxRadioButtonBaseCommand)bcControl.ReportCommand;
 
                         if (!(fgFieldGroup.TargetFieldNames.ContainsKey(strFieldName)))
@@ -326,7 +326,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
             RLB.FieldGroup fgFieldGroup = this.m_dcFieldGroupsByName[a_strFieldGroupName];
             if (fgFieldGroup.TargetFieldNames.ContainsKey(a_strFieldName))
             {
-                CheckBoxRadioButtonBaseCommand crbbcTargetCommand = (CheckBoxRadioButtonBaseCommand)RequestIterateReduceQuery.FindCommandByFieldName(a_strFieldName, typeof(CheckBoxRadioButtonBaseCommand));
+                CheckBoxRadioButtonBaseCommand crbbcTargetCommand = (CheckBoxRadioButtonBaseCommand)this.FindCommandByFieldName(a_strFieldName, typeof(CheckBoxRadioButtonBaseCommand));
                 if (crbbcTargetCommand != null)
                 {
                     // First remove myself from remote control field group list.
@@ -361,7 +361,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
         protected override bool SetFromSharedValueHelper(EngineNavigation a_Navigation, SharedValue a_SharedValue)
         {
             // Call simple set check.  We are only synching check value here.  Nothing fancy.
-            string strCheckValue = ((SharedValueLookup)(a_SharedValue)).SelectedValue.Value;
+            string strCheckValue = a_SharedValue.Value;
             if (strCheckValue != null && strCheckValue.Length > 0)
             {
                 return (this.SetCheck(a_Navigation, strCheckValue[0], false));

@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using ReportLibrary.Serialization.DataContracts;
 using System.Windows.Forms;
 using System.Threading;
 
@@ -109,6 +108,17 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		}
 
 		#endregion
+
+		/// <summary>
+		/// Joins the child to the report's command tree (as a hidden command of its root, at the
+		/// page's tree level) and marks it linked.
+		/// </summary>
+		public void PopulateReportTree(RootCommand a_ReportRoot, int a_iTreeLevel, bool a_bRecursive)
+		{
+			if (a_ReportRoot != null && !a_ReportRoot.HiddenSubCommands.Contains(this))
+				a_ReportRoot.AddHiddenSubCommand(this);
+			IsLinked = true;
+		}
 
 		public void SetFocusToChild()
 		{

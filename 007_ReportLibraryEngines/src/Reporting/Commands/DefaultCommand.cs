@@ -1,14 +1,7 @@
 using System.Xml;
 using System.Windows.Forms;
 using eldefen.Common;
-using eldefen.Common.XmlObjects;
-using ReportLibrary.Engines.Navigation.Defaults;
-using ReportLibrary.Engines.Reporting.OperationData;
-using ReportLibrary.Engines.Reporting.RenderingHelpers;
-using ReportLibrary.PdfWriter;
 using ReportLibrary.Engines.Reporting.DataValues;
-using ReportLibrary.Engines.Reporting.OperationErrors;
-using ReportLibrary.Engines.Reporting.CommandParameterObjects;
 
 
 // ----------------------------------------------------------------------------

@@ -15,7 +15,6 @@ using System.Runtime;
 using eldefen.Common;
 using ReportLibrary.Engines.Rendering;
 using ReportLibrary.Engines.Reporting.DataValues;
-using BELVOTO.UI;
 
 namespace ReportLibrary.Engines.Reporting.Commands {
 	/// <summary>
@@ -48,17 +47,16 @@ namespace ReportLibrary.Engines.Reporting.Commands {
 		} // End of Property Selectable
 
 		/// <summary>
-		/// Both the getter and setter are empty: the getter always returns null, and assigning a
-		/// value has no effect.
+		/// The field's text; setting it sets the field's value (with change notices).
 		/// </summary>
 		public override string Text {
-			[MethodImpl(MethodImplOptions.NoInlining)] get { return null; }
-			[MethodImpl(MethodImplOptions.NoInlining)] set { }
+			[MethodImpl(MethodImplOptions.NoInlining)] get { return base.Text; }
+			[MethodImpl(MethodImplOptions.NoInlining)] set { base.Text = value; }
 		} // End of Property Text
 
 		public override string Rtf {
-			[MethodImpl(MethodImplOptions.NoInlining)] get { return null; }
-			[MethodImpl(MethodImplOptions.NoInlining)] set { }
+			[MethodImpl(MethodImplOptions.NoInlining)] get { return base.Rtf; }
+			[MethodImpl(MethodImplOptions.NoInlining)] set { base.Rtf = value; }
 		} // End of Property Rtf
 
 		/// <summary>
@@ -88,19 +86,19 @@ namespace ReportLibrary.Engines.Reporting.Commands {
 		/// null.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override String[] Split(String[] a_astrDelimiters, Int32 a_nLimit) { return null; }
+		public override String[] Split(String[] a_astrDelimiters, Int32 a_nLimit) { return base.Split(a_astrDelimiters, a_nLimit); }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override string Mid(int a_nStart) { return null; }
+		public override string Mid(int a_nStart) { return base.Mid(a_nStart); }
 
 		/// <summary>
-		/// Always returns null whatever the start and length.
+		/// The part of the text from a_nStart, at most a_nLen characters long.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override string Mid(int a_nStart, int a_nLen) { return null; }
+		public override string Mid(int a_nStart, int a_nLen) { return base.Mid(a_nStart, a_nLen); }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override void AddContentToUndoStack() { } // End of Method AddContentToUndoStack()
+		public override void AddContentToUndoStack() { base.AddContentToUndoStack(); } // End of Method AddContentToUndoStack()
 		#endregion Public Methods
 
 		#region Protected Methods
@@ -119,11 +117,10 @@ namespace ReportLibrary.Engines.Reporting.Commands {
 
 		#region Public Methods from System.Object
 		/// <summary>
-		/// ToString returns null here, not an empty string, so string concatenation yields nothing
-		/// and Length throws.
+		/// The field's name and value, for debugging.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override String ToString() { return null; }
+		public override String ToString() { return string.Format("EditCommand {0} = '{1}'", FieldName, GetFieldDataValueAsString(false)); }
 		#endregion Public Methods from System.Object
 
 		#region Protected Methods
@@ -143,7 +140,7 @@ namespace ReportLibrary.Engines.Reporting.Commands {
 		///////////////////////////////////////////////////
 		// UNDO STUFF
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override bool PerformInnerUndo() { return false; }
+		public override bool PerformInnerUndo() { return base.PerformInnerUndo(); }
 
 		/// <summary>
 		/// Perform an inner undo or redo, based on the a_bUndo param
@@ -151,7 +148,7 @@ namespace ReportLibrary.Engines.Reporting.Commands {
 		/// <param name="a_bUndo"></param>
 		/// <returns></returns>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override bool PerformInnerUndo(bool a_bUndo) { return false; }
+		public override bool PerformInnerUndo(bool a_bUndo) { return base.PerformInnerUndo(a_bUndo); }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ProcessSingleFieldSelectionPoint(ReportGraphics reportGraphics, SelectionPoint a_StartSelectionPoint, SelectionPoint a_EndSelectionPoint) { }
@@ -211,7 +208,7 @@ namespace ReportLibrary.Engines.Reporting.Commands {
 		protected override bool SetFromSharedValueHelper(
 			EngineNavigation a_Navigation,
 			SharedValue a_SharedValue
-		) { return false; }// End of Method SetFromSharedValueHelper(2x)
+		) { return base.SetFromSharedValueHelper(a_Navigation, a_SharedValue); }// End of Method SetFromSharedValueHelper(2x)
 		#endregion Protected Methods
 
 		#region Public Methods
@@ -248,20 +245,20 @@ namespace ReportLibrary.Engines.Reporting.Commands {
 
 		/// <summary>
 		/// This overload has no notices flag; a three-argument overload takes it explicitly. It
-		/// returns false.
+		/// sends change notices. Both return true when the value changed.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override bool SetFieldDataValueFromString(
 			EngineNavigation a_Navigation,
 			string a_strValue
-		) { return false; } // End of Method SetFieldDataValueFromString(2x)
+		) { return base.SetFieldDataValueFromString(a_Navigation, a_strValue); } // End of Method SetFieldDataValueFromString(2x)
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override bool SetFieldDataValueFromString(
 			EngineNavigation a_Navigation,
 			string a_strValue,
 			bool a_bSendChangeNotices
-		) { return false; } // End of Method SetFieldDataValueFromString(3x)
+		) { return base.SetFieldDataValueFromString(a_Navigation, a_strValue, a_bSendChangeNotices); } // End of Method SetFieldDataValueFromString(3x)
 		#endregion Public Methods
 		#endregion EditCommand Methods
 		////////////////////////////////////////////////////////////////////////////////////////////
@@ -466,9 +463,9 @@ namespace ReportLibrary.Engines.Reporting.Commands {
 
 
 		/// <summary>
-		/// Touched always reads false and the setter discards its value.
+		/// True once the field's value was set.
 		/// </summary>
-		public override bool Touched { [MethodImpl(MethodImplOptions.NoInlining)] get { return false; } [MethodImpl(MethodImplOptions.NoInlining)] set { } } // End of Property Touched 
+		public override bool Touched { [MethodImpl(MethodImplOptions.NoInlining)] get { return base.Touched; } [MethodImpl(MethodImplOptions.NoInlining)] set { base.Touched = value; } } // End of Property Touched 
 
 
 
@@ -480,11 +477,11 @@ namespace ReportLibrary.Engines.Reporting.Commands {
 
 		internal override bool UsesGraphicHandles { [MethodImpl(MethodImplOptions.NoInlining)] get { return false; } }
 
-		public override bool ReadOnly { [MethodImpl(MethodImplOptions.NoInlining)] get { return false; } [MethodImpl(MethodImplOptions.NoInlining)] set { } } // End of Property ReadOnly
+		public override bool ReadOnly { [MethodImpl(MethodImplOptions.NoInlining)] get { return base.ReadOnly; } [MethodImpl(MethodImplOptions.NoInlining)] set { base.ReadOnly = value; } } // End of Property ReadOnly
 
-		public override double HeightAll { [MethodImpl(MethodImplOptions.NoInlining)] get { return 0; } }
+		public override double HeightAll { [MethodImpl(MethodImplOptions.NoInlining)] get { return base.HeightAll; } }
 
-		public override double WidthAll { [MethodImpl(MethodImplOptions.NoInlining)] get { return 0; } }
+		public override double WidthAll { [MethodImpl(MethodImplOptions.NoInlining)] get { return base.WidthAll; } }
 		#endregion Overrides of BaseCommand Properties
 
 		/////////////////////////////////////////////////////////////
@@ -532,7 +529,7 @@ namespace ReportLibrary.Engines.Reporting.Commands {
 
 		public bool Modified { [MethodImpl(MethodImplOptions.NoInlining)] get { return false; } [MethodImpl(MethodImplOptions.NoInlining)] set { } } // End of Property Modified
 
-		public override PageRectangle ExtremeBounds { [MethodImpl(MethodImplOptions.NoInlining)] get { return null; } [MethodImpl(MethodImplOptions.NoInlining)] set { } } // End of Property ExtremeBounds
+		public override PageRectangle ExtremeBounds { [MethodImpl(MethodImplOptions.NoInlining)] get { return base.ExtremeBounds; } [MethodImpl(MethodImplOptions.NoInlining)] set { base.ExtremeBounds = value; } } // End of Property ExtremeBounds
 		#endregion Public Properties
 		////////////////////////////////////////////////////////////////////////////////////////////
 		#region Protected Properties
@@ -749,19 +746,19 @@ namespace ReportLibrary.Engines.Reporting.Commands {
 		) { return false; } // End of CommandToXmlNodeSaveParametersHelper()
 
 		/// <summary>
-		/// Returns false for every attribute.
+		/// The field attributes (name, share, tab, value) and position are read by the base classes.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal override bool ProcessXmlAttribute(
 			ReportEngine a_ReportEngine,
 			BaseCommand a_FutureParentCommand,
 			XmlAttribute a_XmlAttribute
-		) { return false; } // End of Method ProcessXmlAttribute()
+		) { return base.ProcessXmlAttribute(a_ReportEngine, a_FutureParentCommand, a_XmlAttribute); } // End of Method ProcessXmlAttribute()
 		#endregion Protected Methods
 		////////////////////////////////////////////////////////////////////////////////////////////
 		#region Overrides of BaseFieldCommand Methods
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override FieldDataValue CreateFieldDataValue() { return null; } // End of Method CreateFieldDataValue()
+		public override FieldDataValue CreateFieldDataValue() { return new EditFieldDataValue(); } // End of Method CreateFieldDataValue()
 		#endregion Overrides of BaseFieldCommand Methods
 		////////////////////////////////////////////////////////////////////////////////////////////
 		#region Public Methods
@@ -834,28 +831,28 @@ namespace ReportLibrary.Engines.Reporting.Commands {
 		/// Returns 0.0, which cannot be told apart from a real zero value.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override double GetFieldValue() { return 0.0; } // End of Method GetFieldValue()
+		public override double GetFieldValue() { return base.GetFieldValue(); } // End of Method GetFieldValue()
 
 		/// <summary>
-		/// Returns 0.0 and not a_dDefaultIfNull, even when the field holds no value.
+		/// The field's number; a_dDefaultIfNull when the field holds no value.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public double GetFieldValueAsDouble(Double a_dDefaultIfNull) { return 0.0; } // End of Method GetFieldValueAsDouble(1x)
+		public double GetFieldValueAsDouble(Double a_dDefaultIfNull) { return string.IsNullOrEmpty(GetFieldDataValueAsString(false)) ? a_dDefaultIfNull : GetFieldValue(); } // End of Method GetFieldValueAsDouble(1x)
 
 		/// <summary>
-		/// Returns false for any value, including NaN or infinity.
+		/// Sets the field to the number (written with the invariant culture); true when it changed.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool SetFieldValueFromDouble(
 			EngineNavigation a_Navigation,
 			double a_dValue
-		) { return false; } // End of Method SetFieldValueFromDouble(2x)
+		) { return SetFieldDataValueFromString(a_Navigation, a_dValue.ToString(System.Globalization.CultureInfo.InvariantCulture)); } // End of Method SetFieldValueFromDouble(2x)
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override void Undo(UndoItem a_UndoItem) { } // End of Method Undo()
+		public override void Undo(UndoItem a_UndoItem) { base.Undo(a_UndoItem); } // End of Method Undo()
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override void SetComboText(string a_strText) { } // End of Method SetComboText()
+		public override void SetComboText(string a_strText) { base.SetComboText(a_strText); } // End of Method SetComboText()
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool IsDefaultDataField() { return false; } // End of Method IsDefaultDataField()
@@ -911,22 +908,22 @@ namespace ReportLibrary.Engines.Reporting.Commands {
 		public void SetRtf(String a_strRtf, ActionTypes a_ActionType) { } // End of Method SetRtf()
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override void CommitLiveContent() { } // End of Method CommitLiveContent(0x)
+		public override void CommitLiveContent() { base.CommitLiveContent(); } // End of Method CommitLiveContent(0x)
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override void CommitLiveContent(bool a_bForceRefresh) { } // End of Method CommitLiveContent(1x)
+		public override void CommitLiveContent(bool a_bForceRefresh) { base.CommitLiveContent(a_bForceRefresh); } // End of Method CommitLiveContent(1x)
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override string GetLiveText() { return null; } // End of Method GetLiveText()
+		public override string GetLiveText() { return base.GetLiveText(); } // End of Method GetLiveText()
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override string GetLiveRtf() { return null; } // End of Method GetLiveRtf()
+		public override string GetLiveRtf() { return base.GetLiveRtf(); } // End of Method GetLiveRtf()
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override String GetFieldDataValueAsString(Boolean a_bEmptyOrFalseIsNull) { return null; } // End of Method GetFieldDataValueAsString()
+		public override String GetFieldDataValueAsString(Boolean a_bEmptyOrFalseIsNull) { return base.GetFieldDataValueAsString(a_bEmptyOrFalseIsNull); } // End of Method GetFieldDataValueAsString()
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override String GetFieldDataValueAsRtf(Boolean a_bEmptyOrFalseIsNull) { return null; } // End of Method GetFieldDataValueAsRtf()
+		public override String GetFieldDataValueAsRtf(Boolean a_bEmptyOrFalseIsNull) { return base.GetFieldDataValueAsRtf(a_bEmptyOrFalseIsNull); } // End of Method GetFieldDataValueAsRtf()
 		
 		/// <summary>
 		/// GetInchPosFromCaretIndex and GetCaretIndexFromInchPos convert between a character index
@@ -974,10 +971,10 @@ namespace ReportLibrary.Engines.Reporting.Commands {
 		/// format.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override void Copy() { } // End of Method Copy()
+		public override void Copy() { base.Copy(); } // End of Method Copy()
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override void Cut() { } // End of Method Cut()
+		public override void Cut() { base.Cut(); } // End of Method Cut()
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Paste() { } // End of Method Paste(0x)

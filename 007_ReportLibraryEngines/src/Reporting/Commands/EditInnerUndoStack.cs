@@ -142,12 +142,12 @@ namespace ReportLibrary.Engines.Reporting.Commands
             if (m_UndoStack.Count == 0 || a_bForceAsNewItem == true)
             {
                 EditInnerUndo l_EditInnerUndo = new EditInnerUndo();
-                l_EditInnerUndo.m_ActionType = a_ActionType;
+                l_EditInnerUndo.ActionType = a_ActionType;
                 l_EditInnerUndo.ReplacedContent = a_ReplacedContent;
-                l_EditInnerUndo.m_SelectionStart = a_iSelectionStart;
-                l_EditInnerUndo.m_SelectionLength = a_iSelectionLength;
-                l_EditInnerUndo.m_CaretIndex = a_iCaretIndex;
-                l_EditInnerUndo.ReplaceTextLength = a_iNewContentLength;
+                l_EditInnerUndo.SelectionStart = a_iSelectionStart;
+                l_EditInnerUndo.SelectionLength = a_iSelectionLength;
+                l_EditInnerUndo.CaretIndex = a_iCaretIndex;
+                l_EditInnerUndo.NewContentLength = a_iNewContentLength;
                 PushUndoItem(l_EditInnerUndo);
             }
             else
@@ -156,49 +156,49 @@ namespace ReportLibrary.Engines.Reporting.Commands
                 // and its caret was one position right of this caret.
                 if (!String.IsNullOrWhiteSpace(a_ReplacedContent.ReplaceText))
                 {
-                    if (m_UndoStack.Count == 0 || (m_UndoStack[m_nUndoIndex].ReplaceTextLength == 1 &&
+                    if (m_UndoStack.Count == 0 || (m_UndoStack[m_nUndoIndex].NewContentLength == 1 &&
                             m_UndoStack[m_nUndoIndex].CaretIndex == a_iCaretIndex + 1))
                     {
 
                         // make an undo element... though...
                         EditInnerUndo l_EditInnerUndo = new EditInnerUndo();
-                        l_EditInnerUndo.m_ActionType = a_ActionType;
+                        l_EditInnerUndo.ActionType = a_ActionType;
                         l_EditInnerUndo.ReplacedContent = a_ReplacedContent;
-                        l_EditInnerUndo.m_SelectionStart = a_iSelectionStart;
-                        l_EditInnerUndo.m_SelectionLength = a_iSelectionLength;
-                        l_EditInnerUndo.m_CaretIndex = a_iCaretIndex;
-                        l_EditInnerUndo.ReplaceTextLength = a_iNewContentLength;
+                        l_EditInnerUndo.SelectionStart = a_iSelectionStart;
+                        l_EditInnerUndo.SelectionLength = a_iSelectionLength;
+                        l_EditInnerUndo.CaretIndex = a_iCaretIndex;
+                        l_EditInnerUndo.NewContentLength = a_iNewContentLength;
                         PushUndoItem(l_EditInnerUndo);
                         return true;
                     }
                 }
                 // Blank text of the same action type is merged with the previous item's text,
                 // trimmed, and keeps the previous item's original content.
-                if (m_UndoStack.Count != 0 && m_UndoStack[m_nUndoIndex].m_ActionType == a_ActionType && String.IsNullOrWhiteSpace(a_ReplacedContent.ReplaceText))
+                if (m_UndoStack.Count != 0 && m_UndoStack[m_nUndoIndex].ActionType == a_ActionType && String.IsNullOrWhiteSpace(a_ReplacedContent.ReplaceText))
                 {
                     // Okay, the same actions, let's get serious.. we can apply it...
                     a_ReplacedContent = new EditContent((m_UndoStack[m_nUndoIndex].ReplacedContent.ReplaceText + a_ReplacedContent.ReplaceText).Trim(),
                                                             m_UndoStack[m_nUndoIndex].ReplacedContent.Content);
-                    int iNewLength = m_UndoStack[m_nUndoIndex].ReplaceTextLength + a_iNewContentLength;
+                    int iNewLength = m_UndoStack[m_nUndoIndex].NewContentLength + a_iNewContentLength;
                     EditInnerUndo l_EditInnerUndo = new EditInnerUndo();
-                    l_EditInnerUndo.m_ActionType = a_ActionType;
+                    l_EditInnerUndo.ActionType = a_ActionType;
                     l_EditInnerUndo.ReplacedContent = a_ReplacedContent;
-                    l_EditInnerUndo.m_SelectionStart = a_iSelectionStart;
-                    l_EditInnerUndo.m_SelectionLength = a_iSelectionLength;
-                    l_EditInnerUndo.m_CaretIndex = a_iCaretIndex;
-                    l_EditInnerUndo.ReplaceTextLength = iNewLength;
+                    l_EditInnerUndo.SelectionStart = a_iSelectionStart;
+                    l_EditInnerUndo.SelectionLength = a_iSelectionLength;
+                    l_EditInnerUndo.CaretIndex = a_iCaretIndex;
+                    l_EditInnerUndo.NewContentLength = iNewLength;
                     PushUndoItem(l_EditInnerUndo);
                 }
                 else
                 {
                     // if the type is entirely different, add to the undo stack
                     EditInnerUndo l_EditInnerUndo = new EditInnerUndo();
-                    l_EditInnerUndo.m_ActionType = a_ActionType;
+                    l_EditInnerUndo.ActionType = a_ActionType;
                     l_EditInnerUndo.ReplacedContent = a_ReplacedContent;
-                    l_EditInnerUndo.m_SelectionStart = a_iSelectionStart;
-                    l_EditInnerUndo.m_SelectionLength = a_iSelectionLength;
-                    l_EditInnerUndo.m_CaretIndex = a_iCaretIndex;
-                    l_EditInnerUndo.ReplaceTextLength = a_iNewContentLength;
+                    l_EditInnerUndo.SelectionStart = a_iSelectionStart;
+                    l_EditInnerUndo.SelectionLength = a_iSelectionLength;
+                    l_EditInnerUndo.CaretIndex = a_iCaretIndex;
+                    l_EditInnerUndo.NewContentLength = a_iNewContentLength;
 
                     PushUndoItem(l_EditInnerUndo);
                 }

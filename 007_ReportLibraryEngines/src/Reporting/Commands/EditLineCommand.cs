@@ -2,12 +2,9 @@ using System;
 using System.Linq;
 using System.Xml.XPath;
 
-using ReportLibrary.Utils.BaseObject;
 
 using ReportLibrary.Properties;
-using ReportLibrary.Interop;
 using System.Diagnostics;
-using ReportLibrary.Common;
 
 
 namespace ReportLibrary.Engines.Reporting.Commands
@@ -49,33 +46,15 @@ namespace ReportLibrary.Engines.Reporting.Commands
         }
 
         /// <summary>
-        /// Returns true whenever Field is set, even if no marker matched, so the caller treats the
-        /// add as handled; false only when Field is null.
+        /// An edit line joins the edit command it is written in (as one of its lines) instead of
+        /// being added as an ordinary sub command; false when its parent is no edit command.
         /// </summary>
         protected override bool PerformAlternateAutoAddToParent(ReportEngine a_ReportEngine, BaseCommand a_FutureParentCommand)
         {
-            if (Field != null)
-            {
-                //find the reportelement that its going to go in
-                ReportElementMarker remTemp = (from i in a_FutureParentCommand.ReportElementMarkers
-                                               where i.Coords.Contains((Coords)Field.Coords)
-                                               select i).ToList().AccessSafelyObjectWithIndex(0);
-
-                if (remTemp != null)
-                {
-                    //if it is null somehow
-                    if (Field.ControlType is EditBox)
-                        Debug.WriteLine("EditLineCommand : Index " + a_ReportEngine.AddCommandToCommandList(this) + " - Weird! EditBox found instead of Edit Line (or similar) - Hopefully a TextBoxFormatter will rectify this situation!");
-
-                    // Only runs when a report element marker's coords contain the field's coords;
-                    // the first match is used, and with no match the command is not attached
-                    // anywhere.
-                    AddSubCommand(a_ReportEngine, Field.AssociatedCommand, remTemp.ReportElement, true);
-                }
-                return true;
-            }
-
-            return false;
+            EditCommand ecParent = a_FutureParentCommand as EditCommand;
+            if (ecParent == null)
+                return false;
+            return ecParent.AddEditLineCommand(this);
         }
     }
 }

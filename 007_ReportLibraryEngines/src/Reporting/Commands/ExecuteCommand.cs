@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Runtime.CompilerServices;
 using System.Xml;
-using ReportLibrary.Engines.Reporting.Forms;
 
 namespace ReportLibrary.Engines.Reporting.Commands
 {

@@ -1,5 +1,7 @@
 using System.Xml;
 
+using ReportLibrary.Engines.Reporting.DataValues;
+
 namespace ReportLibrary.Engines.Reporting.Commands
 {
   /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using ReportLibrary.Serialization.DataContracts;
 
 namespace ReportLibrary.Engines.Reporting.Commands
 {

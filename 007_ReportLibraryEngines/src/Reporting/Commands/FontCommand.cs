@@ -7,9 +7,7 @@ using System.Xml;
 using ReportLibrary.Engines.Rendering;
 using ReportLibrary.Engines.Reporting.DataValues;
 using ReportLibrary.Engines.LegacyTools.DataConversion;
-using ReportLibrary.Common.PDF;
 using System.Security.Cryptography;
-using ReportLibrary.Engines.Reporting.Rendering;
 
 namespace ReportLibrary.Engines.Reporting.Commands
 {
@@ -19,7 +17,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 	/// beneath it.  This command can be embedded inside of another Font command to
 	/// allow for embedded fonts to be used.
 	/// </summary>
-	public class FontCommand : BaseCommand
+	public partial class FontCommand : BaseCommand
 	{
 		#region Construction
 
@@ -36,7 +34,6 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		/// </summary>
 		public FontCommand() : base()
 		{
-			m_CommandType = CommandType.FONT;
 		}
 
 		/// <summary>
@@ -64,7 +61,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 
 			// Throws if the font name is not installed, since FontFamily fails on unknown names.
 			FontFamily FF = new FontFamily(m_strFontName);
-			Font RefFont = new Font(FF, 12, GraphicsUnit.Point, FontStyleMatcher(FontStyle.Regular));
+			Font RefFont = new Font(FF, 12, FontStyleMatcher(FontStyle.Regular), GraphicsUnit.Point);
 
 			// If the font does not have a regular style, try another:
 			if(!RefFont.FontFamily.IsStyleAvailable(FontStyle.Regular)){
@@ -86,7 +83,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 					catch { test = null; }
 					if(test != null)
 					{
-						RefFont = new Font(test, 12, GraphicsUnit.Point, FontStyleMatcher(FontStyle.Regular));
+						RefFont = new Font(test, 12, FontStyleMatcher(FontStyle.Regular), GraphicsUnit.Point);
 						break;
 					}
 				}
@@ -133,7 +130,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 				++ActualSize;
 				double RefScale = RatioManager[ActualSize];
 				
-				Font TestFont = new Font(FF, NewSize, GraphicsUnit.Point, FontStyleMatcher(FontStyle.Regular)); ;
+				Font TestFont = new Font(FF, NewSize, FontStyleMatcher(FontStyle.Regular), GraphicsUnit.Point); ;
 				// The width of "N.N" in the reference and test fonts is compared after undoing
 				// their scales, and the difference nudges the size by 0.15% per unit.
 				double Diff = (GetActualStringSize(RefFont, "N.N", new PointF(0f,0f)).X / RefScale) - (GetActualStringSize(TestFont, "N.N", new PointF(0f,0f)).X * BestScale);
@@ -143,8 +140,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 				int InnerSize = (int)(NewSize * ExtraScale + 0.5);
 				TestFont.Dispose();
 
-				FontCacheKey NewKey = new FontCacheKey(a_Current);
-				NewKey.Size = InnerSize;
+				FontCacheKey NewKey = new FontCacheKey(a_Current.FamilyName, InnerSize, a_Current.Style, a_Current.UseGdiVerticalFont);
 
 				return NewKey;
 			}
@@ -179,7 +175,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		/// <returns>A FontCacheKey to the appropriate font.</returns>
 		public FontCacheKey GetFontKey()
 		{
-			FontCacheKey kFCK = new FontCacheKey(m_strFontName, FontSize, FontStyle);
+			FontCacheKey kFCK = new FontCacheKey(m_strFontName, (float)FontSize, FontStyle);
 			// The font link is cached each time a key is built, and again during validation.
 			CacheCommandFontLink();
 			return kFCK;
@@ -205,9 +201,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 			FontFamily ff = ValidateFont(m_strFontName, false);
 			if (ff == null)
 			{
-				bool bHandled = EngineNavigation.ProcessThrowError("Unknown font supplied for DrawText, defaulting to last known.  Name=" + m_strFontName, this);
-				if (bHandled == false)
-					EngineNavigation.ThrowError("Unknown font supplied for DrawText, defaulting to last known.  Name=" + m_strFontName, this);
+				System.Diagnostics.Trace.WriteLine("Unknown font supplied for DrawText, defaulting to last known.  Name=" + m_strFontName);
 			}
 			CacheCommandFontLink();
 			return true;
@@ -218,8 +212,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 			// This is a quick Command.Dispose() call so that fonts are unloaded when rendering a new report.
 			// Since the fonts are cateloged by name (and the Handler/FontCacheKeys are applied to managed font objects)
 			// all the instances should die when the report is cleaned up.
-			foreach (KeyValuePair<string, FontCommand> kvp in m_StyledFonts)
-				kvp.Value.Dispose();
+			ParentReportEngine?.RemoveFont(this);
 		}
 
 		protected override bool CommandToXmlNodeSaveParametersHelper(XmlDocument a_ParentDocument, XmlNode a_FutureParentXmlNode, XmlNode a_NewXmlNode)
@@ -243,15 +236,14 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		{
 			get
 			{
-				if (m_SubCommands == null)
+				if (sm_AllowedSubCommandTypes == null)
 				{
-					m_SubCommands = new ThreadSafeList<Type>();
-					m_SubCommands.Add(typeof(BaseCommand));
-					m_SubCommands.Add(typeof(BaseFieldCommand));
-					m_SubCommands.Add(typeof(InitVariableCommand));
-					m_SubCommands.Add(typeof(ViewportCommand));					
+					sm_AllowedSubCommandTypes = new ThreadSafeList<Type>();
+					sm_AllowedSubCommandTypes.Add(typeof(BaseCommand));
+					sm_AllowedSubCommandTypes.Add(typeof(BaseFieldCommand));
+					sm_AllowedSubCommandTypes.Add(typeof(InitVariableCommand));
 				}
-				return m_SubCommands;
+				return sm_AllowedSubCommandTypes;
 			}
 		}
 	

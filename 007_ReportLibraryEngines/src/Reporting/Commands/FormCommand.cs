@@ -14,10 +14,8 @@ using ReportLibrary.Utilities;
 using ReportLibrary.Engines.Reporting.DataValues;
 using eldefen.Common.Library;
 
-using StructureRequest = ReportLibrary.Engines.Reporting.DataValues.StructureRequest;
-using VersionHistory = ReportLibrary.Engines.Reporting.DataValues.VersionHistory;
-using QuickLink = ReportLibrary.Engines.Reporting.DataValues.QuickLink;
-using QuickNote = ReportLibrary.Engines.Reporting.DataValues.QuickNote;
+using QuickNote = ReportLibrary.Engines.Reporting.DataValues.QuickNoteData;
+using Utility = ReportLibrary.Utilities.Utility;
 
 using ReportLibrary.Engines.LegacyTools.DataConversion;
 
@@ -125,64 +123,64 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		/// form to be loaded from this current form, this new current form type field 
 		/// must have no data in its STD_SHRDIN field.
 		/// </summary>
-		public bool SharedDataInIfEmpty { get { return default(bool); } set { } }
+		public bool SharedDataInIfEmpty { get; set; }
         		
 		/// <summary>
 		/// Gets the collection of groups found on this form.
 		/// </summary>
-		public Dictionary<string, GroupCommand> Groups { get { return default(Dictionary<string, GroupCommand>); } set { } }
+		public Dictionary<string, GroupCommand> Groups { get { return m_Groups ?? (m_Groups = new Dictionary<string, GroupCommand>()); } set { m_Groups = value; } }
 		
 		#region Public Properties
 
-		public bool Serialize { get { return default(bool); } set { } }
+		public bool Serialize { get; set; }
 
-		public string BuildNumber { get { return default(string); } private set { } }
+		public string BuildNumber { get { return m_strBuildNumber; } private set { m_strBuildNumber = value; } }
 
-		internal int InCalcCount { get { return default(int); } set { } }
+		internal int InCalcCount { get; set; }
 
-		internal bool HasTrackSumCommands { get { return default(bool); } set { } }
+		internal bool HasTrackSumCommands { get; set; }
 
-		public BaseFieldCommand FocusField { get { return default(BaseFieldCommand); } set { } }
+		public BaseFieldCommand FocusField { get; set; }
 		
-		public bool ShowInTOC { get { return default(bool); } set { } }
+		public bool ShowInTOC { get; set; }
 
-		public override bool ReadOnly { get { return default(bool); } set { } }
+		public override bool ReadOnly { get { return base.ReadOnly; } set { base.ReadOnly = value; } }
 
 		internal override ThreadSafeList<Type> AllowedSubCommandTypes { get { return default(ThreadSafeList<Type>); } }
 		
-		public Utility.MeasurementUnits DefaultMeasurementUnits { get { return Utility.MeasurementUnits.Unknown; } set { } }
+		public Utility.MeasurementUnits DefaultMeasurementUnits { get { return m_DefaultMeasurementUnits; } set { m_DefaultMeasurementUnits = value; } }
 
-		public string Title  { get { return default(string); } set { } }
+		public string Title  { get; set; }
 		
-		public string FormName { get { return default(string); } set { } }
+		public string FormName { get { return m_strFormName; } set { m_strFormName = value; } }
 
-		public string Version { get { return default(string); } set { } }
+		public string Version { get; set; }
 
-		public string FormVersion { get { return default(string); } set { } }
+		public string FormVersion { get; set; }
 
-		public string Filename { get { return default(string); } set { } }
+		public string Filename { get; set; }
 		
-		public bool ColorPrintable { get { return default(bool); } set { } }
+		public bool ColorPrintable { get; set; }
 
-		public bool SharedDataIn { get { return default(bool); } set { } }
+		public bool SharedDataIn { get; set; }
 		
-		private ThreadSafeDictionary<string, CalcCommand> CalcCommandsByLabel { get { return default(ThreadSafeDictionary<string, CalcCommand>); } set { } }
+		private ThreadSafeDictionary<string, CalcCommand> CalcCommandsByLabel { get { return m_dcCalcCommandsByLabel ?? (m_dcCalcCommandsByLabel = new ThreadSafeDictionary<string, CalcCommand>()); } set { m_dcCalcCommandsByLabel = value; } }
 		
-		public bool CalcInCalc { get { return default(bool); } set { } }
+		public bool CalcInCalc { get; set; }
 		
-		public bool LegacyForm { get { return default(bool); } set { } }
+		public bool LegacyForm { get; set; }
 		
-		public bool SuspendCalcInCalc { get { return default(bool); } set { } }
+		public bool SuspendCalcInCalc { get; set; }
 		
-		public bool CalcsEnabled { get { return default(bool); } set { } }
+		public bool CalcsEnabled { get; set; }
 		
-		public bool RenderAsListed { get { return default(bool); } set { } }
+		public bool RenderAsListed { get; set; }
 		
-		public bool SharedDataOut { get { return default(bool); } set { } }
+		public bool SharedDataOut { get; set; }
 		
-		public ThreadSafeDictionary<Guid, PopupCommand> PopupsByID { get { return default(ThreadSafeDictionary<Guid, PopupCommand>); } set { } }
+		public ThreadSafeDictionary<Guid, PopupCommand> PopupsByID { get { return m_dcPopupsByID ?? (m_dcPopupsByID = new ThreadSafeDictionary<Guid, PopupCommand>()); } set { m_dcPopupsByID = value; } }
 		
-		public ThreadSafeDictionary<string, PopupCommand> PopupsByName { get { return default(ThreadSafeDictionary<string, PopupCommand>); } set { } }
+		public ThreadSafeDictionary<string, PopupCommand> PopupsByName { get { return m_dcPopupsByName ?? (m_dcPopupsByName = new ThreadSafeDictionary<string, PopupCommand>()); } set { m_dcPopupsByName = value; } }
 		
 		private static PageCollection CreatePageCollection()
 		{
@@ -192,26 +190,26 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		/// <summary>
 		///	Gets the pages on this form.
 		/// </summary>
-		public PageCollection Pages { get { return default(PageCollection); } private set { } }
+		public PageCollection Pages { get { return m_Pages ?? (m_Pages = new PageCollection()); } private set { m_Pages = value; } }
 
-		public int PageCount { get { return default(int); } }
+		public int PageCount { get { return Pages.Count; } }
 
-		public SortedList LegacySupportCommandsByLegacyCommandNumber { get { return default(SortedList); } set { } }
+		public SortedList LegacySupportCommandsByLegacyCommandNumber { get; set; }
 		
-		public List<QuickNote> QuickNotes { get { return default(List<QuickNote>); } set { } }
+		public List<QuickNote> QuickNotes { get { return _QuickNotes ?? (_QuickNotes = new List<QuickNote>()); } set { _QuickNotes = value; } }
 
-		public int QuickNoteCount { get { return default(int); } }
+		public int QuickNoteCount { get { return QuickNotes.Count; } }
 		
-		public FormInformation FormInfo { get { return default(FormInformation); } set { } }
+		public FormInformation FormInfo { get; set; }
 
-		public FormDefCommand FormDef { get { return default(FormDefCommand); } }
+		public FormDefCommand FormDef { get { return m_FormDef ?? (m_FormDef = FindCommands<FormDefCommand>().Find(fd => true)); } }
 
-		public int HighestLegacyFieldNumber { get { return default(int); } set { } }
+		public int HighestLegacyFieldNumber { get; set; }
 
 		/// <summary>
 		/// Gets the count of fields on this form.
 		/// </summary>
-		public int FieldCount { get { return default(int); } }
+		public int FieldCount { get { return Fields.Count; } }
 		
 		private static FieldCollection CreateFieldCollection()
 		{
@@ -221,20 +219,20 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		/// <summary>
 		/// Gets the collection of fields on this form.
 		/// </summary>
-		public FieldCollection Fields { get { return default(FieldCollection); } private set { } }
+		public FieldCollection Fields { get { return m_Fields ?? (m_Fields = new FieldCollection()); } private set { m_Fields = value; } }
 
 		/// <summary>
 		/// Gets the collection of field groups found on this form.
 		/// </summary>
-		public Dictionary<string, FieldGroup> FieldGroupsByName { get { return default(Dictionary<string, FieldGroup>); } set { } }
+		public Dictionary<string, FieldGroup> FieldGroupsByName { get { return m_dcFieldGroupsByName ?? (m_dcFieldGroupsByName = new Dictionary<string, FieldGroup>()); } set { m_dcFieldGroupsByName = value; } }
 
-		internal Dictionary<string, BaseFieldCommand> LegacyFields { get { return default(Dictionary<string, BaseFieldCommand>); } private set { } }
+		internal Dictionary<string, BaseFieldCommand> LegacyFields { get { return m_dcLegacyFields ?? (m_dcLegacyFields = new Dictionary<string, BaseFieldCommand>()); } private set { m_dcLegacyFields = value; } }
 
-		protected Dictionary<string, SectionCommand> Sections { get { return default(Dictionary<string, SectionCommand>); } set { } }
+		protected Dictionary<string, SectionCommand> Sections { get { return m_Sections ?? (m_Sections = new Dictionary<string, SectionCommand>()); } set { m_Sections = value; } }
         
-		public PrePageCommand PrePageNodeInstance { get { return default(PrePageCommand); } set { } }
+		public PrePageCommand PrePageNodeInstance { get; set; }
 		
-		public int FormIndex { get { return default(int); } internal set { } }
+		public int FormIndex { get; internal set; }
 
 		#endregion
 
@@ -350,7 +348,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		
 		public override string ToString()
 		{
-			return default(string);
+			return string.Format("FormCommand {0} ({1} pages)", FormName, Pages.Count);
 		}
 		
 		public SectionCommand[] GetSections()
@@ -441,17 +439,31 @@ namespace ReportLibrary.Engines.Reporting.Commands
 
 		public bool AddCommandForTracking(BaseCommand a_Command)
 		{
-			return default(bool);
+			if (a_Command is BaseFieldCommand)
+				return AddFieldCommandForTracking((BaseFieldCommand)a_Command);
+			return TrackCommand(a_Command);
 		}
 
+		/// <summary>Registers a field of the form by its name (a field without a name is only tracked).</summary>
 		private bool AddFieldCommandForTracking(BaseFieldCommand a_FieldNode)
 		{
-			return default(bool);
+			bool bTracked = TrackCommand(a_FieldNode);
+			if (a_FieldNode.FieldName != null && !Fields.Contains(a_FieldNode.FieldName))
+				Fields.Add(a_FieldNode);
+			return bTracked;
 		}
 
+		/// <summary>A page joins the form's pages (numbered in order unless its form gives the number).</summary>
 		internal override bool AddSubCommandPreHelper(BaseCommand a_SubNode)
 		{
-			return default(bool);
+			PageCommand page = a_SubNode as PageCommand;
+			if (page != null && !Pages.Contains(page))
+			{
+				if (!page.HasNumber)
+					page.Number = Pages.Count + 1;
+				Pages.Add(page);
+			}
+			return true;
 		}
 
 		public bool TouchAllFields(bool a_bTouched)
@@ -466,7 +478,8 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		
 		public double GetFieldValue(string a_strFieldName)
 		{
-			return default(double);
+			BaseCommand bc;
+			return FieldRelaxedNameList.TryGetValue(a_strFieldName, out bc) && bc is BaseFieldCommand ? ((BaseFieldCommand)bc).GetFieldValue() : 0.0;
 		}
 
 		public BaseFieldCommand GetFieldByLegacyCommandNumberWithOffset(
@@ -509,12 +522,62 @@ namespace ReportLibrary.Engines.Reporting.Commands
 
 		public PageCommand GetPage(int pageNumber)
 		{
-			return default(PageCommand);
+			return Pages.Contains(pageNumber) ? Pages[pageNumber] : null;
 		}
+
+		private PageFlowControl m_RenderControl;
+
+		/// <summary>The form's pages as shown (with the lookup of its fields' controls).</summary>
+		public PageFlowControl RenderControl
+		{
+			get { return m_RenderControl ?? (m_RenderControl = new PageFlowControl(this)); }
+		}
+
+		/// <summary>The form's place in the report's page order.</summary>
+		public int PageOrderNumber { get; set; }
+
+		/// <summary>False for a form kept hidden in the report (not listed or printed).</summary>
+		public bool Visability { get; set; } = true;
 
 		public List<PageCommand> GetPages()
 		{
-			return default(List<PageCommand>);
+			return new List<PageCommand>(Pages);
+		}
+
+		private Dictionary<BaseCommand, int> m_dcFieldNameList = new Dictionary<BaseCommand, int>();
+		private Dictionary<string, BaseCommand> m_dcFieldRelaxedNameList = new Dictionary<string, BaseCommand>(StringComparer.OrdinalIgnoreCase);
+		private Dictionary<string, BaseCommand> m_dcFieldListByTag = new Dictionary<string, BaseCommand>();
+		private Dictionary<Guid, BaseCommand> m_dcTrackedCommands = new Dictionary<Guid, BaseCommand>();
+
+		/// <summary>The form's fields, as read from the form file.</summary>
+		internal Dictionary<BaseCommand, int> FieldNameList { get { return m_dcFieldNameList; } }
+
+		/// <summary>The form's fields by name, case ignored; the first field read keeps a name.</summary>
+		internal Dictionary<string, BaseCommand> FieldRelaxedNameList { get { return m_dcFieldRelaxedNameList; } }
+
+		/// <summary>The form's fields by tag; a later field with the same tag replaces an earlier one.</summary>
+		internal Dictionary<string, BaseCommand> FieldListByTag { get { return m_dcFieldListByTag; } }
+
+		/// <summary>
+		/// Registers a command added to the form outside of loading it from its file: a field
+		/// joins the name lists, and every command can be found by its ID. False when the command
+		/// was registered already.
+		/// </summary>
+		internal bool TrackCommand(BaseCommand a_Command)
+		{
+			if (a_Command == null || m_dcTrackedCommands.ContainsKey(a_Command.CommandID))
+				return false;
+			m_dcTrackedCommands.Add(a_Command.CommandID, a_Command);
+			if (a_Command is BaseFieldCommand)
+			{
+				FieldNameList[a_Command] = 0;
+				string strName = ((BaseFieldCommand)a_Command).FieldName ?? a_Command.CommandName;
+				if (strName != null && !FieldRelaxedNameList.ContainsKey(strName))
+					FieldRelaxedNameList.Add(strName, a_Command);
+				if (a_Command.CommandTag != null)
+					FieldListByTag[a_Command.CommandTag] = a_Command;
+			}
+			return true;
 		}
 
 		public List<PageCommand> GetPages(string commadSeparatedPageNumbers)
@@ -683,24 +746,75 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		{
 		}
         
+		/// <summary>The calc of the form with this label (set through SetCalcCommand), or null.</summary>
 		public CalcCommand GetCalc(string a_strCalcLabel)
 		{
-			return default(CalcCommand);
+			CalcCommand calc;
+			return (a_strCalcLabel != null && CalcCommandsByLabel.TryGetValue(a_strCalcLabel.ToUpperInvariant(), out calc)) ? calc : null;
 		}
-        
+
+		/// <summary>Registers a calc under each of its labels; false when it has none.</summary>
 		public bool SetCalcCommand(CalcCommand a_CalcCommand)
 		{
-			return default(bool);
+			string[] astrLabels = a_CalcCommand.GetLabels();
+			foreach (string strLabel in astrLabels)
+				CalcCommandsByLabel[strLabel.ToUpperInvariant()] = a_CalcCommand;
+			return astrLabels.Length > 0;
 		}
 
 		public bool RemoveCalcCommand(CalcCommand a_CalcCommand)
 		{
-			return default(bool);
+			bool bRemoved = false;
+			foreach (string strLabel in a_CalcCommand.GetLabels())
+			{
+				CalcCommand calc;
+				if (CalcCommandsByLabel.TryGetValue(strLabel.ToUpperInvariant(), out calc) && calc == a_CalcCommand)
+					bRemoved |= CalcCommandsByLabel.Remove(strLabel.ToUpperInvariant());
+			}
+			return bRemoved;
 		}
 
+		/// <summary>The calcs of the form, in form order (found anywhere below it).</summary>
 		public List<CalcCommand> GetAllCalcCommands()
 		{
-			return default(List<CalcCommand>);
+			List<CalcCommand> lsCalcs = new List<CalcCommand>();
+			Stack<BaseCommand> stack = new Stack<BaseCommand>();
+			stack.Push(this);
+			while (stack.Count > 0)
+			{
+				BaseCommand bc = stack.Pop();
+				if (bc is CalcCommand)
+					lsCalcs.Add((CalcCommand)bc);
+				for (int i = bc.SubCommands.Count - 1; i >= 0; i--)
+					stack.Push(bc.SubCommands[i]);
+				for (int i = bc.HiddenSubCommands.Count - 1; i >= 0; i--)
+					stack.Push(bc.HiddenSubCommands[i]);
+			}
+			return lsCalcs;
+		}
+
+		private bool m_bInCalculations;
+
+		/// <summary>
+		/// Runs the form's calcs that follow the changed field (those with its name among their
+		/// labels, and those without labels), in form order. A change made by a calc does not run
+		/// the calcs again.
+		/// </summary>
+		public void RunCalculations(EngineNavigation a_Navigation, string a_strChangedFieldName)
+		{
+			if (m_bInCalculations)
+				return;
+			m_bInCalculations = true;
+			try
+			{
+				foreach (CalcCommand calc in GetAllCalcCommands())
+					if (calc.GetLabels().Length == 0 || calc.HasLabel(a_strChangedFieldName))
+						calc.Execute(a_Navigation);
+			}
+			finally
+			{
+				m_bInCalculations = false;
+			}
 		}
 		#endregion
 
@@ -708,7 +822,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
         
 		protected override bool PreAddSubCommands(XmlNode a_Node)
 		{
-			return default(bool);
+			return true;
 		}
 
 		protected override void UnloadCommandHelper()
@@ -720,9 +834,23 @@ namespace ReportLibrary.Engines.Reporting.Commands
 			return default(bool);
 		}
 
+		/// <summary>A form's name, title and version (the name given when it is loaded wins).</summary>
 		internal override bool ProcessXmlAttribute(ReportEngine a_ReportEngine, BaseCommand a_FutureParentCommand, XmlAttribute a_XmlAttribute)
 		{
-			return default(bool);
+			switch (a_XmlAttribute.Name.ToLowerInvariant())
+			{
+				case "name":
+					if (FormName == null)
+						FormName = a_XmlAttribute.Value;
+					return true;
+				case "title":
+					Title = a_XmlAttribute.Value;
+					return true;
+				case "version":
+					Version = a_XmlAttribute.Value;
+					return true;
+			}
+			return false;
 		}
 		#endregion
 

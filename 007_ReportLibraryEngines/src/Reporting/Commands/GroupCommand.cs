@@ -7,7 +7,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
     /// The group command class defines all the parameters needed for a group within a form of a report.
     /// Groups can be contained either within a form, or a report object.
     /// </summary>
-    public class GroupCommand
+    public class GroupCommand : BaseCommand
     {
         /// <summary>
         /// A private Tag field so we can keep track of this particular group.
@@ -45,6 +45,30 @@ namespace ReportLibrary.Engines.Reporting.Commands
         /// <summary>
         /// Public constructor for this object to be used in the group.
         /// </summary>
+        /// <summary>
+        /// The offset a group adds to its children's positions: a group has no position of its
+        /// own, so it passes on only the offset of the group it sits in.
+        /// </summary>
+        internal double Nav_GetChildOffsetX(EngineNavigation a_Navigation)
+        {
+            GroupCommand gcParent = GetParentGroup();
+            return (gcParent == null) ? 0.0 : gcParent.Nav_GetChildOffsetX(a_Navigation);
+        }
+
+        internal double Nav_GetChildOffsetY(EngineNavigation a_Navigation)
+        {
+            GroupCommand gcParent = GetParentGroup();
+            return (gcParent == null) ? 0.0 : gcParent.Nav_GetChildOffsetY(a_Navigation);
+        }
+
+        private GroupCommand GetParentGroup()
+        {
+            for (BaseCommand c = ParentCommand; c != null; c = c.ParentCommand)
+                if (c is GroupCommand)
+                    return (GroupCommand)c;
+            return null;
+        }
+
         public GroupCommand()
         {
         }

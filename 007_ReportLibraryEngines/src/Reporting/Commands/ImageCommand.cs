@@ -51,7 +51,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
         /// </summary>
         private static Dictionary<string, object> sm_dcSupportedImageFormats = null;
 
-        private FieldData m_FieldData = null;
+        private ImageValue m_FieldData = null;
 
         // PRIVATE MEMBERS...
         #region innerUndo variables...
@@ -321,7 +321,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
                 // A field that cannot be selected must not remain selected, so selection is
                 // cleared along with the flag.
                 if (value == false)
-                    this.Selected = false;
+                    this.IsSelected = false;
             }
         }
 
@@ -562,7 +562,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ImageCommand()
         {
-            this.m_FieldData = new FieldData();
+            this.m_FieldData = new ImageValue();
 
             // "N" format gives 32 hex digits with no hyphens, which keeps the temp file name
             // plain, e.g. "<key>.new.png".
@@ -720,7 +720,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
                 string newImageName = this.GetNewImageFilename();
                 // The EMF is converted to a PNG at this instance's temp path, honouring
                 // ClearBackground, and that PNG is then loaded as the render image.
-                eldefen.Common.Controls.EMFCore.EMFToPNGFilename(filename, ClearBackground, newImageName);
+                EmfToPngFilename(filename, ClearBackground, newImageName);
                 
                 RenderImage = new Bitmap(newImageName);
             }
@@ -763,7 +763,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
         public override bool SetFieldDataValueFromString(EngineNavigation a_Navigation, string a_strValue)
         {
             if (this.m_FieldData == null)
-                this.m_FieldData = new FieldData();
+                this.m_FieldData = new ImageValue();
 
             // The previous path is captured before it is replaced, so the old file can be deleted
             // after a successful switch.
@@ -789,16 +789,6 @@ namespace ReportLibrary.Engines.Reporting.Commands
         protected override void OnEnterFieldHelper(EngineNavigation a_Navigation)
         {
             base.OnEnterFieldHelper(a_Navigation);
-
-            if (this.ReportGenerator == null || this.ReportGenerator.Application == null || this.ReportGenerator.Application.ArtifactManager == null)
-                return;
-            ReportEngine reportEngine = this.ReportGenerator as ReportEngine;
-            if (reportEngine == null || reportEngine.CommandFactory == null || !(this.ReportGenerator.Application.CommandFactory is ReportingCommandFactory))
-                return;
-            if (this.ReportGenerator.Application.ArtifactManager != null && sm_dcSupportedImageFormats == null)
-            {
-                this.ReportGenerator.Application.ArtifactManager.SetValue("SupportedImageFormats", ImageCommand.SupportedImageFormats, false);
-            }
         }
 
 
@@ -836,7 +826,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 
             // A fresh FieldData replaces the old one, so no state carries over from the previous
             // value.
-            this.m_FieldData = new FieldData();
+            this.m_FieldData = new ImageValue();
 
             this.m_FieldData.Value = string.IsNullOrEmpty(a_strValue) ? null : a_strValue;
 
@@ -1003,7 +993,8 @@ namespace ReportLibrary.Engines.Reporting.Commands
                 xmlDoc.LoadXml(m_InnerStack[a_bUndo ? m_nInnerUndoIndex : m_nInnerUndoIndex + 1]);
 
                 // The snapshot's root element is applied to this instance as its new settings.
-                this.XmlUnSerialize(this, xmlDoc.FirstChild as XmlElement);
+                foreach (XmlAttribute attribute in ((XmlElement)xmlDoc.FirstChild).Attributes)
+                    this.ProcessXmlAttribute(this.ParentReportEngine, null, attribute);
             }
 
             m_nInnerUndoIndex += a_bUndo ? -1 : 1;
@@ -1015,10 +1006,8 @@ namespace ReportLibrary.Engines.Reporting.Commands
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void Undo(UndoItem a_UndoItem)
         {
-            // The undo item's changed value is taken as the file path to restore.
-            this.Filename = a_UndoItem.m_oItemChanged.ToString();
-
-            this.DesignerModeSelect();
+            // The image keeps its own history of files; the last one is restored.
+            this.Undo();
         }
         #endregion Function implementation of functions required by IUndoRedo interface...
 
@@ -1026,7 +1015,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override FieldDataValue CreateFieldDataValue()
         {
-            return FieldDataValue.FromXmlNode(this.ReportGenerator.FieldsOwnerDocument.GetElementByName(this.FieldName, 1), this);
+            return base.CreateFieldDataValue();
         }
         #endregion field data-related method implementations...
 
@@ -1052,8 +1041,9 @@ namespace ReportLibrary.Engines.Reporting.Commands
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override bool SetFromSharedValueHelper(EngineNavigation a_Navigation, SharedValue a_SharedValue)
         {
-            if (a_SharedValue is PhotoSharedValues.ImageSharedValue)
-                this.Filename = ((PhotoSharedValues.ImageSharedValue)a_SharedValue).FullFileName;
+            // A shared value naming an image file becomes this image.
+            if (IsValidImageFile(a_SharedValue.Value))
+                this.Filename = a_SharedValue.Value;
 
             return base.SetFromSharedValueHelper(a_Navigation, a_SharedValue);
         }
@@ -1120,12 +1110,11 @@ namespace ReportLibrary.Engines.Reporting.Commands
             // References are dropped here without disposing them.
             this.m_Metafile = null;
             this.m_CustomRenderImage = null;
-            this.IgnoreChangeNotifications = false;
 
             this.m_bImageFormatVerified = false;
             this.m_oUndo.Clear();
 
-            this.m_FieldData = new FieldData();
+            this.m_FieldData = new ImageValue();
 
             this.m_bImageSelectMode = false;
             this.m_rectSelection = new RectangleF( 0, 0, 0, 0 );
@@ -1171,21 +1160,21 @@ namespace ReportLibrary.Engines.Reporting.Commands
                     return true;
 
                 case "transparentlowcolor":
-                    this.m_transparentLowColor = eldefen.Common.Controls.Commons.ColorFromString( a_XmlAttribute.Value );
+                    this.m_transparentLowColor = ColorFromString( a_XmlAttribute.Value );
                     return true;
 
                 case "transparenthighcolor":
-                    this.m_TransparentHighColor = eldefen.Common.Controls.Commons.ColorFromString( a_XmlAttribute.Value );
+                    this.m_TransparentHighColor = ColorFromString( a_XmlAttribute.Value );
                     return true;
 
                 case "selectedborderlinethickness":
-                    this.m_dblSelectedBorderLineThickness = ReportLibrary.Engines.Reporting.Commands.SelectableSketchingObject.GetDouble(a_XmlAttribute);
+                    this.m_dblSelectedBorderLineThickness = double.Parse(a_XmlAttribute.Value, System.Globalization.CultureInfo.InvariantCulture);
                     // These two cases break instead of returning, so the attribute is also passed
                     // to the base handler.
                     break;
 
                 case "selectable":
-                    this.m_bSelectable = ReportLibrary.Engines.Reporting.Commands.SelectableSketchingObject.GetBool(a_XmlAttribute);
+                    this.m_bSelectable = bool.Parse(a_XmlAttribute.Value);
                     break;
             }
 

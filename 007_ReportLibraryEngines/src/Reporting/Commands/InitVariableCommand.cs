@@ -8,9 +8,7 @@ using ReportLibrary.Engines.Rendering;
 using ReportLibrary.Engines.Reporting.DataValues;
 using ReportLibrary.Engines.Reporting.ScriptParts;
 using ReportLibrary.Engines.Reporting.Commands;
-using ReportLibrary.Engines.Reporting.Unit;
 using ReportLibrary.Engines.LegacyTools.DataConversion;
-using ReportLibrary.Common.PDF;
 
 namespace ReportLibrary.Engines.Reporting.Commands
 {
@@ -19,7 +17,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 	/// the name and type of variable as well as the last calculated value of the
 	/// variable.  This command is Sharable.
 	/// </summary>
-	public class InitVariableCommand : BaseCommand, ISharingCommand
+	public partial class InitVariableCommand : BaseCommand, ISharingCommand
 	{
 		#region Private Members
 
@@ -104,7 +102,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		public InitVariableCommand(EngineNavigation a_Navigation, string a_strVariableName, ScriptPart a_ScriptPart) : base()
 		{
 			m_strVariableName = a_strVariableName;
-			m_VariableType = a_ScriptPart.ResultType;
+			m_VariableType = ResultTypeOf(a_ScriptPart);
 			m_OriginalStringValue = a_ScriptPart.ToString();
 
 			SetCAttr(CAttrs.CA_HasValueUpdates, true);
@@ -195,12 +193,12 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		{
 			get
 			{
-				if (m_SubCommands == null)
+				// A variable holds no sub commands: its value comes from its script part.
+				if (sm_AllowedSubCommandTypes == null)
 				{
-					m_SubCommands = new ThreadSafeList<Type>();
-					m_SubCommands.Add(typeof(BaseScriptPartCommand));
+					sm_AllowedSubCommandTypes = new ThreadSafeList<Type>();
 				}
-				return m_SubCommands;
+				return sm_AllowedSubCommandTypes;
 			}
 		}
 
@@ -332,13 +330,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 				// is reported, so partners see the converted value even when the cast failed.
 				if (ShareValue != null)
 				{	// bounce data
-					EngineNavigation NewNav = EngineNavigation.Create();
-					lock (NewNav)
-					{
-						ShareValue.Value = GetValueAsString();
-						ShareValue.ChangeByInitValue(NewNav, this);
-					}
-					NewNav.Release();
+					ShareValue.SetShareValues(CreateNavigation(), GetValueAsString(), CommandID);
 				}
 
 				if (bCastOK == false)
@@ -347,9 +339,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 					// cast failure cannot raise a nested error.
 					if (!this.GetCAttr(CAttrs.CA_IGNORE_PARAMETER_STACK))
 					{ // if we are in an error attribute, we don't want to throw one!.
-						bool bHandled = EngineNavigation.ProcessThrowError("Variable could not be set to the supplied value.  Shown value is a null value.  Variable = " + m_strVariableName, this, true);
-						if (bHandled == false)
-							EngineNavigation.ThrowError("Variable could not be set to the supplied value.  Shown value is a null value.  Variable = " + m_strVariableName, this);
+						System.Diagnostics.Trace.WriteLine("Variable could not be set to the supplied value.  Shown value is a null value.  Variable = " + m_strVariableName);
 					}
 				}
         
@@ -359,12 +349,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 					// stuff math variables in as debug values.
 					if (m_strVariableName.StartsWith("$"))
 					{
-						EngineNavigation NewNavigation = this.Navigation.Clone();   // we must update the debugging values
-						lock (NewNavigation)
-						{
-							NewNavigation.AddDebugValue(m_strVariableName, m_Value);
-						}
-						NewNavigation.Release();
+						System.Diagnostics.Debug.WriteLine(m_strVariableName + " = " + m_Value);   // the debugging value
 					}
 
 					ValueChanged = true;
@@ -473,8 +458,8 @@ namespace ReportLibrary.Engines.Reporting.Commands
 			m_bSharedDataAutoLock = false;
 			if (m_ShareValue != null)
 			{
-				if (a_strSharedName == m_ShareValue.FullName)
-					m_ShareValue.RemoveLink(this);
+				if (a_strSharedName == m_ShareValue.ShareName)
+					m_ShareValue.RemoveSharingCommand(this, false);
 				m_ShareValue = null;
 				return true;
 			}

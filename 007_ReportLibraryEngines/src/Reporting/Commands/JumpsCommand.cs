@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Xml;
-using ReportLibrary.Engines.LegacyTools.Xml;
 
 namespace ReportLibrary.Engines.Reporting.Commands
 {

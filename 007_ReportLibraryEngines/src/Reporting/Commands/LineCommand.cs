@@ -89,6 +89,9 @@ namespace ReportLibrary.Engines.Reporting.Commands
         /// <summary>Implements the protected property of this name from the base class.</summary>
         /// <remarks>This routine must not return a null.</remarks>
         /// <remarks>It may return a new instance each time it is called.</remarks>
+        private static ThreadSafeList<Type> m_SubCommandTypes;
+        private bool m_bCentered;
+
         internal override ThreadSafeList<Type> AllowedSubCommandTypes 
         {
             get

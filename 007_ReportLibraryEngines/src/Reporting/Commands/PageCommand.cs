@@ -6,18 +6,10 @@ using System.Drawing;
 using System.Linq;
 using System.Xml;
 using eldefen.Common;
-using eldefen.Common.Extensions;
 using eldefen.Common.Library;
 using eldefen.Common.PDFLib;
-using eldefen.Common.Routines;
-using eldefen.Common.Serialization.DataValues;
-using eldefen.Common.Win32.GDIHelpers;
-using ReportLibrary.Cache;
-using ReportLibrary.Common;
-using ReportLibrary.Common.PDFLib;
 using ReportLibrary.Engines.Rendering;
 using ReportLibrary.Engines.Reporting.DataValues;
-using XmlFactory;
 
 namespace ReportLibrary.Engines.Reporting.Commands
 {
@@ -28,6 +20,16 @@ namespace ReportLibrary.Engines.Reporting.Commands
 	public class PageCommand : BaseCommand, IDisposable
 	{
 		private FieldCollection				m_Fields;
+
+		// the page's area: left/top corner and right/bottom edges (points)
+		private double						m_dblX1;
+		private double						m_dblY1;
+		private double						m_dblRight;
+		private double						m_dblBottom;
+
+		private TrackTabDirections			m_TrackTabDirection = TrackTabDirections.TrackTabDirectionLeftToRight;
+		// the level of the page's children in the report's command tree
+		private int							m_nTreeLevel = 1;
 
 		private PageRectangle				m_OuterBounds = null;
 
@@ -236,7 +238,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 			[DebuggerHidden]
 			get
 			{
-				return fieldNavigation;
+				return fieldNavigation ?? (fieldNavigation = new OrderedFieldNavigationDictionary());
 			}
 			[DebuggerHidden]
 			set
@@ -704,6 +706,16 @@ namespace ReportLibrary.Engines.Reporting.Commands
 				this.FormSplit = Convert.ToBoolean(a_XmlAttribute.Value);
 				return true;
 			}
+			// The page size (inches) and its number in the form.
+			double dValue;
+			if ((a_XmlAttribute.Name == "width" || a_XmlAttribute.Name == "height" || a_XmlAttribute.Name == "number")
+				&& double.TryParse(a_XmlAttribute.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out dValue))
+			{
+				if (a_XmlAttribute.Name == "width") this.Width = dValue;
+				else if (a_XmlAttribute.Name == "height") this.Height = dValue;
+				else this.Number = (int)dValue;
+				return true;
+			}
 
 			return base.ProcessXmlAttribute(a_ReportEngine, a_FutureParentCommand, a_XmlAttribute);
 		}
@@ -810,6 +822,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 						if (FirstTabField == null && FirstEnterField == null)
 						{
 							m_strFirstTabField = a_FieldNode.FieldName;
+							m_strLastTabField = m_strLastEnterField = a_FieldNode.FieldName;
 							this.FieldNavigation.FirstField = a_FieldNode.FieldName;
 							m_strFirstEnterField = a_FieldNode.FieldName;
 							this.FieldNavigation.FirstField = a_FieldNode.FieldName;
@@ -968,6 +981,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 						if (FirstTabField == null && FirstEnterField == null)
 						{
 							m_strFirstTabField = a_FieldNode.FieldName;
+							m_strLastTabField = m_strLastEnterField = a_FieldNode.FieldName;
 							this.FieldNavigation.FirstField = a_FieldNode.FieldName;
 							m_strFirstEnterField = a_FieldNode.FieldName;
 							this.FieldNavigation.FirstField = a_FieldNode.FieldName;
@@ -1682,6 +1696,88 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		/// navigation. Only non-field commands reach the base handling.
 		/// </summary>
 		[DebuggerHidden]
+		internal bool HasNumber { get { return m_iNumber.HasValue; } }
+
+		public double X1 { get { return m_dblX1; } }
+		public double Y1 { get { return m_dblY1; } }
+		public double X2 { get { return m_dblRight; } }
+		public double Y2 { get { return m_dblBottom; } }
+
+		/// <summary>A copy of the page with its own settings; it shares the page's commands.</summary>
+		public object Clone()
+		{
+			return MemberwiseClone();
+		}
+
+		/// <summary>The page's top and left margins (points), added to its commands' positions.</summary>
+		public double PageMarginTop { get; set; }
+
+		public double PageMarginLeft { get; set; }
+
+		/// <summary>The page's number within its form, set when the page is read from the form.</summary>
+		public int Page { get; set; }
+
+		/// <summary>The position the page takes in its form's page list (the pages read before it).</summary>
+		public int PageIndex
+		{
+			get
+			{
+				if (FormCommand == null)
+					return 0;
+				int iIndex = FormCommand.GetPages().IndexOf(this);
+				return (iIndex >= 0) ? iIndex : FormCommand.GetPages().Count;
+			}
+		}
+
+		/// <summary>
+		/// Before a command of type T is added to the page: tells whether the page takes that
+		/// type, and marks the page's cache for rebuilding.
+		/// </summary>
+		internal bool CheckCorrectSubCommand<T>() where T : BaseCommand
+		{
+			m_bCacheDirty = true;
+			ThreadSafeList<Type> tslAllowed = AllowedSubCommandTypes;
+			if (tslAllowed == null || tslAllowed.Count == 0)
+				return true;
+			foreach (Type t in tslAllowed)
+				if (t != null && t.IsAssignableFrom(typeof(T)))
+					return true;
+			return false;
+		}
+
+		/// <summary>
+		/// A command was added somewhere below this page: fields below groups and popups are
+		/// tracked for navigation like the page's own fields, and the page is marked changed.
+		/// </summary>
+		internal void PerformOnSubCommandChanged(BaseCommand a_SubCommand, BaseCommand a_ParentCommand)
+		{
+			if (a_ParentCommand != this && a_SubCommand is BaseFieldCommand && ((BaseFieldCommand)a_SubCommand).FieldName != null
+				&& !Fields.ContainsKey(((BaseFieldCommand)a_SubCommand).FieldName))
+				AddFieldNodeForTracking((BaseFieldCommand)a_SubCommand);
+			m_bCacheDirty = true;
+			UpdateModifiedTime(true);
+		}
+
+		/// <summary>A command below this page is unloaded: a field leaves the navigation chains.</summary>
+		internal void UntrackCommand(BaseCommand a_Command)
+		{
+			if (a_Command is BaseFieldCommand)
+				PostRemoveSubCommand(a_Command);
+			m_bCacheDirty = true;
+		}
+
+		/// <summary>
+		/// Puts a command made outside of the form file among the page's sub commands (after the
+		/// page's checks); the caller then runs the post helper that tracks it.
+		/// </summary>
+		private bool AddSubCommandHelper(BaseCommand a_Command)
+		{
+			if (a_Command == null || SubCommands.Contains(a_Command) || !AddSubCommandPreHelper(a_Command))
+				return false;
+			SubCommands.Add(a_Command);
+			return a_Command.AddedToParentCommandPreHelper(this);
+		}
+
 		internal override bool AddSubCommandPostHelper(BaseCommand a_SubCommand)
 		{
 			if (a_SubCommand is ChildCommand)
@@ -1944,7 +2040,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 
 		public void Dispose()
 		{
-			this.Unload();
+			this.UnloadCommand();
 		}
 	}
 }

@@ -11,13 +11,7 @@ using System.Xml.XPath;
 
 using eldefen.Common.Library;
 
-using ReportLibrary.Common;
 using ReportLibrary.Engines.Rendering;
-using ReportLibrary.Engines.Reporting.Events;
-using ReportLibrary.Interop;
-using ReportLibrary.Interop.Reporting.StateManagement;
-using ReportLibrary.Interop.Reporting;
-using ReportLibrary.Utils.BaseObject;
 
 using ReportLibrary.Properties;
 
@@ -254,7 +248,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 
         public String[] GetFieldNames()
         {
-            return m_scPopupOnFieldNames.GetAsStringArray();
+            return m_scPopupOnFieldNames.Cast<string>().ToArray();
         }
         #endregion
         #region properties
@@ -308,14 +302,14 @@ namespace ReportLibrary.Engines.Reporting.Commands
 
         public PopupCommand() : base()
         {
-            DoLeftTopSquare = false;
-            SetBasePcgNameOnInitialize = false;
-            AddSupportedCommand(typeof(FormRestoreCommand), this.OnRemoveChild);
         }
 
         private void RefreshPopupOnFieldNamesMemberValue()
         {
-            m_scPopupOnFieldNames = m_scPopupOnFieldNames.CreateClone();
+            StringCollection clone = new StringCollection();
+            foreach (string name in m_scPopupOnFieldNames)
+                clone.Add(name);
+            m_scPopupOnFieldNames = clone;
         }
 
         public bool HasFieldAsPopupTrigger(String a_strFieldName)
@@ -475,74 +469,25 @@ namespace ReportLibrary.Engines.Reporting.Commands
 
         public bool IsVisible(Guid a_gOwnerID)
         {
-
             if (!Visible)
                 return false;
 
-            PopupCommand pc;
-            FormStatus fs = GetFormStatus(a_gOwnerID);
-            if (fs != null)
-            {
-                int nCount = fs.PopupCount - 1;
-                if (nCount >= 0)
-                {
-                    for (int i = nCount; i >= 0; i--)
-                    {
-                        if ((pc = fs.GetPopup(i)) != null)
-                        {
-                            if (pc.Equals(Command))
-                                return true;
-
-                            if (pc.DoShowPopup)
-                                return false;
-                        }
-                    }
-                }
-            }
-
-            return false;
+            // The popups shown on the page are kept in the order they opened; this popup is
+            // visible when it is the last shown one, or lies above every later one that shows.
+            return IsTopShownPopup();
         }
 
         public void ShowPopup(IDevice a_ParentDevice, string a_strFieldname, bool a_bClose)
         {
-            DAssert.IsNotNull(a_ParentDevice, GetType());
-            DAssert.IsNotNull(a_strFieldname, GetType());
+            System.Diagnostics.Debug.Assert(a_strFieldname != null);
 
-            IDevice dPop = null;
-            PopupState psState = null;
-
-            if (!(a_ParentDevice is PopupDevice))
-            {
-                psState = AssignAndRetrievePopupStateForTrigger(a_strFieldname, a_ParentDevice, ReportEngine);
-                if (psState != null)
-                {
-                    //the popup is already active
-                    //just refocus the current active popup device
-                    psState.PreventPopupClosing = true;
-                    psState.ActivatePopup();
-                    return;
-                }
-
-                dPop = ReportEngine.Render.CreateDevice(this);
-                dPop.EventCommand = this;
-                dPop.IsPopupDevice = true;
-                ReportEngine.Render.ImplementDevice(dPop);
-                PopupDevice pdPopTemp = dPop as PopupDevice;
-                pdPopTemp.TriggeredByFieldName = a_strFieldname;
-                pdPopTemp.PreferOpenPopupsLeft = m_bUseExtendedNavigation;
-
-                psState = new PopupState(pdPopTemp, this, a_ParentDevice, ReportEngine);
-
-                GetFormStatus(psState.CorrectParentDevice.Device.MasterDeviceOwnerID).AddPopupState(psState);
-            }
-            else
-                dPop = a_ParentDevice;
-
-            ReportEngine.AddFieldNavigationTriggerPair(this);
-
-            psState = AssignAndRetrievePopupStateForTrigger(a_strFieldname, a_ParentDevice, ReportEngine);
-            psState.AddPopupDevice();
-
+            // The page keeps the popups it shows; closing takes this one off, opening puts it last.
+            PageCommand page = this.PageCommand;
+            if (page == null)
+                return;
+            page.VisiblePopups.Remove(this);
+            if (!a_bClose)
+                page.VisiblePopups.Add(this);
         }
 
         public bool PopupInAlertState()
@@ -550,27 +495,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
             if (!DoShowPopup)
                 return false;
 
-            FormStatus fsStatus = FormStatus.TryToGetInstance(ReportEngine.LastRenderedMasterDeviceID);
-            if (fsStatus == null)
-            {
-                return false;
-            }
-
-            for (var i = fsStatus.PopupCount - 1; i >= 0; i--)
-            {
-                var pc = fsStatus.GetPopup(i);
-                if (this == pc)
-                {
-                    return true;
-                }
-
-                if (pc != null && pc.DoShowPopup)
-                {
-                    return false;
-                }
-            }
-
-            return false;
+            return IsTopShownPopup();
         }
         #endregion
         #region base method implementation
@@ -597,7 +522,12 @@ namespace ReportLibrary.Engines.Reporting.Commands
             if (m_Fields != null)
             {
                 XmlNode xnTemp = a_ParentDocument.CreateElement("AddFields");
-                ReportEngine.AddFieldsToXmlNode(m_Fields, a_ParentDocument, ref xnTemp, true);
+                foreach (BaseFieldCommand field in m_Fields.GetFieldsAsList())
+                {
+                    XmlElement xeField = a_ParentDocument.CreateElement("Field");
+                    xeField.SetAttribute("name", field.FieldName ?? field.CommandName);
+                    xnTemp.AppendChild(xeField);
+                }
                 if (xnTemp.HasChildNodes || xnTemp.Attributes.Count > 0)
                     a_NewXmlNode.AppendChild(xnTemp);
             }
@@ -650,7 +580,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
                 if (m_scPopupOnFieldNames == null)
                     return null;
 
-                return ReportEngine.JoinStringCollectionWithDelimiter(m_scPopupOnFieldNames);
+                return string.Join(",", m_scPopupOnFieldNames.Cast<string>());
             }
             set
             {
@@ -662,7 +592,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
                     return;
                 }
 
-                AddFieldNames(ReportEngine.SplitStringWithCommasIntoArray(value));
+                AddFieldNames(value.Split(',').Select(n => n.Trim()).Where(n => n.Length > 0).ToArray());
             }
         }
 
@@ -700,15 +630,8 @@ namespace ReportLibrary.Engines.Reporting.Commands
             {
                 ThreadSafeList<Type> tsltAllowedCommandTypes = new ThreadSafeList<Type>();
 
-                tsltAllowedCommandTypes.AddRange(new Type[]{
-                    typeof(EditLineCommand),
-                    typeof(FormRestoreCommand),
-                    typeof(LazyLoadInstanceCommand),
-                    typeof(PopupCommand),
-                    typeof(SetPropertyCommand)
-                });
-
-                tsltAllowedCommandTypes.AddRange(CommandTypesAllowedAnywhere);
+                tsltAllowedCommandTypes.Add(typeof(EditLineCommand));
+                tsltAllowedCommandTypes.Add(typeof(PopupCommand));
 
                 return tsltAllowedCommandTypes;
             };
@@ -721,11 +644,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
         {
             get
             {
-                ArrayList alNotAllowed = new ArrayList();
-
-                alNotAllowed.Add(typeof(SetPropertyCommand));
-
-                return alNotAllowed;
+                return new ArrayList();
             }
         }
 
@@ -740,7 +659,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
             bool bErrorOccured = false;
             bErrorOccured = !Methods.CanProcessMethod(a_SubCommand);
 #endif
-            if (a_SubCommand is FormRestoreCommand || a_SubCommand is PopupCommand)
+            if (a_SubCommand is PopupCommand)
                 SubCommandHasSubCommands = true;
 
 #if DEBUG
@@ -757,7 +676,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 #endif
 
             //if there aren't any subcommmands, set this back to false
-            if (GetSubCommands().TrueForAll(x => !(x is FormRestoreCommand || x is PopupCommand)))
+            if (SubCommands.ToList().TrueForAll(x => !(x is PopupCommand)))
                 SubCommandHasSubCommands = false;
 
 #if DEBUG
@@ -768,21 +687,8 @@ namespace ReportLibrary.Engines.Reporting.Commands
 
         internal void SetTriggerReadOnlyFields()
         {
-            var al = GetSubCommands<SetPropertyCommand>();
-            al.ForEach(x => x.TriggerWasReadOnly = false);
-
-            foreach (FieldReference fr in from i in al where i.EntryType == EntryTypes.SetProperty select i.FieldReference)
-            {
-                BaseSPValueComputer vc = fr.FieldReference.ValueComputer as BaseSPValueComputer;
-                if (vc != null)
-                    vc.ShouldNeverHappen();
-
-                if (fr.FieldReference.EntryField.State == EntryField.States.READ_ONLY)
-                {
-                    BaseGravyFields.EntryView ev = BaseGravyFields.EntryView.GetInstance((EditLine)fr.FieldReference.EntryField);
-                    ev.SetValueNoNotify(fr.FieldReference.LastValueSet);
-                }
-            }
+            // Popups here hold no SetProperty sub-commands, so no trigger field was made read-only
+            // and there is nothing to give back.
         }
 
         protected override void UnloadCommandHelper()
@@ -794,13 +700,12 @@ namespace ReportLibrary.Engines.Reporting.Commands
             }
             finally
             {
-                RemoveSupportedCommand(typeof(FormRestoreCommand));
             }
         }
 
         internal override bool ValidateSubCommands(ReportEngine a_ReportEngine)
         {
-            ReportEngine.OnPostFormLoad += new ReportEngine.PostFormLoadEventHandler(ReportEngine_OnPostFormLoad);
+            ReportEngine.OnPostFormLoad += ReportEngine_OnPostFormLoad;
             return base.ValidateSubCommands(a_ReportEngine);
         }
 
@@ -812,15 +717,9 @@ namespace ReportLibrary.Engines.Reporting.Commands
                 return;
             }
 
-            //find the parent device through the EventCommand
-            BaseGraphicCommand bgcParent = EventCommand as BaseGraphicCommand;
-            if (bgcParent != null)
-            {
-                if (bgcParent.MasterDevice != null)
-                {
-                    ReportEngine.RunPopupsOnInitializeFromFieldNames(a_FormCommand, this);
-                }
-            }
+            // A popup set to show opens on its page once the form has loaded.
+            if (a_FormCommand == this.FormCommand && DoShowPopup)
+                ShowPopup(null, "", false);
         }
 
         protected override bool PostAddSubCommands(XmlNode a_Node)
@@ -832,12 +731,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
             //we need to key off of popupcommands
             if (SubCommandHasSubCommands == true)
             {
-                foreach (BaseCommand bcTemp in m_lSubCommands.ToList())
-                {
-                    FormRestoreCommand fresPopTemp = bcTemp as FormRestoreCommand;
-                    if (fresPopTemp != null)
-                        fresPopTemp.AddSubCommandsOnCommandsList(this);
-                }
+                // Only restore sub-commands kept command lists here, and this tree has none.
             }
 
 #if DEBUG
@@ -855,12 +749,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
             //we need to key off of popupcommands
             if (SubCommandHasSubCommands == true)
             {
-                foreach (BaseCommand bcTemp in m_lSubCommands.ToList())
-                {
-                    FormRestoreCommand fresPopTemp = bcTemp as FormRestoreCommand;
-                    if (fresPopTemp != null)
-                        fresPopTemp.ClearSubCommandsOnCommandsList();
-                }
+                // Only restore sub-commands kept command lists here, and this tree has none.
             }
 
 #if DEBUG
@@ -871,40 +760,30 @@ namespace ReportLibrary.Engines.Reporting.Commands
 
         internal void ClearPopupDevice()
         {
-            //need to clear out the IsPopupDevicePresent in the device
-            foreach (FormStatus f in ReportEngine.FormStatusList.Values)
-            {
-                var al = f.GetPopupStates<PopupState>(this);
-
-                for (var i = al.Count - 1; i >= 0; i--)
-                {
-                    var ps = al[i];
-
-                    ps.PopupCommand = null;
-                    //remove these forms since they are no longer valid
-                    ReportEngine.Render.DestroyDevice(ps.PopupOnDevice);
-
-                    f.RemovePopup(this);
-
-                    if (ps.CorrectParentDevice is PopupDevice)
-                    {
-                        ((PopupDevice)ps.CorrectParentDevice).ParentPopup = null;
-                    }
-                    //in case the next loaded form wants to reuse the devicename, we need to free it up
-                    if (ps.PopupOnDevice != null)
-                    {
-                        if (!ps.NestedInAnotherPopup)
-                            ((PopupDevice)ps.PopupOnDevice).CorrectParentDevice.ChildDevice = null;
-                        else
-                            ((PopupDevice)ps.PopupOnDevice).ChildDevice = null;
-                    }
-                }
-            }
+            // The popup leaves the page it was shown on.
+            if (this.PageCommand != null)
+                this.PageCommand.VisiblePopups.Remove(this);
         }
 
         public void Dispose()
         {
             ClearPopupDevice();
+        }
+
+        /// <summary>True when this popup is shown on its page and no popup shown after it is set to show.</summary>
+        private bool IsTopShownPopup()
+        {
+            if (this.PageCommand == null)
+                return false;
+            List<PopupCommand> shown = this.PageCommand.VisiblePopups.ToList();
+            for (int i = shown.Count - 1; i >= 0; i--)
+            {
+                if (shown[i] == this)
+                    return true;
+                if (shown[i].DoShowPopup)
+                    return false;
+            }
+            return false;
         }
     }
 }

@@ -54,15 +54,9 @@ namespace ReportLibrary.Engines.Reporting.Commands
         /// </remarks>
         public void ResetPrePage()
         {
-            PrePageCommand PrePageCommand;
-            DvmCollectionsVar CollectionPrePageCommands = Root.FindDVMCollectionVar("PrePageCommands");
-            int iIndex;
-            int iMax;
-
-            iMax = CollectionPrePageCommands.VarsCount;
-            for (iIndex = 0; iIndex < iMax; iIndex++)
+            // The engine keeps the PrePage commands of its forms keyed by form.
+            foreach (PrePageCommand PrePageCommand in ParentReportEngine.PrePageCommands.Values)
             {
-                PrePageCommand = (PrePageCommand)(CollectionPrePageCommands.GetVarAtPosition(iIndex));
                 PrePageCommand.Executed = false;
             }
         }
@@ -82,9 +76,13 @@ namespace ReportLibrary.Engines.Reporting.Commands
             if (Executed == false)
             {
                 Executed = true;
-                if (Children.VarsCount != 0)
+                if (SubCommands.Count != 0)
                 {
-                    return ((FindDVMCommandVar("PageFooter")));
+                    // The sub command named PageFooter, or none (back to the parent).
+                    foreach (BaseCommand sub in SubCommands)
+                        if (sub.CommandName == "PageFooter")
+                            return sub;
+                    return null;
                 }
             }
 
@@ -111,21 +109,11 @@ namespace ReportLibrary.Engines.Reporting.Commands
         /// <returns>True if this class worked as expected, false otherwise.</returns>
         protected override bool PostValidateSubCommands(XmlNode a_Node)
         {
-            // Add PrePageCommand to the global PrePageCommands collection
-
-            BaseCommand Command;
-            DvmCollectionsVar CollectionPrePageCommands = Root.FindDVMCollectionVar("PrePageCommands");
-
-            Command = this;
-            do
+            // Add PrePageCommand to the engine's PrePage commands, keyed by its form
+            if (ParentReportEngine != null && FormCommand != null)
             {
-                if (Command is Commands.Root)
-                {
-                    CollectionPrePageCommands.AddVar(this);
-                    break;
-                }
+                ParentReportEngine.PrePageCommands[FormCommand.CommandID] = this;
             }
-            while ((Command = Command.GetNextCommand(EngineNavigation.ContinueThrough)) != null);
 
             return true;
         }
@@ -137,26 +125,12 @@ namespace ReportLibrary.Engines.Reporting.Commands
         /// <seealso cref="ReportLibrary.Engines.Reporting.Commands.BaseCommand"/>
         protected override void UnloadCommandHelper() 
         {
-            // Remove PrePageCommand from the global PrePageCommands collection
-            BaseCommand Command = null;
-            DvmCollectionsVar CollectionPrePageCommands = Root.FindDVMCollectionVar("PrePageCommands");
-
-            // Looking for Root instance
-            Command = this;
-            do
+            // Remove PrePageCommand from the engine's PrePage commands if it has not already been removed.
+            if (ParentReportEngine != null && FormCommand != null
+                && ParentReportEngine.PrePageCommands.TryGetValue(FormCommand.CommandID, out PrePageCommand registered)
+                && registered == this)
             {
-                // This looking for Root instance only
-                if (Command is Commands.Root)
-                {
-                    break;
-                }
-            }
-            while ((Command = Command.GetNextCommand(EngineNavigation.ContinueThrough)) != null);
-
-            // Now remove this instance if it has not already been removed.
-            if (CollectionPrePageCommands.FindVar("PrePageCommand") != null)
-            {
-                CollectionPrePageCommands.RemoveVar("PrePageCommand");
+                ParentReportEngine.PrePageCommands.Remove(FormCommand.CommandID);
             }
         }
     }

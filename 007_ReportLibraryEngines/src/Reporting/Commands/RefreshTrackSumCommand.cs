@@ -1,8 +1,6 @@
 using System;
 using System.Xml;
 using System.Windows.Forms;
-using ReportLibrary.Common;
-using ReportLibrary.Engines.Reporting.Commands.Attributes;
 
 namespace ReportLibrary.Engines.Reporting.Commands {
 	/// <summary>
@@ -26,6 +24,9 @@ namespace ReportLibrary.Engines.Reporting.Commands {
 			// Drop down to the base XmlAttribute handler
 			return base.ProcessXmlAttribute(a_ReportEngine, a_FutureParentCommand, a_XmlAttribute);
 		}
+
+		private string trackSumID;
+		private ThreadSafeList<Type> m_AllowedSubCommandTypes;
 
 		/// <summary>
 		///    The tracksum id for this RefreshTrackSumCommand.

@@ -14,6 +14,23 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public RootCommand(ReportEngine a_ReportEngine)
 		{
+			ParentReportEngine = a_ReportEngine;
+		}
+
+		private CalculationsCommand m_Calculations;
+
+		/// <summary>The report's Calculations node (its automatic calculations).</summary>
+		public CalculationsCommand Calculations
+		{
+			get
+			{
+				if (m_Calculations == null)
+				{
+					m_Calculations = new CalculationsCommand();
+					AddHiddenSubCommand(m_Calculations);
+				}
+				return m_Calculations;
+			}
 		}
 
 		/// <summary>

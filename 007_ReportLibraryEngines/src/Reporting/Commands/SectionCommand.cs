@@ -43,6 +43,8 @@ namespace ReportLibrary.Engines.Reporting.Commands {
 			}
 		}
 
+		private string sectionID;
+
 		/// <summary>
 		///    The id of this section.
 		/// </summary>

@@ -1,17 +1,9 @@
 using System;
 using System.Xml;
 
-using ReportLibrary.Engines.Reporting.Attributes;
 
-using ReportLibrary.Engines.FileFormats.XmlOrderedTrees;
-using ReportLibrary.Engines.FileFormats.XmlOrderedTrees.FactoriesAndCollections;
 
-using ReportLibrary.Engines.FileFormats.XmlOrderedTrees.Collections;
-using ReportLibrary.Engines.FileFormats.XmlOrderedTrees.Interfaces;
 
-using ReportLibrary.Engines.Reporting.Scripting.ScriptingParser;
-using ReportLibrary.Engines.Reporting.DataAccess;
-using ReportLibrary.Engines.Reporting.XmlConstants;
 
 namespace ReportLibrary.Engines.Reporting.Commands
 {
@@ -32,6 +24,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
         /// string is saved.
         /// </summary>
         string m_strVariableName;
+        EngineNavigation m_Navigation;
 
         /// <summary>
         /// the string value (the string before converstion) -
@@ -54,8 +47,9 @@ namespace ReportLibrary.Engines.Reporting.Commands
         /// XML attributes. The value is kept as the unconverted string.
         /// </summary>
         public SetVariableCommand(EngineNavigation a_Navigation, string a_strVariableName, string a_strOriginalStringValue)
-            : base(a_Navigation)
+            : base()
         {
+            m_Navigation = a_Navigation;
             m_strVariableName = a_strVariableName;
             m_strOriginalValueAsString = a_strOriginalStringValue;
         }

@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using System.Security;
 using System.Security.Cryptography;
-using ReportLibrary.Engines.Reporting.Commands.SpecialCommands;
 
 namespace ReportLibrary.Engines.Reporting.Commands
 {

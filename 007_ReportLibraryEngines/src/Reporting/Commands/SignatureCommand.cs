@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using ReportLibrary.Controls;
 
 namespace ReportLibrary.Engines.Reporting.Commands
 {

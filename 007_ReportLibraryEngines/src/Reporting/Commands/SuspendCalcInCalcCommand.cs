@@ -1,5 +1,4 @@
 using System;
-using ReportLibrary.Engines.Reporting.Commands.SpecialCommands;
 
 namespace ReportLibrary.Engines.Reporting.Commands
 {

@@ -4,14 +4,10 @@ using System.Linq;
 
 using System.Drawing;
 
-using ReportLibrary.Engines.Reporting.Commands.Lines;
-using ReportLibrary.Engines.Reporting.Commands.Variables;
-using ReportLibrary.Engines.Reporting.Commands.Fields;
-
 using ReportLibrary.Engines.Reporting.XmlConstants;
-using ReportLibrary.Engines.Reporting.StringEngines;
+
+
 using System.Xml;
-using ReportLibrary.Engines.Reporting.Commands.Offsets;
 
 namespace ReportLibrary.Engines.Reporting.Commands
 {

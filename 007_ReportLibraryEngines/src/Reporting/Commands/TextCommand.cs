@@ -11,7 +11,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 {
 	/// <summary>Text command.</summary>
 	/// <remarks>This command writes one line of simple non-proportional text.</remarks>
-	public class TextCommand : BaseGraphicCommand
+	public partial class TextCommand : BaseGraphicCommand
 	{
 		/// <summary>Maximum space that can be used while creating justified text.</summary>
         /// <remarks>Used by the <b>TextContent</b> classes.</remarks>
@@ -279,7 +279,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
         /// </remarks>
         /// <seealso cref="ReportLibrary.Engines.Reporting.Commands.BaseCommand"/>
         /// <seealso cref="ReportLibrary.Engines.Reporting.Commands.BaseGraphicCommand"/>
-        protected override void SetGraphicCommandTypeHelper() { m_GraphicCommandType = BaseGraphicCommand.GraphicCommandTypeValues.TEXT; }
+        protected override void SetGraphicCommandTypeHelper() { GraphicCommandType = BaseGraphicCommand.GraphicCommandTypes.Simple; }
 
         /// <summary>
         /// Used to uniquely identify the command during debug and other operations.
@@ -326,6 +326,8 @@ namespace ReportLibrary.Engines.Reporting.Commands
         /// <seealso cref="ReportLibrary.Engines.Reporting.Commands.BaseCommand"/>
         /// <seealso cref="ReportLibrary.Engines.Reporting.Commands.BaseGraphicCommand"/>
         /// <remarks>Only the font command is allowed as a sub command.</remarks>
+        private static ThreadSafeList<Type> m_SubCommandTypes;
+
         internal override ThreadSafeList<Type> AllowedSubCommandTypes 
         {
             get
@@ -511,7 +513,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
         /// <returns>The actual color.</returns>
         public Color GetTextColor(bool a_bAsPrinter)
         {
-            return CommandBase.GetColor(a_bAsPrinter, m_strTextColorKey, Color.Black);
+            return BaseCommand.GetColor(a_bAsPrinter, m_strTextColorKey, Color.Black);
         }
 
         /// <summary>Sets the text color.</summary>

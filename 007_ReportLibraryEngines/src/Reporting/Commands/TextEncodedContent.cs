@@ -42,10 +42,8 @@ namespace ReportLibrary.Engines.Reporting.Commands
         /// <param name="a_OriginalFontKey">The font to base the new font on.</param>
         public void CreateFontInstance(ReportLibrary.Engines.Rendering.FontCacheKey a_OriginalFontKey)
         {
-            FontKey = ReportLibrary.Engines.Rendering.FontCache.GetFontForCommand(a_OriginalFontKey.FamilyName,
-                a_OriginalFontKey.Size, Style, GraphicsUnit.Point);
-
-            FontKey.SetFontPdfSize();
+            FontKey = new ReportLibrary.Engines.Rendering.FontCacheKey(a_OriginalFontKey.FamilyName,
+                a_OriginalFontKey.Size, Style);
         }
 
         /// <summary>The measured size of this encoded item.</summary>

@@ -8,7 +8,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
   /// Tracks named form fields and writes their sum and absolute sum into the configured sum fields,
   /// setting optional positive and negative check boxes as well.
   /// </summary>
-  public class TrackSumCommand : BaseCommand
+  public partial class TrackSumCommand : BaseCommand
   {
     #region Data(s)
 
@@ -279,170 +279,28 @@ namespace ReportLibrary.Engines.Reporting.Commands
     /// <returns></returns>
     public bool RefreshTrackSum(EngineNavigation a_Navigation, string a_strOptionalFieldFilter, bool a_bTriggerCalcs)
     {
-      //  Dictionary that is filled and returned:
-      Dictionary<string, BaseCommand> dcOriginalNodeAssoc = new Dictionary<string, BaseCommand>();
-
-      // For update purposes, we need to make sure that when we refresh the Sum, it goes into
-      // the result edit box that we are using to display the result of our Sum calculation -
-      // So, we will change both the associations to make sure the sum value is set and also
-      // relied upon in the calculations.
-
-      // Setup the sum command to stuff into the sum field - all others will be made read-only
-      DateCommand newSumCommandInstance = new DateCommand();
-      // SumFieldNode is used here with no null check, so this method needs a resolved sum field
-      // even though later code checks it for null.
-      SumFieldNode.CopyPropertiesInto(newSumCommandInstance);
-      // The sum field's original association is stored under the empty key, while the other fields
-      // use their CmndID string. Restoring must use the same keys.
-      dcOriginalNodeAssoc[""] = SumFieldNode.FindInstanceWithMatchingID();
-      // The copied commands temporarily replace the live ones in the navigation. Every replacement
-      // must be undone after the loop; an early return skips that restore.
-      a_Navigation.ReportEngineInstance.ReportNavigation.ReplaceInstanceAssociation(newSumCommandInstance);
-
-
-      DateCommand newAbsSumCommandInstance = new DateCommand();
-      if (AbsSumFieldNode != null)
-      {
-        AbsSumFieldNode.CopyPropertiesInto(newAbsSumCommandInstance);
-        dcOriginalNodeAssoc[AbsSumFieldNode.CmndID.ToString()] = AbsSumFieldNode.FindInstanceWithMatchingID();
-
-        a_Navigation.ReportEngineInstance.ReportNavigation.ReplaceInstanceAssociation(newAbsSumCommandInstance);
-      }
-
-      BoolCommand newCheckIfPositiveCheckBoxFieldCmndInstance = new BoolCommand();
-      //If they didn't enter this one, just bail and assume recalculation and override is what we want.
-      if (CheckIfPositiveCheckBoxFieldNode != null)
-      {
-        CheckIfPositiveCheckBoxFieldNode.CopyPropertiesInto(newCheckIfPositiveCheckBoxFieldCmndInstance);
-        dcOriginalNodeAssoc[CheckIfPositiveCheckBoxFieldNode.CmndID.ToString()] = CheckIfPositiveCheckBoxFieldNode.FindInstanceWithMatchingID();
-        a_Navigation.ReportEngineInstance.ReportNavigation.ReplaceInstanceAssociation(newCheckIfPositiveCheckBoxFieldCmndInstance);
-      }
-
-
-      BoolCommand newCheckIfNegativeCheckBoxFieldCmndInstance = new BoolCommand();
-      if (CheckIfNegativeCheckBoxFieldNode != null)
-      {
-        CheckIfNegativeCheckBoxFieldNode.CopyPropertiesInto(newCheckIfNegativeCheckBoxFieldCmndInstance);
-        dcOriginalNodeAssoc[CheckIfNegativeCheckBoxFieldNode.CmndID.ToString()] = CheckIfNegativeCheckBoxFieldNode.FindInstanceWithMatchingID();
-        a_Navigation.ReportEngineInstance.ReportNavigation.ReplaceInstanceAssociation(newCheckIfNegativeCheckBoxFieldCmndInstance);
-      }
-
-      // Reset the Sum and AbsSum
+      // The tracked fields' values are summed; the sum and the absolute sum go into their
+      // fields, and the check boxes show whether the sum is positive or negative. Tracked names
+      // without a field or without a number are skipped without error.
+      ReportEngine engine = ParentReportEngine;
       m_dSum = m_dAbsSum = 0;
-
       foreach (string strInterestedFieldName in this.GetFieldsToTrack())
       {
-        // Tracked names that have no matching instance are skipped without error.
-        EditCommand updatedFieldNodeInstance = a_Navigation.GetMatchingInstanceFromEditNodeReference(strInterestedFieldName);
-        if (updatedFieldNodeInstance == null)
+        double dValue = Utilities.Utility.ObjectToDouble(engine.GetFieldText(strInterestedFieldName), double.NaN);
+        if (double.IsNaN(dValue))
           continue;
+        m_dSum += dValue;
+        m_dAbsSum += Math.Abs(dValue);
+      }
 
-        if (SumFieldNode != null)
-        {
-          newSumCommandInstance.Value = m_dSum;
-          // A Reformat failure passes the errors up and returns at once, leaving the temporary
-          // associations in place.
-          if (newSumCommandInstance.Reformat(updatedFieldNodeInstance.CmndID, a_Navigation.ReportEngineInstance, updatedFieldNodeInstance.AttributeString) == false)
-          {
-            this.PassOnErrorAlertsToParentThenClearErrorStatistics();
-            return false;
-          }
-        }
-
-        // If the AbsSum field is not empty, calculate the values.
-        if (AbsSumFieldNode != null)
-        {
-          newAbsSumCommandInstance.Value = m_dAbsSum;
-          if (newAbsSumCommandInstance.Reformat(updatedFieldNodeInstance.CmndID, a_Navigation.ReportEngineInstance, updatedFieldNodeInstance.AttributeString) == false)
-          {
-            this.PassOnErrorAlertsToParentThenClearErrorStatistics();
-            return false;
-          }
-        }
-
-
-        BoolCommand boolCommandNearInstance = null;
-        if (CheckIfPositiveCheckBoxFieldNode != null)
-        {
-          boolCommandNearInstance = (BoolCommand)CheckIfPositiveCheckBoxFieldNode.FindInstanceWithMatchingID();
-          if (boolCommandNearInstance != null)
-          {
-            newCheckIfPositiveCheckBoxFieldCmndInstance.Value = boolCommandNearInstance.Value;
-          }
-        }
-
-        boolCommandNearInstance = null;
-        if (CheckIfNegativeCheckBoxFieldNode != null)
-        {
-          boolCommandNearInstance = (BoolCommand)CheckIfNegativeCheckBoxFieldNode.FindInstanceWithMatchingID();
-          if (boolCommandNearInstance != null)
-          {
-            newCheckIfNegativeCheckBoxFieldCmndInstance.Value = boolCommandNearInstance.Value;
-          }
-
-        }
-        // Calling reformat will produce display changed events, etc.
-      } //  end of foreach strInterestedFieldName in this.FieldsToTrack enumeration/sum calcs.
-
-
-
-      // Restores the original associations in the same order they were replaced.
       if (SumFieldNode != null)
-      {
-        a_Navigation.ReportEngineInstance.ReportNavigation.ReplaceInstanceAssociation(dcOriginalNodeAssoc[""]);
-      }
-
+        engine.SetFieldText(SumField, m_dSum.ToString(System.Globalization.CultureInfo.InvariantCulture));
       if (AbsSumFieldNode != null)
-      {
-        a_Navigation.ReportEngineInstance.ReportNavigation.ReplaceInstanceAssociation(dcOriginalNodeAssoc[AbsSumFieldNode.CmndID.ToString()]);
-      }
+        engine.SetFieldText(AbsSumField, m_dAbsSum.ToString(System.Globalization.CultureInfo.InvariantCulture));
       if (CheckIfPositiveCheckBoxFieldNode != null)
-      {
-        a_Navigation.ReportEngineInstance.ReportNavigation.ReplaceInstanceAssociation(dcOriginalNodeAssoc[CheckIfPositiveCheckBoxFieldNode.CmndID.ToString()]);
-      }
+        engine.SetFieldText(CheckIfPositiveCheckBoxField, m_dSum > 0 ? "X" : "");
       if (CheckIfNegativeCheckBoxFieldNode != null)
-      {
-        a_Navigation.ReportEngineInstance.ReportNavigation.ReplaceInstanceAssociation(dcOriginalNodeAssoc[CheckIfNegativeCheckBoxFieldNode.CmndID.ToString()]);
-      }
-
-      // Trigger this by default...
-      if (a_bTriggerCalcs == true)
-      {
-        // Called from Reformat - need to cause a recalculation of tracked values since the attributes may
-        // have forced, for example, a leading dollar sign requiring a recalc due to size, etc.
-        SumFieldNode.ReformatAndReplaceInstanceAssociations();
-        if (AbsSumFieldNode != null)
-        {
-          AbsSumFieldNode.ReformatAndReplaceInstanceAssociations();
-        }
-      }
-      else
-      {
-        // Called from idle - don't need to refresh the sum fields, they are already correct.
-        // Now, the old sum fields need to use their old TSC, so that the - and + calcs will work	properly when the
-        // next field gets texted into.
-        TrackSumCommand clonedTSC = (TrackSumCommand)this.Clone();
-        // Entries are matched by TrackSumID, so every command that shares this ID is replaced by
-        // the same clone.
-        for (int i = 0; (i < SumFieldNode.TrackSumCommandList.Count); i++)
-        {
-          if (((TrackSumCommand)SumFieldNode.TrackSumCommandList[i]).TrackSumID == this.TrackSumID)
-          {
-            SumFieldNode.TrackSumCommandList[i] = clonedTSC;
-          }
-        }
-        if (AbsSumFieldNode != null)
-        {
-          for (int i = 0; (i < AbsSumFieldNode.TrackSumCommandList.Count); i++)
-          {
-            if (((TrackSumCommand)AbsSumFieldNode.TrackSumCommandList[i]).TrackSumID == this.TrackSumID)
-            {
-              AbsSumFieldNode.TrackSumCommandList[i] = clonedTSC;
-            }
-          }
-        }
-      } // End of what to do with the Sum Fields when NOT called from reformat (called by idle)
-
+        engine.SetFieldText(CheckIfNegativeCheckBoxField, m_dSum < 0 ? "X" : "");
       return true;
     }
 
@@ -499,7 +357,8 @@ namespace ReportLibrary.Engines.Reporting.Commands
       }
 
       // Setup an edit control handler for when an edit control gets deactivated...
-      a_ReportEngine.OnPostFormLoad += new LoadFormRecordEventHandler(this.ReportEngine_OnPostFormLoad);
+      a_ReportEngine.OnPostFormLoad += new ReportEngine.OnPostFormLoadHandler(this.ReportEngine_OnPostFormLoad);
+      a_ReportEngine.OnLeaveField += this.FieldNode_OnLeaveAndChanged;
 
       return true;
     }
@@ -542,20 +401,20 @@ namespace ReportLibrary.Engines.Reporting.Commands
       // is stored. If setup fails, m_SumFieldNode is left unset.
       if (this.Structure_ID_Exists(this.SumField) == true)
       {
-        if (this.FormInstance.FindCommandInCache(this.SumField) is EditCommand)
+        if (this.FormCommand.FindCommandInCache(this.SumField) is EditCommand)
         {
           // If there are valid fields to track in the field descriptor list, add the
           // whole list of fields to track to have the sum field's formatting track them.
           // When ANY of these fields have a mouse up, the sum field edit node will be updated due to
           // previously adding this TrackSum object to the list of ones to keep updated.
           // When a tracked field has a Mouse Down, a clone of this TrackSum is made and passed into NavigationSaveConsideration...
-          if (!this.FormInstance.FinishFieldSetup((EditCommand)(this.FormInstance.FindCommandInCache(this.SumField)),
+          if (!this.FormCommand.FinishFieldSetup((EditCommand)(this.FormCommand.FindCommandInCache(this.SumField)),
             this.GetFieldsToTrack()))
           {
             return false;
           }
           // Record the sumfield with this track sum so that they can see each other
-          m_SumFieldNode = (EditCommand)this.FormInstance.FindCommandInCache(this.SumField);
+          m_SumFieldNode = (EditCommand)this.FormCommand.FindCommandInCache(this.SumField);
         }
         else
         {
@@ -578,20 +437,20 @@ namespace ReportLibrary.Engines.Reporting.Commands
 
       if (this.Structure_ID_Exists(this.AbsSumField) == true)
       {
-        if (this.FormInstance.FindCommandInCache(this.AbsSumField) is EditCommand)
+        if (this.FormCommand.FindCommandInCache(this.AbsSumField) is EditCommand)
         {
           // If there are valid fields to track in the field descriptor list, add the
           // whole list of fields to track to have the sum field's formatting track them.
           // When ANY of these fields have a mouse up, the sum field edit node will be updated due to
           // previously adding this TrackSum object to the list of ones to keep updated.
           // When a tracked field has a Mouse Down, a clone of this TrackSum is made and passed into NavigationSaveConsideration...
-          if (!this.FormInstance.FinishFieldSetup((EditCommand)(this.FormInstance.FindCommandInCache(this.AbsSumField)),
+          if (!this.FormCommand.FinishFieldSetup((EditCommand)(this.FormCommand.FindCommandInCache(this.AbsSumField)),
             this.GetFieldsToTrack()))
           {
             return false;
           }
           // Record the sumfield with this track sum so that they can see each other
-          m_AbsSumFieldNode = (EditCommand)this.FormInstance.FindCommandInCache(this.AbsSumField);
+          m_AbsSumFieldNode = (EditCommand)this.FormCommand.FindCommandInCache(this.AbsSumField);
         }
         else
         {
@@ -611,11 +470,11 @@ namespace ReportLibrary.Engines.Reporting.Commands
 
       if (this.Structure_ID_Exists(this.CheckIfPositiveCheckBoxField) == true)
       {
-        if (this.FormInstance.FindCommandInCache(this.CheckIfPositiveCheckBoxField) is BoolCommand)
+        if (this.FormCommand.FindCommandInCache(this.CheckIfPositiveCheckBoxField) is BoolCommand)
         {
           // The check box fields are only resolved, not registered for tracking, because
           // RefreshTrackSum only copies their values.
-          m_CheckIfPositiveCheckBoxFieldNode = (BoolCommand)this.FormInstance.FindCommandInCache(this.CheckIfPositiveCheckBoxField);
+          m_CheckIfPositiveCheckBoxFieldNode = (BoolCommand)this.FormCommand.FindCommandInCache(this.CheckIfPositiveCheckBoxField);
         }
         else
         {
@@ -636,9 +495,9 @@ namespace ReportLibrary.Engines.Reporting.Commands
 
       if (this.Structure_ID_Exists(this.CheckIfNegativeCheckBoxField) == true)
       {
-        if (this.FormInstance.FindCommandInCache(this.CheckIfNegativeCheckBoxField) is BoolCommand)
+        if (this.FormCommand.FindCommandInCache(this.CheckIfNegativeCheckBoxField) is BoolCommand)
         {
-          m_CheckIfNegativeCheckBoxFieldNode = (BoolCommand)this.FormInstance.FindCommandInCache(this.CheckIfNegativeCheckBoxField);
+          m_CheckIfNegativeCheckBoxFieldNode = (BoolCommand)this.FormCommand.FindCommandInCache(this.CheckIfNegativeCheckBoxField);
         }
         else
         {
@@ -666,8 +525,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
     {
       ar_bRanOk = true;
       // Setup an event handlers to deal with changes being made to one of the "tracked" fields...
-      TrackSumCommand clonedTSC = (TrackSumCommand)this.Clone();
-      foreach (string strFieldName in clonedTSC.GetFieldsToTrack())
+      foreach (string strFieldName in this.GetFieldsToTrack())
       {
         // A direct cast: if the cached command is not a BaseFieldCommand, this throws instead of
         // skipping the field.
@@ -677,16 +535,16 @@ namespace ReportLibrary.Engines.Reporting.Commands
         {
           // Record the observer for this TrackSumCommand's BaseFieldCommand.
           m_dcFieldsToTrack[strFieldName] = TrackedFieldEditNodeInstance;
-          // Setup the event handlers to recalculate the Sum when any of the above fields lose focus or there might be a redo/undo
-          TrackedFieldEditNodeInstance.OnLeaveAndChanged += FieldNode_OnLeaveAndChanged;
+          // The engine's OnLeaveField (subscribed in ValidateAttributes) recalculates the Sum when any of the above fields lose focus changed.
         }
       } // End of foreach strFieldName
     }
 
-    public void FieldNode_OnLeaveAndChanged(BaseFieldCommand a_FieldNode, List<BaseCommand> a_ChangeTrackerCommandList)
+    public void FieldNode_OnLeaveAndChanged(EngineNavigation a_Navigation, BaseFieldCommand a_FieldNode, bool a_bModified)
     {
       // E.G. This TrackSumCommand's parent's formInstance is the one that contains both the sum fields and the tracked fields, etc.
-      this.ClosestCommandInstanceContainingThisCommand.FormInstance.ReportEngineInstance.BubbleTrackSumCalculationRequestUpWardThenTrigger(a_FieldNode.FormInstance, false, a_FieldNode.StructureID);
+      if (a_bModified && m_dcFieldsToTrack != null && a_FieldNode != null && a_FieldNode.FieldName != null && m_dcFieldsToTrack.ContainsKey(a_FieldNode.FieldName))
+        this.RefreshTrackSum(a_Navigation, this.TrackSumID, true);
     }
 
 

@@ -1,12 +1,5 @@
 using System;
-using ReportLibrary.Engines.Reporting.Attributes;
 
-using ReportLibrary.Engines.FileFormats.XmlOrderedTrees;
-using ReportLibrary.Engines.FileFormats.XmlOrderedTrees.Collections;
-using ReportLibrary.Engines.FileFormats.XmlOrderedTrees.Constants;
-using ReportLibrary.Engines.FileFormats.XmlOrderedTrees.FactoriesAndCollections;
-using ReportLibrary.Engines.Reporting.DataAccess;
-using ReportLibrary.Engines.FileFormats.XmlOrderedTrees.Interfaces;
 
 
 namespace ReportLibrary.Engines.Reporting.Commands

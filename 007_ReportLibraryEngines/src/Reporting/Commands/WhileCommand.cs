@@ -1,6 +1,5 @@
 using System.Xml;
 using eldefen.Common;
-using ReportLibrary.Common;
 
 namespace ReportLibrary.Engines.Reporting.Commands
 {

@@ -7,8 +7,6 @@ using System.Drawing.Drawing2D;
 
 using ReportLibrary.Engines.Reporting.Commands;
 using ReportLibrary.Engines.Rendering;
-using GoodHelpers;
-using PDFPageBuilder;
 
 namespace ReportLibrary.Engines.Reporting.DataValues
 {
@@ -83,6 +81,23 @@ namespace ReportLibrary.Engines.Reporting.DataValues
       ResetColors();
 
       return true;
+    }
+
+    /// <summary>The line's text as formatted for display.</summary>
+    public string FormattedText { get; private set; }
+
+    private bool SetFormatted(string a_strText)
+    {
+      FormattedText = a_strText;
+      return true;
+    }
+
+    /// <summary>The coloured chunks of the line go back to the default colour.</summary>
+    private void ResetColors()
+    {
+      foreach (EditContentPart part in m_Content.PartCollection)
+        if (part.CineChunk != null)
+          part.CineChunk.Color = System.Drawing.Color.Empty;
     }
 
     public EditContent Content

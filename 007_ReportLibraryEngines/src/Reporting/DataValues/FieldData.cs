@@ -67,6 +67,9 @@ namespace ReportLibrary.Engines.Reporting.DataValues
         /// set.
         /// </summary>
         public bool IsSharedValue { get { return (m_bSharedDataIn || m_bSharedDataOut); } }
+        public bool HasShare { get { return IsSharedValue; } }
+        /// <summary>True when the value changed since the form's calculations last ran.</summary>
+        public bool ChangedSinceLastCalc { get; set; }
         public bool SharedDataIsNull { get { return (m_ShareValue == null); } }
         public bool FieldDataValueIsNull { get { return (m_LocalFieldDataValue == null); } }
 
@@ -236,21 +239,21 @@ namespace ReportLibrary.Engines.Reporting.DataValues
             // No old value means this change introduces the value.
             if (l_OldFieldDataValue == null)
             {
-                m_ParentField.ChangeTypes = new ChangeType(ChangeType.enumFormat.Add);
+                m_ParentField.FieldChangeType = new ChangeType(ChangeType.enumFormat.Add);
             }
             else
             {
                 // This will only kick in if the existing value was blank.
                 if (l_OldFieldDataValue.FormatWithoutOverrides(a_FieldFormatType, a_FieldFormatValue).Trim() == "")
                 {
-                    m_ParentField.ChangeTypes = new ChangeType(ChangeType.enumFormat.Add);
+                    m_ParentField.FieldChangeType = new ChangeType(ChangeType.enumFormat.Add);
                 }
             }
       
             // An Add set above, or a change type already set by someone else, is left as is.
-            if (m_ParentField.ChangeTypes == null)
+            if (m_ParentField.FieldChangeType == null)
             {
-                m_ParentField.ChangeTypes = new ChangeType(ChangeType.enumFormat.Update);
+                m_ParentField.FieldChangeType = new ChangeType(ChangeType.enumFormat.Update);
             }
         }
 

@@ -13,6 +13,44 @@ namespace ReportLibrary.Engines.Reporting.DataValues
         {
         }
 
+        /// <summary>A new value of the kind a field element holds (Edit, CheckBox, RadioButton, Image).</summary>
+        public static FieldDataValue New(string a_strElementName)
+        {
+            switch ((a_strElementName ?? "").ToLowerInvariant())
+            {
+                case "edit": return new EditFieldDataValue();
+                case "checkbox": return new CheckBoxFieldDataValue();
+                case "radiobutton": return new RadioButtonFieldDataValue();
+                case "image": return new ImageFieldDataValue();
+                default: return new FieldDataValue();
+            }
+        }
+
+        /// <summary>The field data the value belongs to.</summary>
+        public FieldData ParentFieldData { get; set; }
+
+        /// <summary>True when the value was given by data entry (not loaded or calculated).</summary>
+        public bool ForDataEntryChange { get; set; }
+
+        /// <summary>The value as text with the given format applied and no hand-set overrides.</summary>
+        public virtual string FormatWithoutOverrides(FieldFormat.FormatTypes a_FormatType, object a_FormatValue)
+        {
+            return "";
+        }
+
+        public bool ToXmlNode(ref XmlNode ar_DataValueNode)
+        {
+            return ToXmlNode(ref ar_DataValueNode, (ParentFieldData != null) ? ParentFieldData.ParentField : null);
+        }
+
+        public static FieldDataValue FromXmlNode(XmlNode a_XmlNode, bool a_bForDataEntryChange)
+        {
+            FieldDataValue oNew = FromXmlNode(a_XmlNode, (ReportLibrary.Engines.Reporting.Commands.BaseFieldCommand)null);
+            if (oNew != null)
+                oNew.ForDataEntryChange = a_bForDataEntryChange;
+            return oNew;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual bool CreateCopyHelper( FieldDataValue a_FieldDataValue )
         {

@@ -83,6 +83,18 @@ namespace ReportLibrary.Engines.Reporting.DataValues
 		{
 		}
 
+		/// <summary>Justification, text size, centring and word break set on the field by hand.</summary>
+		public JustificationTypes HorizJust { get; set; } = PDFConstants.NO_JUSTIFICATION;
+
+		public string FontSize { get; set; }
+
+		public bool AlignCenter { get; set; }
+
+		public bool Break { get; set; }
+
+		/// <summary>True while the field's value differs from its shared value by hand.</summary>
+		public bool Overridden { get; set; }
+
 		public bool ReadOnly
 		{
 			get { return m_bReadOnly; }

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Xml;
 
 using ReportLibrary.Engines.Reporting.Commands;
 using ReportLibrary.Utilities;
@@ -109,6 +110,30 @@ namespace ReportLibrary.Engines.Reporting.DataValues
 			}
 		}
 
+		/// <summary>The shared value as a field data value (an edit value holding the text).</summary>
+		public FieldDataValue DataValue { get; set; }
+
+		/// <summary>Writes the share's name and value into the node.</summary>
+		public bool ToXmlNode(ref XmlNode ar_XmlNode)
+		{
+			XmlAttribute at = ar_XmlNode.OwnerDocument.CreateAttribute("name");
+			at.Value = this.ShareName;
+			ar_XmlNode.Attributes.Append(at);
+			ar_XmlNode.InnerText = this.Value ?? "";
+			return true;
+		}
+
+		/// <summary>A shared value read back from a node written by ToXmlNode.</summary>
+		public static SharedValue FromXmlNode(XmlNode a_XmlNode)
+		{
+			XmlAttribute at = a_XmlNode.Attributes["name"];
+			SharedValue sv = new SharedValue((at != null) ? at.Value : "", true);
+			sv.Value = a_XmlNode.InnerText;
+			sv.ValueSet = true;
+			sv.DataValue = new EditFieldDataValue();
+			return sv;
+		}
+
 		public EditContent EditValue
 		{
 			get
@@ -213,17 +238,7 @@ namespace ReportLibrary.Engines.Reporting.DataValues
 		/// <returns></returns>
 		public bool SetShareValues(EngineNavigation a_Navigation, ISharingCommand a_FromCommand)
 		{
-			((ISharingCommandPrivate)a_FromCommand).LockSharedData(a_Navigation);
-
-            // The lock on the source command is released only when the update is rejected. On
-            // success it stays in place.
-            if (!this.SetShareValues(a_Navigation, a_FromCommand.CurrentValue, a_FromCommand.CurrentEditValue, a_FromCommand.CommandID))
-			{
-                a_FromCommand.RemoveSharedDataLock(a_Navigation);
-                return false;
-            }
-
-            return true;
+			return this.SetShareValues(a_Navigation, a_FromCommand.GetSharedValue(), null, a_FromCommand.CommandID);
 		}
 
 		/// <summary>
@@ -263,15 +278,19 @@ namespace ReportLibrary.Engines.Reporting.DataValues
 
             try
 			{
-                // Make sure that we can change all the commands that share the associated data
-				StringBuilder sbMessage = new StringBuilder();
-				// Works from a snapshot of the keys, so changes to the collection during the loop
-				// do not disturb the iteration.
+				this.ValueSet = true;
+				this.Value = a_strValue;
+				// Stores a deep clone, so later edits to the caller's EditContent do not change
+				// the shared value.
+				this.EditValue = a_EditValue != null ? a_EditValue.DeepClone() as EditContent : null;
+				this.LastChangedByCommandID = a_gLastChangedByCommand;
+
+				// Every other command sharing the value takes it. Works from a snapshot of the
+				// keys, so changes to the collection during the loop do not disturb the iteration.
 				List<Guid> commandIDs = new List<Guid>(this.SharingCommandsByCommandID.Keys);
 				for (Int32 i = 0; i < commandIDs.Count; i++)
 				{
-					Guid commandID = commandIDs[i];
-					ISharingCommand sharingCommand = this.SharingCommandsByCommandID[commandID];
+					ISharingCommand sharingCommand = this.SharingCommandsByCommandID[commandIDs[i]];
 
 					//	skip this command because it was the one that changed the data
 					if (sharingCommand.CommandID == a_gLastChangedByCommand)
@@ -279,59 +298,8 @@ namespace ReportLibrary.Engines.Reporting.DataValues
 						continue;
 					}
 
-					//	We need to make sure that we can change all the sharing commands
-					//	so that we leave the data in a consistent state.
-					string strCommandMessage;
-
-					// A command that refuses the value is logged and skipped. The value is still
-					// stored below, and the method still returns true.
-					if (!sharingCommand.CanAdoptValue(a_strValue, a_EditValue, out strCommandMessage))
-					{
-						Log.LogItem(this.GetType().Name + "::SetShareValues", "sharingCommand.CanAdoptValue returned false");
-
-						//	send a message if the command is a field command
-						if (sharingCommand is BaseFieldCommand)
-						{
-							BaseFieldCommand fieldCommand = sharingCommand as BaseFieldCommand;
-							string strMessage = fieldCommand.ParentPage.Title + "." + fieldCommand.Script;
-							sbMessage.Append(strMessage + ": " + strCommandMessage + "\n");
-						}
-
-						continue;
-					}
-
-					//	remove the sharing command from the engine if 
-					//	the shared values cannot be changed.
-					ReportDrawableCommand drawable = sharingCommand as ReportDrawableCommand;
-					// A drawable command that navigation no longer finds is removed from
-					// navigation and skipped.
-					if (drawable != null && a_Navigation.GetDrawableCommandByID(drawable.CommandID, false) == null)
-					{
-						a_Navigation.RemoveDrawable(drawable);
-						continue;
-					}
+					sharingCommand.SetFromSharedValue(a_Navigation, this);
 				}
-
-
-				this.ValueSet = true;
-				this.Value = a_strValue;
-				// Stores a deep clone, so later edits to the caller's EditContent do not change
-				// the shared value.
-				this.EditValue = a_EditValue != null ? a_EditValue.DeepClone() as EditContent : null;
-				this.LastChangedByCommandID = a_gLastChangedByCommand;
-                
-                // Without an engine, only the value fields are updated. Field overrides and ratios
-                // are left untouched.
-                if (this.Engine != null)
-                {
-				    this.FieldOverrides = this.Engine.PageSet.FieldOverrides.GetFieldForVariable(this.ShareName);
-
-				    this.Engine.PageSet.SetVariableRatios(this);
-
-				    // Storing a new shared value clears the override flag on the matching field.
-				    if (this.FieldOverrides != null)
-					    this.FieldOverrides.Overridden = false;
-				    }
 			}
 
 			catch (Exception e)
@@ -363,8 +331,7 @@ namespace ReportLibrary.Engines.Reporting.DataValues
 		/// <param name="a_bSharedDataAutoLock">Locks the shared data based on the last changed command, which starts the sharing command chain.</param>
 		public bool AddSharingCommand(EngineNavigation a_Navigation, ISharingCommand a_SharingCommand, bool a_bAdoptCommandValue, bool a_bShareDataIn, bool a_bShareDataOut, bool a_bSharedDataAutoLock)
 		{
-			ManagerUtilities.GacAssert(a_SharingCommand != null);
-			ManagerUtilities.GacAssert(this.SharingCommandsByCommandID != null);
+			System.Diagnostics.Debug.Assert(a_SharingCommand != null);
 
             // A command ID that is already registered returns false, and no value is pushed to it.
             if (this.SharingCommandsByCommandID.ContainsKey(a_SharingCommand.CommandID))
@@ -377,9 +344,8 @@ namespace ReportLibrary.Engines.Reporting.DataValues
 			if (a_bAdoptCommandValue)
 				this.SetShareValues(a_Navigation, this.Value, this.LastChangedByCommandID);
 			else
-				((ISharingCommandPrivate)a_SharingCommand).SetSharedValues(a_Navigation, this.Value, this.EditValue, false, false);
+				a_SharingCommand.SetFromSharedValue(a_Navigation, this);
 
-			ManagerUtilities.GacAssert(this.SharingCommandsByCommandID != null);
             return true;
 		}
 		#endregion	//	Public Methods.		
@@ -414,7 +380,7 @@ namespace ReportLibrary.Engines.Reporting.DataValues
 			this.SharingCommandsByCommandID.Remove(a_SharingCommand.CommandID);
 
 			if (a_bRemoveSharingLink)
-				((ISharingCommandPrivate)a_SharingCommand).RemoveSharedValue(this.ShareName);
+				a_SharingCommand.RemoveSharingLink(this.ShareName);
 		}
 
 		/// <summary>

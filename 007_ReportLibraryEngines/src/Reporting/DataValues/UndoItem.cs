@@ -29,6 +29,9 @@ namespace ReportLibrary.Engines.Reporting.DataValues
 		/// <summary>Data held in here for the EditInner Instances we are handling.</summary>
 		private EditInnerUndoStack	m_EditInnerUndoStack;
 
+		/// <summary>The text the field showed before the change this item undoes.</summary>
+		public string PreviousTextValue { get; set; }
+
 		/// <summary>Empty Constructor (used for de-serialization)</summary>
 		public UndoItem()
 		{

@@ -8,7 +8,7 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
 		
 		protected override String OperationSymbol
 		{
-			get { return (null); }
+			get { return ("+"); }
 		}
 		
 		#endregion
@@ -16,11 +16,18 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
 		#region Methods
 
 		/// <summary>
-		/// a_Navigation is not read here, and the result is the same for any call.
+		/// Numbers are added; when either side is text that is no number, the two are joined.
 		/// </summary>
 		protected override Object CalculateValueHelper(EngineNavigation a_Navigation)
 		{
-			return (null);
+			object oLeft = GetLeftHandSide().CalculateValue(a_Navigation);
+			object oRight = GetRightHandSide().CalculateValue(a_Navigation);
+			double dLeft, dRight;
+			System.Globalization.CultureInfo ci = System.Globalization.CultureInfo.InvariantCulture;
+			if (double.TryParse(Convert.ToString(oLeft ?? 0, ci), System.Globalization.NumberStyles.Float, ci, out dLeft)
+				&& double.TryParse(Convert.ToString(oRight ?? 0, ci), System.Globalization.NumberStyles.Float, ci, out dRight))
+				return (dLeft + dRight);
+			return (Convert.ToString(oLeft, ci) + Convert.ToString(oRight, ci));
 		}
 
 		#endregion

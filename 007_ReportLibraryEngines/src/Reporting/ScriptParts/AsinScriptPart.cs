@@ -1,7 +1,5 @@
 using System;
 
-using ReportLibrary.Engines.Reporting.Attributes;
-using ReportLibrary.Engines.FileFormats.XmlOrderedTrees;
 
 namespace ReportLibrary.Engines.Reporting.ScriptParts
 {

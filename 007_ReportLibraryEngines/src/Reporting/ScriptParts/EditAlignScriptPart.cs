@@ -1,6 +1,5 @@
 using System.Runtime.CompilerServices;
 using ReportLibrary.Engines.Reporting.Commands;
-using ReportLibrary.Engines.Rendering.Graphics;
 
 namespace ReportLibrary.Engines.Reporting.ScriptParts
 {

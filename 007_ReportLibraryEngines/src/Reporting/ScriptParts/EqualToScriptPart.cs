@@ -3,7 +3,6 @@ using System.Text;
 #region ".NET Port Crap"
 using ReportLibrary.Engines.Reporting;
 using ReportLibrary.Engines.Reporting.Commands;
-using ReportLibrary.Engines.Reporting.Functions;
 using ReportLibrary.Engines;
 #endregion
 

@@ -5,11 +5,10 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
 	public class GetFocusOnFieldScriptPart : FunctionBaseScriptPart
 	{
 		public GetFocusOnFieldScriptPart()
-			: base(Enums.ScriptParts.GetEnumFromEnumPartValue(Enums.ScriptParts.GetFocusOnField), GetFocusOnFieldScriptPart.ScriptPartEnumValues.GetFocusOnField)
 		{ }
 		protected override string UnParseHelperAutoNamePrefix
 		{
-			get { return ReportLibrary.Engines.Reporting.ScriptParts.Enums.ScriptParts.GetAcronymFromEnumPartValue(ReportLibrary.Engines.Reporting.ScriptParts.Enums.ScriptParts.GetFocusOnField); }
+			get { return "GetFocusOnField"; }
 		}
 		/// <summary>
 		/// Returns the focused field's name as the navigation reports it, not the field object.

@@ -3,11 +3,12 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
 	public class GreaterThanOrEqualToScriptPart : BooleanFieldBaseScriptPart
 	{
 		public GreaterThanOrEqualToScriptPart()
-			: base(Enums.ScriptParts.GetEnumFromEnumPartValue(Enums.ScriptParts.GreaterThanOrEqualTo), GreaterThanOrEqualToScriptPart.ScriptPartEnumValues.GreaterThanOrEqualTo)
-		{ }
+		{
+			FieldFunctionSymbol = "GE";
+		}
 		protected override string UnParseHelperAutoNamePrefix
 		{
-			get { return ReportLibrary.Engines.Reporting.ScriptParts.Enums.ScriptParts.GetAcronymFromEnumPartValue(ReportLibrary.Engines.Reporting.ScriptParts.Enums.ScriptParts.GreaterThanOrEqualTo); }
+			get { return "GreaterThanOrEqualToScriptPart-"; }
 		}
 
 		/// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using aUI_Singletons;
 
 namespace ReportLibrary.Engines.Reporting.ScriptParts
 {
@@ -18,11 +17,16 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
 		#region Methods
 
         /// <summary>
-        /// Leaves a_sbValue unchanged and returns false.
+        /// Writes "left symbol right"; false when the operator has no operands.
         /// </summary>
         public override Boolean UnParseHelper(StringBuilder a_sbValue)
 		{
-			return (false);
+			if (GetSubScriptPartCount() == 0)
+				return (false);
+			GetLeftHandSide().UnParseHelper(a_sbValue);
+			a_sbValue.Append(' ').Append(OperationSymbol).Append(' ');
+			GetRightHandSide().UnParseHelper(a_sbValue);
+			return (true);
 		}
 		
 		#endregion

@@ -1,9 +1,7 @@
 #region
 
 
-using eldefen.Common.Converters;
 using eldefen.Common.Library;
-using eldefen.Common.Strings;
 
 #endregion
 

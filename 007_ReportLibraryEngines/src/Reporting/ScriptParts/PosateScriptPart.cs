@@ -24,7 +24,7 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
 		protected override string UnParseHelperAutoNamePrefix
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			get { return null; }
+			get { return "POSATE"; }
 		}
 
 		/// <summary>
@@ -35,7 +35,7 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override double PerformOneFieldCalculation(double a_dField)
 		{
-			return 0;
+			return a_dField;
 		}
 	}
 }

@@ -1,6 +1,5 @@
 using ReportLibrary.Engines.Reporting.Commands;
 using ReportLibrary.Engines.Reporting.DataValues;
-using ReportLibrary.Engines.Reporting.Scripting;
 
 namespace ReportLibrary.Engines.Reporting.ScriptParts
 {

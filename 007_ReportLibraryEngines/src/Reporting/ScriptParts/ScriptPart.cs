@@ -406,7 +406,7 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static ScriptPart ParseContent(string a_strContent, Type a_RootSystemType)
+        internal static ScriptPart ParseContent(string a_strContent, Type a_RootSystemType)
         {
             string strContent = a_strContent.Trim();
             if (String.IsNullOrEmpty(strContent))
@@ -499,6 +499,12 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
             if (spFunctionBase != null)
                 return spFunctionBase;
 
+            spFunctionBase = ParseHelperLib.ParseHelper_Func1Params_Simple(ParseHelperLib.ParseHelper_Func1Params_BracketOnly, ParseReportLib.ParseReportHelper_Sqrt_Func1Params_Simple, a_strValue, a_RootSystemType, true)
+                          ?? ParseHelperLib.ParseHelper_Func1Params_Simple(ParseHelperLib.ParseHelper_Func1Params_BracketOnly, ParseReportLib.ParseReportHelper_Exp_Func1Params_Simple, a_strValue, a_RootSystemType, true)
+                          ?? ParseReportLib.ParseReportHelper_PlainText(a_strValue);
+            if (spFunctionBase != null)
+                return spFunctionBase;
+
             // Forcing brackets wraps the text once, so the tokeniser sees a single bracket group.
             // Text already fully bracketed is left alone to avoid double nesting.
             if (a_bForceBrackets && !ParseHelperLib.IsBracketSurroundedText(a_strValue))
@@ -571,6 +577,8 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
 
                 // Operator matching edits a_strValue by ref, removing the matched text from its
                 // front.
+                // Operators are matched at the front of the text, so the skipped spaces go first.
+                if (iPos > 0) { a_strValue = a_strValue.Substring(iPos); iPos = 0; }
                 ScriptPart spNew = ScriptPart.CreateScriptPartFromOperator(ref a_strValue, spPrevious);
                 if (spNew != null)
                 {

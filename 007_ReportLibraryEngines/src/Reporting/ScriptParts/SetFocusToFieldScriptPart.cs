@@ -1,4 +1,3 @@
-using ReportLibrary.Engines.Reporting.Fields;
 
 namespace ReportLibrary.Engines.Reporting.ScriptParts
 {

@@ -3,9 +3,7 @@
 using System.Collections.Generic;
 
 using eldefen.Common.Library;
-using eldefen.Common.Strings;
 
-using ReportLibrary.ReportDataSources;
 
 #endregion
 

@@ -3,7 +3,6 @@
 using System;
 
 using eldefen.Common.Library;
-using eldefen.Common.Strings;
 
 #endregion
 

@@ -2,7 +2,6 @@ using System;
 #region ".NET Port Crap"
 using ReportLibrary.Engines.Reporting;
 using ReportLibrary.Engines.Reporting.Commands;
-using ReportLibrary.Engines.Reporting.Functions;
 using ReportLibrary.Engines;
 #endregion
 

@@ -1,7 +1,5 @@
 using System;
 
-using ReportLibrary.Engines.Reporting.Attributes;
-using ReportLibrary.Engines.Reporting.Fields;
 
 namespace ReportLibrary.Engines.Reporting.ScriptParts
 {

@@ -5,11 +5,10 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
 	public class TrimScriptPart : StringCommandBaseScriptPart
 	{
 		public TrimScriptPart()
-			: base(Enums.ScriptParts.GetEnumFromEnumPartValue(Enums.ScriptParts.Trim), TrimScriptPart.ScriptPartEnumValues.Trim)
 		{ }
 		protected override string UnParseHelperAutoNamePrefix
 		{
-			get { return ReportLibrary.Engines.Reporting.ScriptParts.Enums.ScriptParts.GetAcronymFromEnumPartValue(ReportLibrary.Engines.Reporting.ScriptParts.Enums.ScriptParts.Trim); }
+			get { return "Trim"; }
 		}
 		/// <summary>
 		/// Only the first parameter is used, and extras are ignored. It must not be null, since

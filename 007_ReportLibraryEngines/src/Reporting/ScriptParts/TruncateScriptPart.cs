@@ -3,7 +3,6 @@
 using System;
 using System.Windows.Forms;
 
-using ReportLibrary.Engines.Reporting.CommandParameters;
 #endregion
 
 namespace ReportLibrary.Engines.Reporting.ScriptParts

@@ -1,0 +1,9 @@
+namespace ReportLibrary.Engines.Reporting.Commands
+{
+    /// <summary>
+    /// An automatic calculation held by the report's Calculations node.
+    /// </summary>
+    public class AutoMathCommand : CalcCommand
+    {
+    }
+}
