@@ -44,9 +44,6 @@ namespace ReportLibrary.Engines.Reporting.Commands
     {
         public event EventHandler RenderStarted;
         public event EventHandler RenderCompleted;
-
-        public void OnRenderStarted() { RenderStarted?.Invoke(this, EventArgs.Empty); }
-        public void OnRenderCompleted() { RenderCompleted?.Invoke(this, EventArgs.Empty); }
     }
 
     internal static class LazyExtensions

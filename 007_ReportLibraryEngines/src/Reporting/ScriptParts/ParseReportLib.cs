@@ -67,6 +67,11 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
             return Create<ExpScriptPart>("Exp", a_strName, a_Parameter);
         }
 
+        public static FunctionBaseScriptPart ParseReportHelper_SetFocusToField_Func1Params_Simple(string a_strName, ScriptPart a_Parameter, Type a_RootSystemType)
+        {
+            return Create<SetFocusToFieldScriptPart>("SetFocusToField", a_strName, a_Parameter);
+        }
+
         /// <summary>PLAINTEXT(text): the text between the brackets, kept as written.</summary>
         public static FunctionBaseScriptPart ParseReportHelper_PlainText(string a_strValue)
         {

@@ -501,6 +501,7 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
 
             spFunctionBase = ParseHelperLib.ParseHelper_Func1Params_Simple(ParseHelperLib.ParseHelper_Func1Params_BracketOnly, ParseReportLib.ParseReportHelper_Sqrt_Func1Params_Simple, a_strValue, a_RootSystemType, true)
                           ?? ParseHelperLib.ParseHelper_Func1Params_Simple(ParseHelperLib.ParseHelper_Func1Params_BracketOnly, ParseReportLib.ParseReportHelper_Exp_Func1Params_Simple, a_strValue, a_RootSystemType, true)
+                          ?? ParseHelperLib.ParseHelper_Func1Params_Simple(ParseHelperLib.ParseHelper_Func1Params_BracketOnly, ParseReportLib.ParseReportHelper_SetFocusToField_Func1Params_Simple, a_strValue, a_RootSystemType, true)
                           ?? ParseReportLib.ParseReportHelper_PlainText(a_strValue);
             if (spFunctionBase != null)
                 return spFunctionBase;
