@@ -146,6 +146,15 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void LegacyFieldLineReadsItsPositions()
+        {
+            LegacyFieldCommandBase.ForbiddenFieldnameKeywords = new Hashtable();
+            EDITLegacyCommand edit = Assert.IsType<EDITLegacyCommand>(LegacyCommand.Parse("EDIT name X10 Y20 CX30 CY4", null));
+            Assert.Equal("name", edit.FieldName);
+            Assert.Equal(new[] { 10.0, 20.0, 30.0, 4.0 }, new[] { edit.X, edit.Y, edit.CX, edit.CY });
+        }
+
+        [Fact]
         public void LegacyOptionsParseNamesAndDelimitedValues()
         {
             LegacyOption.OptionTypes[LegacyOption.Options.HIDDEN] = LegacyOption.OptionDataTypes.Null;

@@ -651,7 +651,7 @@ namespace ReportLibrary.Engines.LegacyTools.ScriptConversion
 
             while (ar_strPostCommandContent != "")
             {
-                ar_strPostCommandContent = Regex.Replace(ar_strPostCommandContent, @"^([^\s]*)(\s*)(.*)$", "${2}${3}");
+                ar_strPostCommandContent = Regex.Replace(ar_strPostCommandContent, @"^\s*([^\s]*)(\s*)(.*)$", "${2}${3}");
                 if (ar_strPostCommandContent == "")
                 {
                     break;
@@ -663,9 +663,9 @@ namespace ReportLibrary.Engines.LegacyTools.ScriptConversion
                 }
 
                 Token = ar_strPostCommandContent.Split(new char[] { ' ' })[0];
-                if (CheckForMatchContent(ar_strPostCommandContent.ToUpper(), "(X|Y|CX|CY)+[0-9]+"))
+                if (CheckForMatchContent(ar_strPostCommandContent.ToUpper(), "^\\s*(X|Y|CX|CY)+[0-9]+"))
                 {
-                    switch (MatchSplitAndAdjustContent(ref ar_strPostCommandContent, "((?:X|Y|CX|CY)(?:[0-9]+))"))
+                    switch (MatchSplitAndAdjustContent(ref ar_strPostCommandContent, "((?:X|Y|CX|CY))(?:[0-9]+)"))
                     {
                         case "X":
                             m_iX = Convert.ToDouble(MatchSplitAndAdjustContent(ref ar_strPostCommandContent, @"\s*([0-9]+)"));
