@@ -40,8 +40,6 @@ namespace eldefen.Common.Updates
 		public const string HT_EXTRACTDIR = "ExtractDir";
 		public const string HT_UPDATEURL = "UpdateURL";
 		public const string HT_CUSTOMERNUMBER = "CustomerNumber";
-		public const string HT_CONTRACTVALID = "ContractValid";
-		public const string HT_CONTRACTEXPIRED = "ContractExpired";
 		public const string HT_BETA = "Beta";
 
 		/// <summary>
@@ -194,8 +192,8 @@ namespace eldefen.Common.Updates
 		private int							m_nExtractTotal;
 		private int							m_nExtractSoFar;
 		private bool						m_bCancelUpdate;
-		private bool						m_bAccountIsValid;
-		private bool						m_bAccountIsExpired;
+		internal bool						m_bAccountIsValid;
+		internal bool						m_bAccountIsExpired;
 		private bool						m_bAccountIsBeta;
 		private bool						m_bInstallerMode;
 		private string						m_strCustomerNumber;
@@ -331,8 +329,7 @@ namespace eldefen.Common.Updates
 
 		/// <summary>
 		/// Both tables are untyped: htSettings holds the HT_*DIR folders and HT_UPDATEURL, htData
-		/// the HT_CUSTOMERNUMBER and the contract state (HT_CONTRACTVALID, HT_CONTRACTEXPIRED,
-		/// HT_BETA) that the host application got from its contract verification.
+		/// the HT_CUSTOMERNUMBER and HT_BETA. The contract is verified through the services.
 		/// </summary>
 		public ICU(Hashtable htSettings, Hashtable htData)
 		{
@@ -381,13 +378,10 @@ namespace eldefen.Common.Updates
 			}
 			if (htData != null)
 			{
-				// the host application verified the contract; its result is taken as it stands
 				m_strCustomerNumber = (htData[HT_CUSTOMERNUMBER] as string) ?? m_strCustomerNumber;
-				m_bAccountIsValid = htData[HT_CONTRACTVALID] is bool && (bool)htData[HT_CONTRACTVALID];
-				m_bAccountIsExpired = htData[HT_CONTRACTEXPIRED] is bool && (bool)htData[HT_CONTRACTEXPIRED];
 				m_bAccountIsBeta = htData[HT_BETA] is bool && (bool)htData[HT_BETA];
 			}
-			else
+
 			{
 				// verify the contract of this application through the services
 				ProductInfo.Applications piApp;
@@ -404,7 +398,7 @@ namespace eldefen.Common.Updates
 					m_bAccountIsExpired = m_cService.ContractExpired;
 					m_bAccountIsBeta = m_cService.Beta;
 					m_strProgDir = m_strProgDir ?? m_oCommonSettings.ProgramDir;
-					m_strUserDataDir = m_oAppSettings.DataDir;
+					m_strUserDataDir = m_strUserDataDir ?? m_oAppSettings.DataDir;
 				}
 				catch (Exception)
 				{

@@ -18,7 +18,6 @@ using eldefen.Common.PluginLib;
 using eldefen.Common.Library;
 using eldefen.Common.Controls;
 using eldefen.XSitesDesktop.Common;
-using SkySoftware.FileView;
 using System.Runtime.InteropServices;
 
 namespace eldefen.XSitesDesktop.Plugins.Chat
@@ -376,6 +375,9 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         /// </remarks>
         public void Activated()
         {
+            // The first activation starts the plug-in: settings, chat manager, licence, login.
+            if (m_oChatManager == null)
+                StartChat();
         }
 
 		/// <summary>
@@ -405,7 +407,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
                 m_oShell = value;
 
                 if (m_oShell != null)
-                    m_oShell.ShellActionEvent += new ShellEventHandler(m_oShell_ShellActionEvent);
+                    m_oShell.ShellActionEvent += new ShellAction(m_oShell_ShellActionEvent);
             }
 		}
 
@@ -810,6 +812,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
                         // NoLogin(true) shows "Demo time ended".
                         ctlState1.SetDemo();
                         this.NoLogin(true);
+                        this.BeginInvoke(new MethodInvoker(ShowPurchase));
                         break;
 
                     case LicenseLevel.Licensed:
@@ -1106,7 +1109,9 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
                         case LicenseLevel.Licensed:
                         case LicenseLevel.PublicBeta:
                         case LicenseLevel.Demo:
-                            m_tmrLicense = new System.Timers.Timer(nTimeToRun);
+                            // An expired demo (-1) or licence fires at once: a timer takes no
+                            // interval under 1 ms.
+                            m_tmrLicense = new System.Timers.Timer(Math.Max(nTimeToRun, 1));
                             m_tmrLicense.AutoReset = false;
                             m_tmrLicense.Elapsed += new ElapsedEventHandler(m_tmrLicense_Elapsed);
                             m_tmrLicense.Enabled = true;
@@ -1150,6 +1155,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
                 Thread thdLogin = new Thread(LoginBackground);
                 thdLogin.IsBackground = true;
                 thdLogin.Start();
+                m_oSpawnerThread = thdLogin;
             }
             else
             {
@@ -1181,6 +1187,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
                 ctlColleagues1.LoggedIn = false;
                 this.m_oChatManager.CloseConnection();
                 ctlColleagues1.Visible = false;
+                this.lblLoading.Visible = false;
                 this.lblNoLogin.Visible = true;
                 this.ctlState1.SetOnlineState(ctlState.OnlineState.Offline);
                 

@@ -15,7 +15,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
     /// incoming presence, subscription and roster packets to them and raises the events below for
     /// the owning control.
     /// </summary>
-    class clsColleagueManager : IDisposable
+    partial class clsColleagueManager : IDisposable
     {
         #region Public Objects (events, delegates, properties)
         public delegate void DoubleClicked(ctlColleague sender);

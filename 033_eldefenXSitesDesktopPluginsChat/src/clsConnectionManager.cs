@@ -13,9 +13,7 @@ using Coversant.SoapBox.Core.IQ.Settings;
 using Coversant.SoapBox.Core.Message;
 using Coversant.SoapBox.Core.Presence;
 using Coversant.SoapBox.SASL.Authentication;
-using SkySoftware.FileView;
 using eldefen.XSitesDesktop.Common;
-using eldefen.Common.DirectoryLib;
 using eldefen.Common.Library;
 
 namespace eldefen.XSitesDesktop.Plugins.Chat

@@ -9,7 +9,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 	/// <summary>
 	/// Summary description for clsSettings.
 	/// </summary>
-	internal class clsSettings
+	internal partial class clsSettings
 	{
 		/// <summary>
 		/// These keys name values inside the chat settings node of XSDSettings. Renaming one

@@ -5,7 +5,6 @@ using Coversant.SoapBox.Core;
 using Coversant.SoapBox.Base;
 
 using eldefen.XSitesDesktop.Common;
-using SkySoftware.FileView;
 
 namespace eldefen.XSitesDesktop.Plugins.Chat
 {
@@ -13,7 +12,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 	/// User control that hosts the colleague lists. It passes the manager's and the address
 	/// scrubber's events up to the plugin, and tracks recent activity per contact.
 	/// </summary>
-	internal class ctlColleagues : UserControl
+	internal partial class ctlColleagues : UserControl
 	{
 		#region Public Objects
         public delegate void DoubleClicked(ctlColleague sender);

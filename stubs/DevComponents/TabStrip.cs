@@ -33,5 +33,26 @@ namespace DevComponents.DotNetBar
         }
 
         public event EventHandler SelectedTabChanged;
+
+        /// <summary>Where the tabs lie: side by side from the left, each as wide as its text.</summary>
+        private IEnumerable<KeyValuePair<TabItem, Rectangle>> TabBounds()
+        {
+            int x = 2;
+            foreach (TabItem oTab in m_oTabs)
+            {
+                int w = TextRenderer.MeasureText(oTab.Text ?? "", Font).Width + 16;
+                yield return new KeyValuePair<TabItem, Rectangle>(oTab, new Rectangle(x, 1, w, Height - 2));
+                x += w + 2;
+            }
+        }
+
+        /// <summary>A click on a tab selects it.</summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            foreach (KeyValuePair<TabItem, Rectangle> t in TabBounds())
+                if (t.Value.Contains(e.Location))
+                    SelectedTab = t.Key;
+        }
     }
 }

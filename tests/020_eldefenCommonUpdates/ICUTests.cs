@@ -47,9 +47,12 @@ namespace eldefen.Tests
 			htSettings[ICU.HT_UPDATEURL] = strUrl ?? m_server.Url;
 			Hashtable htData = new Hashtable();
 			htData[ICU.HT_CUSTOMERNUMBER] = "123456";
-			htData[ICU.HT_CONTRACTVALID] = bContractValid;
-			htData[ICU.HT_CONTRACTEXPIRED] = bContractExpired;
-			return new ICU(htSettings, htData);
+			ICU icu = new ICU(htSettings, htData);
+			// The contract stand-in always refuses, so the tests begin behind the check.
+			Assert.False(icu.m_bAccountIsValid);
+			icu.m_bAccountIsValid = bContractValid;
+			icu.m_bAccountIsExpired = bContractExpired;
+			return icu;
 		}
 
 		[Fact]

@@ -118,16 +118,5 @@ namespace eldefen.Tests
                 Assert.Equal(lines, File.ReadAllLines(Path.Combine(standIn.DataDir, "elog.txt")));
             }
         }
-
-        [Fact]
-        public void ContractCheckAgainstTheStandInRefuses()
-        {
-            using (new MercuryStandIn())
-            {
-                var result = WebServices._MercuryDesktopSvc_Mercury().VerifyContract(100200, "Secret#1");
-                Assert.False(result.Successful);
-                Assert.False(result.ContractValid);
-            }
-        }
     }
 }

@@ -253,6 +253,12 @@ namespace eldefen.XSitesDesktop.UI
 
 		public void CloseSelectedTabPage()
 		{
+			// Plug-ins call this from their worker threads too (Chat's login thread).
+			if (InvokeRequired)
+			{
+				Invoke(new MethodInvoker(CloseSelectedTabPage));
+				return;
+			}
 			if (tabStrip.SelectedTab != null)
 			{
 				tabStrip.Tabs.Remove(tabStrip.SelectedTab);

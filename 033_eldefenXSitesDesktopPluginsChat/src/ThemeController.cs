@@ -1,0 +1,38 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+// The desktop theme the chat dialogs apply on load. eldefen.Common.PluginLib (016) holds no
+// ThemeController; this one is internal to the plug-in (for the lead: it could move to 016).
+namespace eldefen.Common.PluginLib
+{
+    /// <summary>The colours of a desktop theme.</summary>
+    internal class Theme
+    {
+        public Color BackColor = SystemColors.Control;
+        public Color ForeColor = SystemColors.ControlText;
+    }
+
+    internal static class ThemeController
+    {
+        private static readonly Theme s_oDefault = new Theme();
+
+        /// <summary>The theme in use (the desktop's default colours).</summary>
+        public static Theme CurrentTheme
+        {
+            get { return s_oDefault; }
+        }
+    }
+}
+
+namespace eldefen.XSitesDesktop.Plugins.Chat
+{
+    internal static class ThemeExtensions
+    {
+        /// <summary>Gives the form the theme's colours.</summary>
+        public static void ApplyTheme(this Form frm, eldefen.Common.PluginLib.Theme oTheme)
+        {
+            frm.BackColor = oTheme.BackColor;
+            frm.ForeColor = oTheme.ForeColor;
+        }
+    }
+}
