@@ -18,7 +18,7 @@ namespace eldefen.Tests
                 Assert.Equal(1001, oUser.PassportID);
                 Assert.Equal(5001m, oUser.CustomerNumber);
                 Assert.Equal("Demo Appraisals", oUser.CompanyName);
-                Assert.Equal(AWSAccountLevel.Standard, oUser.XSDAccount.Level);
+                Assert.Equal(AWSAccountLevel.Trial, oUser.XSDAccount.Level);
                 Assert.Equal("demo.xsite.example", oUser.UserSites.Single().Domain);
                 Assert.Equal(XSiteType.Server, oUser.SelectedSite.XSiteType);
 

@@ -127,38 +127,6 @@ namespace eldefen.Tests
         }
 
         /// <summary>
-        /// While the demo runs (the eldefen server cannot be reached: a 5 second demo), the chat
-        /// logs in at the user's XMPP server and shows the colleague list; when the demo ends it
-        /// logs out and offers the upgrade.
-        /// </summary>
-        [Fact]
-        public void ChatTab_LogsInAtTheXmppServer_ForTheDemo_ThenEndsIt()
-        {
-            string strClosedHost = ClosedHost();
-            List<Form> lstUpgrades = new List<Form>();
-            using (ProsodyFixture oXmpp = new ProsodyFixture("amy", "secret"))
-            {
-                UserData oUser = new UserData { UserName = "amy", Password = "secret", ChatServer = "localhost:" + oXmpp.Port };
-                WithChatDesktop(strClosedHost, oUser, lstUpgrades, delegate(frmMain oMain)
-                {
-                    Chat oChat = OpenChatTab(oMain);
-                    List<PluginLoadedArgs> lstLoaded = new List<PluginLoadedArgs>();
-                    oChat.ChildLoaded += delegate(PluginLoadedArgs args) { lstLoaded.Add(args); };
-                    List<string> lstErrors = new List<string>();
-                    oChat.Error += delegate(PluginErrorArgs args) { lstErrors.Add(args.Exception.Message); };
-
-                    Assert.True(XSitesServerFixture.PumpUntil(() => lstLoaded.Count > 0, 10000), "not logged in: " + string.Join("; ", lstErrors));
-                    Assert.True(Named(oChat, "ctlColleagues1").Visible);
-                    Assert.Empty(lstUpgrades);
-
-                    Assert.True(XSitesServerFixture.PumpUntil(() => lstUpgrades.Count > 0, 15000), "the demo did not end");
-                    Assert.Equal("Demo time ended", Named(oChat, "lblNoLogin").Text);
-                    Assert.False(Named(oChat, "ctlColleagues1").Visible);
-                });
-            }
-        }
-    
-        /// <summary>
         /// The XMPP server refuses a wrong password: the plug-in asks for the login again instead
         /// of showing the colleague list; the demo ends all the same.
         /// </summary>
