@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 // The desktop theme the chat dialogs apply on load. eldefen.Common.PluginLib (016) holds no
-// ThemeController; this one is internal to the plug-in (for the lead: it could move to 016).
+// ThemeController; this one is internal to the plug-in.
 namespace eldefen.Common.PluginLib
 {
     /// <summary>The colours of a desktop theme.</summary>

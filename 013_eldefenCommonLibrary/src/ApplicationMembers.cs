@@ -4,13 +4,13 @@ using System.Reflection;
 using System.Security.Principal;
 using System.Windows.Forms;
 
-// The members of eldefen.Common.Library that the Chat plug-in names and 013 does not hold, kept
-// internal to this assembly (for the lead: they could move to 013).
+// Members of eldefen.Common.Library that the Chat plug-in (033) names: the application data folder and
+// version, the common dialog, the user configuration and the splash screen.
 namespace eldefen.Common.Library
 {
-    internal static class Instance
+    public static class Instance
     {
-        internal static class ApplicationData
+        public static class ApplicationData
         {
             /// <summary>True when the program runs with administrator rights.</summary>
             public static bool HasAdministrativeRights
@@ -19,7 +19,7 @@ namespace eldefen.Common.Library
             }
         }
 
-        internal static class ApplicationVersion
+        public static class ApplicationVersion
         {
             /// <summary>The running program's version, "major.minor.build.revision".</summary>
             public static string Version
@@ -29,7 +29,7 @@ namespace eldefen.Common.Library
         }
     }
 
-    internal static class dialog
+    public static class dialog
     {
         /// <summary>
         /// Tells the user the licence has expired: Yes renews it (an order at the monthly price),
@@ -43,14 +43,14 @@ namespace eldefen.Common.Library
         }
     }
 
-    internal enum UserLevel
+    public enum UserLevel
     {
         Normal,
         Admin
     }
 
     /// <summary>How to start the program at a user level.</summary>
-    internal class UserConfig
+    public class UserConfig
     {
         private readonly UserLevel m_nLevel;
 
@@ -76,7 +76,7 @@ namespace eldefen.Common.Library
         }
     }
 
-    internal static class Splash
+    public static class Splash
     {
         /// <summary>Opens one of the program's AWS pages (under its AWS folder).</summary>
         public static void BeginAWS(string strPage)
