@@ -1,18 +1,17 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-// The desktop theme the chat dialogs apply on load. eldefen.Common.PluginLib (016) holds no
-// ThemeController; this one is internal to the plug-in.
+// The desktop theme that plug-in dialogs (033 Chat) apply on load.
 namespace eldefen.Common.PluginLib
 {
     /// <summary>The colours of a desktop theme.</summary>
-    internal class Theme
+    public class Theme
     {
         public Color BackColor = SystemColors.Control;
         public Color ForeColor = SystemColors.ControlText;
     }
 
-    internal static class ThemeController
+    public static class ThemeController
     {
         private static readonly Theme s_oDefault = new Theme();
 
@@ -26,7 +25,7 @@ namespace eldefen.Common.PluginLib
 
 namespace eldefen.XSitesDesktop.Plugins.Chat
 {
-    internal static class ThemeExtensions
+    public static class ThemeExtensions
     {
         /// <summary>Gives the form the theme's colours.</summary>
         public static void ApplyTheme(this Form frm, eldefen.Common.PluginLib.Theme oTheme)
