@@ -13,6 +13,12 @@ namespace eldefen.Common.Library
         /// <summary>Milliseconds a service gets to answer a check request.</summary>
         public static int RequestTimeout = 5000;
 
+        /// <summary>A service entry as a URL: entries without a scheme are plain HTTP.</summary>
+        internal static string ServiceUrl(string strService)
+        {
+            return strService.Contains("://") ? strService : "http://" + strService;
+        }
+
         /// <summary>Checks a service with an HTTP GET; true when it answers with a success status.</summary>
         private bool makeRequest(string strUrl)
         {

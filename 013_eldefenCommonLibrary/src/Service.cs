@@ -849,7 +849,7 @@ namespace eldefen.Common.Library
                     try
                     {
                         //http request
-                        strService = m_ServiceArray[j].strService.Contains("://") ? m_ServiceArray[j].strService : @"http://" + m_ServiceArray[j].strService;
+                        strService = ServiceUrl(m_ServiceArray[j].strService);
 
                         bValidContract = makeRequest(strService);
                         LogEntry.WriteEntry(m_strSection + ": check url: " + strService, LogEntry.LOGLEVELDEBUG);

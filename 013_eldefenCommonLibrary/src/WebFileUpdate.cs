@@ -133,8 +133,7 @@ namespace eldefen.Common.Library
 
         private static string BuildUrl(string strService, string strRelativeUrl)
         {
-            string strBase = strService.Contains("://") ? strService : "http://" + strService;
-            return strBase.TrimEnd('/') + "/" + (strRelativeUrl ?? string.Empty).TrimStart('/');
+            return Service.ServiceUrl(strService).TrimEnd('/') + "/" + (strRelativeUrl ?? string.Empty).TrimStart('/');
         }
 
         /// <summary>
