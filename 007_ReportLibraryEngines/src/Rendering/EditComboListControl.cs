@@ -493,5 +493,12 @@ namespace ReportLibrary.Engines.Rendering
 		private void m_lbxItems_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 		}
+		private void m_Calendar_DateSelected(object sender, System.Windows.Forms.DateRangeEventArgs e)
+		{
+			// The picked day becomes the field's value and the calendar closes.
+			this.ParentCommand.Value = e.Start.ToShortDateString();
+			this.SetAndClose();
+			this.Visible = false;
+		}
 	}
 }

@@ -79,6 +79,8 @@ namespace ReportLibrary.Engines.Rendering
         {
             InitializeComponent();
             NoteIcon = noteIcon;
+            NoteIcon.CategoryChanged += noteIcon_CategoryChanged;
+            NoteIcon.ContentChanged += noteIcon_ContentChanged;
             Init();
         }
 
@@ -98,7 +100,7 @@ namespace ReportLibrary.Engines.Rendering
         {
             // InLoad stops the text handler from writing back while the controls are being filled.
             InLoad = true;
-            m_cbxCategory.SelectedIndex = NoteIcon.Category;
+            m_cbxCategory.SelectedIndex = (int)NoteIcon.Category;
             Color l_Color = m_cbxCategory.BackColor;
             // Rebuilt from R, G and B so that the note colour is always fully opaque.
             NoteIcon.BackColor = Color.FromArgb(l_Color.R, l_Color.G, l_Color.B);
@@ -151,6 +153,11 @@ namespace ReportLibrary.Engines.Rendering
             {
                 components.Dispose();
             }
+            if (disposing && NoteIcon != null)
+            {
+                NoteIcon.CategoryChanged -= noteIcon_CategoryChanged;
+                NoteIcon.ContentChanged -= noteIcon_ContentChanged;
+            }
             base.Dispose(disposing);
         }
 
@@ -194,7 +201,7 @@ namespace ReportLibrary.Engines.Rendering
 
         private void m_cbxCategory_SelectedIndexChanged(object sender, EventArgs e)
         {
-            NoteIcon.Category = m_cbxCategory.SelectedIndex;
+            NoteIcon.Category = (QuickNoteData.Categories)m_cbxCategory.SelectedIndex;
             Color l_Color = m_cbxCategory.BackColor;
             NoteIcon.BackColor = Color.FromArgb(l_Color.R, l_Color.G, l_Color.B);
         }
@@ -363,6 +370,7 @@ namespace ReportLibrary.Engines.Rendering
             this.m_cbxCategory.DropDownStyle = ComboBoxStyle.DropDownList;
             this.m_cbxCategory.FlatStyle = FlatStyle.Flat;
             this.m_cbxCategory.FormattingEnabled = true;
+            this.m_cbxCategory.Items.AddRange(new object[] { "Green", "Yellow", "Red" });
             this.m_cbxCategory.Location = new Point(1, 1);
             this.m_cbxCategory.Margin = new Padding(1);
             this.m_cbxCategory.Name = "m_cbxCategory";

@@ -10,7 +10,7 @@ using ReportLibrary.Engines.Reporting.Commands;
 
 namespace ReportLibrary.Engines.Rendering
 {
-    public class ReportEngineControl : UserControl
+    public partial class ReportEngineControl : UserControl
     {
         /// <summary>Mouse moves smaller than this many pixels are not a drag.</summary>
         public const int PIXEL_MOUSE_MOVE_MARGIN = 4;
@@ -107,6 +107,7 @@ namespace ReportLibrary.Engines.Rendering
             m_CurrentField = null;
             m_nCurrentPage = m_Pages.Count > 0 ? 0 : -1;
             UpdateScrollSize();
+            ShowQuickNotes();
             Invalidate();
             OnReportChanged();
         }
@@ -153,6 +154,7 @@ namespace ReportLibrary.Engines.Rendering
                 m_nCurrentPage = a_nPageNumber - 1;
                 AutoScrollPosition = Point.Empty;
                 UpdateScrollSize();
+                ShowQuickNotes();
                 Invalidate();
             }
             return true;

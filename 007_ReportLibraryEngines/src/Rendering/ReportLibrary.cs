@@ -126,6 +126,9 @@ namespace ReportLibrary.Engines.Rendering
 
         protected override void Dispose(bool disposing)
         {
+            // The thumbnail view is a window of its own, not a child control, so it goes here.
+            if (disposing)
+                thumbnailView.Dispose();
             base.Dispose(disposing);
         }
 
@@ -176,6 +179,7 @@ namespace ReportLibrary.Engines.Rendering
         /// </summary>
         private void BindReport(ReportEngine report)
         {
+            thumbnailView.Provider.Engine = report;
             foreach (PageCommand page in report.Pages)
             {
                 thumbnailView.Pages.Add(page.PageNumber, new ToolboxItem(page.NavigationIndex, page.AutoName));

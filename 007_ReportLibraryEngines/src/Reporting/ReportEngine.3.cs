@@ -534,6 +534,7 @@ namespace ReportLibrary.Engines.Reporting {
 
 
         /// <summary>
+        /// Adds a new open note, taken now by a_strCurUser, to the page of the field it is about.
         /// Returns nothing, so callers cannot tell whether the note was added; a null field, user
         /// or content is not checked.
         /// </summary>
@@ -542,7 +543,21 @@ namespace ReportLibrary.Engines.Reporting {
                                         QuickNoteData.Categories a_eQuickNoteCategory,
                                         string a_strCurUser,
                                         string a_strContent) {
-            
+            PageCommand page = a_oBfc.PageCommand;
+            if (page.QuickNotes == null)
+                page.QuickNotes = new List<QuickNoteData>();
+            QuickNoteData note = new QuickNoteData();
+            note.ID = Guid.NewGuid();
+            note.Category = a_eQuickNoteCategory;
+            note.CreatedBy = a_strCurUser;
+            note.CreatedOn = DateTime.Now;
+            note.Content = a_strContent;
+            note.FieldName = a_oBfc.FieldName;
+            note.FormName = a_oBfc.ParentForm != null ? a_oBfc.ParentForm.FormName : null;
+            note.Page = page;
+            note.Visible = true;
+            note.FormOpen = true;
+            page.AddQuickNote(note);
         }
 
         /// <summary>
@@ -556,11 +571,14 @@ namespace ReportLibrary.Engines.Reporting {
         }
 
         /// <summary>
-        /// Always returns null, meaning the field has no quick note.
+        /// The note about this field on its page; null when the field has no quick note.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public QuickNoteData GetQuickNoteByField(BaseFieldCommand a_oBfc) {
-            return null;
+            PageCommand page = a_oBfc.PageCommand;
+            if (page == null || page.QuickNotes == null)
+                return null;
+            return page.QuickNotes.Find(n => n.FieldName == a_oBfc.FieldName);
         }
 
         /// <summary>

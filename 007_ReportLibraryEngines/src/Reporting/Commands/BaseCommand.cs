@@ -1826,8 +1826,8 @@ namespace ReportLibrary.Engines.Reporting.Commands
         {
             if (a_ParentCommand != null)
             {
-                this.PageCommand = a_ParentCommand.PageCommand;
-                // A command added to a form belongs to that form.
+                // A command added to a page belongs to that page, as one added to a form belongs to that form.
+                this.PageCommand = (a_ParentCommand as PageCommand) ?? a_ParentCommand.PageCommand;
                 this.FormCommand = (a_ParentCommand as FormCommand) ?? a_ParentCommand.FormCommand;
                 this.ParentReportEngine = a_ParentCommand.ParentReportEngine;
                 this.CommandPageX1 = a_ParentCommand.CommandPageX1;

@@ -10,7 +10,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
     /// graphic command with a field name, a data value, sharing, undo and navigation. The base
     /// keeps the value as plain text; the field kinds override what they hold otherwise.
     /// </summary>
-    public abstract class BaseFieldCommand : BaseGraphicCommand, ISharingCommand
+    public abstract partial class BaseFieldCommand : BaseGraphicCommand, ISharingCommand
     {
         /// <summary>What the drop-down of a combo field shows: nothing, a list, or a calendar.</summary>
         public enum ComboBoxModes
@@ -565,7 +565,8 @@ namespace ReportLibrary.Engines.Reporting.Commands
 
         /// <summary>
         /// A field's own attributes: name (its field name), share (the shared value it reads and
-        /// writes), tab (its place in the tab order) and value (its starting value); position and
+        /// writes), tab (its place in the tab order), value (its starting value) and list (its
+        /// choices, "a|b|c", shown in a drop-down list); position and
         /// colours are read by the graphic command.
         /// </summary>
         internal override bool ProcessXmlAttribute(ReportEngine a_ReportEngine, BaseCommand a_FutureParentCommand, System.Xml.XmlAttribute a_XmlAttribute)
@@ -586,6 +587,10 @@ namespace ReportLibrary.Engines.Reporting.Commands
                     return true;
                 case "value":
                     m_strText = a_XmlAttribute.Value;
+                    return true;
+                case "list":
+                    ListValue = a_XmlAttribute.Value;
+                    ComboBoxMode = ComboBoxModes.List;
                     return true;
             }
             return base.ProcessXmlAttribute(a_ReportEngine, a_FutureParentCommand, a_XmlAttribute);

@@ -13,7 +13,7 @@ namespace ReportLibrary.Engines.Reporting.DataValues
   /// <summary lang="en-us">
   /// Stores the data for QuickNote.
   /// </summary>
-  public sealed class QuickNoteData
+  public sealed partial class QuickNoteData
   {
     #region Data -----------------------------------------------------------------
 
