@@ -110,6 +110,19 @@ namespace eldefen.Common.Library
             this.RegisterCleanupAction(cleanupAction);
         }
 
+        /// <summary>Drops the value (disposing it when it is disposable); the next read makes it again.</summary>
+        public void Dispose()
+        {
+            if (this.IsValueCreated && this.Value is IDisposable disposable)
+                disposable.Dispose();
+            this.ClearValue();
+        }
+
+        public static implicit operator T(Lazy<T> lazy)
+        {
+            return lazy.Value;
+        }
+
         private class LazyContainer<TValue>
         {
             public TValue value;

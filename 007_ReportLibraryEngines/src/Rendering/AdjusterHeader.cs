@@ -12,7 +12,7 @@ namespace ReportLibrary.Engines.Rendering
 	/// <summary>
 	/// A header to go with the <see cref="SideBySideAdjuster"/>
 	/// </summary>
-	public class AdjusterHeader : UserComponent, ISideBySideHeader
+	public partial class AdjusterHeader : UserComponent, ISideBySideHeader
 	{
 		#region Fields.
 		private ImageUserComponent adjusterPhoto;

@@ -149,6 +149,7 @@ namespace ReportLibrary.Engines.Rendering
             moveLeftButton.TabIndex = 0;
             moveLeftButton.Size = new System.Drawing.Size(16, 16);
             moveLeftButton.NoImageText = "<";
+            moveLeftButton.Click += new System.EventHandler(this.moveLeftButton_Click);
             // 
             // moveRightButton
             //
@@ -159,6 +160,7 @@ namespace ReportLibrary.Engines.Rendering
             moveRightButton.TabIndex = 1;
             moveRightButton.Size = new System.Drawing.Size(16, 16);
 			moveRightButton.NoImageText = ">";
+			moveRightButton.Click += new System.EventHandler(this.moveRightButton_Click);
 			// 
 			// copyButton
 			//

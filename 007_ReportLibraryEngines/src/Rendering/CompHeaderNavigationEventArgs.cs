@@ -27,7 +27,20 @@ namespace ReportLibrary.Engines.Rendering
         }
         #endregion
 
+        /// <summary>
+        /// A navigation to a comp number (Navigation CompNumber, Value the number).
+        /// </summary>
+        public CompHeaderNavigationEventArgs(CompHeaderNavigation navigation, int value)
+        {
+            Navigation = navigation;
+            Value = value;
+        }
+
         #region Public properties.
+
+        public CompHeaderNavigation Navigation { get; private set; }
+
+        public int Value { get; private set; }
 
         /// <summary>
         /// Gets the navigation type.

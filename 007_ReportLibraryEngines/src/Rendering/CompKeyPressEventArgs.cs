@@ -17,5 +17,10 @@ namespace ReportLibrary.Engines.Rendering
         public CompKeyPressEventArgs(int comp, char keyChar) 
             : base(keyChar) 
         { _Comp = comp; }
+
+        /// <summary>The key of this key press, from the comp with this number.</summary>
+        public CompKeyPressEventArgs(KeyPressEventArgs e, int comp)
+            : this(comp, e.KeyChar)
+        { }
     }
 }

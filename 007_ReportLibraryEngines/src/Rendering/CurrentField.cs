@@ -212,7 +212,7 @@ namespace ReportLibrary.Engines.Rendering
             }
         }
 
-        private void Reset()
+        internal void Reset()
         {
             this.FieldCommand = null;
             this.CaretIndex = 0;

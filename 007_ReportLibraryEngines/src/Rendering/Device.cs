@@ -47,6 +47,12 @@ public interface ISideBySideHeader
 	bool GetMarketAreaFocused();
 
 	void SetMarketAreaFocus();
+
+	/// <summary>The control the header is drawn on.</summary>
+	Control control { get; }
+
+	/// <summary>Places the header over its column.</summary>
+	void SetColumn(int column);
 }
 
 public interface IDragDropEnabled

@@ -24,7 +24,7 @@ namespace ReportLibrary.Engines.Rendering
 		{
 			if (command != null)
 			{
-				this.pageId = command.ParentPage.PID;
+				this.pageId = command.ParentPage.ControlDataGuid;
 				this.name = command.FieldName;
 			}
 			else

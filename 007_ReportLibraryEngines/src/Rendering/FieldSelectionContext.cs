@@ -59,19 +59,29 @@ namespace ReportLibrary.Engines.Rendering
 		///  The ReportEngineControl to use for the field binding.
 		/// </param>
 		public FieldSelectionContext(ReportEngineControl control)
-		{ }
+		{
+			this.control = control;
+			this.selectedFields = new Dictionary<FieldSelection, BaseFieldCommand>();
+		}
 
 		/// <summary>
 		///  Clears the current field selection.
 		/// </summary>
 		public void Clear()
-		{ }
+		{
+			if (selectedFields.Count == 0)
+				return;
+			selectedFields.Clear();
+			OnSelectionChanged();
+		}
 
 		/// <summary>
 		///  Clears the current field selection anchor.
 		/// </summary>
 		public void ClearAnchor()
-		{ }
+		{
+			Anchor = FieldSelection.Empty;
+		}
 
 		/// <summary>
 		///  Set a field command to be the newly anchored field.
@@ -80,7 +90,9 @@ namespace ReportLibrary.Engines.Rendering
 		///  The command.
 		/// </param>
 		public void SetAnchor(BaseFieldCommand command)
-		{ }
+		{
+			Anchor = new FieldSelection(command);
+		}
 
 		/// <summary>
 		///  Update the selection status of a specific command.
@@ -92,7 +104,21 @@ namespace ReportLibrary.Engines.Rendering
 		///  The select action to perform on the command.
 		/// </param>
 		public void SetSelected(BaseFieldCommand command, SelectAction selectAction)
-		{ }
+		{
+			if (command == null)
+				return;
+			var key = new FieldSelection(command);
+			bool selected = selectedFields.ContainsKey(key);
+			bool select = selectAction == SelectAction.Select
+				|| (selectAction == SelectAction.InvertSelection && !selected);
+			if (select == selected)
+				return;
+			if (select)
+				selectedFields.Add(key, command);
+			else
+				selectedFields.Remove(key);
+			OnSelectionChanged();
+		}
 
 		/// <summary>
 		///  Test whether a command is selected.
@@ -105,7 +131,7 @@ namespace ReportLibrary.Engines.Rendering
 		/// </returns>
 		public bool IsFieldSelected(BaseFieldCommand command)
 		{
-			return false;
+			return command != null && selectedFields.ContainsKey(new FieldSelection(command));
 		}
 
 		/// <summary>
@@ -113,7 +139,7 @@ namespace ReportLibrary.Engines.Rendering
 		/// </summary>
 		public IEnumerable<BaseFieldCommand> GetSelectedFields()
 		{
-			return null;
+			return selectedFields.Values.ToList();
 		}
 
 		/// <summary>
@@ -123,7 +149,19 @@ namespace ReportLibrary.Engines.Rendering
 		///  The command to select to.
 		/// </param>
 		public void SelectTo(BaseFieldCommand command)
-		{ }
+		{
+			// Without an anchor the command becomes the anchor; the range runs in the order the
+			// control shows the fields (page by page, each page in tab order).
+			if (Anchor.IsEmpty())
+				SetAnchor(command);
+			List<BaseFieldCommand> fields = control.GetFieldsInOrder();
+			int from = fields.IndexOf(Anchor.Command);
+			int to = fields.IndexOf(command);
+			if (from < 0 || to < 0)
+				return;
+			for (int i = Math.Min(from, to); i <= Math.Max(from, to); i++)
+				SetSelected(fields[i], SelectAction.Select);
+		}
 
 		#endregion
 
@@ -133,7 +171,10 @@ namespace ReportLibrary.Engines.Rendering
 		///  Invoked when the field selection is changed via OnSelectionChanged.  Dispatches a SelectionChanged event.
 		/// </summary>
 		private void OnSelectionChanged()
-		{ }
+		{
+			if (SelectionChanged != null)
+				SelectionChanged(this, EventArgs.Empty);
+		}
 
 		private readonly ReportEngineControl control;
 		/// <summary>

@@ -18,6 +18,11 @@ namespace ReportLibrary.Engines.Rendering
         /// (Some of the properties in this event args are for convenience. They can all be obtained by going through the PageCommand reference).
         /// </summary>
         public PageCommand Page { get; private set; }
+
+        /// <summary>What happened to the page (Selected, Added, Inserted, Removed; Moved: the pages were reordered) and its 0-based place.</summary>
+        public const int Selected = 0, Added = 1, Inserted = 2, Removed = 3, Moved = 4;
+        public int Action { get; private set; }
+        public int Index { get; private set; }
         #endregion PROPERTIES
 
         #region LOCAL DEFINED METHODS
@@ -26,6 +31,13 @@ namespace ReportLibrary.Engines.Rendering
         /// </summary>
         public PageEventArgs(PageCommand page)
         {
+            Page = page;
+        }
+
+        public PageEventArgs(PageCommand page, int action, int index) : this(page)
+        {
+            Action = action;
+            Index = index;
         }
         #endregion LOCAL DEFINED METHODS
     }

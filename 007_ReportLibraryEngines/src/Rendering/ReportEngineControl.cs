@@ -5,12 +5,13 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using ReportLibrary.Engines.Rendering.Input;
 using ReportLibrary.Engines.Reporting;
 using ReportLibrary.Engines.Reporting.Commands;
 
 namespace ReportLibrary.Engines.Rendering
 {
-    public class ReportEngineControl : UserControl
+    public partial class ReportEngineControl : UserControl
     {
         /// <summary>Mouse moves smaller than this many pixels are not a drag.</summary>
         public const int PIXEL_MOUSE_MOVE_MARGIN = 4;
@@ -175,6 +176,7 @@ namespace ReportLibrary.Engines.Rendering
             if (m_CurrentField != null)
                 m_CurrentField.CommitLiveContent();
             m_CurrentField = a_Field;
+            SetCurrentFieldState(a_Field);
             Invalidate();
             if (CurrentFieldChanged != null)
                 CurrentFieldChanged(this, EventArgs.Empty);
@@ -256,17 +258,21 @@ namespace ReportLibrary.Engines.Rendering
             Size page = PageSizeOnScreen;
             AutoScroll = true;
             AutoScrollMinSize = page.IsEmpty ? Size.Empty : new Size(page.Width + 16, page.Height + 16);
+            OnScrollSizeChange();
         }
 
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
             PageCommand page = CurrentPage;
-            if (page == null)
-                return;
-            Point origin = PageOrigin;
-            e.Graphics.FillRectangle(Brushes.White, new Rectangle(origin, PageSizeOnScreen));
-            PageRenderer.DrawPage(e.Graphics, page, origin, PixelsPerInch, true, m_CurrentField);
+            if (page != null)
+            {
+                Point origin = PageOrigin;
+                e.Graphics.FillRectangle(Brushes.White, new Rectangle(origin, PageSizeOnScreen));
+                PageRenderer.DrawPage(e.Graphics, page, origin, PixelsPerInch, true, m_CurrentField);
+                PaintInput(e.Graphics);
+            }
+            PaintUserComponents(e);
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
@@ -274,11 +280,16 @@ namespace ReportLibrary.Engines.Rendering
             base.OnMouseDown(e);
             Focus();
             if (ProcessInput)
+            {
                 SetCurrentField(FieldAt(e.Location));
+                RouteMouseDown(e);
+            }
         }
 
         protected override bool IsInputKey(Keys keyData)
         {
+            if (KeyboardHandler.IsInputKey(keyData))
+                return true;
             switch (keyData & Keys.KeyCode)
             {
                 case Keys.Tab:
@@ -296,6 +307,9 @@ namespace ReportLibrary.Engines.Rendering
         {
             base.OnKeyDown(e);
             if (!ProcessInput || e.Handled)
+                return;
+            KeyboardHandler.HandleKeyboardActionForCommand(new KeyboardParams(m_CurrentField, KeyboardAction.KeyDown, e));
+            if (e.Handled)
                 return;
             switch (e.KeyCode)
             {
@@ -320,21 +334,7 @@ namespace ReportLibrary.Engines.Rendering
             base.OnKeyPress(e);
             if (!ProcessInput || m_CurrentField == null || e.Handled)
                 return;
-            string text = m_CurrentField.GetFieldDataValueAsString(false);
-            if (e.KeyChar == '\b')
-            {
-                if (text.Length == 0)
-                    return;
-                text = text.Substring(0, text.Length - 1);
-            }
-            else if (char.IsControl(e.KeyChar))
-                return;
-            else
-                text += e.KeyChar;
-            m_CurrentField.SetFieldDataValueFromString(null, text, true);
-            e.Handled = true;
-            Invalidate(CalculatePageBoundsOnScreen(m_CurrentField));
-            OnReportChanged();
+            KeyboardHandler.HandleKeyboardActionForCommand(new KeyboardParams(m_CurrentField, KeyboardAction.KeyPress, e));
         }
 
         protected virtual void OnReportChanged()

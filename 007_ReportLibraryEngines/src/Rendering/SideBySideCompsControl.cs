@@ -15,7 +15,7 @@ namespace ReportLibrary.Engines.Rendering
 	/// FormCommand, keyed by page, so the subject, comparable and adjuster columns share one width
 	/// scheme.
 	/// </summary>
-	public class SideBySideCompsControl
+	public partial class SideBySideCompsControl
 		: UserControl
 	{
 		#region private variables
@@ -115,7 +115,7 @@ namespace ReportLibrary.Engines.Rendering
 		{
 			// The engine page index starts at 0 and comp numbers start at 1; -1 means there is no
 			// engine.
-			get { return reportEngineControl != null ? reportEngineControl.CurrentPage + 1 : -1; }
+			get { return reportEngineControl != null ? reportEngineControl.CurrentPageNumber : -1; }
 		}
 		#endregion
 
@@ -337,11 +337,12 @@ namespace ReportLibrary.Engines.Rendering
 						compHeaderControls[page] = adjusterControl;
 					}
 
-					CompHeader ch = CreateCompHeader(page);
+					UserComponent ch = CreateCompHeader(page);
 					if (ch != null) compHeaderControls[page] = ch;
 				}
 			}
 			else reportEngineControl.Clear();
+			ShowHeaders();
 			Invalidate();
 		}
 		#endregion
@@ -705,11 +706,12 @@ namespace ReportLibrary.Engines.Rendering
 				}
 				else
 				{
-					CompHeader ch = CreateCompHeader(page);
+					UserComponent ch = CreateCompHeader(page);
 					if (ch != null) compHeaderControls[page] = ch;
 				}
 			}
 			SetControls();
+			ShowHeaders();
 			Invalidate();
 		}
 		#endregion
@@ -825,25 +827,25 @@ namespace ReportLibrary.Engines.Rendering
 		#endregion
 
 		#region CreateSubjectHeader
-		private CompHeader CreateCompHeader(PageCommand page)
+		private UserComponent CreateCompHeader(PageCommand page)
 		{
 			switch (page.PageTable)
 			{
 			case "Subject": return CreateSubjectHeader(page);
 			case "Adjust": return CreateAdjusterHeader(page);
-			default: return new CompHeader(page);
+			default: return new CompHeader(reportEngineControl) { Page = page };
 			}
 		}
 
 		private SubjectHeader CreateSubjectHeader(PageCommand page)
 		{
-			SubjectHeader sh = new SubjectHeader(page);
+			SubjectHeader sh = new SubjectHeader(reportEngineControl) { Page = page };
 			return sh;
 		}
 
 		private AdjusterHeader CreateAdjusterHeader(PageCommand page)
 		{
-			AdjusterHeader ah = new AdjusterHeader(page);
+			AdjusterHeader ah = new AdjusterHeader(reportEngineControl) { Page = page };
 			return ah;
 		}
 		#endregion
@@ -871,8 +873,8 @@ namespace ReportLibrary.Engines.Rendering
 					int index = fullKey.IndexOf('_');
 					if (index > 0) fullKey = fullKey.Substring(0, index);
 
-					if (altKeyNav.TryGetValue(fullKey, out rowId)) reportEngineControl.Focus = rowId;
-					else if (altKeyNav.TryGetValue(navSetting, out rowId)) reportEngineControl.Focus = rowId;
+					if (altKeyNav.TryGetValue(fullKey, out rowId)) reportEngineControl.FocusRowId = rowId;
+					else if (altKeyNav.TryGetValue(navSetting, out rowId)) reportEngineControl.FocusRowId = rowId;
 				}
 			}
 		}
@@ -891,20 +893,20 @@ namespace ReportLibrary.Engines.Rendering
 				case CountyDataHelper.MajType.OneFam:
 				case CountyDataHelper.MajType.Condo:
 				case CountyDataHelper.MajType.EHUnit:
-					if (e.Value == 2 && altKeyNav.TryGetValue("Engineered-A-1", out rowId)) reportEngineControl.Focus = rowId;
-					else if (e.Value == 3 && altKeyNav.TryGetValue("Engineered-A-2", out rowId)) reportEngineControl.Focus = rowId;
+					if (e.Value == 2 && altKeyNav.TryGetValue("Engineered-A-1", out rowId)) reportEngineControl.FocusRowId = rowId;
+					else if (e.Value == 3 && altKeyNav.TryGetValue("Engineered-A-2", out rowId)) reportEngineControl.FocusRowId = rowId;
 					break;
 				case CountyDataHelper.MajType.MultiFmly:
-					if (e.Value == 2 && altKeyNav.TryGetValue("Multi Family-A-1, Engineered", out rowId)) reportEngineControl.Focus = rowId;
-					else if (e.Value == 3 && altKeyNav.TryGetValue("Multi Family-A-2, Engineered", out rowId)) reportEngineControl.Focus = rowId;
+					if (e.Value == 2 && altKeyNav.TryGetValue("Multi Family-A-1, Engineered", out rowId)) reportEngineControl.FocusRowId = rowId;
+					else if (e.Value == 3 && altKeyNav.TryGetValue("Multi Family-A-2, Engineered", out rowId)) reportEngineControl.FocusRowId = rowId;
 					break;
 				case CountyDataHelper.MajType.Mobile:
-					if (e.Value == 2 && altKeyNav.TryGetValue("Mobile Home-A-1", out rowId)) reportEngineControl.Focus = rowId;
-					else if (e.Value == 3 && altKeyNav.TryGetValue("Mobile Home-A-2", out rowId)) reportEngineControl.Focus = rowId;
+					if (e.Value == 2 && altKeyNav.TryGetValue("Mobile Home-A-1", out rowId)) reportEngineControl.FocusRowId = rowId;
+					else if (e.Value == 3 && altKeyNav.TryGetValue("Mobile Home-A-2", out rowId)) reportEngineControl.FocusRowId = rowId;
 					break;
 				case CountyDataHelper.MajType.Commercial:
-					if (e.Value == 2 && altKeyNav.TryGetValue("Commercial-A-1", out rowId)) reportEngineControl.Focus = rowId;
-					else if (e.Value == 3 && altKeyNav.TryGetValue("Commercial-A-2", out rowId)) reportEngineControl.Focus = rowId;
+					if (e.Value == 2 && altKeyNav.TryGetValue("Commercial-A-1", out rowId)) reportEngineControl.FocusRowId = rowId;
+					else if (e.Value == 3 && altKeyNav.TryGetValue("Commercial-A-2", out rowId)) reportEngineControl.FocusRowId = rowId;
 					break;
 				default: break;
 				}

@@ -67,7 +67,7 @@ namespace ReportLibrary.Engines.Rendering
 		private string m_GridletNavigationXml;
 		private bool m_bDetailView;
 		private XmlNode m_FormOverridesNode;
-		private System.Windows.Forms.Control m_CompsControl;
+		private SideBySideCompsControl m_CompsControl;
 		private XmlNode m_SourceNode;
 		
 		private string MajorForm
@@ -136,7 +136,7 @@ namespace ReportLibrary.Engines.Rendering
 			set { m_FormOverridesNode = value; }
 		}
 
-		private System.Windows.Forms.Control CompsControl
+		private SideBySideCompsControl CompsControl
 		{
 			get { return m_CompsControl; }
 			set { m_CompsControl = value; }
@@ -148,7 +148,7 @@ namespace ReportLibrary.Engines.Rendering
 			set { m_SourceNode = value; }
 		}
 
-		public SideBySideFormBuilder(string majorForm, string subjectGrid, string compGrid, string outputFile, string formCode, int compCount, PropertyType propertyType, QuickListArrowSide arrowSide, string gridletNavigationXml, System.Windows.Forms.Control compsControl)
+		public SideBySideFormBuilder(string majorForm, string subjectGrid, string compGrid, string outputFile, string formCode, int compCount, PropertyType propertyType, QuickListArrowSide arrowSide, string gridletNavigationXml, SideBySideCompsControl compsControl)
 		{
 			this.MajorForm = majorForm;
 			this.SubjectGrid = subjectGrid;
@@ -165,7 +165,8 @@ namespace ReportLibrary.Engines.Rendering
 
 		/// <summary>
 		/// Returns false if any of the three templates fails to load or the gridlet navigation XML
-		/// is malformed; otherwise the result of saving OutputFile.
+		/// is malformed; otherwise the result of saving OutputFile (and of the comps control, when
+		/// there is one, loading it).
 		/// </summary>
 		public bool BuildSxSForm()
 		{
@@ -250,7 +251,9 @@ namespace ReportLibrary.Engines.Rendering
 			}
 
 			// save the mess to a file.
-			return (xmlOut.Save(OutputFile));
+			if (!xmlOut.Save(OutputFile)) return false;
+			// the comps control the form is built for shows it
+			return CompsControl == null || CompsControl.LoadSxSForm(OutputFile);
 		}
 
 		/// <summary>

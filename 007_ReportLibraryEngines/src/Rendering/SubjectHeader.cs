@@ -11,7 +11,7 @@ namespace ReportLibrary.Engines.Rendering
 	/// Header for the subject column. It shows "Suggested Value:" with the value in dark red, and a
 	/// drop-arrow button placed right after the value.
 	/// </summary>
-	public class SubjectHeader : ReportLibrary.Engines.Rendering.CompHeaderBase
+	public partial class SubjectHeader : ReportLibrary.Engines.Rendering.CompHeaderBase
 	{
         private ReportLibrary.Engines.Rendering.UserComponents.ImageUserComponent suggestedButton;
         private ReportLibrary.Engines.Rendering.UserComponents.LabelUserComponent suggestedLabel;
@@ -90,7 +90,7 @@ namespace ReportLibrary.Engines.Rendering
             {
                 IdString = "suggestedButton",
                 Image = ReportLibrary.Engines.Rendering.Resources.DownArrow,
-                Rectangle = new System.Drawing.Rectangle(436 + 112, 14 + this.suggestedValueLabel.Height - 20, 16, 16),
+                Rectangle = new System.Drawing.Rectangle(436 + 112, 14 + (int)this.suggestedValueLabel.Height - 20, 16, 16),
                 ImageStyle = ReportLibrary.Engines.Rendering.UserComponents.ImageUserComponent.ImageStyles.Stretch
             };
 
@@ -110,7 +110,7 @@ namespace ReportLibrary.Engines.Rendering
         {
             // The button sits right of the value label, starting at x 436. Its top is the label
             // bottom minus 20, which is 2 pixels above a 14-pixel label's top.
-            this.suggestedButton.Rectangle = new System.Drawing.Rectangle(436 + this.suggestedValueLabel.Width, 14 + this.suggestedValueLabel.Height - 20, 16, 16);
+            this.suggestedButton.Rectangle = new System.Drawing.Rectangle(436 + (int)this.suggestedValueLabel.Width, 14 + (int)this.suggestedValueLabel.Height - 20, 16, 16);
         }
 	}
 }

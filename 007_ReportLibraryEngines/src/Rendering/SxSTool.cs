@@ -12,5 +12,6 @@ public enum SxSTool
 	Delete,
 	Use,
 	OptimizeImage,
-	ShowMap
+	ShowMap,
+	Adj
 }

@@ -83,6 +83,19 @@ namespace ReportLibrary.Engines.Rendering
 		{
 		}
 
+		public Control control
+		{
+			get { return this; }
+		}
+
+		/// <summary>The column the header was put over (0 the subject).</summary>
+		public int Column { get; private set; }
+
+		public void SetColumn(int column)
+		{
+			Column = column;
+		}
+
 		#endregion
 	}
 }

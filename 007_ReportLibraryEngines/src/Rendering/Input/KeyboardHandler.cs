@@ -74,14 +74,14 @@ namespace ReportLibrary.Engines.Rendering.Input
                 throw new ParameterValidationException("kbParams", ParameterValidationFailureType.IsNull);
             }
 
-            if (kbParams.CommandToHandle == null)
+            if (kbParams.Command == null)
             {
                 return;
             }
 
             CommandKeyboardHandler commandKeyboardHandler = null;
 
-            var keyDataCommand = kbParams.CommandToHandle as ReportLibrary.Engines.Reporting.Commands.KeyDataCommand;
+            var keyDataCommand = kbParams.Command as ReportLibrary.Engines.Reporting.Commands.KeyDataCommand;
             if (keyDataCommand != null)
             {
                 return;
@@ -94,7 +94,7 @@ namespace ReportLibrary.Engines.Rendering.Input
 
             // Handlers are keyed by the exact runtime type, so a derived command type gets its own
             // handler instead of its base type's.
-            var handlerKey = kbParams.CommandToHandle.GetType();
+            var handlerKey = kbParams.Command.GetType();
             if (handlers.ContainsKey(handlerKey))
             {
                 commandKeyboardHandler = handlers[handlerKey];

@@ -38,6 +38,8 @@ namespace ReportLibrary.Engines.Rendering.Input
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private KeyboardParams(BaseCommand command, KeyboardAction action)
 		{
+			this.command = command;
+			this.action = action;
 		}
 
 		/// <summary>
@@ -48,7 +50,9 @@ namespace ReportLibrary.Engines.Rendering.Input
 		/// <param name="eventArgs">The event args from the <see cref="Control.KeyDown"/> event.</param>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public KeyboardParams(BaseCommand command, KeyboardAction action, KeyEventArgs eventArgs)
+			: this(command, action)
 		{
+			this.keyEventArgs = eventArgs;
 		}
 
 		/// <summary>
@@ -59,7 +63,9 @@ namespace ReportLibrary.Engines.Rendering.Input
 		/// <param name="eventArgs">The event args from the <see cref="Control.KeyPress"/> event.</param>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public KeyboardParams(BaseCommand command, KeyboardAction action, KeyPressEventArgs eventArgs)
+			: this(command, action)
 		{
+			this.keyPressEventArgs = eventArgs;
 		}
 
 		/// <summary>
@@ -70,7 +76,7 @@ namespace ReportLibrary.Engines.Rendering.Input
 			// All fields are readonly, so the command, action and event args are fixed when the
 			// instance is created.
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			get { return null; }
+			get { return command; }
 		}
 
 		/// <summary>
@@ -81,7 +87,7 @@ namespace ReportLibrary.Engines.Rendering.Input
 			// The action decides which event args property carries data. Only the one that matches
 			// the action is set.
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			get { return KeyboardAction.KeyDown; }
+			get { return action; }
 		}
 
 		/// <summary>
@@ -92,7 +98,7 @@ namespace ReportLibrary.Engines.Rendering.Input
 			// KeyDown args carry the key code and modifiers. They also cover keys that produce no
 			// character, such as arrows or Delete.
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			get { return null; }
+			get { return keyEventArgs; }
 		}
 
 		/// <summary>
@@ -103,7 +109,15 @@ namespace ReportLibrary.Engines.Rendering.Input
 			// KeyPress args carry the composed character in KeyChar. Windows Forms raises no
 			// KeyPress for keys that produce no character.
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			get { return null; }
+			get { return keyPressEventArgs; }
 		}
+
+		/// <summary>
+		/// Set when the keys go to a floating field editor of the mobile view, with the key data
+		/// command that gives that field's format.
+		/// </summary>
+		public bool IsInProcessMobileFloatingCommandField { get; set; }
+
+		public KeyDataCommand KeyDataCommand { get; set; }
 	}
 }

@@ -22,42 +22,41 @@ namespace ReportLibrary.Engines.Rendering.Input
 
         public override bool Equals(object obj)
         {
-            // Equals always returns false, so a key never matches, not even itself, and dictionary
-            // lookups by this key never succeed.
-            return false;
+            // Keys are equal when their command type, action and click count are.
+            if (!(obj is MouseActionKey))
+                return false;
+            MouseActionKey other = (MouseActionKey)obj;
+            return commandType == other.commandType && action == other.action && clickCount == other.clickCount;
         }
 
         public override int GetHashCode()
         {
-            // A constant hash code puts every key in the same bucket.
-            return 0;
+            return (commandType == null ? 0 : commandType.GetHashCode()) ^ ((int)action << 8) ^ (int)clickCount;
         }
 
         public static MouseActionKey Create<T>(MouseAction action, MouseClickCount clickCount = MouseClickCount.None)
         {
-            // These factories return a default key, so the type, action and click count passed in
-            // are all dropped.
-            return new MouseActionKey();
+            return new MouseActionKey(typeof(T), action, clickCount);
         }
 
         public static MouseActionKey ForAction(Type commandType, MouseAction action)
         {
-            return new MouseActionKey();
+            return new MouseActionKey(commandType, action);
         }
 
         public static MouseActionKey ForAction<T>(MouseAction action)
         {
-            return new MouseActionKey();
+            return new MouseActionKey(typeof(T), action);
         }
 
         public static MouseActionKey ForClick(Type commandType, MouseClickCount clickCount)
         {
-            return new MouseActionKey();
+            return new MouseActionKey(commandType, MouseAction.Click, clickCount);
         }
 
         public static MouseActionKey ForClick<T>(MouseClickCount clickCount)
         {
-            return new MouseActionKey();
+            return new MouseActionKey(typeof(T), MouseAction.Click, clickCount);
         }
     }
 }

@@ -10,7 +10,7 @@ namespace ReportLibrary.Engines.Rendering.Input
     {
         internal static MouseActionKey CreateMouseKey(this BaseCommand command, MouseAction action, MouseClickCount clickCount = MouseClickCount.None)
         {
-            return new MouseActionKey(command, action, clickCount);
+            return new MouseActionKey(command.GetType(), action, clickCount);
         }
 
         /// <summary>

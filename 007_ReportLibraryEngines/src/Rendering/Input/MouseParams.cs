@@ -23,26 +23,33 @@ namespace ReportLibrary.Engines.Rendering.Input
         /// </summary>
         public MouseParams(BaseCommand command, MouseAction action,  Control parent, Point mousePositionOnScreen, PointF mousePositionInInches, MouseButtons mouseButtons, MouseClickCount mouseClick = MouseClickCount.None)
         {
+            this.command = command;
+            this.action = action;
+            this.parent = parent;
+            this.mousePositionOnScreen = mousePositionOnScreen;
+            this.mousePositionInInches = mousePositionInInches;
+            this.mouseButtons = mouseButtons;
+            this.mouseClick = mouseClick;
         }
 
         public BaseCommand Command
         {
-            get { return null; }
+            get { return command; }
         }
 
         public MouseAction Action
         {
-            get { return MouseAction.Move; }
+            get { return action; }
         }
 
         public Control Parent
         {
-            get { return null; }
+            get { return parent; }
         }
 
         public Point MousePositionOnScreen
         {
-            get { return default(Point); }
+            get { return mousePositionOnScreen; }
         }
 
         /// <summary>
@@ -51,17 +58,17 @@ namespace ReportLibrary.Engines.Rendering.Input
         /// </summary>
         public PointF MousePositionInInches
         {
-            get { return default(PointF); }
+            get { return mousePositionInInches; }
         }
 
         public MouseButtons MouseButtons
         {
-            get { return MouseButtons.None; }
+            get { return mouseButtons; }
         }
 
         public MouseClickCount ClickCount
         {
-            get { return MouseClickCount.None; }
+            get { return mouseClick; }
         }
     }
 }

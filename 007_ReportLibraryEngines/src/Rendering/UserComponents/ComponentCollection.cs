@@ -35,24 +35,28 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
 
 		public int IndexOf(UserComponent item)
 		{
-			// Returns 0 even for an item that is not present, rather than -1.
-			return 0;
+			// -1 for an item that is not present.
+			return components.IndexOf(item);
 		}
 
 		public void Insert(int index, UserComponent item)
 		{
+			components.Insert(index, item);
+			Adopt(item);
 		}
 
 		public void RemoveAt(int index)
 		{
+			components.RemoveAt(index);
+			Changed();
 		}
 
 		public UserComponent this[int index]
 		{
-			// The indexer returns null and ignores writes, so it neither stores nor checks the
-			// index.
-			get { return null; }
-			set	{}
+			// The indexer reads and replaces the child at the index; a new child gets Parent as its
+			// parent.
+			get { return components[index]; }
+			set	{ components[index] = value; Adopt(value); }
 		}
 
 		#endregion
@@ -61,26 +65,31 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
 
 		public void Add(UserComponent item)
 		{
+			components.Add(item);
+			Adopt(item);
 		}
 
 
 		public void Clear()
 		{
+			components.Clear();
+			Changed();
 		}
 
 		public bool Contains(UserComponent item)
 		{
-			return false;
+			return components.Contains(item);
 		}
 
 		public void CopyTo(UserComponent[] array, int arrayIndex)
 		{
+			components.CopyTo(array, arrayIndex);
 		}
 
 		public int Count
 		{
-			// Count is always 0, which is consistent with an enumerator that returns null.
-			get { return 0; }
+			// The number of children held.
+			get { return components.Count; }
 		}
 
 		public bool IsReadOnly
@@ -90,7 +99,10 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
 
 		public bool Remove(UserComponent item)
 		{
-            return false;
+            bool removed = components.Remove(item);
+            if (removed)
+                Changed();
+            return removed;
 		}
 
 		#endregion
@@ -99,9 +111,8 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
 
 		public IEnumerator<UserComponent> GetEnumerator()
 		{
-			// Returns null, so a foreach over this collection throws instead of looping zero
-			// times.
-			return null;
+			// Enumerates the children in the order they were added.
+			return components.GetEnumerator();
 		}
 
 		#endregion
@@ -110,10 +121,31 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
 
 		IEnumerator IEnumerable.GetEnumerator()
 		{
-			return null;
+			return components.GetEnumerator();
 		}
 
 		#endregion
+
+		/// <summary>
+		/// A child added here gets Parent as its parent (and its page, when it has one), and the owner
+		/// is repainted.
+		/// </summary>
+		private void Adopt(UserComponent item)
+		{
+			if (Parent != null && item.Parent != Parent)
+			{
+				item.Parent = Parent;
+				if (Parent.Page != null)
+					item.Page = Parent.Page;
+			}
+			Changed();
+		}
+
+		private void Changed()
+		{
+			if (Parent != null && Parent.ReportEngineControlSet)
+				Parent.OnComponentCollectionChanged();
+		}
 	}
 	#endregion
 }

@@ -37,6 +37,22 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			private set { m_ClipRect = value; }
 		}
+
+		/// <summary>ClipRect widened to whole pixels.</summary>
+		public Rectangle Clip
+		{
+			get { return Rectangle.FromLTRB((int)Math.Floor(m_ClipRect.Left), (int)Math.Floor(m_ClipRect.Top), (int)Math.Ceiling(m_ClipRect.Right), (int)Math.Ceiling(m_ClipRect.Bottom)); }
+		}
+
+		private ReportGraphics m_ReportGraphics;
+		/// <summary>Graphics with the report's measures, over the same Graphics.</summary>
+		public ReportGraphics ReportGraphics
+		{
+			get { return m_ReportGraphics ?? (m_ReportGraphics = new ReportGraphics(m_Graphics)); }
+		}
+
+		/// <summary>Scale of the output to the screen (1 on screen).</summary>
+		public double ScaleRatio { get; set; } = 1.0;
 	}
 	#endregion
 }

@@ -7,7 +7,7 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
 	/// <summary>
 	/// Summary description for ImageUserComponent.
 	/// </summary>
-	public class ImageUserComponent : UserComponent
+	public partial class ImageUserComponent : UserComponent
 	{
 		public enum ImageDisplayMode{
 			None,
@@ -78,15 +78,15 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
 				if (DisplayMode == ImageDisplayMode.FitToControl)
 					rg.GraphicsObject.DrawImage(Image, ClientRectangle);
 				else if (DisplayMode == ImageDisplayMode.None)
-					rg.GraphicsObject.DrawImage(Image, 0, 0);
+					rg.GraphicsObject.DrawImage(Image, ClientRectangle.X, ClientRectangle.Y);
 			}
 			else
 			{
 				// Insets the clip by one pixel on each side, so a control of 2 pixels or less in
 				// either direction draws nothing; for the 16 by 16 header buttons the clip is 14
-				// by 14.
+				// by 14. ClientRectangle is where the part is on the control, so the inset starts there.
 				Rectangle bounds = new Rectangle(
-					1, 1, 
+					ClientRectangle.X + 1, ClientRectangle.Y + 1, 
 					(int)Math.Max(ClientRectangle.Width - 2, 0),
 					(int)Math.Max(ClientRectangle.Height - 2, 0));
 				RectangleF newBounds;
@@ -118,6 +118,7 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
 						: new RectangleF(4.0F / ReportGraphics.DocumentPixelsPerScreenPixel + 1,
 							this.Height-1-ReportGraphics.DocumentPixelsPerScreenPixel - this.Height / ReportGraphics.DocumentPixelsPerScreenPixel,
 							ClientRectangle.Width-1 - 8.0F / ReportGraphics.DocumentPixelsPerScreenPixel, this.Height / ReportGraphics.DocumentPixelsPerScreenPixel);
+					newBounds.Offset(ClientRectangle.Location);
 
                     // Falls back to the lazily created default font when no font is set.
                     if (NoImageTextFont != null)

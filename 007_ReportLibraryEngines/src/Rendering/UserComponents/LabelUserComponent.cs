@@ -8,7 +8,7 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
 	/// <summary>
 	/// Draws a text label on the report surface using Font and TextColor.
 	/// </summary>
-	public class LabelUserComponent : UserComponent
+	public partial class LabelUserComponent : UserComponent
 	{
 		#region Private fields
 
@@ -39,21 +39,29 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
 		{
 			get
 			{
-				return null;
+				return text;
 			}
 			set
 			{
+				if (text == value)
+					return;
+				text = value;
+				OnTextChanged();
 			}
 		}
 
+		/// <summary>The label's font; DefaultFont when none is set.</summary>
 		public Font Font
 		{
 			get
 			{
-				return null;
+				return font ?? DefaultFont;
 			}
 			set
 			{
+				font = value;
+				FitToText();
+				Invalidate();
 			}
 		}
 
@@ -61,7 +69,7 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
 		{
 			get
 			{
-				return null;
+				return defaultFont.Value;
 			}
 		}
 
@@ -69,21 +77,26 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
 		{
 			get
 			{
-				return Color.Empty;
+				return textColor;
 			}
 			set
 			{
+				textColor = value;
+				Invalidate();
 			}
 		}
 
+		/// <summary>When set, the label takes the size of its text.</summary>
 		public bool AutoSize
 		{
 			get
 			{
-				return false;
+				return autoSize;
 			}
 			set
 			{
+				autoSize = value;
+				FitToText();
 			}
 		}
 
@@ -92,16 +105,30 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
 		#region Construction
 
 		public LabelUserComponent(ReportEngineControl reportEngineControl)
-			: base(null)
+			: base(reportEngineControl)
 		{
+			textColor = Color.Black;
+			defaultFont = new Lazy<Font>(() => new Font("Arial", 8.25F));
 		}
 
 		#endregion
 
 		#region Overrides
 
+		/// <summary>Draws Text in TextColor and Font, placed across the label by TextAlign.</summary>
 		protected override void OnPaint(ComponentPaintEventArgs e)
 		{
+			RectangleF r = GetScreenPosition();
+			if (string.IsNullOrEmpty(text) || !e.Clip.IntersectsWith(Rectangle.Round(r)))
+				return;
+			using (StringFormat format = new StringFormat(StringFormatFlags.NoWrap))
+			using (Brush brush = new SolidBrush(textColor))
+			{
+				format.Alignment = TextAlign == TextAlignNearFarCenter.Far ? StringAlignment.Far
+					: TextAlign == TextAlignNearFarCenter.Center ? StringAlignment.Center : StringAlignment.Near;
+				format.Trimming = StringTrimming.EllipsisCharacter;
+				e.Graphics.DrawString(text, Font, brush, r, format);
+			}
 		}
 
 		/// <summary>
@@ -110,10 +137,30 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+			{
+				if (font != null)
+					font.Dispose();
+				defaultFont.Dispose();
+			}
+			base.Dispose(disposing);
 		}
 
+		/// <summary>Fits the size to the new text (AutoSize), repaints and raises TextChanged.</summary>
 		protected virtual void OnTextChanged()
 		{
+			FitToText();
+			Invalidate();
+			if (TextChanged != null)
+				TextChanged(this, System.EventArgs.Empty);
+		}
+
+		private void FitToText()
+		{
+			if (!autoSize)
+				return;
+			Size size = System.Windows.Forms.TextRenderer.MeasureText(text ?? "", Font);
+			Size = new SizeF(size.Width, size.Height);
 		}
 
 		#endregion

@@ -17,7 +17,7 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
   /// handlers, nests children through Components, and converts between local, screen and report
   /// coordinates.
   /// </summary>
-  public class UserComponent : IDisposable
+  public partial class UserComponent : IDisposable
   {
     #region Events
 
@@ -468,9 +468,12 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
       }
     }
 
+    /// <summary>
+    /// A part takes focus when it has the Focusable attribute (SetUserComponentAttribute).
+    /// </summary>
     public virtual bool AcceptsFocus
     {
-      get { return false; }
+      get { return this.HasUserComponentAttribute(eldefen.Common.PDFLib.PDFUserComponentAttribute.Focusable); }
     }
 
     private bool focused;
@@ -549,11 +552,11 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
       get { return this.ReportEngineControl.ProcessInput; }
     }
 
-    private ReportEngineControl reportEngineControl;
+    protected ReportEngineControl reportEngineControl;
     protected ReportEngineControl ReportEngineControl
     {
       get { return this.reportEngineControl; }
-      private set { this.reportEngineControl = value; }
+      set { this.reportEngineControl = value; }
     }
 
     private bool visible;

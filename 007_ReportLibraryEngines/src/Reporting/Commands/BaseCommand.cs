@@ -1964,6 +1964,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
                 this.SubCommands.Insert(0, a_SubCommand);
 
             this.SubCommandLoadOrderCount++;
+            a_SubCommand.ParentCommand = this;
 
             // The child picks up page, form, engine and bounds from this command before the
             // post-hooks run, since those hooks may rely on them.
@@ -1986,6 +1987,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
             if (!bSucceeded)
             {
                 AddedToParentCommandPreHelper(null);
+                a_SubCommand.ParentCommand = null;
                 this.SubCommands.Remove(a_SubCommand);
                 this.SubCommandLoadOrderCount--;
 

@@ -10,7 +10,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
     /// graphic command with a field name, a data value, sharing, undo and navigation. The base
     /// keeps the value as plain text; the field kinds override what they hold otherwise.
     /// </summary>
-    public abstract class BaseFieldCommand : BaseGraphicCommand, ISharingCommand
+    public abstract partial class BaseFieldCommand : BaseGraphicCommand, ISharingCommand
     {
         /// <summary>What the drop-down of a combo field shows: nothing, a list, or a calendar.</summary>
         public enum ComboBoxModes
