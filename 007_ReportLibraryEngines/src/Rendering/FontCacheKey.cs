@@ -6,7 +6,7 @@ namespace ReportLibrary.Engines.Rendering
 	/// Value key for cached fonts. Equals and GetHashCode must stay consistent: keys that are equal
 	/// have to hash alike.
 	/// </summary>
-	public class FontCacheKey
+	public partial class FontCacheKey
 	{
 		private string familyName;
 		private float size;

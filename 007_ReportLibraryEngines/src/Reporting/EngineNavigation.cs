@@ -7,7 +7,7 @@ namespace ReportLibrary.Engines.Reporting
     /// <summary>
     /// Defines Navigation behavior for the <see cref="ReportEngine"/>.
     /// </summary>
-    public sealed class EngineNavigation : IDisposable
+    public sealed partial class EngineNavigation : IDisposable
     {
         /// <summary>
         /// Events fire by default; Dispose turns this off.

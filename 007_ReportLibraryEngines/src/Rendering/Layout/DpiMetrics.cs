@@ -10,7 +10,7 @@ namespace ReportLibrary.Engines.Rendering.Layout
     /// Pair of horizontal and vertical dots per inch. Equality compares both axes exactly as
     /// doubles, so 96.0 and 96.0000001 are different values.
     /// </summary>
-    public struct DpiMetrics
+    public partial struct DpiMetrics
     {
         /// <summary>
         /// Optimize performance. Otherwise, may have to

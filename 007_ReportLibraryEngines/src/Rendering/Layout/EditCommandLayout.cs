@@ -30,13 +30,13 @@ namespace ReportLibrary.Engines.Rendering.Layout
 		{
 			double maxButAlignWidth, remaining;
 
-			for (int i=0; i<command.FieldData.Length; i++)
+			for (int i=0; i<command.Text.Length; i++)
 			{
 				bool tilde = false, degree = false, carat=false;
 
 				//Replace odd chars that make the surrogate pair chars crash, and replace with
 				//their text equivalent.
-				switch(command.FieldData[i])
+				switch(command.Text[i])
 				{
 					// The ASCII control codes and the combining marks below are paired, so each
 					// flag can be set by either its key code or its Unicode mark.
@@ -77,13 +77,13 @@ namespace ReportLibrary.Engines.Rendering.Layout
 					// skipped for it.
 					if (i > 0)
 					{
-						double height = CalculateTextLayout(command.FieldData.Substring(0, i));
+						double height = CalculateTextLayout(command.Text.Substring(0, i));
 						CalculateCaretLayout(bounds, height);
 					}
 
 					// Receives the substring from the marker to the end, including the marker
 					// character itself.
-					FindMaxButAlignWidth(out maxButAlignWidth, out remaining, command.FieldData.Substring(i, command.FieldData.Length  - i));
+					FindMaxButAlignWidth(out maxButAlignWidth, out remaining, command.Text.Substring(i, command.Text.Length  - i));
 				}
 			}
 		}

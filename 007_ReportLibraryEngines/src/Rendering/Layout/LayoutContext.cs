@@ -34,7 +34,7 @@ namespace ReportLibrary.Engines.Rendering.Layout
     /// can be used to feed a pen or rectangle so that this device context can perform a direct pixel-pixel
     /// rendering with approximately the same visual appearance as the DPI-based calculations.
     /// </remarks>
-    public sealed class LayoutContext
+    public sealed partial class LayoutContext
     {
         private readonly DpiMetrics dpiMetrics;
         private readonly DpiMetrics dpiMetricsScaled;

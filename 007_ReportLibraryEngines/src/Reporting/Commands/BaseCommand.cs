@@ -229,7 +229,8 @@ namespace ReportLibrary.Engines.Reporting.Commands
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal virtual bool Execute(EngineNavigation a_Navigation)
         {
-            return false;
+            // A command with nothing of its own to run (a row, a column) has run.
+            return true;
         }
 
 
@@ -1094,7 +1095,11 @@ namespace ReportLibrary.Engines.Reporting.Commands
             XmlNode a_XmlNode)
         {
             foreach (XmlAttribute xa in a_XmlNode.Attributes)
+            {
+                // Every attribute is also kept as written, by lower-case name (a table reads its cells' row/column).
+                Attributes[xa.Name.ToLower()] = new AttributeValue(xa.Name.ToLower(), xa.Value);
                 ProcessXmlAttribute(a_ReportEngine, a_FutureParentCommand, xa);
+            }
             return true;
         }
         #endregion
@@ -1826,8 +1831,8 @@ namespace ReportLibrary.Engines.Reporting.Commands
         {
             if (a_ParentCommand != null)
             {
-                this.PageCommand = a_ParentCommand.PageCommand;
-                // A command added to a form belongs to that form.
+                // A command added to a page belongs to that page, as one added to a form belongs to that form.
+                this.PageCommand = (a_ParentCommand as PageCommand) ?? a_ParentCommand.PageCommand;
                 this.FormCommand = (a_ParentCommand as FormCommand) ?? a_ParentCommand.FormCommand;
                 this.ParentReportEngine = a_ParentCommand.ParentReportEngine;
                 this.CommandPageX1 = a_ParentCommand.CommandPageX1;

@@ -7,7 +7,7 @@ using eldefen.Common.PDFLib;
 namespace ReportLibrary.Engines.Reporting.Commands
 {
 	//==================================================================================================
-	public abstract class BaseGraphicCommand : BaseCommand
+	public abstract partial class BaseGraphicCommand : BaseCommand
 	{
 		#region GraphicCommandTypes enum
 

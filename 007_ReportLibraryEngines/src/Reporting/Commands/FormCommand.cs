@@ -21,7 +21,7 @@ using ReportLibrary.Engines.LegacyTools.DataConversion;
 
 namespace ReportLibrary.Engines.Reporting.Commands
 {
-	public class FormCommand : BaseCommand
+	public partial class FormCommand : BaseCommand
 	{
 		// Data File Constants
 		private const short		DTF_BIG_ITEM_SIZE	= 250;

@@ -17,7 +17,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 	/// A report page: owns its fields, the tab and enter navigation chain between them, linked
 	/// child commands, hyperlinks, quick notes and gridlet margins. Dispose unloads the page.
 	/// </summary>
-	public class PageCommand : BaseCommand, IDisposable
+	public partial class PageCommand : BaseCommand, IDisposable
 	{
 		private FieldCollection				m_Fields;
 

@@ -57,6 +57,13 @@ namespace ReportLibrary.Engines.Reporting.Commands
 			set { Y2 = Y + value; }
 		}
 
+		/// <summary>The row's top edge (its Y), as the table reads it.</summary>
+		public double Top
+		{
+			get { return Y; }
+			set { Y = value; }
+		}
+
 		public RowCommand()
 		{
 		}

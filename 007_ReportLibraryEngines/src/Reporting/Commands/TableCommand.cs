@@ -9,12 +9,14 @@ using ReportLibrary.Engines.Reporting.XmlConstants;
 
 using System.Xml;
 
+using FieldCommand = ReportLibrary.Engines.Reporting.Commands.BaseFieldCommand;
+
 namespace ReportLibrary.Engines.Reporting.Commands
 {
     /// <summary>
     /// The class that magically sorts and aligns text
     /// </summary>
-    public class TableCommand : BaseGraphicCommand
+    public partial class TableCommand : BaseGraphicCommand
     {
         #region Local variables
 
@@ -385,10 +387,10 @@ namespace ReportLibrary.Engines.Reporting.Commands
                     { continue; }
 
                     // set the fields x and y's to be the tables offsets at the indexes of the field cell.
-                    FieldX = (int)p_ContentAreas[0].Tables[strTableID].Offsets[iColumn - 1, iRow - 1];
+                    field.X = (int)p_ContentAreas[0].Tables[strTableID].Offsets[iColumn - 1, iRow - 1];
                     // Y is taken from content area iLastRow-1 while X comes from area 0, so
                     // LAST_ROW must be a valid 1-based index into ContentAreas.
-                    FieldY = (int)p_ContentAreas[iLastRow - 1].Tables[strTableID].Offsets[iColumn - 1, iRow - 1];
+                    field.Y = (int)p_ContentAreas[iLastRow - 1].Tables[strTableID].Offsets[iColumn - 1, iRow - 1];
                 }
 
                 // [Sequential Alignment] 
