@@ -229,7 +229,8 @@ namespace ReportLibrary.Engines.Reporting.Commands
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal virtual bool Execute(EngineNavigation a_Navigation)
         {
-            return false;
+            // A command with nothing of its own to run (a row, a column) has run.
+            return true;
         }
 
 
@@ -1094,7 +1095,11 @@ namespace ReportLibrary.Engines.Reporting.Commands
             XmlNode a_XmlNode)
         {
             foreach (XmlAttribute xa in a_XmlNode.Attributes)
+            {
+                // Every attribute is also kept as written, by lower-case name (a table reads its cells' row/column).
+                Attributes[xa.Name.ToLower()] = new AttributeValue(xa.Name.ToLower(), xa.Value);
                 ProcessXmlAttribute(a_ReportEngine, a_FutureParentCommand, xa);
+            }
             return true;
         }
         #endregion
