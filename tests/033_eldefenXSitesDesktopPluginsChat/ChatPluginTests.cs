@@ -29,6 +29,7 @@ namespace eldefen.Tests
         /// <summary>As above; the titles of the cancelled dialogs go to lstCancelled.</summary>
         private static void WithChatDesktop(string strHost, UserData oUser, List<Form> lstUpgrades, List<string> lstCancelled, Action<frmMain> oTest)
         {
+            XSitesServerFixture.UseWinFormsContext();
             string strRoot = Path.Combine(Path.GetTempPath(), "xsd_chat_" + Guid.NewGuid().ToString("N"));
             string strProgram = Path.Combine(strRoot, "program");
             Directory.CreateDirectory(strProgram);

@@ -33,7 +33,7 @@ namespace eldefen.Tests
         [Fact]
         public void OrdersRenewalsAndXSiteManagerToasts_Show_AndTheSiteToastOpensItsDetail()
         {
-            new Control().CreateControl(); // a WinForms synchronization context for the workers
+            XSitesServerFixture.UseWinFormsContext();
             UserData oUser = new UserData();
 
             frmToast frmOrders = new frmToast("New orders", "2 new appraisal orders arrived.");

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace eldefen.Tests
@@ -14,6 +15,7 @@ namespace eldefen.Tests
 
         public XSitesServerFixture()
         {
+            UseWinFormsContext();
             DataDir = Path.Combine(Path.GetTempPath(), "xsd_srv_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(DataDir);
             foreach (string strFile in Directory.GetFiles(XSitesServer.Server.SeedDataDirectory))
@@ -26,6 +28,37 @@ namespace eldefen.Tests
         {
             Server.Dispose();
             try { Directory.Delete(DataDir, true); } catch (IOException) { }
+        }
+
+        /// <summary>
+        /// Background workers hand their results to this thread's message loop (pumped by PumpUntil),
+        /// as under Application.Run. Mono's WindowsFormsSynchronizationContext posts to the one thread
+        /// that first made it, and xunit runs tests on several, so each test gets a context of its own
+        /// thread; xunit puts its own back after the test.
+        /// </summary>
+        public static void UseWinFormsContext()
+        {
+            SynchronizationContext.SetSynchronizationContext(new ThreadContext());
+        }
+
+        private sealed class ThreadContext : SynchronizationContext
+        {
+            private readonly Control m_oControl = new Control();
+
+            public ThreadContext()
+            {
+                m_oControl.CreateControl();
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                m_oControl.BeginInvoke(d, state);
+            }
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                m_oControl.Invoke(d, state);
+            }
         }
 
         /// <summary>
