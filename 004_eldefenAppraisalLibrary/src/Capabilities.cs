@@ -16,12 +16,23 @@ namespace eldefen.Appraisal.Library
     [MethodImpl(MethodImplOptions.NoInlining)]
     static Capabilities()
     {
+      _SyncObject = new object();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static bool TimelineUICapable(SettingsManager settingsManager)
     {
-      return false;
+      // Read once from the application setting the report timeline controller reads
+      // (DisplayReportTimelineUI), then kept for the life of the process.
+      lock (_SyncObject)
+      {
+        if (!_TimelineUICapableSet)
+        {
+          _TimelineUICapable = settingsManager.GetBool("DisplayReportTimelineUI");
+          _TimelineUICapableSet = true;
+        }
+        return _TimelineUICapable;
+      }
     }
   }
 }

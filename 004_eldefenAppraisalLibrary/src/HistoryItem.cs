@@ -22,6 +22,7 @@ namespace eldefen.Appraisal.Library
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
     public HistoryItem(string strMessage, string strWinTOTALUser)
+      : this(DateTime.Now, strMessage, strWinTOTALUser, Environment.MachineName)
     {
     }
 
@@ -32,6 +33,10 @@ namespace eldefen.Appraisal.Library
     [MethodImpl(MethodImplOptions.NoInlining)]
     public HistoryItem(DateTime dtDateAdded, string strMessage, string strWinTOTALUser, string strLocalMachineName)
     {
+      m_dtDateAdded = dtDateAdded;
+      m_strMessage = strMessage;
+      m_strWinTOTALUser = strWinTOTALUser;
+      m_strLocalMachineName = strLocalMachineName;
     }
 
     public DateTime DateAdded
@@ -39,11 +44,12 @@ namespace eldefen.Appraisal.Library
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return default(DateTime);
+        return m_dtDateAdded;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
+        m_dtDateAdded = value;
       }
     }
 
@@ -52,11 +58,12 @@ namespace eldefen.Appraisal.Library
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return null;
+        return m_strMessage;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
+        m_strMessage = value;
       }
     }
 
@@ -65,11 +72,12 @@ namespace eldefen.Appraisal.Library
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return null;
+        return m_strWinTOTALUser;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
+        m_strWinTOTALUser = value;
       }
     }
 
@@ -78,18 +86,19 @@ namespace eldefen.Appraisal.Library
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return null;
+        return m_strLocalMachineName;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
+        m_strLocalMachineName = value;
       }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override string ToString()
     {
-      return null;
+      return m_dtDateAdded.ToString() + " - " + m_strMessage + " (" + m_strWinTOTALUser + ", " + m_strLocalMachineName + ")";
     }
   }
 }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Xml;
 
 using eldefen.Common.Library;
@@ -23,6 +25,7 @@ namespace eldefen.Appraisal.Library
     [MethodImpl(MethodImplOptions.NoInlining)]
     public ReportHistory(string strHistoryFile)
     {
+      Init(strHistoryFile, true);
     }
 
     /// <summary>
@@ -31,11 +34,41 @@ namespace eldefen.Appraisal.Library
     [MethodImpl(MethodImplOptions.NoInlining)]
     public ReportHistory(string strHistoryFile, bool bAppendToFile)
     {
+      Init(strHistoryFile, bAppendToFile);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void Init(string strHistoryFile, bool bAppendToFile)
     {
+      m_strHistoryPath = strHistoryFile;
+      m_oHistoryObjects = new List<HistoryItem>();
+      m_xDoc = new XmlDocument();
+
+      // Appending keeps the entries already in the file; otherwise the history starts anew and
+      // replaces the file at the next Save.
+      if (bAppendToFile && File.Exists(strHistoryFile))
+        m_xDoc.Load(strHistoryFile);
+
+      m_xMainNode = m_xDoc.DocumentElement;
+      if (m_xMainNode == null)
+        m_xMainNode = m_xDoc.AppendChild(m_xDoc.CreateElement("ReportHistory"));
+
+      m_xHistoryNode = m_xMainNode.SelectSingleNode("History");
+      if (m_xHistoryNode == null)
+        m_xHistoryNode = m_xMainNode.AppendChild(m_xDoc.CreateElement("History"));
+
+      foreach (XmlNode xNode in m_xHistoryNode.SelectNodes("HistoryItem"))
+      {
+        DateTime dtDateAdded;
+        DateTime.TryParse(Attribute(xNode, "DateAdded"), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out dtDateAdded);
+        m_oHistoryObjects.Add(new HistoryItem(dtDateAdded, Attribute(xNode, "Message"), Attribute(xNode, "WinTOTALUser"), Attribute(xNode, "LocalMachineName")));
+      }
+    }
+
+    private static string Attribute(XmlNode xNode, string strName)
+    {
+      XmlNode xAttribute = xNode.Attributes.GetNamedItem(strName);
+      return xAttribute == null ? null : xAttribute.Value;
     }
 
     /// <summary>
@@ -52,10 +85,12 @@ namespace eldefen.Appraisal.Library
       [MethodImpl(MethodImplOptions.NoInlining)]
       add
       {
+        m_apHistoryItemAdded += value;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       remove
       {
+        m_apHistoryItemAdded -= value;
       }
     }
 
@@ -65,6 +100,8 @@ namespace eldefen.Appraisal.Library
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected void OnHistoryItemAdded(HistoryItem item)
     {
+      if (m_apHistoryItemAdded != null)
+        m_apHistoryItemAdded(item);
     }
 
     /// <summary>
@@ -76,6 +113,7 @@ namespace eldefen.Appraisal.Library
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
+        m_strWinTOTALUser = value;
       }
     }
 
@@ -87,7 +125,7 @@ namespace eldefen.Appraisal.Library
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return null;
+        return m_oHistoryObjects;
       }
     }
 
@@ -99,7 +137,7 @@ namespace eldefen.Appraisal.Library
     [MethodImpl(MethodImplOptions.NoInlining)]
     public HistoryItem AddHistoryItem(string strMessage)
     {
-      return null;
+      return AddHistoryItem(strMessage, m_strWinTOTALUser);
     }
 
     /// <summary>
@@ -111,7 +149,7 @@ namespace eldefen.Appraisal.Library
     [MethodImpl(MethodImplOptions.NoInlining)]
     public HistoryItem AddHistoryItem(string strMessage, string strWinTOTALUser)
     {
-      return null;
+      return AddHistoryItem(strMessage, strWinTOTALUser, Environment.MachineName);
     }
 
     /// <summary>
@@ -124,7 +162,7 @@ namespace eldefen.Appraisal.Library
     [MethodImpl(MethodImplOptions.NoInlining)]
     public HistoryItem AddHistoryItem(string strMessage, string strWinTOTALUser, string strLocalMachineName)
     {
-      return null;
+      return AddHistoryItem(strMessage, strWinTOTALUser, strLocalMachineName, DateTime.Now);
     }
 
     /// <summary>
@@ -138,7 +176,18 @@ namespace eldefen.Appraisal.Library
     [MethodImpl(MethodImplOptions.NoInlining)]
     public HistoryItem AddHistoryItem(string strMessage, string strWinTOTALUser, string strLocalMachineName, DateTime dtDateAdded)
     {
-      return null;
+      HistoryItem item = new HistoryItem(dtDateAdded, strMessage, strWinTOTALUser, strLocalMachineName);
+
+      XmlElement xItem = m_xDoc.CreateElement("HistoryItem");
+      xItem.SetAttribute("DateAdded", dtDateAdded.ToString("o", CultureInfo.InvariantCulture));
+      xItem.SetAttribute("Message", strMessage ?? "");
+      xItem.SetAttribute("WinTOTALUser", strWinTOTALUser ?? "");
+      xItem.SetAttribute("LocalMachineName", strLocalMachineName ?? "");
+      m_xHistoryNode.AppendChild(xItem);
+      m_oHistoryObjects.Add(item);
+
+      OnHistoryItemAdded(item);
+      return item;
     }
 
     /// <summary>
@@ -147,7 +196,19 @@ namespace eldefen.Appraisal.Library
     [MethodImpl(MethodImplOptions.NoInlining)]
     public bool Save()
     {
-      return false;
+      try
+      {
+        m_xDoc.Save(m_strHistoryPath);
+        return true;
+      }
+      catch (IOException)
+      {
+        return false;
+      }
+      catch (UnauthorizedAccessException)
+      {
+        return false;
+      }
     }
   }
 }

@@ -124,13 +124,17 @@ namespace eldefen.Appraisal.Library.Controls {
         private int m_intSequentialCount;
         public string CurrentNumber {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return m_anmAutoNumberMethod == AutoNumberMethods.Segmented ? CustomFormatted : SequenceFormatted; }
         }
         public string SequentialCount {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return m_intSequentialCount.ToString(); }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set {
+                int.TryParse(value, out m_intSequentialCount);
+                // the text box keeps the leading characters and the digit width; its handler reads the count back
+                txtAutoNumberSequentialValue.Text = SequenceFormatted;
+            }
         }
 
         /// <summary>
@@ -140,17 +144,23 @@ namespace eldefen.Appraisal.Library.Controls {
         private int m_intCustomCount;
         public string CustomCount {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return m_intCustomCount.ToString(); }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set {
+                int.TryParse(value, out m_intCustomCount);
+                SetExampleNumber();
+            }
         }
 
         private string m_strCustomPrefix;
         public string CustomPrefix {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return m_strCustomPrefix; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set {
+                m_strCustomPrefix = value;
+                txtAutoNumSec1.Text = value;
+            }
         }
 
         private YearFormats m_yfCustomYear;
@@ -198,6 +208,20 @@ namespace eldefen.Appraisal.Library.Controls {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void PositionSegmentControls() {
+            // a value control shows only beside the segment row that uses it
+            foreach (Control ctl in new Control[] { txtAutoNumSec1, txtAutoNumSec4, cmbAutoNumSec2_Year, cmbAutoNumSec3_Month })
+                ctl.Visible = false;
+
+            ComboBox[] cmbTypes = { cmbAutoNumSec1, cmbAutoNumSec2, cmbAutoNumSec3, cmbAutoNumSec4 };
+            for (int i = 0; i < m_nsiCustomNumber.Length; i++) {
+                cmbTypes[i].Enabled = m_nsiCustomNumber[i].bEnabled;
+                Control ctl = m_nsiCustomNumber[i].nsControl.ctlObject;
+                if (ctl == null)
+                    continue;
+                ctl.Location = new System.Drawing.Point(m_nsiCustomNumber[i].nsControl.nLeft, m_nsiCustomNumber[i].nsControl.nTop);
+                ctl.Enabled = m_nsiCustomNumber[i].bEnabled;
+                ctl.Visible = true;
+            }
         }
 
         /// <summary>
@@ -205,6 +229,17 @@ namespace eldefen.Appraisal.Library.Controls {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ReadSettings() {
+            if (m_oSettingsManager == null) {
+                PopulateControls(false);
+                return;
+            }
+
+            // whether the numbering is the user's own or shared by all users is the user's choice
+            m_atuApplyToUser = m_oSettingsManager.UserSettings.GetValue(XPATH_PARENT, "APPLYTO", "") == ApplyToUsers.CurrentUser.ToString()
+                ? ApplyToUsers.CurrentUser : ApplyToUsers.AllUsers;
+            m_oSettingsObject = m_atuApplyToUser == ApplyToUsers.CurrentUser
+                ? (EldefenSettings)m_oSettingsManager.UserSettings : m_oSettingsManager.ApplicationSettings;
+            PopulateControls(m_oSettingsObject.GetValue(XPATH_AUTONUM, "METHOD", null) != null);
         }
 
         /// <summary>
@@ -212,6 +247,27 @@ namespace eldefen.Appraisal.Library.Controls {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SaveSettings() {
+            if (m_oSettingsObject == null)
+                return;
+
+            m_oSettingsManager.UserSettings.SetValue(XPATH_PARENT, "APPLYTO", m_atuApplyToUser.ToString());
+            m_oSettingsObject.SetValue(XPATH_AUTONUM, "ENABLED", m_bAutoNumberEnabled.ToString());
+            m_oSettingsObject.SetValue(XPATH_AUTONUM, "METHOD", m_anmAutoNumberMethod.ToString());
+            m_oSettingsObject.SetValue(XPATH_AUTONUM, "SEQUENTIAL", txtAutoNumberSequentialValue.Text);
+            m_oSettingsObject.SetValue(XPATH_AUTONUM, "CUSTOMCOUNT", m_intCustomCount.ToString());
+            m_oSettingsObject.SetValue(XPATH_AUTONUM, "DIGITS", txtAutoNumDigitSequence.Text);
+            m_oSettingsObject.SetValue(XPATH_AUTONUM, "YEARFORMAT", m_yfCustomYear.ToString());
+            m_oSettingsObject.SetValue(XPATH_AUTONUM, "MONTHFORMAT", m_mfCustomMonth.ToString());
+            m_oSettingsObject.SetValue(XPATH_AUTONUM, "PREFIX1", txtAutoNumSec1.Text);
+            m_oSettingsObject.SetValue(XPATH_AUTONUM, "PREFIX2", txtAutoNumSec4.Text);
+            for (int i = 0; i < m_nsiCustomNumber.Length; i++) {
+                m_oSettingsObject.SetValue(XPATH_AUTONUM, "SEGMENT" + (i + 1) + "ENABLED", m_nsiCustomNumber[i].bEnabled.ToString());
+                m_oSettingsObject.SetValue(XPATH_AUTONUM, "SEGMENT" + (i + 1) + "TYPE", m_nsiCustomNumber[i].nsType.ToString());
+            }
+
+            m_oSettingsManager.UserSettings.SaveSettings();
+            if (m_oSettingsObject != m_oSettingsManager.UserSettings)
+                m_oSettingsObject.SaveSettings();
         }
 
         /// <summary>
@@ -219,6 +275,10 @@ namespace eldefen.Appraisal.Library.Controls {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void PopulateControls() {
+            pnlAutoFileNumberSettings.Enabled = m_bAutoNumberEnabled;
+            label31.Enabled = txtAutoNumberSequentialValue.Enabled = m_anmAutoNumberMethod == AutoNumberMethods.Sequential;
+            pnlAutoFileNumberOptions.Enabled = m_anmAutoNumberMethod == AutoNumberMethods.Segmented;
+            CommonControlEvent_BuildCustomNumber(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -230,19 +290,80 @@ namespace eldefen.Appraisal.Library.Controls {
         /// </param>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void PopulateControls(bool bSetValues) {
+            alaCheckBox[] cbSegments = { cbAutoNumSec1, cbAutoNumSec2, cbAutoNumSec3, cbAutoNumSec4 };
+            ComboBox[] cmbTypes = { cmbAutoNumSec1, cmbAutoNumSec2, cmbAutoNumSec3, cmbAutoNumSec4 };
+            // default mode: a prefix, the year and the month, then a three digit count
+            NumberSegments[] nsDefaults = { NumberSegments.Prefix, NumberSegments.Year, NumberSegments.Month, NumberSegments.Day };
+
+            AlaFunc<string, string, string> value = delegate(string strName, string strDefault) {
+                return bSetValues ? m_oSettingsObject.GetValue(XPATH_AUTONUM, strName, strDefault) : strDefault;
+            };
+            bool bEnabled;
+            YearFormats yf;
+            MonthFormats mf;
+            NumberSegments ns;
+
+            bool.TryParse(value("ENABLED", "False"), out bEnabled);
+            cbEnableAutoNumber.Checked = bEnabled;
+            bool bSegmented = value("METHOD", "") == AutoNumberMethods.Segmented.ToString();
+            rbAutoNumCustom.Checked = bSegmented;
+            rbAutoNumSequential.Checked = !bSegmented;
+            txtAutoNumberSequentialValue.Text = value("SEQUENTIAL", "00001");
+            int.TryParse(value("CUSTOMCOUNT", "1"), out m_intCustomCount);
+            txtAutoNumDigitSequence.Text = value("DIGITS", "3");
+            cmbAutoNumSec2_Year.SelectedIndex = (int)(Enum.TryParse(value("YEARFORMAT", ""), out yf) ? yf : YearFormats.Long);
+            cmbAutoNumSec3_Month.SelectedIndex = (int)(Enum.TryParse(value("MONTHFORMAT", ""), out mf) ? mf : MonthFormats.Digits);
+            txtAutoNumSec1.Text = value("PREFIX1", "");
+            txtAutoNumSec4.Text = value("PREFIX2", "");
+            for (int i = 0; i < cbSegments.Length; i++) {
+                bool.TryParse(value("SEGMENT" + (i + 1) + "ENABLED", (i < 3).ToString()), out bEnabled);
+                cbSegments[i].Checked = bEnabled;
+                cmbTypes[i].SelectedIndex = (int)(Enum.TryParse(value("SEGMENT" + (i + 1) + "TYPE", ""), out ns) ? ns : nsDefaults[i]);
+            }
+
+            rbApplyToOnlyMe.Checked = m_atuApplyToUser == ApplyToUsers.CurrentUser;
+            rbApplyToAllUsers.Checked = m_atuApplyToUser == ApplyToUsers.AllUsers;
+            CommonControlEvent_PopulateControls(this, EventArgs.Empty);
         }
 
         private string SequenceFormatted {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get {
-                return null;
+                // the leading characters stay; the trailing digits are the count, kept at their width
+                string strText = txtAutoNumberSequentialValue.Text;
+                int nDigitsAt = strText.Length;
+                while (nDigitsAt > 0 && strText[nDigitsAt - 1] >= '0' && strText[nDigitsAt - 1] <= '9')
+                    nDigitsAt--;
+                return strText.Substring(0, nDigitsAt) + m_intSequentialCount.ToString().PadLeft(strText.Length - nDigitsAt, '0');
             }
         }
 
         private string CustomFormatted {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get {
-                return null;
+                DateTime dtNow = DateTime.Now;
+                System.Text.StringBuilder sbNumber = new System.Text.StringBuilder();
+                foreach (NumberSegmentInfo nsi in m_nsiCustomNumber) {
+                    if (!nsi.bEnabled)
+                        continue;
+                    switch (nsi.nsType) {
+                        case NumberSegments.Prefix:
+                            sbNumber.Append(nsi.strValue);
+                            break;
+                        case NumberSegments.Year:
+                            sbNumber.Append(dtNow.ToString(m_yfCustomYear == YearFormats.Long ? "yyyy" : "yy"));
+                            break;
+                        case NumberSegments.Month:
+                            sbNumber.Append(dtNow.ToString(m_mfCustomMonth == MonthFormats.Letters ? "MMMM" : m_mfCustomMonth == MonthFormats.Abbrev ? "MMM" : "MM"));
+                            break;
+                        case NumberSegments.Day:
+                            sbNumber.Append(dtNow.ToString("dd"));
+                            break;
+                    }
+                }
+                int nDigits;
+                int.TryParse(txtAutoNumDigitSequence.Text, out nDigits);
+                return sbNumber.Append(m_intCustomCount.ToString().PadLeft(nDigits, '0')).ToString();
             }
         }
 
@@ -254,7 +375,9 @@ namespace eldefen.Appraisal.Library.Controls {
         /// </returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string SetExampleNumber() {
-            return null;
+            string strNumber = CurrentNumber;
+            lblAutoNumExample.Text = strNumber;
+            return strNumber;
         }
         #endregion
 
@@ -266,6 +389,39 @@ namespace eldefen.Appraisal.Library.Controls {
         /// <param name="e"></param>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CommonControlEvent_BuildCustomNumber(object sender, EventArgs e) {
+            alaCheckBox[] cbSegments = { cbAutoNumSec1, cbAutoNumSec2, cbAutoNumSec3, cbAutoNumSec4 };
+            ComboBox[] cmbTypes = { cmbAutoNumSec1, cmbAutoNumSec2, cmbAutoNumSec3, cmbAutoNumSec4 };
+            int nPrefix = 0;
+            bool bYearPlaced = false, bMonthPlaced = false;
+
+            // the prefix text boxes go to the prefix rows in order; the year and month formats sit
+            // beside the first row of their kind
+            for (int i = 0; i < m_nsiCustomNumber.Length; i++) {
+                Control ctlValue = null;
+                m_nsiCustomNumber[i].nPosition = i + 1;
+                m_nsiCustomNumber[i].bEnabled = cbSegments[i].Checked;
+                m_nsiCustomNumber[i].nsType = (NumberSegments)cmbTypes[i].SelectedIndex;
+                switch (m_nsiCustomNumber[i].nsType) {
+                    case NumberSegments.Prefix:
+                        ctlValue = nPrefix < m_controlArray.Length ? m_controlArray[nPrefix++] : null;
+                        break;
+                    case NumberSegments.Year:
+                        ctlValue = bYearPlaced ? null : cmbAutoNumSec2_Year;
+                        bYearPlaced = true;
+                        break;
+                    case NumberSegments.Month:
+                        ctlValue = bMonthPlaced ? null : cmbAutoNumSec3_Month;
+                        bMonthPlaced = true;
+                        break;
+                }
+                m_nsiCustomNumber[i].nsControl.ctlObject = ctlValue;
+                m_nsiCustomNumber[i].nsControl.nTop = cmbTypes[i].Top;
+                m_nsiCustomNumber[i].nsControl.nLeft = cmbTypes[i].Right + 8;
+                m_nsiCustomNumber[i].strValue = ctlValue is TextBox ? ctlValue.Text : null;
+            }
+
+            PositionSegmentControls();
+            SetExampleNumber();
         }
 
         /// <summary>
@@ -275,6 +431,9 @@ namespace eldefen.Appraisal.Library.Controls {
         /// <param name="e"></param>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CommonControlEvent_PopulateControls(object sender, EventArgs e) {
+            m_bAutoNumberEnabled = cbEnableAutoNumber.Checked;
+            m_anmAutoNumberMethod = rbAutoNumCustom.Checked ? AutoNumberMethods.Segmented : AutoNumberMethods.Sequential;
+            PopulateControls();
         }
 
         /// <summary>
@@ -289,11 +448,29 @@ namespace eldefen.Appraisal.Library.Controls {
         /// <param name="e"></param>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CommonControlEvent_SetExampleNumber(object sender, EventArgs e) {
+            for (int i = 0; i < m_nsiCustomNumber.Length; i++) {
+                if (m_nsiCustomNumber[i].nsControl.ctlObject is TextBox)
+                    m_nsiCustomNumber[i].strValue = m_nsiCustomNumber[i].nsControl.ctlObject.Text;
+            }
+            SetExampleNumber();
         }
 
         // enables and disbales certain controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void rbApplyToOnlyMe_CheckedChanged(object sender, EventArgs e) {
+            ApplyToUsers atu = rbApplyToOnlyMe.Checked ? ApplyToUsers.CurrentUser : ApplyToUsers.AllUsers;
+            if (atu == m_atuApplyToUser)
+                return;
+            m_atuApplyToUser = atu;
+            if (m_oSettingsManager == null)
+                return;
+
+            // the numbering of the chosen users is shown when they have one; else the shown one is kept
+            // and is saved for them
+            m_oSettingsObject = atu == ApplyToUsers.CurrentUser
+                ? (EldefenSettings)m_oSettingsManager.UserSettings : m_oSettingsManager.ApplicationSettings;
+            if (m_oSettingsObject.GetValue(XPATH_AUTONUM, "METHOD", null) != null)
+                PopulateControls(true);
         }
 
         /// <summary>
@@ -304,6 +481,8 @@ namespace eldefen.Appraisal.Library.Controls {
         /// <param name="e"></param>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void cmbAutoNumSec2_Year_SelectedIndexChanged(object sender, EventArgs e) {
+            m_yfCustomYear = (YearFormats)Math.Max(0, cmbAutoNumSec2_Year.SelectedIndex);
+            SetExampleNumber();
         }
 
         /// <summary>
@@ -314,6 +493,8 @@ namespace eldefen.Appraisal.Library.Controls {
         /// <param name="e"></param>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void cmbAutoNumSec3_Month_SelectedIndexChanged(object sender, EventArgs e) {
+            m_mfCustomMonth = (MonthFormats)Math.Max(0, cmbAutoNumSec3_Month.SelectedIndex);
+            SetExampleNumber();
         }
 
         /// <summary>
@@ -322,6 +503,12 @@ namespace eldefen.Appraisal.Library.Controls {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void txtAutoNumberSequentialValue_TextChanged(object sender, EventArgs e) {
+            string strText = txtAutoNumberSequentialValue.Text;
+            int nDigitsAt = strText.Length;
+            while (nDigitsAt > 0 && strText[nDigitsAt - 1] >= '0' && strText[nDigitsAt - 1] <= '9')
+                nDigitsAt--;
+            int.TryParse(strText.Substring(nDigitsAt), out m_intSequentialCount);
+            SetExampleNumber();
         }
 
         /// <summary>
@@ -330,7 +517,8 @@ namespace eldefen.Appraisal.Library.Controls {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void txtAutoNumSec1_TextChanged(object sender, EventArgs e) {
-
+            m_strCustomPrefix = txtAutoNumSec1.Text;
+            CommonControlEvent_SetExampleNumber(sender, e);
         }
 
         /// <summary>
@@ -340,6 +528,7 @@ namespace eldefen.Appraisal.Library.Controls {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void txtAutoNumDigitSequence_TextChanged(object sender, EventArgs e) {
+            SetExampleNumber();
         }
 
         #endregion
@@ -354,7 +543,20 @@ namespace eldefen.Appraisal.Library.Controls {
         /// </returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string IncrementNumber() {
-            return null;
+            if (!m_bAutoNumberEnabled)
+                return string.Empty;
+
+            // the number shown is the one handed out; the count then moves on to the next
+            string strNumber = CurrentNumber;
+            if (m_anmAutoNumberMethod == AutoNumberMethods.Segmented) {
+                m_intCustomCount++;
+                SetExampleNumber();
+            }
+            else {
+                m_intSequentialCount++;
+                txtAutoNumberSequentialValue.Text = SequenceFormatted;
+            }
+            return strNumber;
         }
 
         /// <summary>
@@ -362,6 +564,7 @@ namespace eldefen.Appraisal.Library.Controls {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Save() {
+            SaveSettings();
         }
         #endregion
 
@@ -372,13 +575,20 @@ namespace eldefen.Appraisal.Library.Controls {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public AutoFileNumberControl() {
+            XPATH_PARENT = "FILENUMBERING";
+            XPATH_AUTONUM = "AUTOFILENUMBER";
+            m_nsiCustomNumber = new NumberSegmentInfo[4];
+            InitializeComponent();
+            m_controlArray = new Control[] { txtAutoNumSec1, txtAutoNumSec4 };
+            ReadSettings();
         }
 
         /// <summary>
         /// Takes the SettingsManager at construction, the same argument Initialize accepts.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public AutoFileNumberControl(SettingsManager settingsManager) {
+        public AutoFileNumberControl(SettingsManager settingsManager) : this() {
+            Initialize(settingsManager);
         }
 
         /// <summary>
@@ -386,46 +596,188 @@ namespace eldefen.Appraisal.Library.Controls {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Initialize(SettingsManager settingsManager) {
+            m_oSettingsManager = settingsManager;
+            ReadSettings();
         }
         #endregion
 
         #region Object Methods
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing) {
+            if (disposing && components != null)
+                components.Dispose();
+            base.Dispose(disposing);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent() {
+            this.components = new Container();
+            this.autoFileNumberControlBindingSource = new BindingSource(this.components);
+            this.cbEnableAutoNumber = new alaCheckBox();
+            this.pnlAutoFileNumberSettings = new Panel();
+            this.lblApplySettingsTo = new Label();
+            this.rbpApplyNumberingOptionsTo = new RadioButtonPanel();
+            this.rbApplyToAllUsers = new RadioButton();
+            this.rbApplyToOnlyMe = new RadioButton();
+            this.rbpAutoFileNumberMethod = new RadioButtonPanel();
+            this.rbAutoNumSequential = new RadioButton();
+            this.rbAutoNumCustom = new RadioButton();
+            this.label31 = new Label();
+            this.txtAutoNumberSequentialValue = new TextBox();
+            this.pnlAutoFileNumberOptions = new Panel();
+            this.cbAutoNumSec1 = new alaCheckBox();
+            this.cbAutoNumSec2 = new alaCheckBox();
+            this.cbAutoNumSec3 = new alaCheckBox();
+            this.cbAutoNumSec4 = new alaCheckBox();
+            this.cmbAutoNumSec1 = new ComboBox();
+            this.cmbAutoNumSec2 = new ComboBox();
+            this.cmbAutoNumSec3 = new ComboBox();
+            this.cmbAutoNumSec4 = new ComboBox();
+            this.txtAutoNumSec1 = new TextBox();
+            this.txtAutoNumSec4 = new TextBox();
+            this.cmbAutoNumSec2_Year = new ComboBox();
+            this.cmbAutoNumSec3_Month = new ComboBox();
+            this.label24 = new Label();
+            this.txtAutoNumDigitSequence = new TextBox();
+            this.label22 = new Label();
+            this.lblAutoNumExample = new Label();
+            this.SuspendLayout();
+
+            this.cbEnableAutoNumber.Location = new System.Drawing.Point(8, 8);
+            this.cbEnableAutoNumber.Size = new System.Drawing.Size(300, 20);
+            this.cbEnableAutoNumber.Text = "Enable auto file numbering";
+
+            this.lblApplySettingsTo.Location = new System.Drawing.Point(0, 6);
+            this.lblApplySettingsTo.Size = new System.Drawing.Size(140, 16);
+            this.lblApplySettingsTo.Text = "Apply these settings to:";
+            this.rbApplyToAllUsers.Location = new System.Drawing.Point(0, 2);
+            this.rbApplyToAllUsers.Size = new System.Drawing.Size(90, 20);
+            this.rbApplyToAllUsers.Text = "All users";
+            this.rbApplyToOnlyMe.Location = new System.Drawing.Point(100, 2);
+            this.rbApplyToOnlyMe.Size = new System.Drawing.Size(90, 20);
+            this.rbApplyToOnlyMe.Text = "Only me";
+            this.rbpApplyNumberingOptionsTo.Location = new System.Drawing.Point(150, 2);
+            this.rbpApplyNumberingOptionsTo.Size = new System.Drawing.Size(260, 24);
+            this.rbpApplyNumberingOptionsTo.Controls.Add(this.rbApplyToAllUsers);
+            this.rbpApplyNumberingOptionsTo.Controls.Add(this.rbApplyToOnlyMe);
+
+            this.rbAutoNumSequential.Location = new System.Drawing.Point(0, 2);
+            this.rbAutoNumSequential.Size = new System.Drawing.Size(100, 20);
+            this.rbAutoNumSequential.Text = "Sequential";
+            this.rbAutoNumCustom.Location = new System.Drawing.Point(110, 2);
+            this.rbAutoNumCustom.Size = new System.Drawing.Size(100, 20);
+            this.rbAutoNumCustom.Text = "Custom";
+            this.rbpAutoFileNumberMethod.Location = new System.Drawing.Point(0, 30);
+            this.rbpAutoFileNumberMethod.Size = new System.Drawing.Size(410, 24);
+            this.rbpAutoFileNumberMethod.Controls.Add(this.rbAutoNumSequential);
+            this.rbpAutoFileNumberMethod.Controls.Add(this.rbAutoNumCustom);
+
+            this.label31.Location = new System.Drawing.Point(0, 63);
+            this.label31.Size = new System.Drawing.Size(140, 16);
+            this.label31.Text = "Next file number:";
+            this.txtAutoNumberSequentialValue.Location = new System.Drawing.Point(150, 60);
+            this.txtAutoNumberSequentialValue.Size = new System.Drawing.Size(130, 20);
+
+            alaCheckBox[] cbSegments = { this.cbAutoNumSec1, this.cbAutoNumSec2, this.cbAutoNumSec3, this.cbAutoNumSec4 };
+            ComboBox[] cmbTypes = { this.cmbAutoNumSec1, this.cmbAutoNumSec2, this.cmbAutoNumSec3, this.cmbAutoNumSec4 };
+            for (int i = 0; i < cbSegments.Length; i++) {
+                cbSegments[i].Location = new System.Drawing.Point(0, 26 * i + 3);
+                cbSegments[i].Size = new System.Drawing.Size(85, 20);
+                cbSegments[i].Text = "Part " + (i + 1);
+                cmbTypes[i].DropDownStyle = ComboBoxStyle.DropDownList;
+                cmbTypes[i].Location = new System.Drawing.Point(90, 26 * i);
+                cmbTypes[i].Size = new System.Drawing.Size(90, 21);
+                cmbTypes[i].Items.AddRange(new object[] { "Prefix", "Year", "Month", "Day" });
+                this.pnlAutoFileNumberOptions.Controls.Add(cbSegments[i]);
+                this.pnlAutoFileNumberOptions.Controls.Add(cmbTypes[i]);
+            }
+            this.txtAutoNumSec1.Size = new System.Drawing.Size(120, 20);
+            this.txtAutoNumSec4.Size = new System.Drawing.Size(120, 20);
+            this.cmbAutoNumSec2_Year.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cmbAutoNumSec2_Year.Size = new System.Drawing.Size(120, 21);
+            this.cmbAutoNumSec2_Year.Items.AddRange(new object[] { "Short (yy)", "Long (yyyy)" });
+            this.cmbAutoNumSec3_Month.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cmbAutoNumSec3_Month.Size = new System.Drawing.Size(120, 21);
+            this.cmbAutoNumSec3_Month.Items.AddRange(new object[] { "Digits (MM)", "Name (MMMM)", "Abbreviated (MMM)" });
+            this.label24.Location = new System.Drawing.Point(0, 111);
+            this.label24.Size = new System.Drawing.Size(140, 16);
+            this.label24.Text = "Digits of the count:";
+            this.txtAutoNumDigitSequence.Location = new System.Drawing.Point(150, 108);
+            this.txtAutoNumDigitSequence.Size = new System.Drawing.Size(40, 20);
+            this.pnlAutoFileNumberOptions.Controls.AddRange(new Control[] {
+                this.txtAutoNumSec1, this.txtAutoNumSec4, this.cmbAutoNumSec2_Year, this.cmbAutoNumSec3_Month,
+                this.label24, this.txtAutoNumDigitSequence });
+            this.pnlAutoFileNumberOptions.Location = new System.Drawing.Point(0, 90);
+            this.pnlAutoFileNumberOptions.Size = new System.Drawing.Size(410, 135);
+
+            this.label22.Location = new System.Drawing.Point(0, 233);
+            this.label22.Size = new System.Drawing.Size(140, 16);
+            this.label22.Text = "Example:";
+            this.lblAutoNumExample.Location = new System.Drawing.Point(150, 233);
+            this.lblAutoNumExample.Size = new System.Drawing.Size(260, 16);
+            this.lblAutoNumExample.Font = new System.Drawing.Font(this.Font, System.Drawing.FontStyle.Bold);
+
+            this.pnlAutoFileNumberSettings.Location = new System.Drawing.Point(8, 34);
+            this.pnlAutoFileNumberSettings.Size = new System.Drawing.Size(414, 256);
+            this.pnlAutoFileNumberSettings.Controls.AddRange(new Control[] {
+                this.lblApplySettingsTo, this.rbpApplyNumberingOptionsTo, this.rbpAutoFileNumberMethod,
+                this.label31, this.txtAutoNumberSequentialValue, this.pnlAutoFileNumberOptions,
+                this.label22, this.lblAutoNumExample });
+
+            this.Controls.Add(this.cbEnableAutoNumber);
+            this.Controls.Add(this.pnlAutoFileNumberSettings);
+            this.Name = "AutoFileNumberControl";
+            this.Size = new System.Drawing.Size(430, 296);
+
+            this.cbEnableAutoNumber.CheckedChanged += new EventHandler(this.CommonControlEvent_PopulateControls);
+            this.rbAutoNumCustom.CheckedChanged += new EventHandler(this.CommonControlEvent_PopulateControls);
+            this.rbApplyToOnlyMe.CheckedChanged += new EventHandler(this.rbApplyToOnlyMe_CheckedChanged);
+            for (int i = 0; i < cbSegments.Length; i++) {
+                cbSegments[i].CheckedChanged += new EventHandler(this.CommonControlEvent_BuildCustomNumber);
+                cmbTypes[i].SelectedIndexChanged += new EventHandler(this.CommonControlEvent_BuildCustomNumber);
+            }
+            this.txtAutoNumberSequentialValue.TextChanged += new EventHandler(this.txtAutoNumberSequentialValue_TextChanged);
+            this.txtAutoNumSec1.TextChanged += new EventHandler(this.txtAutoNumSec1_TextChanged);
+            this.txtAutoNumSec4.TextChanged += new EventHandler(this.CommonControlEvent_SetExampleNumber);
+            this.cmbAutoNumSec2_Year.SelectedIndexChanged += new EventHandler(this.cmbAutoNumSec2_Year_SelectedIndexChanged);
+            this.cmbAutoNumSec3_Month.SelectedIndexChanged += new EventHandler(this.cmbAutoNumSec3_Month_SelectedIndexChanged);
+            this.txtAutoNumDigitSequence.TextChanged += new EventHandler(this.txtAutoNumDigitSequence_TextChanged);
+            this.ResumeLayout(false);
         }
 
         #region Properties
         public bool AutoNumberEnabled {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get {
-                return false;
+                return m_bAutoNumberEnabled;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
+                cbEnableAutoNumber.Checked = value;
             }
         }
 
         public ApplyToUsers ApplyNumberingOptionsTo {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get {
-                return ApplyToUsers.AllUsers;
+                return m_atuApplyToUser;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
+                rbApplyToOnlyMe.Checked = value == ApplyToUsers.CurrentUser;
+                rbApplyToAllUsers.Checked = value == ApplyToUsers.AllUsers;
             }
         }
 
         public AutoNumberMethods AutoNumberMethod {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get {
-                return AutoNumberMethods.Sequential;
+                return m_anmAutoNumberMethod;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
+                rbAutoNumCustom.Checked = value == AutoNumberMethods.Segmented;
+                rbAutoNumSequential.Checked = value == AutoNumberMethods.Sequential;
             }
         }
         #endregion
