@@ -313,8 +313,9 @@ namespace eldefen.Appraisal.Library.Controls {
             txtAutoNumDigitSequence.Text = value("DIGITS", "3");
             cmbAutoNumSec2_Year.SelectedIndex = (int)(Enum.TryParse(value("YEARFORMAT", ""), out yf) ? yf : YearFormats.Long);
             cmbAutoNumSec3_Month.SelectedIndex = (int)(Enum.TryParse(value("MONTHFORMAT", ""), out mf) ? mf : MonthFormats.Digits);
-            txtAutoNumSec1.Text = value("PREFIX1", "");
-            txtAutoNumSec4.Text = value("PREFIX2", "");
+            // an empty value comes back from the settings file as the indentation around it
+            txtAutoNumSec1.Text = value("PREFIX1", "").Trim();
+            txtAutoNumSec4.Text = value("PREFIX2", "").Trim();
             for (int i = 0; i < cbSegments.Length; i++) {
                 bool.TryParse(value("SEGMENT" + (i + 1) + "ENABLED", (i < 3).ToString()), out bEnabled);
                 cbSegments[i].Checked = bEnabled;
