@@ -3,7 +3,7 @@ namespace eldefen.Common.Library
     using System.Runtime.CompilerServices;
     using Microsoft.VisualBasic;
 
-    public static class ProductInfo
+    public static partial class ProductInfo
     {
         /// <summary>
         /// Shared registration state for the whole process, with a flag for when registration is

@@ -16,7 +16,7 @@ namespace eldefen.Appraisal.MobileSync.Properties {
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
-        [global::System.Configuration.DefaultSettingValueAttribute("http://wbsvctest.example/mobilesync/mobilesync.asmx")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8753/mobilesync/mobilesync.asmx")]
         public string eldefen_Appraisal_Common_MobileSync_wsSync_MobileSync {
             get {
                 return ((string)(this["eldefen_Appraisal_Common_MobileSync_wsSync_MobileSync"]));
