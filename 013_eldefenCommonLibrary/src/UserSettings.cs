@@ -37,6 +37,34 @@ namespace eldefen.Common.Library
         {
             SaveSettings();
         }
+
+        /// <summary>
+        /// The value of the named setting under the user's node, or null when it is not set. These
+        /// settings hold the user level only, whatever level is asked for.
+        /// </summary>
+        public string GetSetting(string strName, CommonFuncs.enumXMLSettingLevel eLevel, bool bCaseSensitive)
+        {
+            System.Xml.XmlNode xNode = XmlDoc.SelectSingleNode(ForceCase("//" + CurrentNode + "/" + strName, bCaseSensitive));
+            return xNode == null ? null : xNode.InnerText;
+        }
+
+        /// <summary>
+        /// A defaults file shipped with the product (e.g. the file manager grid layouts), or null when
+        /// it is missing or not XML.
+        /// </summary>
+        public static System.Xml.XmlDocument DefaultXMLDoc(string strPath)
+        {
+            try
+            {
+                System.Xml.XmlDocument xDoc = new System.Xml.XmlDocument();
+                xDoc.Load(strPath);
+                return xDoc;
+            }
+            catch (System.Exception ex) when (ex is IOException || ex is System.Xml.XmlException || ex is System.UnauthorizedAccessException)
+            {
+                return null;
+            }
+        }
     }
 
     /// <summary>Names of the per-user settings file and folder.</summary>

@@ -13,5 +13,8 @@ namespace eldefen.WinTOTAL.Controls
 		,Standard
 		,Deleted
 		,Search
+		,DateList
+		,ThumbnailWithDate
+		,Icon
 	}
 }

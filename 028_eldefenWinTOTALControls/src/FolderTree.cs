@@ -859,7 +859,7 @@ namespace eldefen.WinTOTAL.Controls
 			if (this.m_MobileSyncManager == null)
 				return MobileSyncFolderState.Unknown;
 
-			return this.m_MobileSyncManager.GetFolderState(strFolderPath);
+			return this.m_MobileSyncManager.GetSyncFolderState(strFolderPath);
 		}
 
 		private FolderTreeNode FindDriveNode(string strDriveLetter)

@@ -68,6 +68,7 @@ namespace eldefen.WinTOTAL.Controls
 
 		private System.Windows.Forms.Timer tmrDragExpand;
 		private bool		m_bAllowFolderEdit;
+		private bool		m_bAutoRefreshTree;
 
 		public alaTreeView()
 		{
@@ -154,6 +155,27 @@ namespace eldefen.WinTOTAL.Controls
 			}
 		}
 
+		/// <summary>
+		/// Shows the plus/minus buttons of nodes that have children (TreeView.ShowPlusMinus).
+		/// </summary>
+		[Category("Behavior"), DisplayName("ShowPlusMinusButton"), Description("Show the plus/minus buttons of nodes with children."), Bindable ( true ) ]
+		public bool ShowPlusMinusButton
+		{
+			get { return this.ShowPlusMinus; }
+			set { this.ShowPlusMinus = value; }
+		}
+
+		/// <summary>
+		/// Repaints the whole tree after a node is expanded or collapsed, so the owner-drawn nodes
+		/// that moved are drawn again.
+		/// </summary>
+		[Category("Behavior"), DisplayName("AutoRefreshTree"), Description("Repaint the tree after a node is expanded or collapsed."), Bindable ( true ) ]
+		public bool AutoRefreshTree
+		{
+			get { return this.m_bAutoRefreshTree; }
+			set { this.m_bAutoRefreshTree = value; }
+		}
+
 		public override Color BackColor
 		{
 			get { return base.BackColor; }
@@ -169,6 +191,20 @@ namespace eldefen.WinTOTAL.Controls
 		#endregion
 
 		#region events
+
+		protected override void OnAfterExpand ( TreeViewEventArgs e )
+		{
+			base.OnAfterExpand ( e );
+			if ( this.m_bAutoRefreshTree )
+				this.Invalidate();
+		}
+
+		protected override void OnAfterCollapse ( TreeViewEventArgs e )
+		{
+			base.OnAfterCollapse ( e );
+			if ( this.m_bAutoRefreshTree )
+				this.Invalidate();
+		}
 
 		protected override void OnAfterLabelEdit ( NodeLabelEditEventArgs e )
 		{
@@ -216,8 +252,9 @@ namespace eldefen.WinTOTAL.Controls
 		protected override void OnPaint ( PaintEventArgs e )
 		{
 			// Transparent skips the fill. The brush is rebuilt on each paint from the current
-			// BackColor.
-			if ( this.BackColor != Color.Transparent )
+			// BackColor. Under Mono the tree has drawn its nodes before OnPaint, and the fill would
+			// cover them.
+			if ( this.BackColor != Color.Transparent && Type.GetType ( "Mono.Runtime" ) == null )
 			{
 				this.m_brushBackColor = new SolidBrush ( this.BackColor );
 
@@ -234,10 +271,13 @@ namespace eldefen.WinTOTAL.Controls
 
 			//	OnPaint gets called A LOT after odd events like anything you do in the properties window or even
 			//	if you click on the control.  That would cause all nodes to get redrawn which is not good for performance.
-			//	We only need to redraw the selected nodes via OnDrawNode.
+			//	We only need to draw the selected nodes via OnDrawNode; the others are drawn by the tree itself.
 			if ( e.Node != null )
 				if ( e.Node != this.SelectedNode )
+				{
+					e.DrawDefault = true;
 					return;
+				}
 
 
 			// NoWrap keeps the label on one line. HotkeyPrefix.Show turns "&" into an underline on

@@ -377,7 +377,9 @@ namespace eldefen.WinTOTAL.Controls
 				// Get the System Default Font
 				NONCLIENTMETRICS nm = new NONCLIENTMETRICS();
 				bool bn = SysInfo.SystemParametersInfo(SysInfo.SPI_GETNONCLIENTMETRICS, 0, ref nm, 0);
-				System.Drawing.Font oSysFont = System.Drawing.Font.FromLogFont(nm.lfMessageFont);
+				// Mono's FromLogFont always fails on Unix (it makes the font without a device
+				// context); its SystemFonts.MessageBoxFont is the same system message font.
+				System.Drawing.Font oSysFont = Type.GetType("Mono.Runtime") == null ? System.Drawing.Font.FromLogFont(nm.lfMessageFont) : SystemFonts.MessageBoxFont;
 
 				// Force to get the requested ( 8-point ) font - when possible.
 				if ( m_Font.SizeInPoints == (float) 8.0F )

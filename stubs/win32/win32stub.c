@@ -119,3 +119,57 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
     free(old);
     return fclose(f) == 0;
 }
+
+/* user32 SystemParametersInfoW, SPI_GETNONCLIENTMETRICS only (the WinTOTAL font picker takes the
+   message font from it): fills the NONCLIENTMETRICSW that the caller sized in cbSize with the
+   metrics and fonts of a Windows 7 desktop at 96 DPI (Segoe UI, 9 pt). Any other action, or a
+   cbSize too small, fails (FALSE), as on Windows. */
+typedef struct {
+    int32_t lfHeight, lfWidth, lfEscapement, lfOrientation, lfWeight;
+    uint8_t lfItalic, lfUnderline, lfStrikeOut, lfCharSet, lfOutPrecision, lfClipPrecision, lfQuality, lfPitchAndFamily;
+    uint16_t lfFaceName[32];
+} logfontw;
+
+typedef struct {
+    uint32_t cbSize;
+    int32_t iBorderWidth, iScrollWidth, iScrollHeight, iCaptionWidth, iCaptionHeight;
+    logfontw lfCaptionFont;
+    int32_t iSmCaptionWidth, iSmCaptionHeight;
+    logfontw lfSmCaptionFont;
+    int32_t iMenuWidth, iMenuHeight;
+    logfontw lfMenuFont, lfStatusFont, lfMessageFont;
+} ncmetricsw;
+
+static void ui_font(logfontw *lf)
+{
+    static const char face[] = "Segoe UI";
+    memset(lf, 0, sizeof *lf);
+    lf->lfHeight = -12;     /* 9 pt at 96 DPI */
+    lf->lfWeight = 400;     /* FW_NORMAL */
+    lf->lfCharSet = 1;      /* DEFAULT_CHARSET */
+    lf->lfQuality = 5;      /* CLEARTYPE_QUALITY */
+    for (size_t i = 0; i < sizeof face; i++)
+        lf->lfFaceName[i] = (uint16_t)face[i];
+}
+
+int SystemParametersInfoW(unsigned action, unsigned param, void *pv, unsigned winini)
+{
+    ncmetricsw *m = pv;
+    if (action != 0x29 || !m || m->cbSize < sizeof(ncmetricsw))
+        return 0;
+    uint32_t size = m->cbSize;
+    memset(m, 0, size);
+    m->cbSize = size;
+    m->iBorderWidth = 1;
+    m->iScrollWidth = m->iScrollHeight = 17;
+    m->iCaptionWidth = 36;
+    m->iCaptionHeight = 22;
+    m->iSmCaptionWidth = m->iSmCaptionHeight = 22;
+    m->iMenuWidth = m->iMenuHeight = 19;
+    ui_font(&m->lfCaptionFont);
+    ui_font(&m->lfSmCaptionFont);
+    ui_font(&m->lfMenuFont);
+    ui_font(&m->lfStatusFont);
+    ui_font(&m->lfMessageFont);
+    return 1;
+}
