@@ -285,6 +285,12 @@ namespace eldefen.Appraisal.BusinessUI.Preview
 		private PreviewReport m_ParentReport;
 
 		/// <summary>
+		/// The layout (vertical or horizontal) the form's pages are shown in; PreviewReport sets
+		/// it on every form.
+		/// </summary>
+		public LayoutModes LayoutMode { get; set; }
+
+		/// <summary>
 		/// List of PreviewPage objects that belong to this form
 		/// </summary>
 		public List<PreviewPage> Pages

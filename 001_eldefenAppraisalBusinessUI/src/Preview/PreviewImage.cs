@@ -1,5 +1,7 @@
 using System;
 using System.Drawing;
+using System.Globalization;
+using System.IO;
 
 using System.Xml;
 
@@ -19,8 +21,33 @@ namespace eldefen.Appraisal.BusinessUI.Preview {
 
 		#region Constructors
 
-		public PreviewImage (PreviewPage parentPage) {}
-        public PreviewImage(PreviewPage parentPage, XmlNode xNodeImage) { }
+		public PreviewImage (PreviewPage parentPage) {
+			ParentPage = parentPage;
+			if (parentPage != null && parentPage.ParentForm != null && parentPage.ParentForm.ParentReport != null)
+				m_strPhotosPath = parentPage.ParentForm.ParentReport.PhotosPath;
+		}
+
+		/// <summary>
+		/// Reads the photo's Filename and its XPosition, YPosition, Width and Height (inches) and
+		/// loads the photo from the report's photos folder when it is there.
+		/// </summary>
+        public PreviewImage(PreviewPage parentPage, XmlNode xNodeImage) : this(parentPage) {
+			Filename = xm.GetXmlProperty(xNodeImage, "Filename");
+			X = ReadDouble(xNodeImage, "XPosition");
+			Y = ReadDouble(xNodeImage, "YPosition");
+			Width = ReadDouble(xNodeImage, "Width");
+			Height = ReadDouble(xNodeImage, "Height");
+
+			if (m_strPhotosPath != null && !String.IsNullOrEmpty(Filename)) {
+				String strFile = Path.Combine(m_strPhotosPath, Filename);
+				if (File.Exists(strFile)) m_Image = Image.FromFile(strFile);
+			}
+		}
+
+		private static double ReadDouble (XmlNode xNode, String strName) {
+			double dValue;
+			return Double.TryParse(xm.GetXmlProperty(xNode, strName), NumberStyles.Float, CultureInfo.InvariantCulture, out dValue) ? dValue : 0;
+		}
 
 		#endregion
 
@@ -62,7 +89,14 @@ namespace eldefen.Appraisal.BusinessUI.Preview {
 		/// When the disposing parameter is true, this method releases all resources held by any managed 
 		/// objects that this <see cref="PreviewImage"/> references.
 		/// </remarks>
-		protected virtual void Dispose (bool disposing) { }
+		protected virtual void Dispose (bool disposing) {
+			if (IsDisposed) return;
+			if (disposing && m_Image != null) {
+				m_Image.Dispose();
+				m_Image = null;
+			}
+			IsDisposed = true;
+		}
 
 		#endregion
 

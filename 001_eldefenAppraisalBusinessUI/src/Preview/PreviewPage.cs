@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using eldefen.Appraisal.BusinessUI.Properties;
 
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -45,7 +47,74 @@ namespace eldefen.Appraisal.BusinessUI.Preview {
 
 		#region Constructors
 
-		public PreviewPage (PreviewForm parentForm, XmlNode xNodePage) { }
+		/// <summary>
+		/// Reads the page's attributes (FormName, PageNumber, EmfFilename, IconKey, FormSplit,
+		/// Expanded, Visible) and its Images/Image photos, loads its metafile from the folder of
+		/// the report's table of contents and draws its header bars.
+		/// </summary>
+		public PreviewPage (PreviewForm parentForm, XmlNode xNodePage) {
+			ParentForm = parentForm;
+			FormName = xm.GetXmlProperty(xNodePage, "FormName");
+			int nPageNumber;
+			PageNumber = Int32.TryParse(xm.GetXmlProperty(xNodePage, "PageNumber"), out nPageNumber) ? nPageNumber : 0;
+			EmfFilename = xm.GetXmlProperty(xNodePage, "EmfFilename");
+			IconKey = xm.GetXmlProperty(xNodePage, "IconKey");
+			FormSplit = IsTrue(xNodePage, "FormSplit");
+			m_bExpanded = IsTrue(xNodePage, "Expanded");
+			m_bVisible = IsTrue(xNodePage, "Visible");
+			m_bDisplayPageVisible = m_bVisible && m_bExpanded;
+
+			Images = new List<PreviewImage>();
+			foreach (XmlNode xNodeImage in xNodePage.SelectNodes("Images/Image"))
+				Images.Add(new PreviewImage(this, xNodeImage));
+
+			if (!String.IsNullOrEmpty(EmfFilename)) {
+				String strFolder = Path.GetDirectoryName(Path.GetFullPath(parentForm.ParentReport.PreviewPath));
+				String strEmf = Path.Combine(strFolder, EmfFilename);
+				if (File.Exists(strEmf)) m_PageImage = new Metafile(strEmf);
+			}
+			if (m_PageImage != null) CreateHeaderBitmaps();
+		}
+
+		private static bool IsTrue (XmlNode xNode, String strName) {
+			return String.Equals(xm.GetXmlProperty(xNode, strName), "true", StringComparison.OrdinalIgnoreCase);
+		}
+
+		/// <summary>
+		/// The header bar across the page (left end, stretched middle, right end, the expand
+		/// arrow and the page's name) and the same bar down its side for the horizontal layout.
+		/// </summary>
+		private void CreateHeaderBitmaps () {
+			Bitmap bmpLeft = Resources.LeftBar2, bmpMiddle = Resources.MiddleBar2, bmpRight = Resources.RightBar2;
+			Bitmap bmpArrow = m_bExpanded ? Resources.DownArrow2 : Resources.RightArrow2;
+			int nWidth = CurrentWidthInPixels;
+			m_bmpHeader = new Bitmap(nWidth, HEADERBAR_HEIGHT);
+			using (Graphics g = Graphics.FromImage(m_bmpHeader))
+			using (Font fntTitle = new Font(FontFamily.GenericSansSerif, 8f)) {
+				g.DrawImage(bmpLeft, 0, 0, bmpLeft.Width, HEADERBAR_HEIGHT);
+				g.DrawImage(bmpMiddle, bmpLeft.Width, 0, nWidth - bmpLeft.Width - bmpRight.Width, HEADERBAR_HEIGHT);
+				g.DrawImage(bmpRight, nWidth - bmpRight.Width, 0, bmpRight.Width, HEADERBAR_HEIGHT);
+				m_ptExpandLocation = new Point(bmpLeft.Width, (HEADERBAR_HEIGHT - bmpArrow.Height) / 2);
+				g.DrawImage(bmpArrow, m_ptExpandLocation.X, m_ptExpandLocation.Y, bmpArrow.Width, bmpArrow.Height);
+				m_ptTitleLocation = new Point(m_ptExpandLocation.X + bmpArrow.Width + 4, 1);
+				g.DrawString(ToString(), fntTitle, Brushes.Black, m_ptTitleLocation);
+			}
+
+			Bitmap bmpTop = Resources.Vert_LeftBar2, bmpSide = Resources.Vert_MiddleBar2, bmpBottom = Resources.Vert_RightBar2;
+			Bitmap bmpVertArrow = Resources.Vert_RightArrow2;
+			int nHeight = CurrentHeightInPixels;
+			m_bmpVertHeader = new Bitmap(HEADERBAR_WIDTH, nHeight);
+			using (Graphics g = Graphics.FromImage(m_bmpVertHeader))
+			using (Font fntTitle = new Font(FontFamily.GenericSansSerif, 8f)) {
+				g.DrawImage(bmpTop, 0, 0, HEADERBAR_WIDTH, bmpTop.Height);
+				g.DrawImage(bmpSide, 0, bmpTop.Height, HEADERBAR_WIDTH, nHeight - bmpTop.Height - bmpBottom.Height);
+				g.DrawImage(bmpBottom, 0, nHeight - bmpBottom.Height, HEADERBAR_WIDTH, bmpBottom.Height);
+				g.DrawImage(bmpVertArrow, (HEADERBAR_WIDTH - bmpVertArrow.Width) / 2, bmpTop.Height, bmpVertArrow.Width, bmpVertArrow.Height);
+				g.TranslateTransform(HEADERBAR_WIDTH - 1, bmpTop.Height + bmpVertArrow.Height + 4);
+				g.RotateTransform(90);
+				g.DrawString(ToString(), fntTitle, Brushes.Black, 0, 0);
+			}
+		}
 
 		#endregion
 
@@ -83,7 +152,19 @@ namespace eldefen.Appraisal.BusinessUI.Preview {
 		/// When the disposing parameter is true, this method releases all resources held by any managed 
 		/// objects that this <see cref="PreviewPage"/> references.
 		/// </remarks>
-		protected virtual void Dispose (bool disposing) { }
+		protected virtual void Dispose (bool disposing) {
+			if (IsDisposed) return;
+			if (disposing) {
+				if (m_PageImage != null) m_PageImage.Dispose();
+				if (m_bmpHeader != null) m_bmpHeader.Dispose();
+				if (m_bmpVertHeader != null) m_bmpVertHeader.Dispose();
+				foreach (PreviewImage imgPreviewImage in Images) imgPreviewImage.Dispose();
+				m_PageImage = null;
+				m_bmpHeader = null;
+				m_bmpVertHeader = null;
+			}
+			IsDisposed = true;
+		}
 
 		#endregion
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Xml;
 
 using System.Drawing.Imaging;
 
@@ -40,7 +41,14 @@ namespace eldefen.Appraisal.BusinessUI.Preview {
 		/// dScale seeds RenderScale. 1.0 keeps 96 dpi output, and larger values enlarge the export
 		/// image.
 		/// </summary>
-		public PreviewReport (String strPreviewPath, String strPhotosPath, double dScale, LayoutModes eLayoutMode) { }
+		public PreviewReport (String strPreviewPath, String strPhotosPath, double dScale, LayoutModes eLayoutMode) {
+			PreviewPath = strPreviewPath;
+			PhotosPath = strPhotosPath;
+			m_dRenderScale = dScale;
+			m_LayoutMode = eLayoutMode;
+			m_Forms = new Dictionary<String, PreviewForm>();
+			m_DisplayPages = new List<PreviewPage>();
+		}
 
 		#endregion
 
@@ -79,12 +87,28 @@ namespace eldefen.Appraisal.BusinessUI.Preview {
 		/// When the disposing parameter is true, this method releases all resources held by any managed 
 		/// objects that this <see cref="PreviewReport"/> references.
 		/// </remarks>
-		protected virtual void Dispose (bool disposing) { }
+		protected virtual void Dispose (bool disposing) {
+			if (IsDisposed) return;
+			if (disposing) {
+				foreach (PreviewForm frmPreviewForm in m_Forms.Values) {
+					if (frmPreviewForm.Pages != null)
+						foreach (PreviewPage pgPreviewPage in frmPreviewForm.Pages) pgPreviewPage.Dispose();
+					frmPreviewForm.Dispose();
+				}
+				m_Forms.Clear();
+				m_DisplayPages.Clear();
+			}
+			IsDisposed = true;
+		}
 
 		#endregion
 
 		#region Other Properties
 
+		/// <summary>
+		/// The preview's table of contents (XML): its Forms/Form and DisplayPages/Page nodes. The
+		/// pages' metafiles lie in the same folder.
+		/// </summary>
 		public String PreviewPath { get; private set; }
 
 		public String PhotosPath { get; private set; }
@@ -176,15 +200,50 @@ namespace eldefen.Appraisal.BusinessUI.Preview {
 
 		#region Non-Public Functionality
 
-		public void LoadPreview () { }
+		/// <summary>
+		/// Reads the forms and then the pages of the table of contents: each page joins the form
+		/// of its FormName, and the expanded ones are the display pages, in the file's order.
+		/// </summary>
+		public void LoadPreview () {
+			XmlDocument xDoc = new XmlDocument();
+			xDoc.Load(PreviewPath);
+
+			m_Forms.Clear();
+			m_DisplayPages.Clear();
+			foreach (XmlNode xNodeForm in xDoc.SelectNodes("//Forms/Form")) {
+				PreviewForm frmPreviewForm = new PreviewForm(this, xNodeForm);
+				frmPreviewForm.LayoutMode = m_LayoutMode;
+				m_Forms[frmPreviewForm.FormName] = frmPreviewForm;
+			}
+			foreach (XmlNode xNodePage in xDoc.SelectNodes("//DisplayPages/Page")) {
+				PreviewForm frmPreviewForm = GetFormByFormName(xm.GetXmlProperty(xNodePage, "FormName"));
+				if (frmPreviewForm == null) continue;
+				PreviewPage pgPreviewPage = new PreviewPage(frmPreviewForm, xNodePage);
+				frmPreviewForm.Pages.Add(pgPreviewPage);
+				if (pgPreviewPage.Expanded) m_DisplayPages.Add(pgPreviewPage);
+			}
+		}
 
 		/// <summary>
 		/// Update the maximum dimensions of all pages. This is used for overview rendering
 		/// to an image file, so that we can know how to make a contiguous image.
 		/// </summary>
-		internal void UpdateMaximumPageSizes () { }
+		internal void UpdateMaximumPageSizes () {
+			m_nWidestPageInPixelsUnscaled = 0;
+			m_nHighestPageInPixelsUnscaled = 0;
+			foreach (PreviewPage pgPreviewPage in m_DisplayPages) {
+				if (!pgPreviewPage.Visible) continue;
+				m_nWidestPageInPixelsUnscaled = Math.Max(m_nWidestPageInPixelsUnscaled, pgPreviewPage.CurrentWidthInPixels);
+				m_nHighestPageInPixelsUnscaled = Math.Max(m_nHighestPageInPixelsUnscaled, pgPreviewPage.CurrentHeightInPixels);
+			}
+			m_nWidestPageInPixels = (int)(m_nWidestPageInPixelsUnscaled * m_dRenderScale);
+			m_nHighestPageInPixels = (int)(m_nHighestPageInPixelsUnscaled * m_dRenderScale);
+		}
 
-		private PreviewForm GetFormByFormName (String strFormName) { return null; }
+		private PreviewForm GetFormByFormName (String strFormName) {
+			PreviewForm frmPreviewForm;
+			return strFormName != null && m_Forms.TryGetValue(strFormName, out frmPreviewForm) ? frmPreviewForm : null;
+		}
 
 		#endregion
 	}

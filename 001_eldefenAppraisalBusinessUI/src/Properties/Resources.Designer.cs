@@ -27,7 +27,10 @@ namespace eldefen.Appraisal.BusinessUI.Properties {
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
-                return null;
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    resourceMan = new global::System.Resources.ResourceManager("eldefen.Appraisal.BusinessUI.Properties.Resources", typeof(Resources).Assembly);
+                }
+                return resourceMan;
             }
         }
         
@@ -67,7 +70,7 @@ namespace eldefen.Appraisal.BusinessUI.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap DownArrow2 {
             get {
-                return null;
+                return (System.Drawing.Bitmap)ResourceManager.GetObject("DownArrow2", resourceCulture);
             }
         }
         
@@ -103,7 +106,7 @@ namespace eldefen.Appraisal.BusinessUI.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap LeftBar2 {
             get {
-                return null;
+                return (System.Drawing.Bitmap)ResourceManager.GetObject("LeftBar2", resourceCulture);
             }
         }
         
@@ -112,7 +115,7 @@ namespace eldefen.Appraisal.BusinessUI.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap MiddleBar2 {
             get {
-                return null;
+                return (System.Drawing.Bitmap)ResourceManager.GetObject("MiddleBar2", resourceCulture);
             }
         }
         
@@ -148,7 +151,7 @@ namespace eldefen.Appraisal.BusinessUI.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap RightArrow2 {
             get {
-                return null;
+                return (System.Drawing.Bitmap)ResourceManager.GetObject("RightArrow2", resourceCulture);
             }
         }
         
@@ -157,7 +160,7 @@ namespace eldefen.Appraisal.BusinessUI.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap RightBar2 {
             get {
-                return null;
+                return (System.Drawing.Bitmap)ResourceManager.GetObject("RightBar2", resourceCulture);
             }
         }
         
@@ -175,7 +178,7 @@ namespace eldefen.Appraisal.BusinessUI.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap Vert_LeftBar2 {
             get {
-                return null;
+                return (System.Drawing.Bitmap)ResourceManager.GetObject("Vert_LeftBar2", resourceCulture);
             }
         }
         
@@ -184,7 +187,7 @@ namespace eldefen.Appraisal.BusinessUI.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap Vert_MiddleBar2 {
             get {
-                return null;
+                return (System.Drawing.Bitmap)ResourceManager.GetObject("Vert_MiddleBar2", resourceCulture);
             }
         }
         
@@ -193,7 +196,7 @@ namespace eldefen.Appraisal.BusinessUI.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap Vert_RightArrow2 {
             get {
-                return null;
+                return (System.Drawing.Bitmap)ResourceManager.GetObject("Vert_RightArrow2", resourceCulture);
             }
         }
         
@@ -202,7 +205,7 @@ namespace eldefen.Appraisal.BusinessUI.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap Vert_RightBar2 {
             get {
-                return null;
+                return (System.Drawing.Bitmap)ResourceManager.GetObject("Vert_RightBar2", resourceCulture);
             }
         }
     }
