@@ -1089,7 +1089,7 @@ namespace eldefen.Appraisal.BusinessUI.Controls
             oInfo.PageTitle = a_strTitle;
             int nIndex = AddInfoRow(oInfo, -1, a_bShowInTOC);
             DataGridViewRow oRow = dgFormsGrid.Rows[nIndex];
-            oRow.Cells[(int)CommonGridColumns.Image].Value = a_PageImage;
+            oRow.Cells[(int)CommonGridColumns.Image].Value = a_PageImage ?? s_imgEmpty;
             oRow.Cells[(int)CommonGridColumns.CheckBox].Value = a_bSigned;
             oRow.Cells[(int)CommonGridColumns.GroupGUID].Value = a_strGroupGUID;
             oRow.Cells[(int)CommonGridColumns.PageGUID].Value = a_strPageGUID;
@@ -1109,7 +1109,7 @@ namespace eldefen.Appraisal.BusinessUI.Controls
             foreach (DataGridViewRow oRow in dgFormsGrid.Rows)
             {
                 Image oImage = oRow.Cells[(int)CommonGridColumns.Image].Value as Image;
-                if (oImage == null || oImage.Width == 0)
+                if (oImage == null || oImage == s_imgEmpty)
                     continue;
                 bAny = true;
                 oRow.Height = Math.Max(dgFormsGrid.RowTemplate.Height, colSignIcon.Width * oImage.Height / oImage.Width);
@@ -1156,11 +1156,16 @@ namespace eldefen.Appraisal.BusinessUI.Controls
         {
             a_Row.Cells[(int)CellIndex.Tag].Value = a_Info;
             a_Row.Cells[(int)CellIndex.FormName].Value = GetPageDisplayTitle(a_Info);
-            a_Row.Cells[(int)CellIndex.SignIcon].Value = m_eGridMode == FormsGridMode.SIGN || m_eGridMode == FormsGridMode.PRINT_SIGNED
-                ? (a_Info.Page != null && a_Info.Page.Signed ? picSignIcon.Image : null) : GetIcon(a_Info.IconKey);
+            a_Row.Cells[(int)CellIndex.SignIcon].Value = (m_eGridMode == FormsGridMode.SIGN || m_eGridMode == FormsGridMode.PRINT_SIGNED
+                ? (a_Info.Page != null && a_Info.Page.Signed ? picSignIcon.Image : null) : GetIcon(a_Info.IconKey)) ?? s_imgEmpty;
             a_Row.Cells[(int)CellIndex.PrinterType].Value = a_Info.PrinterType.ToString();
-            a_Row.Cells[(int)CellIndex.SplitForm].Value = !a_Info.CanSplit ? null : a_Info.IsSplit ? picReassembleForms.Image : picSplitForms.Image;
+            a_Row.Cells[(int)CellIndex.SplitForm].Value = (!a_Info.CanSplit ? null : a_Info.IsSplit ? picReassembleForms.Image : picSplitForms.Image) ?? s_imgEmpty;
         }
+
+        /// <summary>
+        /// What an image cell shows where it has no image (an empty cell, not the grid's error image).
+        /// </summary>
+        private static readonly Image s_imgEmpty = new Bitmap(1, 1);
 
         /// <summary>
         /// The row under the drop point (the last row below the rows).
@@ -1217,7 +1222,6 @@ namespace eldefen.Appraisal.BusinessUI.Controls
             dgFormsGrid = new DoubleBufferedDataGridView();
             colTag = new DataGridViewTextBoxColumn { Name = COLUMN_TAG, Visible = false };
             colSignIcon = new DataGridViewImageColumn { Name = COLUMN_SIGNICON, HeaderText = "", Width = 20, ImageLayout = DataGridViewImageCellLayout.Zoom };
-            colSignIcon.DefaultCellStyle.NullValue = null;
             colSign = new DataGridViewCheckBoxColumn { Name = COLUMN_SIGNEDCHECK, HeaderText = "Sign", Width = 36 };
             colPrint = new DataGridViewCheckBoxColumn { Name = COLUMN_PRINTCHECK, HeaderText = "Print", Width = 36 };
             colFormPageName = new DataGridViewTextBoxColumn { Name = COLUMN_FORMNAME, HeaderText = "Form / Page", AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill, ReadOnly = true };
@@ -1226,7 +1230,6 @@ namespace eldefen.Appraisal.BusinessUI.Controls
             colPrinterType = new DataGridViewComboBoxColumn { Name = COLUMN_PRINTERTYPECOMBO, HeaderText = "Printer", Width = 70 };
             colPrinterType.Items.AddRange(Enum.GetNames(typeof(PrinterTypes)));
             colSplitForm = new DataGridViewImageColumn { Name = COLUMN_SPLITFORMIMAGE, HeaderText = "", Width = 20 };
-            colSplitForm.DefaultCellStyle.NullValue = null;
             dataGridViewTextBoxColumn1 = new DataGridViewTextBoxColumn { Name = "colGroupGUID", Visible = false };
             dataGridViewTextBoxColumn2 = new DataGridViewTextBoxColumn { Name = "colPageGUID", Visible = false };
             dataGridViewTextBoxColumn3 = new DataGridViewTextBoxColumn { Name = "colColorState", Visible = false };
