@@ -60,7 +60,7 @@ namespace eldefen.Examples.Host
                         Console.WriteLine("page " + page + ": " + page.PageWidthInInches + " x " + page.PageHeightInInches + " in" +
                             string.Concat(page.Images.Select(i => ", photo " + i.Filename + (i.Image == null ? " (missing)" : " " + i.Image.Width + "x" + i.Image.Height + " px") + " at " + i.X + "," + i.Y + " in")));
                         Image header = layout == LayoutModes.Vertical ? page.HeaderBitmap : page.HeaderBitmapVertical;
-                        panel.Controls.Add(new PictureBox { Image = header, SizeMode = PictureBoxSizeMode.StretchImage, Margin = new Padding(4, 4, 0, 0),
+                        panel.Controls.Add(new PictureBox { Image = header, Margin = new Padding(4, 4, 0, 0),
                             Size = layout == LayoutModes.Vertical ? new Size((int)(page.CurrentWidthInPixels * scale), header.Height) : new Size(header.Width, (int)(page.CurrentHeightInPixels * scale)) });
                         panel.Controls.Add(new PictureBox { Image = page.PageImage, SizeMode = PictureBoxSizeMode.Zoom, BackColor = Color.White, Margin = new Padding(4, 0, 4, 4),
                             Size = new Size((int)(page.PageWidthInPixels * scale), (int)(page.PageHeightInPixels * scale)) });
@@ -72,7 +72,9 @@ namespace eldefen.Examples.Host
                 // 007: a form file in the report engine control.
                 case "form":
                 {
-                    ReportEngineControl control = new ReportEngineControl { Dock = DockStyle.Fill, ReportEngine = LoadForms(args.Skip(1)) };
+                    ReportEngine engine = LoadForms(args.Skip(1));
+                    ReportEngineControl control = new ReportEngineControl { Dock = DockStyle.Fill, ReportEngine = engine };
+                    control.SetPages(engine.DisplayPages);
                     Show(Path.GetFileName(args[1]), control, 700, 800);
                     return 0;
                 }

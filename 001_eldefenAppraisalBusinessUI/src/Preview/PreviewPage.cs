@@ -91,6 +91,8 @@ namespace eldefen.Appraisal.BusinessUI.Preview {
 			m_bmpHeader = new Bitmap(nWidth, HEADERBAR_HEIGHT);
 			using (Graphics g = Graphics.FromImage(m_bmpHeader))
 			using (Font fntTitle = new Font(FontFamily.GenericSansSerif, 8f)) {
+				g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
+				g.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.Half;
 				g.DrawImage(bmpLeft, 0, 0, bmpLeft.Width, HEADERBAR_HEIGHT);
 				g.DrawImage(bmpMiddle, bmpLeft.Width, 0, nWidth - bmpLeft.Width - bmpRight.Width, HEADERBAR_HEIGHT);
 				g.DrawImage(bmpRight, nWidth - bmpRight.Width, 0, bmpRight.Width, HEADERBAR_HEIGHT);
@@ -106,6 +108,8 @@ namespace eldefen.Appraisal.BusinessUI.Preview {
 			m_bmpVertHeader = new Bitmap(HEADERBAR_WIDTH, nHeight);
 			using (Graphics g = Graphics.FromImage(m_bmpVertHeader))
 			using (Font fntTitle = new Font(FontFamily.GenericSansSerif, 8f)) {
+				g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
+				g.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.Half;
 				g.DrawImage(bmpTop, 0, 0, HEADERBAR_WIDTH, bmpTop.Height);
 				g.DrawImage(bmpSide, 0, bmpTop.Height, HEADERBAR_WIDTH, nHeight - bmpTop.Height - bmpBottom.Height);
 				g.DrawImage(bmpBottom, 0, nHeight - bmpBottom.Height, HEADERBAR_WIDTH, bmpBottom.Height);

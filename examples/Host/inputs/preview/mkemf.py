@@ -32,6 +32,6 @@ for ch in page:
     x += 75
 recs.append(struct.pack('<IIIII', 14, 20, 0, 16, 20))  # EMR_EOF
 body = b''.join(recs)
-hdr = struct.pack('<iiii', 0, 0, W - 1, H - 1) + struct.pack('<iiii', 0, 0, 21590, 27940) + struct.pack('<IIIIHHIIIiiii',
+hdr = struct.pack('<iiii', 0, 0, W - 1, H - 1) + struct.pack('<iiii', 0, 0, (W - 1) * 2540 // 96, (H - 1) * 2540 // 96) + struct.pack('<IIIIHHIIIiiii',
       0x464D4520, 0x10000, 88 + len(body), len(recs) + 1, handles[0] + 1, 0, 0, 0, 0, 960, 960, 254, 254)
 open(out, 'wb').write(struct.pack('<II', 1, 88) + hdr + body)
