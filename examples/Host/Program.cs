@@ -35,6 +35,7 @@ namespace eldefen.Examples.Host
                 case "formsgrid":
                 {
                     ReportEngine engine = LoadForms(args.Skip(1));
+                    FormsGrid.CAN_SPLIT = true;
                     FormsGrid grid = new FormsGrid(FormsGrid.FormsGridMode.CONTENTS) { Dock = DockStyle.Fill };
                     grid.OnPageMoved += (from, to) => Console.WriteLine("moved: " + from.AutoName + " to the place of " + to.AutoName);
                     grid.LoadGrid(engine.DisplayPages, FormsGrid.FormsGridMode.CONTENTS);

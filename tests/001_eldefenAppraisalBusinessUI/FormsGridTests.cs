@@ -14,9 +14,11 @@ namespace eldefen.Tests
     {
         static readonly string DataDir = Path.Combine(Path.GetDirectoryName(new Uri(typeof(FormsGridTests).Assembly.CodeBase).LocalPath), "Data");
 
-        // A report of the two-page form and the one-page list form, in a grid on a shown window.
+        // A report of the two-page form and the one-page list form, in a grid on a shown window;
+        // the host lets forms be split.
         static List<PageCommand> LoadReport(FormsGrid grid, Form form)
         {
+            FormsGrid.CAN_SPLIT = true;
             ReportEngine engine = new ReportEngine();
             Assert.True(engine.LoadForm(Path.Combine(DataDir, "TwoPageForm.xml"), "TwoPageForm", "Two Page Test Form", "1"));
             Assert.True(engine.LoadForm(Path.Combine(DataDir, "ListForm.xml"), "ListForm", "List Test Form", "1"));

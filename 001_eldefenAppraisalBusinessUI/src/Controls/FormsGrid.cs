@@ -90,7 +90,6 @@ namespace eldefen.Appraisal.BusinessUI.Controls
             COLUMN_SPLITFORMIMAGE = "colSplitForm";
             PAGE_TAG = " [";
             PAGE_END_TAG = "]";
-            CAN_SPLIT = true;
         }
         /// <summary>
         /// This is a class, so any FormsGridInfo handed out is a reference. Changing its fields
@@ -1056,23 +1055,6 @@ namespace eldefen.Appraisal.BusinessUI.Controls
 
         #region rows of the sign dialog (frmSign)
 
-        /// <summary>
-        /// Cells of the rows that AddRow makes, by their meaning: the sign mark, title, page
-        /// number, page image and table-of-contents mark are the grid's own columns; the group and
-        /// page GUIDs and the colour state (1 for a signed page) are hidden columns after them.
-        /// </summary>
-        public enum CommonGridColumns
-        {
-            CheckBox = CellIndex.Signed,
-            Title = CellIndex.FormName,
-            Page = CellIndex.PageNumber,
-            Image = CellIndex.SignIcon,
-            ShowInTOC = CellIndex.ShowInTOC,
-            GroupGUID = CellIndex.SplitForm + 1,
-            PageGUID,
-            ColorState
-        }
-
         public bool MultiSelect
         {
             get { return dgFormsGrid.MultiSelect; }
@@ -1297,5 +1279,22 @@ namespace eldefen.Appraisal.BusinessUI.Controls
             Name = "FormsGrid";
             Size = new Size(220, 300);
         }
+    }
+
+    /// <summary>
+    /// Cells of the rows that AddRow makes, by their meaning: the sign mark, title, page
+    /// number, page image and table-of-contents mark are the grid's own columns; the group and
+    /// page GUIDs and the colour state (1 for a signed page) are hidden columns after them.
+    /// </summary>
+    public enum CommonGridColumns
+    {
+        CheckBox = FormsGrid.CellIndex.Signed,
+        Title = FormsGrid.CellIndex.FormName,
+        Page = FormsGrid.CellIndex.PageNumber,
+        Image = FormsGrid.CellIndex.SignIcon,
+        ShowInTOC = FormsGrid.CellIndex.ShowInTOC,
+        GroupGUID = FormsGrid.CellIndex.SplitForm + 1,
+        PageGUID,
+        ColorState
     }
 }
