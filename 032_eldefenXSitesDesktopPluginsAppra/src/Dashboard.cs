@@ -108,9 +108,33 @@ namespace eldefen.XSitesDesktop.Plugins.Appraiser
             get { return m_oShell.UserData as UserData; }
         }
 
+        private List<DynamicMenu> m_lstMenus;
+
+        /// <summary>
+        /// The Dashboard menu the shell shows while the plug-in is active: Refresh and the order
+        /// pages of the dashboard's links.
+        /// </summary>
         public List<DynamicMenu> GetMenuItems()
         {
-            return null;
+            if (m_lstMenus == null)
+            {
+                DevComponents.DotNetBar.ButtonItem oMenu = new DevComponents.DotNetBar.ButtonItem("menuDashboard");
+                AddMenuItem(oMenu, "Refresh", delegate { GetData(); });
+                AddMenuItem(oMenu, "Open Orders", delegate { lnkOpenOrders_LinkClicked(this, null); });
+                AddMenuItem(oMenu, "New Orders", delegate { lnkNewOrders_LinkClicked(this, null); });
+                AddMenuItem(oMenu, "Due Today", delegate { lnkDueToday_LinkClicked(this, null); });
+                AddMenuItem(oMenu, "Past Due", delegate { lnkPastDue_LinkClicked(this, null); });
+                m_lstMenus = new List<DynamicMenu>();
+                m_lstMenus.Add(new DynamicMenu(PLUGIN_NAME, oMenu));
+            }
+            return m_lstMenus;
+        }
+
+        private static void AddMenuItem(DevComponents.DotNetBar.ButtonItem oMenu, string strText, EventHandler oClick)
+        {
+            DevComponents.DotNetBar.ButtonItem oItem = new DevComponents.DotNetBar.ButtonItem("mnu" + strText.Replace(" ", ""), strText);
+            oItem.Click += oClick;
+            oMenu.SubItems.Add(oItem);
         }
 
         public void CommandLineArgs(string[] args)

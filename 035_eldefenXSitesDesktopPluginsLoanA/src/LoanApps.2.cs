@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.IO;
 
 namespace eldefen.XSitesDesktop.Plugins.LoanApps
@@ -34,6 +35,24 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 					&& (oGroup == clsController.FilterGroup.None || oLoanApp.GroupMatches(oGroup));
 			}
 			pnlApps.ResumeLayout();
+		}
+
+		/// <summary>
+		/// Checks in the background which loan applications are incomplete (CheckIncompletes) and
+		/// flags their rows when the answer is in.
+		/// </summary>
+		private void StartIncompletesCheck()
+		{
+			BackgroundWorker oBW = new BackgroundWorker();
+			oBW.DoWork += new DoWorkEventHandler(CheckIncompletes);
+			oBW.RunWorkerCompleted += delegate(object sender, RunWorkerCompletedEventArgs e)
+			{
+				if (e.Error != null)
+					Logger.LogException(e.Error, ApplicationPath);
+				foreach (ctlLoanApp oLoanApp in pnlApps.Controls)
+					oLoanApp.UpdateCompleted();
+			};
+			oBW.RunWorkerAsync();
 		}
 
 		/// <summary>

@@ -468,6 +468,8 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 										}
 								}
 
+                                // The file is taken in once.
+                                m_oController.DownloadedLoanApps.Add(strFile);
                                 Logger.LogMessage("Downloaded LoanAppID: " + oNewLoan.LoanAppID.ToString() + "\n" + "LoanApp Path: " + strFile);
 							}
 						}
@@ -904,6 +906,7 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 				if (m_oSettings.LO)
 					btnFilter_Click(null, null);
 				pnlApps.ResumeLayout();
+				StartIncompletesCheck();
 
 				UserData userData = this.UserData;
 				// Offers the upgrade only if the parent folder's creation time, the folder's last
@@ -1032,8 +1035,17 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 			m_oController.LoanAppLoadComplete += new clsController.LoanAppLoadCompleteDelegate(Controller_LoanAppLoadComplete);
 			LoadLoanApps();
 		}
+		/// <summary>
+		/// The timer's save (every five minutes), as on exit: the completed loan applications when
+		/// they changed, and the downloaded IDs, once the list has loaded.
+		/// </summary>
 		private void WriteCompletes()
 		{
+			if (!m_bAppsLoaded)
+				return;
+			if (m_oController.LoanAppsChanged)
+				m_oController.SaveLoanApps();
+			m_oSettings.DownloadedLoanAppIDs = m_arrDownloadedLoanAppIDs;
 		}
 		#endregion Private methods
 	}

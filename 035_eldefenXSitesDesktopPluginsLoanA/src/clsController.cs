@@ -50,6 +50,33 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
       };
 
       /// <summary>
+      /// The milestones of a Point file's status page, in the order a loan reaches them (the sort
+      /// order of the status that replaces the loan's): the field of its date and its name.
+      /// </summary>
+      private static readonly KeyValuePair<int, string>[] s_arrCalyxStatuses = new KeyValuePair<int, string>[]
+      {
+         new KeyValuePair<int, string>((int)PointFile.StatusMap.OPENED_DATE, "Opened"),
+         new KeyValuePair<int, string>((int)PointFile.StatusMap.SUBMITTED_DATE, "Submitted"),
+         new KeyValuePair<int, string>((int)PointFile.StatusMap.APPROVED_DATE, "Approved"),
+         new KeyValuePair<int, string>((int)PointFile.StatusMap.CLEARTOCLOSE_DATE, "Clear to Close"),
+         new KeyValuePair<int, string>((int)PointFile.StatusMap.DOCUMENTS_DATE, "Documents"),
+         new KeyValuePair<int, string>((int)PointFile.StatusMap.FUNDED_DATE, "Funded"),
+         new KeyValuePair<int, string>((int)PointFile.StatusMap.RECORDED_DATE, "Recorded"),
+         new KeyValuePair<int, string>((int)PointFile.StatusMap.CLOSED_DATE, "Closed")
+      };
+
+      /// <summary>
+      /// The user-defined milestones of a Point file: the field of the name, then of the date.
+      /// </summary>
+      private static readonly KeyValuePair<int, int>[] s_arrCalyxUserStatuses = new KeyValuePair<int, int>[]
+      {
+         new KeyValuePair<int, int>((int)PointFile.StatusMap.USER1_NAME, (int)PointFile.StatusMap.USER1_DATE),
+         new KeyValuePair<int, int>((int)PointFile.StatusMap.USER2_NAME, (int)PointFile.StatusMap.USER2_DATE),
+         new KeyValuePair<int, int>((int)PointFile.StatusMap.USER3_NAME, (int)PointFile.StatusMap.USER3_DATE),
+         new KeyValuePair<int, int>((int)PointFile.StatusMap.USER4_NAME, (int)PointFile.StatusMap.USER4_DATE)
+      };
+
+      /// <summary>
       /// Values are explicit; None = 0 is the default value, which is also what new FilterGroup()
       /// yields in GroupFilter.
       /// </summary>
@@ -165,9 +192,23 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
       #endregion
 
       #region "Methods"
+      /// <summary>
+      /// Asks the LoanApp service which of the loan applications are incomplete and marks them so;
+      /// the service's answer (LoanApplication elements with their Incomplete flag).
+      /// </summary>
       public XmlDocument CheckIncompletes()
       {
-         return null;
+         string strIDs = "";
+         foreach (clsLoanApp oLoanApp in GetLoanApps())
+            strIDs += LoanAppIDData(oLoanApp.LoanAppID);
+         XmlDocument xmlDoc = CallLoanApp("CheckIncompleteStatus", "<LoanApplications>" + strIDs + "</LoanApplications>");
+         foreach (XmlElement xmlLoanApp in xmlDoc.GetElementsByTagName("LoanApplication"))
+         {
+            clsLoanApp oLoanApp = FindLoanApp(Convert.ToInt32(xmlLoanApp["LoanApplicationID"].InnerText));
+            if (oLoanApp != null)
+               oLoanApp.Incomplete = xmlLoanApp["Incomplete"] != null && xmlLoanApp["Incomplete"].InnerText.ToLower() == "true";
+         }
+         return xmlDoc;
       }
       public List<clsNewLoanApp> CheckNewLoanApps()
       {
@@ -187,9 +228,15 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
       {
          return;
       }
+      /// <summary>
+      /// The loan application's status entries from the LoanApp service, the current one first.
+      /// </summary>
       public List<clsStatus> DownloadStatus(int nLoanAppID)
       {
-         return null;
+         List<clsStatus> lstStatus = new List<clsStatus>();
+         foreach (XmlElement xmlStatus in CallLoanApp("GetStatus", LoanAppIDData(nLoanAppID)).GetElementsByTagName("Status"))
+            lstStatus.Add(new clsStatus(xmlStatus));
+         return lstStatus;
       }
       public void ExportLoan(int nLoanAppID, string strFileName)
       {
@@ -306,13 +353,35 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
       {
          LoadApps();
       }
+      /// <summary>
+      /// Replaces the loan application's status at the LoanApp service with the milestones the
+      /// Point file has dates for. False when the file holds the status the loan already has.
+      /// </summary>
       public bool ReplaceStatusWithCalyx(int nLoanAppID, string strCalyxFile)
       {
-         return false;
+         PointFile pfCalyx;
+         using (FileStream oStream = File.OpenRead(strCalyxFile))
+            pfCalyx = new PointFile(oStream, null, PointFieldMap);
+         if (!HasStatusChanged(pfCalyx, nLoanAppID))
+            return false;
+
+         XmlDocument xmlDoc = new XmlDocument();
+         XmlElement xmlLoan = (XmlElement)xmlDoc.AppendChild(xmlDoc.CreateElement("LoanApplication"));
+         xmlLoan.AppendChild(xmlDoc.CreateElement("LoanApplicationID")).InnerText = nLoanAppID.ToString();
+         XmlElement xmlReplace = (XmlElement)xmlLoan.AppendChild(xmlDoc.CreateElement("Replace"));
+         foreach (KeyValuePair<string, string> oMilestone in GetCalyxMilestones(pfCalyx))
+            CreateReplaceNode(xmlReplace, oMilestone.Key, oMilestone.Value, xmlReplace.ChildNodes.Count + 1);
+         CallLoanApp("ReplaceStatus", xmlDoc.OuterXml);
+         return true;
       }
+
+      /// <summary>
+      /// Sends the status entries (a Statuses element) of the loan application to the LoanApp
+      /// service, which updates the entries of their StatusID and adds the others.
+      /// </summary>
       public void SaveStatus(int nLoanAppID, XmlElement xmlStatuses)
       {
-         return;
+         CallLoanApp("UpdateStatus", "<LoanApplication>" + LoanAppIDData(nLoanAppID) + xmlStatuses.OuterXml + "</LoanApplication>");
       }
       public void SendStatusEmail(int nLoanAppID, string strWebsite)
       {
@@ -326,13 +395,40 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
       {
          return;
       }
+      /// <summary>
+      /// Saves the status entries of the loan application at the LoanApp service; the loan then
+      /// holds the status the service has.
+      /// </summary>
       public void UpdateStatus(int nLoanAppID, List<clsStatus> status)
       {
-         return;
+         XmlDocument xmlDoc = new XmlDocument();
+         XmlElement xmlStatuses = xmlDoc.CreateElement("Statuses");
+         foreach (clsStatus oStatus in status)
+         {
+            XmlElement xmlStatus = (XmlElement)xmlStatuses.AppendChild(xmlDoc.CreateElement("Status"));
+            xmlStatus.AppendChild(xmlDoc.CreateElement("StatusID")).InnerText = oStatus.StatusID.ToString();
+            xmlStatus.AppendChild(xmlDoc.CreateElement("Description")).InnerText = oStatus.Description;
+            if (oStatus.DateOrdered != DateTime.MinValue)
+               xmlStatus.AppendChild(xmlDoc.CreateElement("DateOrdered")).InnerText = oStatus.DateOrdered.ToString("s");
+            if (oStatus.DateReceived != DateTime.MinValue)
+               xmlStatus.AppendChild(xmlDoc.CreateElement("DateReceived")).InnerText = oStatus.DateReceived.ToString("s");
+            xmlStatus.AppendChild(xmlDoc.CreateElement("HasDates")).InnerText = ((oStatus.ShowOrdered ? 1 : 0) | (oStatus.ShowReceived ? 2 : 0)).ToString();
+            xmlStatus.AppendChild(xmlDoc.CreateElement("Completed")).InnerText = oStatus.Completed ? "true" : "false";
+            xmlStatus.AppendChild(xmlDoc.CreateElement("FilterGroup")).InnerText = ((int)oStatus.FilterGroup).ToString();
+         }
+         SaveStatus(nLoanAppID, xmlStatuses);
+         UpdateStatus(nLoanAppID);
       }
+
+      /// <summary>
+      /// Brings the loan application's status up to date from the LoanApp service; its row shows
+      /// it when the list is next built.
+      /// </summary>
       public void UpdateStatus(int nLoanAppID)
       {
-         return;
+         clsLoanApp oLoanApp = FindLoanApp(nLoanAppID);
+         if (oLoanApp != null)
+            oLoanApp.Status = DownloadStatus(nLoanAppID);
       }
       #endregion
 
@@ -394,9 +490,49 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
       {
          return;
       }
+      /// <summary>
+      /// Adds a status entry (description, date and sort order) to the list that replaces a loan's
+      /// status.
+      /// </summary>
       private void CreateReplaceNode(XmlElement xmlParent, string strDescription, string strDate, int nSortOrder)
       {
-         return;
+         XmlDocument xmlDoc = xmlParent.OwnerDocument;
+         XmlElement xmlStatus = (XmlElement)xmlParent.AppendChild(xmlDoc.CreateElement("Status"));
+         xmlStatus.AppendChild(xmlDoc.CreateElement("Description")).InnerText = strDescription;
+         xmlStatus.AppendChild(xmlDoc.CreateElement("Date")).InnerText = strDate;
+         xmlStatus.AppendChild(xmlDoc.CreateElement("SortOrder")).InnerText = nSortOrder.ToString();
+      }
+
+      /// <summary>
+      /// The milestones the Point file has a date for (name, date), in the order a loan reaches them.
+      /// </summary>
+      private static List<KeyValuePair<string, string>> GetCalyxMilestones(PointFile pfCalyx)
+      {
+         List<KeyValuePair<string, string>> lstMilestones = new List<KeyValuePair<string, string>>();
+         foreach (KeyValuePair<int, string> oField in s_arrCalyxStatuses)
+         {
+            string strDate = (pfCalyx.GetValueByID(oField.Key) ?? "").Trim();
+            if (strDate != "")
+               lstMilestones.Add(new KeyValuePair<string, string>(oField.Value, strDate));
+         }
+         foreach (KeyValuePair<int, int> oField in s_arrCalyxUserStatuses)
+         {
+            string strName = (pfCalyx.GetValueByID(oField.Key) ?? "").Trim();
+            string strDate = (pfCalyx.GetValueByID(oField.Value) ?? "").Trim();
+            if (strName != "" && strDate != "")
+               lstMilestones.Add(new KeyValuePair<string, string>(strName, strDate));
+         }
+         return lstMilestones;
+      }
+
+      private clsLoanApp FindLoanApp(int nLoanAppID)
+      {
+         return m_arrLoanApps.Find(delegate(clsLoanApp oLoanApp) { return oLoanApp.LoanAppID == nLoanAppID; });
+      }
+
+      private static string LoanAppIDData(int nLoanAppID)
+      {
+         return "<LoanApplicationID>" + nLoanAppID + "</LoanApplicationID>";
       }
 
       /// <summary>
@@ -411,24 +547,30 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
       }
 
       /// <summary>
-      /// Calls the LoanApp service operation with the user's login; the XML it answers, or its
-      /// error as an exception.
+      /// Calls the LoanApp service operation with the user's login; the XML it answers (empty for
+      /// the operations that answer none), or its error as an exception.
       /// </summary>
       private XmlDocument CallLoanApp(string strOperation, string strData)
       {
          eldefen.XSitesDesktop.Common.WebServices.wsXSDLoanApp.LoanApp ws = WebServicesManager.XSDLoanApp(UserData.Settings.WebSite);
-         eldefen.XSitesDesktop.Common.WebServices.wsXSDLoanApp.XMLResults oResult;
-         if (strOperation == "GetLoanApplications")
-            oResult = ws.GetLoanApplications(UserData.UserName, UserData.Password, strData);
-         else if (strOperation == "GetLoanCalyx")
-            oResult = ws.GetLoanCalyx(UserData.UserName, UserData.Password, strData);
-         else
-            oResult = ws.LoadCalyx(UserData.UserName, UserData.Password, strData);
+         eldefen.XSitesDesktop.Common.WebServices.wsXSDLoanApp.Results oResult;
+         switch (strOperation)
+         {
+            case "GetLoanApplications": oResult = ws.GetLoanApplications(UserData.UserName, UserData.Password, strData); break;
+            case "GetLoanCalyx": oResult = ws.GetLoanCalyx(UserData.UserName, UserData.Password, strData); break;
+            case "GetStatus": oResult = ws.GetStatus(UserData.UserName, UserData.Password, strData); break;
+            case "CheckIncompleteStatus": oResult = ws.CheckIncompleteStatus(UserData.UserName, UserData.Password, strData); break;
+            case "UpdateStatus": oResult = ws.UpdateStatus(UserData.UserName, UserData.Password, strData); break;
+            case "ReplaceStatus": oResult = ws.ReplaceStatus(UserData.UserName, UserData.Password, strData); break;
+            default: oResult = ws.LoadCalyx(UserData.UserName, UserData.Password, strData); break;
+         }
          if (!oResult.Success)
             throw new Exception(oResult.Error);
          XmlDocument xmlDoc = new XmlDocument();
          xmlDoc.XmlResolver = null;
-         xmlDoc.LoadXml(oResult.Data);
+         eldefen.XSitesDesktop.Common.WebServices.wsXSDLoanApp.XMLResults oXmlResult = oResult as eldefen.XSitesDesktop.Common.WebServices.wsXSDLoanApp.XMLResults;
+         if (oXmlResult != null && oXmlResult.Data != null)
+            xmlDoc.LoadXml(oXmlResult.Data);
          return xmlDoc;
       }
 
@@ -464,8 +606,19 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
          return;
       }
 
+      /// <summary>
+      /// True when a milestone of the Point file is not among the loan's status entries at the
+      /// LoanApp service (same name and day), or the loan has entries the file lacks.
+      /// </summary>
       private bool HasStatusChanged(PointFile pfCalyx, int nLoanAppID)
       {
+         List<clsStatus> lstStatus = DownloadStatus(nLoanAppID);
+         List<KeyValuePair<string, string>> lstMilestones = GetCalyxMilestones(pfCalyx);
+         if (lstMilestones.Count != lstStatus.Count)
+            return true;
+         foreach (KeyValuePair<string, string> oMilestone in lstMilestones)
+            if (!lstStatus.Exists(delegate(clsStatus oStatus) { return oStatus.Matches(oMilestone.Key, oMilestone.Value); }))
+               return true;
          return false;
       }
 

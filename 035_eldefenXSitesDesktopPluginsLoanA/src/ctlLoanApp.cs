@@ -202,6 +202,7 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 			lblDate.Text = m_oLoanApp.DateCreated.ToShortDateString();
 
 			RefreshStatus();
+			UpdateCompleted();
 		}
 
 		public bool Selected

@@ -277,16 +277,46 @@ namespace Mercury.Library
             }
         }
 
+        /// <summary>
+        /// A compound box button shows only when its text is non-empty, with its text and its
+        /// alignment from the static ButtonText and ButtonAlign pairs.
+        /// </summary>
         static void SetButtonText(CompoundMessageBox msgBox)
         {
+            msgBox.ShowButton1 = !string.IsNullOrEmpty(MercMessage.ButtonText1);
+            msgBox.ShowButton2 = !string.IsNullOrEmpty(MercMessage.ButtonText2);
+            msgBox.ShowButton3 = !string.IsNullOrEmpty(MercMessage.ButtonText3);
+
+            // Read back, ShowButtonN answers false until the box is shown, so the texts are set
+            // from the settings themselves.
+            msgBox.ButtonText1 = string.IsNullOrEmpty(MercMessage.ButtonText1) ? null : MercMessage.ButtonText1;
+            msgBox.ButtonText2 = string.IsNullOrEmpty(MercMessage.ButtonText2) ? null : MercMessage.ButtonText2;
+            msgBox.ButtonText3 = string.IsNullOrEmpty(MercMessage.ButtonText3) ? null : MercMessage.ButtonText3;
+
+            // The two alignment enums list the same members in the same order.
+            msgBox.ButtonAlign1 = (CompoundMessageBox.ButtonAlignment)MercMessage.ButtonAlign1;
+            msgBox.ButtonAlign2 = (CompoundMessageBox.ButtonAlignment)MercMessage.ButtonAlign2;
+            msgBox.ButtonAlign3 = (CompoundMessageBox.ButtonAlignment)MercMessage.ButtonAlign3;
         }
 
         static void ClearButtonText(MercMessageBox msgBox)
         {
         }
 
+        /// <summary>
+        /// Hides the buttons, empties their texts and puts them back left, so nothing carries over.
+        /// </summary>
         static void ClearButtonText(CompoundMessageBox msgBox)
         {
+            msgBox.ShowButton1 = false;
+            msgBox.ShowButton2 = false;
+            msgBox.ShowButton3 = false;
+            msgBox.ButtonText1 = string.Empty;
+            msgBox.ButtonText2 = string.Empty;
+            msgBox.ButtonText3 = string.Empty;
+            msgBox.ButtonAlign1 = CompoundMessageBox.ButtonAlignment.Left;
+            msgBox.ButtonAlign2 = CompoundMessageBox.ButtonAlignment.Left;
+            msgBox.ButtonAlign3 = CompoundMessageBox.ButtonAlignment.Left;
         }
 
         /// <summary>

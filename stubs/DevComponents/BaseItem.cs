@@ -20,7 +20,24 @@ namespace DevComponents.DotNetBar
         public string Name { get; set; } = "";
         public virtual string Text { get; set; } = "";
         public bool Enabled { get; set; } = true;
-        public bool Visible { get; set; } = true;
+        private bool visible = true;
+
+        /// <summary>Whether the item shows; a change lays the items of its parent out again and repaints the bar.</summary>
+        public bool Visible
+        {
+            get { return visible; }
+            set
+            {
+                if (visible == value)
+                    return;
+                visible = value;
+                if (Parent != null)
+                {
+                    Parent.RecalcSize();
+                    Parent.Refresh();
+                }
+            }
+        }
         public bool BeginGroup { get; set; }
         public bool MouseOver { get; set; }
         public bool ItemAligned { get; set; }
@@ -103,16 +120,23 @@ namespace DevComponents.DotNetBar
                     item.ResetLayout(true);
         }
 
-        /// <summary>Lays the sub-items out one after another from the item's own left edge.</summary>
+        /// <summary>
+        /// Lays the sub-items out one after another from the item's own left edge, each at least as
+        /// wide as its text in the bar's font.
+        /// </summary>
         public void RecalcSize()
         {
             int x = bounds.X;
+            Bar bar = GetBar();
             foreach (BaseItem item in subItems)
             {
                 if (!item.Visible)
                     continue;
-                item.Bounds = new Rectangle(x, bounds.Y, item.Width, item.Height);
-                x += item.Width;
+                int width = item.Width;
+                if (bar != null)
+                    width = Math.Max(width, System.Windows.Forms.TextRenderer.MeasureText(item.Text ?? "", bar.Font).Width + 8);
+                item.Bounds = new Rectangle(x, bounds.Y, width, item.Height);
+                x += width;
             }
         }
 

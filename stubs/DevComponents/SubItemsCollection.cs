@@ -1,5 +1,6 @@
 // Stand-in for DevComponents.DotNetBar.SubItemsCollection (commercial, not served): the ordered sub-items of
 // a BaseItem, looked up by index or by Name.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -48,7 +49,15 @@ namespace DevComponents.DotNetBar
             // A collection without owner (a manager's list) only lists the item; it keeps its parent.
             if (owner != null && item.Parent != null && item.Parent != owner)
                 item.Parent.SubItems.Remove(item);
-            items.Insert(index, item);
+            // An item added again to the list it is in moves to its new place.
+            int old = items.IndexOf(item);
+            if (old >= 0)
+            {
+                items.RemoveAt(old);
+                if (old < index)
+                    index--;
+            }
+            items.Insert(Math.Min(index, items.Count), item);
             if (owner != null)
                 item.Parent = owner;
         }

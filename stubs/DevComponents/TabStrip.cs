@@ -1,5 +1,6 @@
 // Stand-in for DevComponents.DotNetBar.TabStrip (commercial, not served): a strip of tabs; a
-// Control holding its TabItems and the selected one, raising SelectedTabChanged.
+// Control holding its TabItems and the selected one, drawing the tabs with their captions, raising
+// SelectedTabChanged.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -43,6 +44,22 @@ namespace DevComponents.DotNetBar
                 int w = TextRenderer.MeasureText(oTab.Text ?? "", Font).Width + 16;
                 yield return new KeyValuePair<TabItem, Rectangle>(oTab, new Rectangle(x, 1, w, Height - 2));
                 x += w + 2;
+            }
+        }
+
+        /// <summary>Draws each tab with its caption; the selected one in SelectedTabColor.</summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            foreach (KeyValuePair<TabItem, Rectangle> t in TabBounds())
+            {
+                if (t.Key == m_oSelectedTab)
+                    using (SolidBrush b = new SolidBrush(SelectedTabColor))
+                        e.Graphics.FillRectangle(b, t.Value);
+                using (Pen p = new Pen(FrameColor))
+                    e.Graphics.DrawRectangle(p, t.Value);
+                TextRenderer.DrawText(e.Graphics, t.Key.Text ?? "", Font, t.Value, ForeColor,
+                    TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
             }
         }
 

@@ -49,7 +49,7 @@ namespace Microsoft.Office.Interop.Outlook
 
         public AddressList GetGlobalAddressList()
         {
-            return new AddressList();
+            return new AddressList(new MAPIFolder(Application.StorePath, false));
         }
     }
 
@@ -236,17 +236,46 @@ namespace Microsoft.Office.Interop.Outlook
     }
 
     /// <summary>
-    /// The global address list of an Exchange server; this profile has none, so every lookup
-    /// finds nothing.
+    /// The global address list: the e-mail addresses of the contacts the store holds.
     /// </summary>
     public class AddressList
     {
-        public AddressEntries AddressEntries { get { return new AddressEntries(); } }
+        private readonly MAPIFolder m_oFolder;
+
+        internal AddressList(MAPIFolder oFolder) { m_oFolder = oFolder; }
+
+        public AddressEntries AddressEntries { get { return new AddressEntries(m_oFolder); } }
     }
 
     public class AddressEntries
     {
-        public object this[string strName] { get { return null; } }
+        private readonly MAPIFolder m_oFolder;
+
+        internal AddressEntries(MAPIFolder oFolder) { m_oFolder = oFolder; }
+
+        /// <summary>
+        /// The entry of a contact's e-mail address, named "TYPE:address" (as "EX:/o=Org/cn=pat")
+        /// or by the contact's full name; null when no contact has it.
+        /// </summary>
+        public object this[string strName]
+        {
+            get
+            {
+                foreach (XElement x in m_oFolder.Store.Elements("contact"))
+                    foreach (string n in new[] { "1", "2" })
+                    {
+                        string strAddress = (string)x.Element("Email" + n + "Address");
+                        if (string.IsNullOrEmpty(strAddress))
+                            continue;
+                        string strType = (string)x.Element("Email" + n + "AddressType") ?? "SMTP";
+                        string strFullName = ((string)x.Element("FirstName") + " " + (string)x.Element("LastName")).Trim();
+                        if (string.Equals(strType + ":" + strAddress, strName, StringComparison.OrdinalIgnoreCase)
+                            || string.Equals(strFullName, strName, StringComparison.OrdinalIgnoreCase))
+                            return new AddressEntry { Address = strAddress };
+                    }
+                return null;
+            }
+        }
     }
 
     public class AddressEntry

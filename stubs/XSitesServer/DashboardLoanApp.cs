@@ -2,7 +2,10 @@
 // Dashboard.GetData: the account's appraisal orders (orders.xml) picked by the WHERE clause the
 // dashboard sends (its date filters on D1.SolicitDate2, T-SQL DATEADD/DATEDIFF), shown as HTML.
 // LoanApp: GetLoanApplications lists the account's loan applications (loanapps.xml),
-// GetLoanCalyx gives one, LoadCalyx stores one sent back (a new ID when it has none or an unknown one).
+// GetLoanCalyx gives one, LoadCalyx stores one sent back (a new ID when it has none or an unknown one);
+// a loan's status entries (its Statuses) are given by GetStatus, saved by UpdateStatus (by StatusID) and
+// replaced by ReplaceStatus (from a Point file's milestones, the latest first); CheckIncompleteStatus
+// tells which of the loans asked about are incomplete (its Incomplete flag).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -37,7 +40,14 @@ namespace XSitesServer
             string file = Path.Combine(m_dataDir, "loanapps.xml");
             XElement all = File.Exists(file) ? XElement.Load(file) : new XElement("loanapps");
             var mine = all.Elements("LoanApplication").Where(l => (string)l.Attribute("user") == user).ToList();
-            Func<XElement, XElement> copy = l => new XElement(l.Name, l.Elements());
+            Func<XElement, XElement> copy = l => new XElement(l.Name, l.Elements().Where(e => e.Name != "Statuses" && e.Name != "Incomplete"));
+            Func<string, XElement> find = id =>
+            {
+                XElement found = mine.FirstOrDefault(l => (string)l.Element("LoanApplicationID") == id.Trim());
+                if (found == null)
+                    throw new InvalidOperationException("No loan application " + id.Trim() + ".");
+                return found;
+            };
             switch (op)
             {
                 case "GetLoanApplications":
@@ -49,6 +59,43 @@ namespace XSitesServer
                         if (loan == null)
                             throw new InvalidOperationException("No loan application " + id + ".");
                         return copy(loan).ToString(SaveOptions.DisableFormatting);
+                    }
+                case "GetStatus":
+                    return new XElement("Statuses", find(XElement.Parse(data).Value).Elements("Statuses").Elements("Status")).ToString(SaveOptions.DisableFormatting);
+                case "CheckIncompleteStatus":
+                    return new XElement("LoanApplications", XElement.Parse(data).Elements("LoanApplicationID")
+                        .Select(id => new XElement("LoanApplication", new XElement("LoanApplicationID", id.Value),
+                            new XElement("Incomplete", ((string)find(id.Value).Element("Incomplete") ?? "false").Trim().ToLowerInvariant()))))
+                        .ToString(SaveOptions.DisableFormatting);
+                case "UpdateStatus":
+                case "ReplaceStatus":
+                    {
+                        XElement sent = XElement.Parse(data);
+                        XElement loan = find((string)sent.Element("LoanApplicationID") ?? "");
+                        XElement statuses = loan.Element("Statuses");
+                        if (statuses == null)
+                            loan.Add(statuses = new XElement("Statuses"));
+                        if (op == "ReplaceStatus")
+                        {
+                            var entries = sent.Elements("Replace").Elements("Status").OrderByDescending(e => (int)e.Element("SortOrder")).ToList();
+                            statuses.ReplaceNodes(entries.Select((e, i) => new XElement("Status",
+                                new XElement("StatusID", i + 1), new XElement("Description", (string)e.Element("Description")),
+                                new XElement("DateReceived", (string)e.Element("Date")), new XElement("HasDates", 2), new XElement("Completed", "true"))));
+                        }
+                        else
+                            foreach (XElement status in sent.Elements("Statuses").Elements("Status"))
+                            {
+                                XElement old = statuses.Elements("Status").FirstOrDefault(e => (string)e.Element("StatusID") == (string)status.Element("StatusID"));
+                                if (old == null)
+                                {
+                                    status.SetElementValue("StatusID", statuses.Elements("Status").Select(e => (int)e.Element("StatusID")).DefaultIfEmpty(0).Max() + 1);
+                                    statuses.Add(status);
+                                }
+                                else
+                                    old.ReplaceWith(status);
+                            }
+                        all.Save(file);
+                        return "";
                     }
                 default: // LoadCalyx
                     {

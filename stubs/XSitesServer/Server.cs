@@ -193,11 +193,17 @@ namespace XSitesServer
                 case "GetLoanApplications":
                 case "GetLoanCalyx":
                 case "LoadCalyx":
+                case "GetStatus":
+                case "UpdateStatus":
+                case "ReplaceStatus":
+                case "CheckIncompleteStatus":
                     {
                         XElement a = FindAccount(args["UserName"], args["Password"]);
                         if (a == null) { error = "Invalid user name or password."; return; }
                         data = op == "GetData" ? Dashboard((string)a.Attribute("user"), XElement.Parse(args["Data"]))
                             : LoanApp(op, (string)a.Attribute("user"), args["Data"]);
+                        if (op == "UpdateStatus" || op == "ReplaceStatus")
+                            data = null; // these answer success alone
                         success = true;
                         return;
                     }

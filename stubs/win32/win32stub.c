@@ -70,6 +70,34 @@ void MAPIUninitialize(void)
         __sync_add_and_fetch(&s_mapi_sessions, 1);
 }
 
+/* mapi32 HrGetOneProp / HrSetOneProp / MAPIFreeBuffer (the contact sync reads a property of an
+   address entry and writes it back): the stand-in Outlook store keeps no MAPI properties, so a
+   property reads as its tag with an empty value, in a buffer that MAPIFreeBuffer frees; a property
+   set is kept nowhere. The callers' entry names (HrGetOneProp@12, ...) are mapped to these with
+   <dllentry> lines in their .config. */
+typedef struct { uint32_t ulPropTag; uint32_t dwAlignPad; int64_t Value; } SPropValue;
+
+int HrGetOneProp(void *lpMapiProp, uint32_t ulPropTag, SPropValue **lppProp)
+{
+    SPropValue *p = calloc(1, sizeof *p);
+    if (!p)
+        return (int)0x8007000E; /* E_OUTOFMEMORY */
+    p->ulPropTag = ulPropTag;
+    *lppProp = p;
+    return 0;
+}
+
+int HrSetOneProp(void *lpMapiProp, SPropValue *lpProp)
+{
+    return 0;
+}
+
+unsigned long MAPIFreeBuffer(void *lpBuffer)
+{
+    free(lpBuffer);
+    return 0;
+}
+
 /* kernel32 WritePrivateProfileString (DataCourier's debug path in eldefen.ini): sets key=value in
    [section] of the INI file, replacing the key's line or adding it (and the section) if missing.
    Section and key names match without regard to case, as on Windows. Returns nonzero on success. */

@@ -41,7 +41,9 @@ namespace eldefen.Tests
                 Outlook.ContactItem oItem = new Outlook.Application().GetNamespace("MAPI").GetDefaultFolder(Outlook.OlDefaultFolders.olFolderContacts).Items.Add();
                 oItem.FirstName = "Pat";
                 oItem.LastName = "Lender";
-                oItem.Email1Address = "pat@lender.example";
+                // An Exchange address is looked up in the address list.
+                oItem.Email1Address = "/o=Lender/ou=Exchange/cn=Recipients/cn=pat";
+                oItem.Email1AddressType = "EX";
                 oItem.BusinessTelephoneNumber = "555-0100";
                 oItem.Save();
 
@@ -57,6 +59,7 @@ namespace eldefen.Tests
                 XElement oPosted = oServer.Server.Contacts.Elements("contact").Single();
                 Assert.Equal("Pat", (string)oPosted.Element("firstname"));
                 Assert.Equal("555-0100", (string)oPosted.Element("phonebusiness"));
+                Assert.Equal("/o=Lender/ou=Exchange/cn=Recipients/cn=pat", (string)oPosted.Element("email1"));
                 Assert.Equal("3", (string)oPosted.Attribute("groupid"));
 
                 // The new contact ID is written back to Outlook, so the next sync updates it.

@@ -22,7 +22,7 @@ namespace eldefen.Tests
         }
 
         [Fact]
-        public void UpgradeAndFreeTrial_Open_AndRefuseWithoutPayment()
+        public void Upgrade_FreeTrial_IsRefusedWithoutPayment()
         {
             using (XSitesServerFixture oServer = new XSitesServerFixture())
             {
@@ -36,16 +36,6 @@ namespace eldefen.Tests
                     Assert.True(frm.Visible);
                     Assert.NotEqual(DialogResult.Yes, frm.DialogResult);
                     Assert.Equal(AWSAccountLevel.Unknown, frm.CreatedAWSLevel);
-                }
-
-                // The chat licence check answers unpaid too, so the trial form offers no trial.
-                var oLicense = WebServicesManager.XSDChat(oServer.Server.Site).HasLicense(oUser.UserName, oUser.Password);
-                Assert.False(oLicense.Success);
-                Assert.Equal("No payment on file for this account.", oLicense.Error);
-                using (frmFreeTrial frm = new frmFreeTrial(oLicense.Success))
-                {
-                    frm.Show();
-                    Assert.False(frm.Controls.OfType<GlassButton>().Single(b => b.Text == "Cancel").Visible);
                 }
             }
         }

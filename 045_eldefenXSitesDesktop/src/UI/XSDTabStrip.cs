@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace eldefen.XSitesDesktop.UI
 {
 	/// <summary>
-	/// Tab strip that paints its text heading on a flat background.
+	/// Tab strip that paints its tabs and their captions on a flat background.
 	/// </summary>
 	public class XSDTabStrip : DevComponents.DotNetBar.TabStrip
 	{
@@ -47,39 +47,23 @@ namespace eldefen.XSitesDesktop.UI
 
 		public XSDTabStrip()
 		{
-			this.Size = new System.Drawing.Size(942, 21);
+			InitializeComponent();
 		}
 
 		/// <summary>
-		/// Replaces the base painting entirely: base.OnPaint is not called, so only the grey fill
-		/// and the caption appear.
+		/// Paints the grey fill, then the tabs with their captions (the base painting).
 		/// </summary>
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			System.Drawing.Graphics gx = e.Graphics;
-			string str;
-			int x, y;
-			try
+			// Fill background
+			using (System.Drawing.SolidBrush sb = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(204, 204, 204)))
 			{
-				// Fill background
-				using (System.Drawing.SolidBrush sb = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(204, 204, 204)))
-				{
-					// The fill covers a fixed 900 by 20 area, not the control's current bounds.
-					gx.FillRectangle(sb, new System.Drawing.Rectangle(0, 0, 900, 20));
-				}
-				x = 0;
-				y = 17;
-				// Text heading is painted within colored bar
-				using (System.Drawing.SolidBrush sb = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(0, 102, 204)))
-				{
-					// Uses this.Text and this.Font; the brush color matches the ForeColor set in
-					// InitializeComponent.
-					gx.DrawString(this.Text, this.Font, sb, x, y, new StringFormat(StringFormatFlags.NoClip | StringFormatFlags.NoWrap));
-				}
+				// The fill covers a fixed 900 by 20 area, not the control's current bounds.
+				gx.FillRectangle(sb, new System.Drawing.Rectangle(0, 0, 900, 20));
 			}
-			finally
-			{
-			}
+			// Each tab is painted with its caption, in the ForeColor set in InitializeComponent.
+			base.OnPaint(e);
 		}
 	}
 }

@@ -751,7 +751,7 @@ namespace eldefen.XSitesDesktop.UI
             {
                 HrGetOneProp(Marshal.GetIUnknownForObject(oMAPIObject), uiPropertyTag, out pmp);
                 SPropValue sPropValue = (SPropValue)Marshal.PtrToStructure(pmp, typeof(SPropValue));
-                num2 = Marshal.StringToHGlobalUni(null);
+                num2 = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(SPropValue)));
                 Marshal.WriteInt32(num2, 0, (int)sPropValue.ulPropTag);
                 Marshal.WriteInt32(num2, 8, (int)sPropValue.Value);
                 HrSetOneProp(Marshal.GetIUnknownForObject(oMAPIObject), num2);

@@ -98,7 +98,7 @@ namespace eldefen.XSitesDesktop.UI
 		{
 			if (tabStrip.SelectedTab == null)
 				return;
-			IPlugin oPlugin = m_oPluginController.ActivatePlugin(tabStrip.SelectedTab.Text);
+			IPlugin oPlugin = m_oPluginController.ActivatePlugin(tabStrip.SelectedTab.Text, ShowPluginMenus, null);
 			Control oControl = oPlugin as Control;
 			if (oControl != null && oControl.Parent != pnlPlugin)
 			{
@@ -108,6 +108,28 @@ namespace eldefen.XSitesDesktop.UI
 			}
 			tabStrip.Text = tabStrip.SelectedTab.Text;
 			tabStrip.Invalidate();
+		}
+
+		private readonly List<ButtonItem> m_lstPluginMenus = new List<ButtonItem>();
+
+		/// <summary>
+		/// Called when another plug-in becomes active (menu: the plug-in's tool menu): the menus of
+		/// the plug-in before it leave the menu control, the active plug-in's own menus
+		/// (GetMenuItems) come on it.
+		/// </summary>
+		private void ShowPluginMenus(DynamicMenu menu)
+		{
+			foreach (ButtonItem oItem in m_lstPluginMenus)
+				m_oShellMenuController.RemoveMenuItem(oItem);
+			m_lstPluginMenus.Clear();
+			foreach (DynamicPlugin oPlugin in m_oPluginController.GetDynamicPluginList())
+				if (oPlugin.ToolName == menu.Path && oPlugin.LoadedControl != null && oPlugin.LoadedControl.GetMenuItems() != null)
+					foreach (DynamicMenu oMenu in oPlugin.LoadedControl.GetMenuItems())
+					{
+						m_oShellMenuController.AddMenuItem(oMenu.MenuItem);
+						m_lstPluginMenus.Add(oMenu.MenuItem);
+					}
+			menuControl.AcrossMenu.Invalidate();
 		}
 
 		/// <summary>
@@ -158,7 +180,8 @@ namespace eldefen.XSitesDesktop.UI
 		private List<DynamicMenu> m_oStaticMenus;
 
 		/// <summary>
-		/// The shell's own menus: Contacts (Outlook sync) and Help.
+		/// The shell's own menus: Contacts (Outlook sync) and Help (the upgrade of the account's
+		/// service level).
 		/// </summary>
 		public List<DynamicMenu> GetStaticMenus()
 		{
@@ -171,6 +194,9 @@ namespace eldefen.XSitesDesktop.UI
 				oContacts.SubItems.Add(oSync);
 				m_oStaticMenus.Add(new DynamicMenu("Contacts", oContacts));
 				ButtonItem oHelp = new ButtonItem("menuHelp", "Help");
+				ButtonItem oUpgrade = new ButtonItem("menuUpgrade", "Upgrade");
+				oUpgrade.Click += delegate { new frmUpgrade(frmUpgrade.Source.NativeProductMenu, m_oUserData).ShowShell(this); };
+				oHelp.SubItems.Add(oUpgrade);
 				m_oStaticMenus.Add(new DynamicMenu("Help", oHelp));
 			}
 			return m_oStaticMenus;

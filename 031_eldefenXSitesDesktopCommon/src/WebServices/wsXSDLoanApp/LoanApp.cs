@@ -116,7 +116,8 @@ namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDLoanApp {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://loanservice.example/XSitesDesktopSVC/LoanApp/CheckIncompleteStatus", RequestNamespace="http://loanservice.example/XSitesDesktopSVC/LoanApp", ResponseNamespace="http://loanservice.example/XSitesDesktopSVC/LoanApp", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public XMLResults CheckIncompleteStatus(string UserName, string Password, string Data) {
-            return null;
+            object[] results = this.Invoke("CheckIncompleteStatus", new object[] {UserName, Password, Data});
+            return ((XMLResults)(results[0]));
         }
         
         /// <remarks/>
@@ -237,7 +238,8 @@ namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDLoanApp {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://loanservice.example/XSitesDesktopSVC/LoanApp/GetStatus", RequestNamespace="http://loanservice.example/XSitesDesktopSVC/LoanApp", ResponseNamespace="http://loanservice.example/XSitesDesktopSVC/LoanApp", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public XMLResults GetStatus(string UserName, string Password, string Data) {
-            return null;
+            object[] results = this.Invoke("GetStatus", new object[] {UserName, Password, Data});
+            return ((XMLResults)(results[0]));
         }
         
         /// <remarks/>
@@ -306,7 +308,8 @@ namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDLoanApp {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://loanservice.example/XSitesDesktopSVC/LoanApp/ReplaceStatus", RequestNamespace="http://loanservice.example/XSitesDesktopSVC/LoanApp", ResponseNamespace="http://loanservice.example/XSitesDesktopSVC/LoanApp", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public Results ReplaceStatus(string UserName, string Password, string Data) {
-            return null;
+            object[] results = this.Invoke("ReplaceStatus", new object[] {UserName, Password, Data});
+            return ((Results)(results[0]));
         }
         
         /// <remarks/>
@@ -357,7 +360,8 @@ namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDLoanApp {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://loanservice.example/XSitesDesktopSVC/LoanApp/UpdateStatus", RequestNamespace="http://loanservice.example/XSitesDesktopSVC/LoanApp", ResponseNamespace="http://loanservice.example/XSitesDesktopSVC/LoanApp", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public Results UpdateStatus(string UserName, string Password, string Data) {
-            return null;
+            object[] results = this.Invoke("UpdateStatus", new object[] {UserName, Password, Data});
+            return ((Results)(results[0]));
         }
         
         /// <remarks/>
