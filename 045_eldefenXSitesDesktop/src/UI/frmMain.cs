@@ -195,7 +195,12 @@ namespace eldefen.XSitesDesktop.UI
 				m_oStaticMenus.Add(new DynamicMenu("Contacts", oContacts));
 				ButtonItem oHelp = new ButtonItem("menuHelp", "Help");
 				ButtonItem oUpgrade = new ButtonItem("menuUpgrade", "Upgrade");
-				oUpgrade.Click += delegate { new frmUpgrade(frmUpgrade.Source.NativeProductMenu, m_oUserData).ShowShell(this); };
+				oUpgrade.Click += delegate
+				{
+					// Modal, so its Cancel (a DialogResult) closes it.
+					using (frmUpgrade oForm = new frmUpgrade(frmUpgrade.Source.NativeProductMenu, m_oUserData))
+						oForm.ShowDialog(this);
+				};
 				oHelp.SubItems.Add(oUpgrade);
 				m_oStaticMenus.Add(new DynamicMenu("Help", oHelp));
 			}
