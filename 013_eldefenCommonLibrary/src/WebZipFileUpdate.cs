@@ -370,5 +370,58 @@ namespace eldefen.Common.Library
                 return false;
             }
         }
+
+        /// <summary>
+        /// Resolver for documents loaded beside the package's style sheets; the user of the package
+        /// sets it (null: no external resources are fetched).
+        /// </summary>
+        public System.Xml.XmlResolver XmlResolver { get; set; }
+
+        /// <summary>
+        /// Path of the style sheet package in use.
+        /// </summary>
+        public string AppXslt
+        {
+            get { return m_strZipFilePath; }
+        }
+
+        /// <summary>
+        /// A style sheet (or other file) of the package as a stream, from the custom directory
+        /// first; null when neither has it.
+        /// </summary>
+        public Stream GetFileFromXtfByStream(string strFileName)
+        {
+            if (GetCustomFilePath(strFileName) == null && !FileExists(strFileName))
+                return null;
+            return ExtractToStream(strFileName);
+        }
+
+        /// <summary>
+        /// Puts a file of the package into strExtractDir and returns its path there (null when the
+        /// package has no such file).
+        /// </summary>
+        public string GetFileFromXtf(string strFileName, string strExtractDir)
+        {
+            return Extract(strFileName, strExtractDir) ? Path.Combine(strExtractDir, Path.GetFileName(strFileName)) : null;
+        }
+
+        /// <summary>
+        /// The forms the package has style sheets for (file name without .xsl, case ignored), from
+        /// the custom directory and the package, each with the version 1.0. strType names the kind
+        /// of conversion; the package keeps every kind's style sheets side by side.
+        /// </summary>
+        public System.Collections.SortedList XslMinFiles(string strType)
+        {
+            System.Collections.SortedList forms = new System.Collections.SortedList(StringComparer.CurrentCultureIgnoreCase);
+            if (!string.IsNullOrEmpty(m_strCustomDir) && Directory.Exists(m_strCustomDir))
+                foreach (string strFile in Directory.GetFiles(m_strCustomDir, "*.xsl"))
+                    forms[Path.GetFileNameWithoutExtension(strFile)] = "1.0";
+            if (EnsureZip())
+                using (ICSharpCode.SharpZipLib.Zip.ZipFile zip = new ICSharpCode.SharpZipLib.Zip.ZipFile(m_strZipFilePath))
+                    foreach (ICSharpCode.SharpZipLib.Zip.ZipEntry entry in zip)
+                        if (entry.IsFile && string.Equals(Path.GetExtension(entry.Name), ".xsl", StringComparison.OrdinalIgnoreCase))
+                            forms[Path.GetFileNameWithoutExtension(entry.Name)] = "1.0";
+            return forms;
+        }
     }
 }

@@ -50,12 +50,12 @@ namespace eldefen.Appraisal.XmlData.TOTAL
             public FormData this[string strName] => 
                 this.Find(fd => string.Equals(fd.FormCode + fd.SecCode, strName, StringComparison.CurrentCultureIgnoreCase));
         }
-        public class FieldList : List<FieldData>
+        public partial class FieldList : List<FieldData>
         {
             public FieldData this[string strName] =>
                 Find(fd => string.Equals(fd.Name, strName, StringComparison.CurrentCultureIgnoreCase));
         }
-        public class PhotoList : List<PhotoData> { }
+        public partial class PhotoList : List<PhotoData> { }
         public class PropertyList : List<PropertyData>
         {
             private PropertyTypes m_propertyType;
@@ -239,7 +239,7 @@ namespace eldefen.Appraisal.XmlData.TOTAL
                     //Create New Field
                     TotalXmlField field = new TotalXmlField(strName);
                     field.SetData(strValue);
-                    Node.AppendChild(field);
+                    Node.AppendChild(Node.OwnerDocument.ImportNode(field, true));
                 }
             }
 
@@ -263,7 +263,7 @@ namespace eldefen.Appraisal.XmlData.TOTAL
                 return true;
             }
         }
-        public class FieldData
+        public partial class FieldData
         {
             private XmlNode m_oNode = null;
 
@@ -316,7 +316,7 @@ namespace eldefen.Appraisal.XmlData.TOTAL
             /// </summary>
             public bool Dirty => m_oNode != null && (m_oNode.InnerText.Length > 0 || m_oNode.InnerXml.Length > 0);
         }
-        public class PhotoData
+        public partial class PhotoData
         {
             private XmlNode m_node = null;
             private PhotoTypes m_photoType;
@@ -773,12 +773,21 @@ namespace eldefen.Appraisal.XmlData.TOTAL
 
         public void Dispose()
         {
+            Dispose(true);
             System.GC.SuppressFinalize(this);
         }
 
+        /// <summary>
+        /// Removes the extraction folders once; a disposed report is no longer open.
+        /// </summary>
         protected virtual void Dispose(bool disposing)
         {
+            if (m_bDisposed)
+                return;
+            m_bDisposed = true;
 
+            if (disposing && m_strTempDir != null && Directory.Exists(m_strTempDir))
+                Close();
         }
 
         #endregion
@@ -924,6 +933,7 @@ namespace eldefen.Appraisal.XmlData.TOTAL
                 this.m_bIsOpenReport = bIsOpenReport;
 
                 Open(bExcludeBinaries);
+                Instance = this;
             }
             catch (Exception e)
             {
@@ -964,7 +974,8 @@ namespace eldefen.Appraisal.XmlData.TOTAL
             // path passed to the constructor.
             this.m_strZipFile = Util.UnZipDirectory(workingDirectory, this.SourceFile, this.m_strTempDir, excludeBinaries);
 
-            string[] directoryFiles = Directory.GetFiles(this.m_strTempDir, "*.XML");
+            // The extension is matched ignoring case, as on Windows, so "Report.xml" counts too.
+            string[] directoryFiles = Directory.GetFiles(this.m_strTempDir).Where(f => string.Equals(Path.GetExtension(f), ".XML", StringComparison.OrdinalIgnoreCase)).ToArray();
             if (directoryFiles.Length == 0)
                 throw new Exception("There is no valid data source file in zip archive.");
 
@@ -1036,17 +1047,17 @@ namespace eldefen.Appraisal.XmlData.TOTAL
             // NUM 0, zero slots and zero first positions, so OrderForm and Proj2000Id can find it.
             if (m_oXmlDocument.SelectSingleNode("/REPORT/FORMS/FORM[@ID='ORDER']") == null)
             {
-                XmlNode orderForm = m_oXmlDocument.CreateNode(XmlNodeType.Element, "FORM", "eldefen.report");
+                XmlNode orderForm = m_oXmlDocument.CreateNode(XmlNodeType.Element, "FORM", ReportNamespace);
 
-                orderForm.Attributes.Append(m_oXmlDocument.CreateAttribute("NUM", "eldefen.report"));
-                orderForm.Attributes.Append(m_oXmlDocument.CreateAttribute("ID", "eldefen.report"));
-                orderForm.Attributes.Append(m_oXmlDocument.CreateAttribute("DESCRIPTION", "eldefen.report"));
-                orderForm.Attributes.Append(m_oXmlDocument.CreateAttribute("COMPSLOTS", "eldefen.report"));
-                orderForm.Attributes.Append(m_oXmlDocument.CreateAttribute("LISTINGSLOTS", "eldefen.report"));
-                orderForm.Attributes.Append(m_oXmlDocument.CreateAttribute("RENTALSLOTS", "eldefen.report"));
-                orderForm.Attributes.Append(m_oXmlDocument.CreateAttribute("FIRSTCOMP", "eldefen.report"));
-                orderForm.Attributes.Append(m_oXmlDocument.CreateAttribute("FIRSTLISTING", "eldefen.report"));
-                orderForm.Attributes.Append(m_oXmlDocument.CreateAttribute("FIRSTRENTAL", "eldefen.report"));
+                orderForm.Attributes.Append(m_oXmlDocument.CreateAttribute("NUM", ReportNamespace));
+                orderForm.Attributes.Append(m_oXmlDocument.CreateAttribute("ID", ReportNamespace));
+                orderForm.Attributes.Append(m_oXmlDocument.CreateAttribute("DESCRIPTION", ReportNamespace));
+                orderForm.Attributes.Append(m_oXmlDocument.CreateAttribute("COMPSLOTS", ReportNamespace));
+                orderForm.Attributes.Append(m_oXmlDocument.CreateAttribute("LISTINGSLOTS", ReportNamespace));
+                orderForm.Attributes.Append(m_oXmlDocument.CreateAttribute("RENTALSLOTS", ReportNamespace));
+                orderForm.Attributes.Append(m_oXmlDocument.CreateAttribute("FIRSTCOMP", ReportNamespace));
+                orderForm.Attributes.Append(m_oXmlDocument.CreateAttribute("FIRSTLISTING", ReportNamespace));
+                orderForm.Attributes.Append(m_oXmlDocument.CreateAttribute("FIRSTRENTAL", ReportNamespace));
 
                 orderForm.Attributes["NUM"].Value = "0";
                 orderForm.Attributes["ID"].Value = "ORDER";
@@ -1227,7 +1238,7 @@ namespace eldefen.Appraisal.XmlData.TOTAL
         /// <summary>
         /// A new FORM element is built that copies only the nine layout attributes from formData.
         /// Fields and photos on formData are not copied, and the new node is created without a
-        /// namespace, unlike the ORDER node in ReadData. The method always returns true.
+        /// namespace, whereas ReadData gives the ORDER node the report's own. The method always returns true.
         /// </summary>
         public bool TryAddForm(ref FormData formData)
         {
@@ -1571,13 +1582,13 @@ namespace eldefen.Appraisal.XmlData.TOTAL
                     m_oXmlDocument.SelectSingleNode("/REPORT/ADDENDA/ATTACHMENTS").RemoveChild(workfileNode);
             }
 
-            XmlNode newWorkfileNode = m_oXmlDocument.CreateNode(XmlNodeType.Element, "WORKFILE", "eldefen.report");
+            XmlNode newWorkfileNode = m_oXmlDocument.CreateNode(XmlNodeType.Element, "WORKFILE", ReportNamespace);
 
-            newWorkfileNode.Attributes.Append(m_oXmlDocument.CreateAttribute("NUM", "eldefen.report"));
-            newWorkfileNode.Attributes.Append(m_oXmlDocument.CreateAttribute("COMMENTS", "eldefen.report"));
-            newWorkfileNode.Attributes.Append(m_oXmlDocument.CreateAttribute("FILETYPE", "eldefen.report"));
-            newWorkfileNode.Attributes.Append(m_oXmlDocument.CreateAttribute("EXTERNALVENDORID", "eldefen.report"));
-            newWorkfileNode.Attributes.Append(m_oXmlDocument.CreateAttribute("EXTERNALVENDORATTACHMENTID", "eldefen.report"));
+            newWorkfileNode.Attributes.Append(m_oXmlDocument.CreateAttribute("NUM", ReportNamespace));
+            newWorkfileNode.Attributes.Append(m_oXmlDocument.CreateAttribute("COMMENTS", ReportNamespace));
+            newWorkfileNode.Attributes.Append(m_oXmlDocument.CreateAttribute("FILETYPE", ReportNamespace));
+            newWorkfileNode.Attributes.Append(m_oXmlDocument.CreateAttribute("EXTERNALVENDORID", ReportNamespace));
+            newWorkfileNode.Attributes.Append(m_oXmlDocument.CreateAttribute("EXTERNALVENDORATTACHMENTID", ReportNamespace));
 
             // NUM is "0" for an XML file and "1" for anything else. FILETYPE is the extension
             // without the dot, in upper case, so "report.xml" gives NUM 0 and FILETYPE "XML".
@@ -1620,10 +1631,10 @@ namespace eldefen.Appraisal.XmlData.TOTAL
             foreach (XmlNode signatureNode in signatureNodes)
                 m_oXmlDocument.SelectSingleNode("/REPORT/ADDENDA/ESIGNATURES").RemoveChild(signatureNode);
 
-            XmlNode newSignatureNode = m_oXmlDocument.CreateNode(XmlNodeType.Element, "ESIGNATURE", "eldefen.report");
+            XmlNode newSignatureNode = m_oXmlDocument.CreateNode(XmlNodeType.Element, "ESIGNATURE", ReportNamespace);
 
-            newSignatureNode.Attributes.Append(m_oXmlDocument.CreateAttribute("TYPE", "eldefen.report"));
-            newSignatureNode.Attributes.Append(m_oXmlDocument.CreateAttribute("FILETYPE", "eldefen.report"));
+            newSignatureNode.Attributes.Append(m_oXmlDocument.CreateAttribute("TYPE", ReportNamespace));
+            newSignatureNode.Attributes.Append(m_oXmlDocument.CreateAttribute("FILETYPE", ReportNamespace));
 
             newSignatureNode.Attributes["TYPE"].Value = type;
             // Only JPG, PNG and GIF extensions are kept as the file type; any other extension, or

@@ -15,6 +15,27 @@ namespace eldefen.Appraisal.XmlData.TOTAL
             this.Value = value;
         }
 
+        public TotalXmlField(string name)
+            : this(name, null)
+        {
+        }
+
+        public void SetData(string value)
+        {
+            this.Value = value;
+        }
+
+        /// <summary>
+        /// The field as a FIELD node of the report XML: NAME attribute, value as text.
+        /// </summary>
+        public static implicit operator XmlNode(TotalXmlField field)
+        {
+            XmlElement element = new XmlDocument().CreateElement("FIELD");
+            element.SetAttribute("NAME", field.Name);
+            element.InnerText = field.Value ?? string.Empty;
+            return element;
+        }
+
         public XmlNode ToXmlNode()
         {
             XmlDocument xmlDocument = new XmlDocument();

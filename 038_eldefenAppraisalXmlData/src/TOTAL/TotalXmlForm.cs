@@ -8,6 +8,13 @@ namespace eldefen.Appraisal.XmlData.TOTAL
     /// </summary>
     public class TotalXmlForm
     {
+        /// <summary>
+        /// Where the report XML keeps its forms, and a form its fields and photos.
+        /// </summary>
+        internal const string FormXPath = "/REPORT/FORMS/FORM";
+        internal const string FieldXPath = "FIELD";
+        internal const string PhotoXPath = "PHOTO";
+
         private bool major, bold, italic, underline;
         private int num, fontSize, compSlots, firstComp, listingSlots, firstListing, rentalSlots, firstRental;
         private string formCode, secCode, desc, fontName, foreColor, backColor;
@@ -138,6 +145,34 @@ namespace eldefen.Appraisal.XmlData.TOTAL
                     element.AppendChild(p.ToXmlNode(xmlDocument));
                 }
             }
+            return element;
+        }
+
+        /// <summary>
+        /// The form as a FORM node of the report XML: its codes, description and slots as
+        /// attributes, its fields and photos as FIELD and PHOTO children.
+        /// </summary>
+        public static implicit operator XmlNode(TotalXmlForm form)
+        {
+            XmlDocument xmlDocument = new XmlDocument();
+            XmlElement element = xmlDocument.CreateElement("FORM");
+            element.SetAttribute("NUM", form.Num.ToString());
+            element.SetAttribute("ID", form.FormCode);
+            element.SetAttribute("SECID", form.SecCode);
+            element.SetAttribute("DESCRIPTION", form.Desc);
+            element.SetAttribute("MAJOR", form.Major.ToString());
+            element.SetAttribute("COMPSLOTS", form.CompSlots.ToString());
+            element.SetAttribute("LISTINGSLOTS", form.ListingSlots.ToString());
+            element.SetAttribute("RENTALSLOTS", form.RentalSlots.ToString());
+            element.SetAttribute("FIRSTCOMP", form.FirstComp.ToString());
+            element.SetAttribute("FIRSTLISTING", form.FirstListing.ToString());
+            element.SetAttribute("FIRSTRENTAL", form.FirstRental.ToString());
+            if (form.Fields != null)
+                foreach (TotalXmlData.FieldData f in form.Fields)
+                    element.AppendChild(xmlDocument.ImportNode(new TotalXmlField(f.Name, f.Value), true));
+            if (form.Photos != null)
+                foreach (TotalXmlData.PhotoData p in form.Photos)
+                    element.AppendChild(xmlDocument.ImportNode(new TotalXmlPhoto(p.Num, p.Name, p.FileName), true));
             return element;
         }
 
