@@ -4,7 +4,7 @@ using System.Xml;
 using System.IO;
 
 using eldefen.Common.Library;
-using eldefen.Common.Library.Logging;
+using static eldefen.Common.Library.Logging;
 
 using eldefen.Appraisal.Legacy.Containers;
 
@@ -49,8 +49,8 @@ namespace eldefen.Appraisal.Legacy
 						// Unlike the iPhone check, a label whose first or last text is exactly
 						// Environment.NewLine counts as empty. Other whitespace, such as a single
 						// space, still counts as text.
-						if ((element.FirstChild != null && element.FirstChild.Value != "" && element.FirstChild.Value != Environment.NewLine)
-							|| (element.LastChild != null  &&  element.LastChild.Value != "" && element.LastChild.Value != Environment.NewLine)) {
+						if ((element.FirstChild != null && element.FirstChild.Value != "" && element.FirstChild.Value != System.Environment.NewLine)
+							|| (element.LastChild != null  &&  element.LastChild.Value != "" && element.LastChild.Value != System.Environment.NewLine)) {
 							return false;
 						}
 					}

@@ -11,6 +11,7 @@ namespace eldefen.Appraisal.Legacy.Containers {
         /// </summary>
         string strNum;
         string strFile;
+        string strFormName;
 
         /// <summary>
         /// The item's number.
@@ -22,6 +23,19 @@ namespace eldefen.Appraisal.Legacy.Containers {
 
             set {
                 strNum = value;
+            }
+        }
+
+        /// <summary>
+        /// Code of the form the item belongs to.
+        /// </summary>
+        public string FormName {
+            get {
+                return strFormName;
+            }
+
+            set {
+                strFormName = value;
             }
         }
 

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using eldefen.Appraisal.Forms;
 
 namespace eldefen.Appraisal.Legacy.Containers
 {

@@ -28,6 +28,14 @@ namespace eldefen.Appraisal.Legacy.Containers
 			m_strAddedVersion = strAddedVersion;
 		}
     
+    /// <summary>
+    /// The key a report keeps the field under: its name.
+    /// </summary>
+    public string Key
+    {
+      get { return m_strFieldName; }
+    }
+
     public string FieldName
     {
       get { return m_strFieldName; } set { m_strFieldName = value; }
