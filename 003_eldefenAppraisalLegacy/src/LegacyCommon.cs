@@ -15,10 +15,15 @@ namespace eldefen.Appraisal.Legacy
         // -----------------------------------------------------
         //  ConversionHistory function
         // -----------------------------------------------------
+        /// <summary>
+        /// Appends one tab-separated line (time, versions, description, P2ID, major form,
+        /// comments) to ConversionHistory.log in strDir.
+        /// </summary>
         public static void ConversionHistory(string strDir, string strSourceVer, string strDestVer, string strRptDesc,
                                       string strRptP2ID, string strMajorForm, string strComments)
         {
-
+            string strLine = string.Join("\t", new[] { System.DateTime.Now.ToString("s"), strSourceVer, strDestVer, strRptDesc, strRptP2ID, strMajorForm, strComments });
+            System.IO.File.AppendAllText(System.IO.Path.Combine(strDir, "ConversionHistory.log"), strLine + System.Environment.NewLine);
         }
     }
 }
