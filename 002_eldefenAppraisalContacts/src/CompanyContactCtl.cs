@@ -128,6 +128,40 @@ namespace eldefen.Appraisal.Contacts
             FormChangeMonitor.SetSkipForAllChildren(Controls, skip);
            
             m_bDisableSubContacts = bDisableSubContacts;
+
+            m_oChangeMonitor.FormChanged += delegate { CompanyChanged(); };
+        }
+
+        /// <summary>
+        /// The editor frmContacts hosts: shows the contact the manager edits.
+        /// </summary>
+        public CompanyContactCtl(SettingsManager oSettingsManager, ContactManager oContactManager, Contact cSelectedContact)
+            : this(cSelectedContact, oSettingsManager, false)
+        {
+            ((IContactManager)this).Load(oContactManager, cSelectedContact);
+        }
+
+        bool m_bChildWindow;
+
+        public bool ChildWindow
+        {
+            get { return m_bChildWindow; }
+            set { m_bChildWindow = value; }
+        }
+
+        /// <summary>True while there are edits that Cancel of the main form has to undo.</summary>
+        public bool ExecuteCancelFromMainForm
+        {
+            get { return m_oChangeMonitor.HasFormChanged; }
+        }
+
+        /// <summary>Puts the contact's values back into the fields (bReset: also forget the edits).</summary>
+        public void ExecuteCancelClick(bool bReset)
+        {
+            if (m_CurrentContact != null)
+                PopulateContactInfo(m_CurrentContact);
+            if (bReset)
+                m_oChangeMonitor.Reset();
         }
 
         #region Events
@@ -220,12 +254,17 @@ namespace eldefen.Appraisal.Contacts
         #region IContactManager Members
 
         /// <summary>
-        /// Holds the contact set through the interface; GetCurrentSelectedContact reads from this
-        /// value.
+        /// Holds the contact set through the interface (or loaded), with the edits of the fields
+        /// copied into it; GetCurrentSelectedContact reads from this value.
         /// </summary>
         Contact IContactManager.Contact
         {
-            get {return m_CurrentContact;}
+            get
+            {
+                if (m_CurrentContact != null && m_oChangeMonitor.HasFormChanged)
+                    FillContactInfo(m_CurrentContact);
+                return m_CurrentContact;
+            }
             set {m_CurrentContact = value;}
         }
 
@@ -378,8 +417,28 @@ namespace eldefen.Appraisal.Contacts
                                             c.Email);
         }
 
+        /// <summary>
+        /// Copies the edit boxes into the contact (the reverse of PopulateContactInfo).
+        /// </summary>
         void FillContactInfo(Contact c)
         {
+            c.Company                              = txtCompany.Text.Trim();
+            c.Branch                               = txtBranch.Text.Trim();
+            c.StreetInfo.StreetAddress.Line1       = txtCoAddress1.Text;
+            c.StreetInfo.StreetAddress.Line2       = txtCoAddress2.Text;
+            c.StreetInfo.StreetAddress.City        = txtCoCity.Text;
+            c.StreetInfo.StreetAddress.State       = cmbCoState.Text;
+            c.StreetInfo.StreetAddress.PostalCode  = txtCoZip.Text;
+            c.Phone.PhoneNumber                    = txtCoPhone.Text;
+            c.Phone.Ext                            = txtCoPhoneExt.Text;
+            c.AltPhone.PhoneNumber                 = txtCoAltPhone.Text;
+            c.AltPhone.Ext                         = txtCoAltPhoneExt.Text;
+            c.Fax.PhoneNumber                      = txtCoFax.Text;
+            c.Email                                = txtCoEmail.Text;
+            c.URL                                  = txtCoURL.Text;
+            c.Comments                             = txtCoNotes.Text;
+            if (c.State != eState.New)
+                c.State = eState.Dirty;
         }
 
         #endregion
@@ -513,7 +572,16 @@ namespace eldefen.Appraisal.Contacts
             frm.BTNDELETE.Visible = false;
             frm.BTNADD.Text = "Done";
 
-            frm.ShowDialog();
+            // The individuals added join the company shown.
+            if (frm.ShowDialog() == DialogResult.OK && m_CurrentContact != null)
+            {
+                foreach (Contact c in frm.NewContacts)
+                {
+                    m_CurrentContact.SubContacts.Add(c);
+                    AddContactToGrid(c);
+                }
+                CompanyChanged();
+            }
         } // btnAddContact_Click
 
         private void picWebPage_Click(object sender, EventArgs e)
@@ -539,8 +607,13 @@ namespace eldefen.Appraisal.Contacts
         }
 
 
+        /// <summary>
+        /// A company needs a name: an empty one keeps the focus in the box and stops the save.
+        /// </summary>
         private void txtCompany_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            if (txtCompany.Text.Trim().Length == 0)
+                e.Cancel = true;
         }
 
         private void txtEmail_Validating(object sender, System.ComponentModel.CancelEventArgs e)
@@ -580,6 +653,7 @@ namespace eldefen.Appraisal.Contacts
         void IContactManager.Load( ContactManager cContactManager, Contact cContact )
         {          
             m_ContactManager = cContactManager;
+            m_CurrentContact = cContact;
 
             if( m_bDisableSubContacts)
                 ((IContactManager)this).IsCompany = true;
@@ -612,6 +686,8 @@ namespace eldefen.Appraisal.Contacts
                             break;
                         }
                 }
+                // What was just shown is no edit.
+                m_oChangeMonitor.Reset();
             }
         }
 

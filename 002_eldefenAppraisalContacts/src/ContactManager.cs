@@ -86,11 +86,83 @@ namespace eldefen.Appraisal.Contacts
 
         #endregion
 
+        Contact m_cContactBeingEdited;
+        Contact m_cOriginalContact;
+        readonly ArrayList m_alLenders = new ArrayList();
+        readonly ArrayList m_alClients = new ArrayList();
+        readonly ArrayList m_alAgents  = new ArrayList();
+
+        /// <summary>
+        /// The contact manager of the running application (as 013's Singletons creates it by name).
+        /// </summary>
+        public ContactManager()
+            : this(SettingsManager.Instance)
+        {
+        }
+
+        /// <summary>
+        /// Reads the contacts kept in Contacts.xml of the common settings folder.
+        /// </summary>
         public ContactManager(SettingsManager oSettingsManager)
         {
             m_oSettingsManager = oSettingsManager;
             m_oAppSettings     = (ApplicationSettings)m_oSettingsManager.GetSettings( typeof( ApplicationSettings ).FullName );
             m_oCommonSettings  = (CommonSettings)m_oSettingsManager.GetSettings(typeof(CommonSettings).FullName);  
+
+            m_strContactsFileName = Path.Combine(CommonSettings.SettingsRoot, "Contacts.xml");
+            Load();
+        }
+
+        /// <summary>
+        /// A manager for frmContacts: the contact to edit is cContact (or else cSelectedContact); with
+        /// neither, a new company contact.
+        /// </summary>
+        public ContactManager(Contact cContact, Contact cSelectedContact, SettingsManager oSettingsManager)
+            : this(oSettingsManager)
+        {
+            m_cContactBeingEdited = cContact ?? cSelectedContact ?? new Contact(Contact.ContactType.COMPANY);
+            m_cOriginalContact    = m_cContactBeingEdited.Clone();
+        }
+
+        /// <summary>The contact frmContacts edits.</summary>
+        public Contact ContactBeingEdited
+        {
+            get { return m_cContactBeingEdited; }
+        }
+
+        /// <summary>Puts back the values the edited contact had when the manager was made.</summary>
+        public void RevertChanges()
+        {
+            if (m_cOriginalContact != null)
+                m_cContactBeingEdited = m_cOriginalContact.Clone();
+        }
+
+        /// <summary>Staff (a user of the office) or customer.</summary>
+        public void SetContactHierarchyLevel(bool bStaff)
+        {
+            if (m_cContactBeingEdited != null)
+                m_cContactBeingEdited.IsUser = bStaff;
+        }
+
+        /// <summary>Files the edited contact is the lender of (as the host registers them).</summary>
+        public ArrayList Lenders { get { return m_alLenders; } }
+        public ArrayList Clients { get { return m_alClients; } }
+        public ArrayList Agents  { get { return m_alAgents; } }
+
+        /// <summary>Gives the edited contact the role and tells the editor it changed.</summary>
+        public void AddContactType(ContactTypes eType, Action fnChanged)
+        {
+            if (m_cContactBeingEdited == null)
+                return;
+            m_cContactBeingEdited.Types |= eType;
+            if (fnChanged != null)
+                fnChanged();
+        }
+
+        public void RemoveContactType(ContactTypes eType)
+        {
+            if (m_cContactBeingEdited != null)
+                m_cContactBeingEdited.Types &= ~eType;
         }
 
         public eConnectionType ConnectionType
@@ -105,8 +177,9 @@ namespace eldefen.Appraisal.Contacts
 
 
         /// <summary>
-        /// Every column rejects DBNull, so a new row must have all of them set before it is added,
-        /// including those AddContactToDataSet does not fill.
+        /// Every column rejects DBNull, so a new row must have all of them set before it is added;
+        /// SCR and DMW, which a contact does not carry, default to 0 and empty. The second table,
+        /// LenderData, is not written to the contacts file.
         /// </summary>
         private static DataSet CreateDataSet()
         {
@@ -156,20 +229,71 @@ namespace eldefen.Appraisal.Contacts
             contactsTable.Columns["URL"].AllowDBNull = false;
             contactsTable.Columns.Add("SCR", typeof(System.Int32));
             contactsTable.Columns["SCR"].AllowDBNull = false;
+            contactsTable.Columns["SCR"].DefaultValue = 0;
             contactsTable.Columns.Add("DMW", typeof(System.String));
             contactsTable.Columns["DMW"].AllowDBNull = false;
+            contactsTable.Columns["DMW"].DefaultValue = "";
             contactsTable.Columns.Add("DataTimeZoneBias", typeof(System.Int32));
             contactsTable.Columns["DataTimeZoneBias"].AllowDBNull = false;
             contactsTable.Columns.Add("DateSavedInUTC", typeof(System.DateTime));
             contactsTable.Columns["DateSavedInUTC"].AllowDBNull = false;
 
             ds.Tables.Add(contactsTable);
+            ds.Tables.Add(new DataTable("LenderData"));
 
             return ds;
         }
 
+        /// <summary>
+        /// Reads the contacts file (when there is one) into the dataset, and makes each row a contact
+        /// of its own group.
+        /// </summary>
         private void Load()
         {
+            m_dsContactsDataSet = CreateDataSet();
+            m_ccContacts        = new ContactsCollection();
+
+            if (File.Exists(m_strContactsFileName))
+            {
+                m_dsContactsDataSet.Tables[0].ReadXml(m_strContactsFileName);
+                m_dtFileDateTime = File.GetLastWriteTimeUtc(m_strContactsFileName);
+            }
+
+            foreach (DataRow r in m_dsContactsDataSet.Tables[0].Rows)
+                m_ccContacts.values.Add(new ArrayList { ContactFromRow(r) });
+        }
+
+        /// <summary>
+        /// A row back as a contact: a row without personal name parts is a company named Name.
+        /// </summary>
+        static Contact ContactFromRow(DataRow r)
+        {
+            Contact c = new Contact();
+            c.Guid                               = (Guid)r["Guid"];
+            c.UserName.Title                     = (string)r["Title"];
+            c.UserName.Degree                    = (string)r["Degree"];
+            c.UserName.FirstName                 = (string)r["First"];
+            c.UserName.MiddleName                = (string)r["Middle"];
+            c.UserName.LastName                  = (string)r["Last"];
+            if (!c.UserName.IsPersonal)
+            {
+                c.SetType(Contact.ContactType.COMPANY);
+                c.Company = (string)r["Name"];
+            }
+            c.StreetInfo.StreetAddress.Line1      = (string)r["AddressLine1"];
+            c.StreetInfo.StreetAddress.Line2      = (string)r["AddressLine2"];
+            c.StreetInfo.StreetAddress.City       = (string)r["City"];
+            c.StreetInfo.StreetAddress.State      = (string)r["State"];
+            c.StreetInfo.StreetAddress.PostalCode = (string)r["Zip"];
+            c.StreetInfo.StreetAddress.Country    = (string)r["Country"];
+            c.Phone.PhoneNumber                  = (string)r["Phone"];
+            c.Phone.Ext                          = (string)r["Extension"];
+            c.Email                              = (string)r["Email"];
+            c.Fax.PhoneNumber                    = (string)r["Fax"];
+            c.Comments                           = (string)r["Comments"];
+            c.URL                                = r["URL"].ToString();
+            c.State                              = eState.Clean;
+            return c;
         }
 
         /// <summary>
@@ -258,12 +382,12 @@ namespace eldefen.Appraisal.Contacts
                     continue;
 
                 c = (Contact)ar[0];
-                if (Contact.IsIndependentContact(c.ContactType))
+                if (Contact.IsIndependentContact(c.GetType()))
                 {
                     alCol = new ArrayList();
                     foreach (Contact d in m_ccContacts.Values[nIndex])
                     {
-                        if (Contact.IsIndependentContact(d.ContactType) )
+                        if (Contact.IsIndependentContact(d.GetType()) )
                             alCol.Add(d);
                     }
 
@@ -397,7 +521,7 @@ namespace eldefen.Appraisal.Contacts
         {
             CommonSettings.UserContactInfo infoSave = new CommonSettings.UserContactInfo();
 
-            infoSave.Guid         = c.Guid;
+            infoSave.ContactGUID  = c.Guid;
             infoSave.SavePassword = bSavePassword;
             infoSave.LoginAuto    = bLoginAuto;
 
@@ -473,10 +597,13 @@ namespace eldefen.Appraisal.Contacts
 
         #region Methods - Public
         /// <summary>
-        /// Any failure while building the row is swallowed, so a bad contact is silently not added.
+        /// Adds the contact, or replaces the kept one with the same Guid (an edited contact). Any
+        /// failure while building the row is swallowed, so a bad contact is silently not added.
         /// </summary>
         public void Add(Contact cContact)
         {
+            if (IsSaved(cContact))
+                DeleteContact(cContact);
             AddContactToDataSet( cContact );
         }
 
@@ -497,6 +624,7 @@ namespace eldefen.Appraisal.Contacts
                 DataRow r;
                     r = ContactDataSet.Tables[0].NewRow();
 
+                r[Resources.contact_data.GetString("Guid")]          = cContact.Guid;
                 r[Resources.contact_data.GetString("Name")]          = cContact.UserName.ToString();
                 r[Resources.contact_data.GetString("Title")]         = cContact.UserName.Title;
                 r[Resources.contact_data.GetString("Degree")]        = cContact.UserName.Degree;
@@ -508,17 +636,20 @@ namespace eldefen.Appraisal.Contacts
                 r[Resources.contact_data.GetString("City")]          = cContact.StreetInfo.StreetAddress.City;
                 r[Resources.contact_data.GetString("State")]         = cContact.StreetInfo.StreetAddress.State;
                 r[Resources.contact_data.GetString("Zip")]           = cContact.StreetInfo.StreetAddress.PostalCode;
+                r[Resources.contact_data.GetString("Country")]       = cContact.StreetInfo.StreetAddress.Country;
                 r[Resources.contact_data.GetString("Phone")]         = cContact.Phone.PhoneNumber;
                 r[Resources.contact_data.GetString("Extension")]     = cContact.Phone.Ext;
                 r[Resources.contact_data.GetString("Email")]         = cContact.Email;
                 r[Resources.contact_data.GetString("Fax")]           = cContact.Fax.PhoneNumber;
                 r[Resources.contact_data.GetString("Comments")]      = cContact.Comments;
-                r[Resources.contact_data.GetString("URL")]           = cContact.URL;
+                r[Resources.contact_data.GetString("URL")]           = new Uri(cContact.URL, UriKind.RelativeOrAbsolute);
                 // The time zone bias is always stored as 6 and the save time in UTC.
                 r[Resources.contact_data.GetString("DataTimeZoneBias")] = 6;
                 r[Resources.contact_data.GetString("DateSavedInUTC")]   = DateTime.UtcNow;
 
                 ContactDataSet.Tables[0].Rows.Add(r);
+                m_ccContacts.values.Add(new ArrayList { cContact });
+                cContact.State = eState.Clean;
             }
             catch 
             {
@@ -528,8 +659,7 @@ namespace eldefen.Appraisal.Contacts
 
         /// <summary>
         /// Writes only the first table, with its schema, to the contacts file, replacing any file
-        /// already there; a dataset with a single table throws on the second rename and nothing is
-        /// written.
+        /// already there.
         /// </summary>
         public void Save()
         {
@@ -563,14 +693,38 @@ namespace eldefen.Appraisal.Contacts
             }
         }
 
+        /// <summary>True when the contacts table holds a row with the contact's Guid.</summary>
         public bool IsSaved(Contact cContact)
         {
-            return true;
+            return RowsOf(cContact).Length > 0;
         }
 
+        /// <summary>
+        /// Removes the contact's row and the contact from its group; false when it was not kept.
+        /// Save writes the change.
+        /// </summary>
         public bool DeleteContact(Contact cContact)
         {
-            return true;
+            DataRow[] rows = RowsOf(cContact);
+            foreach (DataRow r in rows)
+                ContactDataSet.Tables[0].Rows.Remove(r);
+
+            foreach (ArrayList al in m_ccContacts.Values)
+                for (int i = al.Count - 1; i >= 0; i--)
+                    if (((Contact)al[i]).Guid == cContact.Guid)
+                        al.RemoveAt(i);
+            m_ccContacts.values.RemoveAll(al => al.Count == 0);
+
+            return rows.Length > 0;
+        }
+
+        DataRow[] RowsOf(Contact cContact)
+        {
+            List<DataRow> rows = new List<DataRow>();
+            foreach (DataRow r in ContactDataSet.Tables[0].Rows)
+                if ((Guid)r["Guid"] == cContact.Guid)
+                    rows.Add(r);
+            return rows.ToArray();
         }
 
         #endregion

@@ -1,6 +1,7 @@
 namespace eldefen.Appraisal.Contacts
 {
 	using System;
+	using System.Collections.Generic;
 	using System.Windows.Forms;
 
 	/// <summary>
@@ -89,14 +90,132 @@ namespace eldefen.Appraisal.Contacts
 
 		private void c_TextChanged(object sender, EventArgs e)
 		{
-			this.m_bHasChanged = true;
+			this.MarkChanged(sender);
 		}
 
 
 		private void cb_Click(object sender, EventArgs e)
 		{
-			this.m_bHasChanged = true;
+			this.MarkChanged(sender);
 		}
+
+		#region Monitor built control by control
+
+		/// <summary>
+		/// Controls whose edits are not reported (tabs, buttons); SetSkipForAllChildren applies it.
+		/// </summary>
+		public class Skip
+		{
+			internal readonly List<Control> m_lstControls = new List<Control>();
+
+			public void Add(Control control)
+			{
+				this.m_lstControls.Add(control);
+			}
+		}
+
+		private static readonly HashSet<Control> s_skipped = new HashSet<Control>();
+		private readonly List<FormChangeMonitor> m_lstChildren = new List<FormChangeMonitor>();
+
+		/// <summary>Raised on every reported edit (also from the monitors added to this one).</summary>
+		public event EventHandler FormChanged;
+
+		/// <summary>An empty monitor; watch controls with Add.</summary>
+		public FormChangeMonitor()
+		{
+			this.m_cControls = new Control.ControlCollection(new Control());
+		}
+
+		public void Add(TextBox control)
+		{
+			control.TextChanged += new EventHandler(c_TextChanged);
+		}
+
+		public void Add(ComboBox control)
+		{
+			control.TextChanged += new EventHandler(c_TextChanged);
+			control.SelectedIndexChanged += new EventHandler(c_TextChanged);
+		}
+
+		/// <summary>Check boxes and radio buttons report a click; up-downs and date pickers a new value.</summary>
+		public void Add(Control control)
+		{
+			if (control is CheckBox || control is RadioButton)
+				control.Click += new EventHandler(cb_Click);
+			else if (control is NumericUpDown)
+				((NumericUpDown)control).ValueChanged += new EventHandler(c_TextChanged);
+			else
+				control.TextChanged += new EventHandler(c_TextChanged);
+		}
+
+		public void Add(FormChangeMonitor child)
+		{
+			this.m_lstChildren.Add(child);
+			child.FormChanged += delegate(object sender, EventArgs e) { this.OnFormChanged(); };
+		}
+
+		/// <summary>
+		/// Marks each control of the skip list found in the tree, and everything inside it, as not
+		/// reported.
+		/// </summary>
+		public static void SetSkipForAllChildren(Control.ControlCollection controls, Skip skip)
+		{
+			foreach (Control control in controls)
+			{
+				if (skip.m_lstControls.Contains(control))
+					MarkSkipped(control);
+				else if (control.HasChildren)
+					SetSkipForAllChildren(control.Controls, skip);
+			}
+		}
+
+		private static void MarkSkipped(Control control)
+		{
+			lock (s_skipped)
+				s_skipped.Add(control);
+			foreach (Control child in control.Controls)
+				MarkSkipped(child);
+		}
+
+		/// <summary>True once a watched control of this monitor or of one added to it was edited.</summary>
+		public bool HasFormChanged
+		{
+			get
+			{
+				if (this.m_bHasChanged)
+					return true;
+				foreach (FormChangeMonitor child in this.m_lstChildren)
+					if (child.HasFormChanged)
+						return true;
+				return false;
+			}
+		}
+
+		/// <summary>Forgets the edits (after they were saved or undone).</summary>
+		public void Reset()
+		{
+			this.m_bHasChanged = false;
+			foreach (FormChangeMonitor child in this.m_lstChildren)
+				child.Reset();
+		}
+
+		private void MarkChanged(object sender)
+		{
+			Control control = sender as Control;
+			lock (s_skipped)
+				if (control != null && s_skipped.Contains(control))
+					return;
+			this.m_bHasChanged = true;
+			this.OnFormChanged();
+		}
+
+		private void OnFormChanged()
+		{
+			if (this.FormChanged != null)
+				this.FormChanged(this, EventArgs.Empty);
+		}
+
+		#endregion
 
 		private void iChange_HasChanged(object sender, EventArgs e)
 		{

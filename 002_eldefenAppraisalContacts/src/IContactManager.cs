@@ -28,6 +28,11 @@ namespace eldefen.Appraisal.Contacts {
         void Load(ContactManager cContactManager);
         void Load(ContactManager cContactManager, Contact cContact);
 
+        /// <summary>
+        /// The contact chosen in the editor (a company editor: the individual selected in its list).
+        /// </summary>
+        Contact GetCurrentSelectedContact();
+
         #endregion 
 
     }

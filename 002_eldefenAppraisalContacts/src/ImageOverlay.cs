@@ -36,6 +36,20 @@ namespace eldefen.Appraisal.Contacts {
             this.m_szResize = szResize;
         }
 
+        /// <summary>
+        /// The image read from a file (throws when it cannot be read), shown at its own size.
+        /// </summary>
+        public ImageOverlay(string strFilePath, PictureBox picDebug) {
+            this.m_oImg = Image.FromFile( strFilePath );
+            this.m_pic = picDebug;
+            this.FilePath = strFilePath;
+            this.m_szResize = this.m_oImg.Size;
+            this.DisplaySize = this.m_oImg.Size;
+        }
+
+        /// <summary>The file the image was read from (empty when it was given as an image).</summary>
+        public string FilePath { get; set; } = "";
+
         public PictureBox DebugPic { get { return this.m_pic; } set { this.m_pic = value; } }
         public int SizeFactor { get { return this.m_nSizeFactor; } set { this.m_nSizeFactor = value; } }
         public Bitmap DisplayImage { get { return m_bmpDisplayImage; } set { this.m_bmpDisplayImage = value; } }

@@ -84,7 +84,7 @@ namespace eldefen.Appraisal.Contacts {
         /// remains.
         /// </summary>
         public void AddOverlayImage( string strKey, Image img ) {
-            this.m_dictImages[ strKey ] = new ImageOverlay( img );
+            this.m_dictImages[ strKey ] = new ImageOverlay( img ) { DisplaySize = img.Size };
             this.m_dictImageKeys[ this.m_dictImages[ strKey ] ] = strKey;
         }
 
@@ -182,6 +182,8 @@ namespace eldefen.Appraisal.Contacts {
                         oImage.DisplayImage,
                         oImage.Location.X, oImage.Location.Y, oImage.DisplaySize.Width, oImage.DisplaySize.Height
                     );
+                    if( this.m_bHighlight )
+                        e.Graphics.DrawRectangle( Pens.Orange, new Rectangle( oImage.Location, oImage.DisplaySize ) );
                 } // foreach
             } // if
         }
@@ -326,6 +328,83 @@ namespace eldefen.Appraisal.Contacts {
 
         #endregion
         
+        #region Keyed images as the licence form uses them
+
+        /// <summary>
+        /// Adds or replaces the overlay under the key; an overlay without a display size is shown
+        /// at its image's size.
+        /// </summary>
+        public void AddImage( string strKey, ImageOverlay oOverlay ) {
+            if( oOverlay.DisplaySize.IsEmpty && oOverlay.Image != null )
+                oOverlay.DisplaySize = oOverlay.Image.Size;
+            this.m_dictImages[ strKey ] = oOverlay;
+            this.m_dictImageKeys[ oOverlay ] = strKey;
+            Invalidate();
+        }
+
+        /// <summary>The image under the key, or null.</summary>
+        public Image GetImage( string strKey ) {
+            ImageOverlay oOverlay;
+            return this.m_dictImages.TryGetValue( strKey, out oOverlay ) ? oOverlay.Image : null;
+        }
+
+        /// <summary>The image under the key with its ink recoloured, or null.</summary>
+        public Image GetImage( string strKey, Color clr ) {
+            Image img = GetImage( strKey );
+            return img == null ? null : Recolor( img, clr );
+        }
+
+        /// <summary>The first image (the signature) with its ink recoloured, or null.</summary>
+        public Image GetImage( Color clr ) {
+            foreach( var oOverlay in this.m_dictImages.Values )
+                if( oOverlay.Image != null )
+                    return Recolor( oOverlay.Image, clr );
+            return null;
+        }
+
+        public string GetFilePath( string strKey ) {
+            ImageOverlay oOverlay;
+            return this.m_dictImages.TryGetValue( strKey, out oOverlay ) ? oOverlay.FilePath : string.Empty;
+        }
+
+        public bool HasImageOverlay { get { return this.m_dictImages.Count > 0; } }
+
+        /// <summary>Setting it true drops every image.</summary>
+        public bool DeleteImageOverlay {
+            get { return this.m_dictImages.Count == 0; }
+            set {
+                if( value ) {
+                    this.m_dictImages.Clear();
+                    this.m_dictImageKeys.Clear();
+                    Invalidate();
+                }
+            }
+        }
+
+        /// <summary>Draws a frame around the images while set.</summary>
+        public bool HighlightImageOverlay {
+            get { return this.m_bHighlight; }
+            set { this.m_bHighlight = value; Invalidate(); }
+        }
+        bool m_bHighlight;
+
+        /// <summary>
+        /// A copy where every dark (ink) pixel takes the colour, keeping its alpha; light pixels
+        /// (the paper) stay as they are.
+        /// </summary>
+        static Image Recolor( Image img, Color clr ) {
+            var bmp = new Bitmap( img );
+            for( int y = 0; y < bmp.Height; y++ )
+                for( int x = 0; x < bmp.Width; x++ ) {
+                    Color px = bmp.GetPixel( x, y );
+                    if( px.GetBrightness() < 0.5f )
+                        bmp.SetPixel( x, y, Color.FromArgb( px.A, clr ) );
+                }
+            return bmp;
+        }
+
+        #endregion
+
         #region Properties
 
         public Dictionary<string, ImageOverlay> ImagesByKey { get { return this.m_dictImages; } }

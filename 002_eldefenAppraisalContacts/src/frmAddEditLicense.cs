@@ -13,7 +13,6 @@ namespace eldefen.Appraisal.Contacts
 	using Atalasoft.Imaging;
 	using Atalasoft.Imaging.WinControls;
 	using Atalasoft.Imaging.ImageProcessing;
-	using Atalasoft.Imaging.ImageProcessing.Channels;
 
 	/// <summary>
 	/// Summary description for frmAddEditLicense.
@@ -300,6 +299,12 @@ namespace eldefen.Appraisal.Contacts
 		}
 
 
+		/// <summary>The common settings of the application, with the user's settings.</summary>
+		public eldefen.Common.Library.CommonSettings CommonSettings
+		{
+			get { return this.m_oSettingsManager.Settings; }
+		}
+
 		public CertLicense CertLicense
 		{
 			get
@@ -379,7 +384,7 @@ namespace eldefen.Appraisal.Contacts
 					// Image.FromFile keeps the file open while the image exists. The same bitmap
 					// instance is shared by the preview, the overlay and the licence.
 					this.picSignature.Image = Image.FromFile(dlgSelectImage.FileName);
-					this.ctlImageOverlay.AddImage(frmAddEditLicense.SignatureKey, this.picSignature.Image);
+					this.ctlImageOverlay.AddOverlayImage(frmAddEditLicense.SignatureKey, this.picSignature.Image);
 					this.m_oLicense.SignatureFileChanged = true;
 					this.m_oLicense.SignatureFileBmp = (Bitmap)this.picSignature.Image;
 
@@ -406,7 +411,7 @@ namespace eldefen.Appraisal.Contacts
 					this.picSeal.Image = Image.FromFile(dlgSelectImage.FileName);
 					this.m_oLicense.SealFileChanged = true;
 					this.m_oLicense.SealFileBmp = (Bitmap)this.picSeal.Image;
-					this.ctlImageOverlay.AddImage(frmAddEditLicense.SealKey, this.picSeal.Image);
+					this.ctlImageOverlay.AddOverlayImage(frmAddEditLicense.SealKey, this.picSeal.Image);
 					btnDeleteSeal.Text = DELETE_SEAL;
 
 					this.m_oLicense.SealFile = dlgSelectImage.FileName;
@@ -433,7 +438,7 @@ namespace eldefen.Appraisal.Contacts
 					return;
 			}
 			this.picSignature.Image = null;
-			this.ctlImageOverlay.DeleteImage(frmAddEditLicense.SignatureKey);
+			this.ctlImageOverlay.Remove(frmAddEditLicense.SignatureKey);
 			this.ResampleImage();
 
 			this.m_oLicense.SignatureFileChanged = true;
@@ -456,7 +461,7 @@ namespace eldefen.Appraisal.Contacts
 			}
 
             this.picSeal.Image = null; 
-			this.ctlImageOverlay.DeleteImage(frmAddEditLicense.SealKey);
+			this.ctlImageOverlay.Remove(frmAddEditLicense.SealKey);
 			this.m_oLicense.SealFileChanged = true;
 			this.m_oLicense.SealFileBmp = null;
 			// The picture box image was just set to null, so this evaluates to "~" alone.
@@ -526,15 +531,17 @@ namespace eldefen.Appraisal.Contacts
 		/// </summary>
 		private void ctlImageOverlay_ImageMoved(object sender, ImageMovedEventArgs e)
 		{
-			if (e.Key == SignatureKey)
+			if (e.ImageKey == SignatureKey)
 			{
-				this.nudHorz.Value = e.Offset.X;
-				this.nudVert.Value = e.Offset.Y;
+				Point ptOffset = CalculateSignatureOffsetFromLocation(e.NewLocation);
+				this.nudHorz.Value = ptOffset.X;
+				this.nudVert.Value = ptOffset.Y;
 			}
 			else
 			{
-				this.nudSealHorz.Value = e.Offset.X;
-				this.nudSealVert.Value = e.Offset.Y;
+				Point ptOffset = CalculateSealOffsetFromLocation(e.NewLocation);
+				this.nudSealHorz.Value = ptOffset.X;
+				this.nudSealVert.Value = ptOffset.Y;
 			}
 		}
 
@@ -646,7 +653,7 @@ namespace eldefen.Appraisal.Contacts
 
 			if (strKey.Length > 0)
 			{
-				if (!this.ctlImageOverlay.HasKey(strKey))
+				if (!this.ctlImageOverlay.ContainsKey(strKey))
 				{
 					return;
 				}
@@ -786,8 +793,8 @@ namespace eldefen.Appraisal.Contacts
 
 		/// <summary>
 		/// With a preview box given, the file is read immediately and any read error is passed on
-		/// to the caller. Without one, the overlay is built from the path and any failure is
-		/// silently ignored.
+		/// to the caller; a licence without that image (no file named) adds nothing. Without a box,
+		/// the overlay is built from the path and any failure is silently ignored.
 		/// </summary>
 		private void AddImageOverlay(string strKey, string strFilePath, int nSizeFactor, PictureBox picDebug)
 		{
@@ -795,6 +802,8 @@ namespace eldefen.Appraisal.Contacts
 
 			if (picDebug != null)
 			{
+				if (string.IsNullOrEmpty(strFilePath))
+					return;
 				this.ResampleImage();
 				AddImageOverlay(strKey, strFilePath, nSizeFactor, picDebug, (Bitmap)Bitmap.FromFile(strFilePath));
 			}
@@ -1030,7 +1039,7 @@ namespace eldefen.Appraisal.Contacts
 					// is kept.
 					if (this.m_oLicense.SureDocsRingImage == null )
 					{
-                        this.m_oLicense.SureDocsRingImage = this.AppObjects.Common.Settings.ApplicationSettings.DefaultFiles.GetSureDocsImage(null);
+                        this.m_oLicense.SureDocsRingImage = this.ctlImageOverlay.GetImage(frmAddEditLicense.SureDocsRingKey);
 					}
 
 					// Setting Checked fires CheckedChanged. When the box is already checked, the

@@ -239,8 +239,43 @@ namespace eldefen.Appraisal.Contacts {
 
         #region Event Handling
 
+        /// <summary>
+        /// Shows the editor for the contact being edited: the company control for a company, else
+        /// the individual control (through the record-type radio buttons).
+        /// </summary>
         private void frmContacts_Load( object sender, System.EventArgs e ) {
+            Contact cContact = this.m_ContactManager.ContactBeingEdited;
+            this.lblHeading.Text = this.m_bAddContact ? "Enter the new contact and save it."
+                                                      : string.Format( "Edit the contact {0} and save it.", cContact.ContactName );
+            if( cContact.IsCompany )
+                this.CreateCompanyControl( cContact );
+            else
+                this.rbIndividual.Checked = true;
+        }
 
+        /// <summary>
+        /// Saves the contact of the hosted editor into the contacts file. A field that refuses its
+        /// value (an empty name) keeps the form open.
+        /// </summary>
+        private void btnOK_Click( object sender, EventArgs e ) {
+            if( this.m_iCurrentManager == null )
+                return;
+
+            if( !this.ValidateChildren() ) {
+                this.DialogResult = DialogResult.None;
+                return;
+            }
+
+            Contact cContact = this.m_iCurrentManager.Contact;
+            this.m_ContactManager.Add( cContact );
+            this.m_ContactManager.Save();
+            this.m_cSelectedContact = cContact;
+            this.m_bCurrentContactChanged = false;
+        }
+
+        /// <summary>Debug trace of the settings file moves.</summary>
+        void dumpErr( string strText ) {
+            System.Diagnostics.Debug.WriteLine( strText );
         }
 
         /// <summary>
@@ -579,6 +614,7 @@ namespace eldefen.Appraisal.Contacts {
             this.btnOK.OverlayImage = null;
             this.btnOK.Size = new System.Drawing.Size(72, 24);
             this.btnOK.TabIndex = 0;
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
             // 
             // btnCancel
             // 

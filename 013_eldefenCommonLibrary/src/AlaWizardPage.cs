@@ -47,6 +47,7 @@ namespace eldefen.Common.Library {
 		public virtual Form WizardParent { get { return m_frmParent; } set { m_frmParent = value; } }
 		public IWizardPage NextWizardPage { get { return m_ctlNextWizardPage; } set { m_ctlNextWizardPage = value; } }
 		public IWizardPage PrevWizardPage { get { return m_ctlPrevWizardPage; } set { m_ctlPrevWizardPage = value; } }
+		public virtual bool CanMove { get { return m_ctlNextWizardPage != null; } }
 
 		// -------------------------------------------------------------------------------------------
 		//	virtual functions to override in derived classes

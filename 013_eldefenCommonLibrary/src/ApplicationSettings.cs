@@ -15,7 +15,7 @@ namespace eldefen.Common.Library
 	/// Application specific settings derived from EldefenSettings
 	/// E.g. Whiteboard, etc.
 	/// </summary>
-	public class ApplicationSettings : EldefenSettings
+	public partial class ApplicationSettings : EldefenSettings
 	{
 		#region local variables
 		CommonSettings		m_oCommonSettings;

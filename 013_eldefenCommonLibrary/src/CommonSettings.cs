@@ -34,7 +34,7 @@ namespace eldefen.Common.Library
 
 		private UserContactInfo m_CurUserContactInfo;
 
-		public class UserContactInfo
+		public partial class UserContactInfo
 		{
 			public bool		LoggedIn;
 			public object	ContactObject;

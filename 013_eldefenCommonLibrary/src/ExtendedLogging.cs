@@ -4,7 +4,7 @@ using eldefen.Common.Library;
 
 namespace eldefen.Common.Library
 {
-    public class ExtendedLogging
+    public partial class ExtendedLogging
     {
         #region Member Variables (m_)
         private ProductInfo.Applications m_productId;

@@ -13,6 +13,9 @@ namespace eldefen.Common.Library
 
     AlaWizardPage.WizardButtonState WizardState { get; }
 
+    /// <summary>True when the page has a page to go on to.</summary>
+    bool CanMove { get; }
+
     IWizardPage NextWizardPage { get; set; }
     IWizardPage PrevWizardPage { get; set; }
   }

@@ -6,7 +6,7 @@ namespace eldefen.Common.Library
     /// Per-user settings: the user's node in the user settings XML file (UserSettings.xml in the
     /// given settings folder, or the product's user data folder).
     /// </summary>
-    public class UserSettings : EldefenSettings
+    public partial class UserSettings : EldefenSettings
     {
         public const string PREVIOUS_USER_NODE = "PREVIOUSUSER";
 

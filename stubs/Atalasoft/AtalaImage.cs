@@ -5,7 +5,7 @@ using Atalasoft.Imaging.Codec;
 
 namespace Atalasoft.Imaging
 {
-	public class AtalaImage : IDisposable
+	public partial class AtalaImage : IDisposable
 	{
 		private Bitmap m_bmp;
 

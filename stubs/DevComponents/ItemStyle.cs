@@ -3,7 +3,7 @@ using System.Drawing;
 
 namespace DevComponents.DotNetBar
 {
-    public class ItemStyle
+    public partial class ItemStyle
     {
         public StringAlignment Alignment { get; set; }
         public ColorEx BackColor1 { get; } = new ColorEx();

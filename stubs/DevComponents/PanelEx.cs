@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
 {
-    public class PanelEx : Panel, ISupportInitialize
+    public partial class PanelEx : Panel, ISupportInitialize
     {
         public Color CanvasColor { get; set; }
         public eDotNetBarStyle ColorSchemeStyle { get; set; }
@@ -17,6 +17,7 @@ namespace DevComponents.DotNetBar
 
         protected override void OnPaintBackground(PaintEventArgs e)
         {
+            ItemStyle Style = CurrentStyle;
             Color c1 = Style.BackColor1.Color.IsEmpty ? BackColor : Style.BackColor1.Color;
             Color c2 = Style.BackColor2.Color.IsEmpty ? c1 : Style.BackColor2.Color;
             if (ClientRectangle.Width <= 0 || ClientRectangle.Height <= 0)

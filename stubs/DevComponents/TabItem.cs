@@ -5,8 +5,11 @@ namespace DevComponents.DotNetBar
     {
         public TabItem() { }
         public TabItem(string strText) { Text = strText; }
+        public TabItem(System.ComponentModel.IContainer container) { }
         public string Text { get; set; }
         public string Name { get; set; }
         public object Tag { get; set; }
+        /// <summary>The page (a TabControlPanel) that a TabControl shows for this tab.</summary>
+        public System.Windows.Forms.Control AttachedControl { get; set; }
     }
 }

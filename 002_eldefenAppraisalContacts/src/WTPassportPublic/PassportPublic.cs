@@ -46,23 +46,39 @@ namespace eldefen.Appraisal.Contacts.WTPassportPublic {
         
         /// <remarks/>
         public PassportPublic() {
+            this.Url = global::eldefen.Appraisal.Contacts.AppSettings.Default.eldefen_Appraisal_Contacts_WTPassportPublic_PassportPublic;
+            if ((this.IsLocalFileSystemWebService(this.Url) == true)) {
+                this.UseDefaultCredentials = true;
+                this.useDefaultCredentialsSetExplicitly = false;
+            }
+            else {
+                this.useDefaultCredentialsSetExplicitly = true;
+            }
         }
         
         /// <remarks/>
         public new string Url {
             get {
-                return null;
+                return base.Url;
             }
             set {
+                if ((((this.IsLocalFileSystemWebService(base.Url) == true) 
+                            && (this.useDefaultCredentialsSetExplicitly == false)) 
+                            && (this.IsLocalFileSystemWebService(value) == false))) {
+                    base.UseDefaultCredentials = false;
+                }
+                base.Url = value;
             }
         }
 
         /// <remarks/>
         public new bool UseDefaultCredentials {
             get {
-                return false;
+                return base.UseDefaultCredentials;
             }
             set {
+                base.UseDefaultCredentials = value;
+                this.useDefaultCredentialsSetExplicitly = true;
             }
         }
 
@@ -117,7 +133,14 @@ namespace eldefen.Appraisal.Contacts.WTPassportPublic {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/PassportPublic/Service1/Authenticate", RequestNamespace="http://tempuri.org/PassportPublic/Service1", ResponseNamespace="http://tempuri.org/PassportPublic/Service1", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public PassportReturn Authenticate(string szUserName, string szPassword, int nPIN, int nPassProdFamilyID, int nPassProductID, string szIPAddress) {
-            return null;
+            object[] results = this.Invoke("Authenticate", new object[] {
+                        szUserName,
+                        szPassword,
+                        nPIN,
+                        nPassProdFamilyID,
+                        nPassProductID,
+                        szIPAddress});
+            return ((PassportReturn)(results[0]));
         }
         
         /// <remarks/>
@@ -403,6 +426,15 @@ namespace eldefen.Appraisal.Contacts.WTPassportPublic {
         }
         
         private bool IsLocalFileSystemWebService(string url) {
+            if (((url == null) 
+                        || (url == string.Empty))) {
+                return false;
+            }
+            System.Uri wsUri = new System.Uri(url);
+            if (((wsUri.Port >= 1024) 
+                        && (string.Compare(wsUri.Host, "localHost", System.StringComparison.OrdinalIgnoreCase) == 0))) {
+                return true;
+            }
             return false;
         }
     }

@@ -15,7 +15,7 @@ namespace eldefen.Common.Controls
 	/// <summary>
 	/// Summary description for HeaderPanel.
 	/// </summary>
-	public class HeaderPanel : System.Windows.Forms.Panel, IHeaderPanelControlViewProvider
+	public partial class HeaderPanel : System.Windows.Forms.Panel, IHeaderPanelControlViewProvider
 	{
 		public delegate void OnClosedHandler(object sender);	// what to do when the user closes the panel... (IN)
 		public event OnClosedHandler OnClosed;					// what to do when the user closes the panel...

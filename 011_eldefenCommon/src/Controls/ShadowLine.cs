@@ -11,7 +11,7 @@ namespace eldefen.Common.Controls
 	/// <summary>
 	/// Separator line whose shadow runs one pixel beside or below it.
 	/// </summary>
-	public class ShadowLine : System.Windows.Forms.Control
+	public partial class ShadowLine : System.Windows.Forms.Control
 	{
 		public enum ORIENTATION
 		{

@@ -1,0 +1,53 @@
+using System;
+using System.Drawing;
+
+namespace eldefen.Appraisal.Contacts
+{
+    /// <summary>
+    /// A state appraiser licence or certification of a contact, with the signature and seal images
+    /// placed on reports (their files, offsets, zoom and colours).
+    /// </summary>
+    public class CertLicense
+    {
+        public enum eLicenseType
+        {
+            Licensed, Certified
+        }
+
+        public string Description = "";
+        public string Number = "";
+        public DateTime Expiration = DateTime.Today;
+        public string State = "";
+        public eLicenseType LicenseType = eLicenseType.Licensed;
+        /// <summary>"Y" or empty: a password is asked before the signature is applied; "N": it is not.</summary>
+        public string RequirePasswordToApply = "";
+
+        public string SignatureFile = "";
+        public string SealFile = "";
+        public string SureDocsRingFile = "";
+        public Bitmap SignatureFileBmp;
+        public Bitmap SealFileBmp;
+        public Image SureDocsRingImage;
+        public bool SignatureFileChanged;
+        public bool SealFileChanged;
+        public bool SettingsChanged;
+        public int ThumbnailSize;
+
+        public int SignatureOffSetX;
+        public int SignatureOffSetY;
+        public decimal SignatureOffSetZoom = 1;
+        public int SealOffSetX;
+        public int SealOffSetY;
+        public decimal SealOffSetZoom = 1;
+        public decimal HorzZoom = 1;
+        public decimal VertZoom = 1;
+        public int SignatureColor;
+        public int LicenseSealColor;
+
+        /// <summary>How the licence is listed: "TX 1380-123 (Certified, expires 12/31/2027)".</summary>
+        public override string ToString()
+        {
+            return string.Format("{0} {1} ({2}, expires {3:d})", State, Number, LicenseType, Expiration).Trim();
+        }
+    }
+}
