@@ -464,9 +464,9 @@ namespace eldefen.Appraisal.Contacts
             {
                 // Skip things that can't handle events and don't 
                 // have descendents that can, such as help-text fields
-                // and panels.
+                // and empty panels (a panel holding fields is walked below).
                 //
-                if (control is Label     || control is Panel    ||
+                if (control is Label     || (control is Panel && !control.HasChildren) ||
                     control is ImageList || control is MenuStrip)
                     continue;
 

@@ -225,7 +225,9 @@ namespace eldefen.Appraisal.Contacts
             contactsTable.Columns["Fax"].AllowDBNull = false;
             contactsTable.Columns.Add("Comments", typeof(System.String));
             contactsTable.Columns["Comments"].AllowDBNull = false;
-            contactsTable.Columns.Add("URL", typeof(System.Uri));
+            // Text, as the contact holds it: a Uri column cannot read back the empty web site
+            // of a contact that has none.
+            contactsTable.Columns.Add("URL", typeof(System.String));
             contactsTable.Columns["URL"].AllowDBNull = false;
             contactsTable.Columns.Add("SCR", typeof(System.Int32));
             contactsTable.Columns["SCR"].AllowDBNull = false;
@@ -642,7 +644,7 @@ namespace eldefen.Appraisal.Contacts
                 r[Resources.contact_data.GetString("Email")]         = cContact.Email;
                 r[Resources.contact_data.GetString("Fax")]           = cContact.Fax.PhoneNumber;
                 r[Resources.contact_data.GetString("Comments")]      = cContact.Comments;
-                r[Resources.contact_data.GetString("URL")]           = new Uri(cContact.URL, UriKind.RelativeOrAbsolute);
+                r[Resources.contact_data.GetString("URL")]           = cContact.URL;
                 // The time zone bias is always stored as 6 and the save time in UTC.
                 r[Resources.contact_data.GetString("DataTimeZoneBias")] = 6;
                 r[Resources.contact_data.GetString("DateSavedInUTC")]   = DateTime.UtcNow;

@@ -155,26 +155,19 @@ namespace eldefen.Appraisal.Contacts
 		}
 
 		/// <summary>
-		/// Marks each control of the skip list found in the tree, and everything inside it, as not
-		/// reported.
+		/// Looks through the controls and all their children for the controls of the skip list and
+		/// marks those found as not reported (the fields inside a skipped tab control still are).
 		/// </summary>
 		public static void SetSkipForAllChildren(Control.ControlCollection controls, Skip skip)
 		{
 			foreach (Control control in controls)
 			{
 				if (skip.m_lstControls.Contains(control))
-					MarkSkipped(control);
-				else if (control.HasChildren)
+					lock (s_skipped)
+						s_skipped.Add(control);
+				if (control.HasChildren)
 					SetSkipForAllChildren(control.Controls, skip);
 			}
-		}
-
-		private static void MarkSkipped(Control control)
-		{
-			lock (s_skipped)
-				s_skipped.Add(control);
-			foreach (Control child in control.Controls)
-				MarkSkipped(child);
 		}
 
 		/// <summary>True once a watched control of this monitor or of one added to it was edited.</summary>

@@ -147,6 +147,8 @@ namespace eldefen.Appraisal.Contacts {
             // flag is copied here only once.
             ctlCompany.ChildWindow = this.m_bChildWindow;
             ctlCompany.Dock = DockStyle.Fill;
+            // In front of the record-type choices, which stay behind it in pnlContact.
+            ctlCompany.BringToFront();
             this.m_iCurrentManager = ctlCompany;
 
             ctlCompany.OnCompanyContactChanged += this.ctlCompany_OnCompanyContactChanged;
@@ -164,6 +166,7 @@ namespace eldefen.Appraisal.Contacts {
             this.pnlContact.Controls.Add( ctlIndividual );
             ctlIndividual.ChildWindow = this.m_bChildWindow;
             ctlIndividual.Dock = DockStyle.Fill;
+            ctlIndividual.BringToFront();
             this.m_iCurrentManager = ctlIndividual;
 
             ctlIndividual.OnIndividualContactChanged += this.ctlIndividual_OnIndividualContactChanged;
@@ -271,6 +274,8 @@ namespace eldefen.Appraisal.Contacts {
             this.m_ContactManager.Save();
             this.m_cSelectedContact = cContact;
             this.m_bCurrentContactChanged = false;
+            // Closes only once saved (a DialogResult on the button would close the form first).
+            this.DialogResult = DialogResult.OK;
         }
 
         /// <summary>Debug trace of the settings file moves.</summary>
@@ -605,7 +610,6 @@ namespace eldefen.Appraisal.Contacts {
             this.btnOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.btnOK.BackColor = System.Drawing.Color.Transparent;
             this.btnOK.ButtonText = "&Save";
-            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOK.Enabled = false;
             this.btnOK.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.btnOK.GlowColor = System.Drawing.Color.FromArgb(((int)(((byte)(185)))), ((int)(((byte)(122)))), ((int)(((byte)(87)))));

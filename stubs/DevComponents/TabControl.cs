@@ -2,6 +2,7 @@
 // TabControlPanels added to it; selecting a tab shows the panel attached to that tab.
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
@@ -13,7 +14,25 @@ namespace DevComponents.DotNetBar
         public TabControl()
         {
             Controls.Add(m_oStrip);
-            m_oStrip.SelectedTabChanged += (s, e) => ShowSelected();
+            m_oStrip.BackColor = SystemColors.Control;
+            m_oStrip.SelectedTabChanged += (s, e) => { ShowSelected(); m_oStrip.Invalidate(); };
+            m_oStrip.Paint += DrawTabs;
+        }
+
+        /// <summary>Each tab side by side from the left, as wide as its text; the selected one raised.</summary>
+        private void DrawTabs(object sender, PaintEventArgs e)
+        {
+            int x = 2;
+            foreach (TabItem oTab in Tabs)
+            {
+                int w = TextRenderer.MeasureText(oTab.Text ?? "", m_oStrip.Font).Width + 16;
+                Rectangle rc = new Rectangle(x, 1, w, m_oStrip.Height - 2);
+                e.Graphics.FillRectangle(oTab == SelectedTab ? SystemBrushes.Window : SystemBrushes.ControlLight, rc);
+                e.Graphics.DrawRectangle(SystemPens.ControlDark, rc);
+                TextRenderer.DrawText(e.Graphics, oTab.Text ?? "", m_oStrip.Font, rc, SystemColors.ControlText,
+                                      TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+                x += w + 2;
+            }
         }
 
         public bool CanReorderTabs { get; set; }
