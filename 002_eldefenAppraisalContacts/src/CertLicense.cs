@@ -41,8 +41,9 @@ namespace eldefen.Appraisal.Contacts
         public decimal SealOffSetZoom = 1;
         public decimal HorzZoom = 1;
         public decimal VertZoom = 1;
-        public int SignatureColor;
-        public int LicenseSealColor;
+        /// <summary>Ink colours (ARGB) of the signature and the seal: black until another is chosen.</summary>
+        public int SignatureColor = Color.Black.ToArgb();
+        public int LicenseSealColor = Color.Black.ToArgb();
 
         /// <summary>How the licence is listed: "TX 1380-123 (Certified, expires 12/31/2027)".</summary>
         public override string ToString()

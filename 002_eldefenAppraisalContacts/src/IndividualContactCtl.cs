@@ -267,6 +267,7 @@ namespace eldefen.Appraisal.Contacts
             this.pnlName.Location = new Point(8, 4);
             this.pnlName.Size = new Size(400, 24);
             this.pnlName.Text = "Individual";
+            this.pnlName.HeaderHeight = 24;
             this.cmbTitle.Items.AddRange(new object[] { "Mr.", "Mrs.", "Ms.", "Dr.", "Miss", "Prof." });
 
             // One row a line: label, then fields with their widths.
@@ -287,6 +288,7 @@ namespace eldefen.Appraisal.Contacts
             this.pnlLicenses.Location = new Point(8, y + 4);
             this.pnlLicenses.Size = new Size(400, 24);
             this.pnlLicenses.Text = "Licenses";
+            this.pnlLicenses.HeaderHeight = 24;
             this.lstLicenses.Location = new Point(8, y + 32);
             this.lstLicenses.Name = "lstLicenses";
             this.lstLicenses.Size = new Size(300, 70);

@@ -206,7 +206,8 @@ namespace eldefen.Appraisal.Contacts
 			if (this.m_oLicense.VertZoom == 0.0M)
 				this.m_oLicense.VertZoom = 1.0M;
 
-			this.dtpExpiration.Text = this.m_oLicense.Expiration.ToString();
+			// In the picker's own (long date) format, which Mono's picker parses its text with.
+			this.dtpExpiration.Text = this.m_oLicense.Expiration.ToLongDateString();
             this.ctlImageOverlay.ImageMoved += new ImageMovedEventHandler(ctlImageOverlay_ImageMoved);
 
             //thumnail signature
@@ -1435,6 +1436,114 @@ namespace eldefen.Appraisal.Contacts
 			this.tmrRepeat.Interval = REPEAT_SPEED;
 			this.tmrRepeat.Tick += new System.EventHandler(this.tmrRepeat_Tick);
 			//
+			// layout: the licence fields on the left, the signature and seal previews (panel2) on the
+			// right, the offset and zoom groups below the fields, the setup buttons along the bottom
+			//
+			this.headerPanel1.Location = new Point(0, 0);
+			this.headerPanel1.Size = new Size(880, 40);
+			this.headerPanel1.Text = "State License / Certification";
+			this.label1.Text = "License #:";
+			this.label1.Location = new Point(16, 56);
+			this.label1.Size = new Size(96, 20);
+			this.txtLicense.Location = new Point(120, 54);
+			this.txtLicense.Size = new Size(200, 20);
+			this.label2.Text = "State:";
+			this.label2.Location = new Point(16, 84);
+			this.label2.Size = new Size(96, 20);
+			this.cmbState.Name = "cmbState";
+			this.cmbState.Location = new Point(120, 82);
+			this.cmbState.Size = new Size(80, 21);
+			this.label3.Text = "Expires:";
+			this.label3.Location = new Point(16, 112);
+			this.label3.Size = new Size(96, 20);
+			this.dtpExpiration.Name = "dtpExpiration";
+			this.dtpExpiration.Location = new Point(120, 110);
+			this.dtpExpiration.Size = new Size(200, 20);
+			this.label4.Text = "Type:";
+			this.label4.Location = new Point(16, 140);
+			this.label4.Size = new Size(96, 20);
+			this.pnlLicensed.Location = new Point(120, 138);
+			this.pnlLicensed.Size = new Size(200, 24);
+			this.rbLicensed.Name = "rbLicensed";
+			this.rbLicensed.Text = "Licensed";
+			this.rbLicensed.Location = new Point(0, 2);
+			this.rbLicensed.Size = new Size(90, 20);
+			this.rbCertified.Name = "rbCertified";
+			this.rbCertified.Text = "Certified";
+			this.rbCertified.Location = new Point(96, 2);
+			this.rbCertified.Size = new Size(90, 20);
+			this.cbxApplyWithoutPassword.Name = "cbxApplyWithoutPassword";
+			this.cbxApplyWithoutPassword.Text = "Apply the signature without a password";
+			this.cbxApplyWithoutPassword.Location = new Point(120, 166);
+			this.cbxApplyWithoutPassword.Size = new Size(260, 20);
+			this.label5.Text = "Description:";
+			this.label5.Location = new Point(16, 194);
+			this.label5.Size = new Size(96, 20);
+			this.label6.Location = new Point(120, 194);
+			this.label6.Size = new Size(220, 20);
+			this.grpSignature.Text = "Signature offset / zoom";
+			this.grpSignature.Location = new Point(16, 224);
+			this.grpSignature.Size = new Size(320, 110);
+			this.label8.Text = "Horz:"; this.label8.Location = new Point(8, 22); this.label8.Size = new Size(40, 20);
+			this.nudHorz.Location = new Point(52, 20); this.nudHorz.Size = new Size(60, 20);
+			this.label9.Text = "Vert:"; this.label9.Location = new Point(120, 22); this.label9.Size = new Size(40, 20);
+			this.nudVert.Location = new Point(160, 20); this.nudVert.Size = new Size(60, 20);
+			this.label13.Text = "Zoom:"; this.label13.Location = new Point(8, 52); this.label13.Size = new Size(40, 20);
+			this.nudZoom.Location = new Point(52, 50); this.nudZoom.Size = new Size(60, 20);
+			this.label10.Text = "X:"; this.label10.Location = new Point(8, 82); this.label10.Size = new Size(40, 20);
+			this.nudSignatureXOffset.Location = new Point(52, 80); this.nudSignatureXOffset.Size = new Size(60, 20);
+			this.label11.Text = "Y:"; this.label11.Location = new Point(120, 82); this.label11.Size = new Size(40, 20);
+			this.nudSignatureYOffset.Location = new Point(160, 80); this.nudSignatureYOffset.Size = new Size(60, 20);
+			this.groupBox1.Text = "Seal offset / zoom";
+			this.groupBox1.Location = new Point(16, 340);
+			this.groupBox1.Size = new Size(320, 110);
+			this.label16.Text = "Horz:"; this.label16.Location = new Point(8, 22); this.label16.Size = new Size(40, 20);
+			this.nudSealHorz.Location = new Point(52, 20); this.nudSealHorz.Size = new Size(60, 20);
+			this.label17.Text = "Vert:"; this.label17.Location = new Point(120, 22); this.label17.Size = new Size(40, 20);
+			this.nudSealVert.Location = new Point(160, 20); this.nudSealVert.Size = new Size(60, 20);
+			this.label18.Text = "Zoom:"; this.label18.Location = new Point(8, 52); this.label18.Size = new Size(40, 20);
+			this.nudSealZoom.Location = new Point(52, 50); this.nudSealZoom.Size = new Size(60, 20);
+			this.label14.Text = "X:"; this.label14.Location = new Point(8, 82); this.label14.Size = new Size(40, 20);
+			this.nudSealXOffset.Location = new Point(52, 80); this.nudSealXOffset.Size = new Size(60, 20);
+			this.label15.Text = "Y:"; this.label15.Location = new Point(120, 82); this.label15.Size = new Size(40, 20);
+			this.nudSealYOffset.Location = new Point(160, 80); this.nudSealYOffset.Size = new Size(60, 20);
+			this.panel2.Location = new Point(0, 40);
+			this.panel2.Size = new Size(880, 520);
+			this.btnAddSignature.Location = new Point(516, 206);
+			this.btnAddSignature.Size = new Size(120, 26);
+			this.btnDeleteSignature.Text = "Delete";
+			this.btnDeleteSignature.Location = new Point(642, 206);
+			this.btnDeleteSignature.Size = new Size(80, 26);
+			this.btnDeleteSeal.Location = new Point(453, 432);
+			this.btnDeleteSeal.Size = new Size(120, 26);
+			this.ctlImageOverlay.Location = new Point(360, 56);
+			this.ctlImageOverlay.Size = new Size(90, 90);
+			this.panelZoomColorControls.Location = new Point(360, 470);
+			this.panelZoomColorControls.Size = new Size(500, 30);
+			this.label12.Text = "Signature:"; this.label12.Location = new Point(0, 6); this.label12.Size = new Size(64, 20);
+			this.cmbSignatureColor.Location = new Point(66, 4); this.cmbSignatureColor.Size = new Size(110, 21);
+			this.label7.Text = "Seal:"; this.label7.Location = new Point(184, 6); this.label7.Size = new Size(40, 20);
+			this.cmbSealColor.Location = new Point(226, 4); this.cmbSealColor.Size = new Size(110, 21);
+			this.btnZoomIn.Text = "+"; this.btnZoomIn.Location = new Point(344, 3); this.btnZoomIn.Size = new Size(28, 24);
+			this.btnZoomOut.Text = "-"; this.btnZoomOut.Location = new Point(376, 3); this.btnZoomOut.Size = new Size(28, 24);
+			this.btnSigSetup.Text = "Signature"; this.btnSigSetup.Location = new Point(16, 566); this.btnSigSetup.Size = new Size(90, 26);
+			this.btnSealSetup.Text = "Seal"; this.btnSealSetup.Location = new Point(110, 566); this.btnSealSetup.Size = new Size(90, 26);
+			this.btnSureDocsSetup.Text = "SureDocs"; this.btnSureDocsSetup.Location = new Point(204, 566); this.btnSureDocsSetup.Size = new Size(90, 26);
+			this.btnClearZoom.Text = "Clear"; this.btnClearZoom.Location = new Point(298, 566); this.btnClearZoom.Size = new Size(70, 26);
+			this.cmdMoveUp.Text = "Up"; this.cmdMoveUp.Location = new Point(372, 566); this.cmdMoveUp.Size = new Size(50, 26);
+			this.cmdMoveDown.Text = "Down"; this.cmdMoveDown.Location = new Point(426, 566); this.cmdMoveDown.Size = new Size(50, 26);
+			this.cmdMoveLeft.Text = "Left"; this.cmdMoveLeft.Location = new Point(480, 566); this.cmdMoveLeft.Size = new Size(50, 26);
+			this.cmdMoveRight.Text = "Right"; this.cmdMoveRight.Location = new Point(534, 566); this.cmdMoveRight.Size = new Size(50, 26);
+			this.chkShowSureDocs.Text = "Show SureDocs ring"; this.chkShowSureDocs.Location = new Point(16, 604); this.chkShowSureDocs.Size = new Size(160, 20);
+			this.linkLabel1.Text = "SureDocs setup"; this.linkLabel1.Location = new Point(180, 606); this.linkLabel1.Size = new Size(120, 20);
+			this.panel1.Location = new Point(360, 506);
+			this.panel1.Size = new Size(200, 50);
+			this.btnOK.Location = new Point(684, 600);
+			this.btnOK.Size = new Size(88, 28);
+			this.btnCancel.Location = new Point(780, 600);
+			this.btnCancel.Size = new Size(88, 28);
+			this.Text = "Add/Edit License";
+			//
 			// containers
 			//
 			this.pnlLicensed.Controls.Add(this.rbLicensed);
@@ -1480,6 +1589,7 @@ namespace eldefen.Appraisal.Contacts
 				this.btnSureDocsSetup, this.btnSealSetup, this.btnSigSetup, this.panelZoomColorControls,
 				this.btnDeleteSignature, this.btnClearZoom, this.grpSignature, this.groupBox1, this.linkLabel1,
 				this.chkShowSureDocs, this.picDebug, this.picDebugSeal });
+			this.panel2.SendToBack();
 			this.Name = "frmAddEditLicense";
 			this.StartPosition = FormStartPosition.CenterParent;
 			this.Load += new System.EventHandler(this.frmAddEditLicense_Load);

@@ -138,6 +138,7 @@ namespace eldefen.Common.SureID
 			//
 			this.headerPanel.Dock = DockStyle.Top;
 			this.headerPanel.Text = "Identity of the signer";
+			this.headerPanel.HeaderHeight = 30;
 			this.headerPanel.Name = "headerPanel";
 			this.headerPanel.Size = new Size(400, 30);
 			//
