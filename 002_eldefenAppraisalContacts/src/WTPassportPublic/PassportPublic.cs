@@ -157,7 +157,13 @@ namespace eldefen.Appraisal.Contacts.WTPassportPublic {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/PassportPublic/Service1/GetSites", RequestNamespace="http://tempuri.org/PassportPublic/Service1", ResponseNamespace="http://tempuri.org/PassportPublic/Service1", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public GetSitesRet GetSites(string szUserName, string szPassword, int nPassProdFamilyID, string szIPAddress, int nProductID) {
-            return null;
+            object[] results = this.Invoke("GetSites", new object[] {
+                        szUserName,
+                        szPassword,
+                        nPassProdFamilyID,
+                        szIPAddress,
+                        nProductID});
+            return ((GetSitesRet)(results[0]));
         }
         
         /// <remarks/>
@@ -174,7 +180,13 @@ namespace eldefen.Appraisal.Contacts.WTPassportPublic {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/PassportPublic/Service1/GetSitesEx", RequestNamespace="http://tempuri.org/PassportPublic/Service1", ResponseNamespace="http://tempuri.org/PassportPublic/Service1", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public GetSitesRetEx GetSitesEx(string szUserName, string szPassword, int nPassProdFamilyID, string szIPAddress, int nProductID) {
-            return null;
+            object[] results = this.Invoke("GetSitesEx", new object[] {
+                        szUserName,
+                        szPassword,
+                        nPassProdFamilyID,
+                        szIPAddress,
+                        nProductID});
+            return ((GetSitesRetEx)(results[0]));
         }
         
         /// <remarks/>
@@ -191,7 +203,13 @@ namespace eldefen.Appraisal.Contacts.WTPassportPublic {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/PassportPublic/Service1/GetSitesEx2", RequestNamespace="http://tempuri.org/PassportPublic/Service1", ResponseNamespace="http://tempuri.org/PassportPublic/Service1", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public GetSitesRetEx2 GetSitesEx2(string szUserName, string szPassword, int nPassProdFamilyID, string szIPAddress, int nProductID) {
-            return null;
+            object[] results = this.Invoke("GetSitesEx2", new object[] {
+                        szUserName,
+                        szPassword,
+                        nPassProdFamilyID,
+                        szIPAddress,
+                        nProductID});
+            return ((GetSitesRetEx2)(results[0]));
         }
         
         /// <remarks/>
@@ -208,7 +226,13 @@ namespace eldefen.Appraisal.Contacts.WTPassportPublic {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/PassportPublic/Service1/UpdateCompanyName", RequestNamespace="http://tempuri.org/PassportPublic/Service1", ResponseNamespace="http://tempuri.org/PassportPublic/Service1", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool UpdateCompanyName(string szUserName, string szPassword, int nAWSAccountsID, string szCompanyName, string szIPAddress) {
-            return false;
+            object[] results = this.Invoke("UpdateCompanyName", new object[] {
+                        szUserName,
+                        szPassword,
+                        nAWSAccountsID,
+                        szCompanyName,
+                        szIPAddress});
+            return ((bool)(results[0]));
         }
         
         /// <remarks/>
@@ -226,7 +250,36 @@ namespace eldefen.Appraisal.Contacts.WTPassportPublic {
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/PassportPublic/Service1/UpdatePassportEX", RequestElementName="UpdatePassportEX", RequestNamespace="http://tempuri.org/PassportPublic/Service1", ResponseElementName="UpdatePassportEXResponse", ResponseNamespace="http://tempuri.org/PassportPublic/Service1", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute("UpdatePassportEXResult")]
         public int UpdatePassport(string szOldUserName, string szOldPassword, int nPassportID, int nParentPassportID, string szPassword, int nPIN, long nCustomerNumber, string szEmailAddress, string szUserName, string szFirstName, string szLastName, int nCertTimeZoneID, bool bAdjustDayLightChanges, string szSMSEmail, bool bSMSNotify, bool bIsBeta, string szIPAddress, string szAddress1, string szAddress2, string szCity, string szState, string szZip, string szPhone, string szFax, string SMSNumber, string szPager, string szJobTitle, int nWirelessProviderID) {
-            return 0;
+            object[] results = this.Invoke("UpdatePassport", new object[] {
+                        szOldUserName,
+                        szOldPassword,
+                        nPassportID,
+                        nParentPassportID,
+                        szPassword,
+                        nPIN,
+                        nCustomerNumber,
+                        szEmailAddress,
+                        szUserName,
+                        szFirstName,
+                        szLastName,
+                        nCertTimeZoneID,
+                        bAdjustDayLightChanges,
+                        szSMSEmail,
+                        bSMSNotify,
+                        bIsBeta,
+                        szIPAddress,
+                        szAddress1,
+                        szAddress2,
+                        szCity,
+                        szState,
+                        szZip,
+                        szPhone,
+                        szFax,
+                        SMSNumber,
+                        szPager,
+                        szJobTitle,
+                        nWirelessProviderID});
+            return ((int)(results[0]));
         }
         
         /// <remarks/>
@@ -244,7 +297,9 @@ namespace eldefen.Appraisal.Contacts.WTPassportPublic {
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/PassportPublic/Service1/GetXSiteUsersDoNotUse", RequestElementName="GetXSiteUsersDoNotUse", RequestNamespace="http://tempuri.org/PassportPublic/Service1", ResponseElementName="GetXSiteUsersDoNotUseResponse", ResponseNamespace="http://tempuri.org/PassportPublic/Service1", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute("GetXSiteUsersDoNotUseResult")]
         public GetXSiteUsersRet GetXSiteUsers(string strWebsite) {
-            return null;
+            object[] results = this.Invoke("GetXSiteUsers", new object[] {
+                        strWebsite});
+            return ((GetXSiteUsersRet)(results[0]));
         }
         
         /// <remarks/>
@@ -263,7 +318,11 @@ namespace eldefen.Appraisal.Contacts.WTPassportPublic {
         [System.Web.Services.WebMethodAttribute(MessageName="GetXSiteUsers1")]
         [return: System.Xml.Serialization.XmlElementAttribute("GetXSiteUsersResult")]
         public GetXSiteUsersRet GetXSiteUsers(string strUsername, string strPassword, string strWebsite) {
-            return null;
+            object[] results = this.Invoke("GetXSiteUsers1", new object[] {
+                        strUsername,
+                        strPassword,
+                        strWebsite});
+            return ((GetXSiteUsersRet)(results[0]));
         }
         
         /// <remarks/>
@@ -282,7 +341,9 @@ namespace eldefen.Appraisal.Contacts.WTPassportPublic {
         [System.Web.Services.WebMethodAttribute(MessageName="GetXSiteUsers2")]
         [return: System.Xml.Serialization.XmlElementAttribute("GetXSiteUsersExDoNotUseResult")]
         public GetXSiteUsersRet GetXSiteUsers(int nAWSAccountsID) {
-            return null;
+            object[] results = this.Invoke("GetXSiteUsers2", new object[] {
+                        nAWSAccountsID});
+            return ((GetXSiteUsersRet)(results[0]));
         }
         
         /// <remarks/>
@@ -301,7 +362,11 @@ namespace eldefen.Appraisal.Contacts.WTPassportPublic {
         [System.Web.Services.WebMethodAttribute(MessageName="GetXSiteUsers3")]
         [return: System.Xml.Serialization.XmlElementAttribute("GetXSiteUsersExResult")]
         public GetXSiteUsersRet GetXSiteUsers(string strUsername, string strPassword, int nAWSAccountsID) {
-            return null;
+            object[] results = this.Invoke("GetXSiteUsers3", new object[] {
+                        strUsername,
+                        strPassword,
+                        nAWSAccountsID});
+            return ((GetXSiteUsersRet)(results[0]));
         }
         
         /// <remarks/>
@@ -319,7 +384,9 @@ namespace eldefen.Appraisal.Contacts.WTPassportPublic {
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/PassportPublic/Service1/GetFullNameDoNotUse", RequestElementName="GetFullNameDoNotUse", RequestNamespace="http://tempuri.org/PassportPublic/Service1", ResponseElementName="GetFullNameDoNotUseResponse", ResponseNamespace="http://tempuri.org/PassportPublic/Service1", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute("GetFullNameDoNotUseResult")]
         public string GetFullName(int nPassportID) {
-            return null;
+            object[] results = this.Invoke("GetFullName", new object[] {
+                        nPassportID});
+            return ((string)(results[0]));
         }
         
         /// <remarks/>
@@ -338,7 +405,11 @@ namespace eldefen.Appraisal.Contacts.WTPassportPublic {
         [System.Web.Services.WebMethodAttribute(MessageName="GetFullName1")]
         [return: System.Xml.Serialization.XmlElementAttribute("GetFullNameResult")]
         public string GetFullName(string strUsername, string strPassword, int nPassportID) {
-            return null;
+            object[] results = this.Invoke("GetFullName1", new object[] {
+                        strUsername,
+                        strPassword,
+                        nPassportID});
+            return ((string)(results[0]));
         }
         
         /// <remarks/>
@@ -355,7 +426,10 @@ namespace eldefen.Appraisal.Contacts.WTPassportPublic {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/PassportPublic/Service1/GetAllRelatedPassportSecurities", RequestNamespace="http://tempuri.org/PassportPublic/Service1", ResponseNamespace="http://tempuri.org/PassportPublic/Service1", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public PassportReturn GetAllRelatedPassportSecurities(string szUserName, string szPassword) {
-            return null;
+            object[] results = this.Invoke("GetAllRelatedPassportSecurities", new object[] {
+                        szUserName,
+                        szPassword});
+            return ((PassportReturn)(results[0]));
         }
         
         /// <remarks/>
@@ -372,7 +446,10 @@ namespace eldefen.Appraisal.Contacts.WTPassportPublic {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/PassportPublic/Service1/GetValidLogins", RequestNamespace="http://tempuri.org/PassportPublic/Service1", ResponseNamespace="http://tempuri.org/PassportPublic/Service1", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public XSiteUsers GetValidLogins(string CustomerNumber, string szEnc) {
-            return null;
+            object[] results = this.Invoke("GetValidLogins", new object[] {
+                        CustomerNumber,
+                        szEnc});
+            return ((XSiteUsers)(results[0]));
         }
         
         /// <remarks/>
@@ -390,7 +467,36 @@ namespace eldefen.Appraisal.Contacts.WTPassportPublic {
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/PassportPublic/Service1/InsertPassportEX_V2", RequestElementName="InsertPassportEX_V2", RequestNamespace="http://tempuri.org/PassportPublic/Service1", ResponseElementName="InsertPassportEX_V2Response", ResponseNamespace="http://tempuri.org/PassportPublic/Service1", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute("InsertPassportEX_V2Result")]
         public int InsertPassport(int nParentPassportID, long nCustomerNumber, string szEmailAddress, string szUserName, string szPassword, int nPIN, string szFirstName, string szLastName, int nCertTimeZoneID, bool bAdjustDayLightChanges, string szSMSEmail, bool bSMSNotify, bool bIsBeta, bool bCreateCertMail, int nDomainID, string szAddress1, string szAddress2, string szCity, string szState, string szZip, string szPhone, string szFax, string SMSNumber, string szPager, string szJobTitle, int nWirelessProviderID, int nPassportSecurityQuestionID, string szPassportSecurityQuestionAnswer) {
-            return 0;
+            object[] results = this.Invoke("InsertPassport", new object[] {
+                        nParentPassportID,
+                        nCustomerNumber,
+                        szEmailAddress,
+                        szUserName,
+                        szPassword,
+                        nPIN,
+                        szFirstName,
+                        szLastName,
+                        nCertTimeZoneID,
+                        bAdjustDayLightChanges,
+                        szSMSEmail,
+                        bSMSNotify,
+                        bIsBeta,
+                        bCreateCertMail,
+                        nDomainID,
+                        szAddress1,
+                        szAddress2,
+                        szCity,
+                        szState,
+                        szZip,
+                        szPhone,
+                        szFax,
+                        SMSNumber,
+                        szPager,
+                        szJobTitle,
+                        nWirelessProviderID,
+                        nPassportSecurityQuestionID,
+                        szPassportSecurityQuestionAnswer});
+            return ((int)(results[0]));
         }
         
         /// <remarks/>
@@ -407,7 +513,8 @@ namespace eldefen.Appraisal.Contacts.WTPassportPublic {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/PassportPublic/Service1/GetTimeZoneList", RequestNamespace="http://tempuri.org/PassportPublic/Service1", ResponseNamespace="http://tempuri.org/PassportPublic/Service1", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataSet GetTimeZoneList() {
-            return null;
+            object[] results = this.Invoke("GetTimeZoneList", new object[0]);
+            return ((System.Data.DataSet)(results[0]));
         }
         
         /// <remarks/>
