@@ -572,16 +572,7 @@ namespace eldefen.Appraisal.Contacts
             frm.BTNDELETE.Visible = false;
             frm.BTNADD.Text = "Done";
 
-            // The individuals added join the company shown.
-            if (frm.ShowDialog() == DialogResult.OK && m_CurrentContact != null)
-            {
-                foreach (Contact c in frm.NewContacts)
-                {
-                    m_CurrentContact.SubContacts.Add(c);
-                    AddContactToGrid(c);
-                }
-                CompanyChanged();
-            }
+            frm.ShowDialog();
         } // btnAddContact_Click
 
         private void picWebPage_Click(object sender, EventArgs e)
