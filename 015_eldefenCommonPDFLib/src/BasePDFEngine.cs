@@ -35,14 +35,23 @@ namespace eldefen.Common.PDFLib
         public abstract bool BeginDoc(string strFileName, IntPtr hDCRef, PDFVersion a_PDFVersion);
 
         /// <summary>
-        /// The paper-format overload returns false by default, so an engine that does not override
-        /// it reports failure instead of starting a page.
+        /// Starts a page of the paper format's portrait size in points (72 to the inch), handed on
+        /// with the orientation to the size overload.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual bool StartPage(ePage format, bool landscape)
         {
-            return false;
+            int[] size = s_PageSizes[(int)format];
+            return StartPage(size[0], size[1], landscape);
         }
+
+        // Width and height in points, in the order of ePage: Letter, Legal, Executive, A3, A4, A5,
+        // A6, A0, A1, A2, Quarto.
+        private static readonly int[][] s_PageSizes =
+        {
+            new[] { 612, 792 }, new[] { 612, 1008 }, new[] { 522, 756 }, new[] { 842, 1191 },
+            new[] { 595, 842 }, new[] { 420, 595 }, new[] { 298, 420 }, new[] { 2384, 3370 },
+            new[] { 1684, 2384 }, new[] { 1191, 1684 }, new[] { 610, 780 }
+        };
 
         /// <summary>
         /// nWidth and nHeight are in pixels of the reference device; bLandScape tells the engine to

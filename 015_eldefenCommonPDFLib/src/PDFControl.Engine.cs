@@ -30,10 +30,22 @@ namespace eldefen.Common.PDFLib
 			set { RefCanvasHDC = value; }
 		}
 
-		/// <summary>PDFAccessFlags, passed on as the permission bits.</summary>
+		/// <summary>PDFAccessFlags, passed on as the engine's permission bits (ePDFEncryption);
+		/// print without high-quality print allows low-quality printing only.</summary>
 		internal int AccessPermissions
 		{
-			set { aPDFEncryption = (ePDFEncryption)value; }
+			set
+			{
+				PDFAccessFlags a = (PDFAccessFlags)value;
+				ePDFEncryption e = ePDFEncryption.Empty;
+				if ((a & PDFAccessFlags.AF_PRINT) != 0)
+					e |= ePDFEncryption.EnablePrinting | ((a & PDFAccessFlags.AF_HIGH_PRINT) != 0 ? 0 : ePDFEncryption.LowQualityPrintOnly);
+				if ((a & PDFAccessFlags.AF_MODIFY) != 0)
+					e |= ePDFEncryption.EnableChanging;
+				if ((a & PDFAccessFlags.AF_COPY) != 0)
+					e |= ePDFEncryption.EnableCopying;
+				aPDFEncryption = e;
+			}
 		}
 
 		/// <summary>A PDFSecurityKeyLength value.</summary>

@@ -109,7 +109,7 @@ namespace eldefen.Common.PDFLib
 
 		public override void SetIProp(int env, int id, int Value)
 		{
-			// The managed engine has no integer option that changes its output.
+			wPDF.WPDF.WPDF_SetIProp(env, id, Value);
 		}
 
 		public override void SetCallback(int env, int id, CallBack PDFCallback)

@@ -1,7 +1,8 @@
 // Managed stand-in for the native wPDF engine wRTF2PDF03.DLL: the entry points the wrapper reaches
-// (WPDF_Initialize, WPDF_BeginDoc, WPDF_StartPageEx, WPDF_DC, WPDF_DrawBMP, ...) hand on to PDFsharp.
+// (WPDF_Initialize, WPDF_BeginDoc, WPDF_StartPageEx, WPDF_DC, WPDF_DrawBMP, ...) hand on to PDFsharp;
+// passwords, encryption bits and key length become the PDF's security settings.
 // Each page is drawn through a device context on a transparent bitmap of the page size (1 pixel per
-// point); EndPage lays that bitmap over the PDF page.
+// point, as the page is viewed); EndPage lays that bitmap over the PDF page.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -10,6 +11,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
+using PdfSharp.Pdf.Security;
 
 namespace wPDF
 {
@@ -20,6 +22,10 @@ namespace wPDF
         public const int STR_INFO_AUTHOR = 2, STR_INFO_TITLE = 6, STR_INFO_SUBJECT = 7, STR_INFO_KEYWORDS = 8;
         public const int STR_PDF_PASSWORD = 10, STR_PDF_PASSWORD_O = 11;
         public const int CB_STREAM_WRITE = 2;
+        // Ids of the integer properties that change the output: the encryption bits (on, print,
+        // change, copy, forms, low-quality print only) and the key length (0: 40 bit, 1: 128 bit).
+        public const int INT_PDF_ENCRYPTION = 13, INT_PDF_PERMISSION = 14;
+        public const int ENC_ON = 1, ENC_PRINT = 2, ENC_CHANGE = 4, ENC_COPY = 8, ENC_FORMS = 16, ENC_LOWPRINT = 32;
 
         private class Env
         {
@@ -27,12 +33,14 @@ namespace wPDF
             public string FileName;
             public bool UseStream;
             public PdfPage Page;
+            public int Rotation;
             public XGraphics PageGfx;
             public Bitmap PageBitmap;
             public Graphics BitmapGfx;
             public IntPtr Hdc;
             public readonly Dictionary<int, Action<int, int, IntPtr, int>> Callbacks = new Dictionary<int, Action<int, int, IntPtr, int>>();
             public readonly Dictionary<int, string> Strings = new Dictionary<int, string>();
+            public readonly Dictionary<int, int> Ints = new Dictionary<int, int>();
         }
 
         private static readonly Dictionary<int, Env> s_Envs = new Dictionary<int, Env>();
@@ -64,6 +72,11 @@ namespace wPDF
             Get(env).Strings[id] = value;
         }
 
+        public static void WPDF_SetIProp(int env, int id, int value)
+        {
+            Get(env).Ints[id] = value;
+        }
+
         public static void WPDF_SetCallback(int env, int id, Action<int, int, IntPtr, int> callback)
         {
             Get(env).Callbacks[id] = callback;
@@ -87,7 +100,11 @@ namespace wPDF
             e.Page.Height = XUnit.FromPoint(height);
             e.Page.Rotate = rotation;
             e.PageGfx = XGraphics.FromPdfPage(e.Page);
-            e.PageBitmap = new Bitmap(Math.Max(width, 1), Math.Max(height, 1), PixelFormat.Format32bppArgb);
+            // A turned page is drawn as it is viewed (a landscape page on a portrait sheet is drawn
+            // in landscape) and turned back onto the sheet at EndPage.
+            bool turned = (rotation % 180) != 0;
+            e.Rotation = rotation;
+            e.PageBitmap = new Bitmap(Math.Max(turned ? height : width, 1), Math.Max(turned ? width : height, 1), PixelFormat.Format32bppArgb);
             e.PageBitmap.SetResolution(72, 72);
             e.BitmapGfx = Graphics.FromImage(e.PageBitmap);
         }
@@ -116,6 +133,12 @@ namespace wPDF
                 e.BitmapGfx.ReleaseHdc(e.Hdc);
             e.Hdc = IntPtr.Zero;
             e.BitmapGfx.Dispose();
+            if (e.Rotation == 90)
+                e.PageBitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
+            else if (e.Rotation == 270)
+                e.PageBitmap.RotateFlip(RotateFlipType.Rotate90FlipNone);
+            else if (e.Rotation == 180)
+                e.PageBitmap.RotateFlip(RotateFlipType.Rotate180FlipNone);
             DrawImage(e.PageGfx, e.PageBitmap, 0, 0, e.PageBitmap.Width, e.PageBitmap.Height);
             e.PageBitmap.Dispose();
             e.PageGfx.Dispose();
@@ -134,8 +157,10 @@ namespace wPDF
             if (e.Strings.TryGetValue(STR_INFO_TITLE, out s) && s != null) e.Doc.Info.Title = s;
             if (e.Strings.TryGetValue(STR_INFO_SUBJECT, out s) && s != null) e.Doc.Info.Subject = s;
             if (e.Strings.TryGetValue(STR_INFO_KEYWORDS, out s) && s != null) e.Doc.Info.Keywords = s;
-            if (e.Strings.TryGetValue(STR_PDF_PASSWORD, out s) && !string.IsNullOrEmpty(s)) e.Doc.SecuritySettings.UserPassword = s;
-            if (e.Strings.TryGetValue(STR_PDF_PASSWORD_O, out s) && !string.IsNullOrEmpty(s)) e.Doc.SecuritySettings.OwnerPassword = s;
+            bool protect = false;
+            if (e.Strings.TryGetValue(STR_PDF_PASSWORD, out s) && !string.IsNullOrEmpty(s)) { e.Doc.SecuritySettings.UserPassword = s; protect = true; }
+            if (e.Strings.TryGetValue(STR_PDF_PASSWORD_O, out s) && !string.IsNullOrEmpty(s)) { e.Doc.SecuritySettings.OwnerPassword = s; protect = true; }
+            ApplySecurity(e, protect);
             if (!e.UseStream)
                 e.Doc.Save(e.FileName);
             else
@@ -152,6 +177,26 @@ namespace wPDF
                 }
             }
             e.Doc = null;
+        }
+
+        // A password or the encryption bit encrypts the document with the key length and the
+        // permissions that the integer properties give.
+        private static void ApplySecurity(Env e, bool protect)
+        {
+            int enc, keyLength;
+            e.Ints.TryGetValue(INT_PDF_ENCRYPTION, out enc);
+            e.Ints.TryGetValue(INT_PDF_PERMISSION, out keyLength);
+            PdfSecuritySettings sec = e.Doc.SecuritySettings;
+            if ((enc & ENC_ON) == 0 && !protect)
+                return;
+            e.Doc.SecurityHandler.SetEncryption(keyLength == 1 ? PdfDefaultEncryption.V2With128Bits : PdfDefaultEncryption.V1);
+            sec.PermitPrint = (enc & ENC_PRINT) != 0;
+            sec.PermitFullQualityPrint = (enc & ENC_PRINT) != 0 && (enc & ENC_LOWPRINT) == 0;
+            sec.PermitModifyDocument = (enc & ENC_CHANGE) != 0;
+            sec.PermitAnnotations = (enc & ENC_CHANGE) != 0;
+            sec.PermitAssembleDocument = (enc & ENC_CHANGE) != 0;
+            sec.PermitExtractContent = (enc & ENC_COPY) != 0;
+            sec.PermitFormsFill = (enc & ENC_FORMS) != 0;
         }
 
         private static void DrawImage(XGraphics gfx, Image img, int x, int y, int w, int h)

@@ -164,31 +164,69 @@ namespace eldefen.Tests
             Assert.False(File.Exists(path));
         }
 
+        // An encrypted PDF through the writer: it asks for its password, and the key length and
+        // permissions set on the writer reach the engine (SetAllProps' integer settings).
         [Fact]
-        public void WPDFEngine_WithPassword_WritesProtectedPDF()
+        public void PDFWriter_WPDF_WithPassword_WritesEncryptedPDFWithPermissions()
         {
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
-            PDFSettings settings = new PDFSettings();
-            settings.UserPassword = "user";
-            settings.OwnerPassword = "owner";
-            settings.SecurityKeyLength = PDFSecurityKeyLength.Use128BitKey;
-            Assert.True(WithReferenceDC(hdc =>
+            using (PDFWriter writer = new PDFWriter(PDFLibrary.wPDFControl))
             {
-                using (wPDFEngine engine = new wPDFEngine(settings))
-                {
-                    engine.BeginDoc(path, hdc, PDFVersion.v14);
-                    engine.StartPage(612, 792, true);
-                    engine.EndPage();
-                    return engine.EndDoc();
-                }
-            }));
+                writer.ReferencePrinterName = "Reference Printer";
+                writer.UserPassword = "user";
+                writer.OwnerPassword = "owner";
+                writer.SecurityKeyLength = PDFSecurityKeyLength.Use128BitKey;
+                writer.AllowPrint = true;
+                Assert.True(writer.BeginDoc(path));
+                Assert.True(writer.StartPage(612, 792, false));
+                writer.EndPage();
+                Assert.True(writer.EndDoc());
+            }
 
             Assert.ThrowsAny<Exception>(() => PdfReader.Open(path, PdfDocumentOpenMode.Import).Dispose());
             using (PdfDocument doc = PdfReader.Open(path, "user", PdfDocumentOpenMode.Import))
             {
                 Assert.Equal(1, doc.PageCount);
-                // landscape pages are turned by 90 degrees
+                PdfDictionary encrypt = doc.SecurityHandler;
+                Assert.Equal(128, encrypt.Elements.GetInteger("/Length"));
+                int permissions = encrypt.Elements.GetInteger("/P");
+                Assert.NotEqual(0, permissions & 4);      // print
+                Assert.NotEqual(0, permissions & 2048);   // full-quality print
+                Assert.Equal(0, permissions & 8);         // no changes
+                Assert.Equal(0, permissions & 16);        // no copying
+            }
+            File.Delete(path);
+        }
+
+        // StartPage with a paper format: a landscape Letter page is a 612 x 792 point sheet turned by 90
+        // degrees, drawn in landscape.
+        [Fact]
+        public void PDFWriter_WPDF_StartPageWithFormat_WritesLandscapeLetterPage()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            using (PDFWriter writer = new PDFWriter(PDFLibrary.wPDFControl))
+            {
+                writer.ReferencePrinterName = "Reference Printer";
+                Assert.True(writer.BeginDoc(path));
+                Assert.True(writer.StartPage(ePage.Letter, true));
+                // drawn in landscape, right of where a portrait Letter page ends
+                writer.Canvas.FillRectangle(Brushes.Blue, 700, 20, 20, 20);
+                writer.EndPage();
+                Assert.True(writer.StartPage(ePage.DinA4, false));
+                writer.EndPage();
+                Assert.True(writer.EndDoc());
+            }
+            using (PdfDocument doc = PdfReader.Open(path, PdfDocumentOpenMode.Import))
+            {
+                Assert.Equal(612, doc.Pages[0].Width.Point, 1);
+                Assert.Equal(792, doc.Pages[0].Height.Point, 1);
                 Assert.Equal(90, doc.Pages[0].Elements.GetInteger("/Rotate"));
+                // turned back onto the portrait sheet: landscape (x, y) lies at (y, 791 - x)
+                Assert.Equal(255, Alpha(PageImage(doc.Pages[0]), 30, 81));
+                Assert.Equal(0, Alpha(PageImage(doc.Pages[0]), 81, 30));
+                Assert.Equal(595, doc.Pages[1].Width.Point, 1);
+                Assert.Equal(842, doc.Pages[1].Height.Point, 1);
+                Assert.Equal(0, doc.Pages[1].Elements.GetInteger("/Rotate"));
             }
             File.Delete(path);
         }
