@@ -74,10 +74,14 @@ namespace eldefen.Common.Library
 		}
 
 		/// <summary>
-		/// Init is empty, so the fields above are never assigned by this class.
+		/// The common settings are the machine's: a value or attribute set on them is written to
+		/// CommonSettings.xml at once, or at EndSave inside a BeginSave/EndSave transaction. The
+		/// network fields above are not assigned by this class.
 		/// </summary>
 		private void Init()
 		{
+			ValueChanged += delegate { SaveUnlessInTransaction(); };
+			AttributeChanged += delegate { SaveUnlessInTransaction(); };
 		}
 
 		public bool AutomationMode

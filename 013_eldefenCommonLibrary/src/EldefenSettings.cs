@@ -1018,6 +1018,13 @@ namespace eldefen.Common.Library
                 ReloadSettings(true);
         }
 
+        /// <summary>Saves now, unless a BeginSave/EndSave transaction is open (EndSave saves then).</summary>
+        protected void SaveUnlessInTransaction()
+        {
+            if (Volatile.Read(ref saveTransactionRefCount) == 0)
+                SaveSettings();
+        }
+
         public void EndSave()
         {
             EndSave(true);

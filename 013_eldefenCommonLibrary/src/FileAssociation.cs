@@ -27,25 +27,37 @@ namespace eldefen.Common.Library
         /// </summary>
         public static string Get (string pstrExtension)
         {
-            return null;
+            return Get(pstrExtension, AssocStr.Executable);
         }
 
         /// <summary>
         /// Get the specified value for the default application that Windows uses to open the specified extension.<br />
         /// Uses SHAssocEnumHandlers similar to what we do in 'OpenDocument' of 'Utilities.cs'.
+        /// The empty string when nothing is associated with the extension.
         /// </summary>
         public static string Get (string pstrExtension, AssocStr eAssocStr)
         {
-            return null;
+            StringBuilder sbOut = new StringBuilder(1024);
+            UInt32 nLength = (UInt32)sbOut.Capacity;
+            if (AssocQueryString(AssocF.Verify, eAssocStr, pstrExtension, null, sbOut, ref nLength) != 0)
+                return string.Empty;
+            return Windows8and10PDFfix(sbOut.ToString(), pstrExtension);
         }
 
         /// <summary>
         /// This takes the raw AssocQueryString result together with the extension being looked up,
-        /// and returns the string that Get hands back to its caller.
+        /// and returns the string that Get hands back to its caller. Windows 8 and 10 name their
+        /// app launcher or the "Open with" chooser for PDFs that no program is set for; the caller
+        /// is then told to open the document itself (FORCE_OPEN).
         /// </summary>
         private static string Windows8and10PDFfix (string AssocQueryStringReturn, string pstrExtension)
         {
-            return null;
+            string strProgram = System.IO.Path.GetFileName(AssocQueryStringReturn.Replace('\\', '/'));
+            if (string.Equals(pstrExtension, ".pdf", StringComparison.OrdinalIgnoreCase)
+                && (string.Equals(strProgram, "LaunchWinApp.exe", StringComparison.OrdinalIgnoreCase)
+                    || string.Equals(strProgram, "OpenWith.exe", StringComparison.OrdinalIgnoreCase)))
+                return FORCE_OPEN;
+            return AssocQueryStringReturn;
         }
 
         /// <summary>

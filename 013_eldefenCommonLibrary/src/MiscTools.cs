@@ -8,16 +8,29 @@ namespace eldefen.Common.Library
     /// <summary>
     /// IMiscTools over HTTP: the verification service's address is VerificationService in the [CM]
     /// section of the common settings INI; each call is a GET of {address}/{operation}?query.
+    /// A contract verification is kept (per service, customer and product) and answered from
+    /// there until a refresh is forced.
     /// </summary>
     public class MiscTools : IMiscTools
     {
         public const string INIFILE_KEY_VERIFICATIONSERVICE = "VerificationService";
 
+        static readonly System.Collections.Generic.Dictionary<string, string> s_verifiedContracts = new System.Collections.Generic.Dictionary<string, string>();
+
         public string VerifyCustomerApplicationContract(string strEldefenIni, string strCustomerNumber, string strProductName,
             out bool bVerificationAvailable, out bool bCustomerExists, bool bForceCacheRefresh)
         {
             bCustomerExists = false;
-            string reply = Get("VerifyContract", "customer=" + Uri.EscapeDataString(strCustomerNumber ?? "") + "&product=" + Uri.EscapeDataString(strProductName ?? ""));
+            string query = "customer=" + Uri.EscapeDataString(strCustomerNumber ?? "") + "&product=" + Uri.EscapeDataString(strProductName ?? "");
+            string cacheKey = ServiceAddress() + "/VerifyContract?" + query;
+            string reply;
+            lock (s_verifiedContracts)
+                if (bForceCacheRefresh || !s_verifiedContracts.TryGetValue(cacheKey, out reply))
+                {
+                    reply = Get("VerifyContract", query);
+                    if (!string.IsNullOrEmpty(reply))
+                        s_verifiedContracts[cacheKey] = reply;
+                }
             bVerificationAvailable = reply != null;
             if (string.IsNullOrEmpty(reply))
                 return null;
@@ -37,10 +50,15 @@ namespace eldefen.Common.Library
         }
 
         /// <summary>The reply text, or null when no service is set or it cannot be reached.</summary>
+        static string ServiceAddress()
+        {
+            return INIFile.GetEntry(SettingsManager.INIFILE_SECTION_CM, INIFILE_KEY_VERIFICATIONSERVICE, null,
+                Path.Combine(CommonSettings.SettingsRoot, "CommonSettings.ini"));
+        }
+
         static string Get(string strOperation, string strQuery)
         {
-            string baseUrl = INIFile.GetEntry(SettingsManager.INIFILE_SECTION_CM, INIFILE_KEY_VERIFICATIONSERVICE, null,
-                Path.Combine(CommonSettings.SettingsRoot, "CommonSettings.ini"));
+            string baseUrl = ServiceAddress();
             if (string.IsNullOrEmpty(baseUrl))
                 return null;
             try

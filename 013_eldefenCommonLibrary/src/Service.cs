@@ -1152,9 +1152,23 @@ namespace eldefen.Common.Library
             return m_bContractVerified;
         }
 
+        /// <summary>
+        /// Whether the customer takes part in the beta, read from the verified contract (the
+        /// verification service's cached answer for the customer and product): only a contract of
+        /// this customer that is in force and marked beta says yes.
+        /// </summary>
         public static bool IsCustomerBetaFromVerContractCache(ProductInfo.Applications application, string customerNumber, CommonSettings commonSettings)
         {
-            return true;
+            bool bVerificationAvailable, bCustomerExists;
+            string verificationResponse = Singletons.GetMiscTools().VerifyCustomerApplicationContract(Registration.IniPath, customerNumber,
+                application.ToString(), out bVerificationAvailable, out bCustomerExists, false);
+            if (string.IsNullOrEmpty(verificationResponse))
+                return false;
+
+            AbstractResponse response = SerializationHelper.DeserializeResultXml<AbstractResponse>(verificationResponse);
+            ContractInfo contractInfo = (response.BackupInfo == null) ? response.ContractInfo : response.BackupInfo.ContractInfo;
+            return response.CustomerInformation != null && response.CustomerInformation.CustomerNumber == customerNumber
+                && contractInfo != null && !contractInfo.IsContractExpired && contractInfo.Beta;
         }
 
         public bool WireIsLive()

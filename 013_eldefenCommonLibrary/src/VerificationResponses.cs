@@ -22,6 +22,8 @@ namespace eldefen.Common.Library
         public bool IsContractExpired;
         /// <summary>Last day of the contract, yyyy-MM-dd.</summary>
         public string ExpireDate;
+        /// <summary>The customer takes part in the beta.</summary>
+        public bool Beta;
     }
 
     /// <summary>Sent instead of a live answer when a backup verification server replied.</summary>

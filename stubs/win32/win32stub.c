@@ -119,3 +119,168 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
     free(old);
     return fclose(f) == 0;
 }
+
+/* shlwapi AssocQueryString (FileAssociation.Get, e.g. DataCourier's browser for ".HTM"): what the
+   desktop opens files of an extension with, from the freedesktop MIME data. The extension's type
+   comes from ~/.mime.types or /etc/mime.types; the type's application from the [Default
+   Applications] of the mimeapps.list files (user's first: $XDG_CONFIG_HOME, $XDG_DATA_HOME/applications),
+   else from the [MIME Cache] of mimeinfo.cache; from that application's .desktop file: ASSOCSTR_COMMAND (1) its Exec line with
+   the file as %1, ASSOCSTR_EXECUTABLE (2) its program (looked up on PATH), ASSOCSTR_FRIENDLYAPPNAME
+   (4) its Name. Returns S_OK, E_POINTER when the buffer is too small (*pcchOut gets the length
+   needed), or HRESULT_FROM_WIN32(ERROR_NO_ASSOCIATION). */
+#include <ctype.h>
+#include <unistd.h>
+
+#define ASSOC_S_OK 0u
+#define ASSOC_E_POINTER 0x80004003u
+#define ASSOC_E_NOASSOC 0x80070483u
+
+/* The value of key in [section] of an INI-style file; with first_item, only up to the first ';'. */
+static int ini_value(const char *file, const char *section, const char *key, int first_item, char *out, size_t n)
+{
+    FILE *f = fopen(file, "r");
+    char line[4096];
+    int in_section = 0, found = 0;
+    size_t klen = strlen(key);
+    if (!f)
+        return 0;
+    while (!found && fgets(line, sizeof line, f)) {
+        line[strcspn(line, "\r\n")] = 0;
+        if (line[0] == '[')
+            in_section = strncmp(line + 1, section, strlen(section)) == 0 && line[1 + strlen(section)] == ']';
+        else if (in_section && strncmp(line, key, klen) == 0 && line[klen] == '=') {
+            char *v = line + klen + 1;
+            if (first_item)
+                v[strcspn(v, ";")] = 0;
+            if (*v) {
+                snprintf(out, n, "%s", v);
+                found = 1;
+            }
+        }
+    }
+    fclose(f);
+    return found;
+}
+
+static int mime_of(const char *ext, char *mime, size_t n)
+{
+    char files[2][1024], line[4096];
+    const char *home = getenv("HOME");
+    snprintf(files[0], sizeof files[0], "%s/.mime.types", home ? home : "");
+    snprintf(files[1], sizeof files[1], "/etc/mime.types");
+    if (*ext == '.')
+        ext++;
+    for (int i = 0; i < 2; i++) {
+        FILE *f = fopen(files[i], "r");
+        if (!f)
+            continue;
+        while (fgets(line, sizeof line, f)) {
+            char *save = NULL, *type = strtok_r(line, " \t\r\n", &save), *tok;
+            if (!type || *type == '#')
+                continue;
+            while ((tok = strtok_r(NULL, " \t\r\n", &save)))
+                if (strcasecmp(tok, ext) == 0) {
+                    snprintf(mime, n, "%s", type);
+                    fclose(f);
+                    return 1;
+                }
+        }
+        fclose(f);
+    }
+    return 0;
+}
+
+/* The .desktop file (full path) of the application that opens the type. */
+static int application_of(const char *mime, char *desktop, size_t n)
+{
+    const char *home = getenv("HOME"), *cfg = getenv("XDG_CONFIG_HOME"), *data = getenv("XDG_DATA_HOME");
+    char user_cfg[1024], user_apps[1024], file[2048], id[1024];
+    snprintf(user_cfg, sizeof user_cfg, cfg && *cfg ? "%s" : "%s/.config", cfg && *cfg ? cfg : (home ? home : ""));
+    snprintf(user_apps, sizeof user_apps, data && *data ? "%s/applications" : "%s/.local/share/applications", data && *data ? data : (home ? home : ""));
+    const char *dirs[] = { user_apps, "/usr/local/share/applications", "/usr/share/applications" };
+    const char *lists[] = { user_cfg, user_apps, "/etc/xdg", "/usr/local/share/applications", "/usr/share/applications" };
+    int found = 0;
+    for (int i = 0; i < 5 && !found; i++) {
+        snprintf(file, sizeof file, "%s/mimeapps.list", lists[i]);
+        found = ini_value(file, "Default Applications", mime, 1, id, sizeof id);
+    }
+    for (int i = 0; i < 3 && !found; i++) {
+        snprintf(file, sizeof file, "%s/mimeinfo.cache", dirs[i]);
+        found = ini_value(file, "MIME Cache", mime, 1, id, sizeof id);
+    }
+    for (int i = 0; i < 3 && found; i++) {
+        snprintf(desktop, n, "%s/%s", dirs[i], id);
+        if (access(desktop, R_OK) == 0)
+            return 1;
+    }
+    return 0;
+}
+
+static int assoc_value(int str, const char *ext, char *out, size_t n)
+{
+    char mime[256], desktop[2048], exec[4096];
+    if (!ext || !mime_of(ext, mime, sizeof mime) || !application_of(mime, desktop, sizeof desktop))
+        return 0;
+    if (str == 4)
+        return ini_value(desktop, "Desktop Entry", "Name", 0, out, n);
+    if (!ini_value(desktop, "Desktop Entry", "Exec", 0, exec, sizeof exec))
+        return 0;
+    if (str == 1) {
+        size_t o = 0;
+        for (const char *p = exec; *p && o + 3 < n; p++) {
+            if (p[0] == '%' && strchr("fFuU", p[1])) {
+                out[o++] = '%';
+                out[o++] = '1';
+                p++;
+            } else
+                out[o++] = *p;
+        }
+        out[o] = 0;
+        return 1;
+    }
+    if (str != 2)
+        return 0;
+    char prog[4096];
+    const char *p = exec;
+    size_t len;
+    if (*p == '"') {
+        p++;
+        len = strcspn(p, "\"");
+    } else
+        len = strcspn(p, " \t");
+    snprintf(prog, sizeof prog, "%.*s", (int)len, p);
+    if (strchr(prog, '/')) {
+        snprintf(out, n, "%s", prog);
+        return 1;
+    }
+    const char *path = getenv("PATH");
+    while (path && *path) {
+        size_t dlen = strcspn(path, ":");
+        snprintf(out, n, "%.*s/%s", (int)dlen, path, prog);
+        if (access(out, X_OK) == 0)
+            return 1;
+        path += dlen + (path[dlen] == ':');
+    }
+    return 0;
+}
+
+unsigned int AssocQueryString(int flags, int str, const char *pszAssoc, const char *pszExtra, char *pszOut, unsigned int *pcchOut)
+{
+    char value[4096];
+    if (!assoc_value(str, pszAssoc, value, sizeof value))
+        return ASSOC_E_NOASSOC;
+    unsigned int needed = (unsigned int)strlen(value) + 1;
+    if (!pszOut || !pcchOut || *pcchOut < needed) {
+        if (pcchOut)
+            *pcchOut = needed;
+        return ASSOC_E_POINTER;
+    }
+    memcpy(pszOut, value, needed);
+    *pcchOut = needed;
+    return ASSOC_S_OK;
+}
+
+unsigned int AssocQueryStringA(int flags, int str, const char *pszAssoc, const char *pszExtra, char *pszOut, unsigned int *pcchOut)
+{
+    return AssocQueryString(flags, str, pszAssoc, pszExtra, pszOut, pcchOut);
+}

@@ -89,6 +89,29 @@ namespace eldefen.Tests
             }
         }
 
+        // Beta comes from the verified contract, asked once and then read from the cache:
+        // 4711 is in force and beta, 4712 beta but expired, 4713 in force but not beta.
+        [Fact]
+        public void IsCustomerBeta_OnlyForABetaContractInForce()
+        {
+            using (var contract = new CoreHttpServer(r => Tuple.Create(200,
+                "<AbstractResponse><ContractInfo><IsContractExpired>" + (r.QueryString["customer"] == "4712" ? "true" : "false") +
+                "</IsContractExpired><ExpireDate>2030-01-31</ExpireDate><Beta>" + (r.QueryString["customer"] != "4713" ? "true" : "false") +
+                "</Beta></ContractInfo><CustomerInformation><CustomerNumber>" + r.QueryString["customer"] + "</CustomerNumber></CustomerInformation></AbstractResponse>")))
+            {
+                INIFile.SetEntry(SettingsManager.INIFILE_SECTION_CM, MiscTools.INIFILE_KEY_VERIFICATIONSERVICE, "http://127.0.0.1:" + contract.Port, Path.Combine(m_folder.Root, "CommonSettings.ini"));
+                var common = new CommonSettings("node");
+
+                Assert.True(Service.IsCustomerBetaFromVerContractCache(ProductInfo.Applications.WinTOTAL, "4711", common));
+                Assert.False(Service.IsCustomerBetaFromVerContractCache(ProductInfo.Applications.WinTOTAL, "4712", common));
+                Assert.False(Service.IsCustomerBetaFromVerContractCache(ProductInfo.Applications.WinTOTAL, "4713", common));
+                Assert.True(Service.IsCustomerBetaFromVerContractCache(ProductInfo.Applications.WinTOTAL, "4711", common));
+                Assert.Equal(3, contract.Requests);
+            }
+            // without a verification service nothing is verified: no beta
+            Assert.False(Service.IsCustomerBetaFromVerContractCache(ProductInfo.Applications.WinTOTAL, "4799", new CommonSettings("node")));
+        }
+
         [Fact]
         public void WithoutAVerificationServiceTheContractIsNotVerified()
         {

@@ -145,7 +145,11 @@ namespace eldefen.Tests
         [Fact]
         public void Send_UploadsTheRebuiltXapInChunksAndFinalizesIt()
         {
-            List<string> dialogs = Run(Open(false, ""), f => Send(f, "appraiser@office.test", "client@lender.test"));
+            List<string> dialogs = Run(Open(false, ""), f => Send(f, "sender@office.test", "client@lender.test"));
+            // the From address is kept in the common settings for the next delivery
+            var saved = new XmlDocument();
+            saved.Load(Path.Combine(m_root, "CommonSettings.xml"));
+            Assert.Equal("sender@office.test", saved.SelectSingleNode("/SETTINGS/settings/DataCourier/FromAddress").InnerText);
 
             Assert.Equal(new[] { "Success!" }, dialogs);
             string xap = Directory.GetFiles(m_received, "*.xap").Single();
@@ -153,7 +157,7 @@ namespace eldefen.Tests
             int chunks = (int)((new FileInfo(xap).Length + 20479) / 20480);
             Assert.True(chunks > 1);
             Assert.Equal(new[] { "InitiateUpload ok" }.Concat(Enumerable.Repeat("SendFileChunk ok", chunks)).Concat(new[] { "FinalizeUpload ok" }), ServerCalls());
-            Assert.Contains("From: appraiser@office.test\nTo: client@lender.test\nSubject: Property Information: 12 Elm Street",
+            Assert.Contains("From: sender@office.test\nTo: client@lender.test\nSubject: Property Information: 12 Elm Street",
                 File.ReadAllText(Path.ChangeExtension(xap, ".txt")));
             using (ZipArchive zip = ZipFile.OpenRead(xap))
             {
@@ -169,6 +173,38 @@ namespace eldefen.Tests
                 var report = new XmlDocument();
                 report.Load(zip.GetEntry("Report.xml").Open());
                 Assert.Equal("MISMO_26_GSE.xml", report.SelectSingleNode("//ATTACHMENT[@TYPE='MISMOGSEXML']/FILENAME").InnerText);
+            }
+        }
+
+        // "Why use DataCourier" opens the page in the program the desktop opens .htm files with
+        // (FileAssociation.Get: here a browser script named by the user's MIME defaults).
+        [Fact]
+        public void WhyUseDataCourier_OpensThePageInTheHtmlBrowser()
+        {
+            string apps = Path.Combine(m_root, "data", "applications"), opened = Path.Combine(m_root, "opened.txt");
+            Directory.CreateDirectory(apps);
+            string browser = Path.Combine(m_root, "browser.sh");
+            File.WriteAllText(browser, "#!/bin/sh\necho \"$1\" > " + opened + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + browser).WaitForExit();
+            File.WriteAllText(Path.Combine(apps, "testbrowser.desktop"), "[Desktop Entry]\nName=Test Browser\nExec=" + browser + " %u\n");
+            File.WriteAllText(Path.Combine(apps, "mimeapps.list"), "[Default Applications]\ntext/html=testbrowser.desktop;\n");
+            string oldData = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(m_root, "data"));
+            try
+            {
+                using (frmMain form = Open(false, ""))
+                {
+                    LinkLabel link = Find<LinkLabel>(form, "linkWhyUseDataCourier");
+                    typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+                }
+                for (int i = 0; i < 100 && !File.Exists(opened); i++)
+                    Thread.Sleep(50);
+                Assert.Equal("http://www.courier-vendor.example/appraiser/datacourier", File.ReadAllText(opened).Trim());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", oldData);
             }
         }
 
