@@ -127,6 +127,43 @@ namespace eldefen.Tests
             Assert.Equal("Unknown", Calculate("Unknown", engine));
         }
 
+        // Job: a calc with - and * follows its fields, * first; text in a field leaves the result as it was.
+        [Fact]
+        public void CalcWithOperatorsFollowsItsFieldsAndTextDoesNotStopTheEdit()
+        {
+            ReportEngine engine = new ReportEngine();
+            Assert.True(engine.LoadForm(Path.Combine(Path.GetDirectoryName(FormFile), "CalcOperatorsForm.xml"), "CalcOperatorsForm", "Calc Operators Test Form", "1"));
+
+            engine.SetFieldText("SalePrice", "310000");
+            engine.SetFieldText("Concessions", "1500");
+            engine.SetFieldText("Units", "2");
+            Assert.Equal("307000", engine.GetFieldText("Indicated"));
+
+            engine.SetFieldText("Concessions", "n/a");
+            Assert.Equal("n/a", engine.GetFieldText("Concessions"));
+            Assert.Equal("307000", engine.GetFieldText("Indicated"));
+        }
+
+        [Fact]
+        public void ScriptOperatorsBindByPrecedenceAndSignsAndFunctionsAreValues()
+        {
+            ReportEngine engine = LoadedEngine();
+            engine.SetFieldText("Price", "4");
+
+            Assert.Equal(6m, Calculate("2 * 3", engine));
+            Assert.Equal(3m, Calculate("5 - 2", engine));
+            Assert.Equal(310075.0, Calculate("310000 + 150 / 2", engine));
+            Assert.Equal(1m, Calculate("10 - 4 - 5", engine));
+            Assert.Equal(-6m, Calculate("-2 * (1 + 2)", engine));
+            Assert.Equal(-8m, Calculate("Price * -2", engine));
+            Assert.Equal(true, Calculate("Price * 2 >= 8", engine));
+            Assert.Equal(1024.0, Calculate("Pow(2, 10)", engine));
+            Assert.Equal(3.0, Calculate("MIN(Price, 3)", engine));
+            Assert.Equal(5.0, Calculate("Sqrt(16) + 1", engine));
+            Assert.Equal("Minimum", Calculate("Minimum", engine));
+            Assert.Throws<ReportLibrary.Engines.FunctionInvalidException>(() => Calculate("\"a\" * 2", engine));
+        }
+
         [Fact]
         public void BuiltInFunctionsAreParsedByName()
         {

@@ -17,6 +17,8 @@ namespace eldefen.Tests
         static readonly string FormFile = Path.Combine(
             Path.GetDirectoryName(new Uri(typeof(EngineTests).Assembly.CodeBase).LocalPath), "Data", "TwoPageForm.xml");
 
+        static readonly string CalcFormFile = Path.Combine(Path.GetDirectoryName(FormFile), "CalcShareForm.xml");
+
         readonly string m_dir = Path.Combine(Path.GetTempPath(), "t007b_" + Guid.NewGuid().ToString("N"));
 
         public EngineTests()
@@ -151,6 +153,71 @@ namespace eldefen.Tests
             Assert.Equal("Ann Lee", reloaded.GetSharedValue("Borrower").Value);
             // Loading saved values is no edit, so there is nothing to undo.
             Assert.False(reloaded.CanUndo);
+        }
+
+        // Job: the host saves the open report to its data file, a form alone into it, or to a file chosen in a dialog.
+        [Fact]
+        public void SaveWritesTheDataFileAndSaveFormOnlyItsForm()
+        {
+            ReportEngine engine = LoadedEngine();
+            string file = Path.Combine(m_dir, "report.xml"), other = Path.Combine(m_dir, "other.xml");
+            engine.Save();
+            Assert.Empty(Directory.GetFiles(m_dir));   // no data file yet
+            Assert.False(engine.SaveReportInfo(""));
+            Assert.True(engine.SaveReportInfo(file));
+
+            engine.SetFieldText("Price", "5");
+            engine.Save();
+            ReportEngine reloaded = new ReportEngine();
+            Assert.True(reloaded.LoadReport(file));
+            Assert.Equal("5", reloaded.GetFieldText("Price"));
+
+            Assert.True(engine.LoadForm(CalcFormFile, "CalcShareForm", "Calc", "1"));
+            engine.SetFieldText("Notes", "kept");
+            Assert.True(engine.SaveForm((FormCommand)engine.GetForms("CalcShareForm")[0], false));
+            reloaded = new ReportEngine();
+            Assert.True(reloaded.LoadReport(file));
+            Assert.Equal(4, reloaded.DisplayPages.Count);   // both forms are in the file
+            Assert.Equal("", reloaded.GetFieldText("Notes"));   // the other form stays as saved
+
+            engine.SaveFromDialog(other, new EngineNavigation(engine));
+            engine.SetFieldText("Price", "6");
+            engine.Save();
+            reloaded = new ReportEngine();
+            Assert.True(reloaded.LoadReport(other));
+            Assert.Equal("6", reloaded.GetFieldText("Price"));
+            Assert.Equal("kept", reloaded.GetFieldText("Notes"));
+        }
+
+        // Job: forms and pages are hidden, shown in their place and moved; the current field's page moves up.
+        [Fact]
+        public void FormsAndPagesAreShownHiddenAndMoved()
+        {
+            ReportEngine engine = LoadedEngine();
+            Assert.True(engine.LoadForm(CalcFormFile, "CalcShareForm", "Calc", "1"));
+            FormCommand two = (FormCommand)engine.GetForms("TwoPageForm")[0];
+            FormCommand calc = (FormCommand)engine.GetForms("CalcShareForm")[0];
+            List<PageCommand> all = two.GetPages().Concat(calc.GetPages()).ToList();
+
+            engine.ShowForm("TwoPageForm", false);
+            Assert.Equal(calc.GetPages(), engine.DisplayPages);
+            engine.ShowPage("TwoPageForm", 2, true);
+            engine.ShowForm(two, true);
+            Assert.Equal(all, engine.DisplayPages);
+
+            Assert.True(engine.MoveForm(calc, two, true));
+            Assert.Equal(calc.GetPages().Concat(two.GetPages()), engine.DisplayPages);
+            Assert.False(engine.MoveForm(calc, calc, false));
+
+            bool pageChanged = false;
+            engine.SetCurrentFieldCommand(new EngineNavigation(engine), engine.GetFields(new[] { "Notes" }, true).Single(), ref pageChanged);
+            Assert.True(pageChanged);
+            Assert.False(engine.MovePageUp(0));
+            Assert.True(engine.MovePageUp(5));
+            Assert.Same(all[1], engine.DisplayPages[0]);
+            Assert.False(engine.MovePageUp(1));
+            engine.MovePage(all[1], 99);
+            Assert.Same(all[1], engine.DisplayPages.Last());
         }
 
         [Fact]
@@ -329,6 +396,35 @@ namespace eldefen.Tests
                 onKeyPress.Invoke(control, new object[] { new KeyPressEventArgs('x') });
                 Assert.Equal("Hi", engine.GetFieldText("Notes"));
             }
+        }
+
+        // Job: arrows and Enter in a field reach the host through the engine's key events.
+        [Fact]
+        public void ArrowAndEnterKeysInAFieldRaiseTheEnginesKeyEvents()
+        {
+            ReportEngine engine = LoadedEngine();
+            List<string> keys = new List<string>();
+            engine.OnUpArrow += (c, f) => keys.Add("Up " + NameOf(f));
+            engine.OnDownArrow += (c, f) => keys.Add("Down " + NameOf(f));
+            engine.OnCtrlLeftArrow += (c, f) => keys.Add("CtrlLeft " + NameOf(f));
+            engine.OnRightArrow += (c, f) => keys.Add("Right " + NameOf(f));
+            engine.OnEnterKey += (c, f) => keys.Add("Enter " + NameOf(f));
+            engine.OnShiftEnterKey += (c, f) => keys.Add("ShiftEnter " + NameOf(f));
+            using (Form form = new Form { Width = 500, Height = 400 })
+            {
+                ReportEngineControl control = new ReportEngineControl { Dock = DockStyle.Fill, ReportEngine = engine };
+                form.Controls.Add(control);
+                form.Show();
+                control.SetPages(engine.DisplayPages);
+                BaseFieldCommand price = engine.GetFields("Price").Single();
+                System.Drawing.Rectangle box = control.CalculatePageBoundsOnScreen(price);
+                typeof(ReportEngineControl).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, box.Left + 3, box.Top + 3, 0) });
+                MethodInfo onKeyDown = typeof(ReportEngineControl).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic);
+                foreach (Keys key in new[] { Keys.Up, Keys.Down, Keys.Control | Keys.Left, Keys.Right, Keys.Shift | Keys.Enter, Keys.Enter })
+                    onKeyDown.Invoke(control, new object[] { new KeyEventArgs(key) });
+            }
+            Assert.Equal(new[] { "Up Price", "Down Price", "CtrlLeft Price", "Right Price", "ShiftEnter Price", "Enter Price" }, keys);
         }
     }
 }

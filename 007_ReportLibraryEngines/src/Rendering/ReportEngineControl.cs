@@ -310,6 +310,7 @@ namespace ReportLibrary.Engines.Rendering
             base.OnKeyDown(e);
             if (!ProcessInput || e.Handled)
                 return;
+            RaiseFieldKey(e);
             KeyboardHandler.HandleKeyboardActionForCommand(new KeyboardParams(m_CurrentField, KeyboardAction.KeyDown, e));
             if (e.Handled)
                 return;
@@ -327,6 +328,41 @@ namespace ReportLibrary.Engines.Rendering
                 case Keys.PageUp:
                     NavigatePageNumber(CurrentPageNumber - 1);
                     e.Handled = true;
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// An arrow or Enter key on the current field goes to the engine's handler of that key (an
+        /// edit field's arrows through its own On*Arrow).
+        /// </summary>
+        private void RaiseFieldKey(KeyEventArgs e)
+        {
+            BaseFieldCommand field = m_CurrentField;
+            ReportEngine engine = field == null ? null : field.ParentReportEngine;
+            if (engine == null)
+                return;
+            EditCommand edit = field as EditCommand;
+            switch (e.KeyCode)
+            {
+                case Keys.Up:
+                    if (edit != null) edit.OnUpArrow(this); else engine.UpArrow(this, field);
+                    break;
+                case Keys.Down:
+                    if (edit != null) edit.OnDownArrow(this); else engine.DownArrow(this, field);
+                    break;
+                case Keys.Left:
+                    if (edit != null) { if (e.Control) edit.OnCtrlLeftArrow(this); else edit.OnLeftArrow(this); }
+                    else if (e.Control) engine.CtrlLeftArrow(this, field); else engine.LeftArrow(this, field);
+                    break;
+                case Keys.Right:
+                    if (edit != null) { if (e.Control) edit.OnCtrlRightArrow(this); else edit.OnRightArrow(this); }
+                    else if (e.Control) engine.CtrlRightArrow(this, field); else engine.RightArrow(this, field);
+                    break;
+                case Keys.Enter:
+                    if (e.Control) engine.CtrlEnterKey(this, field);
+                    else if (e.Shift) engine.ShiftEnterKey(this, field);
+                    else engine.EnterKey(this, field);
                     break;
             }
         }

@@ -319,14 +319,17 @@ namespace ReportLibrary.Engines.Reporting
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void SetCurrentFieldCommand(EngineNavigation a_Navigation, BaseFieldCommand a_FieldCommand, ref bool ar_bPageOrPopupFocusChanged)
             {
+                SetCurrentFieldCommand(a_Navigation, a_FieldCommand, true, false, ref ar_bPageOrPopupFocusChanged, true);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void SetCurrentFieldCommand(EngineNavigation a_Navigation, BaseFieldCommand a_FieldCommand, bool a_bSendSetAsCurrentFieldCommandNotice, ref bool ar_bPageOrPopupFocusChanged)
             {
+                SetCurrentFieldCommand(a_Navigation, a_FieldCommand, a_bSendSetAsCurrentFieldCommandNotice, false, ref ar_bPageOrPopupFocusChanged, true);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void SetCurrentFieldCommand(EngineNavigation a_Navigation, BaseFieldCommand a_FieldCommand, bool a_bSendSetAsCurrentFieldCommandNotice, bool a_bSetForAllStateStacks, ref bool ar_bPageOrPopupFocusChanged)
             {
+                SetCurrentFieldCommand(a_Navigation, a_FieldCommand, a_bSendSetAsCurrentFieldCommandNotice, a_bSetForAllStateStacks, ref ar_bPageOrPopupFocusChanged, true);
             }
             /// <summary>
             /// This is the widest overload. The extra flags choose whether a notice is sent,

@@ -166,23 +166,37 @@ namespace ReportLibrary.Engines.Reporting {
 
         /// <summary>
         /// The parameterless Save and the overloads below share the name; only the overloads taking
-        /// EngineNavigation are internal, so outside callers cannot pass navigation state.
+        /// EngineNavigation are internal, so outside callers cannot pass navigation state. Save()
+        /// writes the report to its data file (the one it was loaded from or last saved to); a
+        /// report that has no data file yet is not written.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Save() {
+            Save(new EngineNavigation(this));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal void Save(EngineNavigation a_Navigation) {
+            if (!string.IsNullOrEmpty(m_strDataFileName))
+                Save(System.IO.Path.Combine(m_strDataFilePath, m_strDataFileName), a_Navigation);
         }
 
         /// <summary>
-        /// Always returns False whatever path is given, including null or empty, so callers that go
-        /// on only after a saved file see every save as failed.
+        /// Writes the report to strDataFile, which becomes its data file. False for a null or empty
+        /// path or a file that cannot be written.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool SaveReportInfo(string strDataFile) {
-            return false;
+            if (string.IsNullOrEmpty(strDataFile))
+                return false;
+            try {
+                Save(strDataFile);
+                return true;
+            } catch (System.IO.IOException) {
+                return false;
+            } catch (UnauthorizedAccessException) {
+                return false;
+            }
         }
 
         /// <summary>
@@ -217,21 +231,47 @@ namespace ReportLibrary.Engines.Reporting {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SaveForm(FormCommand a_Form) {
+            SaveForm(a_Form, false);
         }
 
         /// <summary>
-        /// Always returns False whether or not manual overrides are to be copied to script, so a
-        /// caller that acts only on True never does.
+        /// Writes this form's values into the report's data file, in place of the form's earlier
+        /// entry there (the other forms' entries stay as saved). False when the form is not in the
+        /// report or the report has no data file yet. The data file holds the field values only,
+        /// so there are no manual overrides to copy to script.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public bool SaveForm(FormCommand a_Form, bool a_bCopyManualOverridesToScript) { return false; }
+        public bool SaveForm(FormCommand a_Form, bool a_bCopyManualOverridesToScript) {
+            if (a_Form == null || !m_fcForms.Contains(a_Form) || string.IsNullOrEmpty(m_strDataFileName))
+                return false;
+            string strFile = System.IO.Path.Combine(m_strDataFilePath, m_strDataFileName);
+            XmlDocument saved = new XmlDocument();
+            if (System.IO.File.Exists(strFile))
+                saved.Load(strFile);
+            if (saved.DocumentElement == null || saved.DocumentElement.Name != "Report") {
+                Save(strFile);
+                return true;
+            }
+            XmlNode formNode = saved.ImportNode(BuildReportDocument(new[] { a_Form }).DocumentElement.SelectSingleNode("Form"), true);
+            XmlNode earlier = saved.DocumentElement.SelectNodes("Form").Cast<XmlElement>()
+                .FirstOrDefault(f => f.GetAttribute("name") == (a_Form.FormName ?? ""));
+            if (earlier != null)
+                saved.DocumentElement.ReplaceChild(formNode, earlier);
+            else
+                saved.DocumentElement.InsertBefore(formNode, saved.DocumentElement.SelectSingleNode("Share"));
+            saved.Save(strFile);
+            return true;
+        }
 
         /// <summary>
-        /// Takes the file name from a dialog together with navigation state; returns nothing, so a
-        /// cancelled or failed save looks the same to the caller.
+        /// Takes the file name from a dialog together with navigation state and saves the report
+        /// there; that file becomes the report's data file. Returns nothing, so a cancelled or
+        /// failed save looks the same to the caller.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SaveFromDialog(string a_strFilename, EngineNavigation a_Navigation) {
+            if (!string.IsNullOrEmpty(a_strFilename))
+                Save(a_strFilename, a_Navigation);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -336,28 +376,40 @@ namespace ReportLibrary.Engines.Reporting {
         }
 
         /// <summary>
-        /// Looks a form up by name; the FormCommand overload below skips the lookup.
+        /// Looks a form up by name; the FormCommand overload below skips the lookup. Showing a form
+        /// shows all its pages in their place in the report; hiding it hides them all.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ShowForm(string a_strFormName, bool a_bShow) {
+            ShowForm(a_strFormName == null ? null : m_fcForms[a_strFormName], a_bShow);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ShowForm(FormCommand a_Form, bool a_bShow) {
+            if (a_Form == null || !m_fcForms.Contains(a_Form))
+                return;
+            a_Form.Visability = a_bShow;
+            foreach (PageCommand page in a_Form.GetPages())
+                ShowPage(page, a_bShow, true);
         }
 
         /// <summary>
-        /// Takes a form name and page number; whether page numbers start at 0 or 1 is not shown
-        /// here, and no range check is made.
+        /// Takes a form name and a page number counted from 1 within the form, as the pages are
+        /// numbered on screen; a number outside the form's pages changes nothing.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ShowPage(string a_strFormName,
                              int a_iPageNumber,
                              bool a_bShow) {
+            FormCommand form = a_strFormName == null ? null : m_fcForms[a_strFormName];
+            List<PageCommand> pages = form == null ? new List<PageCommand>() : form.GetPages();
+            if (a_iPageNumber >= 1 && a_iPageNumber <= pages.Count)
+                ShowPage(pages[a_iPageNumber - 1], a_bShow, true);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ShowPage(PageCommand a_Page, bool a_bShow) {
+            ShowPage(a_Page, a_bShow, -1, true);
         }
 
         /// <summary>
@@ -367,7 +419,9 @@ namespace ReportLibrary.Engines.Reporting {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ShowPage(PageCommand a_Page,
                              bool a_bShow,
-                             int a_iInsertAtPosition) { }
+                             int a_iInsertAtPosition) {
+            ShowPage(a_Page, a_bShow, a_iInsertAtPosition, false);
+        }
      
         /// <summary>
         /// Passing True for the bool asks to order the page by its page number instead of at a
@@ -377,33 +431,75 @@ namespace ReportLibrary.Engines.Reporting {
         public void ShowPage(PageCommand a_Page,
                              bool a_bShow,
                              bool a_bReorderByPageNumber) {
+            ShowPage(a_Page, a_bShow, -1, a_bReorderByPageNumber);
         }
 
         /// <summary>
-        /// Takes both an insert position and the reorder flag; the body uses neither.
+        /// Takes both an insert position and the reorder flag. A shown page goes, with the flag, to
+        /// its place in report order (its form's place, then its number in the form); without it,
+        /// to a_iInsertAtPosition among the shown pages (at the end when the position is outside
+        /// them). A page shown already stays where it is; a hidden page leaves the shown pages.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ShowPage(PageCommand a_Page,
                              bool a_bShow,
                              int a_iInsertAtPosition,
                              bool a_bReorderByPageNumber) {
+            if (a_Page == null)
+                return;
+            if (!a_bShow) {
+                m_DisplayPages.Remove(a_Page);
+                return;
+            }
+            if (m_DisplayPages.Contains(a_Page))
+                return;
+            int index;
+            if (a_bReorderByPageNumber) {
+                List<PageCommand> reportOrder = m_fcForms.SelectMany(f => f.GetPages()).ToList();
+                int place = reportOrder.IndexOf(a_Page);
+                index = m_DisplayPages.Count(p => reportOrder.IndexOf(p) < place);
+            } else
+                index = (a_iInsertAtPosition >= 0 && a_iInsertAtPosition <= m_DisplayPages.Count) ? a_iInsertAtPosition : m_DisplayPages.Count;
+            m_DisplayPages.Insert(index, a_Page);
         }
 
         /// <summary>
-        /// Always returns False, so callers that redraw only after a move see no move.
+        /// Moves the source form to just before (a_bUp) or after the target form, in the report's
+        /// forms and its shown pages. False when either form is not in the report or they are one.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool MoveForm(FormCommand a_SourceForm,
                              FormCommand a_TargetForm,
                              bool a_bUp) {
-            return false;
+            if (a_SourceForm == null || a_TargetForm == null || a_SourceForm == a_TargetForm
+                || !m_fcForms.Contains(a_SourceForm) || !m_fcForms.Contains(a_TargetForm))
+                return false;
+            List<FormCommand> forms = m_fcForms.GetFormsAsList().ToList();
+            forms.Remove(a_SourceForm);
+            forms.Insert(forms.IndexOf(a_TargetForm) + (a_bUp ? 0 : 1), a_SourceForm);
+            m_fcForms.Clear();
+            for (int i = 0; i < forms.Count; i++) {
+                forms[i].PageOrderNumber = i + 1;
+                m_fcForms.Add(forms[i]);
+            }
+            // The shown pages follow their forms' new order, each form's pages staying in their order.
+            List<PageCommand> shown = m_DisplayPages.ToList();
+            m_DisplayPages.Clear();
+            m_DisplayPages.AddRange(shown.Select((p, i) => new { p, i })
+                .OrderBy(x => forms.IndexOf(x.p.FormCommand)).ThenBy(x => x.i).Select(x => x.p));
+            OnChangeMade();
+            return true;
         }
 
         /// <summary>
-        /// No check is made on newIndex; negative or past-the-end values reach an empty body.
+        /// Moves a shown page to newIndex among the shown pages; an index outside them puts it
+        /// first or last. A page that is not shown stays hidden.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void MovePage(PageCommand page, int newIndex) {
+            if (page == null || !m_DisplayPages.Remove(page))
+                return;
+            m_DisplayPages.Insert(Math.Max(0, Math.Min(newIndex, m_DisplayPages.Count)), page);
         }
 
         /// <summary>
@@ -429,19 +525,33 @@ namespace ReportLibrary.Engines.Reporting {
         }
 
         /// <summary>
-        /// Always returns False for any count, including zero or negative.
+        /// Moves the page of the current field a_iMoveCount places up (toward the first page) among
+        /// the shown pages, or as far as it goes. False when no field is current, the count is not
+        /// positive, or the page is first already.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool MovePageUp(int a_iMoveCount) {
-            return false;
+            return a_iMoveCount > 0 && MoveCurrentPage(-a_iMoveCount);
         }
 
         /// <summary>
-        /// Always returns False for any count, including zero or negative.
+        /// As MovePageUp, down toward the last page.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool MovePageDown(int a_iMoveCount) {
-            return false;
+            return a_iMoveCount > 0 && MoveCurrentPage(a_iMoveCount);
+        }
+
+        private bool MoveCurrentPage(int a_iBy) {
+            BaseFieldCommand field = m_gCurrentFieldID == Guid.Empty ? null : FindFieldByID(m_gCurrentFieldID);
+            int index = field == null ? -1 : m_DisplayPages.IndexOf(field.ParentPage);
+            if (index < 0)
+                return false;
+            int target = Math.Max(0, Math.Min(index + a_iBy, m_DisplayPages.Count - 1));
+            if (target == index)
+                return false;
+            MovePage(m_DisplayPages[index], target);
+            return true;
         }
 
         /// <summary>

@@ -418,24 +418,29 @@ namespace ReportLibrary.Engines.Reporting
             }
         }
 
+        // The plain arrow and Enter keys on a field: each tells its handler (OnUpArrow, ...), if any.
         public void UpArrow(Control a_Control, BaseFieldCommand a_Field)
         {
-
+            if (null != this.OnUpArrow)
+                this.OnUpArrow(a_Control, a_Field);
         }
 
         public void DownArrow(Control a_Control, BaseFieldCommand a_Field)
         {
-
+            if (null != this.OnDownArrow)
+                this.OnDownArrow(a_Control, a_Field);
         }
 
         public void RightArrow(Control a_Control, BaseFieldCommand a_Field)
         {
-
+            if (null != this.OnRightArrow)
+                this.OnRightArrow(a_Control, a_Field);
         }
 
         public void LeftArrow(Control a_Control, BaseFieldCommand a_Field)
         {
-
+            if (null != this.OnLeftArrow)
+                this.OnLeftArrow(a_Control, a_Field);
         }
 
         public void TabKey(Control a_Control, BaseFieldCommand a_Field)
@@ -452,14 +457,20 @@ namespace ReportLibrary.Engines.Reporting
 
         public void EnterKey(Control a_Control, BaseFieldCommand a_Field)
         {
+            if (null != this.OnEnterKey)
+                this.OnEnterKey(a_Control, a_Field);
         }
 
         public void CtrlEnterKey(Control a_Control, BaseFieldCommand a_Field)
         { 
+            if (null != this.OnCtrlEnterKey)
+                this.OnCtrlEnterKey(a_Control, a_Field);
         }
 
         public void ShiftEnterKey(Control a_Control, BaseFieldCommand a_Field)
         {
+            if (null != this.OnShiftEnterKey)
+                this.OnShiftEnterKey(a_Control, a_Field);
         }
 
         public void SbySToolClick(SxSTool a_Event, int a_nCurrentComp)

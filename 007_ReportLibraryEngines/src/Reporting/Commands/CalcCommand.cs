@@ -235,7 +235,9 @@ namespace ReportLibrary.Engines.Reporting.Commands
 
 		/// <summary>
 		/// Works out each assignment with the navigation's engine and sets the target field with
-		/// change notices (so shares follow). False when the calc has no engine to work in.
+		/// change notices (so shares follow). An assignment that cannot be worked out (text where
+		/// a number is needed, a division by zero) leaves its target as it is. False when the calc
+		/// has no engine to work in.
 		/// </summary>
 		internal override bool Execute(EngineNavigation a_Navigation)
 		{
@@ -250,7 +252,16 @@ namespace ReportLibrary.Engines.Reporting.Commands
 				ScriptParts.ScriptPart sp = ScriptParts.ScriptPart.Parse(astrAssignment[1], null);
 				if (field == null || sp == null)
 					continue;
-				object value = sp.CalculateValue(nav);
+				object value;
+				try
+				{
+					value = sp.CalculateValue(nav);
+				}
+				catch (System.Exception ex) when (ex is FunctionInvalidException || ex is System.ArithmeticException
+					|| ex is System.FormatException || ex is System.InvalidCastException)
+				{
+					continue;
+				}
 				bChanged |= field.SetFieldDataValueFromString(nav, System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture), true);
 			}
 			nav.LastCalcCausedRecalculation = bChanged;

@@ -1065,25 +1065,26 @@ namespace ReportLibrary.Engines.Reporting.Commands {
 		////////////////////////////////////////////////////////////////////////////////////////////
 		#region Keyboard Navigation Methods
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void OnCtrlLeftArrow(Control a_Control) { } // End of Method OnCtrlLeftArrow()
+		public void OnCtrlLeftArrow(Control a_Control) { if (ParentReportEngine != null) ParentReportEngine.CtrlLeftArrow(a_Control, this); } // End of Method OnCtrlLeftArrow()
 
 		/// <summary>
-		/// Each arrow handler receives the hosting Control. All of them are empty bodies.
+		/// Each arrow handler receives the hosting Control and hands the key, with this field, to
+		/// the engine's handler of that key.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void OnCtrlRightArrow(Control a_Control) { } // End of Method OnCtrlRightArrow()
+		public void OnCtrlRightArrow(Control a_Control) { if (ParentReportEngine != null) ParentReportEngine.CtrlRightArrow(a_Control, this); } // End of Method OnCtrlRightArrow()
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void OnRightArrow(Control a_Control) { } // End of Method OnRightArrow()
+		public void OnRightArrow(Control a_Control) { if (ParentReportEngine != null) ParentReportEngine.RightArrow(a_Control, this); } // End of Method OnRightArrow()
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void OnLeftArrow(Control a_Control) { } // End of Method OnLeftArrow()
+		public void OnLeftArrow(Control a_Control) { if (ParentReportEngine != null) ParentReportEngine.LeftArrow(a_Control, this); } // End of Method OnLeftArrow()
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void OnUpArrow(Control a_Control) { } // End of Method OnUpArrow()
+		public void OnUpArrow(Control a_Control) { if (ParentReportEngine != null) ParentReportEngine.UpArrow(a_Control, this); } // End of Method OnUpArrow()
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void OnDownArrow(Control a_Control) { } // End of Method OnDownArrow()
+		public void OnDownArrow(Control a_Control) { if (ParentReportEngine != null) ParentReportEngine.DownArrow(a_Control, this); } // End of Method OnDownArrow()
 		#endregion Keyboard Navigation Methods
 		////////////////////////////////////////////////////////////////////////////////////////////
 		#region Nested Types

@@ -19,7 +19,7 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
 		}
 		
 		protected override double PerformTwoFieldCalculation( double a_dField1, double a_dField2 )
-		{ return 0; }
+		{ return System.Math.Min( a_dField1, a_dField2 ); }
 	}
 	/// <summary>
 	/// Summary description for AbsScriptPart.

@@ -91,6 +91,46 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
 	}
 	
 	/// <summary>
+	/// Multiplication of the two input parts, numbers only (as division).
+	/// </summary>
+	public class MultiplyScriptPart : InnerOperatorBaseScriptPart
+	{
+		protected override string OperationSymbol
+		{
+			get { return "*"; }
+		}
+
+		protected override object CalculateValueHelper(EngineNavigation a_Navigation)
+		{
+			object LeftHandSide = GetLeftHandSide().CalculateValue(a_Navigation);
+			object RightHandSide = GetRightHandSide().CalculateValue(a_Navigation);
+			if (DataConversionTools.IsKnownNumericType(LeftHandSide) && DataConversionTools.IsKnownNumericType(RightHandSide))
+				return DataConversionTools.ConvertToDecimal(LeftHandSide) * DataConversionTools.ConvertToDecimal(RightHandSide);
+			throw new ReportLibrary.Engines.FunctionInvalidException("The Mul function only performs on numeric data types.\r\n" + ToString());
+		}
+	}
+
+	/// <summary>
+	/// Subtraction of the right input part from the left, numbers only (as division).
+	/// </summary>
+	public class SubtractScriptPart : InnerOperatorBaseScriptPart
+	{
+		protected override string OperationSymbol
+		{
+			get { return "-"; }
+		}
+
+		protected override object CalculateValueHelper(EngineNavigation a_Navigation)
+		{
+			object LeftHandSide = GetLeftHandSide().CalculateValue(a_Navigation);
+			object RightHandSide = GetRightHandSide().CalculateValue(a_Navigation);
+			if (DataConversionTools.IsKnownNumericType(LeftHandSide) && DataConversionTools.IsKnownNumericType(RightHandSide))
+				return DataConversionTools.ConvertToDecimal(LeftHandSide) - DataConversionTools.ConvertToDecimal(RightHandSide);
+			throw new ReportLibrary.Engines.FunctionInvalidException("The Sub function only performs on numeric data types.\r\n" + ToString());
+		}
+	}
+
+	/// <summary>
 	/// This script part performs a division operation between the two input parts.
 	/// </summary>
 	public class DivScriptPart : InnerOperatorBaseScriptPart

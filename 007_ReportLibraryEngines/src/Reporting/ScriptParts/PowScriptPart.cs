@@ -39,7 +39,7 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
 		{
 			// Both fields arrive as double, so an exponent of 3 comes in as 3.0. The result is a
 			// double as well, so a whole-number answer reads 8.0, not 8.
-			return 0;
+			return System.Math.Pow(a_dField1, a_dField2);
 		}
 	}
 }

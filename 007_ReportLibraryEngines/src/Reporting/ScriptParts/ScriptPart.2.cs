@@ -34,15 +34,19 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
         public const string SYMBOL_COMMA = ",";
 
         /// <summary>
-        /// The operators a script may use, and the signs a value may start with, unless the host
-        /// set its own tables.
+        /// The operators a script may use (and the two-argument functions, by name, case
+        /// ignored), and the signs a value may start with, unless the host set its own tables.
         /// </summary>
         static ScriptPart()
         {
-            System.Collections.Hashtable htOperators = new System.Collections.Hashtable();
+            System.Collections.Hashtable htOperators = new System.Collections.Hashtable(StringComparer.OrdinalIgnoreCase);
             htOperators[SYMBOL_COMMA] = new CommaScriptPart();
             htOperators["+"] = new AddScriptPart();
+            htOperators["-"] = new SubtractScriptPart();
+            htOperators["*"] = new MultiplyScriptPart();
             htOperators["/"] = new DivScriptPart();
+            htOperators["Pow"] = new PowScriptPart();
+            htOperators["Min"] = new MinScriptPart();
             htOperators[">="] = new GreaterThanOrEqualToScriptPart();
             htOperators["<="] = new LessThanOrEqualToScriptPart();
             htOperators[">"] = new GreaterThanScriptPart();

@@ -359,27 +359,21 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static ScriptPart CreateScriptPartFromOperator(ref string ar_strOperator, ScriptPart a_PreviousPart)
         {
-            // With no previous part, a leading sign cannot be a binary operator, so it is dropped
-            // and matching restarts on the rest. A lone sign leaves nothing, so null is returned.
-            if (a_PreviousPart == null)
+            // Where no value comes before it (at the start, or after an operator or another sign),
+            // a sign cannot be a binary operator: it is the sign of the value after it (Negate or
+            // Posate). A lone sign leaves nothing, so null is returned. Both tables must have been
+            // assigned through the static properties before parsing, or these lookups throw.
+            if (a_PreviousPart == null || ReportEngine.IsOpenOperator(a_PreviousPart) || ReportEngine.IsOpenSign(a_PreviousPart))
             {
-                // Checks the whole remaining text first, then only its first character below. Both
-                // tables must have been assigned through the static properties before parsing, or
-                // these lookups throw.
-                if (sm_NegatePosateScriptPartStarters.ContainsKey(ar_strOperator))
+                object objSign = sm_NegatePosateScriptPartStarters[ar_strOperator.Substring(0, 1)];
+                if (objSign != null)
                 {
                     ar_strOperator = ar_strOperator.Substring(1);
-                    if (String.IsNullOrEmpty(ar_strOperator))
+                    if (String.IsNullOrEmpty(ar_strOperator.Trim()))
                         return null;
-                    return CreateScriptPartFromOperator(ref ar_strOperator, null);
-                }
-                
-                if (sm_NegatePosateScriptPartStarters.ContainsKey(ar_strOperator.Substring(0, 1)))
-                {
-                    ar_strOperator = ar_strOperator.Substring(1);
-                    if (String.IsNullOrEmpty(ar_strOperator))
-                        return null;
-                    return CreateScriptPartFromOperator(ref ar_strOperator, null);
+                    ScriptPart spSign = Activator.CreateInstance(objSign.GetType()) as ScriptPart;
+                    spSign.OriginatedFromOperator = true;
+                    return spSign;
                 }
             }
 
@@ -389,6 +383,10 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
             while (iOperatorLength > 0)
             {
                 object objScriptPart = OperatorsToScriptPart[ar_strOperator.Substring(0, iOperatorLength)];
+                // A named operator (a function name) is no operator at the start of a longer word.
+                if (objScriptPart != null && Char.IsLetter(ar_strOperator[0]) && iOperatorLength < ar_strOperator.Length
+                    && (Char.IsLetterOrDigit(ar_strOperator[iOperatorLength]) || ar_strOperator[iOperatorLength] == '_'))
+                    objScriptPart = null;
                 if (objScriptPart != null)
                 {
                     ar_strOperator = ar_strOperator.Remove(0, iOperatorLength);
@@ -483,6 +481,23 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
             if (String.IsNullOrEmpty(a_strValue))
                 return null;
 
+            FunctionBaseScriptPart spFunctionBase = ParseFunctionCall(a_strValue, a_RootSystemType);
+            if (spFunctionBase != null)
+                return spFunctionBase;
+
+            // Forcing brackets wraps the text once, so the tokeniser sees a single bracket group.
+            // Text already fully bracketed is left alone to avoid double nesting.
+            if (a_bForceBrackets && !ParseHelperLib.IsBracketSurroundedText(a_strValue))
+                a_strValue = "(" + a_strValue + ")";
+
+            return ParseExpression(a_strValue, a_RootSystemType);
+        }
+
+        /// <summary>
+        /// The text as one call of a built-in one-parameter function ("Sqrt(Area)"), or null.
+        /// </summary>
+        private static FunctionBaseScriptPart ParseFunctionCall(string a_strValue, Type a_RootSystemType)
+        {
             FunctionBaseScriptPart spFunctionBase = ParseHelperLib.ParseHelper_Func1Params_Simple(ParseHelperLib.ParseHelper_Func1Params_BracketOnly, ParseReportLib.ParseReportHelper_IsFieldEmpty_Func1Params_Simple, a_strValue, a_RootSystemType, true);
             if (spFunctionBase != null)
                 return spFunctionBase;
@@ -503,14 +518,15 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
                           ?? ParseHelperLib.ParseHelper_Func1Params_Simple(ParseHelperLib.ParseHelper_Func1Params_BracketOnly, ParseReportLib.ParseReportHelper_Exp_Func1Params_Simple, a_strValue, a_RootSystemType, true)
                           ?? ParseHelperLib.ParseHelper_Func1Params_Simple(ParseHelperLib.ParseHelper_Func1Params_BracketOnly, ParseReportLib.ParseReportHelper_SetFocusToField_Func1Params_Simple, a_strValue, a_RootSystemType, true)
                           ?? ParseReportLib.ParseReportHelper_PlainText(a_strValue);
-            if (spFunctionBase != null)
-                return spFunctionBase;
+            return spFunctionBase;
+        }
 
-            // Forcing brackets wraps the text once, so the tokeniser sees a single bracket group.
-            // Text already fully bracketed is left alone to avoid double nesting.
-            if (a_bForceBrackets && !ParseHelperLib.IsBracketSurroundedText(a_strValue))
-                a_strValue = "(" + a_strValue + ")";
-
+        /// <summary>
+        /// Reads the text into a flat list of parts in source order (values, operators, bracket
+        /// groups, function calls), which the engine turns into one tree.
+        /// </summary>
+        private static ScriptPart ParseExpression(string a_strValue, Type a_RootSystemType)
+        {
             int iOrderOfLevel = 0;
             List<ScriptPart> lsScriptParts = new List<ScriptPart>();
 
@@ -564,6 +580,24 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
                     continue;
                 }
 
+                // A call of a built-in one-parameter function inside the text ("Sqrt(Area) + 1") is
+                // one value.
+                int iName = iPos;
+                while (iName < a_strValue.Length && (Char.IsLetterOrDigit(a_strValue[iName]) || a_strValue[iName] == '_'))
+                    ++iName;
+                int iCallEnd = (iName > iPos && iName < a_strValue.Length && a_strValue[iName] == '(') ? ParseHelperLib.MoveToEndMatchingChar(a_strValue, iName, '(', ')') : -1;
+                FunctionBaseScriptPart spCall = (iCallEnd > 0) ? ParseFunctionCall(a_strValue.Substring(iPos, iCallEnd + 1 - iPos), (spPrevious == null) ? a_RootSystemType : spPrevious.RootSystemType) : null;
+                if (spCall != null)
+                {
+                    spCurrentStringContainer = null;
+                    spCall.OrderOfOperationPriority = sOrderOfOperationLevelStack.Peek();
+                    spCall.OriginatedFromOperator = true;
+                    lsScriptParts.Add(spCall);
+                    spPrevious = spCall;
+                    iPos = iCallEnd + 1;
+                    continue;
+                }
+
                 // A two-argument comma form is checked before operators, so a comma-separated call
                 // is consumed whole and advances iPos by ref.
                 ScriptPart spSeparatedFunction = ParseHelperLib.ParseHelper_Func2Params_Simple(ParseHelperLib.ParseHelper_Func2Params_Comma, spPrevious, a_strValue, spPrevious == null ? a_RootSystemType : spPrevious.RootSystemType, ref iPos);
@@ -580,7 +614,8 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
                 // front.
                 // Operators are matched at the front of the text, so the skipped spaces go first.
                 if (iPos > 0) { a_strValue = a_strValue.Substring(iPos); iPos = 0; }
-                ScriptPart spNew = ScriptPart.CreateScriptPartFromOperator(ref a_strValue, spPrevious);
+                // The part read last tells a sign from a binary operator.
+                ScriptPart spNew = ScriptPart.CreateScriptPartFromOperator(ref a_strValue, (lsScriptParts.Count > 0) ? lsScriptParts[lsScriptParts.Count - 1] : null);
                 if (spNew != null)
                 {
                     spCurrentStringContainer = null;
