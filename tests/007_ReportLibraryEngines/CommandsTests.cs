@@ -142,6 +142,8 @@ namespace eldefen.Tests
             engine.SetFieldText("Concessions", "n/a");
             Assert.Equal("n/a", engine.GetFieldText("Concessions"));
             Assert.Equal("307000", engine.GetFieldText("Indicated"));
+            engine.SetFieldText("Concessions", "");   // an empty field counts as 0
+            Assert.Equal("310000", engine.GetFieldText("Indicated"));
         }
 
         [Fact]

@@ -91,7 +91,8 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
 	}
 	
 	/// <summary>
-	/// Multiplication of the two input parts, numbers only (as division).
+	/// Multiplication of the two input parts, numbers only (as division); an empty field counts
+	/// as 0, as in the number functions.
 	/// </summary>
 	public class MultiplyScriptPart : InnerOperatorBaseScriptPart
 	{
@@ -100,10 +101,17 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
 			get { return "*"; }
 		}
 
+		/// <summary>The operand's value, 0 for an empty one (a field that is empty).</summary>
+		internal static object OperandValue(ScriptPart a_Operand, EngineNavigation a_Navigation)
+		{
+			object value = a_Operand.CalculateValue(a_Navigation);
+			return "".Equals(value) ? 0m : value;
+		}
+
 		protected override object CalculateValueHelper(EngineNavigation a_Navigation)
 		{
-			object LeftHandSide = GetLeftHandSide().CalculateValue(a_Navigation);
-			object RightHandSide = GetRightHandSide().CalculateValue(a_Navigation);
+			object LeftHandSide = OperandValue(GetLeftHandSide(), a_Navigation);
+			object RightHandSide = OperandValue(GetRightHandSide(), a_Navigation);
 			if (DataConversionTools.IsKnownNumericType(LeftHandSide) && DataConversionTools.IsKnownNumericType(RightHandSide))
 				return DataConversionTools.ConvertToDecimal(LeftHandSide) * DataConversionTools.ConvertToDecimal(RightHandSide);
 			throw new ReportLibrary.Engines.FunctionInvalidException("The Mul function only performs on numeric data types.\r\n" + ToString());
@@ -111,7 +119,8 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
 	}
 
 	/// <summary>
-	/// Subtraction of the right input part from the left, numbers only (as division).
+	/// Subtraction of the right input part from the left, numbers only (as division); an empty
+	/// field counts as 0.
 	/// </summary>
 	public class SubtractScriptPart : InnerOperatorBaseScriptPart
 	{
@@ -122,8 +131,8 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
 
 		protected override object CalculateValueHelper(EngineNavigation a_Navigation)
 		{
-			object LeftHandSide = GetLeftHandSide().CalculateValue(a_Navigation);
-			object RightHandSide = GetRightHandSide().CalculateValue(a_Navigation);
+			object LeftHandSide = MultiplyScriptPart.OperandValue(GetLeftHandSide(), a_Navigation);
+			object RightHandSide = MultiplyScriptPart.OperandValue(GetRightHandSide(), a_Navigation);
 			if (DataConversionTools.IsKnownNumericType(LeftHandSide) && DataConversionTools.IsKnownNumericType(RightHandSide))
 				return DataConversionTools.ConvertToDecimal(LeftHandSide) - DataConversionTools.ConvertToDecimal(RightHandSide);
 			throw new ReportLibrary.Engines.FunctionInvalidException("The Sub function only performs on numeric data types.\r\n" + ToString());
