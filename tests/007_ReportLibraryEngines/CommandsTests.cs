@@ -162,6 +162,7 @@ namespace eldefen.Tests
             Assert.Equal(1024.0, Calculate("Pow(2, 10)", engine));
             Assert.Equal(3.0, Calculate("MIN(Price, 3)", engine));
             Assert.Equal(5.0, Calculate("Sqrt(16) + 1", engine));
+            Assert.Equal(0.00002m, Calculate("1e-5 * 2", engine));
             Assert.Equal("Minimum", Calculate("Minimum", engine));
             Assert.Throws<ReportLibrary.Engines.FunctionInvalidException>(() => Calculate("\"a\" * 2", engine));
         }

@@ -161,7 +161,8 @@ namespace ReportLibrary.Utilities
         /// <summary>
         /// Drops the text before ar_iPos (so operators are matched at the front), then reads the
         /// next plain token (a quoted string, or text up to whitespace, a bracket, a comma or an
-        /// operator; a '-' inside a name, as in "Comp1-1A", stays in the name) and removes it. Null when the front is an operator or bracket, which the
+        /// operator; a '-' inside a name, as in "Comp1-1A", or an exponent, as in "1e-5", stays in
+        /// the token) and removes it. Null when the front is an operator or bracket, which the
         /// parser then reads itself.
         /// </summary>
         public static ScriptPart ParseHelper_ContainerString(ScriptPart a_Container, ref string ar_strValue, Type a_RootSystemType, ref int ar_iPos)
@@ -180,7 +181,8 @@ namespace ReportLibrary.Utilities
             {
                 bool bName = Char.IsLetter(ar_strValue[0]) || ar_strValue[0] == '_';
                 while (iEnd < ar_strValue.Length && !Char.IsWhiteSpace(ar_strValue[iEnd]) && "(),".IndexOf(ar_strValue[iEnd]) < 0
-                       && (!StartsWithOperator(ar_strValue, iEnd) || (bName && ar_strValue[iEnd] == '-')))
+                       && (!StartsWithOperator(ar_strValue, iEnd) || (ar_strValue[iEnd] == '-'
+                           && (bName || ar_strValue[iEnd - 1] == 'e' || ar_strValue[iEnd - 1] == 'E'))))
                     ++iEnd;
             }
             if (iEnd == 0)

@@ -249,12 +249,14 @@ namespace ReportLibrary.Engines.Reporting.Commands
 			foreach (string[] astrAssignment in GetAssignments())
 			{
 				BaseFieldCommand field = FindField(engine, astrAssignment[0]);
-				ScriptParts.ScriptPart sp = ScriptParts.ScriptPart.Parse(astrAssignment[1], null);
-				if (field == null || sp == null)
+				if (field == null)
 					continue;
 				object value;
 				try
 				{
+					ScriptParts.ScriptPart sp = ScriptParts.ScriptPart.Parse(astrAssignment[1], null);
+					if (sp == null)
+						continue;
 					value = sp.CalculateValue(nav);
 				}
 				catch (System.Exception ex) when (ex is FunctionInvalidException || ex is System.ArithmeticException
