@@ -31,65 +31,73 @@ namespace eldefen.MapWiz.Geocoding
 
         public string StateCountyFIPS {
             get {
-                    return null;
-                }
+                return this.stateCountyFIPSField;
+            }
             set {
+                this.stateCountyFIPSField = value;
             }
         }
         
         public string FloodZone {
             get {
-                    return null;
-                }
+                return this.floodZoneField;
+            }
             set {
+                this.floodZoneField = value;
             }
         }
         
         public string Source {
             get {
-                    return null;
-                }
+                return this.sourceField;
+            }
             set {
+                this.sourceField = value;
             }
         }
         
         public string FloodPanel {
             get {
-                    return null;
-                }
+                return this.floodPanelField;
+            }
             set {
+                this.floodPanelField = value;
             }
         }
         
         public string FloodPanelDate {
             get {
-                    return null;
-                }
+                return this.floodPanelDateField;
+            }
             set {
+                this.floodPanelDateField = value;
             }
         }
         
         public string MSA {
             get {
-                    return null;
-                }
+                return this.mSAField;
+            }
             set {
+                this.mSAField = value;
             }
         }
         
         public string BlockGroup {
             get {
-                    return null;
-                }
+                return this.blockGroupField;
+            }
             set {
+                this.blockGroupField = value;
             }
         }
         
         public string FEMASpecialFloodHazardArea {
             get {
-                    return null;
-                }
+                return this.fEMASpecialFloodHazardAreaField;
+            }
             set {
+                this.fEMASpecialFloodHazardAreaField = value;
             }
         }
     }

@@ -27,49 +27,55 @@ namespace eldefen.MapWiz.Geocoding
         
         public int ServerID {
             get {
-                return 0;
+                return this.serverIDField;
             }
             set {
+                this.serverIDField = value;
             }
         }
         
         public long Max_GeoCoders {
             get {
-                return 0L;
+                return this.max_GeoCodersField;
             }
             set {
+                this.max_GeoCodersField = value;
             }
         }
         
         public long Max_GeoCode_InUseTime {
             get {
-                return 0L;
+                return this.max_GeoCode_InUseTimeField;
             }
             set {
+                this.max_GeoCode_InUseTimeField = value;
             }
         }
         
         public int Max_Geocode_Fail {
             get {
-                return 0;
+                return this.max_Geocode_FailField;
             }
             set {
+                this.max_Geocode_FailField = value;
             }
         }
         
         public GeoCoderStatus[] Geocoders {
             get {
-                    return null;
-                }
+                return this.geocodersField;
+            }
             set {
+                this.geocodersField = value;
             }
         }
         
         public string Version {
             get {
-                    return null;
-                }
+                return this.versionField;
+            }
             set {
+                this.versionField = value;
             }
         }
     }

@@ -29,57 +29,64 @@ namespace eldefen.MapWiz.Geocoding
 
         public long Index {
             get {
-                return 0L;
+                return this.indexField;
             }
             set {
+                this.indexField = value;
             }
         }
         
         public string Key {
             get {
-                    return null;
-                }
+                return this.keyField;
+            }
             set {
+                this.keyField = value;
             }
         }
         
         public long GeoCodeCount {
             get {
-                return 0L;
+                return this.geoCodeCountField;
             }
             set {
+                this.geoCodeCountField = value;
             }
         }
         
         public bool InUse {
             get {
-                return false;
+                return this.inUseField;
             }
             set {
+                this.inUseField = value;
             }
         }
         
         public int InUseTime {
             get {
-                return 0;
+                return this.inUseTimeField;
             }
             set {
+                this.inUseTimeField = value;
             }
         }
         
         public int FailCount {
             get {
-                return 0;
+                return this.failCountField;
             }
             set {
+                this.failCountField = value;
             }
         }
         
         public string StartTime {
             get {
-                    return null;
-                }
+                return this.startTimeField;
+            }
             set {
+                this.startTimeField = value;
             }
         }
     }

@@ -49,137 +49,154 @@ namespace eldefen.MapWiz.Geocoding
 
         public double Latitude {
             get {
-                return 0D;
+                return this.latitudeField;
             }
             set {
+                this.latitudeField = value;
             }
         }
         
         public double Longitude {
             get {
-                return 0D;
+                return this.longitudeField;
             }
             set {
+                this.longitudeField = value;
             }
         }
         
         public int MatchType {
             get {
-                return 0;
+                return this.matchTypeField;
             }
             set {
+                this.matchTypeField = value;
             }
         }
         
         public string StateCountyFIPS {
             get {
-                    return null;
-                }
+                return this.stateCountyFIPSField;
+            }
             set {
+                this.stateCountyFIPSField = value;
             }
         }
         
         public int LogID {
             get {
-                return 0;
+                return this.logIDField;
             }
             set {
+                this.logIDField = value;
             }
         }
         
         public string Address {
             get {
-                    return null;
-                }
+                return this.addressField;
+            }
             set {
+                this.addressField = value;
             }
         }
         
         public string City {
             get {
-                    return null;
-                }
+                return this.cityField;
+            }
             set {
+                this.cityField = value;
             }
         }
         
         public string State {
             get {
-                    return null;
-                }
+                return this.stateField;
+            }
             set {
+                this.stateField = value;
             }
         }
         
         public string Zip {
             get {
-                    return null;
-                }
+                return this.zipField;
+            }
             set {
+                this.zipField = value;
             }
         }
         
         public string County {
             get {
-                    return null;
-                }
+                return this.countyField;
+            }
             set {
+                this.countyField = value;
             }
         }
         
         public string Census {
             get {
-                    return null;
-                }
+                return this.censusField;
+            }
             set {
+                this.censusField = value;
             }
         }
         
         public string FloodZone {
             get {
-                    return null;
-                }
+                return this.floodZoneField;
+            }
             set {
+                this.floodZoneField = value;
             }
         }
         
         public string Source {
             get {
-                    return null;
-                }
+                return this.sourceField;
+            }
             set {
+                this.sourceField = value;
             }
         }
         
         public string FloodPanel {
             get {
-                    return null;
-                }
+                return this.floodPanelField;
+            }
             set {
+                this.floodPanelField = value;
             }
         }
         
         public string FloodPanelDate {
             get {
-                    return null;
-                }
+                return this.floodPanelDateField;
+            }
             set {
+                this.floodPanelDateField = value;
             }
         }
         
         public string MSA {
             get {
-                    return null;
-                }
+                return this.mSAField;
+            }
             set {
+                this.mSAField = value;
             }
         }
         
         public string BlockGroup {
             get {
-                    return null;
-                }
+                return this.blockGroupField;
+            }
             set {
+                this.blockGroupField = value;
             }
         }
     }

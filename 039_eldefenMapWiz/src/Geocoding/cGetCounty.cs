@@ -29,57 +29,64 @@ namespace eldefen.MapWiz.Geocoding
         
         public string County {
             get {
-                    return null;
-                }
+                return this.countyField;
+            }
             set {
+                this.countyField = value;
             }
         }
         
         public string State {
             get {
-                    return null;
-                }
+                return this.stateField;
+            }
             set {
+                this.stateField = value;
             }
         }
         
         public string City {
             get {
-                    return null;
-                }
+                return this.cityField;
+            }
             set {
+                this.cityField = value;
             }
         }
         
         public string StateCountyFIPS {
             get {
-                    return null;
-                }
+                return this.stateCountyFIPSField;
+            }
             set {
+                this.stateCountyFIPSField = value;
             }
         }
         
         public double Latitude {
             get {
-                return 0D;
+                return this.latitudeField;
             }
             set {
+                this.latitudeField = value;
             }
         }
         
         public double Longitude {
             get {
-                return 0D;
+                return this.longitudeField;
             }
             set {
+                this.longitudeField = value;
             }
         }
         
         public int TimeZoneCode {
             get {
-                return 0;
+                return this.timeZoneCodeField;
             }
             set {
+                this.timeZoneCodeField = value;
             }
         }
     }
