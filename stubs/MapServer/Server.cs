@@ -1,7 +1,8 @@
 // Stand-in for the map wizard's servers, which cannot be had here: the IDC geocoding service
 // (IDCService: geocode, GeocodeFlood, GeocodeWithSource, GeocodeScrub(Ex), Scrub, GeoCodeBatch(WithSource),
 // get_county, flood, GetFloodByLatLon(Ex), FloodLatLon, geocode_status, AddressObjectVersion) and the
-// map renderer (GET /map?lat=&lon=&zoom=&width=&height=).
+// map renderer (GET /map?lat=&lon=&zoom=&width=&height=), and of the MapPoint common service the
+// distances between points (GetGreatCircleDistances) and a client token (GetClientToken).
 // It listens on 127.0.0.1, answers the SOAP 1.1 literal calls from the places in its data folder
 // (places.xml) and renders a map as a plain image of the size asked for, marked with its centre
 // (a renderer stand-in: no streets are drawn). An address it does not hold is "not found": match
@@ -101,9 +102,24 @@ namespace MapServer
             string op = call.Name.LocalName;
             Func<string, string> arg = n => (string)call.Elements().FirstOrDefault(e => e.Name.LocalName == n);
             Func<string, double> num = n => double.Parse(arg(n), CultureInfo.InvariantCulture);
-            XElement result = new XElement(Idc + (op + "Result"));
+            XNamespace ns = call.Name.Namespace;
+            XElement result = new XElement(ns + (op + "Result"));
             switch (op)
             {
+                case "GetGreatCircleDistances":
+                    {
+                        // The distance in kilometres from each point to the next.
+                        var points = call.Elements().First(e => e.Name.LocalName == "latLongs").Elements()
+                            .Select(p => p.Elements().ToDictionary(e => e.Name.LocalName, e => double.Parse((string)e, CultureInfo.InvariantCulture))).ToList();
+                        for (int i = 1; i < points.Count; i++)
+                            result.Add(new XElement(ns + "double", Km(points[i - 1]["Latitude"], points[i - 1]["Longitude"],
+                                points[i]["Latitude"], points[i]["Longitude"]).ToString("R", CultureInfo.InvariantCulture)));
+                        break;
+                    }
+                case "GetClientToken":
+                    // A sign-in token service: a plain stand-in that hands out a fresh token.
+                    result.Value = Guid.NewGuid().ToString("N");
+                    break;
                 case "geocode":
                 case "geocode_old":
                     {
@@ -174,7 +190,7 @@ namespace MapServer
                     throw new ArgumentException("Unknown operation " + op);
             }
             var envelope = new XElement(Soap + "Envelope", new XAttribute(XNamespace.Xmlns + "soap", Soap),
-                new XElement(Soap + "Body", new XElement(Idc + (op + "Response"), result)));
+                new XElement(Soap + "Body", new XElement(ns + (op + "Response"), result)));
             Write(ctx, envelope.ToString(SaveOptions.DisableFormatting), 200);
         }
 

@@ -75,6 +75,22 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void MapPointDistancesBetweenSubjectAndComparables()
+        {
+            using (var oCommon = new eldefen.MapWiz.MapPointService.CommonServiceSoap())
+            {
+                oCommon.Url = m_oServer.BaseUrl + "MapPoint/CommonService.asmx";
+                double[] adblKm = oCommon.GetGreatCircleDistances(new[] {
+                    new eldefen.MapWiz.MapPointService.LatLong { Latitude = 39.781721, Longitude = -89.650148 },
+                    new eldefen.MapWiz.MapPointService.LatLong { Latitude = 39.782904, Longitude = -89.652871 },
+                    new eldefen.MapWiz.MapPointService.LatLong { Latitude = 39.809113, Longitude = -89.624377 } });
+                Assert.Equal(2, adblKm.Length);
+                Assert.Equal(0.267, adblKm[0], 2);
+                Assert.Equal(3.80, adblKm[1], 2);
+            }
+        }
+
+        [Fact]
         public void AsyncCallsRaiseTheirCompletedEvents()
         {
             var oDone = new ManualResetEvent(false);

@@ -39,6 +39,17 @@ namespace eldefen.MapWiz.MapPointService
 
 		public CommonServiceSoap()
 		{
+			this.Url = global::eldefen.MapWiz.Properties.Settings.Default.eldefen_MapWiz_MapPointService_CommonService;
+			bool flag = this.IsLocalFileSystemWebService(this.Url);
+			if (flag)
+			{
+				this.UseDefaultCredentials = true;
+				this.useDefaultCredentialsSetExplicitly = false;
+			}
+			else
+			{
+				this.useDefaultCredentialsSetExplicitly = true;
+			}
 		}
 
 		public CustomerInfoHeader CustomerInfoHeaderValue

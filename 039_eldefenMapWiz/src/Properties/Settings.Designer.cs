@@ -24,5 +24,15 @@ namespace eldefen.MapWiz.Properties {
                 return ((string)(this["eldefen_MapWiz_Geocoding_IDCService"]));
             }
         }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8766/MapPoint/CommonService.asmx")]
+        public string eldefen_MapWiz_MapPointService_CommonService {
+            get {
+                return ((string)(this["eldefen_MapWiz_MapPointService_CommonService"]));
+            }
+        }
     }
 }
