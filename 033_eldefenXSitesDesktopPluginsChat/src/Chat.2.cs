@@ -60,6 +60,13 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
             m_oSettings = new clsSettings(oUserData.Settings);
             m_oChatManager = new clsChatManager(oUserData, m_strChatFilesFolder);
+            ctlColleagues1.ColleagueManager = m_oChatManager.ColleagueManager;
+            m_oChatManager.ColleagueSelected += ChatManager_ColleagueSelected;
+            // The conversation windows: what arrives on the connection's thread is shown on this
+            // control's.
+            m_oChatManager.MessageManager = new clsMessageManager(m_oChatManager, m_oSettings, m_strChatFilesFolder, m_strHistoryFolder,
+                oUserData.FullName.Trim().Length > 0 ? oUserData.FullName.Trim() : oUserData.UserName);
+            m_oChatManager.MessageManager.RequestInvoke += delegate(Delegate func, object[] args) { BeginInvoke(func, args); };
             this.ctlState1.StatusMessage = m_oSettings.StatusMessage;
 
             // The licence timer and the login post their results to this control's window, so

@@ -35,6 +35,14 @@ namespace eldefen.XSitesDesktop.UI
             }
         }
 
+        /// <summary>The text between the first [ and the following ] ("Home [index.html]" gives index.html), or the whole text.</summary>
+        public static string GetSquareBracketText(string strText)
+        {
+            int nStart = strText.IndexOf('[');
+            int nEnd = nStart < 0 ? -1 : strText.IndexOf(']', nStart);
+            return nEnd < 0 ? strText : strText.Substring(nStart + 1, nEnd - nStart - 1);
+        }
+
         /// <summary>The icon of an online state (Online as Available, Blocked as Offline).</summary>
         public static int StateImageIndex(eldefen.XSitesDesktop.Plugins.Chat.ctlState.OnlineState oState)
         {

@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Specialized;
+using System.IO;
 using System.Threading;
 using Coversant.SoapBox.Base;
 using Coversant.SoapBox.Client;
 using Coversant.SoapBox.Core;
+using Coversant.SoapBox.Core.IQ.Roster;
+using Coversant.SoapBox.Core.Message;
 using Coversant.SoapBox.Core.Presence;
 using eldefen.XSitesDesktop.Common;
 
@@ -11,7 +14,10 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 {
     /// <summary>
     /// The plug-in's chat session: logs the user in at their chat (XMPP) server through
-    /// clsConnection, sends their presence and status message, and holds the colleague manager.
+    /// clsConnection, sends their presence and status message, and holds the colleague manager,
+    /// the connection manager that sends on the connection, and the message manager of the
+    /// conversation windows. Packets the connection receives go to the colleague manager
+    /// (presence, subscriptions, roster) and to the message manager (messages, typing, files).
     /// </summary>
     internal class clsChatManager
     {
@@ -25,12 +31,22 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         public event NoParamsDelegate LoggedInOnOtherMachine;
         /// <summary>A colleague's file arrived in the chat files folder.</summary>
         public event FileTransferSuccessDelegate FileTransferSuccess;
+        public event clsConnectionManager.IncomingChatMessageDelegate IncomingChatMessage;
+        public event clsConnectionManager.IncomingTypingDelegate IncomingTyping;
+        public event clsConnectionManager.IncomingFileTransferCompleteDelegate IncomingFileTransferComplete;
+        /// <summary>The state of the other side of a conversation, as a web visitor's page reports it.</summary>
+        public event clsConnectionManager.StatusChangedDelegate ControlMessageStatus;
+        public delegate void ColleagueSelectedDelegate(ctlColleague sender);
+        /// <summary>A conversation window took the focus: its colleague is selected in the list.</summary>
+        public event ColleagueSelectedDelegate ColleagueSelected;
 
         /// <summary>The resource the desktop's chat logs in with.</summary>
         private const string RESOURCE = "XSitesDesktop";
 
         private readonly object m_oLock = new object();
         private readonly clsColleagueManager m_oColleagueManager;
+        private readonly clsConnectionManager m_oConnManager;
+        private readonly string m_strChatFilesFolder;
         private clsConnection m_oConnection;
         private ctlState.OnlineState m_oState = ctlState.OnlineState.Available;
         private string m_strStatusMessage;
@@ -38,8 +54,19 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         public clsChatManager(UserData oUserData, string strChatFilesFolder)
         {
             UserData = oUserData;
-            m_oColleagueManager = new clsColleagueManager(null, strChatFilesFolder);
+            m_strChatFilesFolder = strChatFilesFolder;
+            m_oConnManager = new clsConnectionManager(oUserData);
+            m_oColleagueManager = new clsColleagueManager(m_oConnManager, strChatFilesFolder);
         }
+
+        /// <summary>Sends on the logged-in connection.</summary>
+        public clsConnectionManager ConnectionManager
+        {
+            get { return m_oConnManager; }
+        }
+
+        /// <summary>The conversation windows' message manager (set by the plug-in).</summary>
+        public clsMessageManager MessageManager { get; set; }
 
         public UserData UserData { get; set; }
 
@@ -85,6 +112,21 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
                 info.User = oUserData.UserName + "@" + oUserData.ChatServer;
                 info.Password = oUserData.Password;
                 info.Location = RESOURCE;
+                oConnection.Handlers[typeof(PresencePacket)] = m_oColleagueManager.ProcessIncomingPresence;
+                oConnection.Handlers[typeof(SubscribeRequest)] = m_oColleagueManager.ProcessIncomingSubscribeRequest;
+                oConnection.Handlers[typeof(SubscribedResponse)] = m_oColleagueManager.ProcessIncomingSubscribed;
+                oConnection.Handlers[typeof(UnsubscribedResponse)] = m_oColleagueManager.ProcessIncomingUnsubscribed;
+                oConnection.Handlers[typeof(RosterResponse)] = m_oColleagueManager.ProcessIncomingRoster;
+                oConnection.Handlers[typeof(ChatMessagePacket)] = delegate(Packet p)
+                {
+                    if (IncomingChatMessage != null)
+                        IncomingChatMessage((ChatMessagePacket)p);
+                };
+                oConnection.Handlers[typeof(clsTypingPacket)] = delegate(Packet p)
+                {
+                    if (IncomingTyping != null)
+                        IncomingTyping((clsTypingPacket)p);
+                };
                 oConnection.Login(info);
             }
             catch (Exception ex)
@@ -100,8 +142,14 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
                 if (LoggedInOnOtherMachine != null)
                     LoggedInOnOtherMachine();
             };
+            clsFileTransfer oFiles = new clsFileTransfer(oConnection, m_strChatFilesFolder);
+            oFiles.IncomingFileTransferComplete += OnIncomingFileTransferComplete;
             lock (m_oLock)
                 m_oConnection = oConnection;
+            m_oConnManager.SetConnection(oConnection, oFiles);
+            clsISession.AccountName = oConnection.LocalUser;
+            m_oColleagueManager.LoggedIn = true;
+            m_oConnManager.RequestRoster();
             SendPresence();
             return true;
         }
@@ -140,19 +188,109 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         }
 
         /// <summary>
-        /// Opens the conversation with a colleague. The conversation windows (frmChatWindow,
-        /// clsMessageManager) are not in the build.
+        /// Opens (or brings back) the conversation window with a colleague; returns the colleague.
         /// </summary>
         public ctlColleague CreateColleagueConversation(ctlColleague ctl)
         {
-            throw new NotSupportedException("Conversation windows are not in this build.");
+            frmChatWindow win = MessageManager.WindowManager[ctl.ID];
+            if (win == null)
+                win = MessageManager.CreateChatWindow(ctl.ID, ctl.FullName, ctl.State, ctl.StatusMessage);
+            win.Show();
+            win.BringToFront();
+            return ctl;
         }
 
-        /// <summary>Sends a file to a colleague. File transfer (frmFileSharing) is not in the build.</summary>
+        /// <summary>Sends a file to a colleague over the chat connection.</summary>
         public void SendFile(string strID, string strFile)
         {
-            throw new NotSupportedException("File sharing is not in this build.");
+            if (!Connected)
+                throw new InvalidOperationException("Not connected to the chat server.");
+            m_oConnManager.SendFile(strID, strFile);
         }
+
+        /// <summary>A colleague's file arrived: the message manager tells its conversation.</summary>
+        private void OnIncomingFileTransferComplete(ChatMessagePacket p)
+        {
+            if (IncomingFileTransferComplete != null)
+                IncomingFileTransferComplete(p);
+            else
+                FileTransferComplete(p.From.ToSoapBoxID(), Path.GetFileName(p.Body), false);
+        }
+
+        /// <summary>A file from the colleague is complete in the chat files folder.</summary>
+        public void FileTransferComplete(string strID, string strFile, bool bUpdate)
+        {
+            Colleague col = m_oColleagueManager[strID] as Colleague;
+            if (FileTransferSuccess != null)
+                FileTransferSuccess(col != null ? col.FullName : strID, strFile, bUpdate, strID);
+        }
+
+        /// <summary>The conversation with this colleague took the focus.</summary>
+        public void ControlFocused(string strID)
+        {
+            ctlColleague ctl = m_oColleagueManager.FindColleagueControl(strID);
+            if (ctl != null && ColleagueSelected != null)
+                ColleagueSelected(ctl);
+        }
+
+        #region Web visitors (chat users of the user's web site, reached over the same server)
+        /// <summary>The name the user's web chat shows visitors.</summary>
+        public string HiddenName { get { return UserData.UserName; } }
+        public string CompanyName { get { return UserData.CompanyName; } }
+        /// <summary>The folder of the files the visitor's page is sent.</summary>
+        public string XMLClientFolder { get { return m_strChatFilesFolder; } }
+
+        /// <summary>Sends a command (Disconnect, GetRemote, Redirect:page) to a web visitor's chat page.</summary>
+        public void CommandSent(string strID, string strCmd)
+        {
+            NormalMessagePacket p = new NormalMessagePacket();
+            p.To = new JabberID(strID);
+            p.Body = strCmd;
+            clsConnection oConnection;
+            lock (m_oLock)
+                oConnection = m_oConnection;
+            if (oConnection != null)
+                oConnection.SendAndForget(p);
+        }
+
+        public void RedirectClient(string strID, string strPage)
+        {
+            CommandSent(strID, "Redirect:" + strPage);
+        }
+
+        public void RefreshTransferStatus(string strID)
+        {
+            CommandSent(strID, "Refresh");
+        }
+
+        /// <summary>A web visitor's message, handed on like a colleague's.</summary>
+        public void UserControlMessage(string strID, string strText)
+        {
+            ChatMessagePacket p = new ChatMessagePacket();
+            p.SetAddressing(m_oConnManager.LocalUser, new JabberID(strID));
+            p.Body = strText;
+            if (IncomingChatMessage != null)
+                IncomingChatMessage(p);
+        }
+
+        /// <summary>A web visitor's page state (Online, Offline when its window closed).</summary>
+        public void UserControlCommand(string strID, string strCmd)
+        {
+            if (ControlMessageStatus != null)
+                ControlMessageStatus(strCmd == "Disconnect" ? ctlState.OnlineState.Offline : ctlState.OnlineState.Online);
+        }
+
+        /// <summary>Files are sent whole when queued, so no transfer is left to drop.</summary>
+        public void RemoveTransfers(string strKey)
+        {
+        }
+
+        /// <summary>Ends the chat session.</summary>
+        public void Kill()
+        {
+            CloseConnection();
+        }
+        #endregion
 
         public void CloseConnection()
         {
@@ -162,6 +300,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
                 oConnection = m_oConnection;
                 m_oConnection = null;
             }
+            m_oConnManager.SetConnection(null, null);
+            m_oColleagueManager.LoggedIn = false;
             if (oConnection != null)
             {
                 oConnection.Logout();

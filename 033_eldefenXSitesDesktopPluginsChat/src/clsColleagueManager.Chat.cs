@@ -26,20 +26,35 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
             }
         }
 
-        /// <summary>Adds a colleague by chat ID (user@server); the part before @ is their name until the roster names them.</summary>
+        /// <summary>
+        /// Adds a colleague by chat ID (user@server): they are shown, put on the roster and asked
+        /// to share their presence.
+        /// </summary>
         public void Add(string strID)
+        {
+            AddKnown(strID, null);
+            if (m_bLoggedIn)
+                m_oConnManager.RequestUserToRoster(strID);
+        }
+
+        /// <summary>
+        /// Adds a colleague the server already knows (roster) and shows them; the part before @
+        /// is their name unless the roster names them.
+        /// </summary>
+        private void AddKnown(string strID, string strName)
         {
             Colleague col = new Colleague();
             col.ID = strID;
-            col.Name = strID.Contains("@") ? strID.Substring(0, strID.IndexOf('@')) : strID;
+            col.Name = !string.IsNullOrEmpty(strName) ? strName : strID.Contains("@") ? strID.Substring(0, strID.IndexOf('@')) : strID;
             lock (m_oColleagues)
                 m_oColleagues[strID] = col;
+            ShowColleague(strID, col.Name);
         }
 
+        /// <summary>Removes the colleague from the roster and the list.</summary>
         public void Remove(string strID)
         {
-            lock (m_oColleagues)
-                m_oColleagues.Remove(strID);
+            RemoveFromRoster(strID);
         }
     }
 }

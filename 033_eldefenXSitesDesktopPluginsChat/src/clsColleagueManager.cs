@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Net.Security;
+using System.Windows.Forms;
 using Coversant.SoapBox.Base;
 using Coversant.SoapBox.Core;
 using Coversant.SoapBox.Core.Presence;
@@ -45,8 +46,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
         public bool LoggedIn
         {
-            get { return false; }
-            set { }
+            get { return m_bLoggedIn; }
+            set { m_bLoggedIn = value; m_bLoginComplete = value; }
         }
 
         /// <summary>
@@ -59,22 +60,30 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
         public ctlColleague SelectedColleague
         {
-            get { return null; }
+            get
+            {
+                lock (((ICollection)ctlColleaguesXSD1.Colleagues).SyncRoot)
+                    foreach (ctlColleague ctl in ctlColleaguesXSD1.Colleagues)
+                        if (ctl.Selected)
+                            return ctl;
+                return null;
+            }
         }
 
         public ctlColleaguesWeb WebColleagues
         {
-            get { return null; }
+            get { return ctlColleaguesWeb1; }
         }
 
         public ctlColleaguesXSite XSiteColleagues
         {
-            get { return null; }
+            get { return ctlColleaguesXSite1; }
         }
 
+        /// <summary>The chat colleagues (other desktop users), by chat ID.</summary>
         public ctlColleaguesXSD XSDColleagues
         {
-            get { return null; }
+            get { return ctlColleaguesXSD1; }
         }
 
         public List<int> Roster
@@ -113,8 +122,48 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         #endregion
 
         #region Private Methods
+        /// <summary>
+        /// Creates the colleague list on the creating (UI) thread, with its window, so packets
+        /// from the connection's thread can be handed to it.
+        /// </summary>
         private void CreateControls()
         {
+            ctlColleaguesXSD1 = new ctlColleaguesXSD();
+            ctlColleaguesXSD1.Dock = DockStyle.Fill;
+            ctlColleaguesXSD1.SelectedChangedEvent += ctlColleaguesXSD1_SelectedChangedEvent;
+            IntPtr hWnd = ctlColleaguesXSD1.Handle;
+        }
+
+        /// <summary>Runs on the colleague list's thread.</summary>
+        private void OnListThread(MethodInvoker oWork)
+        {
+            if (ctlColleaguesXSD1.InvokeRequired)
+                ctlColleaguesXSD1.BeginInvoke(oWork);
+            else
+                oWork();
+        }
+
+        /// <summary>Shows a colleague (Offline until their presence comes) in the list, once.</summary>
+        private void ShowColleague(string strID, string strName)
+        {
+            OnListThread(delegate
+            {
+                if (FindColleagueControl(strID) != null)
+                    return;
+                ctlColleague ctl = new ctlColleague(strID, strName);
+                ctl.SetOnlineState(ctlState.OnlineState.Offline);
+                ctl.DoubleClickedEvent += ctlColleagues_DoubleClickedEvent;
+                ctl.DeleteRequestEvent += ctlColleagues_DeleteRequestEvent;
+                ctlColleaguesXSD1.AddColleague(ctl);
+            });
+        }
+
+        /// <summary>Drops a colleague from the manager and the list (not from the server's roster).</summary>
+        private void ForgetColleague(string strID)
+        {
+            lock (m_oColleagues)
+                m_oColleagues.Remove(strID);
+            OnListThread(delegate { ctlColleaguesXSD1.RemoveColleague(FindColleagueControl(strID)); });
         }
 
 
@@ -153,26 +202,107 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         #region Internal Methods
         internal clsColleagueManager(clsConnectionManager oConnManager, string strChatFilesDir)
         {
+            m_oConnManager = oConnManager;
+            m_strChatFilesDir = strChatFilesDir;
+            m_oFirstPresence = new List<string>();
+            m_oSecondPresence = new List<string>();
+            m_oPendingRoster = new List<int>();
+            m_htWebUserNames = new Hashtable();
+            CreateControls();
         }
 
+        /// <summary>
+        /// A colleague's presence: their state (away and xa as Away, dnd as Busy, unavailable as
+        /// Offline) and status message go to their control; coming online is raised.
+        /// </summary>
         public void ProcessIncomingPresence(Packet p)
         {
+            // Subscription packets are presence packets too; they have their own handlers.
+            if (p is SubscribeRequest || p is SubscribedResponse || p is UnsubscribedResponse || p.From == null)
+                return;
+            string strID = p.From.ToSoapBoxID();
+            PresencePacket pp = (PresencePacket)p;
+            ctlState.OnlineState oState = ctlState.OnlineState.Available;
+            if (p is UnavailableRequest)
+                oState = ctlState.OnlineState.Offline;
+            else if (pp.Show == "away" || pp.Show == "xa")
+                oState = ctlState.OnlineState.Away;
+            else if (pp.Show == "dnd")
+                oState = ctlState.OnlineState.Busy;
+            string strStatus = pp.Status ?? "";
+
+            OnListThread(delegate
+            {
+                ctlColleague ctl = FindColleagueControl(strID);
+                if (ctl == null)
+                    return;
+                bool bCameOnline = ctl.State == ctlState.OnlineState.Offline && oState != ctlState.OnlineState.Offline;
+                ctl.SetOnlineState(oState);
+                ctl.SetStatusMessage(strStatus);
+                if (StatusChanged != null)
+                    StatusChanged(strID, oState);
+                if (StatusMessageChanged != null)
+                    StatusMessageChanged(strID, strStatus);
+                if (bCameOnline && UserCameOnline != null)
+                    UserCameOnline(ctl.FullName, strID);
+            });
         }
 
+        /// <summary>
+        /// Someone asks to see the user's presence: a colleague the user added is accepted at
+        /// once; anyone else is accepted only when the user says so, and then becomes a
+        /// colleague.
+        /// </summary>
         public void ProcessIncomingSubscribeRequest(Packet p)
         {
+            string strID = p.From.ToSoapBoxID();
+            if (Contains(strID))
+            {
+                m_oConnManager.AcceptRosterRequest(strID, null);
+                return;
+            }
+            OnListThread(delegate
+            {
+                if (MessageBox.Show(ctlColleaguesXSD1.FindForm(), strID + " would like to add you as a colleague.  Accept?", "Add Colleague", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                {
+                    m_oConnManager.AcceptRosterRequest(strID, null);
+                    Add(strID);
+                }
+                else
+                    m_oConnManager.DeclineRosterRequest(strID, null);
+            });
         }
 
+        /// <summary>A colleague accepted: they are shown (their presence follows).</summary>
         public void ProcessIncomingSubscribed(Packet p)
         {
+            string strID = p.From.ToSoapBoxID();
+            if (!Contains(strID))
+                AddKnown(strID, null);
         }
 
+        /// <summary>A colleague removed the user: they are removed too.</summary>
         public void ProcessIncomingUnsubscribed(Packet p)
         {
+            string strID = p.From.ToSoapBoxID();
+            if (Contains(strID))
+                RemoveFromRoster(strID);
         }
 
+        /// <summary>
+        /// The roster (the answer at login, and each change the server pushes): its contacts are
+        /// shown, a removed one is dropped.
+        /// </summary>
 		public void ProcessIncomingRoster(Packet p)
         {
+            foreach (RosterItem ri in ((RosterResponse)p).RosterItems)
+            {
+                string strID = ri.JID.ToSoapBoxID();
+                if (ri.Subscription == "remove")
+                    ForgetColleague(strID);
+                else if (!Contains(strID))
+                    AddKnown(strID, ri.Name);
+            }
         }
 
         public void AddWebName(string strID, string strName)
@@ -190,7 +320,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
         public ctlColleague FindColleagueControl(string strID)
         {
-            return null;
+            lock (((ICollection)ctlColleaguesXSD1.Colleagues).SyncRoot)
+                return ctlColleaguesXSD1.Colleagues.GetEx(strID);
         }
 
         public bool IsValidToUser(string strUsername)
@@ -200,7 +331,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
         public bool UserIsOnline(string strID)
         {
-            return false;
+            ctlColleague ctl = FindColleagueControl(strID);
+            return ctl != null && ctl.State != ctlState.OnlineState.Offline;
         }
 
         /// <summary>
@@ -209,10 +341,15 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         /// </summary>
         public void RemoveFromRoster(string strID, string strResource)
         {
+            RemoveFromRoster(strID);
         }
 
+        /// <summary>Takes the colleague off the server's roster (ending both subscriptions) and the list.</summary>
         public void RemoveFromRoster(string strID)
         {
+            if (m_bLoggedIn)
+                m_oConnManager.RemoveFromRoster(strID);
+            ForgetColleague(strID);
         }
 
         private void OnUserNotAvailable(string strID)
@@ -229,14 +366,20 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         /// </summary>
         private void ctlColleagues_DeleteRequestEvent(ctlColleague sender)
         {
+            if (DeleteRequestEvent != null)
+                DeleteRequestEvent(sender);
         }
 
         private void ctlColleagues_DoubleClickedEvent(ctlColleague sender)
         {
+            if (DoubleClickedEvent != null)
+                DoubleClickedEvent(sender);
         }
 
         private void ctlColleaguesXSD1_SelectedChangedEvent(ctlColleaguesBase sender)
         {
+            if (SelectedChangedEvent != null)
+                SelectedChangedEvent();
         }
 
         private void ctlColleaguesWeb1_SelectedChangedEvent(ctlColleaguesBase sender)
@@ -260,6 +403,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         #region Public Methods
         public void Dispose()
         {
+            ctlColleaguesXSD1.Dispose();
         } 
         #endregion
     }

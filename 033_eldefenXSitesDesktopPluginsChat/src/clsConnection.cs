@@ -1,6 +1,7 @@
 #region Using directives
 
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using Coversant.SoapBox.Base;
 using Coversant.SoapBox.Channels.TCP;
@@ -38,6 +39,11 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
     #region Fields (1) 
 
     private Session m_oUserSession;
+
+    /// <summary>
+    /// The packet handlers, by packet kind, that AddHandlers registers with the session at login.
+    /// </summary>
+    public readonly Dictionary<Type, PacketFactory.PacketReceivedDelegate> Handlers = new Dictionary<Type, PacketFactory.PacketReceivedDelegate>();
 
     #endregion Fields 
 
@@ -199,8 +205,14 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
     // Private Methods (3) 
 
+    /// <summary>
+    /// Registers the owner's packet handlers (presence, subscriptions, roster, messages) with the
+    /// new session, so incoming packets reach them from the first one on.
+    /// </summary>
     private void AddHandlers()
     {
+      foreach ( KeyValuePair<Type, PacketFactory.PacketReceivedDelegate> h in Handlers )
+        AddHandler( h.Key, h.Value );
     }
 
     /// <summary>

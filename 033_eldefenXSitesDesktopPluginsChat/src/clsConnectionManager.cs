@@ -19,8 +19,9 @@ using eldefen.Common.Library;
 namespace eldefen.XSitesDesktop.Plugins.Chat
 {
 	/// <summary>
-	/// Connection manager for the chat server. Every member returns a fixed value or does nothing,
-	/// so callers see the same result whatever the input or state.
+	/// Connection manager for the chat server: what the colleague and message managers send
+	/// (roster, subscriptions, messages, typing notices, files) goes out on the connection the
+	/// chat manager logged in (Connection).
 	/// </summary>
 	public class clsConnectionManager : IDisposable
 	{
@@ -318,6 +319,16 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
 		#endregion // Constructor
 
+		/// <summary>
+		/// The logged-in connection and its file transfer, set by the chat manager after login
+		/// (null while logged out).
+		/// </summary>
+		internal void SetConnection(clsConnection oConnection, clsFileTransfer oFileTransfer)
+		{
+			m_oConnection = oConnection;
+			m_oFileTransfer = oFileTransfer;
+		}
+
 		#region Public Properties
 
 		/// <summary>
@@ -328,9 +339,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		{
 			get
 			{ 
-				// This always returns null, so callers must handle a null JabberID rather than
-				// expect the local user.
-				return null;
+				// Null while logged out.
+				return m_oConnection == null ? null : m_oConnection.LocalUser;
 			}
 		}
 
@@ -410,9 +420,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// </returns>
 		public bool Connected
 		{
-			// This always returns false, so code that waits for a connection before sending will
-			// never proceed.
-			get { return false; }
+			get { return m_oConnection != null && m_oConnection.Connected; }
 		}
 
 		/// <summary>
@@ -673,6 +681,13 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// <param name="strID">The STR ID.</param>
 		public void RequestUserToRoster(string strID)
 		{
+			// The contact goes on the roster, then is asked to share presence.
+			RosterRequest ri = new RosterRequest();
+			ri.Item = new RosterItem { JID = new JabberID(strID) };
+			m_oConnection.SendAndForget(ri);
+			SubscribeRequest p = new SubscribeRequest();
+			p.To = new JabberID(strID);
+			m_oConnection.SendAndForget(p);
 		}
 
 
@@ -681,6 +696,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// </summary>
 		public void RequestRoster()
 		{
+			m_oConnection.SendAndForget(new RosterRequest());
 		}
 
 
@@ -714,6 +730,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// <param name="p">The ChatMessage object reference.</param>
 		public void SendMessagePacket(AbstractMessagePacket p)
 		{
+			m_oConnection.SendAndForget(p);
 		}
 
 		/// <summary>
@@ -741,6 +758,10 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// <param name="strID">The STR ID.</param>
 		public void RemoveFromRoster(string strID)
 		{
+			// The server ends both subscriptions and tells the contact.
+			RosterRequest ri = new RosterRequest();
+			ri.Item = new RosterItem { JID = new JabberID(strID), Subscription = "remove" };
+			m_oConnection.SendAndForget(ri);
 		}
 
 		/// <summary>
@@ -750,6 +771,9 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// <param name="strResource">The STR resource.</param>
 		public void AcceptRosterRequest(string strID, string strResource)
 		{
+			SubscribedResponse p = new SubscribedResponse();
+			p.To = new JabberID(strID);
+			m_oConnection.SendAndForget(p);
 		}
 
 		/// <summary>
@@ -759,6 +783,9 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// <param name="strResource">The STR resource.</param>
 		public void DeclineRosterRequest(string strID, string strResource)
 		{
+			UnsubscribedResponse p = new UnsubscribedResponse();
+			p.To = new JabberID(strID);
+			m_oConnection.SendAndForget(p);
 		}
 
 		/// <summary>
@@ -786,6 +813,10 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// <param name="strText">The STR text.</param>
 		public void SendMessage(string strID, string strText)
 		{
+			ChatMessagePacket p = new ChatMessagePacket();
+			p.To = new JabberID(strID);
+			p.Body = strText;
+			m_oConnection.SendAndForget(p);
 		}
 
 
@@ -816,6 +847,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// <param name="strFile">The STR file.</param>
 		public void SendFile(string strID, string strFile)
 		{
+			m_oFileTransfer.SendFile(strID, strFile);
 		}
 
 		/// <summary>
@@ -893,6 +925,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// <param name="strID">The STR ID.</param>
 		public void SendTyping(string strID)
 		{
+			m_oConnection.SendAndForget(new clsTypingPacket(new JabberID(strID), LocalUser));
 		}
 
 

@@ -9,7 +9,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
   /// clsFileListResponse.
   /// </summary>
   [AsynchronousPacketAttribute(typeof(NormalMessagePacket))]
-  public class clsFileListRequest : AbstractMessagePacket
+  public partial class clsFileListRequest : AbstractMessagePacket
   {
     private const string NAMESPACE = "http://xsites.example/xsitesdesktop/plugins/chat/classes/clsfilelistrequest";
 

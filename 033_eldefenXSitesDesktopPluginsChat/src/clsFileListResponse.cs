@@ -16,7 +16,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
   /// This encapsulates a request to a remote user
   /// </summary>
   [AsynchronousPacketAttribute(typeof(NormalMessagePacket))]
-  public class clsFileListResponse : AbstractMessagePacket
+  public partial class clsFileListResponse : AbstractMessagePacket
   {
     #region Fields (2) 
 

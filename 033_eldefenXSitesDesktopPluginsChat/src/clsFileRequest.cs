@@ -14,7 +14,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
   /// This encapsulates a request to a remote user
   /// </summary>
   [AsynchronousPacketAttribute(typeof(NormalMessagePacket))]
-  public class clsFileRequest : AbstractMessagePacket
+  public partial class clsFileRequest : AbstractMessagePacket
   {
     #region Fields (2) 
 

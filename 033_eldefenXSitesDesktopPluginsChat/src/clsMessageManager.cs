@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.IO;
+using System.Threading;
 using System.Xml.XPath;
 using System.Web.Services;
 using System.Web.Services.Protocols;
@@ -11,12 +14,15 @@ using eldefen.Common.Library;
 using eldefen.Common.Controls;
 using eldefen.XSitesDesktop.Common;
 using eldefen.Common.PluginLib;
-using eldefen.Common.PodBox;
 
 namespace eldefen.XSitesDesktop.Plugins.Chat
 {
 	/// <summary>
-	/// Handles all the application specific messages sent between clients.
+	/// Handles all the application specific messages sent between clients: opens a conversation
+	/// window per contact (through the window manager), sends what the user types there, and
+	/// shows what arrives (messages, typing notices, files) in the sender's window, opening it when
+	/// needed. Work that arrives on the connection's thread is handed to RequestInvoke for the UI
+	/// thread.
 	/// </summary>
 	internal class clsMessageManager : IDisposable
 	{
@@ -26,6 +32,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		public event IncomingFileTransferCompleteDelegate IncomingFileTransferComplete;
 
 		internal clsMessageManager(clsChatManager oParent, clsSettings oSettings, string strChatFilesFolder, string strHistoryFolder, string strMyName)
+			: this(oParent, oSettings, strChatFilesFolder, strHistoryFolder, strMyName, new clsWindowManager())
 		{
 		}
 
@@ -34,18 +41,44 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// </summary>
 		internal clsMessageManager(clsChatManager oParent, clsSettings oSettings, string strChatFilesFolder, string strHistoryFolder, string strMyName, clsWindowManager oWinMgr)
 		{
+			m_oParent = oParent;
+			m_oSettings = oSettings;
+			m_strChatFilesFolder = strChatFilesFolder;
+			m_strHistoryFolder = strHistoryFolder;
+			m_strMyName = strMyName;
+			m_oWindowManager = oWinMgr;
+			HookupEvents();
 		}
 
 		private void HookupEvents()
 		{
+			m_oParent.IncomingChatMessage += OnIncomingChatMessage;
+			m_oParent.IncomingTyping += OnIncomingTyping;
+			m_oParent.IncomingFileTransferComplete += OnIncomingFileTransferComplete;
+			m_oParent.ColleagueManager.StatusChanged += UpdateStatus;
+			m_oParent.ColleagueManager.StatusMessageChanged += UpdateStatusMessage;
 		}
 
 		private void UnhookEvents()
 		{
+			m_oParent.IncomingChatMessage -= OnIncomingChatMessage;
+			m_oParent.IncomingTyping -= OnIncomingTyping;
+			m_oParent.IncomingFileTransferComplete -= OnIncomingFileTransferComplete;
+			m_oParent.ColleagueManager.StatusChanged -= UpdateStatus;
+			m_oParent.ColleagueManager.StatusMessageChanged -= UpdateStatusMessage;
 		}
 
+		/// <summary>The sound the settings choose for a message, when they turn it on.</summary>
 		private void PlayNewMessageSound(frmChatWindow win)
 		{
+			bool bFirst = !win.Visible;
+			bool bUse = bFirst ? m_oSettings.SoundUseFirstMessage : m_oSettings.SoundUseExistingMessage;
+			string strSound = bFirst ? m_oSettings.SoundFirstMessage : m_oSettings.SoundExistingMessage;
+			if (bUse && File.Exists(strSound))
+			{
+				try { new System.Media.SoundPlayer(strSound).Play(); }
+				catch (InvalidOperationException) { }
+			}
 		}
 
 		private MessageType GetMessageType(string strXML)
@@ -67,21 +100,29 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         {
             get
             {
-                return null;
+                return m_oWindowManager;
             }
         }
 
 		public void UpdateStatus(string strID, ctlState.OnlineState oState)
 		{
+			frmChatWindow win = m_oWindowManager[strID];
+			if (win != null)
+				win.Status = oState;
 		}
 
 		public void UpdateStatusMessage(string strID, string strStatusMessage)
 		{
-
+			frmChatWindow win = m_oWindowManager[strID];
+			if (win != null)
+				win.StatusMessage = strStatusMessage;
 		}
 
 		public void WebChatWindowClosed(string strID)
 		{
+			frmChatWindow win = m_oWindowManager[strID];
+			if (win != null)
+				win.WebChatWindowClosed();
 		}
 		#endregion
 
@@ -94,7 +135,49 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// </summary>
 		public frmChatWindow CreateChatWindow(string strID, string strName, ctlState.OnlineState oState, string strStatusMessage) 
 		{
-			return null;
+			frmChatWindow win = new frmChatWindow(strID, strName, m_strMyName, oState, strStatusMessage, m_oSettings.AWSPages ?? new List<clsSettings.AWSPage>(),
+				m_oParent, m_strChatFilesFolder, m_strHistoryFolder);
+			win.Text = "Chat: " + strName;
+			win.MessageSent += delegate(frmChatWindow sender, string strText)
+			{
+				m_oParent.ConnectionManager.SendMessage(sender.ChatID, strText);
+				sender.AddText(strText, clsMessageHistory.MessageFrom.Self, -1);
+			};
+			win.TypingMessage += delegate(frmChatWindow sender) { m_oParent.ConnectionManager.SendTyping(sender.ChatID); };
+			win.CommandSent += delegate(frmChatWindow sender, string strCmd) { m_oParent.CommandSent(sender.ChatID, strCmd); };
+			win.FileShareWindowRequest += delegate(frmChatWindow sender)
+			{
+				frmFileSharing frm = new frmFileSharing(sender.FullName, sender.ChatID, m_strChatFilesFolder, m_oParent, m_oSettings);
+				frm.State = sender.Status;
+				frm.Show(sender);
+			};
+			m_oWindowManager.Add(win);
+			return win;
+		}
+
+		/// <summary>Shows a message from a contact in their window, opening it when needed (UI thread).</summary>
+		private void ShowIncomingText(string strID, string strName, ctlState.OnlineState oState, string strStatusMessage, string strText)
+		{
+			frmChatWindow win = m_oWindowManager[strID] ?? CreateChatWindow(strID, strName, oState, strStatusMessage);
+			PlayNewMessageSound(win);
+			win.Show();
+			win.AddIncomingText(strText);
+		}
+
+		/// <summary>The name and state of a contact, as the colleague list shows them.</summary>
+		private void GetContact(string strID, out string strName, out ctlState.OnlineState oState, out string strStatusMessage)
+		{
+			ctlColleague ctl = m_oParent.ColleagueManager.FindColleagueControl(strID);
+			Colleague col = m_oParent.ColleagueManager[strID] as Colleague;
+			strName = col != null ? col.FullName : strID;
+			oState = ctl != null ? ctl.State : ctlState.OnlineState.Available;
+			strStatusMessage = ctl != null ? ctl.StatusMessage : "";
+		}
+
+		private void Invoke(Delegate func, params object[] args)
+		{
+			if (RequestInvoke != null)
+				RequestInvoke(func, args);
 		}
 		#endregion
 
@@ -109,6 +192,9 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
 		private void OnIncomingTyping(clsTypingPacket p)
 		{
+			frmChatWindow win = m_oWindowManager[p.FromJID.ToSoapBoxID()];
+			if (win != null)
+				Invoke(new EmptyDelegate(win.SetTyping));
 		}
 
 		private void OnFileDeleted(string strFile, string strDir)
@@ -127,12 +213,40 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		{
 		}
 
+		/// <summary>
+		/// A contact's file is in the chat files folder: their window says so, and the chat
+		/// manager is told (after the window's pause, off the connection's thread).
+		/// </summary>
 		private void OnIncomingFileTransferComplete(ChatMessagePacket p)
 		{
+			string strID = p.FromJID.ToSoapBoxID();
+			string strFile = Path.GetFileName(p.Body);
+			string strName;
+			ctlState.OnlineState oState;
+			string strStatusMessage;
+			GetContact(strID, out strName, out oState, out strStatusMessage);
+			frmChatWindow win = m_oWindowManager[strID];
+			if (win != null)
+				Invoke(new StringDelegate(win.AddSystemMessage), "Received the file " + strFile + " (in " + m_strChatFilesFolder + ")");
+			ThreadPool.QueueUserWorkItem(delegate
+			{
+				if (win != null)
+					win.FileTransferComplete(strFile, false);
+				else
+					m_oParent.FileTransferComplete(strID, strFile, false);
+			});
+			if (IncomingFileTransferComplete != null)
+				IncomingFileTransferComplete(strName, strFile, false, strID);
 		}
 
 		private void OnIncomingChatMessage(ChatMessagePacket IncomingChatMessage)
 		{
+			string strID = IncomingChatMessage.FromJID.ToSoapBoxID();
+			string strName;
+			ctlState.OnlineState oState;
+			string strStatusMessage;
+			GetContact(strID, out strName, out oState, out strStatusMessage);
+			Invoke(new CreateWindowAndSendDelegate(ShowIncomingText), strID, strName, oState, strStatusMessage, IncomingChatMessage.Body);
 		}
 		
 		#endregion
@@ -186,10 +300,14 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		private clsSettings m_oSettings;
 		private clsChatManager m_oParent;
 		private string m_strChatFilesFolder;
+		private string m_strHistoryFolder;
+		private string m_strMyName;
 		#endregion
 
 		public void Dispose()
 		{
+			UnhookEvents();
+			m_oWindowManager.CloseAll();
 		}
 	}
 }

@@ -92,6 +92,9 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
         private void ctlColleague_Click(object sender, EventArgs e)
         {
+            Selected = !Selected;
+            if (SelectedChangedEvent != null)
+                SelectedChangedEvent(this);
         }
 
         private void lblName_DoubleClick(object sender, EventArgs e)

@@ -8,7 +8,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
     /// </summary>
     internal partial class ctlColleagues
     {
-        private readonly ctlColleaguesBase m_oList;
+        private ctlColleaguesBase m_oList;
         private bool m_bPublicBeta;
 
         public ctlColleagues()

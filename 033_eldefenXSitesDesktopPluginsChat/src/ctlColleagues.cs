@@ -85,15 +85,34 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         {
         }
 
+        /// <summary>
+        /// The manager whose colleague list this control shows; its events come up through this
+        /// control's.
+        /// </summary>
         internal clsColleagueManager ColleagueManager
         {
-            get { return null; }
+            get { return m_oColleagueManager; }
+            set
+            {
+                m_oColleagueManager = value;
+                Controls.Remove(m_oList);
+                m_oList = value.XSDColleagues;
+                m_oList.Dock = DockStyle.Fill;
+                Controls.Add(m_oList);
+                value.DoubleClickedEvent += ColleagueManager_DoubleClickedEvent;
+                value.DeleteRequestEvent += ColleagueManager_DeleteRequestEvent;
+                value.UserCameOnline += ColleagueManager_UserCameOnline;
+                value.StatusMessageChanged += ColleagueManager_StatusMessageChanged;
+            }
         }
+
+        private clsColleagueManager m_oColleagueManager;
+        private bool m_bLoggedIn;
 
 		public bool LoggedIn
 		{
-			get { return false; }
-			set {  }
+			get { return m_bLoggedIn; }
+			set { m_bLoggedIn = value; }
 		}
 
 		public List<int> Roster
@@ -131,12 +150,13 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
         private void ColleagueManager_DeleteRequestEvent(ctlColleague sender)
         {
-            
+            m_oColleagueManager.Remove(sender.ID);
         }
 
         private void ColleagueManager_UserCameOnline(string strName, string strID)
         {
-            
+            if (UserCameOnline != null)
+                UserCameOnline(strName, strID);
         }
 
         private void WebColleagues_ConfigureChat()
@@ -146,7 +166,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
         private void ColleagueManager_StatusMessageChanged(string strID, string strStatusMessage)
         {
-            
+            if (StatusMessageChanged != null)
+                StatusMessageChanged(strID, strStatusMessage);
         }
 
         /// <summary>
@@ -160,6 +181,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
         private void ColleagueManager_DoubleClickedEvent(ctlColleague sender)
         {
+            if (DoubleClickedEvent != null)
+                DoubleClickedEvent(sender);
         }
 
         /// <summary>
@@ -230,6 +253,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
         public void DeleteSelectedColleague()
         {
+            foreach (ctlColleague ctl in GetSelectedColleagues())
+                m_oColleagueManager.Remove(ctl.ID);
         }
 
 		#region Component Designer generated code

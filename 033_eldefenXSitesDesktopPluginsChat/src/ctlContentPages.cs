@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using eldefen.XSitesDesktop.UI;
 
 namespace eldefen.XSitesDesktop.Plugins.Chat
 {

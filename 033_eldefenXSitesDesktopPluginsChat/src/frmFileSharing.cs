@@ -291,7 +291,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
                         lblStatus.Text = eldefen.XSitesDesktop.Plugins.Chat.Properties.Resources.Online;
                         break;
                     case ctlState.OnlineState.Away:
-                        lblStatus.Text = eldefen.XSitesDesktop.Plugins.Chat.Properties.Resources.Away;
+                        lblStatus.Text = "Away";
                         break;
                     case ctlState.OnlineState.Offline:
                         lblStatus.Text = eldefen.XSitesDesktop.Plugins.Chat.Properties.Resources.Offline;
@@ -384,7 +384,9 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
             // not the per-contact folder in m_strDir.
             string strPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\eldefen\\XSitesDesktop\\Documents";
             Common.Debug.EventLog.WriteEvent( strPath, Common.Debug.EventType.Information );
-            // Setting Path re-targets a watcher that was already enabled in InitializeComponent.
+            // Setting Path re-targets a watcher that was already enabled in InitializeComponent;
+            // the folder has to exist.
+            Directory.CreateDirectory(strPath);
             fileSystemWatcher1.Path = strPath;
 			// This runs before m_oState may have been set, so the default enum value decides the
 			// first label text.
@@ -550,6 +552,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
         private void fileView1_BeforeFill(object sender, EventArgs e)
         {
+            // The view lists this contact's folder.
+            fileView1.Directory = m_strDir;
         }
 
         private void fileView1_FileViewDragStart(object sender, FileViewDragStartEventArgs e)

@@ -482,8 +482,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
                 new global::eldefen.XSitesDesktop.Plugins.Chat.clsFileListResponseDelegate(this.Manager_IncomingFileListResponse);
             p.FileData +=
                 new global::Coversant.SoapBox.Events.PercentCompleteDataEventHandler(this.Manager_FileData);
-            p.IncomingFileTransferComplete +=
-                new PacketEventHandler(this.Manager_IncomingFileTransferComplete);
+            p.IncomingFileTransferComplete += this.Manager_IncomingFileTransferComplete;
             p.IncomingWTInitialFolderResponse +=
                 new global::eldefen.XSitesDesktop.Plugins.Chat.clsWTInitialFolderResponseDelegate(
                 Manager_IncomingWTInitialFolderResponse);

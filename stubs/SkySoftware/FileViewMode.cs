@@ -8,6 +8,7 @@ namespace SkySoftware.FileViewControl
         Details = System.Windows.Forms.View.Details,
         SmallIcons = System.Windows.Forms.View.SmallIcon,
         List = System.Windows.Forms.View.List,
-        Thumbnails = System.Windows.Forms.View.Tile
+        Thumbnails = System.Windows.Forms.View.Tile,
+        Tiled = System.Windows.Forms.View.Tile
     }
 }

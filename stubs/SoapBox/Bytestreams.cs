@@ -10,6 +10,7 @@ namespace Coversant.SoapBox.Core.Bytestreams
     {
         public int PercentComplete { get; private set; }
         public BytestreamDataDirection Direction { get; private set; }
+        public int Percentage { get { return PercentComplete; } }
 
         public PercentCompleteDataEventArgs(int percentComplete, BytestreamDataDirection direction)
         {

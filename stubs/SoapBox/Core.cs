@@ -89,3 +89,13 @@ namespace Coversant.SoapBox.Core
         public AsynchronousPacketAttribute(Type packetType) { PacketType = packetType; }
     }
 }
+
+namespace Coversant.SoapBox.Core
+{
+    /// <summary>An address read as user ID (the part before @), server and resource.</summary>
+    public class StandardAddress : JabberID
+    {
+        public StandardAddress(string jid) : base(jid) { }
+        public string UserID { get { return UserName; } }
+    }
+}

@@ -15,6 +15,7 @@ namespace Coversant.SoapBox.Core
         {
             { "", typeof(PresencePacket) }, { "subscribe", typeof(SubscribeRequest) },
             { "subscribed", typeof(SubscribedResponse) }, { "unsubscribed", typeof(UnsubscribedResponse) },
+            { "unavailable", typeof(UnavailableRequest) },
         };
 
         static string Child(XmlElement el, string name)

@@ -33,4 +33,6 @@ namespace Coversant.SoapBox.Core.Presence
     public class SubscribeRequest : PresencePacket { protected override string PresenceType { get { return "subscribe"; } } }
     public class SubscribedResponse : PresencePacket { protected override string PresenceType { get { return "subscribed"; } } }
     public class UnsubscribedResponse : PresencePacket { protected override string PresenceType { get { return "unsubscribed"; } } }
+    /// <summary>The contact went offline (presence type unavailable).</summary>
+    public class UnavailableRequest : PresencePacket { protected override string PresenceType { get { return "unavailable"; } } }
 }

@@ -1,6 +1,7 @@
 // Stand-in for Coversant.SoapBox's client session (Base, Client, Channels.TCP): a plain XMPP
 // client over TCP (RFC 6120: stream, SASL PLAIN, resource binding) to the server the user names,
-// handing received stanzas to the packet handlers registered for their kind.
+// handing received stanzas to the packet handlers registered for their kind, and sending and
+// receiving files in-band (XEP-0047 blocks in message stanzas).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -80,7 +81,12 @@ namespace Coversant.SoapBox.Base
             JID = jid[0].InnerText;
             m_thread = new Thread(ReadLoop) { IsBackground = true };
             m_thread.Start();
+            s_oLastConnected = this;
         }
+
+        static Session s_oLastConnected;
+        /// <summary>The session that logged in last (the one the library's file sharing sends on).</summary>
+        internal static Session LastConnected { get { return s_oLastConnected; } }
 
         static string SecurityElementEscape(string s) { return System.Security.SecurityElement.Escape(s); }
 
@@ -139,9 +145,77 @@ namespace Coversant.SoapBox.Base
                 ConnectionCloseEvent(reason);
         }
 
+        #region In-band file transfer (XEP-0047 over message stanzas; the open element also names the file)
+        const string IbbNs = "http://jabber.org/protocol/ibb";
+        const int BlockSize = 4096;
+
+        public delegate void FileReceivedDelegate(JabberID from, string strFile);
+        /// <summary>A file sent to the user was written whole to LastBytestreamSaveLocation.</summary>
+        public event FileReceivedDelegate FileReceived;
+        public event Events.PercentCompleteDataEventHandler FileData;
+        /// <summary>The folder received files are written to.</summary>
+        public string LastBytestreamSaveLocation { get; set; }
+
+        class IncomingFile { public FileStream Stream; public string Path; public long Size; public JabberID From; }
+        readonly Dictionary<string, IncomingFile> m_incoming = new Dictionary<string, IncomingFile>();
+
+        /// <summary>Sends the file to the address in blocks of base64 inside message stanzas.</summary>
+        public void SendFile(JabberID to, string strFile)
+        {
+            byte[] data = File.ReadAllBytes(strFile);
+            string sid = Guid.NewGuid().ToString("N");
+            string msg = "<message to='" + SecurityElementEscape(to.ToString()) + "'>";
+            Write(msg + "<open xmlns='" + IbbNs + "' sid='" + sid + "' block-size='" + BlockSize + "' stanza='message' name='"
+                + SecurityElementEscape(Path.GetFileName(strFile)) + "' size='" + data.Length + "'/></message>");
+            for (int seq = 0, off = 0; off < data.Length; seq++, off += BlockSize)
+                Write(msg + "<data xmlns='" + IbbNs + "' sid='" + sid + "' seq='" + seq + "'>"
+                    + Convert.ToBase64String(data, off, Math.Min(BlockSize, data.Length - off)) + "</data></message>");
+            Write(msg + "<close xmlns='" + IbbNs + "' sid='" + sid + "'/></message>");
+        }
+
+        /// <summary>Takes the message's in-band file element, if it has one; true when it had.</summary>
+        bool ReceiveFileBlock(XmlElement el)
+        {
+            XmlElement ibb = null;
+            foreach (XmlNode n in el.ChildNodes)
+                if (n is XmlElement && n.NamespaceURI == IbbNs) ibb = (XmlElement)n;
+            if (el.LocalName != "message" || ibb == null)
+                return false;
+            string key = el.GetAttribute("from") + " " + ibb.GetAttribute("sid");
+            IncomingFile f;
+            m_incoming.TryGetValue(key, out f);
+            if (ibb.LocalName == "open")
+            {
+                string dir = LastBytestreamSaveLocation ?? Path.GetTempPath();
+                Directory.CreateDirectory(dir);
+                f = new IncomingFile { From = new JabberID(el.GetAttribute("from")), Path = Path.Combine(dir, Path.GetFileName(ibb.GetAttribute("name"))) };
+                long.TryParse(ibb.GetAttribute("size"), out f.Size);
+                f.Stream = File.Create(f.Path);
+                m_incoming[key] = f;
+            }
+            else if (ibb.LocalName == "data" && f != null)
+            {
+                byte[] block = Convert.FromBase64String(ibb.InnerText);
+                f.Stream.Write(block, 0, block.Length);
+                if (FileData != null && f.Size > 0)
+                    FileData(new Core.Bytestreams.PercentCompleteDataEventArgs((int)(f.Stream.Length * 100 / f.Size), Core.Bytestreams.BytestreamDataDirection.Incoming));
+            }
+            else if (ibb.LocalName == "close" && f != null)
+            {
+                f.Stream.Close();
+                m_incoming.Remove(key);
+                if (FileReceived != null)
+                    FileReceived(f.From, f.Path);
+            }
+            return true;
+        }
+        #endregion
+
         /// <summary>Hands the stanza to the handler of each registered packet kind that reads it.</summary>
         void Dispatch(XmlElement el)
         {
+            if (ReceiveFileBlock(el))
+                return;
             List<KeyValuePair<Type, PacketFactory.PacketReceivedDelegate>> handlers;
             lock (m_handlers) handlers = new List<KeyValuePair<Type, PacketFactory.PacketReceivedDelegate>>(m_handlers);
             foreach (var h in handlers)
@@ -167,6 +241,21 @@ namespace Coversant.SoapBox.Base
         }
 
         public void Dispose() { Close(); }
+    }
+}
+
+namespace Coversant.SoapBox.Core
+{
+    /// <summary>The library's background file sharing: sends a file on the session that logged in last.</summary>
+    public static class DefaultFileSharingAdapterWrapper
+    {
+        public static void QueueFileForBackground(string strID, string strFile, bool bOverwrite)
+        {
+            Base.Session oSession = Base.Session.LastConnected;
+            if (oSession == null)
+                throw new InvalidOperationException("Not connected.");
+            ThreadPool.QueueUserWorkItem(delegate { oSession.SendFile(new JabberID(strID), strFile); });
+        }
     }
 }
 

@@ -292,5 +292,45 @@ namespace eldefen.XSitesDesktop.Plugins.Chat.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+    
+        internal static System.Drawing.Bitmap fileViewThumbnails {
+            get {
+                object obj = ResourceManager.GetObject("fileViewThumbnails", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap fileViewTiles {
+            get {
+                object obj = ResourceManager.GetObject("fileViewTiles", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap fileViewList {
+            get {
+                object obj = ResourceManager.GetObject("fileViewList", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap fileViewDetails {
+            get {
+                object obj = ResourceManager.GetObject("fileViewDetails", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static string Online {
+            get {
+                return ResourceManager.GetString("Online", resourceCulture);
+            }
+        }
+        
+        internal static string Offline {
+            get {
+                return ResourceManager.GetString("Offline", resourceCulture);
+            }
+        }
     }
 }

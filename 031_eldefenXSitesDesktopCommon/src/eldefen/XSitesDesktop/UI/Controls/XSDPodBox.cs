@@ -35,8 +35,30 @@ namespace eldefen.XSitesDesktop.UI.Controls
         private void InitializeComponent(){}
         #endregion
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public XSDPodBox(){}
+        /// <summary>Starts with the values the DefaultValue attributes below name.</summary>
+        public XSDPodBox()
+        {
+            BackColor = SystemColors.ControlLightLight;
+            BorderColor = Color.LightGray;
+            BorderGradientColor1 = Color.DarkGray;
+            BorderGradientColor2 = Color.LightGray;
+            BottomCornerFactor = kDefaultCornerFactor;
+            Font = new Font("Verdana", 8.25F);
+            ForeColor = Color.DimGray;
+            HeaderFont = new Font("Verdana", 9.75F, FontStyle.Bold);
+            HeaderGradientColor = Color.DarkGray;
+            HeaderVisible = false;
+            HeaderLineColor = Color.Silver;
+            HeaderLineVisible = false;
+            ShadowOffset = 0;
+        }
+
+        /// <summary>The caption (the pod box's text).</summary>
+        public string Title
+        {
+            get { return Text; }
+            set { Text = value; }
+        }
 
         /// <summary>
         /// The designer writes a property into InitializeComponent only when its value differs from
@@ -45,56 +67,56 @@ namespace eldefen.XSitesDesktop.UI.Controls
         /// they never chose.
         /// </summary>
         [System.ComponentModel.DefaultValue(typeof(SystemColors), "ControlLightLight")]
-        public override Color BackColor { [MethodImpl(MethodImplOptions.NoInlining)] get{return new Color();} [MethodImpl(MethodImplOptions.NoInlining)] set{} }
+        public override Color BackColor { get { return base.BackColor; } set { base.BackColor = value; } }
 
         [System.ComponentModel.DefaultValue(typeof(Color), "LightGray")]
-        public override Color BorderColor { [MethodImpl(MethodImplOptions.NoInlining)] get{return new Color();} [MethodImpl(MethodImplOptions.NoInlining)] set{} }
+        public override Color BorderColor { get { return base.BorderColor; } set { base.BorderColor = value; } }
 
         [System.ComponentModel.DefaultValue(typeof(Color), "DarkGray")]
-        public override Color BorderGradientColor1 { [MethodImpl(MethodImplOptions.NoInlining)] get{return new Color();} [MethodImpl(MethodImplOptions.NoInlining)] set{} }
+        public override Color BorderGradientColor1 { get { return base.BorderGradientColor1; } set { base.BorderGradientColor1 = value; } }
 
         [System.ComponentModel.DefaultValue(typeof(Color), "LightGray")]
-        public override Color BorderGradientColor2 { [MethodImpl(MethodImplOptions.NoInlining)] get{return new Color();} [MethodImpl(MethodImplOptions.NoInlining)] set{} }
+        public override Color BorderGradientColor2 { get { return base.BorderGradientColor2; } set { base.BorderGradientColor2 = value; } }
 
         /// <summary>
         /// Must equal the corner factor the control really starts with, or designer-set corner
         /// values are lost or written needlessly.
         /// </summary>
         [System.ComponentModel.DefaultValue(kDefaultCornerFactor)]
-        public override int BottomCornerFactor { [MethodImpl(MethodImplOptions.NoInlining)] get{return 0;}	[MethodImpl(MethodImplOptions.NoInlining)] set{} }
+        public override int BottomCornerFactor { get { return base.BottomCornerFactor; } set { base.BottomCornerFactor = value; } }
 
         /// <summary>
         /// The font string is parsed by the font type converter, so its family, size and style must
         /// match the font the control starts with.
         /// </summary>
         [System.ComponentModel.DefaultValue(typeof(Font),"Verdana, 8.25pt")]
-        public override Font Font { [MethodImpl(MethodImplOptions.NoInlining)] get{return null;} [MethodImpl(MethodImplOptions.NoInlining)] set{} }
+        public override Font Font { get { return base.Font; } set { base.Font = value; } }
 
         [System.ComponentModel.DefaultValue(typeof(Color), "DimGray")]
-        public override Color ForeColor { [MethodImpl(MethodImplOptions.NoInlining)] get{return new Color();} [MethodImpl(MethodImplOptions.NoInlining)] set{} }
+        public override Color ForeColor { get { return base.ForeColor; } set { base.ForeColor = value; } }
 
         [System.ComponentModel.DefaultValue(typeof(Font),"Verdana, 9.75pt, style=Bold")]
-        public override Font HeaderFont { [MethodImpl(MethodImplOptions.NoInlining)] get{return null;} [MethodImpl(MethodImplOptions.NoInlining)] set{} }
+        public override Font HeaderFont { get { return base.HeaderFont; } set { base.HeaderFont = value; } }
 
         [System.ComponentModel.DefaultValue(typeof(Color), "DarkGray")]
-        public override Color HeaderGradientColor { [MethodImpl(MethodImplOptions.NoInlining)] get{return new Color();} [MethodImpl(MethodImplOptions.NoInlining)] set{} }
+        public override Color HeaderGradientColor { get { return base.HeaderGradientColor; } set { base.HeaderGradientColor = value; } }
 
         /// <summary>
         /// A false default means only a header turned on by the user is saved by the designer.
         /// </summary>
         [System.ComponentModel.DefaultValue(false)]
-        public override bool HeaderVisible { [MethodImpl(MethodImplOptions.NoInlining)] get{return false;} [MethodImpl(MethodImplOptions.NoInlining)] set{} }
+        public override bool HeaderVisible { get { return base.HeaderVisible; } set { base.HeaderVisible = value; } }
 
         [System.ComponentModel.DefaultValue(typeof(Color), "Silver")]
-        public override Color HeaderLineColor { [MethodImpl(MethodImplOptions.NoInlining)] get{return new Color();} [MethodImpl(MethodImplOptions.NoInlining)] set{} }
+        public override Color HeaderLineColor { get { return base.HeaderLineColor; } set { base.HeaderLineColor = value; } }
 
         [System.ComponentModel.DefaultValue(false)]
-        public override bool HeaderLineVisible { [MethodImpl(MethodImplOptions.NoInlining)] get{return false;} [MethodImpl(MethodImplOptions.NoInlining)] set{} }
+        public override bool HeaderLineVisible { get { return base.HeaderLineVisible; } set { base.HeaderLineVisible = value; } }
 
         /// <summary>
         /// A zero default means any nonzero shadow offset is saved explicitly by the designer.
         /// </summary>
         [System.ComponentModel.DefaultValue(0)]
-        public override int ShadowOffset { [MethodImpl(MethodImplOptions.NoInlining)] get{return 0;} [MethodImpl(MethodImplOptions.NoInlining)] set{} }
+        public override int ShadowOffset { get { return base.ShadowOffset; } set { base.ShadowOffset = value; } }
     }
 }
