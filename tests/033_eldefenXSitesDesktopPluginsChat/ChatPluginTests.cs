@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Windows.Forms;
 using eldefen.Common.Library;
 using eldefen.XSitesDesktop.Common;
@@ -28,6 +29,12 @@ namespace eldefen.Tests
 
         /// <summary>As above; the titles of the cancelled dialogs go to lstCancelled.</summary>
         private static void WithChatDesktop(string strHost, UserData oUser, List<Form> lstUpgrades, List<string> lstCancelled, Action<frmMain> oTest)
+        {
+            WithChatDesktop(strHost, oUser, lstUpgrades, lstCancelled, null, oTest);
+        }
+
+        /// <summary>As above; oAnswer answers a modal dialog first (true when it did).</summary>
+        private static void WithChatDesktop(string strHost, UserData oUser, List<Form> lstUpgrades, List<string> lstCancelled, Func<Form, bool> oAnswer, Action<frmMain> oTest)
         {
             XSitesServerFixture.UseWinFormsContext();
             string strRoot = Path.Combine(Path.GetTempPath(), "xsd_chat_" + Guid.NewGuid().ToString("N"));
@@ -54,6 +61,8 @@ namespace eldefen.Tests
                 {
                     foreach (Form frm in Application.OpenForms.Cast<Form>().ToList())
                     {
+                        if (frm.Modal && oAnswer != null && oAnswer(frm))
+                            continue;
                         if (frm is frmUpgrade)
                         {
                             lstUpgrades.Add(frm);
@@ -151,6 +160,111 @@ namespace eldefen.Tests
                     // The demo still ends on time.
                     Assert.True(XSitesServerFixture.PumpUntil(() => lstUpgrades.Count > 0, 15000), "the demo did not end");
                 });
+            }
+        }
+    
+        /// <summary>
+        /// Starts the plug-in of the tab behind its licence check: once the check has run (an
+        /// ended demo here), the test itself sets a licence running for an hour; then waits for
+        /// the colleague list (logged in).
+        /// </summary>
+        private static Chat StartLicensed(frmMain oMain)
+        {
+            Chat oChat = OpenChatTab(oMain);
+            Assert.True(XSitesServerFixture.PumpUntil(() => Named(oChat, "lblLoading").Visible || Named(oChat, "ctlColleagues1").Visible, 10000), "the licence check did not run");
+            FieldInfo fiLevel = typeof(Chat).GetField("m_nLicenseLevel", BindingFlags.NonPublic | BindingFlags.Instance);
+            fiLevel.SetValue(oChat, Enum.Parse(fiLevel.FieldType, "Licensed"));
+            typeof(Chat).GetField("m_dtLicenseExpire", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(oChat, DateTime.Now.AddHours(1));
+            Assert.True(XSitesServerFixture.PumpUntil(() => Named(oChat, "ctlColleagues1").Visible, 15000), "no login");
+            return oChat;
+        }
+
+        private static void Raise(Control c, string strEvent)
+        {
+            typeof(Control).GetMethod("On" + strEvent, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+        }
+
+        private static frmChatWindow ChatWindow(string strID)
+        {
+            return Application.OpenForms.OfType<frmChatWindow>().FirstOrDefault(f => f.ChatID == strID && f.Visible);
+        }
+
+        private static void Send(frmChatWindow win, string strText)
+        {
+            win.Controls.Find("txtMessage", true)[0].Text = strText;
+            Raise(win.Controls.Find("btnSend", true)[0], "Click");
+        }
+
+        private static string Conversation(string strID)
+        {
+            frmChatWindow win = ChatWindow(strID);
+            return win == null ? "" : win.Controls.Find("txtChat", true)[0].Text;
+        }
+
+        /// <summary>
+        /// Two desktops on one prosody: amy adds ben, ben accepts, each sees the other online;
+        /// amy double-clicks ben and writes, ben's window opens with it and ben answers; amy
+        /// shares a file that arrives in ben's chat files; amy removes ben, who loses amy too.
+        /// </summary>
+        [Fact]
+        public void TwoColleagues_Add_Chat_ShareAFile_AndRemove()
+        {
+            string strFile = Path.Combine(Path.GetTempPath(), "shared_" + Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(strFile, "appraisal notes for ben");
+            Func<Form, bool> oAnswer = delegate(Form frm)
+            {
+                string strType = frm.GetType().Name;
+                if (strType == "frmSoapBoxConnect" || strType == "ChatFileShare")
+                    frm.Controls.OfType<TextBox>().Single().Text = strType == "ChatFileShare" ? strFile : "ben@localhost";
+                else if (frm.Text != "Add Colleague")
+                    return false;
+                frm.DialogResult = strType == "ChatFileShare" || strType == "frmSoapBoxConnect" ? DialogResult.OK : DialogResult.Yes;
+                return true;
+            };
+            string strHost = ClosedHost();
+            using (ProsodyFixture oXmpp = new ProsodyFixture("amy", "secret", "ben", "secret"))
+            try
+            {
+                UserData oAmy = new UserData { UserName = "amy", Password = "secret", ChatServer = "localhost:" + oXmpp.Port };
+                UserData oBen = new UserData { UserName = "ben", Password = "secret", ChatServer = "localhost:" + oXmpp.Port };
+                WithChatDesktop(strHost, oAmy, new List<Form>(), new List<string>(), oAnswer, delegate(frmMain oMainA)
+                {
+                    Chat oA = StartLicensed(oMainA);
+                    WithChatDesktop(strHost, oBen, new List<Form>(), new List<string>(), oAnswer, delegate(frmMain oMainB)
+                    {
+                        Chat oB = StartLicensed(oMainB);
+
+                        Raise(Named(oA, "pnlButtons").Controls["btnAddColleague"], "Click");
+                        Assert.True(XSitesServerFixture.PumpUntil(() => oA.ColleagueManager.UserIsOnline("ben@localhost") && oB.ColleagueManager.UserIsOnline("amy@localhost"), 15000), "not online to each other");
+
+                        ctlColleague oBen2 = oA.ColleagueManager.FindColleagueControl("ben@localhost");
+                        Raise(oBen2.Controls["lblName"], "DoubleClick");
+                        Assert.NotNull(ChatWindow("ben@localhost"));
+                        Send(ChatWindow("ben@localhost"), "Hello Ben, the report is ready");
+                        Assert.True(XSitesServerFixture.PumpUntil(() => Conversation("amy@localhost").Contains("Hello Ben, the report is ready"), 10000), "ben did not get the message");
+                        Send(ChatWindow("amy@localhost"), "Thanks Amy");
+                        Assert.True(XSitesServerFixture.PumpUntil(() => Conversation("ben@localhost").Contains("Thanks Amy"), 10000), "amy did not get the answer");
+
+                        Raise(Named(oA, "pnlButtons").Controls["btnFileSharing"], "Click");
+                        string strArrived = Path.Combine(oMainB.GetStoragePath(), "Chat", "Files", Path.GetFileName(strFile));
+                        Assert.True(XSitesServerFixture.PumpUntil(() => Conversation("amy@localhost").Contains("Received the file " + Path.GetFileName(strFile)), 10000), "no file");
+                        Assert.Equal("appraisal notes for ben", File.ReadAllText(strArrived));
+                        File.Delete(strArrived);
+
+                        oBen2.Selected = true;
+                        typeof(Chat).GetMethod("menuDeleteColleague_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oA, new object[] { null, EventArgs.Empty });
+                        Assert.Null(oA.ColleagueManager.FindColleagueControl("ben@localhost"));
+                        Assert.True(XSitesServerFixture.PumpUntil(() => oB.ColleagueManager.FindColleagueControl("amy@localhost") == null, 10000), "ben still lists amy");
+                        foreach (Chat oChat in new[] { oA, oB })
+                            ((clsChatManager)typeof(Chat).GetField("m_oChatManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oChat)).CloseConnection();
+                    });
+                });
+            }
+            finally
+            {
+                foreach (Form frm in Application.OpenForms.Cast<Form>().Where(f => f is frmChatWindow || f is frmToastBase).ToList())
+                    frm.Dispose();
+                File.Delete(strFile);
             }
         }
     }

@@ -33,6 +33,9 @@ namespace eldefen.Common.Controls
 
         public GlassPanel()
         {
+            // The corner size of the glass face, as GlassDraw's own default: a rounded face
+            // cannot be drawn with corners of no size.
+            CornerFactor = 8;
         }
 
         /// <summary>
