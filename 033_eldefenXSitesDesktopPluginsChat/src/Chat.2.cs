@@ -116,7 +116,12 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
             clsNetworkManager oNet = new clsNetworkManager(strURL);
             oNet.Parameters = oParams;
-            ThreadPool.QueueUserWorkItem(delegate { oNet.RequestPage(); });
+            // The post is a note for the lead page: when the page cannot be reached, the chat goes on.
+            ThreadPool.QueueUserWorkItem(delegate
+            {
+                try { oNet.RequestPage(); }
+                catch (System.Net.WebException ex) { Trace.WriteLine("Lead page " + strURL + ": " + ex.Message); }
+            });
         }
 
         /// <summary>

@@ -205,22 +205,37 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 			this.pnlButtons.Controls.Add(this.pictureBox1);
 			this.pnlButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
 			this.pnlButtons.Name = "pnlButtons";
+			this.pnlButtons.Size = new System.Drawing.Size(200, 32);
 			// 
 			// btnAddColleague
 			// 
+			this.btnAddColleague.Cursor = System.Windows.Forms.Cursors.Hand;
+			this.btnAddColleague.Image = global::eldefen.XSitesDesktop.Plugins.Chat.Properties.Resources.AddContact;
+			this.btnAddColleague.Location = new System.Drawing.Point(4, 4);
 			this.btnAddColleague.Name = "btnAddColleague";
+			this.btnAddColleague.Size = new System.Drawing.Size(24, 24);
+			this.btnAddColleague.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
+			this.toolTip1.SetToolTip(this.btnAddColleague, "Add Colleague");
 			this.btnAddColleague.TabStop = false;
 			this.btnAddColleague.Click += new System.EventHandler(this.btnAddColleague_Click);
 			// 
 			// btnFileSharing
 			// 
+			this.btnFileSharing.Cursor = System.Windows.Forms.Cursors.Hand;
+			this.btnFileSharing.Image = global::eldefen.XSitesDesktop.Plugins.Chat.Properties.Resources.FileSharing;
+			this.btnFileSharing.Location = new System.Drawing.Point(32, 4);
 			this.btnFileSharing.Name = "btnFileSharing";
+			this.btnFileSharing.Size = new System.Drawing.Size(24, 24);
+			this.btnFileSharing.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
+			this.toolTip1.SetToolTip(this.btnFileSharing, "Share a File");
 			this.btnFileSharing.TabStop = false;
 			this.btnFileSharing.Click += new System.EventHandler(this.btnFileSharing_Click);
 			// 
 			// pictureBox1
 			// 
+			this.pictureBox1.Location = new System.Drawing.Point(60, 4);
 			this.pictureBox1.Name = "pictureBox1";
+			this.pictureBox1.Size = new System.Drawing.Size(24, 24);
 			this.pictureBox1.TabStop = false;
 			// 
 			// ctlState1
@@ -340,7 +355,16 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// </remarks>
 		public List<DynamicMenu> GetMenuItems()
 		{
-            return null;
+            // The chat's own commands: deleting the selected colleagues, and its options page.
+            ButtonItem oDelete = new ButtonItem("menuDeleteColleague");
+            oDelete.Click += new EventHandler(menuDeleteColleague_Click);
+            ButtonItem oOptions = new ButtonItem("menuOptions");
+            oOptions.Click += new EventHandler(menuOptions_Click);
+
+            List<DynamicMenu> lstMenus = new List<DynamicMenu>();
+            lstMenus.Add(new DynamicMenu(@"Chat\Delete Colleague", oDelete));
+            lstMenus.Add(new DynamicMenu(@"Chat\Options", oOptions));
+            return lstMenus;
 		}
 
 		/// <summary>

@@ -137,7 +137,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		{
 			frmChatWindow win = new frmChatWindow(strID, strName, m_strMyName, oState, strStatusMessage, m_oSettings.AWSPages ?? new List<clsSettings.AWSPage>(),
 				m_oParent, m_strChatFilesFolder, m_strHistoryFolder);
-			win.Text = "Chat: " + strName;
+			// A colleague's conversation needs no confirmation (only a web visitor's page gives one).
+			win.SetAccepted(true);
 			win.MessageSent += delegate(frmChatWindow sender, string strText)
 			{
 				m_oParent.ConnectionManager.SendMessage(sender.ChatID, strText);

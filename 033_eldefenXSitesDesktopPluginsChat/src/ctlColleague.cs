@@ -64,6 +64,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
             // gives 193 px labels.
             lblPhrase.Width = this.Width - 34;
             lblName.Width = this.Width - 34;
+            // The name's line has to fit whole in the label, or it is not drawn at all.
+            lblName.Height = Math.Max(lblName.Height, lblName.Font.Height + 1);
         }
 
         private void SetStatusImage()

@@ -154,6 +154,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         
             lblTyping.Text = "";
             btnTryAgain.Visible = false;
+            // The redirect pages show when "@" (btnContact) is clicked.
+            ctlContentPages1.Visible = false;
         }
 
         /// <summary>
@@ -352,6 +354,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
             // for Confirmation (Retry #2)".
             lblWaiting.Text = "Waiting for Confirmation" + (m_nWaitCount > 1 ? " (Retry #" + (m_nWaitCount - 1).ToString() + ")" : "");
             txtMessage.Enabled = bAccepted;
+            btnSend.Enabled = bAccepted;
             pnlMsg.Enabled = bAccepted;
             btnFileSharing.Enabled = bAccepted;
             btnRemote.Enabled = bAccepted;

@@ -252,7 +252,7 @@ namespace eldefen.Tests
                         File.Delete(strArrived);
 
                         oBen2.Selected = true;
-                        typeof(Chat).GetMethod("menuDeleteColleague_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oA, new object[] { null, EventArgs.Empty });
+                        oA.GetMenuItems().Single(m => m.Path == @"Chat\Delete Colleague").MenuItem.RaiseClick();
                         Assert.Null(oA.ColleagueManager.FindColleagueControl("ben@localhost"));
                         Assert.True(XSitesServerFixture.PumpUntil(() => oB.ColleagueManager.FindColleagueControl("amy@localhost") == null, 10000), "ben still lists amy");
                         foreach (Chat oChat in new[] { oA, oB })
