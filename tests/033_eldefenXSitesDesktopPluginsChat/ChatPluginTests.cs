@@ -202,25 +202,11 @@ namespace eldefen.Tests
         }
 
         /// <summary>
-        /// Two desktops on one prosody: amy adds ben, ben accepts, each sees the other online;
-        /// amy double-clicks ben and writes, ben's window opens with it and ben answers; amy
-        /// shares a file that arrives in ben's chat files; amy removes ben, who loses amy too.
+        /// Runs amy's and ben's desktops (the chat started behind its licence on each) on a
+        /// prosody of their own; oAnswer answers their dialogs. The connections end afterwards.
         /// </summary>
-        [Fact]
-        public void TwoColleagues_Add_Chat_ShareAFile_AndRemove()
+        private static void WithTwoChats(Func<Form, bool> oAnswer, Action<frmMain, Chat, frmMain, Chat> oTest)
         {
-            string strFile = Path.Combine(Path.GetTempPath(), "shared_" + Guid.NewGuid().ToString("N") + ".txt");
-            File.WriteAllText(strFile, "appraisal notes for ben");
-            Func<Form, bool> oAnswer = delegate(Form frm)
-            {
-                string strType = frm.GetType().Name;
-                if (strType == "frmSoapBoxConnect" || strType == "ChatFileShare")
-                    frm.Controls.OfType<TextBox>().Single().Text = strType == "ChatFileShare" ? strFile : "ben@localhost";
-                else if (frm.Text != "Add Colleague")
-                    return false;
-                frm.DialogResult = strType == "ChatFileShare" || strType == "frmSoapBoxConnect" ? DialogResult.OK : DialogResult.Yes;
-                return true;
-            };
             string strHost = ClosedHost();
             using (ProsodyFixture oXmpp = new ProsodyFixture("amy", "secret", "ben", "secret"))
             try
@@ -233,30 +219,15 @@ namespace eldefen.Tests
                     WithChatDesktop(strHost, oBen, new List<Form>(), new List<string>(), oAnswer, delegate(frmMain oMainB)
                     {
                         Chat oB = StartLicensed(oMainB);
-
-                        Raise(Named(oA, "pnlButtons").Controls["btnAddColleague"], "Click");
-                        Assert.True(XSitesServerFixture.PumpUntil(() => oA.ColleagueManager.UserIsOnline("ben@localhost") && oB.ColleagueManager.UserIsOnline("amy@localhost"), 15000), "not online to each other");
-
-                        ctlColleague oBen2 = oA.ColleagueManager.FindColleagueControl("ben@localhost");
-                        Raise(oBen2.Controls["lblName"], "DoubleClick");
-                        Assert.NotNull(ChatWindow("ben@localhost"));
-                        Send(ChatWindow("ben@localhost"), "Hello Ben, the report is ready");
-                        Assert.True(XSitesServerFixture.PumpUntil(() => Conversation("amy@localhost").Contains("Hello Ben, the report is ready"), 10000), "ben did not get the message");
-                        Send(ChatWindow("amy@localhost"), "Thanks Amy");
-                        Assert.True(XSitesServerFixture.PumpUntil(() => Conversation("ben@localhost").Contains("Thanks Amy"), 10000), "amy did not get the answer");
-
-                        Raise(Named(oA, "pnlButtons").Controls["btnFileSharing"], "Click");
-                        string strArrived = Path.Combine(oMainB.GetStoragePath(), "Chat", "Files", Path.GetFileName(strFile));
-                        Assert.True(XSitesServerFixture.PumpUntil(() => Conversation("amy@localhost").Contains("Received the file " + Path.GetFileName(strFile)), 10000), "no file");
-                        Assert.Equal("appraisal notes for ben", File.ReadAllText(strArrived));
-                        File.Delete(strArrived);
-
-                        oBen2.Selected = true;
-                        oA.GetMenuItems().Single(m => m.Path == @"Chat\Delete Colleague").MenuItem.RaiseClick();
-                        Assert.Null(oA.ColleagueManager.FindColleagueControl("ben@localhost"));
-                        Assert.True(XSitesServerFixture.PumpUntil(() => oB.ColleagueManager.FindColleagueControl("amy@localhost") == null, 10000), "ben still lists amy");
-                        foreach (Chat oChat in new[] { oA, oB })
-                            ((clsChatManager)typeof(Chat).GetField("m_oChatManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oChat)).CloseConnection();
+                        try
+                        {
+                            oTest(oMainA, oA, oMainB, oB);
+                        }
+                        finally
+                        {
+                            foreach (Chat oChat in new[] { oA, oB })
+                                ((clsChatManager)typeof(Chat).GetField("m_oChatManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oChat)).CloseConnection();
+                        }
                     });
                 });
             }
@@ -264,8 +235,86 @@ namespace eldefen.Tests
             {
                 foreach (Form frm in Application.OpenForms.Cast<Form>().Where(f => f is frmChatWindow || f is frmToastBase).ToList())
                     frm.Dispose();
+            }
+        }
+
+        /// <summary>Answers amy's Add Colleague with ben's address and ben's question with bAccept.</summary>
+        private static bool AnswerAdd(Form frm, bool bAccept)
+        {
+            if (frm.GetType().Name == "frmSoapBoxConnect")
+            {
+                frm.Controls.OfType<TextBox>().Single().Text = "ben@localhost";
+                frm.DialogResult = DialogResult.OK;
+            }
+            else if (frm.Text == "Add Colleague")
+                frm.DialogResult = bAccept ? DialogResult.Yes : DialogResult.No;
+            else
+                return false;
+            return true;
+        }
+
+        /// <summary>
+        /// Two desktops on one prosody: amy adds ben, ben accepts, each sees the other online;
+        /// amy double-clicks ben and writes, ben's window opens with it and ben answers; amy
+        /// shares a file that arrives in ben's chat files; amy removes ben, who loses amy too.
+        /// </summary>
+        [Fact]
+        public void TwoColleagues_Add_Chat_ShareAFile_AndRemove()
+        {
+            string strFile = Path.Combine(Path.GetTempPath(), "shared_" + Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(strFile, "appraisal notes for ben");
+            Func<Form, bool> oAnswer = delegate(Form frm)
+            {
+                if (frm.GetType().Name != "ChatFileShare")
+                    return AnswerAdd(frm, true);
+                frm.Controls.OfType<TextBox>().Single().Text = strFile;
+                frm.DialogResult = DialogResult.OK;
+                return true;
+            };
+            try
+            {
+                WithTwoChats(oAnswer, delegate(frmMain oMainA, Chat oA, frmMain oMainB, Chat oB)
+                {
+                    Raise(Named(oA, "pnlButtons").Controls["btnAddColleague"], "Click");
+                    Assert.True(XSitesServerFixture.PumpUntil(() => oA.ColleagueManager.UserIsOnline("ben@localhost") && oB.ColleagueManager.UserIsOnline("amy@localhost"), 15000), "not online to each other");
+
+                    ctlColleague oBen = oA.ColleagueManager.FindColleagueControl("ben@localhost");
+                    Raise(oBen.Controls["lblName"], "DoubleClick");
+                    Assert.NotNull(ChatWindow("ben@localhost"));
+                    Send(ChatWindow("ben@localhost"), "Hello Ben, the report is ready");
+                    Assert.True(XSitesServerFixture.PumpUntil(() => Conversation("amy@localhost").Contains("Hello Ben, the report is ready"), 10000), "ben did not get the message");
+                    Send(ChatWindow("amy@localhost"), "Thanks Amy");
+                    Assert.True(XSitesServerFixture.PumpUntil(() => Conversation("ben@localhost").Contains("Thanks Amy"), 10000), "amy did not get the answer");
+
+                    Raise(Named(oA, "pnlButtons").Controls["btnFileSharing"], "Click");
+                    string strArrived = Path.Combine(oMainB.GetStoragePath(), "Chat", "Files", Path.GetFileName(strFile));
+                    Assert.True(XSitesServerFixture.PumpUntil(() => Conversation("amy@localhost").Contains("Received the file " + Path.GetFileName(strFile)), 10000), "no file");
+                    Assert.Equal("appraisal notes for ben", File.ReadAllText(strArrived));
+                    File.Delete(strArrived);
+
+                    oBen.Selected = true;
+                    oA.GetMenuItems().Single(m => m.Path == @"Chat\Delete Colleague").MenuItem.RaiseClick();
+                    Assert.Null(oA.ColleagueManager.FindColleagueControl("ben@localhost"));
+                    Assert.True(XSitesServerFixture.PumpUntil(() => oB.ColleagueManager.FindColleagueControl("amy@localhost") == null, 10000), "ben still lists amy");
+                });
+            }
+            finally
+            {
                 File.Delete(strFile);
             }
+        }
+
+        /// <summary>Ben refuses amy's request: amy's list drops ben again, and ben never lists amy.</summary>
+        [Fact]
+        public void AColleagueWhoRefuses_IsDroppedAgain()
+        {
+            WithTwoChats(frm => AnswerAdd(frm, false), delegate(frmMain oMainA, Chat oA, frmMain oMainB, Chat oB)
+            {
+                Raise(Named(oA, "pnlButtons").Controls["btnAddColleague"], "Click");
+                Assert.NotNull(oA.ColleagueManager.FindColleagueControl("ben@localhost"));
+                Assert.True(XSitesServerFixture.PumpUntil(() => oA.ColleagueManager.FindColleagueControl("ben@localhost") == null, 15000), "amy still lists ben");
+                Assert.False(oB.ColleagueManager.Contains("amy@localhost"));
+            });
         }
     }
 }
