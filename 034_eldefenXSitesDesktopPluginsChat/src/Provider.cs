@@ -21,7 +21,10 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
     public enum PresenceState { ONLINE, AWAY, BUSY, OFFLINE }
 
-    /// <summary>The chat gateway ChatManager logs in at (and the HTTP proxy of the machine).</summary>
+    /// <summary>
+    /// The chat gateway ChatManager logs in at, and the machine's HTTP proxy (the XMPP connection
+    /// goes straight to the gateway over TCP; the proxy is for the library's web requests).
+    /// </summary>
     public static class XSitesExeConfig
     {
         public static string ProxyHost;
