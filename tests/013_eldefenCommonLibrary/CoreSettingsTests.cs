@@ -63,6 +63,9 @@ namespace eldefen.Tests
         [Fact]
         public void SettingsManagerReadsApplicationAndUserSettings()
         {
+            // The managers are cached per application; another test's (040 ColumnLayoutTests) is on another folder.
+            var cache = (System.Collections.IDictionary)typeof(SettingsManager).GetField("cache", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            lock (cache) cache.Remove(ProductInfo.Applications.MercuryDesktop);
             SettingsManager manager = SettingsManager.GetSettingsManager(ProductInfo.Applications.MercuryDesktop);
             Assert.Same(manager, SettingsManager.GetSettingsManager(ProductInfo.Applications.MercuryDesktop));
 
