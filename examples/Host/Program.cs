@@ -6,6 +6,19 @@ using System.Linq;
 using System.Windows.Forms;
 using eldefen.Appraisal.BusinessUI.Controls;
 using eldefen.Appraisal.BusinessUI.Preview;
+using eldefen.Appraisal.Contacts;
+using eldefen.Appraisal.Legacy;
+using eldefen.Appraisal.Legacy.Containers;
+using eldefen.Appraisal.Legacy.Converters;
+using eldefen.Appraisal.Library;
+using eldefen.Appraisal.Library.Controls;
+using eldefen.Appraisal.MobileSync;
+using eldefen.Appraisal.XmlData;
+using eldefen.Appraisal.XmlData.TOTAL;
+using eldefen.Common.Library;
+using eldefen.MapWiz.Geocoding;
+using eldefen.WinTOTAL.Controls;
+using WT = eldefen.XSitesDesktop.WinTOTAL.WinTOTAL;
 using eldefen.Common.Imaging;
 using eldefen.Common.PDFLib;
 using eldefen.Common.Script;
@@ -24,9 +37,11 @@ namespace eldefen.Examples.Host
         [STAThread]
         static int Main(string[] args)
         {
-            if (args.Length < 2)
+            if (args.Length < 2 && (args.Length == 0 || args[0] != "filenumber"))
             {
-                Console.Error.WriteLine("usage: eldefen.Examples.Host.exe <job> <input…>\njobs: formsgrid <form.xml>…, preview <toc.xml> <photos folder> [scale] [Vertical|Horizontal], form <form.xml>, form-pdf <form.xml> <out.pdf>, optimize <image> <out.jpg> [Small|Medium|Large] [Low|Medium|High], pdf <text file> <out.pdf>, script <file.cs> <class> <method> [string arguments…]");
+                Console.Error.WriteLine("usage: eldefen.Examples.Host.exe <job> <input…>\njobs: formsgrid <form.xml>…, preview <toc.xml> <photos folder> [scale] [Vertical|Horizontal], form <form.xml>, form-pdf <form.xml> <out.pdf>, optimize <image> <out.jpg> [Small|Medium|Large] [Low|Medium|High], pdf <text file> <out.pdf>, script <file.cs> <class> <method> [string arguments…], " +
+                    "contact company|person, identity <SureID user> <password>, legacy <archive or folder>, sketch to-iphone|to-android|from-iphone|from-android <in.xml> <out.xml>, history <History.xml>, filenumber, mobilesync <sync folder> <report folder> <code> <customer number>, " +
+                    "folders <reports folder>, font <family>, wintotal <folder id>, report <package.zip>, transform <package.zip> <Xtf folder> <major form>, geocode <address> <city> <state> <zip>");
                 return 2;
             }
             switch (args[0])
@@ -130,6 +145,179 @@ namespace eldefen.Examples.Host
                         return 1;
                     }
                     Console.WriteLine(scriptor.ExecuteMethod(args[2], args[3], args.Skip(4).ToArray<object>()));
+                    return 0;
+                }
+                // 002: the contact editor adding a company or a person to the contacts file.
+                case "contact":
+                {
+                    SettingsManager settings = new SettingsManager(ProductInfo.Applications.WinTOTAL);
+                    frmContacts form = new frmContacts(args[1] == "person" ? new Contact() : null, null, false, true, settings);
+                    Application.EnableVisualStyles();
+                    Console.WriteLine(form.ShowDialog() + ": " + (form.Contact == null ? "" : form.Contact.ContactName));
+                    foreach (Contact c in new ContactManager(settings).GetContacts())
+                        Console.WriteLine("in Contacts.xml: " + c.ContactName + (c.IsCompany ? " (company)" : "") + " " + c.Phone.PhoneNumber + " " + c.Email);
+                    return 0;
+                }
+                // 002: the identity check of a new contact against the SureID service.
+                case "identity":
+                {
+                    SettingsManager settings = new SettingsManager(ProductInfo.Applications.WinTOTAL);
+                    settings.Settings.SureID.CustomerSettings.UserName = args[1];
+                    settings.Settings.SureID.CustomerSettings.Password = args[2];
+                    Contact contact = new Contact();
+                    frmVerifyIdentity form = new frmVerifyIdentity { Contact = contact, CommonSettings = settings.Settings, SettingsManager = settings };
+                    Application.EnableVisualStyles();
+                    Console.WriteLine(form.ShowDialog() + ", transaction id: " + contact.RegTxnId);
+                    return 0;
+                }
+                // 003: a legacy report archive or folder converted (read only: nothing is written beside it).
+                case "legacy":
+                {
+                    LegacyReport report = new LegacyReports(args[1], new SettingsManager(ProductInfo.Applications.WinTOTAL), 10).Converter(args[1], true);
+                    if (report == null)
+                    {
+                        Console.WriteLine(args[1] + " is no legacy report");
+                        return 1;
+                    }
+                    Console.WriteLine("version " + report.Version + ", major form " + report.MajorForm + ", " + report.Forms.Count + " form(s)");
+                    report.DocTOTALXml.Save(Console.Out);
+                    Console.WriteLine();
+                    return 0;
+                }
+                // 003: a sketch converted between the desktop and the iPhone or Android layout.
+                case "sketch":
+                {
+                    SettingsManager settings = new SettingsManager(ProductInfo.Applications.WinTOTAL);
+                    int result = args[1] == "to-iphone" ? iPhoneSketchConverter.ConvertDeskSketchToiPhone(args[2], args[3], settings)
+                        : args[1] == "from-iphone" ? iPhoneSketchConverter.ConvertiPhoneSketchDesk(args[2], args[3], settings)
+                        : args[1] == "to-android" ? AndroidSketchConverter.ConvertDeskSketchToAndroid(args[2], args[3])
+                        : AndroidSketchConverter.ConvertAndroidSketchToDesk(args[2], args[3]);
+                    Console.WriteLine("result " + result + (File.Exists(args[3]) ? ": " + File.ReadAllText(args[3]) : ""));
+                    return result;
+                }
+                // 004: a report's history.
+                case "history":
+                {
+                    foreach (HistoryItem item in new ReportHistory(args[1]).History)
+                        Console.WriteLine(item.DateAdded.ToString("yyyy-MM-dd HH:mm") + " " + item.Message + " (" + item.WinTOTALUser + " on " + item.LocalMachineName + ")");
+                    return 0;
+                }
+                // 004: the auto file number options; on closing they are saved and the next number handed out.
+                case "filenumber":
+                {
+                    AutoFileNumberControl control = new AutoFileNumberControl(new SettingsManager(ProductInfo.Applications.WinTOTAL)) { Dock = DockStyle.Fill };
+                    Show("Auto file numbering", control, 460, 320);
+                    Console.WriteLine("next file number: " + control.IncrementNumber());
+                    control.Save();
+                    return 0;
+                }
+                // 005: a report folder paired with a mobile device through the MobileSync service, then all pairings validated.
+                case "mobilesync":
+                {
+                    MobileSyncManager manager = new MobileSyncManager(ProductInfo.Applications.WinTOTAL, args[1]);
+                    manager.CreateSyncFile();
+                    try
+                    {
+                        Console.WriteLine("paired " + args[2] + ": " + manager.PairWithDevice(Path.GetFullPath(args[2]), args[3], args[4]));
+                    }
+                    catch (MobileSyncException e)
+                    {
+                        Console.WriteLine(e.Message);
+                    }
+                    var done = new System.Threading.ManualResetEvent(false);
+                    manager.ValidatePairingFinished += (s, e) => { Console.WriteLine("validated " + e.FolderPath + ": reason code " + e.ReasonCode); done.Set(); };
+                    manager.ValidatePairingAllFoldersAsync();
+                    done.WaitOne(10000);
+                    foreach (string folder in manager.GetSyncFolders(true))
+                        Console.WriteLine("sync folder " + folder + ": " + manager.GetSyncFolderState(folder.TrimEnd('*')));
+                    return 0;
+                }
+                // 028: the folder tree on a reports folder and the file grid on the folder selected.
+                case "folders":
+                {
+                    SplitContainer split = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 220 };
+                    FolderTree tree = new FolderTree { Dock = DockStyle.Fill, ReportsFolderPrivate = Path.GetFullPath(args[1]), FolderTypesToShow = FMFolderType.Private };
+                    alaFileGridView grid = new alaFileGridView { Dock = DockStyle.Fill };
+                    split.Panel1.Controls.Add(tree);
+                    split.Panel2.Controls.Add(grid);
+                    grid.Init(new UserSettings("settings"), new CommonSettings("COMMON"));
+                    tree.AfterFolderSelected += (s, e) =>
+                    {
+                        Console.WriteLine("selected " + e.FolderPath);
+                        System.Data.DataTable files = new System.Data.DataTable();
+                        files.Columns.Add("FileName");
+                        files.Columns.Add("Modified");
+                        files.Columns.Add("Size", typeof(int));
+                        foreach (FileInfo file in new DirectoryInfo(e.FolderPath).GetFiles().Where(f => f.Name != "build.xml"))
+                            files.Rows.Add(file.Name, file.LastWriteTime.ToString("g"), (int)file.Length);
+                        grid.DataSource = files;
+                    };
+                    split.HandleCreated += (s, e) => tree.LoadFolders();
+                    Show("Reports", split, 700, 400);
+                    return 0;
+                }
+                // 028: the font picker on a font; the font chosen.
+                case "font":
+                {
+                    Application.EnableVisualStyles();
+                    frmFonts picker = new frmFonts { Font = new Font(args[1], 12f) };
+                    Console.WriteLine(picker.ShowDialog() + ": " + picker.Font.FontFamily.Name + " " + picker.Font.SizeInPoints + "pt " + picker.Font.Style);
+                    return 0;
+                }
+                // 036: WinTOTAL's folders and reports under a folder id, with the reports' paths.
+                case "wintotal":
+                {
+                    int id = int.Parse(args[1]);
+                    List<eldefen.XSitesDesktop.WinTOTAL.WTFolder> folders = WT.GetFolders(id);
+                    List<eldefen.XSitesDesktop.WinTOTAL.WTReport> reports = WT.GetReports(id);
+                    if (folders == null || reports == null)
+                        Console.WriteLine("WinTOTAL's database cannot be reached (see eldefen.ini)");
+                    folders?.ForEach(f => Console.WriteLine("folder " + f.FolderID + ": " + f.DirName + " (" + f.Descrip + ")"));
+                    reports?.ForEach(r => Console.WriteLine("report " + r.ReportID + ": " + WT.GetReportFullPath(r.ReportID) + " (" + r.Descrip + ")"));
+                    return folders == null ? 1 : 0;
+                }
+                // 038: the forms, fields and photos of a TOTAL report package.
+                case "report":
+                {
+                    using (TotalXmlData data = new TotalXmlData(args[1]))
+                        foreach (TotalXmlData.FormData form in data.Forms)
+                        {
+                            Console.WriteLine("form " + form.FormCode + " " + form.SecCode + (form.Major ? " (major)" : "") + ": " + form.Description);
+                            foreach (TotalXmlData.FieldData field in form.Fields)
+                                Console.WriteLine("  " + field.Name + " = " + field.Text);
+                            foreach (TotalXmlData.PhotoData photo in form.Photos)
+                                Console.WriteLine("  photo " + photo.FileName + " (" + photo.FileType + ")");
+                        }
+                    return 0;
+                }
+                // 038: a TOTAL report package transformed to XAP XML by its major form's style sheet.
+                case "transform":
+                {
+                    XmlTransformation transformation = new XmlTransformation(Path.GetFullPath(args[2]), null);
+                    using (TotalXmlData data = new TotalXmlData(args[1]))
+                    {
+                        if (!transformation.IsConversionSupported("XAP", data.XMLDocument))
+                        {
+                            Console.WriteLine("no XAP style sheet for this report");
+                            return 1;
+                        }
+                        transformation.ConvertXml("ToXap", "XAP", args[3], data.XMLDocument).Save(Console.Out);
+                        Console.WriteLine();
+                    }
+                    return 0;
+                }
+                // 039: an address geocoded with its flood data through the geocoding service.
+                case "geocode":
+                {
+                    using (IDCService service = new IDCService())
+                    {
+                        PropertyInfo place = service.GeocodeFlood("1001", args[1], args[2], args[3], args[4], 510);
+                        Console.WriteLine(args[1] + ", " + args[2] + ": match type " + place.MatchType + ", " + place.Latitude + ", " + place.Longitude + ", county " + place.County + ", flood zone " + place.FloodZone);
+                        if (place.MatchType == 10)
+                            return 1;
+                        FloodInfoEx flood = service.GetFloodByLatLonEx("1001", place.Latitude, place.Longitude, 510);
+                        Console.WriteLine("flood zone " + flood.FloodZone + ", panel " + flood.FloodPanel + ", special flood hazard area " + flood.FEMASpecialFloodHazardArea + ", census tract " + flood.Census);
+                    }
                     return 0;
                 }
             }
