@@ -50,7 +50,7 @@ namespace eldefen.Tests
                 Assert.Equal("12 Elm Street", form["Address"].Text);
                 Assert.Equal("front.jpg", form.Photos[0].FileName);
                 Assert.Equal("JPG", form.Photos[0].FileType);
-                Assert.NotNull(data.OrderForm);
+                Assert.False(data.OrderForm.Major);
 
                 form["Address"].Text = "14 Oak Avenue";
                 data.Save(true);

@@ -203,7 +203,7 @@ namespace eldefen.Appraisal.XmlData.TOTAL
             public string FormCode => GetAttributeValue("ID");
             public string SecCode => GetAttributeValue("SECID");
             public string Description => GetAttributeValue("DESCRIPTION");
-            public bool Major => Convert.ToBoolean(GetAttributeValue("MAJOR"));
+            public bool Major => GetAttributeValue("MAJOR").Length > 0 && Convert.ToBoolean(GetAttributeValue("MAJOR"));
 
             public int CompSlots => Convert.ToInt32(GetAttributeValue("COMPSLOTS"));
             public int ListingSlots => Convert.ToInt32(GetAttributeValue("LISTINGSLOTS"));
