@@ -154,8 +154,8 @@ namespace eldefen.Examples.Host
                     frmContacts form = new frmContacts(args[1] == "person" ? new Contact() : null, null, false, true, settings);
                     Application.EnableVisualStyles();
                     Console.WriteLine(form.ShowDialog() + ": " + (form.Contact == null ? "" : form.Contact.ContactName));
-                    foreach (Contact c in new ContactManager(settings).GetContacts())
-                        Console.WriteLine("in Contacts.xml: " + c.ContactName + (c.IsCompany ? " (company)" : "") + " " + c.Phone.PhoneNumber + " " + c.Email);
+                    foreach (System.Data.DataRow row in new ContactManager(settings).ContactDataSet.Tables[0].Rows)
+                        Console.WriteLine("in Contacts.xml: " + string.Join(" | ", new[] { "Name", "First", "Last", "Phone", "Email" }.Select(c => row[c])));
                     return 0;
                 }
                 // 002: the identity check of a new contact against the SureID service.
@@ -235,11 +235,16 @@ namespace eldefen.Examples.Host
                 // 028: the folder tree on a reports folder and the file grid on the folder selected.
                 case "folders":
                 {
-                    SplitContainer split = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 220 };
-                    FolderTree tree = new FolderTree { Dock = DockStyle.Fill, ReportsFolderPrivate = Path.GetFullPath(args[1]), FolderTypesToShow = FMFolderType.Private };
+                    Panel split = new Panel { Dock = DockStyle.Fill };
+                    FolderTree tree = new FolderTree { Dock = DockStyle.Left, Width = 250, ReportsFolderPrivate = Path.GetFullPath(args[1]), FolderTypesToShow = FMFolderType.Private };
                     alaFileGridView grid = new alaFileGridView { Dock = DockStyle.Fill };
-                    split.Panel1.Controls.Add(tree);
-                    split.Panel2.Controls.Add(grid);
+                    alaTreeView view = tree.TreeViewControl;
+                    view.SelectedItemBackColor = view.SelectedItemBackColorNonFocused = Color.LightSteelBlue;
+                    view.SelectedItemForeColor = view.SelectedItemForeColorNonFocused = Color.Black;
+                    view.SelectedItemBorderColor = view.SelectedItemBorderColorNonFocused = Color.SteelBlue;
+                    view.BackColor = Color.White;
+                    split.Controls.Add(grid);
+                    split.Controls.Add(tree);
                     grid.Init(new UserSettings("settings"), new CommonSettings("COMMON"));
                     tree.AfterFolderSelected += (s, e) =>
                     {
