@@ -191,7 +191,7 @@ namespace eldefen.Examples.Host
                     int result = args[1] == "to-iphone" ? iPhoneSketchConverter.ConvertDeskSketchToiPhone(args[2], args[3], settings)
                         : args[1] == "from-iphone" ? iPhoneSketchConverter.ConvertiPhoneSketchDesk(args[2], args[3], settings)
                         : args[1] == "to-android" ? AndroidSketchConverter.ConvertDeskSketchToAndroid(args[2], args[3])
-                        : AndroidSketchConverter.ConvertAndroidSketchToDesk(args[2], args[3]);
+                        : args[1] == "from-android" ? AndroidSketchConverter.ConvertAndroidSketchToDesk(args[2], args[3]) : -1;
                     Console.WriteLine("result " + result + (File.Exists(args[3]) ? ": " + File.ReadAllText(args[3]) : ""));
                     return result;
                 }
