@@ -147,6 +147,8 @@ namespace eldefen.Appraisal.Contacts {
             // flag is copied here only once.
             ctlCompany.ChildWindow = this.m_bChildWindow;
             ctlCompany.Dock = DockStyle.Fill;
+            // In front of the record-type choices, which stay behind it in pnlContact.
+            ctlCompany.BringToFront();
             this.m_iCurrentManager = ctlCompany;
 
             ctlCompany.OnCompanyContactChanged += this.ctlCompany_OnCompanyContactChanged;
@@ -164,6 +166,7 @@ namespace eldefen.Appraisal.Contacts {
             this.pnlContact.Controls.Add( ctlIndividual );
             ctlIndividual.ChildWindow = this.m_bChildWindow;
             ctlIndividual.Dock = DockStyle.Fill;
+            ctlIndividual.BringToFront();
             this.m_iCurrentManager = ctlIndividual;
 
             ctlIndividual.OnIndividualContactChanged += this.ctlIndividual_OnIndividualContactChanged;
@@ -239,8 +242,45 @@ namespace eldefen.Appraisal.Contacts {
 
         #region Event Handling
 
+        /// <summary>
+        /// Shows the editor for the contact being edited: the company control for a company, else
+        /// the individual control (through the record-type radio buttons).
+        /// </summary>
         private void frmContacts_Load( object sender, System.EventArgs e ) {
+            Contact cContact = this.m_ContactManager.ContactBeingEdited;
+            this.lblHeading.Text = this.m_bAddContact ? "Enter the new contact and save it."
+                                                      : string.Format( "Edit the contact {0} and save it.", cContact.ContactName );
+            if( cContact.IsCompany )
+                this.CreateCompanyControl( cContact );
+            else
+                this.rbIndividual.Checked = true;
+        }
 
+        /// <summary>
+        /// Saves the contact of the hosted editor into the contacts file. A field that refuses its
+        /// value (an empty name) keeps the form open.
+        /// </summary>
+        private void btnOK_Click( object sender, EventArgs e ) {
+            if( this.m_iCurrentManager == null )
+                return;
+
+            if( !this.ValidateChildren() ) {
+                this.DialogResult = DialogResult.None;
+                return;
+            }
+
+            Contact cContact = this.m_iCurrentManager.Contact;
+            this.m_ContactManager.Add( cContact );
+            this.m_ContactManager.Save();
+            this.m_cSelectedContact = cContact;
+            this.m_bCurrentContactChanged = false;
+            // Closes only once saved (a DialogResult on the button would close the form first).
+            this.DialogResult = DialogResult.OK;
+        }
+
+        /// <summary>Debug trace of the settings file moves.</summary>
+        void dumpErr( string strText ) {
+            System.Diagnostics.Debug.WriteLine( strText );
         }
 
         /// <summary>
@@ -570,7 +610,6 @@ namespace eldefen.Appraisal.Contacts {
             this.btnOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.btnOK.BackColor = System.Drawing.Color.Transparent;
             this.btnOK.ButtonText = "&Save";
-            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOK.Enabled = false;
             this.btnOK.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.btnOK.GlowColor = System.Drawing.Color.FromArgb(((int)(((byte)(185)))), ((int)(((byte)(122)))), ((int)(((byte)(87)))));
@@ -579,6 +618,7 @@ namespace eldefen.Appraisal.Contacts {
             this.btnOK.OverlayImage = null;
             this.btnOK.Size = new System.Drawing.Size(72, 24);
             this.btnOK.TabIndex = 0;
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
             // 
             // btnCancel
             // 
