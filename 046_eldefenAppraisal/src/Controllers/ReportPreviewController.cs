@@ -3,7 +3,6 @@ using eldefen.Common;
 using System.Windows.Forms;
 using eldefen.Common.Library;
 using System.Runtime.InteropServices;
-using eldefen.Common.Config;
 using eldefen.Appraisal.Report;
 using System.Drawing.Imaging;
 using System.Drawing;

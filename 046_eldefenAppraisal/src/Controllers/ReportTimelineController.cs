@@ -11,15 +11,12 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Xml.Serialization;
 
-using eldefen.Appraisal.Interfaces;
 using eldefen.Appraisal.Library;
 using eldefen.Appraisal.Models;
 using eldefen.Appraisal.Report;
-using eldefen.Appraisal.Report.Utility.Images;
 using eldefen.Common.Library;
-using eldefen.Common.Library.Logging;
-using eldefen.Common.Library.Utility;
-using eldefen.Common.Library.Utility.CryptoHashing;
+using static eldefen.Common.Library.Logging;
+using static eldefen.Common.Library.Utility;
 
 using ReportLibrary;
 

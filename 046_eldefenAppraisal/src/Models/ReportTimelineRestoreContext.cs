@@ -1,5 +1,3 @@
-using eldefen.Common.Models;
-using eldefen.Common.Stamping;
 using ReportLibrary.Engines.Reporting.Commands;
 
 namespace eldefen.Appraisal.Models

@@ -44,19 +44,7 @@ namespace eldefen.Appraisal.Report {
 
 
 	/*===========================================================================*/
-	public enum SaveReportSubItemType
-	{
-		AutoAdjustments,
-		ReportInfo,
-		ReportHistory,
-		Signatures,
-		Addenda,
-		Photos,
-		Workfile,
-		ReportDataFile,
-		Zipping,
-		Preview
-	} // end enum
+	// SaveReportSubItemType is in SaveReportSubItemType.cs (the save order the save code uses).
 
 
 	/*===========================================================================*/

@@ -2,14 +2,10 @@ using System;
 using System.Windows.Forms;
 
 // local references
-using eldefen.Appraisal.ReportLibrary;
-using eldefen.Appraisal.ReportLibrary.Common;
-using eldefen.Appraisal.ReportLibrary.Engines;
-using eldefen.Appraisal.ReportLibrary.Engines.Reporting.Commands;
-using eldefen.Appraisal.ReportLibrary.Engines.Repository;
-using eldefen.Appraisal.ReportLibrary.Engines.Repository.Data;
+using ReportLibrary;
+using ReportLibrary.Engines;
+using ReportLibrary.Engines.Reporting.Commands;
 
-using TXTextControl;
 
 namespace eldefen.Appraisal.Report
 {

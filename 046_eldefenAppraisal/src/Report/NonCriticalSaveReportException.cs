@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using eldefen.Appraisal.Report.Legacy.Properties;
 using eldefen.Common.Library;
+using eldefen.Appraisal.Report.Properties;
 
 namespace eldefen.Appraisal.Report
 {

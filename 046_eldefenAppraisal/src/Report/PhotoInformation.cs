@@ -6,13 +6,8 @@ namespace eldefen.Appraisal.Report
 
     using eldefen.Common;
     using eldefen.Common.Library;
-    using eldefen.Etch.Utilities;
-    using eldefen.Package.Windows;
     using ReportLibrary.Engines.Reporting;
-    using eldefen.Common.Win32.Interop;
-    using eldefen.Application.Management;
     using ReportLibrary.Engines.Reporting.Commands;
-    using eldefen.Appraisal.Application.Preferences;
 
     /// <summary>
     /// Photo lookups for one report. It keeps a default photo form for each subject photo group and

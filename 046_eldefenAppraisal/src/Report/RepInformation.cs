@@ -2,11 +2,9 @@ using System;
 using System.Linq;
 using System.Xml;
 using System.Collections.Generic;
-using eldefen.Appraisal.Business.Mapping.Entities;
 
 using eldefen.Appraisal.Legacy.Containers;
 using eldefen.Common.Library;
-using eldefen.Common.Library.XmlMerge;
 
 namespace eldefen.Appraisal.Report
 {

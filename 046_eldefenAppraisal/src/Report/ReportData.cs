@@ -3,8 +3,6 @@ using System.Collections;
 using System.IO;
 using System.Xml;
 using eldefen.Common.Library;
-using TXTextControl;
-using eldefen.Common.Library.Zap;
 
 namespace eldefen.Appraisal.Report
 {

@@ -4,8 +4,6 @@ using System.Xml;
 #if (RESAREVIEW != true)
 using eldefen.Common.Library;
 using eldefen.Appraisal.Report;
-using C1.Win.C1SpellChecker;
-using TXTextControl;
 #endif
 
 namespace eldefen.Appraisal.Report

@@ -4,11 +4,10 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using eldefen.Common.Library;
-using eldefen.Common.Library.Logging;
+using static eldefen.Common.Library.Logging;
 
 namespace eldefen.Appraisal.Report
 {
-    using XSpreadsheet = SpreadsheetGear.IWorkbook;
 
     internal sealed partial class SaveReportTask : IDisposable
     {
@@ -306,6 +305,11 @@ namespace eldefen.Appraisal.Report
                 if (!saveQueue.Contains(request))
                 {
                     saveQueue.Add(request);
+                }
+                // Each request gets the event that WaitOnSave and the processing action wait on.
+                if (!requestResetEvents.ContainsKey(request))
+                {
+                    requestResetEvents[request] = new ManualResetEvent(true);
                 }
             }
             // When processing is already running, the Process loop picks up the new request by

@@ -3,14 +3,12 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.IO;
 using System.Xml;
-using eldefen.Appraisal.ReportLibrary;
-using eldefen.Appraisal.ReportLibrary.Properties;
+using ReportLibrary;
+using ReportLibrary.Properties;
 using System.Reflection;
 using System.Linq;
-using SpreadsheetGear;
-using eldefen.Appraisal.Business;
 using eldefen.Common.Library;
-using eldefen.Common.Library.Logging;
+using static eldefen.Common.Library.Logging;
 
 namespace eldefen.Appraisal.Report
 {

@@ -24,7 +24,7 @@ using eldefen.Appraisal.Library;
 using eldefen.Appraisal.Business;
 using eldefen.Appraisal.Legacy;
 using eldefen.Appraisal.Report;
-using eldefen.Appraisal.ReportLibrary.Engines.Reporting.Commands;
+using ReportLibrary.Engines.Reporting.Commands;
 using eldefen.Common.Imaging;
 using eldefen.Appraisal.Contacts;
 using eldefen.Common.Scriptor;

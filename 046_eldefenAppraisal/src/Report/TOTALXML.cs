@@ -7,13 +7,8 @@ namespace eldefen.Appraisal.Report
     using System.Collections.Generic;
 
     using eldefen.Common;
-    using eldefen.Etch.Utilities;
-    using eldefen.Package.Windows;
     using ReportLibrary.Engines.Reporting;
-    using eldefen.Common.Win32.Interop;
-    using eldefen.Application.Management;
     using ReportLibrary.Engines.Reporting.Commands;
-    using eldefen.Appraisal.Application.Preferences;
     using eldefen.Common.Library;
 
     /// <summary>

@@ -2,16 +2,11 @@ using System;
 using System.Windows.Forms;
 
 
-using TXTextControl;
 
 //local references
-using eldefen.Appraisal.ReportLibrary;
-using eldefen.Appraisal.ReportLibrary.Common;
-using eldefen.Appraisal.ReportLibrary.Engines;
-using eldefen.Appraisal.ReportLibrary.Engines.Reporting.Commands;
-using eldefen.Appraisal.ReportLibrary.Engines.Reporting.ReportTools;
-using eldefen.Appraisal.ReportLibrary.Engines.Repository;
-using eldefen.Appraisal.ReportLibrary.Engines.Repository.Data;
+using ReportLibrary;
+using ReportLibrary.Engines;
+using ReportLibrary.Engines.Reporting.Commands;
 
 namespace eldefen.Appraisal.Report
 {
