@@ -8,7 +8,8 @@ namespace eldefen.Appraisal.Report
 {
     /// <summary>
     /// The rest of SaveReportTask: how its actions run. A processing action runs on a pool thread with IsProcessing set
-    /// until the queue is empty; an action run outside of the save runs at once on the caller's thread.
+    /// until the queue is empty (and runs again for a request queued as it ended); an action run outside of the save
+    /// runs at once on the caller's thread.
     /// </summary>
     internal sealed partial class SaveReportTask
     {
@@ -34,6 +35,11 @@ namespace eldefen.Appraisal.Report
                 finally
                 {
                     isProcessing = false;
+                }
+                // A request queued while the last one was finishing found processing still on: start again for it.
+                if (!IsDisposed && GetSaveRequestCount() > 0)
+                {
+                    SaveInternal(GetNextRequest());
                 }
             });
         }

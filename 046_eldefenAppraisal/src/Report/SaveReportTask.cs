@@ -306,10 +306,10 @@ namespace eldefen.Appraisal.Report
                 {
                     saveQueue.Add(request);
                 }
-                // Each request gets the event that WaitOnSave and the processing action wait on.
+                // Each request gets the event that WaitOnSave waits on; it is set once the request is saved.
                 if (!requestResetEvents.ContainsKey(request))
                 {
-                    requestResetEvents[request] = new ManualResetEvent(true);
+                    requestResetEvents[request] = new ManualResetEvent(false);
                 }
             }
             // When processing is already running, the Process loop picks up the new request by

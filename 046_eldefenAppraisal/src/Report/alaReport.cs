@@ -124,10 +124,12 @@ namespace eldefen.Appraisal.Report
                 }
                 FormCommand form = engine.GetForm(formData.FormCode);
                 forms[formData.FormCode] = form;
+                Dictionary<string, BaseFieldCommand> fields = FieldsOf(form);
                 foreach (TotalXmlData.FieldData field in formData.Fields)
                 {
-                    if (form.Fields.ContainsKey(field.Name))
-                        form.Fields[field.Name].SetFieldDataValueFromString(new EngineNavigation(engine), field.Text);
+                    BaseFieldCommand command;
+                    if (fields.TryGetValue(field.Name, out command))
+                        command.SetFieldDataValueFromString(new EngineNavigation(engine), field.Text);
                 }
             }
             m_oData = data;
@@ -186,12 +188,8 @@ namespace eldefen.Appraisal.Report
                     TotalXmlData.FormData formData = m_oData.Forms.Find(f => string.Equals(f.FormCode, kv.Key, StringComparison.OrdinalIgnoreCase));
                     if (formData == null)
                         continue;
-                    foreach (BaseFieldCommand field in kv.Value.Fields)
-                    {
-                        string strName = field.FieldName ?? field.CommandName;
-                        if (!string.IsNullOrEmpty(strName))
-                            formData.SetFieldValue(strName, field.GetFieldDataValueAsString(false));
-                    }
+                    foreach (KeyValuePair<string, BaseFieldCommand> field in FieldsOf(kv.Value))
+                        formData.SetFieldValue(field.Key, field.Value.GetFieldDataValueAsString(false));
                 }
                 string strSource = m_oData.SourceFile;
                 m_oData.Save(true);
@@ -204,6 +202,22 @@ namespace eldefen.Appraisal.Report
             {
                 request.SaveException = ex;
             }
+        }
+
+        /// <summary>The fields of a form's pages by name (a field's FieldName, or its command name).</summary>
+        private static Dictionary<string, BaseFieldCommand> FieldsOf(FormCommand form)
+        {
+            Dictionary<string, BaseFieldCommand> fields = new Dictionary<string, BaseFieldCommand>(StringComparer.OrdinalIgnoreCase);
+            foreach (PageCommand page in form.GetPages())
+            {
+                foreach (BaseFieldCommand field in page.GetFields().OfType<BaseFieldCommand>())
+                {
+                    string strName = field.FieldName ?? field.CommandName;
+                    if (!string.IsNullOrEmpty(strName) && !fields.ContainsKey(strName))
+                        fields.Add(strName, field);
+                }
+            }
+            return fields;
         }
 
         /// <summary>Closes the report: its working folder is removed.</summary>
