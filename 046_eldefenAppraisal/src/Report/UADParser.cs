@@ -172,11 +172,36 @@ namespace eldefen.Appraisal.Report
 		#endregion
 
 		#region messaging helpers
-		internal void RaiseUADParserMessage(ParserMessageEventArgs e){}
+		internal void RaiseUADParserMessage(ParserMessageEventArgs e)
+		{
+			UADParserMessageEventHandler handler = OnUADParserMessage;
+			if (!m_bSupressMessages && handler != null)
+				handler(this, e);
+		}
 		#endregion
 
 		#region parser
-		public int ParseUADField(BaseFieldCommand a_Field){return 0;}
+		/// <summary>
+		/// Parses the UAD text of an edit field, by the kind its name (after any comp prefix) tells: Condition
+		/// (C1-C6 and the kitchen/bathroom updates), View (N/B/A and view factors) or Location (N/B/A and location
+		/// factors). A valid text is written back in its standard form and 0 is returned; a text the UAD format
+		/// rejects is left as typed, a parser message tells why and -1 is returned. Other fields give 0.
+		/// </summary>
+		public int ParseUADField(BaseFieldCommand a_Field)
+		{
+			EditCommand oEdit = a_Field as EditCommand;
+			if (oEdit == null)
+				return 0;
+			string strName = a_Field.FieldName ?? a_Field.CommandName ?? "";
+			strName = strName.Substring(GetCompPrefix(strName).Length);
+			if (strName.IndexOf("Condition", StringComparison.OrdinalIgnoreCase) >= 0)
+				return ParseConditionOfImprovements(oEdit);
+			if (strName.IndexOf("View", StringComparison.OrdinalIgnoreCase) >= 0)
+				return ParseSiteView(oEdit);
+			if (strName.IndexOf("Location", StringComparison.OrdinalIgnoreCase) >= 0)
+				return ParseLocation(oEdit);
+			return 0;
+		}
 		public bool BuildTriggerFieldString(BaseFieldCommand a_Field){return false;}
 
 		public bool PerformUADFormCalcs(BaseFieldCommand a_Field){return false;}
@@ -199,7 +224,48 @@ namespace eldefen.Appraisal.Report
 		private int ParseBasement(EditCommand a_Field){return 0;}
 
 		private bool BuildLocation(BaseFieldCommand a_Field){return false;}
-		private int ParseLocation(EditCommand a_Field){return 0;}
+		private int ParseLocation(EditCommand a_Field)
+		{
+			return ParseRatedFactors(a_Field, "location", ValidateLocationFactor);
+		}
+
+		private delegate bool FactorValidator(ref string strFactor, ref string strDesc);
+
+		/// <summary>
+		/// A view or location: "rating;factor;[factor];" with the rating N (neutral), B (beneficial) or A
+		/// (adverse) and one or two factors. A factor that is not one of the standard abbreviations is kept as
+		/// the free-text description of an "other" factor.
+		/// </summary>
+		private int ParseRatedFactors(EditCommand a_Field, string strKind, FactorValidator validate)
+		{
+			string strText = RemoveCRLF(a_Field.GetFieldDataValueAsString(false) ?? "").Trim();
+			if (strText.Length == 0)
+				return 0;
+			string[] aszParts = strText.Split(SEMI_DELIMITER, StringSplitOptions.None);
+			string strRating = aszParts[0].Trim().ToUpperInvariant();
+			if (strRating != "N" && strRating != "B" && strRating != "A")
+				return Reject(a_Field, "The " + strKind + " rating must be N, B or A: " + aszParts[0].Trim());
+			System.Collections.Generic.List<string> lstFactors = new System.Collections.Generic.List<string>();
+			for (int i = 1; i < aszParts.Length; i++)
+			{
+				string strFactor = aszParts[i].Trim();
+				if (strFactor.Length == 0)
+					continue;
+				string strDesc = null;
+				validate(ref strFactor, ref strDesc);
+				lstFactors.Add(strFactor);
+			}
+			if (lstFactors.Count == 0 || lstFactors.Count > 2)
+				return Reject(a_Field, "The " + strKind + " needs one or two factors after its rating: " + strText);
+			a_Field.SetFieldDataValueFromString(null, strRating + SEMI + string.Join(SEMI, lstFactors.ToArray()) + (lstFactors.Count == 1 ? SEMI : ""));
+			return 0;
+		}
+
+		private int Reject(EditCommand a_Field, string strMessage)
+		{
+			RaiseUADParserMessage(new ParserMessageEventArgs(a_Field.FieldName ?? a_Field.CommandName, strMessage));
+			return -1;
+		}
 
 		private bool BuildSaleDate(BaseFieldCommand a_Field){return false;}
 		private bool TryParseDate(ref string strDate, string strFormat){return false;}
@@ -217,13 +283,58 @@ namespace eldefen.Appraisal.Report
 		private int ParseCompsAddressLine(EditCommand a_Field){return 0;}
 
 		private bool BuildConditionOfImprovements(BaseFieldCommand a_Field){return false;}
-		private int ParseConditionOfImprovements(EditCommand a_Field){return 0;}
+		/// <summary>
+		/// "C1".."C6", then the updates: "No updates in the prior 15 years" or "Kitchen-..." and "Bathrooms-...";
+		/// the rating is written in capitals and the parts are trimmed.
+		/// </summary>
+		private int ParseConditionOfImprovements(EditCommand a_Field)
+		{
+			string strText = a_Field.GetFieldDataValueAsString(false) ?? "";
+			if (strText.Trim().Length == 0)
+				return 0;
+			string[] aszParts = ParseConditionType(RemoveCRLF(strText), strText, a_Field.ParentForm, false);
+			string strRating = aszParts[0].ToUpperInvariant();
+			if (strRating.Length != 2 || strRating[0] != 'C' || strRating[1] < '1' || strRating[1] > '6')
+				return Reject(a_Field, "The condition rating must be C1 to C6: " + aszParts[0]);
+			aszParts[0] = strRating;
+			for (int i = 1; i < aszParts.Length; i++)
+			{
+				if (string.Equals(aszParts[i], NoUpdates, StringComparison.OrdinalIgnoreCase))
+					aszParts[i] = NoUpdates;
+				else if (aszParts[i].StartsWith(Kitchen, StringComparison.OrdinalIgnoreCase) || aszParts[i].StartsWith(Bathrooms, StringComparison.OrdinalIgnoreCase))
+				{
+					if (aszParts[i].IndexOf('-') < 0)
+						return Reject(a_Field, "An update needs its time after a '-': " + aszParts[i]);
+				}
+			}
+			a_Field.SetFieldDataValueFromString(null, string.Join(SEMI, aszParts));
+			return 0;
+		}
 
-		private string RemoveCRLF(string strText){return null;}
-		private string[] ParseConditionType(string strText, string strFullText, FormCommand alaForm, bool bRichContent){return null;}
+		private string RemoveCRLF(string strText)
+		{
+			return strText == null ? null : strText.Replace("\r\n", " ").Replace('\r', ' ').Replace('\n', ' ');
+		}
+
+		/// <summary>The trimmed, non-empty parts of a condition text.</summary>
+		private string[] ParseConditionType(string strText, string strFullText, FormCommand alaForm, bool bRichContent)
+		{
+			System.Collections.Generic.List<string> lstParts = new System.Collections.Generic.List<string>();
+			foreach (string strPart in (strText ?? "").Split(SEMI_DELIMITER, StringSplitOptions.None))
+			{
+				if (strPart.Trim().Length > 0)
+					lstParts.Add(strPart.Trim());
+			}
+			if (lstParts.Count == 0)
+				lstParts.Add("");
+			return lstParts.ToArray();
+		}
 
 		private bool BuildSiteView(BaseFieldCommand a_Field){return false;}
-		private int ParseSiteView(EditCommand a_Field){return 0;}
+		private int ParseSiteView(EditCommand a_Field)
+		{
+			return ParseRatedFactors(a_Field, "view", ValidateViewFactor);
+		}
 
 		private bool BuildFinancialAssistance(BaseFieldCommand a_Field){return false;}
 		private int ParseFinancialAssistance(EditCommand a_Field){return 0;}
@@ -292,12 +403,37 @@ namespace eldefen.Appraisal.Report
 		private string GetOverallCondition(BaseFieldCommand a_Field){return null;}
 		private string GetOverallFactor(string strFactor){return null;}
 
-		private bool ValidateViewFactor( ref string strFactor, ref string strDesc){return false;}
+		private static readonly string[] ViewFactors = { "Wtr", "Pstrl", "Woods", "Prk", "Glfvw", "CtySky", "Mtn", "Res", "CtyStr", "Ind", "PwrLn", "LtdSght" };
+		private static readonly string[] LocationFactors = { "Res", "Ind", "Comm", "BsyRd", "WtrFr", "GlfCse", "AdjPrk", "AdjPwr", "Lndfl", "PubTrn" };
 
-		private int InStrRev(string strSource, string strStringToFind){return 0;}
-		private int InStr(string strSource, string strStringToFind){return 0;}
-		private int InStr(int nStart, string strSource, string strStringToFind){return 0;}
-		private int Len(string strSource){return 0;}
+		/// <summary>
+		/// True for a standard view factor (written as the standard spells it); any other text is an "other"
+		/// factor and becomes its description.
+		/// </summary>
+		private bool ValidateViewFactor( ref string strFactor, ref string strDesc)
+		{
+			return MatchFactor(ViewFactors, ref strFactor, ref strDesc);
+		}
+
+		private static bool MatchFactor(string[] aszFactors, ref string strFactor, ref string strDesc)
+		{
+			foreach (string strKnown in aszFactors)
+			{
+				if (string.Equals(strKnown, strFactor, StringComparison.OrdinalIgnoreCase))
+				{
+					strFactor = strKnown;
+					return true;
+				}
+			}
+			strDesc = strFactor;
+			return false;
+		}
+
+		// The VB-style helpers count from 1 and give 0 when the text is not found.
+		private int InStrRev(string strSource, string strStringToFind){return (strSource ?? "").LastIndexOf(strStringToFind, StringComparison.Ordinal) + 1;}
+		private int InStr(string strSource, string strStringToFind){return InStr(1, strSource, strStringToFind);}
+		private int InStr(int nStart, string strSource, string strStringToFind){return nStart > (strSource ?? "").Length ? 0 : (strSource ?? "").IndexOf(strStringToFind, nStart - 1, StringComparison.Ordinal) + 1;}
+		private int Len(string strSource){return (strSource ?? "").Length;}
 
 		private bool IsEmpty(FormCommand oFC, string strFieldName){return false;}
 		private string GetFieldText(FormCommand oFC, string strFieldName){return null;}
@@ -311,9 +447,17 @@ namespace eldefen.Appraisal.Report
 
 		private bool ContainsPopup(FormCommand oFC, string strPopupName){return false;}
 
-		private bool ValidateLocationFactor(ref string strFactor, ref string strDesc){return false;}
+		private bool ValidateLocationFactor(ref string strFactor, ref string strDesc)
+		{
+			return MatchFactor(LocationFactors, ref strFactor, ref strDesc);
+		}
 
-		private string GetCompPrefix(string strFieldName){return null;}
+		/// <summary>The prefix of a comparable's (or section's) field name: the text up to and with its first '_', or "".</summary>
+		private string GetCompPrefix(string strFieldName)
+		{
+			int nIndex = (strFieldName ?? "").IndexOf('_');
+			return nIndex < 0 ? "" : strFieldName.Substring(0, nIndex + 1);
+		}
 
 		private string GetRooms(string strRoomList, string strDelim){return null;}
 
