@@ -8,6 +8,10 @@ using System.Drawing.Imaging;
 using System.Drawing;
 using System.IO;
 using System.Threading;
+using System.Collections.Generic;
+using eldefen.Appraisal.Models;
+using eldefen.Appraisal.XmlData.TOTAL;
+using ReportLibrary.Engines.Reporting.Commands;
 
 namespace eldefen.Appraisal.Controllers
 {
@@ -38,15 +42,15 @@ namespace eldefen.Appraisal.Controllers
 
         private static SettingsManager _SettingsManager = null;
         /// <summary>
-        /// When nothing has been assigned, every read builds a new SettingsManager and the field
-        /// stays null, so settings are read again on each access.
+        /// When nothing has been assigned, every read builds a new SettingsManager (WinTOTAL's) and
+        /// the field stays null, so settings are read again on each access.
         /// </summary>
         public static eldefen.Common.Library.SettingsManager SettingsManager
         {
             get
             {
                 if (_SettingsManager == null)
-                    return new eldefen.Common.Library.SettingsManager();
+                    return new eldefen.Common.Library.SettingsManager(ProductInfo.Applications.WinTOTAL);
                 else
                     return _SettingsManager;
             }
@@ -66,13 +70,13 @@ namespace eldefen.Appraisal.Controllers
         #region Constructor(s)
         /// <summary>
         /// Instances are created only through GetInstance. Only a setting of "Y", in any letter
-        /// case, turns on saving on a thread.
+        /// case, turns on saving on a thread; a missing setting leaves it off.
         /// </summary>
         private ReportPreviewController(alaReport report)
         {
             this.report = report;
             this.reportPreviewCapable = true;
-            m_bSaveOnThread = SettingsManager.GetSetting(SettingItem.SavePreviewOnThread).ToUpper() == "Y";
+            m_bSaveOnThread = (SettingsManager.GetSetting(SettingItem.SavePreviewOnThread) ?? "").ToUpper() == "Y";
 
         }
 
@@ -153,74 +157,19 @@ namespace eldefen.Appraisal.Controllers
         }
 
         /// <summary>
-        /// Worked numbers with the default of 300 pixels per inch, which is used when the setting
-        /// is missing, not a number or zero. The scale factor is 300 / 96 = 3.125. A page 850 units
-        /// wide gives a bitmap 1530 pixels wide (850 x 1.8) and a destination rectangle 4781 wide
-        /// (850 x 3.125 x 1.8). A setting at or below 96 keeps the factor at 1.0.
+        /// Writes one page's preview metafile (its frame and field boxes, see PreviewPageMetafile). Failures
+        /// while saving are swallowed, so the callback still reaches the counter update below.
         /// </summary>
         private void SavePagePreviewCallback(Object state)
         {
             SavePreviewPageItem pageItem = state as SavePreviewPageItem;
-
-            int nReportEngineScale = 96;
-            float fImageScale = (float)1.8;
-
-            int nPixelsPerInch;
-            int.TryParse(SettingsManager.GetSetting(SettingItem.PreviewPixelsPerInches), out nPixelsPerInch);
-            if(nPixelsPerInch==0)
-                nPixelsPerInch = 300;
-            
-            float fReportEngineScaleFactor = (float)1.0;
-            if (nPixelsPerInch > nReportEngineScale)
-            {
-                fReportEngineScaleFactor = (float)nPixelsPerInch / (float)nReportEngineScale;
-            }
-
-            int nPageWidth = pageItem.Page.PageWidth;
-            int nPageHeight = pageItem.Page.PageHeight;
-
-            Bitmap image = new Bitmap((int)(nPageWidth * fImageScale), (int)(nPageHeight * fImageScale), PixelFormat.Format32bppArgb);
-            image.SetResolution(nPixelsPerInch, nPixelsPerInch);
-
-            string strImageData = pageItem.Page.ImageData;
-            Metafile me = report.SaveMetafileFromString(strImageData);
-            
-            Graphics g = Graphics.FromImage(image);
-
-            g.ScaleTransform(fReportEngineScaleFactor, fReportEngineScaleFactor);
-
-            int nPageLeft = pageItem.Page.PageLeft + nPageWidth;
-            int nPageTop = pageItem.Page.PageTop + nPageHeight;
-
-            Rectangle rcDest = new Rectangle(0, 0, (int)((nPageWidth * fReportEngineScaleFactor) * fImageScale), (int)((nPageHeight * fReportEngineScaleFactor) * fImageScale));
-            // The factor is exactly 1.0 only when the setting is 96 or lower. In that case the
-            // metafile is drawn at its own size under the 1.8 image scale.
-            if (fReportEngineScaleFactor == (float)1.0)
-            {
-                g.ScaleTransform(fImageScale, fImageScale);
-                g.DrawImage(me, new Point(0, 0));
-            }
-            else
-            {
-                PlayMetafileIntoRect(g, me, rcDest);
-            }
-
-            // Failures while saving are swallowed, so the callback still reaches the counter
-            // update below. The bitmap and graphics are released either way.
             try
             {
-                SaveAsEmf((Metafile)image.GetThumbnailImage(image.Width, image.Height, ThumbnailCallback, IntPtr.Zero), pageItem.EMFPath);
-
+                PreviewPageMetafile.Write(pageItem.Page, pageItem.EMFPath);
             }
             catch (Exception)
             {
             }
-            finally
-            {
-                image.Dispose();
-                g.Dispose();
-            }
-
 
             // The last callback to finish sets the event that Dispose waits on.
             lock (threadSyncObject)
@@ -254,13 +203,56 @@ namespace eldefen.Appraisal.Controllers
         }
 
 
+        /// <summary>The preview's table of contents, in the preview folder.</summary>
+        public const string TableOfContentsFileName = "ReportPreview.xml";
+
         /// <summary>
-        /// Stores the preview folder path for this report and creates the folder.
+        /// Saves the report's preview in its preview folder: a metafile for each display page changed since
+        /// dtLastPreviewSaveTime (or whose file is missing), on pool threads when SaveOnThread is set, and the table
+        /// of contents (the report's forms and display pages) that the preview (001's PreviewReport) reads.
         /// </summary>
         public void SavePreview(DateTime dtLastPreviewSaveTime)
         {
             string strReportPreviewDir = m_strReportPreviewDir = alaReport.GetReportPreviewFolderPath(report);
             alaReport.CreateReportPreviewFolder(report, strReportPreviewDir);
+
+            ReportPreviewTableOfContents toc = new ReportPreviewTableOfContents
+            {
+                Forms = new List<ReportPreviewForm>(),
+                DisplayPages = new List<ReportPreviewPage>()
+            };
+            foreach (TotalXmlData.FormData formData in report.Data.Forms)
+            {
+                if (!report.ContainsForm(formData.FormCode))
+                    continue;
+                ReportPreviewForm form = new ReportPreviewForm { FormCode = formData.FormCode, SecCode = formData.SecCode, FormName = formData.FormCode, Title = formData.Description };
+                if (formData.Major)
+                {
+                    form.Major = true;
+                    toc.MajorForm = toc.MajorFormKey = formData.FormCode;
+                    toc.Description = formData.Description;
+                }
+                toc.Forms.Add(form);
+            }
+            foreach (PageCommand page in report.ReportEngine.DisplayPages)
+            {
+                string strFormName = page.FormCommand.FormName;
+                string strEmf = strFormName + "_" + page.Number + ".emf";
+                toc.DisplayPages.Add(new ReportPreviewPage { FormName = strFormName, PageNumber = page.Number, EmfFilename = strEmf, Expanded = true, Visible = true, Width = page.Width, Height = page.Height });
+
+                string strEmfPath = Path.Combine(strReportPreviewDir, strEmf);
+                if (File.Exists(strEmfPath) && page.ModifiedTime <= dtLastPreviewSaveTime)
+                    continue;
+                lock (threadSyncObject)
+                    threadCount++;
+                SavePreviewPageItem item = new SavePreviewPageItem(page, strEmfPath);
+                if (m_bSaveOnThread)
+                    ThreadPool.QueueUserWorkItem(SavePagePreviewCallback, item);
+                else
+                    SavePagePreviewCallback(item);
+            }
+            ReportPreviewTableOfContents.ToFile(Path.Combine(strReportPreviewDir, TableOfContentsFileName), toc);
+            m_strReportTOCDir = strReportPreviewDir;
         }
         #endregion
     }
