@@ -145,6 +145,13 @@ namespace eldefen.Common.Library
             }
         }
 
+        /// <summary>The file an individual file update delivers (e.g. a review script's .fdb).</summary>
+        public string targetFileName;
+        /// <summary>The name of the zip the update is served as and kept under in the download folder.</summary>
+        public string xmlZipFileName;
+        /// <summary>The name of the update's older (ABLE) package.</summary>
+        public string ableZipFileName;
+
         public string ZipFilePath
         {
             [MethodImpl(MethodImplOptions.NoInlining)]

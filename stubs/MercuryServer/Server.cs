@@ -4,7 +4,9 @@
 // It listens on 127.0.0.1, answers the SOAP 1.1 literal calls on the data in its data folder (users.xml,
 // orders.xml, eula.xml, plugins.xml, packages/<name>/, reviewscripts/<product>.xml, alerts/) and keeps
 // what it is sent there (accepted.xml, elog.txt). GET /packages/<name>.zip zips a package folder;
-// GET /alerts/<file> returns an alert page. The contract check always refuses.
+// GET /alerts/<file> returns an alert page. The review scripts' web folder: GET /reviewscripts/[beta/]IndividualFiles.xml
+// lists each reviewscripts/[beta/]<product>.xml as an individual file update (<product>.fdb, served zipped as
+// <product>.fdb.zip), and GET /reviewscripts/[beta/]<product>.fdb.zip zips it. The contract check always refuses.
 // Usage: MercuryServer <port> [dataFolder]
 using System;
 using System.Collections.Generic;
@@ -104,6 +106,8 @@ namespace MercuryServer
                 byte[] data = null;
                 if (path.StartsWith("/packages/", StringComparison.OrdinalIgnoreCase))
                     data = ZipPackage(Path.GetFileNameWithoutExtension(path));
+                else if (path.StartsWith("/reviewscripts/", StringComparison.OrdinalIgnoreCase))
+                    data = ReviewScriptFile(path.Substring("/reviewscripts/".Length));
                 else if (path.StartsWith("/alerts/", StringComparison.OrdinalIgnoreCase))
                 {
                     string file = Path.Combine(m_dataDir, "alerts", Path.GetFileName(path));
@@ -315,6 +319,33 @@ namespace MercuryServer
             if (!File.Exists(file)) return 0;
             return XElement.Load(file).Elements("acceptance").Where(a => string.Equals((string)a.Attribute("username"), user, StringComparison.OrdinalIgnoreCase))
                 .Select(a => (int)a.Attribute("version")).DefaultIfEmpty(0).Max();
+        }
+
+        /// <summary>The review scripts' file list, or one script zipped as its .fdb.zip; null when there is none.</summary>
+        byte[] ReviewScriptFile(string relative)
+        {
+            string folder = Path.Combine(m_dataDir, "reviewscripts");
+            if (relative.StartsWith("beta/", StringComparison.OrdinalIgnoreCase))
+            {
+                folder = Path.Combine(folder, "beta");
+                relative = relative.Substring("beta/".Length);
+            }
+            if (!Directory.Exists(folder) || relative.Contains("/")) return null;
+            if (relative == "IndividualFiles.xml")
+            {
+                var files = new XElement("Files", Directory.GetFiles(folder, "*.xml").Select(f => Path.GetFileNameWithoutExtension(f)).OrderBy(n => n)
+                    .Select(n => new XElement("File", new XAttribute("target", n + ".fdb"), new XAttribute("xml", n + ".fdb.zip"), new XAttribute("able", n + ".able.zip"))));
+                return Encoding.UTF8.GetBytes(files.ToString());
+            }
+            if (!relative.EndsWith(".fdb.zip", StringComparison.OrdinalIgnoreCase)) return null;
+            string script = Path.Combine(folder, relative.Substring(0, relative.Length - ".fdb.zip".Length) + ".xml");
+            if (!File.Exists(script)) return null;
+            using (var ms = new MemoryStream())
+            {
+                using (var zip = new ZipArchive(ms, ZipArchiveMode.Create, true))
+                    zip.CreateEntryFromFile(script, Path.GetFileName(script));
+                return ms.ToArray();
+            }
         }
 
         byte[] ZipPackage(string name)
