@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using eldefen.Appraisal.BusinessUI.Controls;
 using eldefen.Appraisal.BusinessUI.Preview;
+using eldefen.Appraisal.Report;
 using eldefen.Common.Imaging;
 using eldefen.Common.PDFLib;
 using eldefen.Common.Script;
@@ -26,7 +27,7 @@ namespace eldefen.Examples.Host
         {
             if (args.Length < 2)
             {
-                Console.Error.WriteLine("usage: eldefen.Examples.Host.exe <job> <input…>\njobs: formsgrid <form.xml>…, preview <toc.xml> <photos folder> [scale] [Vertical|Horizontal], form <form.xml>, form-pdf <form.xml> <out.pdf>, optimize <image> <out.jpg> [Small|Medium|Large] [Low|Medium|High], pdf <text file> <out.pdf>, script <file.cs> <class> <method> [string arguments…]");
+                Console.Error.WriteLine("usage: eldefen.Examples.Host.exe <job> <input…>\njobs: formsgrid <form.xml>…, preview <toc.xml> <photos folder> [scale] [Vertical|Horizontal], form <form.xml>, form-pdf <form.xml> <out.pdf>, optimize <image> <out.jpg> [Small|Medium|Large] [Low|Medium|High], pdf <text file> <out.pdf>, script <file.cs> <class> <method> [string arguments…], open-report <report.zip> <forms folder>");
                 return 2;
             }
             switch (args[0])
@@ -68,6 +69,25 @@ namespace eldefen.Examples.Host
                     }
                     Show("Preview", panel, 480, 640);
                     report.Dispose();
+                    return 0;
+                }
+                // 046: a report file opened by alaReport, its forms in the report engine control; saved on closing.
+                case "open-report":
+                {
+                    using (alaReport report = new alaReport(Path.GetFullPath(args[2])))
+                    {
+                        if (!report.Open(Path.GetFullPath(args[1])))
+                        {
+                            Console.Error.WriteLine("could not open " + args[1]);
+                            return 1;
+                        }
+                        foreach (string form in report.FormList.Keys)
+                            Console.WriteLine("form " + form + ": " + string.Join(", ", report.Data.Forms.Find(f => f.FormCode == form).Fields.Select(f => f.Name + "=" + report.GetFieldByNameValue(f.Name))));
+                        report.EditorControl.Dock = DockStyle.Fill;
+                        Show(report.FileDisplayName, report.EditorControl, 700, 800);
+                        report.Save(alaReport.SaveOptions.None);
+                        Console.WriteLine("saved " + report.FilePath);
+                    }
                     return 0;
                 }
                 // 007: a form file in the report engine control.
