@@ -18,6 +18,7 @@ using ReportLibrary.Engines.Rendering;
 using ReportLibrary.Engines.Reporting;
 using ReportLibrary.Engines.Reporting.Commands;
 using TX = TXTextControl.TextControl;
+using elleVio = eldefen.Appraisal.Report.alaReport;
 
 namespace eldefen.Appraisal.Print
 {
@@ -281,7 +282,7 @@ namespace eldefen.Appraisal.Print
             m_oReport = oReport;
             // Common and user settings both come from the settings manager, which is kept as well.
             m_oCommonSettings = oSettingsManager.CommonSettings;
-            m_oUserSettings = oSettingsManager.CommonSettings.UserSettings;
+            m_oUserSettings = oSettingsManager.UserSettings;
             m_oSettingsManager = oSettingsManager;
             m_bDemoMode = bDemoMode;
             m_bSilent = bSilent;
@@ -309,6 +310,7 @@ namespace eldefen.Appraisal.Print
             }
 
             m_oPrintDialog = frmPrint.GetCreatefrmPrint();
+            PrepareDialog(Mode, LaunchMode);
 
             // The dialog is shown only when the report asks for it. Any result but OK returns
             // before the file name or page number text is taken.
@@ -362,6 +364,8 @@ namespace eldefen.Appraisal.Print
 
                 }
             }
+
+            PrintReport(Mode, LaunchMode, PrinterProfiles);
         }
 
         /// <summary>
@@ -441,6 +445,7 @@ namespace eldefen.Appraisal.Print
             // is kept even when the dialog is cancelled.
             m_strPDFFileName = strPDFFileName;
             m_oPrintDialog = frmPrint.GetCreatefrmPrint();
+            PrepareDialog(Mode, LaunchMode);
             if (m_oReport.ShowPrintDialog)
             {
                 if (m_oPrintDialog.ShowDialog(DialogOwner) != DialogResult.OK)
@@ -671,6 +676,8 @@ namespace eldefen.Appraisal.Print
         /// </summary>
         private void GetDisplayPages(bool bSilent)
         {
+            // The report's display pages, in the order they are shown.
+            m_lstPageCommand = new List<PageCommand>(m_oReport.ReportEngine.DisplayPages);
         }
 
         /// <summary>

@@ -50,7 +50,7 @@ namespace eldefen.Common.Library
 
         public CommonSettings CommonSettings
         {
-            set { m_commonSettings = value; }
+            set { m_commonSettings = value; if (value != null) value.SettingsManager = this; }
             get { return m_commonSettings; }
         }
 

@@ -404,6 +404,9 @@ namespace ReportLibrary.Engines.Rendering
 		// m_strJobTitle:  A string containing the job's title that we're printing.
 		//
 
+		/// <summary>The file a job written to a file (a PDF) is saved under, as chosen in the save dialog.</summary>
+		public string SaveFileName { get; set; }
+
 		public string JobTitle
 		{
 			get
