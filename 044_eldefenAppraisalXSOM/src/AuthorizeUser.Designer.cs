@@ -69,6 +69,8 @@ namespace eldefen.Appraisal.XSOM
             this.pnlAuthorizeUser.AllowPinning = false;
             this.pnlAuthorizeUser.ButtonPressed = null;
             this.pnlAuthorizeUser.Collapsed = true;
+            this.pnlAuthorizeUser.Controls.Add(this.btnBrowse);
+            this.pnlAuthorizeUser.Controls.Add(this.txtWAFFileLocation);
             this.pnlAuthorizeUser.Controls.Add(this.lblHeading);
             this.pnlAuthorizeUser.Controls.Add(this.btnCancel);
             this.pnlAuthorizeUser.Controls.Add(this.btnSave);
@@ -95,7 +97,7 @@ namespace eldefen.Appraisal.XSOM
             // 
             // txtWAFFileLocation
             // 
-            this.txtWAFFileLocation.Location = new System.Drawing.Point(56, 0);
+            this.txtWAFFileLocation.Location = new System.Drawing.Point(56, 45);
             this.txtWAFFileLocation.Name = "txtWAFFileLocation";
             this.txtWAFFileLocation.Size = new System.Drawing.Size(296, 20);
             this.txtWAFFileLocation.TabIndex = 2;
@@ -104,7 +106,7 @@ namespace eldefen.Appraisal.XSOM
             // 
             this.btnBrowse.Anchor = System.Windows.Forms.AnchorStyles.Top;
             this.btnBrowse.Font = new System.Drawing.Font("Verdana", 7.8F);
-            this.btnBrowse.Location = new System.Drawing.Point(16, -35);
+            this.btnBrowse.Location = new System.Drawing.Point(16, 44);
             this.btnBrowse.Name = "btnBrowse";
             this.btnBrowse.Size = new System.Drawing.Size(32, 23);
             this.btnBrowse.TabIndex = 1;

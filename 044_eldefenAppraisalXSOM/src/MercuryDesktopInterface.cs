@@ -148,11 +148,20 @@ namespace eldefen.Appraisal.XSOM
 
         private string GetAssociatedPluginMPI(alaReport oReport)
         {
-            return null;
+            // The plug-in the report names in its plugin XML; null when it names none.
+            XSOMPluginInfo xpi = GetPluginFromReport(oReport);
+            return xpi == null ? null : xpi.Code;
         }
 
         private string FindPlugInFromCode(string strCode)
         {
+            // The ConfigCode of the first available plugin whose Code equals strCode exactly; null when none
+            // matches or nothing is installed.
+            foreach (XSOMPluginInfo xpi in GetAvailablePlugins())
+            {
+                if (xpi.Code == strCode)
+                    return xpi.ConfigCode;
+            }
             return null;
         }
 

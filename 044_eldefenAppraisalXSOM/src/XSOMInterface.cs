@@ -565,7 +565,7 @@ namespace eldefen.Appraisal.XSOM
         private string GetWAFFileLocation(IWin32Window Owner)
         {
             // First we verify that the license file doesn't exist in the default location.
-            string strWAFFileLocation = Common.LSS_Base_Path + "\\" + eldefen.Common.LSSInstaller.UAD;
+            string strWAFFileLocation = LSSInstaller.LSS_Base_Path + "\\" + eldefen.Common.LSSInstaller.UAD;
             // When the default license file is already present, no prompt appears, and
             // m_strMercuryPath is pointed at that folder.
             DirectoryInfo di = new DirectoryInfo(strWAFFileLocation);
