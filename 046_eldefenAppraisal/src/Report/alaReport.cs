@@ -77,6 +77,15 @@ namespace eldefen.Appraisal.Report
 
         public int FormCount { get { return m_dcForms.Count; } }
 
+        /// <summary>The report's forms in the order they were loaded.</summary>
+        public List<FormCommand> Forms { get { return m_dcForms.Values.ToList(); } }
+
+        /// <summary>The page being edited.</summary>
+        public PageCommand CurrentPageCommand { get; set; }
+
+        /// <summary>The path the report was opened from before it was saved under another one (kept by the open reports list).</summary>
+        public string OriginalFilePath { get; set; }
+
         public bool ContainsForm(string strFormCode)
         {
             return m_dcForms.ContainsKey(strFormCode);
