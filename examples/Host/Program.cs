@@ -19,6 +19,7 @@ using eldefen.Common.Library;
 using eldefen.MapWiz.Geocoding;
 using eldefen.WinTOTAL.Controls;
 using WT = eldefen.XSitesDesktop.WinTOTAL.WinTOTAL;
+using eldefen.Appraisal.Report;
 using eldefen.Common.Imaging;
 using eldefen.Common.PDFLib;
 using eldefen.Common.Script;
@@ -41,7 +42,7 @@ namespace eldefen.Examples.Host
             {
                 Console.Error.WriteLine("usage: eldefen.Examples.Host.exe <job> <input…>\njobs: formsgrid <form.xml>…, preview <toc.xml> <photos folder> [scale] [Vertical|Horizontal], form <form.xml>, form-pdf <form.xml> <out.pdf>, optimize <image> <out.jpg> [Small|Medium|Large] [Low|Medium|High], pdf <text file> <out.pdf>, script <file.cs> <class> <method> [string arguments…], " +
                     "contact company|person, identity <SureID user> <password>, legacy <archive or folder>, sketch to-iphone|to-android|from-iphone|from-android <in.xml> <out.xml>, history <History.xml>, filenumber, mobilesync <sync folder> <report folder> <code> <customer number>, " +
-                    "folders <reports folder>, font <family>, wintotal <folder id>, report <package.zip>, transform <package.zip> <Xtf folder> <major form>, geocode <address> <city> <state> <zip>");
+                    "folders <reports folder>, font <family>, wintotal <folder id>, report <package.zip>, transform <package.zip> <Xtf folder> <major form>, geocode <address> <city> <state> <zip>, open-report <report.zip> <forms folder>");
                 return 2;
             }
             switch (args[0])
@@ -83,6 +84,25 @@ namespace eldefen.Examples.Host
                     }
                     Show("Preview", panel, 480, 640);
                     report.Dispose();
+                    return 0;
+                }
+                // 046: a report file opened by alaReport, its forms in the report engine control; saved on closing.
+                case "open-report":
+                {
+                    using (alaReport report = new alaReport(Path.GetFullPath(args[2])))
+                    {
+                        if (!report.Open(Path.GetFullPath(args[1])))
+                        {
+                            Console.Error.WriteLine("could not open " + args[1]);
+                            return 1;
+                        }
+                        foreach (string form in report.FormList.Keys)
+                            Console.WriteLine("form " + form + ": " + string.Join(", ", report.Data.Forms.Find(f => f.FormCode == form).Fields.Select(f => f.Name + "=" + report.GetFieldByNameValue(f.Name))));
+                        report.EditorControl.Dock = DockStyle.Fill;
+                        Show(report.FileDisplayName, report.EditorControl, 700, 800);
+                        report.Save(alaReport.SaveOptions.None);
+                        Console.WriteLine("saved " + report.FilePath);
+                    }
                     return 0;
                 }
                 // 007: a form file in the report engine control.
