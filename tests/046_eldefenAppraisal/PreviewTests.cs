@@ -52,6 +52,16 @@ namespace eldefen.Tests
                 Assert.All(preview.DisplayPages, p => Assert.NotNull(p.PageImage));
                 Assert.Equal(8.5, preview.DisplayPages[0].PageWidthInInches, 2);
                 Assert.Equal(11, preview.DisplayPages[1].PageHeightInInches, 2);
+
+                // The page shows its fields' boxes: Price is 2 x 0.25 in at 1 in, 1 in (96 units an inch).
+                using (var page = new System.Drawing.Bitmap(816, 1056))
+                using (var g = System.Drawing.Graphics.FromImage(page))
+                {
+                    g.DrawImage(preview.DisplayPages[0].PageImage, new System.Drawing.Rectangle(0, 0, 816, 1056));
+                    Assert.True(page.GetPixel(192, 96).GetBrightness() < 0.5f);
+                    Assert.True(page.GetPixel(192, 108).GetBrightness() > 0.8f);
+                    Assert.True(page.GetPixel(192, 200).GetBrightness() > 0.9f);
+                }
             }
         }
     }

@@ -47,8 +47,19 @@ namespace eldefen.Appraisal.Controllers
             brush(0xF8F0E0);
             foreach (BaseFieldCommand field in page.GetFields().OfType<BaseFieldCommand>())
             {
-                rect((int)(field.CommandPageX1 * UnitsPerInch), (int)(field.CommandPageY1 * UnitsPerInch),
-                     (int)(field.CommandPageX2 * UnitsPerInch), (int)(field.CommandPageY2 * UnitsPerInch));
+                // A field's own position and size are in points (as its form file gives them), else its page bounds in inches.
+                BaseGraphicCommand graphic = field as BaseGraphicCommand;
+                if (graphic != null && graphic.HasX && graphic.HasY)
+                {
+                    double dUnitsPerPoint = UnitsPerInch / 72.0;
+                    rect((int)(graphic.X * dUnitsPerPoint), (int)(graphic.Y * dUnitsPerPoint),
+                         (int)((graphic.X + graphic.Width) * dUnitsPerPoint), (int)((graphic.Y + graphic.Height) * dUnitsPerPoint));
+                }
+                else
+                {
+                    rect((int)(field.CommandPageX1 * UnitsPerInch), (int)(field.CommandPageY1 * UnitsPerInch),
+                         (int)(field.CommandPageX2 * UnitsPerInch), (int)(field.CommandPageY2 * UnitsPerInch));
+                }
             }
             record(14, Ints(0, 16, 20)); // EMR_EOF
 

@@ -240,8 +240,11 @@ namespace eldefen.Appraisal.Report
             m_dcForms.Clear();
         }
 
+        /// <summary>Waits for a save still running, then closes the report.</summary>
         public void Dispose()
         {
+            if (m_oSaveTask != null)
+                m_oSaveTask.WaitOnSave(TimeSpan.FromMinutes(5));
             Close();
             if (m_oSaveTask != null)
             {
