@@ -48,6 +48,8 @@ namespace eldefen.Tests
                 Assert.Equal("TwoPageForm", form.FormCode);
                 Assert.Equal("Test form", form.Title);
                 Assert.True(form.Major);
+                Assert.Equal(3, form.CompSlots);
+                Assert.Equal(1, form.FirstComp);
                 Assert.Equal(new[] { "TwoPageForm Page 1", "TwoPageForm Page 2" }, preview.DisplayPages.Select(p => p.ToString()));
                 Assert.All(preview.DisplayPages, p => Assert.NotNull(p.PageImage));
                 Assert.Equal(8.5, preview.DisplayPages[0].PageWidthInInches, 2);

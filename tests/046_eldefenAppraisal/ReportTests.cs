@@ -31,7 +31,7 @@ namespace eldefen.Tests
             Directory.CreateDirectory(src);
             File.WriteAllText(Path.Combine(src, "Report.xml"),
                 "<REPORT><V101><FILENAME>Report.xml</FILENAME></V101><FORMS>" +
-                "<FORM NUM=\"1\" ID=\"" + formCode + "\" SECID=\"\" DESCRIPTION=\"Test form\" MAJOR=\"true\">" + fieldsXml + "</FORM>" +
+                "<FORM NUM=\"1\" ID=\"" + formCode + "\" SECID=\"\" DESCRIPTION=\"Test form\" MAJOR=\"true\" COMPSLOTS=\"3\">" + fieldsXml + "</FORM>" +
                 "</FORMS><ADDENDA><ATTACHMENTS/><ESIGNATURES/></ADDENDA></REPORT>");
             string zip = Path.Combine(dir, "Report.zip");
             ZipFile.CreateFromDirectory(src, zip);

@@ -203,6 +203,13 @@ namespace eldefen.Appraisal.Controllers
         }
 
 
+        /// <summary>A number attribute of a report form, or the default where the form has none.</summary>
+        private static int FormNumber(TotalXmlData.FormData formData, string strAttribute, int nDefault)
+        {
+            int nValue;
+            return int.TryParse(formData.GetAttributeValue(strAttribute), out nValue) ? nValue : nDefault;
+        }
+
         /// <summary>The preview's table of contents, in the preview folder.</summary>
         public const string TableOfContentsFileName = "ReportPreview.xml";
 
@@ -225,7 +232,13 @@ namespace eldefen.Appraisal.Controllers
             {
                 if (!report.ContainsForm(formData.FormCode))
                     continue;
-                ReportPreviewForm form = new ReportPreviewForm { FormCode = formData.FormCode, SecCode = formData.SecCode, FormName = formData.FormCode, Title = formData.Description };
+                ReportPreviewForm form = new ReportPreviewForm
+                {
+                    FormCode = formData.FormCode, SecCode = formData.SecCode, FormName = formData.FormCode, Title = formData.Description,
+                    CompSlots = FormNumber(formData, "COMPSLOTS", 0), RentalSlots = FormNumber(formData, "RENTALSLOTS", 0), ListingSlots = FormNumber(formData, "LISTINGSLOTS", 0),
+                    // Comparables, rentals and listings are numbered from 1 unless the form says otherwise.
+                    FirstComp = FormNumber(formData, "FIRSTCOMP", 1), FirstRental = FormNumber(formData, "FIRSTRENTAL", 1), FirstListing = FormNumber(formData, "FIRSTLISTING", 1)
+                };
                 if (formData.Major)
                 {
                     form.Major = true;
