@@ -34,5 +34,23 @@ namespace eldefen.Common.Library {
 		/// Tracing stays off until something sets this flag to true.
 		/// </summary>
 		public static bool isTraceLoggingEnabled = false;
+
+		/// <summary>
+		/// The running program's named values (for example outlookEmailAddress), shared by every
+		/// part for the session.
+		/// </summary>
+		public static readonly AppValues Instance = new AppValues();
+
+		public class AppValues {
+			private readonly System.Collections.Generic.Dictionary<string, string> m_values = new System.Collections.Generic.Dictionary<string, string>();
+
+			/// <summary>
+			/// A value not set reads as null.
+			/// </summary>
+			public string this[string strName] {
+				get { lock (m_values) { string v; return m_values.TryGetValue(strName, out v) ? v : null; } }
+				set { lock (m_values) { m_values[strName] = value; } }
+			}
+		}
 	}
 }

@@ -2,8 +2,8 @@
 // orders, licence agreement, contract check), DeliveryPlugins (deliveryplugins.asmx: plug-in list and
 // packages), LegacyReviewScripts (review scripts run on a report) and eLog (Logging.asmx: log upload).
 // It listens on 127.0.0.1, answers the SOAP 1.1 literal calls on the data in its data folder (users.xml,
-// orders.xml, eula.xml, plugins.xml, packages/<name>/, reviewscripts/<product>.xml, alerts/) and keeps
-// what it is sent there (accepted.xml, elog.txt). GET /packages/<name>.zip zips a package folder;
+// orders.xml, statuses.xml, eula.xml, plugins.xml, packages/<name>/, reviewscripts/<product>.xml, alerts/) and keeps
+// what it is sent there (accepted.xml, elog.txt, order status changes in orders.xml). GET /packages/<name>.zip zips a package folder;
 // GET /alerts/<file> returns an alert page. The contract check always refuses.
 // Usage: MercuryServer <port> [dataFolder]
 using System;
@@ -192,21 +192,60 @@ namespace MercuryServer
                         if (!Result(w, MercuryNs, FindUser(user, password) != null, "Invalid user name or password.")) return;
                         DateTime from = ParseDate(Arg(args, "strFromDate"), DateTime.MinValue);
                         DateTime thru = ParseDate(Arg(args, "strThruDate"), DateTime.MaxValue);
-                        var orders = OrdersOf(user).Where(o => { DateTime d = ParseDate((string)o.Attribute("orderDate"), DateTime.MinValue); return d >= from && d <= thru; })
-                            .OrderBy(o => (string)o.Attribute("orderDate")).ToList();
+                        // nSearchFieldID 1 matches the reference (tracking) file number; nFilterID 1 keeps open orders only.
+                        string search = Arg(args, "nSearchFieldID") == "1" ? Arg(args, "strSearchFieldValue") ?? "" : null;
+                        bool openOnly = Arg(args, "nFilterID") == "1";
+                        var statuses = Statuses();
+                        var orders = OrdersOf(user).Where(o => { DateTime d = ParseDate((string)o.Attribute("orderDate"), DateTime.MinValue); return d >= from.Date && d <= thru; })
+                            .Where(o => search == null || string.Equals((string)o.Attribute("trackingNumber"), search, StringComparison.OrdinalIgnoreCase))
+                            .Where(o => !openOnly || (string)statuses.FirstOrDefault(st => (string)st.Attribute("name") == (string)o.Attribute("status"))?.Attribute("open") != "false")
+                            .OrderBy(o => (string)o.Attribute("orderDate")).ThenBy(o => (int)o.Attribute("productItemId")).ToList();
                         int total = orders.Count;
                         int pageSize = int.Parse(Arg(args, "nPageSize") ?? "0"), page = int.Parse(Arg(args, "nPageNumber") ?? "1");
                         if (pageSize > 0)
                             orders = orders.Skip(Math.Max(0, page - 1) * pageSize).Take(pageSize).ToList();
+                        // The columns carry the names and types MercOrder (024) reads from an order row.
                         var table = new DataTable("Orders");
-                        string[] columns = { "productItemId", "loanId", "trackingNumber", "status", "orderDate", "dueDate", "address", "city", "state", "zip", "client", "product", "fee" };
-                        foreach (string c in columns)
-                            table.Columns.Add(c, c == "productItemId" || c == "loanId" ? typeof(int) : c == "fee" ? typeof(decimal) : typeof(string));
+                        string[,] columns = { { "productItemId", "PRODUCTITEMID" }, { "loanId", "LOANID" }, { "trackingNumber", "TRACKINGNUMBER" }, { "status", "STATUSDESC" },
+                            { "orderDate", "ORDERSTAMP" }, { "dueDate", "DUESTAMP" }, { "address", "ADDRESS1" }, { "city", "CITY" }, { "state", "STATE" }, { "zip", "ZIP" },
+                            { "client", "CLIENTCOMPANY" }, { "product", "PRODUCTDESC" }, { "fee", "FEE" } };
+                        for (int i = 0; i < columns.GetLength(0); i++)
+                            table.Columns.Add(columns[i, 1], columns[i, 0] == "productItemId" || columns[i, 0] == "loanId" ? typeof(int) : columns[i, 0].EndsWith("Date") ? typeof(DateTime) : typeof(string));
+                        table.Columns.Add("STATUSTYPEID", typeof(int));
+                        table.Columns.Add("ARCHIVED", typeof(int));
                         foreach (XElement o in orders)
-                            table.Rows.Add(columns.Select(c => c == "productItemId" || c == "loanId" ? (object)int.Parse(o.Attribute(c).Value)
-                                : c == "fee" ? (object)decimal.Parse(o.Attribute(c).Value, CultureInfo.InvariantCulture) : o.Attribute(c).Value).ToArray());
+                        {
+                            DataRow row = table.NewRow();
+                            for (int i = 0; i < columns.GetLength(0); i++)
+                            {
+                                string c = columns[i, 0], v = o.Attribute(c).Value;
+                                row[columns[i, 1]] = c == "productItemId" || c == "loanId" ? (object)int.Parse(v) : c.EndsWith("Date") ? (object)ParseDate(v, DateTime.MinValue) : v;
+                            }
+                            row["STATUSTYPEID"] = (int?)statuses.FirstOrDefault(st => (string)st.Attribute("name") == (string)o.Attribute("status"))?.Attribute("id") ?? 0;
+                            row["ARCHIVED"] = (int?)o.Attribute("archived") ?? 0;
+                            table.Rows.Add(row);
+                        }
                         Table(w, MercuryNs, "Orders", table);
                         Field(w, MercuryNs, "TotalRecords", total.ToString());
+                        return;
+                    }
+                case "SetStatusWithInfo":
+                case "SetStatusWithInfo_WithLoggingParams":
+                    {
+                        // Sets the order's status to the one of nStatusID and appends a history entry with the
+                        // message; answers the status set, or -1 for an unknown user, order or status.
+                        XElement status = Statuses().FirstOrDefault(st => (string)st.Attribute("id") == Arg(args, "nStatusID"));
+                        string file = Path.Combine(m_dataDir, "orders.xml");
+                        XElement all = XElement.Load(file);
+                        XElement order = FindUser(user, password) == null ? null : all.Elements("order").FirstOrDefault(o =>
+                            string.Equals((string)o.Attribute("username"), user, StringComparison.OrdinalIgnoreCase)
+                            && (string)o.Attribute("productItemId") == Arg(args, "nProductItemID") && (string)o.Attribute("loanId") == Arg(args, "nLoanID"));
+                        if (order == null || status == null) { w.WriteString("-1"); return; }
+                        order.SetAttributeValue("status", (string)status.Attribute("name"));
+                        order.Add(new XElement("history", new XAttribute("statusId", (string)status.Attribute("id")),
+                            new XAttribute("date", DateTime.Now.ToString("s")), Arg(args, "strMessage") ?? ""));
+                        all.Save(file);
+                        w.WriteString((string)status.Attribute("id"));
                         return;
                     }
                 case "GetLicenseAgreement":
@@ -307,6 +346,11 @@ namespace MercuryServer
         {
             return XElement.Load(Path.Combine(m_dataDir, "orders.xml")).Elements("order")
                 .Where(o => string.Equals((string)o.Attribute("username"), user, StringComparison.OrdinalIgnoreCase));
+        }
+
+        List<XElement> Statuses()
+        {
+            return XElement.Load(Path.Combine(m_dataDir, "statuses.xml")).Elements("status").ToList();
         }
 
         int AgreedVersion(string user)

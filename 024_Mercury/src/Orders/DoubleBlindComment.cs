@@ -1,6 +1,6 @@
 using System;
 using Mercury.Library;
-using Mercury.Library.DB;
+
 
 namespace Mercury.Orders
 {

@@ -46,6 +46,16 @@ namespace Mercury.Orders
         /// <summary>
         /// Client provides EntityID during session setup
         /// </summary>
-        ProvideEntityID
+        ProvideEntityID,
+
+        /// <summary>
+        /// Client integration posting to its base URL (MercClientIntegrations)
+        /// </summary>
+        HttpPost,
+
+        /// <summary>
+        /// Client integration reached by a GET of its base URL (MercClientIntegrations)
+        /// </summary>
+        HttpGet
     }
 }

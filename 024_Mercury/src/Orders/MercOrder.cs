@@ -18,7 +18,7 @@ namespace Mercury.Orders
 	/// property changes only this object, and nothing is written back to the row. HistoryItems and
 	/// AllDocuments, however, are shared references to the row's objects.
 	/// </summary>
-	public class MercOrder
+	public partial class MercOrder
 	{
 		// Order meta-data:
 		bool m_bDoubleBlind;
@@ -1707,9 +1707,8 @@ namespace Mercury.Orders
 		{
       DataRow[] adrRows;
       
-      // The indexer returns the matching rows for the product item, and only the first one is
-      // used.
-      adrRows = oOrders[nProductItemID];
+      // The loaded rows of the product item are selected, and only the first one is used.
+      adrRows = oOrders.Table == null ? new DataRow[0] : oOrders.Table.Select("PRODUCTITEMID=" + nProductItemID);
       // An empty array means the item is not in the current set, and the archive is tried next.
       if ( (adrRows.Length > 0) )
       {

@@ -132,6 +132,11 @@ namespace Mercury.Library.Controls
         {
         }
 
+        public DataGridViewTextAndImageCell(object value)
+        {
+            Value = value;
+        }
+
         protected override void Dispose(bool disposing)
         {
         }
