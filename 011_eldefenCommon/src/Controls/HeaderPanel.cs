@@ -995,6 +995,11 @@ namespace eldefen.Common.Controls
 		/// </summary>
 		private void InvalidateNC()
 		{
+			// Before the window exists there is no frame to recalculate; reading Handle here would
+			// create it in the middle of a resize, and Mono then keeps the size from before it.
+			if (!this.IsHandleCreated)
+				return;
+
 			Win32.User.SetWindowPos(this.Handle, new IntPtr((int) Win32.ZOrder.HWND_TOP), 0, 0, 0, 0, 
 				 (int) Win32.PosFlags.SWP_FRAMECHANGED |
 				 (int) Win32.PosFlags.SWP_NOMOVE |
