@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using Mercury.DeliveryPlugin.Common;
 using Mercury.Library;
 using Mercury.Orders;
@@ -49,14 +48,8 @@ namespace eldefen.Tests
                 orders.SearchByReferenceFileNumber("TRK6001", 0, false);
                 MercOrder order = orders[0];
 
-                int result = 0;
-                Exception error = null;
-                var thread = new Thread(() => { try { result = OrderStatusForm.Execute(null, f => orders.SetStatus(order, 201040, "Inspection set for Friday"),
-                    "Order Processing", "Changing the order's status"); } catch (Exception ex) { error = ex; } });
-                thread.SetApartmentState(ApartmentState.STA);
-                thread.Start();
-                Assert.True(thread.Join(20000));
-                Assert.Null(error);
+                int result = OrderStatusForm.Execute(null, f => orders.SetStatus(order, 201040, "Inspection set for Friday"),
+                    "Order Processing", "Changing the order's status");
                 Assert.Equal(201040, result);
                 Assert.Equal(-1, orders.SetStatus(order, 999, ""));
 
