@@ -1,7 +1,6 @@
 using System;
 using Mercury.Library;
 
-
 namespace Mercury.Orders
 {
 	/// <summary>
