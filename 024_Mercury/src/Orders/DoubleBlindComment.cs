@@ -1,6 +1,5 @@
 using System;
 using Mercury.Library;
-using Mercury.Library.DB;
 
 namespace Mercury.Orders
 {
