@@ -100,6 +100,9 @@ namespace eldefen.Mercury.PowerViews.Users
 			{
 				m_oShell.UpdateStatusBarText( "Users View" );
 			}
+
+			// Each activation loads the users page of the Mercury web site again.
+			wbUsers.Navigate( new PowerView.View( PowerView.View.VIEW_USERS, "Users" ).Url );
 		}// End Activated() Function
 
 		/// <summary>

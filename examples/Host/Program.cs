@@ -21,6 +21,7 @@ using eldefen.WinTOTAL.Controls;
 using WT = eldefen.XSitesDesktop.WinTOTAL.WinTOTAL;
 using eldefen.Common.Imaging;
 using eldefen.Common.PDFLib;
+using eldefen.Common.PluginLib;
 using eldefen.Common.Script;
 using ReportLibrary.Engines.Rendering;
 using ReportLibrary.Engines.Reporting;
@@ -41,7 +42,8 @@ namespace eldefen.Examples.Host
             {
                 Console.Error.WriteLine("usage: eldefen.Examples.Host.exe <job> <input…>\njobs: formsgrid <form.xml>…, preview <toc.xml> <photos folder> [scale] [Vertical|Horizontal], form <form.xml>, form-pdf <form.xml> <out.pdf>, optimize <image> <out.jpg> [Small|Medium|Large] [Low|Medium|High], pdf <text file> <out.pdf>, script <file.cs> <class> <method> [string arguments…], " +
                     "contact company|person, identity <SureID user> <password>, legacy <archive or folder>, sketch to-iphone|to-android|from-iphone|from-android <in.xml> <out.xml>, history <History.xml>, filenumber, mobilesync <sync folder> <report folder> <code> <customer number>, " +
-                    "folders <reports folder>, font <family>, wintotal <folder id>, report <package.zip>, transform <package.zip> <Xtf folder> <major form>, geocode <address> <city> <state> <zip>");
+                    "folders <reports folder>, font <family>, wintotal <folder id>, report <package.zip>, transform <package.zip> <Xtf folder> <major form>, geocode <address> <city> <state> <zip>, " +
+                    "powerview <plug-in XML in the host folder> [plug-in name]");
                 return 2;
             }
             switch (args[0])
@@ -322,6 +324,23 @@ namespace eldefen.Examples.Host
                             return 1;
                         FloodInfoEx flood = service.GetFloodByLatLonEx("1001", place.Latitude, place.Longitude, 510);
                         Console.WriteLine("flood zone " + flood.FloodZone + ", panel " + flood.FloodPanel + ", special flood hazard area " + flood.FEMASpecialFloodHazardArea + ", census tract " + flood.Census);
+                    }
+                    return 0;
+                }
+                // 025/041: a power view loaded through the plug-in controller from a plug-in XML, shown in the shell's window.
+                case "powerview":
+                {
+                    PowerViewShell shell = new PowerViewShell();
+                    string dir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
+                    using (PluginController controller = new PluginController(shell) { ProgramDir = dir, PluginDefinitionDir = dir, PluginXmlFileName = args[1] })
+                    {
+                        controller.LoadPlugins();
+                        string name = args.Length > 2 ? args[2] : controller.GetDynamicPluginList()[0].ToolName;
+                        IPlugin plugin = controller.ActivatePlugin(name, menu => Console.WriteLine("menu: " + menu.Path), null);
+                        if (plugin == null) { Console.Error.WriteLine("no plug-in " + name + " in " + args[1]); return 1; }
+                        foreach (DynamicMenu menu in plugin.GetMenuItems())
+                            Console.WriteLine("plug-in menu: " + menu.Path);
+                        shell.Show(name, (Control)plugin);
                     }
                     return 0;
                 }

@@ -4,7 +4,7 @@
 // It listens on 127.0.0.1, answers the SOAP 1.1 literal calls on the data in its data folder (users.xml,
 // orders.xml, statuses.xml, eula.xml, plugins.xml, packages/<name>/, reviewscripts/<product>.xml, alerts/) and keeps
 // what it is sent there (accepted.xml, elog.txt, order status changes in orders.xml). GET /packages/<name>.zip zips a package folder;
-// GET /alerts/<file> returns an alert page. The contract check always refuses.
+// GET /alerts/<file> returns an alert page; GET .../powerviews/users.aspx the Users power view's table of users. The contract check always refuses.
 // Usage: MercuryServer <port> [dataFolder]
 using System;
 using System.Collections.Generic;
@@ -109,6 +109,8 @@ namespace MercuryServer
                     string file = Path.Combine(m_dataDir, "alerts", Path.GetFileName(path));
                     if (File.Exists(file)) data = File.ReadAllBytes(file);
                 }
+                else if (path.EndsWith("/powerviews/users.aspx", StringComparison.OrdinalIgnoreCase))
+                    data = Encoding.UTF8.GetBytes(UsersPage());
                 if (data == null) { ctx.Response.StatusCode = 404; return; }
                 ctx.Response.KeepAlive = false;
                 ctx.Response.ContentLength64 = data.Length;
@@ -334,6 +336,16 @@ namespace MercuryServer
                     }
             }
             throw new InvalidOperationException("Operation " + op + " is not served by this stand-in.");
+        }
+
+        /// <summary>The Users power view's page: a table of the users in users.xml (no passwords).</summary>
+        string UsersPage()
+        {
+            var sb = new StringBuilder("<html><head><title>Users</title></head><body><table><tr><th>User name</th><th>Name</th><th>E-mail</th><th>Company</th><th>Phone</th></tr>");
+            foreach (XElement u in XElement.Load(Path.Combine(m_dataDir, "users.xml")).Elements("user"))
+                sb.Append("<tr>").Append(string.Concat(new[] { "username", "firstName", "email", "company", "phone" }.Select(a => "<td>" + SecurityElementEscape(a == "firstName"
+                    ? (string)u.Attribute("firstName") + " " + (string)u.Attribute("lastName") : (string)u.Attribute(a)) + "</td>"))).Append("</tr>");
+            return sb.Append("</table></body></html>").ToString();
         }
 
         XElement FindUser(string user, string password)

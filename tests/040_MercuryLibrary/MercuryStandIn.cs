@@ -20,7 +20,7 @@ namespace eldefen.Tests
             Copy(MercuryServer.Server.SeedDataDirectory, DataDir);
             Server = new MercuryServer.Server(0, DataDir);
             Server.Start();
-            var settings = Mercury.Library.Properties.Settings.Default;
+            var settings = global::Mercury.Library.Properties.Settings.Default;
             settings["eldefen_Mercury_Library_MercuryDesktopSvc_Mercury"] = Server.MercuryUrl;
             settings["eldefen_Mercury_Library_DeliveryPluginSvc_DeliveryPlugins"] = Server.DeliveryPluginsUrl;
             settings["eldefen_Mercury_Library_LegacyReviewScriptSvc_LegacyReviewScripts"] = Server.LegacyReviewScriptsUrl;
