@@ -13,7 +13,7 @@ namespace Mercury.DeliveryPlugin.Common
     /// <summary>
     /// Provides methods, properties, and events for delivery plugins to expose their fuctionality.
     /// </summary>
-    public interface IDeliveryPluginHost
+    public partial interface IDeliveryPluginHost
     {
         /// <summary>
         /// Occurs when an item in StateItems has changed.

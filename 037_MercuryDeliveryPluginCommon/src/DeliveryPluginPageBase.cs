@@ -7,7 +7,7 @@ namespace Mercury.DeliveryPlugin.Common
     /// Base for one wizard page. Derived pages provide the view and override the lifecycle hooks
     /// they need.
     /// </summary>
-    public abstract class DeliveryPluginPageBase : IDisposable
+    public abstract partial class DeliveryPluginPageBase : IDisposable
     {
         protected DeliveryPluginPageViewBase m_view;
 

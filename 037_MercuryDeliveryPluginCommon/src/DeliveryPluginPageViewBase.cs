@@ -2,9 +2,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 
-using eldefen.Common.Diagnostics;
 
-using Mercury.Common.Data;
 using Mercury.DeliveryPlugin.Common.Configuration;
 using eldefen.Common.Library;
 

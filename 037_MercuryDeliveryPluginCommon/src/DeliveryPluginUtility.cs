@@ -6,9 +6,8 @@ using System.Net;
 using System.Security.AccessControl;
 using System.Text;
 using eldefen.Appraisal.Report;
-using eldefen.Appraisal.ReportLibrary;
 using eldefen.Common.Library;
-using eldefen.Common.Library.Utility;
+using static eldefen.Common.Library.Utility;
 using Mercury.DeliveryPlugin.Common.Configuration;
 using Mercury.Library;
 using Mercury.Orders;
@@ -19,6 +18,8 @@ using ProductInfo = eldefen.Common.Library.ProductInfo;
 
 namespace Mercury.DeliveryPlugin.Common
 {
+#if DELIVERY_PLUGIN_UTILITY // not built yet: written on a layer no part holds (EldefenUtils, UpdatePluginManager,
+    // FileOpsService/IFileOps, SaveTrackingData, GetActiveReportPath, the other half of this partial class, ...)
     public static partial class DeliveryPluginUtility
     {
         /// <summary>
@@ -750,7 +751,7 @@ namespace Mercury.DeliveryPlugin.Common
             return strUadScriptPath;
         }
     }
-
+#endif
 
     public class AddendaFile
     {
@@ -771,7 +772,7 @@ namespace Mercury.DeliveryPlugin.Common
     }
 
 
-    public class DeliveryReturnFlags
+    public partial class DeliveryReturnFlags
     {
         [ Flags ]
         public enum SelectDestinationReturns

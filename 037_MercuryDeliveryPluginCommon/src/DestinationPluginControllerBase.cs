@@ -12,7 +12,7 @@ namespace Mercury.DeliveryPlugin.Common
     /// This class is created when a plugin is instanciated by the PluginManager.  This class must be constructed with the IDeliveryPluginHost parameter
     /// and any clean way you want to construct it.  Derived classes will likely need it to set up custom variables and attributes needed by the class.
     /// </remarks>
-    public abstract class DestinationPluginControllerBase
+    public abstract partial class DestinationPluginControllerBase
     {
         /// <summary>
         /// Initializes the base controller for the plugin.

@@ -149,6 +149,7 @@ namespace Mercury.DeliveryPlugin.Common
     {
         BackButton = 1,
         NextButton = 2,
-        CancelButton = 4
+        CancelButton = 4,
+        All = BackButton | NextButton | CancelButton
     }
 }

@@ -8,7 +8,7 @@ using System.Threading;
 
 namespace Mercury.DeliveryPlugin.Common
 {
-	public class SimpleStatusForm : MercuryForm
+	public partial class SimpleStatusForm : MercuryForm
 	{
 		#region Component Designer generated code
 
@@ -261,7 +261,7 @@ namespace Mercury.DeliveryPlugin.Common
 	/// <summary>
 	/// Base class for source plugin controllers, which reach the plugin host only through Host.
 	/// </summary>
-	public abstract class SourcePluginControllerBase
+	public abstract partial class SourcePluginControllerBase
 	{ 
 		public abstract void Initialize();
 		public abstract string CreateXap(SourcePluginControllerArgs args);
@@ -276,6 +276,7 @@ namespace Mercury.DeliveryPlugin.Common
 		}
 	}
 
+#if OLDER_COPY // an older StateItemChangedEventArgs; DeliveryPluginStateItemChangedEventArgs.cs holds the fuller one
 	public class StateItemChangedEventArgs : EventArgs
 	{
 		public StateItemChangeType Type { get; set; }
@@ -287,4 +288,5 @@ namespace Mercury.DeliveryPlugin.Common
 			this.Key = strKey;
 		}
 	}
+#endif
 }

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
-using Mercury.LabelPrinterLibrary;
 using Mercury.DeliveryPlugin.Common.Configuration;
 
 namespace Mercury.DeliveryPlugin.Common.Configuration
@@ -15,7 +14,7 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
 	/// <summary>
 	/// Represents an available plugin
 	/// </summary>
-	public class AvailablePlugin : IXmlSerializable, IComparable
+	public partial class AvailablePlugin : IXmlSerializable, IComparable
 	{
 		#region Fields and Constructor
 
@@ -820,6 +819,7 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
 
 		#region Support functions
 
+#if RIJNDAEL_KEYS // not built: nothing calls it, and its KeyGenerator (the key material) is in no part of the tree
 		/// <summary>
 		/// Create an instance of RijndaelManaged ICryptoTransform that can be used to either
 		/// encrypt or decrypt data.
@@ -861,6 +861,7 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
 			return icryptoTransform;
 
 		} // CreateRijndaelCryptoTransform()	
+#endif
 
 		#endregion
 

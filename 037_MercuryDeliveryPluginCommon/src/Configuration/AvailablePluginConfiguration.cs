@@ -7,12 +7,10 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
 	using System.Linq;
 	using System.Xml.Serialization;
 
-	using eldefen.Common.Types;
 
 	using RenraNor.Xml;
 
 	using Mercury.DeliveryPlugin.Common.Design;
-	using Mercury.DeliveryPlugin.Common.Types;
 
 	/// <summary>
 	/// Plugin list for delivery, persisted as XML through ISavable and searchable by package, code,
@@ -160,7 +158,9 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
 				xml = srReader.ReadToEnd();
 			}
 
-			return LoadXml(xml);
+			AvailablePluginConfiguration apc = LoadXml(xml);
+			apc.Plugins.ForEach(p => p.AvailablePluginsPath = Path.GetFullPath(strFilePath));
+			return apc;
 		}
 
 		public static AvailablePluginConfiguration LoadXml(string strXml)

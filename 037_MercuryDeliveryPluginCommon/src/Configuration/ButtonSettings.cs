@@ -3,7 +3,6 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
 	using System.Xml.Serialization;
 	using System.ComponentModel;
 
-	using eldefen.Common.Types;
 
 	/// <summary>
 	/// Expandable converter lets the property grid show the three buttons as nested, editable

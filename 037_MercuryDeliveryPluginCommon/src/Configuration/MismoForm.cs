@@ -5,7 +5,7 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
 	/// <summary>
 	/// One named form entry in a serialized form list.
 	/// </summary>
-	public class MismoForm
+	public partial class MismoForm
 	{
 		private string m_name;
 

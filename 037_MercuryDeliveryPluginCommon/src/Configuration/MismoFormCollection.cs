@@ -1,6 +1,7 @@
 namespace Mercury.DeliveryPlugin.Common.Configuration
 {
 	using System.Collections.Generic;
+	using System.ComponentModel;
 	using System.Drawing.Design;
 	using System.Xml.Serialization;
 

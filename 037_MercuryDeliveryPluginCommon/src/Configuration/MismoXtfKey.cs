@@ -5,7 +5,7 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
 	/// <summary>
 	/// Key entry plus a flag saying whether the PDF is embedded for that key.
 	/// </summary>
-	public class MismoXtfKey
+	public partial class MismoXtfKey
 	{
 		private string m_key;
 

@@ -1,11 +1,11 @@
 namespace Mercury.DeliveryPlugin.Common.Configuration
 {
 	using System.Collections.Generic;
+	using System.ComponentModel;
 	using System.Drawing.Design;
 	using System.Xml.Serialization;
 
 	using Mercury.DeliveryPlugin.Common.Design;
-	using Mercury.DeliveryPlugin.Common.Types;
 
 	/// <summary>
 	/// XmlType sets the element name; the sizable editor is used for editing in the property grid.

@@ -8,7 +8,7 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
     /// edited in place.
     /// </summary>
     [TypeConverter( typeof(ExpandableObjectConverter) )]
-    public class PageButton
+    public partial class PageButton
     {
         [Category( "Button Settings" )]
         [XmlAttribute]

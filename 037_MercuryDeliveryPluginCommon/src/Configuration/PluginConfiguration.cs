@@ -14,7 +14,7 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
     /// methods below, not the default serializer layout.
     /// </summary>
     [XmlRoot( "Plugin" )]
-    public class PluginConfiguration : ISavable, IXmlSerializable
+    public partial class PluginConfiguration : ISavable, IXmlSerializable
     {
         #region Private Members
         /// <summary>

@@ -3,7 +3,7 @@ using System;
 using Mercury.Library;
 
 namespace Mercury.DeliveryPlugin.Common.Model {
-	public sealed class UarrOverrideRequestData : ObservableObject {
+	public sealed partial class UarrOverrideRequestData : ObservableObject {
 		private String m_strName;
 		private String m_strEmail;
 		private String m_strPhoneNumber;

@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using System.Xml.Serialization;
+
+namespace Mercury.DeliveryPlugin.Common.Configuration
+{
+    /// <summary>
+    /// Where an available plug-in lies: beside the AvailablePlugins.xml it was read from, each
+    /// plug-in in a folder named by its code: {Code}\{PackageName}.xml (its PluginConfiguration) and
+    /// {Code}\bin\{PackageName}.dll (its pages and controller).
+    /// </summary>
+    public partial class AvailablePlugin
+    {
+        /// <summary>The AvailablePlugins.xml this plug-in was read from (set by AvailablePluginConfiguration.Load).</summary>
+        [XmlIgnore]
+        public string AvailablePluginsPath { get; set; }
+
+        public string PluginCode { get { return Code; } }
+
+        public string CompanyProducts { get { return ProductCode ?? String.Empty; } }
+
+        public bool SendExportEnabled { get { return Type == AvailablePluginType.Source; } }
+
+        public bool ImportOptionSelected { get { return Type == AvailablePluginType.Destination; } }
+
+        public bool MismoDestinationOnly { get; set; }
+
+        public string PackageVersionMerged { get { return PackageName; } }
+
+        /// <summary>The folder holding the packages (that of AvailablePlugins.xml).</summary>
+        public string PluginPath { get { return Path.GetDirectoryName(AvailablePluginsPath); } }
+
+        public string PackageConfig { get { return PackageName + ".xml"; } }
+
+        /// <summary>The plug-in's assembly, relative to the folder of AvailablePlugins.xml.</summary>
+        public string AssemblyPath { get { return Path.Combine(PluginCode, "bin", PackageName + ".dll"); } }
+    }
+}
