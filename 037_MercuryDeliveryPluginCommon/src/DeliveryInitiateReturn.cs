@@ -6,7 +6,7 @@ namespace Mercury.DeliveryPlugin.Common
 	/// Server reply to a delivery request, read from a "Process" root element.
 	/// </summary>
 	[XmlRoot("Process")]
-	public class DeliveryInitiateReturn
+	public partial class DeliveryInitiateReturn
 	{
 		/// <summary>
 		/// Defaults to true, so a reply without a CanContinue element lets delivery go on.

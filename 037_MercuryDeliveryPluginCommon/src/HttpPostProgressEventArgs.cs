@@ -16,5 +16,10 @@ namespace Mercury.DeliveryPlugin.Common
             this.BytesWritten = nBytesWritten;
             this.BytesTotal = nBytesTotal;
         }
+
+        public HttpPostProgressEventArgs( int nBytesWritten, long nBytesTotal )
+            : this( nBytesWritten, (int)nBytesTotal )
+        {
+        }
     }
 }

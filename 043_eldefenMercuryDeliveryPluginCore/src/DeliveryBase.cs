@@ -14,7 +14,7 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
     /// <summary>
     /// <para>Class that starts and runs every delivery method used by Mercury.</para>
     /// </summary>
-    public abstract class DeliveryBase
+    public abstract partial class DeliveryBase
     {
         /// <summary>
         /// Name of the service called to record a successful upload. Changing it points the record
@@ -48,6 +48,9 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
         /// <param name="diReturn">JSON Message from the processor.</param>
         public DeliveryBase(AvailablePlugin destinationPlugin, string strXapPath, DeliveryInitiateReturn diReturn)
         {
+            DestinationPlugin = destinationPlugin;
+            XapPath = strXapPath;
+            InitiateReturn = diReturn;
         }
 
         /// <summary>

@@ -146,13 +146,13 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
         /// Reads the hosts from the smtpServers element of the settings file under %APPDATA%,
         /// keeping file order. Child nodes with no host attribute are skipped.
         /// </summary>
-        private List<eldefen.Mercury.Library.Tuple<string, int>> GetSmtpHosts()
+        private List<global::Mercury.Library.Tuple<string, int>> GetSmtpHosts()
         {
             string strSettingsFilename, strSettingsPath;
 
             strSettingsFilename = "mercury.xml";
 
-            var prop = eldefen.Mercury.DeliveryPlugin.Common.Properties.SettingsFile;
+            var prop = global::Mercury.DeliveryPlugin.Common.Properties.SettingsFile;
 
             if (!string.IsNullOrWhiteSpace(prop))
             {
@@ -167,7 +167,7 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
             var smtpServerSettings = settings.GetElementsByTagName("smtpServers");
             var smtpServers = smtpServerSettings.Item(0);
 
-            var ret = new List<eldefen.Mercury.Library.Tuple<string, int>>();
+            var ret = new List<global::Mercury.Library.Tuple<string, int>>();
 
             // smtpServers will always be there for the format we're using
             foreach (XmlNode node in smtpServers.ChildNodes)
@@ -186,7 +186,7 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
                     port = 25;
                 }
 
-                ret.Add(new eldefen.Mercury.Library.Tuple<string, int>(node.Attributes["host"].Value, port));
+                ret.Add(new global::Mercury.Library.Tuple<string, int>(node.Attributes["host"].Value, port));
             }
 
             return ret;

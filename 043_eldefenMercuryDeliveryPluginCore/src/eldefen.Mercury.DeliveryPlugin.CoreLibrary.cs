@@ -9,10 +9,7 @@ using System.IO;
 
 using eldefen.Common;
 using eldefen.Mercury.Library;
-using eldefen.Mercury.Library.Json;
-using eldefen.Mercury.Library.Plugin;
 using eldefen.Mercury.DeliveryPlugin.Common;
-using eldefen.WinMenuFinder;
 using eldefen.Appraisal.XmlData; 
 
 
@@ -391,6 +388,9 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
             get { return m_lstAIReadyFormInfo; }
         }
 
+#if AIREADY_CONVERSION // not built yet: written on a report API that 038's TotalXmlData lacks (LoadSignature, TotalContext and
+        // ITotalDeliveryContext, AllImages, PhotoData's image/map/metadata members, GetFormData, ReportNode), 038's XmlTransformation
+        // lacks LoadBoundFormDefinitions/TransformToMismo, and AIReadySupportedForm lacks the form members it reads
         private void UpdateSignature(TotalXmlData.SignatureTypes signatureType)
         {
             EP_APPRSUPRVSIGN appr_sign = (EP_APPRSUPRVSIGN)TotalXmlData.LoadSignature(this, signatureType);
@@ -890,5 +890,6 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
             UpdateSignature(TotalXmlData.SignatureTypes.Appraiser);
             UpdateSignature(TotalXmlData.SignatureTypes.Supervisor);
         }
+#endif
     }
 }

@@ -36,3 +36,52 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
         public string AssemblyPath { get { return Path.Combine(PluginCode, "bin", PackageName + ".dll"); } }
     }
 }
+
+namespace Mercury.DeliveryPlugin.Common.Configuration
+{
+    using System.Xml;
+    using System.Xml.Linq;
+
+    /// <summary>
+    /// A destination's own delivery settings: the Settings element of its AvailablePlugin entry
+    /// (for an e-mail destination &lt;mailTo cc="" user="" encPassword=""/&gt;) and, for an external
+    /// destination, its ExternalDestination's ExternalId.
+    /// </summary>
+    public class AvailablePluginConfig
+    {
+        public XmlNode Settings { get; private set; }
+        public ExternalDestinationConfig ExternalDestination { get; private set; }
+
+        public static AvailablePluginConfig FromElement(XElement pluginElement)
+        {
+            XmlDocument document = new XmlDocument();
+            XElement settings = pluginElement.Element("Settings") ?? new XElement("Settings");
+            document.LoadXml(settings.ToString());
+            XElement external = pluginElement.Element("ExternalDestination");
+            return new AvailablePluginConfig
+            {
+                Settings = document.DocumentElement,
+                ExternalDestination = new ExternalDestinationConfig
+                {
+                    ExternalId = new ConfigValue { Value = external == null ? String.Empty : (string)external.Attribute("ExternalId") ?? String.Empty }
+                }
+            };
+        }
+    }
+
+    public class ExternalDestinationConfig
+    {
+        public ConfigValue ExternalId { get; set; }
+    }
+
+    public class ConfigValue
+    {
+        public string Value { get; set; }
+    }
+
+    public partial class AvailablePlugin
+    {
+        [XmlIgnore]
+        public AvailablePluginConfig Config { get; private set; }
+    }
+}
