@@ -570,12 +570,14 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
 				throw new ArgumentNullException("reader");
 
 			// The whole element is loaded into an XElement first so attributes can be read in any
-			// order and child elements looked up by name. ReadSubtree leaves the outer reader on
-			// the start tag, which is why ReadStartElement and Skip still follow.
+			// order and child elements looked up by name. Reading the subtree leaves the outer reader
+			// on the element's last node (its end tag, or the tag itself when empty), which is why
+			// Skip still follows.
 			System.Xml.Linq.XElement oPluginElement = System.Xml.Linq.XElement.Load(reader.ReadSubtree());
-			// Throws if the current node is not an AvailablePlugin start element, so a mismatched
-			// element name fails here rather than being read as a plugin.
-			reader.ReadStartElement("AvailablePlugin");
+			// Throws if the element is not an AvailablePlugin, so a mismatched element name fails
+			// here rather than being read as a plugin.
+			if (oPluginElement.Name.LocalName != "AvailablePlugin")
+				throw new XmlException("Expected an AvailablePlugin element, found " + oPluginElement.Name.LocalName);
 
 			m_strCode = oPluginElement.GetRequiredAttributeValue("Code");
 			m_strConfigCode = oPluginElement.GetOptionalAttributeValue("ConfigCode");
