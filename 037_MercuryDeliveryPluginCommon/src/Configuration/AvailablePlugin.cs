@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
-using Mercury.LabelPrinterLibrary;
 using Mercury.DeliveryPlugin.Common.Configuration;
 
 namespace Mercury.DeliveryPlugin.Common.Configuration
@@ -15,7 +14,7 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
 	/// <summary>
 	/// Represents an available plugin
 	/// </summary>
-	public class AvailablePlugin : IXmlSerializable, IComparable
+	public partial class AvailablePlugin : IXmlSerializable, IComparable
 	{
 		#region Fields and Constructor
 
@@ -571,12 +570,14 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
 				throw new ArgumentNullException("reader");
 
 			// The whole element is loaded into an XElement first so attributes can be read in any
-			// order and child elements looked up by name. ReadSubtree leaves the outer reader on
-			// the start tag, which is why ReadStartElement and Skip still follow.
+			// order and child elements looked up by name. Reading the subtree leaves the outer reader
+			// on the element's last node (its end tag, or the tag itself when empty), which is why
+			// Skip still follows.
 			System.Xml.Linq.XElement oPluginElement = System.Xml.Linq.XElement.Load(reader.ReadSubtree());
-			// Throws if the current node is not an AvailablePlugin start element, so a mismatched
-			// element name fails here rather than being read as a plugin.
-			reader.ReadStartElement("AvailablePlugin");
+			// Throws if the element is not an AvailablePlugin, so a mismatched element name fails
+			// here rather than being read as a plugin.
+			if (oPluginElement.Name.LocalName != "AvailablePlugin")
+				throw new XmlException("Expected an AvailablePlugin element, found " + oPluginElement.Name.LocalName);
 
 			m_strCode = oPluginElement.GetRequiredAttributeValue("Code");
 			m_strConfigCode = oPluginElement.GetOptionalAttributeValue("ConfigCode");
@@ -616,6 +617,7 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
 			m_bPrecheckEnabled = oPluginElement.GetOptionalAttributeValue("PrecheckEnabled", false);
 			m_bPrecheckRequired = oPluginElement.GetOptionalAttributeValue("PrecheckRequired", false);
 			m_bIncludePrecheckReturn = oPluginElement.GetOptionalAttributeValue("IncludePrecheckReturn", false);
+			Config = AvailablePluginConfig.FromElement(oPluginElement);
 
 			// OverwriteTracking only makes sense when tracking is exported, so a file with
 			// OverwriteTracking=true and ExportTracking=false is rejected as a whole instead of
@@ -820,6 +822,7 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
 
 		#region Support functions
 
+#if RIJNDAEL_KEYS // not built: nothing calls it, and its KeyGenerator (the key material) is in no part of the tree
 		/// <summary>
 		/// Create an instance of RijndaelManaged ICryptoTransform that can be used to either
 		/// encrypt or decrypt data.
@@ -861,6 +864,7 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
 			return icryptoTransform;
 
 		} // CreateRijndaelCryptoTransform()	
+#endif
 
 		#endregion
 
