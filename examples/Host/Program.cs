@@ -39,12 +39,13 @@ namespace eldefen.Examples.Host
         [STAThread]
         static int Main(string[] args)
         {
-            if (args.Length < 2 && (args.Length == 0 || args[0] != "filenumber"))
+            if (args.Length < 2 && (args.Length == 0 || (args[0] != "filenumber" && args[0] != "xsom-authorize")))
             {
                 Console.Error.WriteLine("usage: eldefen.Examples.Host.exe <job> <input…>\njobs: formsgrid <form.xml>…, preview <toc.xml> <photos folder> [scale] [Vertical|Horizontal], form <form.xml>, form-pdf <form.xml> <out.pdf>, optimize <image> <out.jpg> [Small|Medium|Large] [Low|Medium|High], pdf <text file> <out.pdf>, script <file.cs> <class> <method> [string arguments…], " +
                     "contact company|person, identity <SureID user> <password>, legacy <archive or folder>, sketch to-iphone|to-android|from-iphone|from-android <in.xml> <out.xml>, history <History.xml>, filenumber, mobilesync <sync folder> <report folder> <code> <customer number>, " +
                     "folders <reports folder>, font <family>, wintotal <folder id>, report <package.zip>, transform <package.zip> <Xtf folder> <major form>, geocode <address> <city> <state> <zip>, open-report <report.zip> <forms folder>, " +
-                    "powerview <plug-in XML in the host folder> [plug-in name]");
+                    "powerview <plug-in XML in the host folder> [plug-in name], orders <user> <password> <reference number>, orders-status <user> <password> <reference number> <row> <status id> [message], " +
+                    "print-pdf <report.zip> <forms folder> <out.pdf>, xsom-deliver <report.zip> <forms folder>, xsom-authorize");
                 return 2;
             }
             switch (args[0])
@@ -362,6 +363,61 @@ namespace eldefen.Examples.Host
                             Console.WriteLine("plug-in menu: " + menu.Path);
                         shell.Show(name, (Control)plugin);
                     }
+                    return 0;
+                }
+                // 024: orders of a reference file number from the Mercury order service; with a status, OrderStatusForm shows while it is set, then they are read back.
+                case "orders":
+                case "orders-status":
+                {
+                    var orders = new global::Mercury.Orders.MercOrders(new global::Mercury.Library.MercUser { UserName = args[1], Password = args[2] });
+                    orders.SearchByReferenceFileNumber(args[3], 0, false);
+                    if (args[0] == "orders-status")
+                    {
+                        global::Mercury.Orders.MercOrder order = orders[int.Parse(args[4]) - 1];
+                        int result = global::Mercury.DeliveryPlugin.Common.OrderStatusForm.Execute(null, f => orders.SetStatus(order, int.Parse(args[5]), args.Length > 6 ? args[6] : ""),
+                            "Order Processing", "Changing the status of order " + order.ProductItemID);
+                        Console.WriteLine("status set: " + result);
+                        orders.SearchByReferenceFileNumber(args[3], 0, false);
+                    }
+                    for (int i = 0; i < orders.Count; i++)
+                        Console.WriteLine((i + 1) + ": " + orders[i].ProductItemID + " " + orders[i].ProductDesc + " | " + orders[i].StatusDesc + " (" + orders[i].StatusTypeID + ") | due " + orders[i].DueDate.ToShortDateString() + " | " + orders[i].Address);
+                    return 0;
+                }
+                // 006: the print dialog on a report, then the report printed to a PDF.
+                case "print-pdf":
+                {
+                    CommonSettings common = new CommonSettings("node");
+                    if (common.SettingsDoc.SelectSingleNode("SETTINGS/WINTOTAL") == null)
+                        common.SettingsDoc.DocumentElement.AppendChild(common.SettingsDoc.CreateElement("WINTOTAL"));
+                    using (alaReport report = new alaReport(Path.GetFullPath(args[2])) { ShowPrintDialog = true })
+                    {
+                        if (!report.Open(Path.GetFullPath(args[1]))) return 1;
+                        var manager = new eldefen.Appraisal.Print.PrintManager(report, new UserSettings("HOST", CommonSettings.SettingsRoot), common, false, false);
+                        manager.SendToPrinter(eldefen.Appraisal.Print.PrintMode.PDF, Path.GetFullPath(args[3]), eldefen.Appraisal.Print.PDFLaunchMode.NoLaunch, eldefen.Appraisal.Print.PDFPrintOptions.None, null);
+                        Console.WriteLine(manager.PrintSuccess ? "printed to " + manager.PdfFileName : "not printed");
+                        return manager.PrintSuccess ? 0 : 1;
+                    }
+                }
+                // 044: the report's delivery plug-in found among Mercury.Desktop's, and the delivery handed to its helper.
+                case "xsom-deliver":
+                {
+                    using (alaReport report = new alaReport(Path.GetFullPath(args[2])))
+                    {
+                        if (!report.Open(Path.GetFullPath(args[1]))) return 1;
+                        var desktop = new eldefen.Appraisal.XSOM.MercuryDesktopInterface();
+                        eldefen.Appraisal.XSOM.XSOMPluginInfo plugin = desktop.GetPluginFromReport(report, desktop.GetAvailablePlugins());
+                        Console.WriteLine("plug-in: " + (plugin == null ? "none" : plugin.Name));
+                        if (plugin == null) return 1;
+                        var ret = new eldefen.Appraisal.XSOM.XSOMInterface().LaunchDeliveryPlugin(plugin, IntPtr.Zero, report, null, null);
+                        Console.WriteLine("delivery: " + ret);
+                        return ret == eldefen.Appraisal.XSOM.XSOMInterface.MercuryReturnCodes.Success ? 0 : 1;
+                    }
+                }
+                // 044: the WAF licence dialog.
+                case "xsom-authorize":
+                {
+                    var form = new eldefen.Appraisal.XSOM.AuthorizeUser();
+                    Console.WriteLine(form.ShowDialog() + " " + (form.WAFFileLocation ?? "(no licence folder)"));
                     return 0;
                 }
             }
