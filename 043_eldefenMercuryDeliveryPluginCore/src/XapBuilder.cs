@@ -64,6 +64,8 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
         /// <param name="host">The host.</param>
         public XapBuilder(IDeliveryPluginHost host)
         {
+            m_host = host;
+            m_xmlData = host.GetXapData();
         }
 
         /// <summary>
@@ -73,6 +75,7 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
         /// <param name="xmlData"></param>
         public XapBuilder(TotalXmlData xmlData)
         {
+            m_xmlData = xmlData;
         }
 
         /// <summary>
@@ -83,7 +86,12 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
         {
             // Result is one more than the highest attachment NUM, or -1 when the attachments node
             // is missing. Callers must check for -1 before using the value as a number.
-            return 0;
+            XmlDocument document = m_xmlData.XMLDocument;
+            if (document.SelectSingleNode(AttachmentsXPath) == null)
+                return -1;
+            XmlNode maxNum = document.SelectSingleNode(MaxAttachmentNumXPath);
+            int nMax;
+            return maxNum != null && Int32.TryParse(maxNum.Value, out nMax) ? nMax + 1 : 1;
         }
 
         /// <summary>
@@ -108,6 +116,9 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
         /// <param name="strAdditionalQuestionsXml">The additional questions XML.</param>
         private void AddAdditionalQuestionsXml(string strAdditionalQuestionsXml)
         {
+            string strPath = Path.Combine(PackageFolder, AdditionalQuestionsFileName);
+            File.WriteAllText(strPath, strAdditionalQuestionsXml);
+            AddAttachment(AdditionalQuestionsType, AdditionalQuestionsName, AdditionalQuestionsFileName);
         }
 
         /// <summary>
@@ -116,6 +127,7 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
         /// <param name="strXrvPath">Path of the XRV file.</param>
         private void AddReviewResults(string strXrvPath)
         {
+            AddAttachment(AppraisalReviewType, AppraisalReviewName, AddFile(strXrvPath));
         }
 
         /// <summary>
@@ -177,7 +189,36 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
         /// <param name="strFilePath">The file path.</param>
         private string AddFile(string strFilePath)
         {
-            return null;
+            // The file is copied into the package under its own name, beside the report data.
+            string strFileName = Path.GetFileName(strFilePath);
+            File.Copy(strFilePath, Path.Combine(PackageFolder, strFileName), true);
+            m_xmlData.AddFile(Path.Combine(PackageFolder, strFileName));
+            return strFileName;
+        }
+
+        /// <summary>The folder the report package is extracted to (that of its report XML).</summary>
+        private string PackageFolder
+        {
+            get { return Path.GetDirectoryName(m_xmlData.SourceDataFile); }
+        }
+
+        /// <summary>
+        /// Lists a file of the package in the report's attachments: ATTACHMENT NUM (the next
+        /// number) and TYPE, with its NAME and FILENAME.
+        /// </summary>
+        private void AddAttachment(string strType, string strName, string strFileName)
+        {
+            int nNum = GetNextAttachmentNumber();
+            if (nNum < 0)
+                throw new InvalidOperationException("The report has no " + AttachmentsXPath + " element.");
+            XmlDocument document = m_xmlData.XMLDocument;
+            string strNamespace = document.DocumentElement.NamespaceURI;
+            XmlElement attachment = document.CreateElement("ATTACHMENT", strNamespace);
+            attachment.SetAttribute("NUM", nNum.ToString());
+            attachment.SetAttribute("TYPE", strType);
+            attachment.AppendChild(document.CreateElement("NAME", strNamespace)).InnerText = strName;
+            attachment.AppendChild(document.CreateElement("FILENAME", strNamespace)).InnerText = strFileName;
+            document.SelectSingleNode(AttachmentsXPath).AppendChild(attachment);
         }
 
         private void FilterReportPhotos()
@@ -210,6 +251,8 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
         /// </summary>
         protected void VerifyNotDisposed()
         {
+            if (m_bIsDisposed)
+                throw new ObjectDisposedException(GetType().FullName);
         }
 
         /// <summary>
@@ -218,6 +261,7 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
         /// <param name="disposing"><c>true</c> to release both managed and unmanaged resources; <c>false</c> to release only unmanaged resources.</param>
         protected virtual void Dispose(bool disposing)
         {
+            m_bIsDisposed = true;
         }
 
         /// <summary>
@@ -225,6 +269,8 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
         /// </summary>
         public void Dispose()
         {
+            Dispose(true);
+            GC.SuppressFinalize(this);
         }
 
         /// <summary>
@@ -236,7 +282,12 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
         {
             // Returns the new GUID-based name given to the file in the package, not the original
             // file name.
-            return null;
+            VerifyNotDisposed();
+            string strFileName = Guid.NewGuid().ToString("N").ToUpperInvariant() + Path.GetExtension(addendaFile.FilePath);
+            File.Copy(addendaFile.FilePath, Path.Combine(PackageFolder, strFileName), true);
+            m_xmlData.AddFile(Path.Combine(PackageFolder, strFileName));
+            AddAttachment(String.IsNullOrEmpty(addendaFile.Type) ? AdditionalPdfType : addendaFile.Type, addendaFile.Name, strFileName);
+            return strFileName;
         }
 
         /// <summary>
@@ -261,8 +312,34 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
         public DeliveryReturnFlags.XapBuilderReturns PrepareForDelivery(DeliveryReportOptions options, string strOrdPath = null, string strXrvPath = null, string strAdditionalQuestionsXml = null, MismoXtfKeyCollection mismoXtfKeys = null)
         {
             // All parameters except options are optional and default to null; pass only the inputs
-            // this delivery uses.
-            return default(DeliveryReturnFlags.XapBuilderReturns);
+            // this delivery uses. Each step that fails adds its flag; Success stays only when none did.
+            VerifyNotDisposed();
+            DeliveryReturnFlags.XapBuilderReturns result = 0;
+
+            if (!String.IsNullOrEmpty(strAdditionalQuestionsXml))
+            {
+                try { AddAdditionalQuestionsXml(strAdditionalQuestionsXml); }
+                catch (Exception) { result |= DeliveryReturnFlags.XapBuilderReturns.FailedToAddAdditionalQuestions; }
+            }
+
+            if ((options & DeliveryReportOptions.IncludeReviewResults) != 0)
+            {
+                try
+                {
+                    if (String.IsNullOrEmpty(strXrvPath) || !File.Exists(strXrvPath))
+                        throw new FileNotFoundException("No review results to add.", strXrvPath);
+                    AddReviewResults(strXrvPath);
+                }
+                catch (Exception) { result |= DeliveryReturnFlags.XapBuilderReturns.FailedToAddReviewResults; }
+            }
+
+            // The MISMO and AI-Ready generators are not in this build: asking for them fails.
+            if ((options & (DeliveryReportOptions.IncludeMismo | DeliveryReportOptions.IncludeMismoUAD)) != 0)
+                result |= DeliveryReturnFlags.XapBuilderReturns.FailedToGenerateMismoXml;
+            if ((options & DeliveryReportOptions.IncludeAIReady) != 0)
+                result |= DeliveryReturnFlags.XapBuilderReturns.FailedToGenerateAIReadyData;
+
+            return result == 0 ? DeliveryReturnFlags.XapBuilderReturns.Success : result;
         }
 
         public DeliveryReturnFlags.XapBuilderReturns PrepareAIReadyDelivery()
@@ -275,6 +352,10 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
         /// </summary>
         public void Save()
         {
+            // The report XML with its new attachments and the added files are zipped back into the
+            // package the report was opened from.
+            VerifyNotDisposed();
+            m_xmlData.Save(true);
         }
 
         public AIReadyGenerator AIReadyGenerator
