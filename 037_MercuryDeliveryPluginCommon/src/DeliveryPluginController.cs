@@ -58,7 +58,7 @@ namespace Mercury.DeliveryPlugin.Common
 
 		public DeliveryPluginPageBase this[ int index ]
 		{
-			get { return null; }
+			get { return GetPage( index ); }
 		}
 
 		private List<DeliveryPluginPageBase> ImportedPages
@@ -79,6 +79,18 @@ namespace Mercury.DeliveryPlugin.Common
 			set;
 		}
 
+
+		/// <summary>
+		/// A controller of the host with no plug-in loaded yet: no pages.
+		/// </summary>
+		public DeliveryPluginController( IDeliveryPluginHost deliveryPluginHost )
+		{
+			m_deliveryPluginHost = deliveryPluginHost;
+			ImportedPages = new List<DeliveryPluginPageBase>();
+			m_pageConfigLookup = new Dictionary<int, PluginPageConfiguration>();
+			m_typeLookup = new Dictionary<int, Type>();
+			m_pageLookup = ImportedPages.ToLookup( p => p.GetType().BaseType, p => p );
+		}
 
 		/// <summary>
 		/// Passes a null base path, which the full constructor canonicalizes like any other value.
@@ -226,18 +238,65 @@ namespace Mercury.DeliveryPlugin.Common
 			GetPluginAssembly( strAssemblyPath );
 
 			ImportedPages = new List<DeliveryPluginPageBase>();
+
+			// The plug-in's own controller, when its configuration names one, is a source or a
+			// destination controller made for this host.
+			if( !String.IsNullOrEmpty( PluginConfiguration.ControllerType ) )
+			{
+				Type controllerType = LoadPluginAssembly( PluginConfiguration.ControllerAssembly ).GetType( PluginConfiguration.ControllerType, true );
+				object controller = Activator.CreateInstance( controllerType, m_deliveryPluginHost );
+				if( controller is SourcePluginControllerBase )
+				{
+					m_sourcePluginControllerType = controllerType;
+					SourcePluginController = (SourcePluginControllerBase)controller;
+				}
+				else if( controller is DestinationPluginControllerBase )
+				{
+					m_destinationPluginControllerType = controllerType;
+					DestinationPluginController = (DestinationPluginControllerBase)controller;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Loads (to run) an assembly of the plug-in: the file of that name in the folder of the
+		/// plug-in's assembly, or the plug-in's assembly itself when no name is given.
+		/// </summary>
+		private Assembly LoadPluginAssembly( string strAssemblyPath )
+		{
+			string strPluginAssemblyPath = Path.Combine( Path.GetDirectoryName( AvailablePlugin.AvailablePluginsPath ), AvailablePlugin.AssemblyPath );
+			if( !String.IsNullOrEmpty( strAssemblyPath ) )
+				strPluginAssemblyPath = Path.Combine( Path.GetDirectoryName( strPluginAssemblyPath ), Path.GetFileName( strAssemblyPath.Replace( '\\', '/' ) ) );
+			return Assembly.LoadFrom( PathUtilities.Canonicalize( strPluginAssemblyPath ) );
 		}
 		#endregion
 
         #region Initialize Page Lookup
 		private void InitializePageLookup()
 		{
+			// Each configured page is made from its type in the plug-in's assemblies, for this
+			// host, with its index, name and settings; then the pages are composed.
+			foreach( PluginPageConfiguration pageConfig in PluginConfiguration.Pages ?? new PluginPageConfigurationCollection() )
+			{
+				Type pageType = LoadPluginAssembly( pageConfig.AssemblyPath ).GetType( pageConfig.TypeName, true );
+				DeliveryPluginPageBase page = (DeliveryPluginPageBase)Activator.CreateInstance( pageType, m_deliveryPluginHost );
+				page.Index = pageConfig.Index;
+				page.Name = pageConfig.Name;
+				page.PluginCode = AvailablePlugin.PluginCode;
+				page.ButtonSettings = pageConfig.ButtonSettings;
+				page.Properties = pageConfig.Properties;
+				ImportedPages.Add( page );
+			}
+
+			Compose();
 		}
 		#endregion
 
 		#region Compose
 		private void Compose()
 		{
+			foreach( DeliveryPluginPageBase page in ImportedPages )
+				page.Compose();
 		}
 		#endregion
 
@@ -328,7 +387,7 @@ namespace Mercury.DeliveryPlugin.Common
 
 		public DeliveryPluginPageBase GetPage( int nPageIndex )
 		{
-			return null;
+			return ImportedPages.FirstOrDefault( p => p.Index == nPageIndex );
 		}
 
 		public void Dispose()

@@ -150,9 +150,10 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
 
 
             XmlReader subReader;
-            // Reads every node to the end of the input rather than stopping at the Plugin end
-            // element, so sibling content after it would also be scanned.
-            while ( reader.Read() )
+            // Starts on the Plugin element itself (its attributes come first) and reads every node
+            // to the end of the input rather than stopping at the Plugin end element, so sibling
+            // content after it would also be scanned.
+            do
             {
 
                 if ( reader.IsStartElement() )
@@ -215,7 +216,7 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
                             subReader.Close();
                             break;
                     }
-            }
+            } while ( reader.Read() );
         }
 
 
