@@ -23,7 +23,7 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
         /// </summary>
         /// <param name="destinationPlugin">Destination plugin specified in the XML configuration file.</param>
         public EmailDelivery(AvailablePlugin destinationPlugin, string strXapPath, DeliveryInitiateReturn diReturn)
-            : base(null, null, null)
+            : base(destinationPlugin, strXapPath, diReturn)
         {
         }
 
