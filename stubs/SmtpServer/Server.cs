@@ -48,6 +48,15 @@ namespace SmtpServer
 
         private void Serve(TcpClient client)
         {
+            // A client that drops the connection ends its session; nothing else is affected.
+            try { Session(client); }
+            catch (IOException) { }
+            catch (SocketException) { }
+            catch (ObjectDisposedException) { }
+        }
+
+        private void Session(TcpClient client)
+        {
             using (client)
             using (NetworkStream stream = client.GetStream())
             using (StreamReader reader = new StreamReader(stream, Encoding.ASCII))

@@ -57,8 +57,13 @@ namespace UploadServer
                 try { Handle(context); }
                 catch (Exception ex)
                 {
-                    context.Response.StatusCode = 500;
-                    Answer(context, "<UPLOADRESPONSE><ERROR>" + SecurityElement.Escape(ex.Message) + "</ERROR></UPLOADRESPONSE>");
+                    // The client may be gone already; then there is no one to answer.
+                    try
+                    {
+                        context.Response.StatusCode = 500;
+                        Answer(context, "<UPLOADRESPONSE><ERROR>" + SecurityElement.Escape(ex.Message) + "</ERROR></UPLOADRESPONSE>");
+                    }
+                    catch (Exception) { }
                 }
             }
         }
