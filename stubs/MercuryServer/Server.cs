@@ -3,8 +3,8 @@
 // packages), LegacyReviewScripts (review scripts run on a report) and eLog (Logging.asmx: log upload).
 // It listens on 127.0.0.1, answers the SOAP 1.1 literal calls on the data in its data folder (users.xml,
 // orders.xml, statuses.xml, eula.xml, plugins.xml, packages/<name>/, reviewscripts/<product>.xml, alerts/) and keeps
-// what it is sent there (accepted.xml, elog.txt, order status changes in orders.xml). GET /packages/<name>.zip zips a
-// package folder; GET /alerts/<file> returns an alert page. The review scripts' web folder: GET /reviewscripts/[beta/]IndividualFiles.xml
+// what it is sent there (accepted.xml, elog.txt, order status changes in orders.xml). GET /packages/<name>.zip zips a package folder;
+// GET /alerts/<file> returns an alert page. The review scripts' web folder: GET /reviewscripts/[beta/]IndividualFiles.xml
 // lists each reviewscripts/[beta/]<product>.xml as an individual file update (<product>.fdb, served zipped as
 // <product>.fdb.zip), and GET /reviewscripts/[beta/]<product>.fdb.zip zips it. The contract check always refuses.
 // Usage: MercuryServer <port> [dataFolder]
