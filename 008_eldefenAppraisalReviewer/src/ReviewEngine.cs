@@ -23,6 +23,8 @@ using eldefen.Common;
 using eldefen.Common.Library;
 using eldefen.Common.Script;
 using eldefen.Common.Security;
+// The report commands run on the report under review (not 007's form engine of the same name).
+using ReportEngine = eldefen.Appraisal.Report.Utilities.ReportEngine;
 
 
 namespace eldefen.Appraisal.Reviewer {
@@ -285,9 +287,13 @@ namespace eldefen.Appraisal.Reviewer {
             WarningCount = 0;
 
             m_alaReport              = report;
+            // The settings of the editor the report is open in (WinTOTAL).
+            SettingsManager settingsManager = SettingsManager.GetSettingsManager(ProductInfo.Applications.WinTOTAL);
+            UserSettings             = settingsManager.UserSettings;
+            CommonSettings           = settingsManager.CommonSettings;
 
             // report must be non-null; the attributes above suppress argument validation.
-            ReportData               = report.ReportData;
+            ReportData               = new ReportData(report);
             this.reviewSourceFilePath= reviewSourceFilePath;    
 
             // RunReview recomputes this flag from ReviewHash before using it.
@@ -405,7 +411,7 @@ namespace eldefen.Appraisal.Reviewer {
         
 
             try {
-                reviewLibrary               = new ReviewLibrary();
+                reviewLibrary               = new ReviewLibrary(this);
                 // Enum.Parse is case-sensitive here and throws for a null or unknown name; that
                 // lands in the general catch as a System Exception entry.
                 eldefen.Common.Script.Language theLanguage   = (eldefen.Common.Script.Language)Enum.Parse(typeof(eldefen.Common.Script.Language), UserSettings.ScriptLanguage);

@@ -37,5 +37,10 @@ namespace eldefen.Appraisal.Reviewer
     /// A fatal report parsing error has occured.
     /// </summary>
     Fatal = 5,
+
+    /// <summary>
+    /// An error listed ahead of all others (SortBySeverity puts it first).
+    /// </summary>
+    Error_ES = 6,
   }
 }

@@ -295,6 +295,25 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         internal ReviewLibrary(ReviewEngine a_ReviewEngine)
         {
+            m_ReviewEngine = a_ReviewEngine;
+            m_lstReviewErrors = new List<ReviewError>();
+            m_oReport = a_ReviewEngine.alaReport;
+            m_oUserSettings = a_ReviewEngine.UserSettings;
+            m_oCommonSettings = a_ReviewEngine.CommonSettings;
+            m_bShowExcludedErrors = a_ReviewEngine.ShowExcludedErrors;
+            m_eDefaultErrorType = ReviewErrorType.Information;
+        }
+
+        /// <summary>The errors the review rules have added so far.</summary>
+        internal List<ReviewError> ReviewErrors
+        {
+            get { return m_lstReviewErrors; }
+        }
+
+        /// <summary>The text of the review rule file (UserSettings.ReviewRuleFile).</summary>
+        internal string ReadReviewFile()
+        {
+            return File.ReadAllText(m_oUserSettings.ReviewRuleFile);
         }
 
         #endregion
@@ -333,10 +352,11 @@ namespace eldefen.Appraisal.Reviewer
         {
             get
             {
-                return 0;
+                return m_nWarningCount;
             }
             set
             {
+                m_nWarningCount = value;
             }
         }
 
@@ -344,50 +364,55 @@ namespace eldefen.Appraisal.Reviewer
         {
             get
             {
-                return 0;
+                return m_nReviewErrorCount;
             }
             set
             {
+                m_nReviewErrorCount = value;
             }
         }
         public int ReviewWarningCount
         {
             get
             {
-                return 0;
+                return m_nReviewWarningCount;
             }
             set
             {
+                m_nReviewWarningCount = value;
             }
         }
         public int ReviewInformationCount
         {
             get
             {
-                return 0;
+                return m_nReviewInformationCount;
             }
             set
             {
+                m_nReviewInformationCount = value;
             }
         }
         public int ReviewBlindCount
         {
             get
             {
-                return 0;
+                return m_nReviewBlindCount;
             }
             set
             {
+                m_nReviewBlindCount = value;
             }
         }
         public int ReviewUnknownCount
         {
             get
             {
-                return 0;
+                return m_nReviewUnknownCount;
             }
             set
             {
+                m_nReviewUnknownCount = value;
             }
         }
 
@@ -589,7 +614,19 @@ namespace eldefen.Appraisal.Reviewer
 
         public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, string a_strSection, string a_strErrorText, string a_strJumpToField)
         {
-            return false;
+            m_lstReviewErrors.Add(new ReviewError(a_strRuleID, a_ErrorType, a_strSection, a_strErrorText, a_strJumpToField));
+            switch (a_ErrorType)
+            {
+                case ReviewErrorType.Error:
+                case ReviewErrorType.Error_ES:
+                case ReviewErrorType.Fatal:     m_nReviewErrorCount++; break;
+                case ReviewErrorType.Warning:   m_nReviewWarningCount++; break;
+                case ReviewErrorType.Information: m_nReviewInformationCount++; break;
+                case ReviewErrorType.Blind:     m_nReviewBlindCount++; break;
+                default:                        m_nReviewUnknownCount++; break;
+            }
+            m_nWarningCount++;
+            return true;
         }
         public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, string a_strSection, string a_strErrorText, string a_strJumpToField, bool a_bAddWarning)
         {
@@ -802,7 +839,8 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         public bool FieldIsBlank(string a_strFieldName)
         {
-            return false;
+            // No form is selected: the field is looked up in the whole report.
+            return string.IsNullOrWhiteSpace(m_oReport.GetFieldByNameValue(a_strFieldName));
         }
         public bool FieldIsBlank(FormData a_FormData, string a_strFieldName)
         {

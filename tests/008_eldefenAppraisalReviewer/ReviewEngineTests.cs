@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using eldefen.Appraisal.Report;
+using eldefen.Appraisal.Reviewer;
+using eldefen.Common.Library;
+using Xunit;
+
+namespace eldefen.Tests
+{
+    public class ReviewEngineTests : IDisposable
+    {
+        static readonly string TestDir = Path.GetDirectoryName(new Uri(typeof(ReviewEngineTests).Assembly.CodeBase).LocalPath);
+        readonly string m_dir = Path.Combine(Path.GetTempPath(), "t008_" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            Directory.Delete(m_dir, true);
+        }
+
+        /// <summary>Reviews a report whose Price field holds the given value, with the rule file downloaded from the Mercury stand-in.</summary>
+        ReviewEngine Review(string price)
+        {
+            string reportDir = Path.Combine(m_dir, "report" + price);
+            Directory.CreateDirectory(reportDir);
+            string file = AlaReportTests.MakeReport(reportDir, "TwoPageForm", "<FIELD NAME=\"Price\">" + price + "</FIELD>");
+            // The form's section code (SECID), which the review exclusions are kept under.
+            using (var zip = System.IO.Compression.ZipFile.Open(file, System.IO.Compression.ZipArchiveMode.Update))
+            {
+                var entry = zip.GetEntry("Report.xml");
+                string xml;
+                using (var reader = new StreamReader(entry.Open())) xml = reader.ReadToEnd();
+                entry.Delete();
+                using (var writer = new StreamWriter(zip.CreateEntry("Report.xml").Open())) writer.Write(xml.Replace("SECID=\"\"", "SECID=\"1\""));
+            }
+            SettingsManager settings = SettingsManager.GetSettingsManager(ProductInfo.Applications.WinTOTAL);
+            using (MercuryStandIn mercury = new MercuryStandIn())
+            {
+                File.Copy(Path.Combine(TestDir, "reviewer.xml"), Path.Combine(mercury.DataDir, "reviewscripts", "reviewer.xml"));
+                settings.ApplicationSettings.SetValue("ReviewScriptsWebFolder", mercury.Server.BaseUrl + "reviewscripts/");
+                FileSystem.GetInstance().DownloadDir = Path.Combine(m_dir, "Downloads" + price);
+                using (ReviewScriptDownload download = new ReviewScriptDownload(m_dir, m_dir, 0, null, settings))
+                {
+                    download.DownloadFdbFile("reviewer.fdb");
+                    Assert.True(download.ExtractFile("reviewer.fdb", "reviewer.xml", Path.Combine(m_dir, "Scripts")));
+                }
+            }
+            settings.UserSettings.ScriptLanguage = "CSharp";
+            settings.UserSettings.ReviewRuleFile = Path.Combine(m_dir, "Scripts", "reviewer.xml");
+            using (alaReport report = new alaReport(Path.Combine(TestDir, "Data")))
+            {
+                Assert.True(report.Open(file));
+                ReviewEngine engine = new ReviewEngine(report, null);
+                engine.RunReview();
+                Assert.Empty(engine.CompileErrors);
+                return engine;
+            }
+        }
+
+        [Fact]
+        public void AReviewFindsAPlantedErrorAndPassesACleanReport()
+        {
+            ReviewEngine planted = Review("");
+            ReviewError error = Assert.Single(planted.ReviewErrors);
+            Assert.Equal("PRICE1", error.RuleID);
+            Assert.Equal(ReviewErrorType.Error, error.ErrorType);
+            Assert.Equal("Price", error.JumpToFieldName);
+            Assert.Equal(1, planted.ReviewErrorCount);
+            Assert.NotNull(planted.ReviewExclusions);
+
+            ReviewEngine clean = Review("250000");
+            Assert.Empty(clean.ReviewErrors);
+            Assert.Equal(0, clean.ReviewErrorCount);
+        }
+    }
+}
