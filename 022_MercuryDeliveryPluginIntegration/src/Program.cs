@@ -12,6 +12,7 @@ namespace Mercury.DeliveryPlugin.Integration
         [STAThread]
         static void Main(string[] args)
         {
+            IntegrationController.Run(args);
         }
     }
 }

@@ -25,7 +25,7 @@ using System.Xml.Serialization;
 
 namespace MercuryServer
 {
-    public class Server : IDisposable
+    public partial class Server : IDisposable
     {
         const string MercuryNs = "https://desktopsvc.example/mercurydesktop";
         const string PluginsNs = "https://svc.example/mercurydesktop";
@@ -337,6 +337,7 @@ namespace MercuryServer
                         return;
                     }
             }
+            if (AnswerIntegration(op, args, w)) return;
             throw new InvalidOperationException("Operation " + op + " is not served by this stand-in.");
         }
 
