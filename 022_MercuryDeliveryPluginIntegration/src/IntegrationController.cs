@@ -71,7 +71,7 @@ namespace Mercury.DeliveryPlugin.Integration
                 Thread reader = new Thread(() =>
                 {
                     try { fromInput = eldefen.Common.Library.StartupSettings.FromStandardIn(); }
-                    catch (InvalidOperationException) { }
+                    catch (Exception) { }
                 }) { IsBackground = true };
                 reader.Start();
                 return reader.Join(SettingsReadTimeout) ? fromInput : null;

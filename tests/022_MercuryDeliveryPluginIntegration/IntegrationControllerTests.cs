@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Xml;
@@ -96,6 +97,21 @@ namespace eldefen.Tests
 
             // Another user's order has no link for this one.
             Assert.False(Run("/OPERATION=GetOrderLink", "/USERID=appraiser1", "/PASSWORD=Secret#1", "/PRODUCTITEMID=6001").Successful);
+        }
+
+        [Fact]
+        public void AReportHandedOverAs044HandsIt_IsGivenToTheDeliveryProgram()
+        {
+            // In place of the delivery wizard a script that keeps the arguments it is handed.
+            string program = Path.Combine(m_dir, "Mercury.Delivery.exe"), handed = Path.Combine(m_dir, "handed.txt"), xap = Path.Combine(m_dir, "Order 17.xap");
+            File.WriteAllText(program, "#!/bin/sh\nprintf '%s\\n' \"$@\" > '" + handed + "'\necho started\n");
+            Process.Start("chmod", "+x \"" + program + "\"").WaitForExit();
+
+            MercuryDesktopIntegrationResult result = Run("/plugin", xap, "/mpi", "/x/avplug/Lender/properties.mpi", "/samemonitor", "True", "/useassociatedplugin", "False", Delivery);
+
+            Assert.True(result.Successful, result.ErrorMessage);
+            Assert.Contains("/REPORT=" + xap, File.ReadAllLines(handed));
+            Assert.Contains("/MPI=/x/avplug/Lender/properties.mpi", File.ReadAllLines(handed));
         }
 
         [Fact]
