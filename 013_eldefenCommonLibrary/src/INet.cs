@@ -15,7 +15,7 @@ namespace eldefen.Common.Library
     using Microsoft.VisualBasic;
     using Microsoft.VisualBasic.CompilerServices;
 
-    public sealed class INet : IDisposable
+    public sealed partial class INet : IDisposable
     {
         #region Constructors
 

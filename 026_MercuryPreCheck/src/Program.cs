@@ -164,11 +164,11 @@ namespace Mercury.PreCheck
                 Logger.LogAction(String.Format("Checking for alerts / snapshot..."), LogLevel.Information);
 
                 // STEP 1: CHECK FOR ANY ALERTS
-                MercuryAlertChecker oAlertChecker = new MercuryAlertChecker(oInet);
+                MercuryAlertChecker oAlertChecker = new MercuryAlertChecker(oSettingsManager);
                 m_Alerts = oAlertChecker;
 
                 // STEP 2: CHECK FOR ANY SNAPSHOT
-                SnapShotChecker oSnapShotChecker = new SnapShotChecker(oInet);
+                SnapShotChecker oSnapShotChecker = new SnapShotChecker(oSettingsManager, oInet);
                 m_SnapShot = oSnapShotChecker;
 
             }
@@ -259,7 +259,7 @@ namespace Mercury.PreCheck
         private static void SetupLogging()
         {
             // initialize the settings file
-            oSettingsManager = new SettingsManager(Program.ExecutingAssembly);
+            oSettingsManager = new SettingsManager(ProductInfo.Applications.Mercury);
 
             // setup the appropriate logging settings
             oUserSettings = new UserSettings();
@@ -292,8 +292,9 @@ namespace Mercury.PreCheck
         /// <param name="args"></param>
         private static void RunApplication(string[] args)
         {
-            // m_inetEvent starts unsignalled, so this thread blocks here until another thread
-            // calls Set on it.
+            // m_inetEvent starts unsignalled, so this thread blocks here until the first alert and
+            // snapshot check has run on the thread pool and set it.
+            Task.Factory.StartNew(() => { CheckforAlertandSnapshot(oINet); m_inetEvent.Set(); });
             m_inetEvent.WaitOne(Timeout.Infinite);
             RunBackgroundTasks();
 

@@ -6,7 +6,7 @@ namespace Mercury.DeliveryPlugin.Common
     /// Base for one page of the pre-check wizard: like a delivery page, but hosted by an
     /// IPrecheckPluginHost.
     /// </summary>
-    public abstract class PrecheckPluginPageBase
+    public abstract partial class PrecheckPluginPageBase
     {
         public IPrecheckPluginHost Host { get; set; }
         public int Index { get; set; }

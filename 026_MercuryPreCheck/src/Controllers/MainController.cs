@@ -1,7 +1,7 @@
 using System;
 using Mercury.DeliveryPlugin.Common;
 using Mercury.DeliveryPlugin.Common.Configuration;
-using Mercury.DeliveryPlugin.Common.DeliveryReturnFlags;
+using static Mercury.DeliveryPlugin.Common.DeliveryReturnFlags;
 using Mercury.DeliveryPlugin.Common.Packages;
 using Mercury.Library;
 using System.Runtime.CompilerServices;
@@ -13,7 +13,7 @@ namespace Mercury.PreCheck.Controllers
     /// <summary>
     /// Main controller for the whole application.
     /// </summary>
-    public class MainController : ControllerBase
+    public partial class MainController : ControllerBase
     {
         #region Fields
 
@@ -81,7 +81,21 @@ namespace Mercury.PreCheck.Controllers
         /// <param name="args">The argument array from the application.</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public MainController(string[] args)
-        {    
+        {
+            // /REPORT= the report to pre-check, /PLUGIN= the pre-check plug-in's code (among the
+            // available plug-ins, /PLUGINS= their AvailablePlugins.xml), /USERID= and /PASSWORD=
+            // the Mercury user, /APPID= the calling product.
+            m_startupSettings = GetStartupSettings(args);
+            XmlPath = m_startupSettings.ReportPath;
+            ApplicationIdentifier = Convert.ToInt32(m_startupSettings.ApplicationIdentifier ?? "0");
+            CallingProduct = (eldefen.Common.Library.ProductInfo.Applications)ApplicationIdentifier;
+            PrecheckController = new PreCheckController(m_startupSettings.TryGetSetting<string>("PLUGIN"));
+            PrecheckController.CallingProduct = CallingProduct;
+            PrecheckController.ApplicationIdentifier = ApplicationIdentifier;
+            PrecheckController.SourceXmlPath = XmlPath;
+            PrecheckController.AvailablePluginsPath = m_startupSettings.TryGetSetting<string>("PLUGINS");
+            PrecheckController.MercOrders = new MercOrders(new MercUser { UserName = m_startupSettings.UserId, Password = m_startupSettings.Password });
+            OrderList.Add(PrecheckController);
         }
         #endregion
 
@@ -95,7 +109,7 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static StartupSettings GetStartupSettings(string[] args)
         {
-            return null;
+            return StartupSettings.Parse(args);
         }
 
         /// <summary>

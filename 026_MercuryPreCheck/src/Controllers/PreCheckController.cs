@@ -6,6 +6,7 @@ using Mercury.Library;
 using Mercury.Orders;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
@@ -15,7 +16,7 @@ namespace Mercury.PreCheck.Controllers
     /// <summary>
     /// Controller for the pre-check delivery plugin.
     /// </summary>
-    public class PreCheckController : IDeliveryPluginHost, IPrecheckPluginHost
+    public partial class PreCheckController : IDeliveryPluginHost, IPrecheckPluginHost
     {
         #region Fields
 
@@ -67,34 +68,36 @@ namespace Mercury.PreCheck.Controllers
         /// <summary>
         /// Delegate for <see cref="ChangePage">ChangePage</see> event
         /// </summary>
-        public event EventHandler ChangePage
+                private EventHandler m_ChangePage;
+public event EventHandler ChangePage
         {
-            // The add accessor is empty, so handlers added to ChangePage are never stored or
-            // called.
-            [MethodImpl(MethodImplOptions.NoInlining)]
+                        [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
+                m_ChangePage += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
+                m_ChangePage -= value;
             }
         }
 
         /// <summary>
         /// Delegate for <see cref="StateItemChanged">StateItemChanged</see> event.
         /// </summary>
-        public event EventHandler<StateItemChangedEventArgs> StateItemChanged
+                private EventHandler<StateItemChangedEventArgs> m_StateItemChanged;
+public event EventHandler<StateItemChangedEventArgs> StateItemChanged
         {
-            // This add accessor is empty too, so subscribers to StateItemChanged are never
-            // invoked, even when OnStateItemChanged runs.
-            [MethodImpl(MethodImplOptions.NoInlining)]
+                        [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
+                m_StateItemChanged += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
+                m_StateItemChanged -= value;
             }
         }
 
@@ -103,16 +106,18 @@ namespace Mercury.PreCheck.Controllers
         /// has finished its operation - that is the user
         /// has finished the pre-check.
         /// </summary>
-        public event EventHandler PreCheckFinished
+                private EventHandler m_PreCheckFinished;
+public event EventHandler PreCheckFinished
         {
-            // Handlers for PreCheckFinished are dropped because this accessor keeps nothing.
             [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
+                m_PreCheckFinished += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
+                m_PreCheckFinished -= value;
             }
         }
 
@@ -120,16 +125,18 @@ namespace Mercury.PreCheck.Controllers
         /// Event the is raised when the <see cref="PreCheckController">PreCheckController</see> 
         /// is closing.
         /// </summary>
-        public event EventHandler PreCheckClose
+                private EventHandler m_PreCheckClose;
+public event EventHandler PreCheckClose
         {
-            // Handlers for PreCheckClose are dropped because this accessor keeps nothing.
             [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
+                m_PreCheckClose += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
+                m_PreCheckClose -= value;
             }
         }
 
@@ -137,16 +144,18 @@ namespace Mercury.PreCheck.Controllers
         /// Event that is raised when the <see cref="PreCheckController">PreCheckController</see>
         /// makes a refresh request.
         /// </summary>
-        public event EventHandler PreCheckRefresh
+                private EventHandler m_PreCheckRefresh;
+public event EventHandler PreCheckRefresh
         {
-            // Handlers for PreCheckRefresh are dropped because this accessor keeps nothing.
             [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
+                m_PreCheckRefresh += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
+                m_PreCheckRefresh -= value;
             }
         }
         #endregion
@@ -173,7 +182,7 @@ namespace Mercury.PreCheck.Controllers
 
         public IWin32Window OwnerWindow { [MethodImpl(MethodImplOptions.NoInlining)]get; [MethodImpl(MethodImplOptions.NoInlining)]set; }
 
-        public MercOrders MercOrders { [MethodImpl(MethodImplOptions.NoInlining)]get; [MethodImpl(MethodImplOptions.NoInlining)]private set; }
+        public MercOrders MercOrders { [MethodImpl(MethodImplOptions.NoInlining)]get; [MethodImpl(MethodImplOptions.NoInlining)]internal set; }
 
         /// <summary>
         /// This is an auto-property and does not read m_strSourceXmlPath, so the two can hold
@@ -195,8 +204,10 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetHostPath(HostPath hostPath)
         {
-            return null;
+            string strPath;
+            return m_hostPaths.TryGetValue(hostPath, out strPath) ? strPath : null;
         }
+        private readonly Dictionary<HostPath, string> m_hostPaths = new Dictionary<HostPath, string>();
 
         /// <summary>
         /// This is read-only. The plugin controller can only be replaced through
@@ -213,11 +224,12 @@ namespace Mercury.PreCheck.Controllers
         }
 
         /// <summary>
-        /// The body is empty. A later GetHostPath call for the same HostPath still returns null.
+        /// Sets the path GetHostPath gives for the HostPath.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetHostPath(HostPath hostPath, string strPath)
         {
+            m_hostPaths[hostPath] = strPath;
         }
 
         /// <summary>
@@ -236,6 +248,11 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public PreCheckController(string strDestinationPluginCode)
         {
+            DestinationPluginCode = strDestinationPluginCode;
+            m_state = new Dictionary<string, object>();
+            m_pages = new List<PrecheckPage>();
+            AddendaFiles = new List<AddendaFile>();
+            IsCancelConfirmationRequired = true;
         }
         #endregion
 
@@ -248,6 +265,7 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void OnStateItemChanged(StateItemChangedEventArgs e)
         {
+            m_StateItemChanged?.Invoke(this, e);
         }
 
         /// <summary>
@@ -257,6 +275,7 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RequestRefresh()
         {
+            OnPreCheckRefresh();
         }
 
         /// <summary>
@@ -276,6 +295,7 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnPreCheckRefresh()
         {
+            m_PreCheckRefresh?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -284,6 +304,10 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CreateTemporaryDirectory()
         {
+            m_strTemporaryDirectory = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(m_strTemporaryDirectory);
+            TemporaryDirectory = m_strTemporaryDirectory;
+            SetHostPath(HostPath.TemporaryDirectory, m_strTemporaryDirectory);
         }
 
         /// <summary>
@@ -297,8 +321,34 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool LoadPluginController()
         {
-            return false;
+            // The destination plug-in among the available plug-ins (AvailablePlugins.xml), its
+            // configuration, and its pre-check pages made from the plug-in's assembly for this host.
+            AvailablePluginConfiguration available = AvailablePluginConfiguration.Load(AvailablePluginsPath ?? AvailablePluginConfiguration.AvailablePluginsXmlPath, false);
+            DestinationPlugin = available == null ? null : available.FindPluginByCode(DestinationPluginCode);
+            if (DestinationPlugin == null)
+                return false;
+            m_destinationPluginConfig = PluginConfiguration.FromAvailablePlugin(DestinationPlugin);
+            m_precheckPluginController = new PrecheckPluginController(this);
+            m_pages.Clear();
+            string strAssemblyPath = Path.Combine(Path.GetDirectoryName(DestinationPlugin.AvailablePluginsPath), DestinationPlugin.AssemblyPath);
+            foreach (PluginPageConfiguration pageConfig in (m_destinationPluginConfig.PrecheckPages ?? new PluginPrecheckPageConfigurationCollection()).OrderBy(p => p.Index))
+            {
+                string strPath = String.IsNullOrEmpty(pageConfig.AssemblyPath) ? strAssemblyPath : Path.Combine(Path.GetDirectoryName(strAssemblyPath), Path.GetFileName(pageConfig.AssemblyPath.Replace('\\', '/')));
+                Type pageType = System.Reflection.Assembly.LoadFrom(strPath).GetType(pageConfig.TypeName, true);
+                PrecheckPluginPageBase page = (PrecheckPluginPageBase)Activator.CreateInstance(pageType, (IPrecheckPluginHost)this);
+                page.Index = pageConfig.Index;
+                page.Name = pageConfig.Name;
+                m_precheckPluginController.Pages.Add(page);
+                m_pages.Add(new PrecheckPage { Index = pageConfig.Index, Name = pageConfig.Name, IsEnabled = true });
+            }
+            return m_pages.Count > 0;
         }
+
+        /// <summary>
+        /// The AvailablePlugins.xml the destination plug-in is looked up in; null for the
+        /// delivery's own (AvailablePluginConfiguration.AvailablePluginsXmlPath).
+        /// </summary>
+        public string AvailablePluginsPath { get; set; }
 
         /// <summary>
         /// Gets a generic item from the State dictionary.
@@ -309,7 +359,8 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public T GetStateItem<T>(string strKey)
         {
-            return default(T);
+            object item;
+            return m_state.TryGetValue(strKey, out item) && item is T ? (T)item : default(T);
         }
 
         /// <summary>
@@ -321,6 +372,9 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetStateItem<T>(string strKey, T item)
         {
+            StateItemChangeType changeType = m_state.ContainsKey(strKey) ? StateItemChangeType.Changed : StateItemChangeType.Added;
+            m_state[strKey] = item;
+            OnStateItemChanged(new StateItemChangedEventArgs(strKey, changeType, item));
         }
 
         /// <summary>
@@ -329,6 +383,9 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ForceCloseWithoutCancelConfirmation()
         {
+            m_bForcedCloseInProgress = true;
+            DisableCancelConfirmation();
+            OnWizardClose(EventArgs.Empty);
         }
 
         /// <summary>
@@ -341,7 +398,7 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public MercOrder GetSelectedOrder()
         {
-            return null;
+            return m_selectedOrder;
         }
 
         /// <summary>
@@ -350,6 +407,9 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ActivateFirstPage()
         {
+            PrecheckPage first = m_pages.FirstOrDefault(p => p.IsEnabled);
+            if (first != null)
+                SwapPages(GetCurrentPage(), GetPage(first), m_currentPage, first);
         }
 
         /// <summary>
@@ -359,7 +419,7 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public PrecheckPluginPageBase GetCurrentPage()
         {
-            return null;
+            return GetPage(m_currentPage);
         }
 
         /// <summary>
@@ -369,7 +429,19 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool NavigateForward()
         {
-            return false;
+            // The first step opens the pre-check on the report (refused when its checks fail);
+            // after it, the current page must let the user on before the next page is shown.
+            if (m_currentPage == null)
+            {
+                if (!InitiatePrecheckTransaction())
+                    return false;
+                ActivateFirstPage();
+                return m_currentPage != null;
+            }
+            if (!GetCurrentPage().NavigateForward())
+                return false;
+            Navigate();
+            return true;
         }
 
         /// <summary>
@@ -379,6 +451,8 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SwapPages(PrecheckPluginPageBase currentPluginPage, PrecheckPluginPageBase newPluginPage, PrecheckPage currentWizardPage, PrecheckPage newWizardPage)
         {
+            m_currentPage = newWizardPage;
+            m_ChangePage?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -388,22 +462,23 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool GetNextPageInfo(out int index, out PrecheckPage page, out PrecheckPluginPageBase newPage)
         {
-            // Out parameters must be set on every path. Index 0 and null pages mean there is no
-            // next page.
-            index = 0;
-            page = null;
-            newPage = null;
-            return false;
+            // Index 0 and null pages mean there is no next page.
+            index = m_pages.FindIndex(p => p.IsEnabled && m_pages.IndexOf(p) > m_pages.IndexOf(m_currentPage));
+            page = index < 0 ? null : m_pages[index];
+            newPage = GetPage(page);
+            if (index < 0)
+                index = 0;
+            return page != null;
         }
 
         /// <summary>
-        /// This maps a wizard page entry to the plugin page that shows it. As written, the result
-        /// is null for any input.
+        /// This maps a wizard page entry to the plugin page that shows it (by index); null for no
+        /// page.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private PrecheckPluginPageBase GetPage(PrecheckPage wizardPage)
         {
-            return null;
+            return wizardPage == null || m_precheckPluginController == null ? null : m_precheckPluginController.Pages.FirstOrDefault(p => p.Index == wizardPage.Index);
         }
 
         /// <summary>
@@ -413,6 +488,17 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Navigate()
         {
+            int index;
+            PrecheckPage page;
+            PrecheckPluginPageBase newPage;
+            if (GetNextPageInfo(out index, out page, out newPage))
+                SwapPages(GetCurrentPage(), newPage, m_currentPage, page);
+            else
+            {
+                // past the last page: the pre-check is complete
+                DisableCancelConfirmation();
+                m_PreCheckFinished?.Invoke(this, EventArgs.Empty);
+            }
         }
 
         /// <summary>
@@ -422,15 +508,65 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void OnWizardClose(EventArgs e)
         {
+            m_PreCheckClose?.Invoke(this, e);
         }
 
         /// <summary>
-        /// This is private and gives back a success flag. As written, it is always false.
+        /// Opens the pre-check on the source report: it must be a report the pre-check can read,
+        /// with a major form, and its file number (the major form's FILENUMBER) must be one of the
+        /// user's orders on Mercury, which becomes the selected order. Else false, with the reason
+        /// in RefusalReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool InitiatePrecheckTransaction()
         {
-            return false;
+            TotalXmlData data;
+            try
+            {
+                data = GetXmlData(SourceXmlPath);
+            }
+            catch (Exception ex)
+            {
+                RefusalReason = String.Format("The report {0} cannot be read: {1}", SourceXmlPath, ex.Message);
+                return false;
+            }
+            if (data.MajorForm == null)
+            {
+                RefusalReason = String.Format("The report {0} has no major form to pre-check.", SourceXmlPath);
+                return false;
+            }
+            string strFileNumber = data.MajorForm.TryGetFieldValue("FILENUMBER");
+            try
+            {
+                MercOrders.SearchByReferenceFileNumber(strFileNumber, 0, false);
+            }
+            catch (Exception ex)
+            {
+                RefusalReason = "Mercury refused the order search: " + ex.Message;
+                return false;
+            }
+            if (String.IsNullOrEmpty(strFileNumber) || MercOrders.Count == 0)
+            {
+                RefusalReason = String.Format("No Mercury order has the report's file number '{0}'.", strFileNumber);
+                return false;
+            }
+            SetSelectedOrder(MercOrders[0], false);
+            SetStateItem(DeliveryPluginStateKeys.OrderNumber, strFileNumber);
+            SetHostPath(HostPath.SourceXml, SourceXmlPath);
+            return true;
+        }
+
+        /// <summary>
+        /// Why the pre-check refused the report (InitiatePrecheckTransaction); null when it did not.
+        /// </summary>
+        public string RefusalReason { get; private set; }
+
+        /// <summary>
+        /// Stops the pre-check running under this controller (asks it to cancel and close).
+        /// </summary>
+        public void StopExecution()
+        {
+            RequestCancel();
         }
 
         /// <summary>
@@ -440,6 +576,7 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void EnableCancelConfirmation()
         {
+            IsCancelConfirmationRequired = true;
         }
 
         /// <summary>
@@ -449,6 +586,7 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void DisableCancelConfirmation()
         {
+            IsCancelConfirmationRequired = false;
         }
 
         /// <summary>
@@ -476,26 +614,26 @@ namespace Mercury.PreCheck.Controllers
         }
 
         /// <summary>
-        /// As written, this gives null, so display code must allow for a missing name.
+        /// The destination plug-in's name; null before LoadPluginController has found it.
         /// </summary>
         public string PluginName
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return DestinationPlugin?.Name;
             }
         }
 
         /// <summary>
-        /// As written, this gives null and does not return m_destinationPluginConfig.
+        /// The destination plug-in's configuration, loaded by LoadPluginController.
         /// </summary>
         public PluginConfiguration DestinationPluginConfig
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return m_destinationPluginConfig;
             }
         }
 
@@ -505,6 +643,7 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RequestCancel()
         {
+            OnWizardClose(EventArgs.Empty);
         }
 
         /// <summary>
@@ -629,6 +768,9 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RemoveStateItem(string strKey)
         {
+            object item;
+            if (m_state.TryGetValue(strKey, out item) && m_state.Remove(strKey))
+                OnStateItemChanged(new StateItemChangedEventArgs(strKey, StateItemChangeType.Removed, item));
         }
 
         /// <summary>
@@ -658,6 +800,7 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetSelectedOrder(MercOrder selectedOrder, bool TryDownload = true)
         {
+            m_selectedOrder = selectedOrder;
         }
 
         /// <summary>
@@ -666,6 +809,7 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ClearSelectedOrder()
         {
+            m_selectedOrder = null;
         }
 
         /// <summary>
@@ -687,7 +831,7 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TotalXmlData GetXmlData(string totalXmlPath)
         {
-            return null;
+            return new TotalXmlData(totalXmlPath);
         }
 
         /// <summary>
@@ -730,7 +874,7 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TotalXmlData GetXapData()
         {
-            return null;
+            return GetXmlData(GetHostPath(HostPath.SourceXml));
         }
 
         /// <summary>
@@ -740,7 +884,7 @@ namespace Mercury.PreCheck.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Mercury.Library.Tuple<int, int> GetStepInfo()
         {
-            return null;
+            return new Mercury.Library.Tuple<int, int>(m_pages.IndexOf(m_currentPage) + 1, m_pages.Count);
         }
 
         /// <summary>

@@ -30,7 +30,10 @@ namespace Mercury.PreCheck.Views
             this.Controller = controller;
 
             InitializeComponent();
-
+            controller.PrecheckController.ChangePage += PrecheckController_NavigateNext;
+            controller.PrecheckController.PreCheckClose += WizardController_WizardClose;
+            controller.PrecheckController.PreCheckFinished += WizardController_WizardFinished;
+            controller.Refused += (s, e) => MessageBox.Show(this, controller.RefusalReason, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
         #endregion
         #region Methods

@@ -12,7 +12,7 @@ namespace Mercury.Library.Classes
     /// Holds the time window of one scheduled alert. The properties report the result of the last
     /// parse.
     /// </summary>
-    public class MercuryAlertChecker
+    public partial class MercuryAlertChecker
     {
         #region Variable Declarations   
         DateTime m_dtStartTime, m_dtEndTime, m_dtURLFileDateTime;
