@@ -9,4 +9,3 @@ global using UserSettings = Mercury.Library.UserSettings;
 
 namespace Mercury.DeliveryPlugin.Common.Packages { }
 namespace Mercury.Orders.SalesOrders.Models { }
-namespace eldefen.Mercury.Orders.Models { }
