@@ -123,11 +123,6 @@ namespace Mercury.DeliveryPlugin.Common
             return strNewPath;
         }
 
-        public static MercOrders GetMercOrders()
-        {
-            return Orders;
-        }
-
         public static void RemoveTemporaryDirectory(string strTempPath)
         {
             string [] strDataIDs = GetDataIds();
@@ -578,6 +573,17 @@ namespace Mercury.DeliveryPlugin.Common
             return list;
         }
 
+    }
+#endif
+
+    // Built: the report's completion recorded in the database (the rest of the class needs the layer named above).
+    public static partial class DeliveryPluginUtility
+    {
+        public static MercOrders GetMercOrders()
+        {
+            return Orders;
+        }
+
         public static void RecordUploadSuccess(IDeliveryPluginHost host)
         {
             if ( !string.IsNullOrEmpty ( host.View.TrackingData.DeliveryReportInfo_Trimmed.OrderIdentifier ) )
@@ -636,6 +642,11 @@ namespace Mercury.DeliveryPlugin.Common
             }
         }
 
+    }
+
+#if DELIVERY_PLUGIN_UTILITY // not built yet: EventViewerLogger and SettingsManager's UAD script paths are held by no part
+    public static partial class DeliveryPluginUtility
+    {
         public static void RecordPreCheckComplete(IDeliveryPluginHost host)
         {
             try

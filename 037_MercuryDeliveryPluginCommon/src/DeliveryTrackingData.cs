@@ -6,7 +6,7 @@ namespace Mercury.DeliveryPlugin.Common
     /// Plain data holder describing a delivery's product, software version, destination version
     /// numbers and order identity.
     /// </summary>
-    public class DeliveryTrackingData
+    public partial class DeliveryTrackingData
     {
         public string ProductItemID { get; set; }
         public string Software { get; set; }

@@ -219,6 +219,9 @@ namespace MercuryServer
                             table.Columns.Add(columns[i, 1], columns[i, 0] == "productItemId" || columns[i, 0] == "loanId" ? typeof(int) : columns[i, 0].EndsWith("Date") ? typeof(DateTime) : typeof(string));
                         table.Columns.Add("STATUSTYPEID", typeof(int));
                         table.Columns.Add("ARCHIVED", typeof(int));
+                        // The order's id in the Mercury orders table (its product item here) and the reports performed on it.
+                        table.Columns.Add("ORDERID", typeof(string));
+                        table.Columns.Add("REPORTSPERFORMED", typeof(string));
                         foreach (XElement o in orders)
                         {
                             DataRow row = table.NewRow();
@@ -229,6 +232,8 @@ namespace MercuryServer
                             }
                             row["STATUSTYPEID"] = (int?)statuses.FirstOrDefault(st => (string)st.Attribute("name") == (string)o.Attribute("status"))?.Attribute("id") ?? 0;
                             row["ARCHIVED"] = (int?)o.Attribute("archived") ?? 0;
+                            row["ORDERID"] = (string)o.Attribute("productItemId");
+                            row["REPORTSPERFORMED"] = (object)(string)o.Attribute("reportsPerformed") ?? DBNull.Value;
                             table.Rows.Add(row);
                         }
                         Table(w, MercuryNs, "Orders", table);

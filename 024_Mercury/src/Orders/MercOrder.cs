@@ -1670,6 +1670,7 @@ namespace Mercury.Orders
 			     default                                  : break;
 			   }
 			}
+			FillTracking(dccColumns, drRow);
 	  }
 
     public override string ToString()
