@@ -11,6 +11,9 @@ namespace Mercury.PreCheck.Controllers
     {
         public DeliveryPluginController CurrentPluginController { get; set; }
 
+        /// <summary>The wizard's view with the tracking data of the report being checked.</summary>
+        public DeliveryHostView View { get; } = new DeliveryHostView();
+
         public void DiscardAllPanels()
         {
             throw new NotSupportedException("The pre-check shows no delivery panels.");
