@@ -16,12 +16,12 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
     /// Mostly a copy mechanism.  Copies the UAD file to a server that
     /// the lender has write access to.
     /// </summary>
-    public class ExternalDeliveryPluginController : eldefen.Mercury.DeliveryPlugin.Common.DestinationPluginControllerBase
+    public class ExternalDeliveryPluginController : DestinationPluginControllerBase
     {
         /// <summary>
         /// The host argument is not passed to the base, which receives null.
         /// </summary>
-        public ExternalDeliveryPluginController(eldefen.Mercury.DeliveryPlugin.Common.IDeliveryPluginHost host) : base(null)
+        public ExternalDeliveryPluginController(IDeliveryPluginHost host) : base(null)
         { }
 
         /// <summary>

@@ -15,12 +15,12 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
     /// <summary>
     /// Deals with Delivery to our servers.
     /// </summary>
-    public class UniversalPluginController : eldefen.Mercury.DeliveryPlugin.Common.DestinationPluginControllerBase
+    public class UniversalPluginController : DestinationPluginControllerBase
     {
         /// <summary>
         /// Base receives null rather than the given host.
         /// </summary>
-        public UniversalPluginController(eldefen.Mercury.DeliveryPlugin.Common.IDeliveryPluginHost host) : base(null)
+        public UniversalPluginController(IDeliveryPluginHost host) : base(null)
         {
         }
 

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 
 using eldefen.Common.Library;
@@ -9,15 +11,16 @@ using eldefen.Mercury.DeliveryPlugin.Common.Model;
 
 using eldefen.Appraisal.Reviewer;
 using eldefen.Mercury.Review;
+using eldefen.Mercury.DeliveryPlugin.CoreLibrary;
 
 namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
 {
     /// <summary>
     /// Delivers the report by e-mail through SMTP.
     /// </summary>
-    public class UniversalSmtpPluginController : eldefen.Mercury.DeliveryPlugin.Common.DestinationPluginControllerBase
+    public class UniversalSmtpPluginController : DestinationPluginControllerBase
     {
-        public UniversalSmtpPluginController(eldefen.Mercury.DeliveryPlugin.Common.IDeliveryPluginHost host) : base(null)
+        public UniversalSmtpPluginController(IDeliveryPluginHost host) : base(host)
         {
         }
 
@@ -35,6 +38,30 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
         /// </summary>
         public override void Send()
         {
+            try
+            {
+                // the addresses, subject and body the SMTP delivery page keeps; the XAP the host built
+                SmtpDeliveryData data = Host.GetStateItem<SmtpDeliveryData>(DeliveryPluginStateKeys.SmtpDeliveryData);
+                string strXapPath = Host.GetHostPath(HostPath.WorkingXap);
+
+                var delivery = new SmtpDelivery(Host.DestinationPlugin, strXapPath,
+                    Host.GetStateItem<DeliveryInitiateReturn>(DeliveryPluginStateKeys.DeliveryInitiateReturn))
+                {
+                    MailTo = data.DestinationEmailAddress,
+                    MailFrom = data.YourEmailAddress,
+                    MailReplyTo = data.YourEmailAddress,
+                    MailSubject = data.Subject,
+                    MailBody = data.Body,
+                    MailAttachments = new List<string> { strXapPath }
+                };
+                delivery.Deliver();
+
+                SetDeliverySuccess();
+            }
+            catch (Exception ex)
+            {
+                SetDeliveryFailure(ex);
+            }
         }
 	}
 }

@@ -8,6 +8,8 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
     internal abstract class ViewControllerBase<TPage> : DeliveryPluginPageViewControllerBase<TPage>
         where TPage : DeliveryPluginPageBase
     {
+        protected ViewControllerBase(IDeliveryPluginHost host, TPage page) : base(host, page) { }
+
         /// <summary>
         /// Always null here; nothing in this class builds a generator.
         /// </summary>

@@ -20,9 +20,10 @@ namespace Mercury.DeliveryPlugin.Common.Model {
 		/// </summary>
 		public String YourEmailAddress {
 			get {
-				return null;
+				return m_strYourEmailAddress;
 			}
 			set {
+				m_strYourEmailAddress = value;
 			}
 		}
 
@@ -31,9 +32,10 @@ namespace Mercury.DeliveryPlugin.Common.Model {
 		/// </summary>
 		public String DestinationEmailAddress {
 			get {
-				return null;
+				return m_strDestinationEmailAddress;
 			}
 			set {
+				m_strDestinationEmailAddress = value;
 			}
 		}
 
@@ -42,9 +44,10 @@ namespace Mercury.DeliveryPlugin.Common.Model {
 		/// </summary>
 		public String Subject {
 			get {
-				return null;
+				return m_strSubject;
 			}
 			set {
+				m_strSubject = value;
 			}
 		}
 
@@ -53,9 +56,10 @@ namespace Mercury.DeliveryPlugin.Common.Model {
 		/// </summary>
 		public String Body {
 			get {
-				return null;
+				return m_strBody;
 			}
 			set {
+				m_strBody = value;
 			}
 		}
 
