@@ -89,6 +89,9 @@ namespace Mercury.Delivery
 		{
 			bool runApp;
 
+			// the settings the update check, alerts and sign-in read
+			oSettingsManager = SettingsManager.GetSettingsManager(ProductInfo.Applications.MercuryDesktop);
+
 			// Updates are checked before logging is set up or the single-copy test runs, so a
 			// second launch also contacts the update service.
 			runApp = CheckForUpdates();
@@ -349,9 +352,8 @@ namespace Mercury.Delivery
 				return;
 			}
 
-			oMain = new frmMain(oProv.Settings);
-
-			Application.Run(oMain);
+			// the delivery wizard on the report the arguments give (MainController reads them)
+			Application.Run(new Views.MainForm(new Controllers.MainController(args)));
 		}
 	}
 }

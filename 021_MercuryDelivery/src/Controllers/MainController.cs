@@ -11,7 +11,7 @@ using Mercury.Library;
 using Mercury.DeliveryPlugin.Common.Configuration;
 using System.Reflection;
 using eldefen.Common.Controls;
-using Mercury.DeliveryPlugin.Common.DeliveryReturnFlags;
+using static Mercury.DeliveryPlugin.Common.DeliveryReturnFlags;
 
 namespace Mercury.Delivery.Controllers
 {

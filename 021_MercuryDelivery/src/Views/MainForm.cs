@@ -11,7 +11,7 @@ using eldefen.Common.Library;
 using Mercury.DeliveryPlugin.Common.Interfaces;
 using Mercury.DeliveryPlugin.Common.Data;
 using Mercury.DeliveryPlugin.Common.Configuration;
-using Mercury.DeliveryPlugin.Common.DeliveryReturnFlags;
+using static Mercury.DeliveryPlugin.Common.DeliveryReturnFlags;
 using System.Timers;
 using DevComponents.DotNetBar;
 using eldefen.ReviewSystem;
