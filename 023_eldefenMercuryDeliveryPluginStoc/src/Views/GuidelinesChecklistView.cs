@@ -1,20 +1,12 @@
-using System.Windows.Forms;
-
 using eldefen.Mercury.DeliveryPlugin.Common;
 
 namespace eldefen.Mercury.DeliveryPlugin.StockPages.Views
 {
 	/// <summary>
-	/// The view its page creates (CreateView): a page view with a help label.
+	/// The view its page creates (CreateView). Its view controller, which would name its controls, is not in
+	/// the build (see the project file), so the view holds none yet.
 	/// </summary>
 	public partial class GuidelinesChecklistView : DeliveryPluginPageViewBase
 	{
-		private Label lblHelpText;
-
-		public GuidelinesChecklistView()
-		{
-			lblHelpText = new Label { Dock = DockStyle.Top, AutoSize = false, Height = 40 };
-			this.Controls.Add( lblHelpText );
-		}
 	}
 }
