@@ -5,7 +5,7 @@ namespace eldefen.Appraisal.Reviewer {
     /// One finding of a review run. Text changes after construction, because ReviewEngine appends
     /// "..." and "-LOCKED" to it.
     /// </summary>
-    public class ReviewError
+    public partial class ReviewError
     {
         #region Constructors
         public ReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, string a_strSection, string a_strErrorText, string a_strJumpToField)

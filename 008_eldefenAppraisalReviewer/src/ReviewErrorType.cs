@@ -42,5 +42,14 @@ namespace eldefen.Appraisal.Reviewer
     /// An error listed ahead of all others (SortBySeverity puts it first).
     /// </summary>
     Error_ES = 6,
+
+    // The types of a review result (047 reads them from the RESULT elements of review results XML, type attribute,
+    // and writes them back by name).
+    INFORMATION = 10,
+    WARNING = 11,
+    ERROR = 12,
+    FATAL = 13,
+    BLIND_ERROR = 14,
+    DOCUMENT = 15,
   }
 }

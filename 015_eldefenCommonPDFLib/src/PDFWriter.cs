@@ -9,7 +9,7 @@ namespace eldefen.Common.PDFLib
 {
     #region PDFWriter Class
 
-    public class PDFWriter : IDisposable
+    public partial class PDFWriter : IDisposable
     {
         #region Member variables
 

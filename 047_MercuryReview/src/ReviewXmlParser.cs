@@ -177,7 +177,7 @@ namespace Mercury.Review
                 xmlAttribType.Value = reviewError.ErrorType.ToString();
                 nodeReviewError.Attributes.Append(xmlAttribType);
 
-                string strErrorCategory = reviewError.ErrorCategory;
+                string strErrorCategory = reviewError.ErrorCategory == 0 ? null : reviewError.ErrorCategory.ToString(); // 0: no category
                 if (!strErrorCategory.IsNullOrEmpty())
                 {
                     XmlAttribute xmlAttribCategory = document.CreateAttribute("category");
