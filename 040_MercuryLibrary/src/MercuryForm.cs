@@ -4,7 +4,7 @@ namespace Mercury.Library
     /// Base form of the Mercury programs' windows (EulaDialog, the delivery, pre-check and review
     /// main forms): the suite's EldefenForm.
     /// </summary>
-    public class MercuryForm : eldefen.Common.Library.EldefenForm
+    public partial class MercuryForm : eldefen.Common.Library.EldefenForm
     {
     }
 }

@@ -9,7 +9,7 @@ namespace Mercury.Review
 	/// <summary>
 	/// Holds the parsed findings plus their per-severity totals, the review XML and tracking data.
 	/// </summary>
-	public class ReviewResults
+	public partial class ReviewResults
 	{
 		#region Private Fields
 		private string                          m_strReviewXml             = null;

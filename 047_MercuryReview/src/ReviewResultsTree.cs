@@ -17,7 +17,7 @@ namespace Mercury.Review
     /// Grid of findings with severity icons, rule ID, result and comments columns. It raises events
     /// for select, double-click and clicks inside the comments cell.
     /// </summary>
-    public class ReviewResultsTree : UserControl
+    public partial class ReviewResultsTree : UserControl
 	{
 		#region Fields
 		private bool    m_bNodesSelectable      = false;

@@ -14,7 +14,7 @@ namespace eldefen.Common.MenuControl
     /// ParentControlDesigner lets child controls be dropped onto this control in the designer.
     /// </summary>
     [Designer("System.Windows.Forms.Design.ParentControlDesigner, System.Design", typeof(System.ComponentModel.Design.IDesigner))]
-    public class MenuControl : UserControl
+    public partial class MenuControl : UserControl
     {
         #region Constants and Enums
 

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
 {
-    public class Bar : Control
+    public partial class Bar : Control
     {
         private readonly GenericItemContainer layoutItem = new GenericItemContainer();
 

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
 {
-    public class ButtonItem : DockContainerItem
+    public partial class ButtonItem : DockContainerItem
     {
         private ContextMenuStrip popup;
 

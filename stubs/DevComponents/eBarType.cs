@@ -4,6 +4,7 @@ namespace DevComponents.DotNetBar
     public enum eBarType
     {
         Toolbar,
-        MenuBar
+        MenuBar,
+        StatusBar
     }
 }

@@ -32,13 +32,20 @@ namespace ReportLibrary.Engines.Rendering
                 | ControlStyles.UserPaint | ControlStyles.Selectable, true);
             BackColor = Color.Gray;
             m_Engine = new ReportEngine();
+            m_Engine.DisplayPagesChanged += Engine_DisplayPagesChanged;
         }
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public ReportEngine ReportEngine
         {
             get { return m_Engine; }
-            set { m_Engine = value; SetPages(null); }
+            set
+            {
+                if (m_Engine != null) m_Engine.DisplayPagesChanged -= Engine_DisplayPagesChanged;
+                m_Engine = value;
+                if (m_Engine != null) m_Engine.DisplayPagesChanged += Engine_DisplayPagesChanged;
+                SetPages(null);
+            }
         }
 
         [Browsable(false)]

@@ -29,6 +29,7 @@ namespace Mercury.ReviewViewer.Controllers
 
         private ReviewResults m_reviewResults = null;
         private ContentsInfo m_contentsInfo = null;
+        private alaReport m_report = null;
 
         #endregion Member Variables
 
@@ -44,6 +45,11 @@ namespace Mercury.ReviewViewer.Controllers
         public string ReportXmlPath
         {
             get { return Path.Combine(this.m_strWorkingDirectory, Constants.REVIEWVIEWER_XMLREPORT_FILENAME); }
+        }
+
+        public ContentsInfo ContentsInfo
+        {
+            get { return this.m_contentsInfo; }
         }
 
         public ReviewResults ReviewResults
@@ -86,12 +92,9 @@ namespace Mercury.ReviewViewer.Controllers
             // only load if review has errors
             if (this.m_contentsInfo.HasError)
             {
-                using (FileStream reader = File.OpenRead(Path.Combine(this.m_strWorkingDirectory, Constants.REVIEWVIEWER_XML_FILENAME)))
-                using (XmlReader xmlReader = XmlReader.Create(reader, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null }))
-                {
-                    XmlSerializer serializer = new XmlSerializer(typeof(ReviewResults));
-                    this.m_reviewResults = (ReviewResults)serializer.Deserialize(xmlReader);
-                }
+                // The review XML is 047's (REVIEWERRESULTS/RESULT), which its parser reads.
+                this.m_reviewResults = ReviewXmlParser.ReadFile(Path.Combine(this.m_strWorkingDirectory, Constants.REVIEWVIEWER_XML_FILENAME));
+                this.m_reviewResults.DistributedRosettaVersion = this.m_contentsInfo.RosettaReviewVersion;
             }
         }
 
@@ -116,6 +119,12 @@ namespace Mercury.ReviewViewer.Controllers
                     this.m_reviewResults = null;
                 }
                 
+                if (this.m_report != null)
+                {
+                    this.m_report.Dispose();
+                    this.m_report = null;
+                }
+
                 (new System.IO.DirectoryInfo(this.m_strWorkingDirectory)).Delete(true);
             }
             catch (Exception e) 
@@ -208,6 +217,9 @@ namespace Mercury.ReviewViewer.Controllers
                 reportControl.ReportEngine.ElementRenderers.Add(enhancerMgr.Values);
             }
 
+            // The reviewed report's forms, with its values, come from the package's report (046's alaReport; a legacy
+            // report is converted by 003 first).
+            this.OpenReport(reportControl);
             reportControl.ReportEngine.LoadForms(this.FormsPath);
 
             //Load forms that we're checking for
@@ -257,6 +269,33 @@ namespace Mercury.ReviewViewer.Controllers
                         }
                     }
                 }
+            }
+        }
+
+        ///-------------------------------------------------------------
+        /// <summary>
+        /// Opens the package's report into the report control's engine: a TOTAL package (Report.zip) as it is, a
+        /// legacy report archive (Report.zap) once 003 has converted it to one. Without a report the engine stays.
+        /// </summary>
+        ///-------------------------------------------------------------
+        private void OpenReport(ReportEngineControl reportControl)
+        {
+            string strLegacyPath = Path.Combine(this.m_strWorkingDirectory, Constants.REVIEWVIEWER_LEGACYREPORT_FILENAME);
+            if (!File.Exists(this.ReportXmlPath) && File.Exists(strLegacyPath))
+            {
+                // The converter writes the TOTAL package beside the archive (Report.zip).
+                new eldefen.Appraisal.Legacy.Converters.LegacyReports(this.FormsPath, strLegacyPath, null, 0).Converter(strLegacyPath);
+            }
+
+            if (!File.Exists(this.ReportXmlPath))
+            {
+                return;
+            }
+
+            this.m_report = new alaReport(this.FormsPath);
+            if (this.m_report.Open(this.ReportXmlPath, true, true))
+            {
+                reportControl.ReportEngine = this.m_report.ReportEngine;
             }
         }
 

@@ -21,7 +21,7 @@ using eldefen.Mercury.Common;
 
 namespace Mercury.ReviewViewer.Views
 {
-	class MainForm : MercuryForm
+	partial class MainForm : MercuryForm
 	{
 		#region Constants
 
@@ -179,9 +179,10 @@ namespace Mercury.ReviewViewer.Views
             this.mnuMain.MenuCategories.Add(catDocAdd);
 
             // define menus and links
-            this.AddMenuItem("mnuFile", "itmFileLoad", "&Open", true, DevComponents.DotNetBar.eShortcut.CtrlO, null, true, true);
-            this.AddMenuItem("mnuFile", "itmFileExit", "E&xit", true, DevComponents.DotNetBar.eShortcut.AltF4, null, true, true);
-            this.AddMenuItem("mnuTools", "itmSettings", "&Settings...", false, DevComponents.DotNetBar.eShortcut.None, null, true, true);
+            this.AddMenuItem("mnuFile", "itmFileLoad", "&Open", true, DevComponents.DotNetBar.eShortcut.CtrlO, null, true, true).MenuItem.Click += this.itmFileLoad_Click;
+            this.AddMenuItem("mnuFile", "itmFilePrint", "&Print Review Results...", false, DevComponents.DotNetBar.eShortcut.CtrlP, null, true, true).MenuItem.Click += this.itmFilePrint_Click;
+            this.AddMenuItem("mnuFile", "itmFileExit", "E&xit", true, DevComponents.DotNetBar.eShortcut.AltF4, null, true, true).MenuItem.Click += this.itmFileExit_Click;
+            this.AddMenuItem("mnuTools", "itmSettings", "&Settings...", false, DevComponents.DotNetBar.eShortcut.None, null, true, true).MenuItem.Click += this.itmSettings_Click;
         }
 
 		private void InitializeReportControl()
@@ -288,6 +289,7 @@ namespace Mercury.ReviewViewer.Views
 		{
 			this.ToggleSplitFreeze();
 			this.ToggleSplitFreeze();
+			this.PrintReviewResultsToPdf();
 		}
 
 		#endregion
@@ -616,7 +618,7 @@ namespace Mercury.ReviewViewer.Views
 
 			// reportControl
 			this.reportControl.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.reportControl.Zoom = new float[] {
+			this.reportControl.ZoomLevels = new float[] {
         10F,
         25F,
         50F,
@@ -627,6 +629,7 @@ namespace Mercury.ReviewViewer.Views
 
 			// reviewResultsTree
 			this.reviewResultsTree.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.reviewResultsTree.ReviewErrorSelected += this.reviewResultsTree_ReviewErrorSelected;
 
 			// MainForm
 			this.ClientSize = new System.Drawing.Size(994, 760);

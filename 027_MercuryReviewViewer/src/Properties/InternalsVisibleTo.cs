@@ -1,0 +1,2 @@
+// The tests drive the viewer through its own (internal) classes.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("eldefen.Tests")]
