@@ -41,7 +41,7 @@ namespace eldefen.Common.PDFLib
         private string m_strWorkingFile;
 
         /// <param name="strAppName">The application that writes the PDF.</param>
-        /// <param name="strAppFullname">Its full name (with version), the document's author.</param>
+        /// <param name="strAppFullname">Its full name (with version).</param>
         /// <param name="strReferencePrinterName">The printer whose resolution the page takes; null or empty: the screen's.</param>
         public PDFWriter(string strAppName, string strAppFullname, string strReferencePrinterName)
             : this(PDFLibrary.wPDFControl)
@@ -65,7 +65,6 @@ namespace eldefen.Common.PDFLib
                     m_strWorkingFile = Path.Combine(Path.GetTempPath(), (ApplicationName ?? "PDF") + "_" + Guid.NewGuid().ToString("N") + ".pdf");
                     if (!BeginDoc(m_strWorkingFile) || !StartPage(612, 792, false))
                         throw new InvalidOperationException("The PDF document could not be begun.");
-                    m_BasePDFEngine.Author = ApplicationFullname;
                 }
                 return Canvas;
             }
