@@ -23,15 +23,6 @@ namespace eldefen.Tests
             string reportDir = Path.Combine(m_dir, "report" + price);
             Directory.CreateDirectory(reportDir);
             string file = AlaReportTests.MakeReport(reportDir, "TwoPageForm", "<FIELD NAME=\"Price\">" + price + "</FIELD>");
-            // The form's section code (SECID), which the review exclusions are kept under.
-            using (var zip = System.IO.Compression.ZipFile.Open(file, System.IO.Compression.ZipArchiveMode.Update))
-            {
-                var entry = zip.GetEntry("Report.xml");
-                string xml;
-                using (var reader = new StreamReader(entry.Open())) xml = reader.ReadToEnd();
-                entry.Delete();
-                using (var writer = new StreamWriter(zip.CreateEntry("Report.xml").Open())) writer.Write(xml.Replace("SECID=\"\"", "SECID=\"1\""));
-            }
             SettingsManager settings = SettingsManager.GetSettingsManager(ProductInfo.Applications.WinTOTAL);
             using (MercuryStandIn mercury = new MercuryStandIn())
             {

@@ -27,7 +27,7 @@ namespace eldefen.Appraisal.Report
 
         /// <summary>
         /// The report's field values by field name (the first form holding a name wins), and OVERRIDE_FORM_CODE:
-        /// "&lt;form code&gt;=&lt;section code&gt;" of the major form.
+        /// "&lt;form code&gt;=&lt;section code&gt;" of the major form (a form without a section code stands for its own section).
         /// </summary>
         public Dictionary<string, string> ReportData
         {
@@ -42,7 +42,7 @@ namespace eldefen.Appraisal.Report
                             data.Add(oField.Name, GetFieldByNameValue(oField.Name));
                 TotalXmlData.FormData major = MajorFormData;
                 if (major != null)
-                    data["OVERRIDE_FORM_CODE"] = major.FormCode + "=" + major.SecCode;
+                    data["OVERRIDE_FORM_CODE"] = major.FormCode + "=" + (string.IsNullOrEmpty(major.SecCode) ? major.FormCode : major.SecCode);
                 return data;
             }
         }
