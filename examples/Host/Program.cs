@@ -1,3 +1,4 @@
+extern alias corelib;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -27,6 +28,9 @@ using eldefen.Common.Script;
 using ReportLibrary.Engines.Rendering;
 using ReportLibrary.Engines.Reporting;
 using ReportLibrary.Engines.Reporting.Commands;
+using corelib::eldefen.Mercury.DeliveryPlugin.CoreLibrary;
+using global::Mercury.DeliveryPlugin.Common;
+using global::Mercury.DeliveryPlugin.Common.Configuration;
 
 namespace eldefen.Examples.Host
 {
@@ -45,7 +49,8 @@ namespace eldefen.Examples.Host
                     "contact company|person, identity <SureID user> <password>, legacy <archive or folder>, sketch to-iphone|to-android|from-iphone|from-android <in.xml> <out.xml>, history <History.xml>, filenumber, mobilesync <sync folder> <report folder> <code> <customer number>, " +
                     "folders <reports folder>, font <family>, wintotal <folder id>, report <package.zip>, transform <package.zip> <Xtf folder> <major form>, geocode <address> <city> <state> <zip>, open-report <report.zip> <forms folder>, " +
                     "powerview <plug-in XML in the host folder> [plug-in name], orders <user> <password> <reference number>, orders-status <user> <password> <reference number> <row> <status id> [message], " +
-                    "print-pdf <report.zip> <forms folder> <out.pdf>, xsom-deliver <report.zip> <forms folder>, xsom-authorize");
+                    "print-pdf <report.zip> <forms folder> <out.pdf>, xsom-deliver <report.zip> <forms folder>, xsom-authorize, " +
+                    "deliver-smtp <xap> <to> <AvailablePlugins.xml> <process guid>, build-xap <xap> <addendum.pdf>, load-plugins <AvailablePlugins.xml> <code>, complete <user> <password> <reference number> <sequence> <order id>");
                 return 2;
             }
             switch (args[0])
@@ -418,6 +423,57 @@ namespace eldefen.Examples.Host
                 {
                     var form = new eldefen.Appraisal.XSOM.AuthorizeUser();
                     Console.WriteLine(form.ShowDialog() + " " + (form.WAFFileLocation ?? "(no licence folder)"));
+                    return 0;
+                }
+                // 043: a report XAP mailed through the SMTP servers of %APPDATA%\Eldefen\Mercury\mercury.xml, with the first plug-in's mail settings.
+                case "deliver-smtp":
+                {
+                    AvailablePlugin plugin = AvailablePluginConfiguration.Load(args[3]).Plugins[0];
+                    new SmtpDelivery(plugin, args[1], new DeliveryInitiateReturn { GUID = args[4] })
+                    {
+                        MailTo = args[2], MailFrom = "appraiser@office.test", MailReplyTo = "appraiser@office.test",
+                        MailSubject = "Report " + Path.GetFileName(args[1]), MailBody = "The report is attached.", MailAttachments = new List<string> { args[1] }
+                    }.Deliver();
+                    Console.WriteLine("sent " + args[1] + " to " + args[2] + " through " + plugin.Name);
+                    return 0;
+                }
+                // 043: an addendum PDF added to a report XAP by XapBuilder and the XAP saved.
+                case "build-xap":
+                {
+                    using (TotalXmlData report = new TotalXmlData(args[1]))
+                    using (XapBuilder builder = new XapBuilder(report))
+                    {
+                        Console.WriteLine("added " + builder.AddAddendaFile(new AddendaFile(Path.GetFullPath(args[2]), "Addendum", "ADDITIONALPDF", "1", true)));
+                        builder.Save();
+                    }
+                    using (var zip = System.IO.Compression.ZipFile.OpenRead(args[1]))
+                        zip.Entries.ToList().ForEach(e => Console.WriteLine("in " + args[1] + ": " + e.FullName + " (" + e.Length + " bytes)"));
+                    return 0;
+                }
+                // 037: a delivery plug-in of AvailablePlugins.xml loaded by DeliveryPluginController with its pages.
+                case "load-plugins":
+                {
+                    AvailablePlugin plugin = AvailablePluginConfiguration.Load(Path.GetFullPath(args[1])).FindPluginByCode(args[2]);
+                    if (plugin == null) { Console.Error.WriteLine("no plug-in " + args[2] + " in " + args[1]); return 1; }
+                    using (DeliveryPluginController controller = new DeliveryPluginController(null, plugin, PluginConfiguration.FromAvailablePlugin(plugin)))
+                    {
+                        controller.InitializePages();
+                        Console.WriteLine(plugin.Name + ": " + controller.PageCount + " page(s), controller " + (controller.DestinationPluginController ?? (object)controller.SourcePluginController));
+                        for (int i = 1; i <= controller.PageCount; i++)
+                            Console.WriteLine(i + ": " + (controller[i] == null ? "(not loaded)" : controller[i].PageTitle + " (" + controller[i].GetType().FullName + ", view " + controller[i].View.Name + ")"));
+                    }
+                    return 0;
+                }
+                // 037: a delivered report's completion recorded on its Mercury order in the Mercury database (appSettings MercuryDatabase).
+                case "complete":
+                {
+                    DeliveryPluginUtility.Orders = new global::Mercury.Orders.MercOrders(new global::Mercury.Library.MercUser { UserName = args[1], Password = args[2] });
+                    DeliveryHost host = new DeliveryHost();
+                    host.View.TrackingData.ReferenceFileNumber = args[3];
+                    host.View.TrackingData.ReportSequenceNumber = int.Parse(args[4]);
+                    host.View.TrackingData.DeliveryReportInfo.OrderIdentifier = args[5];
+                    DeliveryPluginUtility.RecordUploadSuccess((IDeliveryPluginHost)host.GetTransparentProxy());
+                    Console.WriteLine("completion of " + args[3] + " report " + args[4] + " (order " + args[5] + ") recorded");
                     return 0;
                 }
             }
