@@ -458,9 +458,9 @@ namespace eldefen.Examples.Host
                     using (DeliveryPluginController controller = new DeliveryPluginController(null, plugin, PluginConfiguration.FromAvailablePlugin(plugin)))
                     {
                         controller.InitializePages();
-                        Console.WriteLine(plugin.Name + ": " + controller.PageCount + " page(s), controller " + (controller.DestinationPluginController ?? (object)controller.SourcePluginController));
+                        Console.WriteLine(plugin.Name + ": " + controller.PageCount + " page(s)");
                         for (int i = 1; i <= controller.PageCount; i++)
-                            Console.WriteLine(i + ": " + (controller[i] == null ? "(not loaded)" : controller[i].PageTitle + " (" + controller[i].GetType().FullName + ", view " + controller[i].View.Name + ")"));
+                            Console.WriteLine(i + ": " + (controller[i] == null ? "(not loaded)" : controller[i].PageTitle + " (" + controller[i].GetType().FullName + ", view " + controller[i].View.Name + ", can be left: " + controller[i].CanDeactivate + ")"));
                     }
                     return 0;
                 }
