@@ -49,7 +49,7 @@ namespace eldefen.Examples.Host
                     "contact company|person, identity <SureID user> <password>, legacy <archive or folder>, sketch to-iphone|to-android|from-iphone|from-android <in.xml> <out.xml>, history <History.xml>, filenumber, mobilesync <sync folder> <report folder> <code> <customer number>, " +
                     "folders <reports folder>, font <family>, wintotal <folder id>, report <package.zip>, transform <package.zip> <Xtf folder> <major form>, geocode <address> <city> <state> <zip>, open-report <report.zip> <forms folder>, " +
                     "powerview <plug-in XML in the host folder> [plug-in name], orders <user> <password> <reference number>, orders-status <user> <password> <reference number> <row> <status id> [message], " +
-                    "print-pdf <report.zip> <forms folder> <out.pdf>, xsom-deliver <report.zip> <forms folder>, xsom-authorize, " +
+                    "print-pdf <report.zip> <forms folder> <out.pdf>, xsom-deliver <report.zip> <forms folder>, xsom-authorize, review <report.zip> <forms folder> <rule file>, review-results <results.xml> <out.pdf>, " +
                     "deliver-smtp <xap> <to> <AvailablePlugins.xml> <process guid>, build-xap <xap> <addendum.pdf>, load-plugins <AvailablePlugins.xml> <code>, complete <user> <password> <reference number> <sequence> <order id>");
                 return 2;
             }
@@ -474,6 +474,35 @@ namespace eldefen.Examples.Host
                     host.View.TrackingData.DeliveryReportInfo.OrderIdentifier = args[5];
                     DeliveryPluginUtility.RecordUploadSuccess((IDeliveryPluginHost)host.GetTransparentProxy());
                     Console.WriteLine("completion of " + args[3] + " report " + args[4] + " (order " + args[5] + ") recorded");
+                    return 0;
+                }
+                // 008: the review rules of a rule file run on a report; each finding printed.
+                case "review":
+                {
+                    SettingsManager settings = SettingsManager.GetSettingsManager(ProductInfo.Applications.WinTOTAL);
+                    settings.UserSettings.ScriptLanguage = "CSharp";
+                    settings.UserSettings.ReviewRuleFile = Path.GetFullPath(args[3]);
+                    using (alaReport report = new alaReport(Path.GetFullPath(args[2])))
+                    {
+                        if (!report.Open(Path.GetFullPath(args[1]))) { Console.Error.WriteLine("could not open " + args[1]); return 1; }
+                        var engine = new eldefen.Appraisal.Reviewer.ReviewEngine(report, null);
+                        engine.RunReview();
+                        foreach (string e in engine.CompileErrors) Console.WriteLine("compile error: " + e);
+                        foreach (eldefen.Appraisal.Reviewer.ReviewError e in engine.ReviewErrors) Console.WriteLine(e.RuleID + " " + e.ErrorType + " [" + e.Section + "] " + e.Text + " -> " + e.JumpToFieldName);
+                        Console.WriteLine(engine.ReviewErrors.Count == 0 ? "The report passed the review." : engine.ReviewErrors.Count + " finding(s).");
+                    }
+                    return 0;
+                }
+                // 047: review results read, printed to a PDF and shown in the results tree.
+                case "review-results":
+                {
+                    global::Mercury.Review.ReviewResults results = global::Mercury.Review.ReviewXmlParser.ReadFile(args[1]);
+                    global::Mercury.Review.ReviewUtility.PrintToPdf(results, Path.GetFullPath(args[2]), false);
+                    Console.WriteLine(results.ErrorCount + " error(s), " + results.WarningCount + " warning(s), " + results.InformationCount + " information, " + results.BlindCount + " blind; PDF written to " + args[2]);
+                    var tree = new global::Mercury.Review.ReviewResultsTree { Dock = DockStyle.Fill };
+                    tree.ReviewErrorSelected += (sender, e) => Console.WriteLine("selected " + e.ReviewError.RuleID + ": " + e.ReviewError.Result);
+                    tree.LoadReviewErrors(results.ReviewErrors);
+                    Show("Review results", tree, 760, 400);
                     return 0;
                 }
             }
