@@ -13,11 +13,7 @@ using Atalasoft.Imaging;
 using TXTextControl;
 
 using SpreadsheetGear;
-using SpreadsheetGear.Advanced.Cells;
-using SpreadsheetGear.Drawing;
-using SpreadsheetGear.Shapes;
 using SpreadsheetGear.Windows.Forms;
-using SpreadsheetGear.Data;
 
 using eldefen.Common.Library;
 using eldefen.Appraisal.Library;
@@ -132,6 +128,11 @@ namespace eldefen.Appraisal.Report
 
         public SpreadsheetEngine(alaReport oReport, SettingsManager oSettingsManager)
         {
+            m_oReport = oReport;
+            m_oSettingsManager = oSettingsManager;
+            m_Data = new SpreadsheetData();
+            m_ClipboardItems = new List<SpreadsheetItem>();
+            CreateNewWorkbookView();
         }
 
         private void m_tmrFocus_Tick(object sender, EventArgs e)
@@ -192,7 +193,7 @@ namespace eldefen.Appraisal.Report
 
             // Value is converted with ToString, so any non-null value with empty text is rejected
             // here.
-            if (item.Type != "Cell" ||
+            if (item.LinkType != "Cell" ||
                 item.Value == null ||
                 item.Value.ToString().Length <= 0)
                 return false;
@@ -203,7 +204,7 @@ namespace eldefen.Appraisal.Report
 
             // The anchors and "+" need the whole name to be CompBookmark followed by one or more
             // digits: "CompBookmark12" matches, "CompBookmark" and "CompBookmark1a" do not.
-            return item.Find("^CompBookmark[0-9]+$").Count > 0;
+            return System.Text.RegularExpressions.Regex.Matches(item.FieldName ?? "", "^CompBookmark[0-9]+$").Count > 0;
         }
 
         private string GetNextCompField(string fieldName, ref int nNum)
@@ -222,6 +223,8 @@ namespace eldefen.Appraisal.Report
 
         internal void CreateNewWorkbookView()
         {
+            m_WorkbookView = new WorkbookView();
+            CommandManager = new TotalCommandManager(m_WorkbookView.ActiveWorkbookSet, this);
         }
 
         protected void AddBlankWorksheets()
@@ -284,9 +287,46 @@ namespace eldefen.Appraisal.Report
         {
         }
 
+        /// <summary>
+        /// Puts each linked report field's value into its cell, entered as typed, so the formulas
+        /// that read those cells compute from the report.
+        /// </summary>
         internal void PushLinkedFields()
         {
-        }   
+            if (m_Data.Items == null)
+                return;
+            foreach (SpreadsheetItem item in m_Data.Items.Values)
+            {
+                IRange cell = GetLinkedCell(item);
+                if (cell == null || string.IsNullOrEmpty(item.FieldName))
+                    continue;
+                item.Value = m_oReport.GetFieldByNameValue(item.FieldName);
+                cell.Formula = item.Value;
+            }
+        }
+
+        /// <summary>
+        /// The item's cell: on the worksheet its Sheet numbers ("[2]" is the second), else on the
+        /// active worksheet; null when that worksheet or cell address does not exist.
+        /// </summary>
+        private IRange GetLinkedCell(SpreadsheetItem item)
+        {
+            IWorkbook book = m_WorkbookView.ActiveWorkbook;
+            IWorksheet sheet = book.ActiveWorksheet;
+            int nSheet;
+            if (!string.IsNullOrEmpty(item.Sheet) && int.TryParse(item.Sheet.Trim('[', ']'), out nSheet))
+                sheet = nSheet >= 1 && nSheet <= book.Worksheets.Count ? book.Worksheets[nSheet - 1] : null;
+            if (sheet == null || string.IsNullOrEmpty(item.Cell))
+                return null;
+            try
+            {
+                return sheet.Cells[item.Cell];
+            }
+            catch (ArgumentException)
+            {
+                return null;
+            }
+        }
       
         internal void PushLinkedCells()
         {
