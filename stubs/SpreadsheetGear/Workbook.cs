@@ -1,6 +1,8 @@
 // Stand-in for the SpreadsheetGear workbook model (SpreadsheetGear): workbook sets, workbooks and worksheets held in memory.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Xml;
 
 namespace SpreadsheetGear
 {
@@ -15,6 +17,9 @@ namespace SpreadsheetGear
 		IWorkbook this[int index] { get; }
 		/// <summary>Adds a new workbook holding one empty worksheet.</summary>
 		IWorkbook Add();
+		/// <summary>Opens a workbook file. This stand-in reads its own plain XML form:
+		/// &lt;Workbook&gt;&lt;Worksheet Name="Sheet1"&gt;&lt;Cell Address="A1" Formula="=B1*2"/&gt;…</summary>
+		IWorkbook Open(string fileName);
 	}
 
 	public interface IWorkbook
@@ -57,6 +62,25 @@ namespace SpreadsheetGear
 		{
 			Workbook book = new Workbook(this, "Book" + (m_Books.Count + 1));
 			book.Worksheets.Add();
+			m_Books.Add(book);
+			return book;
+		}
+
+		public IWorkbook Open(string fileName)
+		{
+			XmlDocument xml = new XmlDocument { XmlResolver = null };
+			xml.Load(fileName);
+			Workbook book = new Workbook(this, Path.GetFileName(fileName));
+			foreach (XmlElement xSheet in xml.SelectNodes("Workbook/Worksheet"))
+			{
+				IWorksheet sheet = book.Worksheets.Add();
+				if (xSheet.HasAttribute("Name"))
+					sheet.Name = xSheet.GetAttribute("Name");
+				foreach (XmlElement xCell in xSheet.SelectNodes("Cell"))
+					sheet.Cells[xCell.GetAttribute("Address")].Formula = xCell.GetAttribute("Formula");
+			}
+			if (book.Count == 0)
+				book.Worksheets.Add();
 			m_Books.Add(book);
 			return book;
 		}

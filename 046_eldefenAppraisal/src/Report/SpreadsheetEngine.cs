@@ -10,20 +10,17 @@ using Microsoft.Win32;
 
 using Atalasoft.Imaging;
 
-using TXTextControl;
 
 using SpreadsheetGear;
 using SpreadsheetGear.Windows.Forms;
 
 using eldefen.Common.Library;
 using eldefen.Appraisal.Library;
-using eldefen.Appraisal.Business;
 using eldefen.Appraisal.Legacy;
 using eldefen.Appraisal.Report;
 using ReportLibrary.Engines.Reporting.Commands;
 using eldefen.Common.Imaging;
 using eldefen.Appraisal.Contacts;
-using eldefen.Common.Scriptor;
 using eldefen.Common.Win32;
 using eldefen.Common.Controls;
 
@@ -306,8 +303,8 @@ namespace eldefen.Appraisal.Report
         }
 
         /// <summary>
-        /// The item's cell: on the worksheet its Sheet numbers ("[2]" is the second), else on the
-        /// active worksheet; null when that worksheet or cell address does not exist.
+        /// The item's cell (its Row and Column): on the worksheet its Sheet numbers ("[2]" is the
+        /// second), else on the active worksheet; null when there is no such worksheet or cell.
         /// </summary>
         private IRange GetLinkedCell(SpreadsheetItem item)
         {
@@ -316,16 +313,9 @@ namespace eldefen.Appraisal.Report
             int nSheet;
             if (!string.IsNullOrEmpty(item.Sheet) && int.TryParse(item.Sheet.Trim('[', ']'), out nSheet))
                 sheet = nSheet >= 1 && nSheet <= book.Worksheets.Count ? book.Worksheets[nSheet - 1] : null;
-            if (sheet == null || string.IsNullOrEmpty(item.Cell))
+            if (sheet == null || item.Row < 1 || item.Column < 1)
                 return null;
-            try
-            {
-                return sheet.Cells[item.Cell];
-            }
-            catch (ArgumentException)
-            {
-                return null;
-            }
+            return sheet.Cells[item.Row - 1, item.Column - 1];
         }
       
         internal void PushLinkedCells()
@@ -342,8 +332,15 @@ namespace eldefen.Appraisal.Report
             return null;
         }
             
+        /// <summary>
+        /// Opens a workbook file into the view with the links of its SpreadsheetInfo data file,
+        /// and fills the linked cells from the report's fields.
+        /// </summary>
         internal void OpenWorksheet(string strWorksheetFile, string strWorksheetData)
         {
+            m_WorkbookView.ActiveWorkbook = m_WorkbookView.ActiveWorkbookSet.Workbooks.Open(strWorksheetFile);
+            m_Data.LoadDataFile(strWorksheetData);
+            PushLinkedFields();
         }
 
         internal void HookupFieldChangedEvents()

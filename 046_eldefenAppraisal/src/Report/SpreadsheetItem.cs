@@ -21,44 +21,12 @@ namespace eldefen.Appraisal.Report
         public SpreadsheetItem() { }
 
         /// <summary>
-        /// strCell and strSheetIndex must not be null, since their Length is read. A cell text of
-        /// one character or less skips the parsing, so Row and Column stay 0.
+        /// strCell and strSheetIndex must not be null, since their Length is read.
         /// </summary>
         public SpreadsheetItem(string strFieldName, string strCell, string strLinkType, string strFormName, string strFormCode, string strSecCode, int nFirstComp, int nFirstListing, int nFirstRental, string strSheetIndex, bool bMajor)
         {
             FieldName = strFieldName;
-            if (strCell.Length > 1)
-            {
-                int aVal;
-                char[] ach = strCell.ToCharArray();
-                foreach (char ch in ach)
-                {
-                    if (int.TryParse(ch.ToString(), out aVal))
-                    {
-                        aVal = int.Parse(ch.ToString());
-                        if (int.TryParse(ch.ToString(), out aVal))
-                        {
-                            Row = int.Parse(ch.ToString());
-                        }
-                    }
-                }
-                // The cell text is cut to its first two characters, or its first one, before the
-                // column is read, and Cell keeps this cut text below.
-                if (strCell.Length > 2)
-                    strCell = strCell.Substring(0, 2);
-                else
-                    strCell = strCell.Substring(0, 1);
-                char[] CharColumn = strCell.ToCharArray();
-                int ia = 0;
-                foreach (char ch in CharColumn)
-                {
-                    if (ia == 0)
-                        Column += (int)ch - 64;
-                    else
-                        Column = ia;
-                    ia++;
-                }
-            }
+            ParseCell(strCell);
             FormName = strFormName;
             FormCode = strFormCode;
             SecCode = strSecCode;
@@ -124,36 +92,20 @@ namespace eldefen.Appraisal.Report
             m_strSheetIndex = m_strSheet.Replace("[", "");
             m_strSheetIndex = m_strSheetIndex.Replace("]", "");
 
-            int aVal;
-            char[] ach = Cell.ToCharArray();
-            foreach (char ch in ach)
-            {
+            ParseCell(m_strCell);
+        }
 
-                if (int.TryParse(ch.ToString(), out aVal))
-                {
-                    aVal = int.Parse(ch.ToString());
-                    if (int.TryParse(ch.ToString(), out aVal))
-                    {
-                        m_nRow = int.Parse(ch.ToString());
-                    }
-                }
-            }
-            // An empty Cell attribute makes Substring throw here. Assigning through Cell replaces
-            // m_strCell, so a later Save writes the shortened text.
-            if (Cell.Length > 2)
-                Cell = Cell.Substring(0, 2);
-            else
-                Cell = Cell.Substring(0, 1);
-            char[] CharColumn = Cell.ToCharArray();
-            int ia = 0;
-            foreach (char ch in CharColumn)
-            {
-                if (ia == 0)
-                    m_nColumn += (int)ch - 64;
-                else
-                    m_nColumn = ia;
-                ia++;
-            }
+        /// <summary>
+        /// Reads a cell address such as "B12" or "AB3" into Column (A is 1) and Row; a part that is
+        /// missing leaves its value 0.
+        /// </summary>
+        private void ParseCell(string strCell)
+        {
+            int nLetters = 0;
+            while (nLetters < strCell.Length && char.IsLetter(strCell[nLetters]))
+                nLetters++;
+            m_nColumn = nLetters > 0 ? ColToInt(strCell.Substring(0, nLetters).ToUpperInvariant()) : 0;
+            int.TryParse(strCell.Substring(nLetters), out m_nRow);
         }
 
         /// <summary>
