@@ -13,19 +13,10 @@ namespace SpreadsheetGear
 		string Formula { get; set; }
 		/// <summary>The top-left cell's value as shown.</summary>
 		string Text { get; }
-		/// <summary>"B2" or "B2:D5".</summary>
-		string Address { get; }
-		/// <summary>Zero-based row and column of the top-left cell.</summary>
-		int Row { get; }
-		int Column { get; }
-		int RowCount { get; }
-		int ColumnCount { get; }
-		IWorksheet Worksheet { get; }
 		/// <summary>The cells at that address of the same worksheet.</summary>
 		IRange this[string address] { get; }
 		/// <summary>The cell at that offset (zero-based) from the top-left cell.</summary>
 		IRange this[int row, int column] { get; }
-		void ClearContents();
 	}
 
 	internal class Range : IRange
@@ -41,12 +32,6 @@ namespace SpreadsheetGear
 			C1 = Math.Min(c1, c2); C2 = Math.Max(c1, c2);
 		}
 
-		public IWorksheet Worksheet => Sheet;
-		public int Row => R1;
-		public int Column => C1;
-		public int RowCount => R2 - R1 + 1;
-		public int ColumnCount => C2 - C1 + 1;
-		public string Address => R1 == R2 && C1 == C2 ? CellName(R1, C1) : CellName(R1, C1) + ":" + CellName(R2, C2);
 
 		public IRange this[string address]
 		{
@@ -100,13 +85,6 @@ namespace SpreadsheetGear
 
 		public string Text => Show(Value);
 
-		public void ClearContents()
-		{
-			foreach (Cell cell in new System.Collections.Generic.List<Cell>(Sheet.CellMap.Values))
-				if (cell.Row >= R1 && cell.Row <= R2 && cell.Col >= C1 && cell.Col <= C2)
-					Sheet.CellMap.Remove(SpreadsheetGear.Worksheet.Key(cell.Row, cell.Col));
-		}
-
 		internal static object Normalise(object value)
 		{
 			switch (value)
@@ -139,8 +117,6 @@ namespace SpreadsheetGear
 				s = (char)('A' + (col - 1) % 26) + s;
 			return s;
 		}
-
-		internal static string CellName(int row, int col) => ColumnName(col) + (row + 1);
 
 		/// <summary>Reads "B2", "$B$2", "B2:C4" into zero-based corners.</summary>
 		internal static bool TryParseArea(string text, out int r1, out int c1, out int r2, out int c2)

@@ -13,8 +13,6 @@ namespace SpreadsheetGear
 
 	public interface IWorkbooks
 	{
-		int Count { get; }
-		IWorkbook this[int index] { get; }
 		/// <summary>Adds a new workbook holding one empty worksheet.</summary>
 		IWorkbook Add();
 		/// <summary>Opens a workbook file. This stand-in reads its own plain XML form:
@@ -28,26 +26,20 @@ namespace SpreadsheetGear
 		IWorkbookSet WorkbookSet { get; }
 		IWorksheets Worksheets { get; }
 		IWorksheet ActiveWorksheet { get; }
-		void Close();
 	}
 
 	public interface IWorksheets
 	{
 		int Count { get; }
 		IWorksheet this[int index] { get; }
-		/// <summary>The worksheet of that name (case-insensitive), or null.</summary>
-		IWorksheet this[string name] { get; }
 		IWorksheet Add();
 	}
 
 	public interface IWorksheet
 	{
 		string Name { get; set; }
-		int Index { get; }
-		IWorkbook Workbook { get; }
 		/// <summary>All the cells of the sheet; index it with an address ("B2", "A1:C3") or a row and column.</summary>
 		IRange Cells { get; }
-		void Delete();
 	}
 
 	internal class WorkbookSet : IWorkbookSet, IWorkbooks
@@ -55,8 +47,6 @@ namespace SpreadsheetGear
 		private readonly List<Workbook> m_Books = new List<Workbook>();
 
 		public IWorkbooks Workbooks => this;
-		public int Count => m_Books.Count;
-		public IWorkbook this[int index] => m_Books[index];
 
 		public IWorkbook Add()
 		{
@@ -85,10 +75,6 @@ namespace SpreadsheetGear
 			return book;
 		}
 
-		internal void Remove(Workbook book) => m_Books.Remove(book);
-
-		internal Workbook Find(string name) =>
-			m_Books.Find(b => string.Equals(b.Name, name, StringComparison.OrdinalIgnoreCase));
 	}
 
 	internal class Workbook : IWorkbook, IWorksheets
@@ -107,11 +93,9 @@ namespace SpreadsheetGear
 		public IWorkbookSet WorkbookSet => m_Set;
 		public IWorksheets Worksheets => this;
 		public IWorksheet ActiveWorksheet => m_Sheets.Count == 0 ? null : m_Sheets[0];
-		public void Close() => m_Set.Remove(this);
 
 		public int Count => m_Sheets.Count;
 		public IWorksheet this[int index] => m_Sheets[index];
-		public IWorksheet this[string name] => Find(name);
 
 		public IWorksheet Add()
 		{
@@ -127,16 +111,6 @@ namespace SpreadsheetGear
 		internal Worksheet Find(string name) =>
 			m_Sheets.Find(s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase));
 
-		internal int IndexOf(Worksheet sheet) => m_Sheets.IndexOf(sheet);
-
-		internal void Remove(Worksheet sheet)
-		{
-			if (m_Sheets.Count == 1)
-				throw new InvalidOperationException("A workbook must keep at least one worksheet.");
-			m_Sheets.Remove(sheet);
-		}
-
-		internal WorkbookSet Set => m_Set;
 	}
 
 	internal class Worksheet : IWorksheet
@@ -165,11 +139,8 @@ namespace SpreadsheetGear
 			}
 		}
 
-		public int Index => m_Book.IndexOf(this);
-		public IWorkbook Workbook => m_Book;
 		internal Workbook Book => m_Book;
 		public IRange Cells => new Range(this, 0, 0, Range.MaxRows - 1, Range.MaxColumns - 1);
-		public void Delete() => m_Book.Remove(this);
 
 		internal static long Key(int row, int col) => ((long)row << 20) | (uint)col;
 

@@ -64,23 +64,5 @@ namespace SpreadsheetGear.Windows.Forms
 		public IWorkbookSet ActiveWorkbookSet => m_Workbook?.WorkbookSet;
 
 		public IWorksheet ActiveWorksheet => m_Workbook?.ActiveWorksheet;
-
-		/// <summary>The selected cells (the block around them), or the current cell.</summary>
-		public IRange RangeSelection
-		{
-			get
-			{
-				if (ActiveWorksheet == null || m_Grid.CurrentCell == null)
-					return null;
-				int r1 = m_Grid.CurrentCell.RowIndex, c1 = m_Grid.CurrentCell.ColumnIndex, r2 = r1, c2 = c1;
-				foreach (DataGridViewCell cell in m_Grid.SelectedCells)
-				{
-					r1 = Math.Min(r1, cell.RowIndex); r2 = Math.Max(r2, cell.RowIndex);
-					c1 = Math.Min(c1, cell.ColumnIndex); c2 = Math.Max(c2, cell.ColumnIndex);
-				}
-				return ActiveWorksheet.Cells[Range.CellName(r1, c1) + ":" + Range.CellName(r2, c2)];
-			}
-		}
-
 	}
 }
