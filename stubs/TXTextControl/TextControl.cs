@@ -14,7 +14,7 @@ namespace TXTextControl
         AdobePDF
     }
 
-    public class TextControl : RichTextBox
+    public partial class TextControl : RichTextBox
     {
         /// <summary>Saves the text with its formatting into data.</summary>
         public void Save(out byte[] data, BinaryStreamType type)

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using C1.Win.C1SpellChecker;
 using eldefen.Appraisal.Report;
 using SpreadsheetGear;
 using Xunit;
@@ -44,6 +46,26 @@ namespace eldefen.Tests
                 IRange cell = engine.WorkbookView.ActiveWorksheet.Cells["C3"];
                 Assert.Equal(1500 * 12 - (12 + 1500) / 2.0, cell.Value);
                 Assert.Equal("1500", engine.Data.Items["Price"].Value);
+            }
+        }
+
+        // Job: the spell checker reads the report text through TXTextSpellChecker and selects each misspelt word there.
+        [Fact]
+        public void TheSpellCheckerFindsAMisspeltWordInTheReportText()
+        {
+            using (var editor = new TXTextSpellChecker())
+            using (var checker = new C1SpellChecker())
+            {
+                var found = new List<string>();
+                checker.BadWordFound += (s, e) => found.Add(e.BadWord.Start + ":" + e.Editor.SelectedText);
+
+                editor.Text = "The house was recieved";
+                Assert.Equal(1, checker.CheckControl(editor));
+                Assert.Equal(new[] { "14:recieved" }, found);
+
+                editor.Text = "The house was received";
+                Assert.Equal(0, checker.CheckControl(editor));
+                Assert.Single(found);
             }
         }
     }

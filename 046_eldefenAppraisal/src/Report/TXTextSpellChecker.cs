@@ -10,6 +10,7 @@ using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 using System.ComponentModel;
 using Convert = System.Convert;
+using DrawMode = TXTextControl.DrawMode;
 
 namespace eldefen.Appraisal.Report;
 
