@@ -14,7 +14,7 @@ namespace eldefen.Appraisal.MobileSync
     /// Holds the sync file as an XmlDocument in memory and writes it back only when IsDirty is set.
     /// The paired folders are the MobileSyncFolder elements under the MobileSync root.
     /// </summary>
-    public class MobileSyncManager
+    public partial class MobileSyncManager : IMobileSyncManager
     {
         #region Member variables
 

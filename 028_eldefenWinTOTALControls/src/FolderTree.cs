@@ -1385,6 +1385,13 @@ namespace eldefen.WinTOTAL.Controls
 			this.treeFolders.LabelEdit = true;
 			this.treeFolders.Location = new System.Drawing.Point(0, 0);
 			this.treeFolders.Name = "treeFolders";
+			// alaTreeView draws the selected node with these brushes: they are set before a node is selected.
+			this.treeFolders.BackColor = System.Drawing.SystemColors.Window;
+			this.treeFolders.ForeColor = System.Drawing.SystemColors.WindowText;
+			this.treeFolders.SelectedItemBackColor = System.Drawing.SystemColors.Highlight;
+			this.treeFolders.SelectedItemForeColor = System.Drawing.SystemColors.HighlightText;
+			this.treeFolders.SelectedItemBackColorNonFocused = System.Drawing.SystemColors.Control;
+			this.treeFolders.SelectedItemForeColorNonFocused = System.Drawing.SystemColors.ControlText;
 			this.treeFolders.ShowNodeToolTips = true;
 			this.treeFolders.ShowPlusMinusButton = true;
 			this.treeFolders.Size = new System.Drawing.Size(292, 344);

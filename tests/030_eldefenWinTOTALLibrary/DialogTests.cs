@@ -1,0 +1,104 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using eldefen.Appraisal.MobileSync;
+using eldefen.Appraisal.Report;
+using eldefen.Common.Library;
+using eldefen.WinTOTAL.Library;
+using Xunit;
+
+namespace eldefen.Tests
+{
+    /// <summary>030's dialogs on a report opened through 046's alaReport (007's test forms, a fresh settings folder).</summary>
+    [Collection("WinForms")]
+    public class WinTotalDialogTests : IDisposable
+    {
+        static readonly string FormsDir = Path.Combine(
+            Path.GetDirectoryName(new Uri(typeof(WinTotalDialogTests).Assembly.CodeBase).LocalPath), "Data");
+
+        readonly CoreSettingsFolder m_folder = new CoreSettingsFolder();
+        readonly string m_dir = Path.Combine(Path.GetTempPath(), "t030_" + Guid.NewGuid().ToString("N"));
+
+        public WinTotalDialogTests() { Directory.CreateDirectory(m_dir); }
+
+        public void Dispose()
+        {
+            m_folder.Dispose();
+            try { Directory.Delete(m_dir, true); } catch (IOException) { }
+        }
+
+        static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).First();
+        }
+
+        /// <summary>Runs action on the form once its modal loop has run a while (the folder tree fills through the queue).</summary>
+        static void WhenShown(Form form, Action action)
+        {
+            form.Shown += (s, e) =>
+            {
+                var timer = new Timer { Interval = 300 };
+                timer.Tick += (s2, e2) => { timer.Stop(); timer.Dispose(); action(); };
+                timer.Start();
+            };
+        }
+
+        [Fact]
+        public void AReportIsSavedUnderANewName_AndAnEmptyNameIsRefused()
+        {
+            string file = AlaReportTests.MakeReport(m_dir, "TwoPageForm", "<FIELD NAME=\"Notes\">kitchen remodel</FIELD>");
+            string work = Path.Combine(m_dir, "WorkFiles");
+            Directory.CreateDirectory(work);
+            using (var server = new MobileSyncServer.Server(0, MobileSyncServer.Server.SeedDataDirectory))
+            {
+                server.Start();
+                var settings = (ApplicationSettingsBase)typeof(MobileSyncManager).Assembly
+                    .GetType("eldefen.Appraisal.MobileSync.Properties.Settings").GetProperty("Default").GetValue(null);
+                settings["eldefen_Appraisal_Common_MobileSync_wsSync_MobileSync"] = server.MobileSyncUrl;
+                var sm = new SettingsManager(ProductInfo.Applications.DaVinci);
+                sm.CommonSettings.PrivateWorkFilesDir = work;
+                sm.UserSettings.CurrPubDocsDir = work;
+                sm.MobileSyncManager = new MobileSyncManager(ProductInfo.Applications.DaVinci, m_dir);
+
+                using (var report = new alaReport(FormsDir))
+                {
+                    Assert.True(report.Open(file));
+                    var dlg = new frmSaveReport(sm);
+                    bool bEmptyRefused = false;
+                    WhenShown(dlg, () =>
+                    {
+                        Button ok = Find<Button>(dlg, "btnOK");
+                        TextBox name = Find<TextBox>(dlg, "txtReportDescription");
+                        name.Text = "Smith";
+                        name.Text = "   ";
+                        bEmptyRefused = !ok.Enabled;
+                        name.Text = "";
+                        bEmptyRefused &= !ok.Enabled;
+                        ok.PerformClick();
+                        bEmptyRefused &= dlg.Visible;
+                        name.Text = "Smith 2";
+                        ok.PerformClick();
+                    });
+                    Assert.Equal(DialogResult.OK, dlg.ShowDialog());
+                    Assert.True(bEmptyRefused);
+                    Assert.Equal(work, dlg.SelectedFolderPath);
+
+                    string target = Path.Combine(dlg.SelectedFolderPath, dlg.ReportDescription + ".zip");
+                    report.ReportEngine.SetFieldText("Notes", "kitchen and bath remodel");
+                    var request = new SaveReportRequest(alaReport.SaveOptions.None, target);
+                    report.BeginSave(request);
+                    Assert.True(report.WaitOnSave(TimeSpan.FromMinutes(1)));
+                    Assert.Null(request.SaveException);
+                }
+            }
+
+            using (var saved = new alaReport(FormsDir))
+            {
+                Assert.True(saved.Open(Path.Combine(work, "Smith 2.zip")));
+                Assert.Equal("kitchen and bath remodel", saved.GetFieldByNameValue("Notes"));
+            }
+        }
+    }
+}
