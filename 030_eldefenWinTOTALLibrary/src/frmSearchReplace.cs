@@ -535,7 +535,7 @@ namespace eldefen.WinTOTAL.Library
 							#region force update the textbox value to held fields
 							// Only text fields with non-empty Data are pushed, as RTF, into the
 							// hidden rich text box.
-							if (a_Field is eldefen.Appraisal.Report.TextFieldCommand)
+							if (a_Field is ReportLibrary.Engines.Reporting.Commands.TextFieldCommand)
 								if (a_Field.Data != null && a_Field.Data.Length > 0)
 									if (txtRichText != null)
 									{
@@ -619,7 +619,7 @@ namespace eldefen.WinTOTAL.Library
 			if (txtRichText != null)
 				if (txtRichText.Text != null)
 					if (m_CurField!=null)
-						if (m_CurField is eldefen.Appraisal.Report.TextFieldCommand)
+						if (m_CurField is ReportLibrary.Engines.Reporting.Commands.TextFieldCommand)
 							if (m_CurField.Data != null && m_CurField.Data.Length > 0)
 							{
 								txtRichText.Text = eldefen.Appraisal.Report.alaTxReportControl.ConvertFieldToRtf(m_CurField.Data);

@@ -100,5 +100,58 @@ namespace eldefen.Tests
                 Assert.Equal("kitchen and bath remodel", saved.GetFieldByNameValue("Notes"));
             }
         }
+
+        /// <summary>Presses OK on the message box with this caption once it shows.</summary>
+        static void PressOkOn(string caption)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == caption && f.Visible);
+                if (box == null)
+                    return;
+                timer.Stop();
+                timer.Dispose();
+                box.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void AWordIsFoundAndReplacedAcrossTheReport()
+        {
+            string file = AlaReportTests.MakeReport(m_dir, "TwoPageForm",
+                "<FIELD NAME=\"Price\">kitchen</FIELD><FIELD NAME=\"Quantity\">no match</FIELD><FIELD NAME=\"Notes\">kitchen remodel, kitchen floor</FIELD>");
+            using (var report = new alaReport(FormsDir))
+            {
+                Assert.True(report.Open(file));
+                string heading = null;
+                using (var dlg = new frmSearchReplace(report, new SettingsManager(ProductInfo.Applications.DaVinci).UserSettings))
+                {
+                    WhenShown(dlg, () =>
+                    {
+                        Find<TextBox>(dlg, "txtFind").Text = "kitchen";
+                        Find<TextBox>(dlg, "txtReplace").Text = "galley";
+                        Find<Button>(dlg, "btnFindNext").PerformClick();
+                        heading = Find<Label>(dlg, "lblHeading").Text;
+                        PressOkOn("No Fields to Change");
+                        Find<Button>(dlg, "btnReplaceAll").PerformClick();
+                        dlg.Close();
+                    });
+                    dlg.ShowDialog();
+                }
+                // The search starts on the report's first page.
+                Assert.EndsWith("found on form TwoPageForm, page 1.", heading);
+                report.Save(alaReport.SaveOptions.None);
+            }
+
+            using (var saved = new alaReport(FormsDir))
+            {
+                Assert.True(saved.Open(file));
+                Assert.Equal("galley", saved.GetFieldByNameValue("Price"));
+                Assert.Equal("galley remodel, galley floor", saved.GetFieldByNameValue("Notes"));
+                Assert.Equal("no match", saved.GetFieldByNameValue("Quantity"));
+            }
+        }
     }
 }
