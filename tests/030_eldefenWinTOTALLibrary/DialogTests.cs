@@ -65,27 +65,30 @@ namespace eldefen.Tests
                 using (var report = new alaReport(FormsDir))
                 {
                     Assert.True(report.Open(file));
-                    var dlg = new frmSaveReport(sm);
-                    bool bEmptyRefused = false;
-                    WhenShown(dlg, () =>
+                    string target;
+                    using (var dlg = new frmSaveReport(sm))
                     {
-                        Button ok = Find<Button>(dlg, "btnOK");
-                        TextBox name = Find<TextBox>(dlg, "txtReportDescription");
-                        name.Text = "Smith";
-                        name.Text = "   ";
-                        bEmptyRefused = !ok.Enabled;
-                        name.Text = "";
-                        bEmptyRefused &= !ok.Enabled;
-                        ok.PerformClick();
-                        bEmptyRefused &= dlg.Visible;
-                        name.Text = "Smith 2";
-                        ok.PerformClick();
-                    });
-                    Assert.Equal(DialogResult.OK, dlg.ShowDialog());
-                    Assert.True(bEmptyRefused);
-                    Assert.Equal(work, dlg.SelectedFolderPath);
+                        bool bEmptyRefused = false;
+                        WhenShown(dlg, () =>
+                        {
+                            Button ok = Find<Button>(dlg, "btnOK");
+                            TextBox name = Find<TextBox>(dlg, "txtReportDescription");
+                            name.Text = "Smith";
+                            name.Text = "   ";
+                            bEmptyRefused = !ok.Enabled;
+                            name.Text = "";
+                            bEmptyRefused &= !ok.Enabled;
+                            ok.PerformClick();
+                            bEmptyRefused &= dlg.Visible;
+                            name.Text = "Smith 2";
+                            ok.PerformClick();
+                        });
+                        Assert.Equal(DialogResult.OK, dlg.ShowDialog());
+                        Assert.True(bEmptyRefused);
+                        Assert.Equal(work, dlg.SelectedFolderPath);
 
-                    string target = Path.Combine(dlg.SelectedFolderPath, dlg.ReportDescription + ".zip");
+                        target = Path.Combine(dlg.SelectedFolderPath, dlg.ReportDescription + ".zip");
+                    }
                     report.ReportEngine.SetFieldText("Notes", "kitchen and bath remodel");
                     var request = new SaveReportRequest(alaReport.SaveOptions.None, target);
                     report.BeginSave(request);
