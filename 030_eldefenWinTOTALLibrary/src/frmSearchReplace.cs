@@ -751,6 +751,8 @@ namespace eldefen.WinTOTAL.Library
 			{
 				components.Dispose();
 			}
+			if (disposing && m_ReportControl != null)
+				m_ReportControl.Dispose();
 			base.Dispose(disposing);
 		}
 
