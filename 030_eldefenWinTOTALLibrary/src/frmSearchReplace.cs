@@ -753,6 +753,8 @@ namespace eldefen.WinTOTAL.Library
 			}
 			if (disposing && m_ReportControl != null)
 				m_ReportControl.Dispose();
+			if (disposing && m_Timer != null)
+				m_Timer.Dispose();
 			base.Dispose(disposing);
 		}
 

@@ -143,7 +143,6 @@ namespace eldefen.Tests
                     });
                     dlg.ShowDialog();
                 }
-                report.EditorControl.Dispose(); // the dialog's start field comes from it; the report keeps it undisposed
                 // The search starts on the report's first page.
                 Assert.EndsWith("found on form TwoPageForm, page 1.", heading);
                 report.Save(alaReport.SaveOptions.None);
