@@ -49,7 +49,7 @@ namespace eldefen.Examples.Host
                     "contact company|person, identity <SureID user> <password>, legacy <archive or folder>, sketch to-iphone|to-android|from-iphone|from-android <in.xml> <out.xml>, history <History.xml>, filenumber, mobilesync <sync folder> <report folder> <code> <customer number>, " +
                     "folders <reports folder>, font <family>, wintotal <folder id>, report <package.zip>, transform <package.zip> <Xtf folder> <major form>, geocode <address> <city> <state> <zip>, open-report <report.zip> <forms folder>, " +
                     "powerview <plug-in XML in the host folder> [plug-in name], orders <user> <password> <reference number>, orders-status <user> <password> <reference number> <row> <status id> [message], " +
-                    "print-pdf <report.zip> <forms folder> <out.pdf>, xsom-deliver <report.zip> <forms folder>, xsom-authorize, review <report.zip> <forms folder> <rule file>, review-results <results.xml> <out.pdf>, " +
+                    "print-pdf <report.zip> <forms folder> <out.pdf>, xsom-deliver <report.zip> <forms folder>, xsom-authorize, review <report.zip> <forms folder> <rule file>, review-results <results.xml> <out.pdf>, find-replace <report.zip> <forms folder>, save-report-as <report.zip> <forms folder> <work folder>, " +
                     "deliver-smtp <xap> <to> <AvailablePlugins.xml> <process guid>, build-xap <xap> <addendum.pdf>, load-plugins <AvailablePlugins.xml> <code>, complete <user> <password> <reference number> <sequence> <order id>");
                 return 2;
             }
@@ -503,6 +503,44 @@ namespace eldefen.Examples.Host
                     tree.ReviewErrorSelected += (sender, e) => Console.WriteLine("selected " + e.ReviewError.RuleID + ": " + e.ReviewError.Result);
                     tree.LoadReviewErrors(results.ReviewErrors);
                     Show("Review results", tree, 760, 400);
+                    return 0;
+                }
+                // 030: find and replace in the report given; the report is saved on closing.
+                case "find-replace":
+                {
+                    CommonSettings.SettingsRoot = Path.Combine(Path.GetTempPath(), "eldefen-host");
+                    using (alaReport report = new alaReport(Path.GetFullPath(args[2])))
+                    {
+                        if (!report.Open(Path.GetFullPath(args[1]))) { Console.Error.WriteLine("could not open " + args[1]); return 1; }
+                        using (var dlg = new eldefen.WinTOTAL.Library.frmSearchReplace(report, new SettingsManager(ProductInfo.Applications.DaVinci).UserSettings))
+                            dlg.ShowDialog();
+                        report.Save(alaReport.SaveOptions.None);
+                        foreach (string form in report.FormList.Keys)
+                            Console.WriteLine("form " + form + ": " + string.Join(", ", report.Data.Forms.Find(f => f.FormCode == form).Fields.Select(f => f.Name + "=" + report.GetFieldByNameValue(f.Name))));
+                    }
+                    return 0;
+                }
+                // 030: the save dialog; the report is saved under the name and in the folder chosen (MobileSync stand-in on 127.0.0.1:8753).
+                case "save-report-as":
+                {
+                    CommonSettings.SettingsRoot = Path.Combine(Path.GetTempPath(), "eldefen-host");
+                    string strWork = Path.GetFullPath(args[3]);
+                    Directory.CreateDirectory(strWork);
+                    var settings = new SettingsManager(ProductInfo.Applications.DaVinci);
+                    settings.CommonSettings.PrivateWorkFilesDir = settings.UserSettings.CurrPubDocsDir = strWork;
+                    settings.MobileSyncManager = new MobileSyncManager(ProductInfo.Applications.DaVinci, strWork);
+                    using (alaReport report = new alaReport(Path.GetFullPath(args[2])))
+                    using (var dlg = new eldefen.WinTOTAL.Library.frmSaveReport(settings))
+                    {
+                        if (!report.Open(Path.GetFullPath(args[1]))) { Console.Error.WriteLine("could not open " + args[1]); return 1; }
+                        if (dlg.ShowDialog() != DialogResult.OK) return 1;
+                        string strTarget = Path.Combine(dlg.SelectedFolderPath, dlg.ReportDescription + ".zip");
+                        var request = new SaveReportRequest(alaReport.SaveOptions.None, strTarget);
+                        report.BeginSave(request);
+                        report.WaitOnSave(TimeSpan.FromMinutes(1));
+                        if (request.SaveException != null) throw request.SaveException;
+                        Console.WriteLine("saved " + strTarget);
+                    }
                     return 0;
                 }
             }

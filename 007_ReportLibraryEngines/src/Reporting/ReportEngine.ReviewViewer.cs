@@ -58,6 +58,18 @@ namespace ReportLibrary.Engines.Reporting
             m_engine = engine;
         }
 
+        /// <summary>The number of forms in the engine.</summary>
+        public int Count
+        {
+            get { return m_engine.FormsInOrder.Count; }
+        }
+
+        /// <summary>The form at that place in report order.</summary>
+        public FormCommand this[int nIndex]
+        {
+            get { return m_engine.FormsInOrder[nIndex]; }
+        }
+
         public bool Exist(string strFormCode)
         {
             return m_engine.GetForm(strFormCode) != null;
