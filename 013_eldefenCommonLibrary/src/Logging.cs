@@ -8,7 +8,7 @@ namespace eldefen.Common.Library
     /// Product event log: entries go to a text log file (one line per entry) under the common
     /// application data folder, or to the file named by LogFilePath.
     /// </summary>
-    public class Logging
+    public partial class Logging
     {
         public enum eLogProducts
         {

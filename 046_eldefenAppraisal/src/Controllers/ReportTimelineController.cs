@@ -171,7 +171,7 @@ namespace eldefen.Appraisal.Controllers {
 
 			this.sw.Restart();
 
-			var reportTimelineTableOfContents = ReportTimelineTableOfContents.Load(timelineTocFilePath);
+			var reportTimelineTableOfContents = ReportTimelineTableOfContents.FromFile(timelineTocFilePath);
 			if (reportTimelineTableOfContents == null) {
 				throw new Exception($"Could not load timeline TOC file: { timelineTocFilePath }");
 			}
@@ -189,7 +189,7 @@ namespace eldefen.Appraisal.Controllers {
 			// Must be assigned before UpdateOpenTimelineSnapshotFiles runs. That method reads
 			// CurrentReportTimelineSnapshot for its Ready check and to append it to the snapshot
 			// list.
-			reportTimelineTableOfContents.CurrentReportTimelineSnapshot = reportTimelineSnapshot;
+			reportTimelineTableOfContents.SnapshotInProgress = reportTimelineSnapshot;
 
 			var directoryInfo = new DirectoryInfo(openTimelineFolderPath);
 
@@ -213,7 +213,7 @@ namespace eldefen.Appraisal.Controllers {
 				// and the local cache is refreshed, so a partly written snapshot is still
 				// recorded.
 				reportTimelineSnapshot.State = ReportTimelineSnapshotState.Ready;
-				ReportTimelineTableOfContents.Save(reportTimelineTableOfContents, timelineTocFilePath);
+				ReportTimelineTableOfContents.ToFile(timelineTocFilePath, reportTimelineTableOfContents);
 
 				ReportTimelineController.UpdateOpenTimelineFileInLocalCache(openTimelineFolderPath, reportTOCDir);
 
@@ -222,7 +222,7 @@ namespace eldefen.Appraisal.Controllers {
 				if (reportTimelineTableOfContents.ReportTimelineState != eReportTimelineState.Ready) {
 					reportTimelineTableOfContents.ReportTimelineState = eReportTimelineState.Ready;
 
-					ReportTimelineTableOfContents.Save(reportTimelineTableOfContents, timelineTocFilePath);
+					ReportTimelineTableOfContents.ToFile(timelineTocFilePath, reportTimelineTableOfContents);
 				}
 			}
 
@@ -254,7 +254,7 @@ namespace eldefen.Appraisal.Controllers {
 		/// <param name="reportTOCDir">This report's unzipped folder path</param>
 		/// <param name="openTimelineFolderPath">The path to the open timeline folder</param>
 		private void AddSnapshotInProgress(ReportTimelineSnapshotQueueItem[] reportTimelineSnapshotQueueItems, string timelineTocFilePath, string reportTOCDir, string openTimelineFolderPath, double remainingInProgressMilliseconds) {
-			var reportTimelineTableOfContents = ReportTimelineTableOfContents.Load(timelineTocFilePath);
+			var reportTimelineTableOfContents = ReportTimelineTableOfContents.FromFile(timelineTocFilePath);
 			if (reportTimelineTableOfContents == null) {
 				throw new Exception($"Could not load timeline TOC file: { timelineTocFilePath }");
 			}
@@ -262,7 +262,7 @@ namespace eldefen.Appraisal.Controllers {
 			// Reuses the current snapshot. A fallback one built here is not assigned to the TOC,
 			// and UpdateOpenTimelineSnapshotFiles dereferences CurrentReportTimelineSnapshot.
 			// TakeSnapshot calls this method only when that snapshot is set.
-			var reportTimelineSnapshot = reportTimelineTableOfContents.CurrentReportTimelineSnapshot ?? this.CreateNewSnapshot(reportTimelineTableOfContents, reportTimelineSnapshotQueueItems, reportTOCDir, openTimelineFolderPath);
+			var reportTimelineSnapshot = reportTimelineTableOfContents.SnapshotInProgress ?? this.CreateNewSnapshot(reportTimelineTableOfContents, reportTimelineSnapshotQueueItems, reportTOCDir, openTimelineFolderPath);
 
 			var directoryInfo = new DirectoryInfo(openTimelineFolderPath);
 
@@ -280,7 +280,7 @@ namespace eldefen.Appraisal.Controllers {
 			try {
 				this.UpdateOpenTimelineSnapshotFiles(directoryInfo, reportTimelineTableOfContents, reportTimelineSnapshot, openTimelineFolderPath, reportTOCDir);
 
-				var snapshotFile = reportTimelineSnapshot.SnapshotInProgressFiles.FirstOrDefault(x => x.Type == ReportTimelineSnapshotFileReferenceType.InProgress);
+				var snapshotFile = reportTimelineSnapshot.Files.FirstOrDefault(x => x.Type == ReportTimelineSnapshotFileReferenceType.InProgress);
 
 				if (snapshotFile != null) {
 					snapshotInProgressFileReference = snapshotFile;
@@ -302,7 +302,7 @@ namespace eldefen.Appraisal.Controllers {
 				reportTimelineSnapshot.LastInvocation = DateTime.Now;
 				reportTimelineSnapshot.InvocationAttemptCount++;
 
-				ReportTimelineTableOfContents.Save(reportTimelineTableOfContents, timelineTocFilePath);
+				ReportTimelineTableOfContents.ToFile(timelineTocFilePath, reportTimelineTableOfContents);
 
 				if (this.m_LogTakeSnapshotAction) {
 					new EventLogItem(ReportTimelineController.eLogProduct,
@@ -380,7 +380,8 @@ namespace eldefen.Appraisal.Controllers {
 			// A missing source throws inside Select. ToList runs it eagerly, so the exception
 			// leaves this method and no snapshot is returned.
 			var reportTimelineSnapshot = new ReportTimelineSnapshot {
-					Created = DateTime.Now,
+					LastActionDateTimeStamp = DateTime.Now,
+					Files   = new List<ReportTimelineSnapshotFileReference>(),
 					State   = ReportTimelineSnapshotState.Ready,
 
 					ReportTimelineSnapshotItems = reportTimelineSnapshotQueueItems
@@ -416,7 +417,8 @@ namespace eldefen.Appraisal.Controllers {
 							                                                                                                                     Name              = fileInfo.Name.Replace(fileInfo.Extension, ""),
 							                                                                                                                     OriginalLastWriteTime = fileInfo.LastWriteTime,
 
-							                                                                                                                     Hash = ReportTimelineController.GetMd5HashStringFromFile(localFileInfo.FullName)
+							                                                                                                                     Md5Hash = ReportTimelineController.GetMd5HashStringFromFile(localFileInfo.FullName),
+							                                                                                                                     Original = File.ReadAllBytes(fileInfo.FullName)
 				                                                                                                                     });
 
 					                                                      new FileInfo(openTimelineFolderPath + sourceItemInfo.FullName.Substring(item.ReportTimelineItemSourceDir.Length)).Remove();
@@ -437,11 +439,12 @@ namespace eldefen.Appraisal.Controllers {
 								                                                                                                                     Name              = relFileInfo.Name.Replace(relFileInfo.Extension, ""),
 								                                                                                                                     OriginalLastWriteTime = relFileInfo.LastWriteTime,
 
-								                                                                                                                     Hash = ReportTimelineController.GetMd5HashStringFromFile(relFileInfo.FullName)
+								                                                                                                                     Md5Hash = ReportTimelineController.GetMd5HashStringFromFile(relFileInfo.FullName),
+								                                                                                                                     Original = File.ReadAllBytes(relFileInfo.FullName)
 				                                                                                                                     });
 					                                                      }
 
-					                                                      ((DirectoryInfo)sourceItemInfo).GetDirectories("*", SearchOption.AllDirectories).Reverse().ToList().ForEach(d => d.Remove());
+					                                                      ((DirectoryInfo)sourceItemInfo).GetDirectories("*", SearchOption.AllDirectories).AsEnumerable().Reverse().ToList().ForEach(d => d.Remove());
 					                                                      break;
 				                                                      }
 			                                                      }
@@ -584,8 +587,8 @@ namespace eldefen.Appraisal.Controllers {
 			                                    false
 			                                   );
 
-			// Forced snapshots skip both checks below and always zip.
-			if (!this.forceSnapshot) {
+			// Forced snapshots, and a timeline with no archive yet, skip both checks below and always zip.
+			if (!this.forceSnapshot && File.Exists(this.localTimelineFilePath)) {
 				var sizeSinceModified = 0;
 				var filesSinceModified = 0;
 
@@ -700,7 +703,7 @@ namespace eldefen.Appraisal.Controllers {
 					OriginalExtension     = "xml",
 					Name                  = "timelinetoc",
 					OriginalLastWriteTime = new FileInfo(this.report.FilePath).LastWriteTime,
-					Hash                  = ReportTimelineController.GetMd5HashStringFromFile(tocXMLFilePath)
+					Md5Hash               = ReportTimelineController.GetMd5HashStringFromFile(tocXMLFilePath)
 			};
 
 			ReportTimelineController.ReportTimelineInitialize(fileReference, openTimelineFolderPath, timelineTocFilePath);
@@ -712,9 +715,10 @@ namespace eldefen.Appraisal.Controllers {
 				// list.
 				foreach (var file in item.ReportTimelineFileReferences.ToList()) {
 					// Rebases the item's source folder onto the open folder by cutting off the
-					// reportTOCDir prefix. ReportTimelineItemSourceDir must start with
-					// reportTOCDir and be at least as long, or Substring throws.
-					var filePath     = directoryInfo.FullName + item.SourceItem.ReportTimelineItemSourceDir.Substring(reportTOCDir.Length) + "\\" + file.Name + "." + file.OriginalExtension;
+					// reportTOCDir prefix. A source folder outside reportTOCDir (the report's own
+					// unpacked file) is written at the open folder's top.
+					var sourceDir    = item.SourceItem.ReportTimelineItemSourceDir;
+					var filePath     = directoryInfo.FullName + (sourceDir.StartsWith(reportTOCDir) ? sourceDir.Substring(reportTOCDir.Length) : "") + "\\" + file.Name + "." + file.OriginalExtension;
 
 					switch (file.WriteAction) {
 						case WriteAction.Append:
@@ -738,14 +742,14 @@ namespace eldefen.Appraisal.Controllers {
 				}
 			}
 
-			var count = reportTimelineTableOfContents.CurrentReportTimelineSnapshot.ReportTimelineSnapshotItems.Count;
+			var count = reportTimelineTableOfContents.SnapshotInProgress.ReportTimelineSnapshotItems.Count;
 
 			this.sw.Restart();
 			// Removes one snapshot per pass until fewer than MaximumTimelineSnapshots remain,
 			// which leaves room for the current snapshot added below. With a maximum of 10 and 12
 			// stored snapshots, three passes run (at 12, 11 and 10) and 9 remain. A maximum of
 			// zero or less empties the list, because the Count > 0 guard is then the only stop.
-			while (reportTimelineTableOfContents.ReportTimelineSnapshots.Count >= ReportTimelineController.SettingsManager.GetInt(eSetting.MaximumTimelineSnapshots) && reportTimelineTableOfContents.ReportTimelineSnapshots.Count > 0) {
+			while (reportTimelineTableOfContents.Snapshots.Count >= ReportTimelineController.SettingsManager.GetInt(eSetting.MaximumTimelineSnapshots) && reportTimelineTableOfContents.Snapshots.Count > 0) {
 				// The stopwatch was restarted just before this loop. After one second of pruning
 				// the loop logs and stops, and more snapshots than the maximum may remain.
 				if (this.sw.Elapsed.TotalMilliseconds > 1000) {
@@ -756,7 +760,7 @@ namespace eldefen.Appraisal.Controllers {
 					                 "Pruning timeline snapshots timed out! (over 1 second)",
 					                 ReportTimelineController.elogContextCode,
 					                 false).AddDictionary(new Dictionary<string, object> {
-							                                                                    { "Snapshot Count", reportTimelineTableOfContents.ReportTimelineSnapshots.Count },
+							                                                                    { "Snapshot Count", reportTimelineTableOfContents.Snapshots.Count },
 							                                                                    { "SettingsManager.GetInt(eSetting.MaximumTimelineSnapshots)", ReportTimelineController.SettingsManager.GetInt(eSetting.MaximumTimelineSnapshots) }
 					                                                                    }
 					                                ).NewLine()
@@ -766,16 +770,16 @@ namespace eldefen.Appraisal.Controllers {
 					break;
 				}
 
-				var snapshots = reportTimelineTableOfContents.ReportTimelineSnapshots;
+				var snapshots = reportTimelineTableOfContents.Snapshots;
 				// Picks the first Ready snapshot still younger than MinimumTimelineSnapshotDays,
 				// or the first InProgress snapshot created before the in-progress timeout window.
 				// Any other state throws.
 				int firstIndex = snapshots.FindIndex(rts => {
 					                      switch (rts.State) {
 						                      case ReportTimelineSnapshotState.Ready:
-							                      return !(rts.Created.AddDays(ReportTimelineController.SettingsManager.GetInt(eSetting.MinimumTimelineSnapshotDays)) <= DateTime.Now);
+							                      return !(rts.LastActionDateTimeStamp.AddDays(ReportTimelineController.SettingsManager.GetInt(eSetting.MinimumTimelineSnapshotDays)) <= DateTime.Now);
 						                      case ReportTimelineSnapshotState.InProgress:
-							                      return !(rts.Created >= DateTime.Now.AddMilliseconds(-ReportTimelineController.SettingsManager.GetInt(eSetting.TimelineMarkedInProgressTimeoutMilliseconds)));
+							                      return !(rts.LastActionDateTimeStamp >= DateTime.Now.AddMilliseconds(-ReportTimelineController.SettingsManager.GetInt(eSetting.TimelineMarkedInProgressTimeoutMilliseconds)));
 						                      default:
 							                      throw new ArgumentOutOfRangeException(nameof(rts), "ReportTimelineSnapshotState out of range");
 					                      }
@@ -790,14 +794,14 @@ namespace eldefen.Appraisal.Controllers {
 				// Only the first MaximumTimelineSnapshots entries are compared with each other,
 				// however many the list holds.
 				while (i2 < ReportTimelineController.SettingsManager.GetInt(eSetting.MaximumTimelineSnapshots)
-				      && i2 < reportTimelineTableOfContents.ReportTimelineSnapshots.Count) {
-					ReportTimelineSnapshot rts = reportTimelineTableOfContents.ReportTimelineSnapshots[i2];
+				      && i2 < reportTimelineTableOfContents.Snapshots.Count) {
+					ReportTimelineSnapshot rts = reportTimelineTableOfContents.Snapshots[i2];
 
 					var i1 = 0;
 
 					while (i1 < ReportTimelineController.SettingsManager.GetInt(eSetting.MaximumTimelineSnapshots)
-					      && i1 < reportTimelineTableOfContents.ReportTimelineSnapshots.Count) {
-						ReportTimelineSnapshot rts2 = reportTimelineTableOfContents.ReportTimelineSnapshots[i1];
+					      && i1 < reportTimelineTableOfContents.Snapshots.Count) {
+						ReportTimelineSnapshot rts2 = reportTimelineTableOfContents.Snapshots[i1];
 
 						var i = 0;
 
@@ -824,7 +828,7 @@ namespace eldefen.Appraisal.Controllers {
 										// References the current snapshot still uses are never
 										// dropped here.
 										if (reportTimelineTableOfContents
-										   .CurrentReportTimelineSnapshot.ReportTimelineSnapshotItems.All(rtsi => !rtsi.ReportTimelineFileReferences.Any(
+										   .SnapshotInProgress.ReportTimelineSnapshotItems.All(rtsi => !rtsi.ReportTimelineFileReferences.Any(
 												                                                                   rtfr =>
 													                                                                   rtfr.Name             == trtsciix_rtfr.Name
 													                                                                   && rtfr.OriginalExtension == trtsciix_rtfr.OriginalExtension
@@ -856,14 +860,14 @@ namespace eldefen.Appraisal.Controllers {
 
 				// The removed snapshot's in-progress file list is cleared first, so nothing still
 				// holding that object keeps those entries.
-				first.SnapshotInProgressFiles.Clear();
+				first.Files.Clear();
 
-				var firstSnapshotIndex = reportTimelineTableOfContents.ReportTimelineSnapshots.FindIndex(rtst => rtst.Equals(first));
+				var firstSnapshotIndex = reportTimelineTableOfContents.Snapshots.FindIndex(rtst => rtst.Equals(first));
 				// If the chosen snapshot can no longer be found, the loop stops instead of
 				// repeating the same pass.
 				if (firstSnapshotIndex == -1) break;
 
-				reportTimelineTableOfContents.ReportTimelineSnapshots.RemoveAt(firstSnapshotIndex);
+				reportTimelineTableOfContents.Snapshots.RemoveAt(firstSnapshotIndex);
 			}
 
 			if (this.sw.IsRunning) {
@@ -873,17 +877,18 @@ namespace eldefen.Appraisal.Controllers {
 			// Pruning and the file writes above have already run, so a current snapshot that is
 			// not Ready throws only after the open folder has changed. Both snapshot methods catch
 			// and log this.
-			if (reportTimelineTableOfContents.CurrentReportTimelineSnapshot.State != ReportTimelineSnapshotState.Ready) {
+			if (reportTimelineTableOfContents.SnapshotInProgress.State != ReportTimelineSnapshotState.Ready) {
 				throw new Exception($"Snapshot state is not in { ReportTimelineSnapshotState.Ready }");
 			}
 
-			if (reportTimelineTableOfContents.CurrentReportTimelineSnapshot.ReportTimelineSnapshotItems.Count > count) {
-				reportTimelineTableOfContents.ReportTimelineSnapshots.Add(reportTimelineTableOfContents.CurrentReportTimelineSnapshot);
+			// The current snapshot is listed once, when it holds items.
+			if (count > 0 && !reportTimelineTableOfContents.Snapshots.Any(rts => rts.LastActionDateTimeStamp == reportTimelineTableOfContents.SnapshotInProgress.LastActionDateTimeStamp)) {
+				reportTimelineTableOfContents.Snapshots.Add(reportTimelineTableOfContents.SnapshotInProgress);
 			}
 
 			// Saves the TOC into the open timeline folder itself. Callers save it again to
 			// timelineTocFilePath in their finally blocks.
-			ReportTimelineTableOfContents.Save(reportTimelineTableOfContents, directoryInfo.FullName + "\\" + ReportTimelineController.timelineTOCFileName);
+			ReportTimelineTableOfContents.ToFile(directoryInfo.FullName + "\\" + ReportTimelineController.timelineTOCFileName, reportTimelineTableOfContents);
 		}
 
 		#endregion
@@ -907,12 +912,12 @@ namespace eldefen.Appraisal.Controllers {
 		public static void RequestRestore(ReportTimelineRestoreContext reportTimelineRestoreContext) {
 			Task.Run(() => {
 				         try {
-					         var unzippedTempTimelineFolderPathByReportFilePath = ReportTimelineController.GetUnzippedTempTimelineFolderPathByReportFilePath(reportTimelineRestoreContext.ReportFilePath);
+					         var unzippedTempTimelineFolderPathByReportFilePath = ReportTimelineController.GetUnzippedTempTimelineFolderPathByReportFilePath(reportTimelineRestoreContext.SelectedReportFilePath);
 
 					         // The archive path is the report path with ".ztl" appended, keeping
 					         // the report's own extension, so "R1.rpt" gives "R1.rpt.ztl".
-					         if (!ReportTimelineController.ExtractToInitializedState(unzippedTempTimelineFolderPathByReportFilePath, out string timelineTocFilePath, reportTimelineRestoreContext.ReportFilePath + "." + ReportTimelineController.timelineFileExtension)) {
-						         throw new Exception($"Failed initializing timeline table of contents for report: { reportTimelineRestoreContext.ReportFilePath }");
+					         if (!ReportTimelineController.ExtractToInitializedState(unzippedTempTimelineFolderPathByReportFilePath, out string timelineTocFilePath, reportTimelineRestoreContext.SelectedReportFilePath + "." + ReportTimelineController.timelineFileExtension)) {
+						         throw new Exception($"Failed initializing timeline table of contents for report: { reportTimelineRestoreContext.SelectedReportFilePath }");
 					         }
 
 					         reportTimelineRestoreContext.TimelineTocFilePath = timelineTocFilePath;
@@ -926,7 +931,7 @@ namespace eldefen.Appraisal.Controllers {
 					         // A failed restore is turned into an exception so it reaches the
 					         // general catch and is logged as an error.
 					         if (!success) {
-						         throw new Exception($"Deferred restore failed for report { reportTimelineRestoreContext.ReportFilePath }");
+						         throw new Exception($"Deferred restore failed for report { reportTimelineRestoreContext.SelectedReportFilePath }");
 					         }
 
 					         using (reportTimelineRestoreContext.Report.CreateEventLogContext()) {
@@ -1086,7 +1091,7 @@ namespace eldefen.Appraisal.Controllers {
 							                 this.snapshotContextQueue.Clear();
 						                 }
 
-						                 var reportTimelineTableOfContents = ReportTimelineTableOfContents.Load(timelineTocFilePath);
+						                 var reportTimelineTableOfContents = ReportTimelineTableOfContents.FromFile(timelineTocFilePath);
 
 						                 if (reportTimelineTableOfContents == null) {
 							                 throw new Exception("Could not load timeline file");
@@ -1100,7 +1105,7 @@ namespace eldefen.Appraisal.Controllers {
 							                 this.AddFullSnapshot(items, timelineTocFilePath, reportZipTempDir, reportZipTempDir + "\\" + ReportTimelineController.timelineFolderName);
 						                 } else if (this.forceSnapshot) {
 							                 // Snapshot forced, queue is empty because snapshot source is report file
-							                 if (reportTimelineTableOfContents.CurrentReportTimelineSnapshot == null) {
+							                 if (reportTimelineTableOfContents.SnapshotInProgress == null) {
 								                 this.AddFullSnapshot(new[] {
 										                                            new ReportTimelineSnapshotQueueItem {
 												                                                                                ReportTimelineItemSourcePath = reportTOCFile,

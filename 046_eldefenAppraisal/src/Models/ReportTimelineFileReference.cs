@@ -10,7 +10,7 @@ namespace eldefen.Appraisal.Models
     /// </summary>
     [Serializable]
     [XmlType(TypeName = "File")]
-    public class ReportTimelineFileReference
+    public partial class ReportTimelineFileReference
     {
         #region Fields
 

@@ -6,7 +6,7 @@ namespace eldefen.Appraisal.Models
     /// Values carried together when restoring a report from a timeline snapshot, including the
     /// temporary folder it is opened into.
     /// </summary>
-    public class ReportTimelineRestoreContext
+    public partial class ReportTimelineRestoreContext
     {
         public string ReportDescription { get; set; }
         public ReportTimelineSnapshot ReportTimelineSnapshot { get; set; }

@@ -7,7 +7,7 @@ namespace eldefen.Appraisal.Models
 {
     [Serializable]
     [XmlType(TypeName = "Snapshot")]
-    public class ReportTimelineSnapshot
+    public partial class ReportTimelineSnapshot
     {
         #region Fields
 

@@ -8,7 +8,7 @@ namespace eldefen.Appraisal.Models
     /// </summary>
     [Serializable]
     [XmlType(TypeName = "SnapshotFile")]
-    public class ReportTimelineSnapshotFileReference
+    public partial class ReportTimelineSnapshotFileReference
     {
         #region Fields
 

@@ -6,7 +6,7 @@ namespace eldefen.Appraisal.Models
 {
     [Serializable]
     [XmlType(TypeName = "SnapshotAction")]
-    public class ReportTimelineSnapshotQueueItem
+    public partial class ReportTimelineSnapshotQueueItem
     {
         #region Fields
 

@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 namespace eldefen.Appraisal.Models
 {
     [Serializable]
-    public class ReportTimelineTableOfContents
+    public partial class ReportTimelineTableOfContents
     {
         #region Fields
 
