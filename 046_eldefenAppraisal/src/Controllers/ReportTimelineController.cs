@@ -187,7 +187,7 @@ namespace eldefen.Appraisal.Controllers {
 
 			reportTimelineTableOfContents.ReportTimelineGeneralInfo = generalInfo;
 			// Must be assigned before UpdateOpenTimelineSnapshotFiles runs. That method reads
-			// CurrentReportTimelineSnapshot for its Ready check and to append it to the snapshot
+			// SnapshotInProgress for its Ready check and to append it to the snapshot
 			// list.
 			reportTimelineTableOfContents.SnapshotInProgress = reportTimelineSnapshot;
 
@@ -260,7 +260,7 @@ namespace eldefen.Appraisal.Controllers {
 			}
 
 			// Reuses the current snapshot. A fallback one built here is not assigned to the TOC,
-			// and UpdateOpenTimelineSnapshotFiles dereferences CurrentReportTimelineSnapshot.
+			// and UpdateOpenTimelineSnapshotFiles dereferences SnapshotInProgress.
 			// TakeSnapshot calls this method only when that snapshot is set.
 			var reportTimelineSnapshot = reportTimelineTableOfContents.SnapshotInProgress ?? this.CreateNewSnapshot(reportTimelineTableOfContents, reportTimelineSnapshotQueueItems, reportTOCDir, openTimelineFolderPath);
 

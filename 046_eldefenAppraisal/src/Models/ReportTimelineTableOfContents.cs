@@ -54,7 +54,7 @@ namespace eldefen.Appraisal.Models
         }
 
         /// <summary>
-        /// Stored apart from Snapshots, so LastSnapshot never returns it.
+        /// The snapshot being written, in its own element; the timeline controller also lists it in Snapshots once it holds items.
         /// </summary>
         public ReportTimelineSnapshot SnapshotInProgress
         {
