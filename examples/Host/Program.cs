@@ -28,6 +28,8 @@ using eldefen.Common.Script;
 using ReportLibrary.Engines.Rendering;
 using ReportLibrary.Engines.Reporting;
 using ReportLibrary.Engines.Reporting.Commands;
+using eldefen.Appraisal.Controllers;
+using eldefen.Appraisal.Models;
 using corelib::eldefen.Mercury.DeliveryPlugin.CoreLibrary;
 using global::Mercury.DeliveryPlugin.Common;
 using global::Mercury.DeliveryPlugin.Common.Configuration;
@@ -503,6 +505,41 @@ namespace eldefen.Examples.Host
                     tree.ReviewErrorSelected += (sender, e) => Console.WriteLine("selected " + e.ReviewError.RuleID + ": " + e.ReviewError.Result);
                     tree.LoadReviewErrors(results.ReviewErrors);
                     Show("Review results", tree, 760, 400);
+                    return 0;
+                }
+                // 046: a timeline snapshot of the report, a change saved, the snapshot listed and restored.
+                case "timeline":
+                {
+                    SettingsManager settings = new SettingsManager(ProductInfo.Applications.WinTOTAL);
+                    settings.ApplicationSettings.SetValue("UseReportTimeline", "True");
+                    settings.ApplicationSettings.SetValue("MaximumTimelineSnapshots", "10");
+                    ReportTimelineController.SettingsManager = settings;
+                    using (alaReport report = new alaReport(Path.GetFullPath(args[2])))
+                    {
+                        if (!report.Open(Path.GetFullPath(args[1])))
+                        {
+                            Console.Error.WriteLine("could not open " + args[1]);
+                            return 1;
+                        }
+                        string field = args.Length > 3 ? args[3] : "Address", value = args.Length > 4 ? args[4] : "99 Changed Road";
+                        ReportTimelineController timeline = ReportTimelineController.GetInstance(report);
+                        timeline.RefreshReportTimelineCapable();
+                        timeline.QueueSnapshotItem(new ReportTimelineSnapshotQueueItem(ReportTimelineSnapshotAction.ReportOpened, DateTime.Now) { ReportTimelineItemSourcePath = report.TemporaryFilePath });
+                        timeline.TakeSnapshot(true);
+                        Console.WriteLine("snapshot taken: " + field + "=" + report.GetFieldByNameValue(field));
+                        report.ReportEngine.SetFieldText(field, value);
+                        report.Save(alaReport.SaveOptions.None);
+                        Console.WriteLine("changed and saved: " + field + "=" + report.GetFieldByNameValue(field));
+                        string tocPath = Path.Combine(timeline.GetUnzippedTempTimelineFolderPath(), "timelinetoc.xml");
+                        ReportTimelineTableOfContents toc = ReportTimelineTableOfContents.FromFile(tocPath);
+                        foreach (ReportTimelineSnapshot snapshot in toc.Snapshots)
+                            Console.WriteLine("listed in " + tocPath + ": snapshot " + snapshot.LastActionDateTimeStamp.ToString("s") + ", " + string.Join(", ",
+                                snapshot.ReportTimelineSnapshotItems.SelectMany(i => i.ReportTimelineFileReferences).Select(f => f.Name + "." + f.OriginalExtension + " (" + f.Original.Length + " bytes, MD5 " + f.Md5Hash + ")")));
+                        ReportTimelineController.RequestRestore(new ReportTimelineRestoreContext { Report = report, SelectedReportFilePath = report.FilePath, ReportTimelineSnapshot = toc.LastSnapshot });
+                        for (int i = 0; i < 100 && report.GetFieldByNameValue(field) == value; i++)
+                            System.Threading.Thread.Sleep(100);
+                        Console.WriteLine("restored: " + field + "=" + report.GetFieldByNameValue(field));
+                    }
                     return 0;
                 }
                 // 030: find and replace in the report given; the report is saved on closing.
