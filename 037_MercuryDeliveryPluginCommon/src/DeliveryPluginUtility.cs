@@ -644,7 +644,7 @@ namespace Mercury.DeliveryPlugin.Common
 
     }
 
-#if DELIVERY_PLUGIN_UTILITY // not built yet: EventViewerLogger and SettingsManager's UAD script paths are held by no part
+    // Built: the pre-check recorded on its order, and the HTTP posts.
     public static partial class DeliveryPluginUtility
     {
         public static void RecordPreCheckComplete(IDeliveryPluginHost host)
@@ -750,6 +750,11 @@ namespace Mercury.DeliveryPlugin.Common
             }
         }
 
+    }
+
+#if DELIVERY_PLUGIN_UTILITY // not built yet: SettingsManager's UAD script paths are held by no part
+    public static partial class DeliveryPluginUtility
+    {
         public static string GetUADScriptPath(eldefen.Common.Library.SettingsManager oSettingsManager)
         {
         	var strUadScriptPath = oSettingsManager.UadScriptPath;

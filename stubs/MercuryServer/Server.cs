@@ -219,9 +219,10 @@ namespace MercuryServer
                             table.Columns.Add(columns[i, 1], columns[i, 0] == "productItemId" || columns[i, 0] == "loanId" ? typeof(int) : columns[i, 0].EndsWith("Date") ? typeof(DateTime) : typeof(string));
                         table.Columns.Add("STATUSTYPEID", typeof(int));
                         table.Columns.Add("ARCHIVED", typeof(int));
-                        // The order's id in the Mercury orders table (its product item here) and the reports performed on it.
+                        // The order's id in the Mercury orders table (its product item here), the reports performed on it and its optional type (024's OrderType).
                         table.Columns.Add("ORDERID", typeof(string));
                         table.Columns.Add("REPORTSPERFORMED", typeof(string));
+                        table.Columns.Add("ORDERTYPE", typeof(int));
                         foreach (XElement o in orders)
                         {
                             DataRow row = table.NewRow();
@@ -234,6 +235,7 @@ namespace MercuryServer
                             row["ARCHIVED"] = (int?)o.Attribute("archived") ?? 0;
                             row["ORDERID"] = (string)o.Attribute("productItemId");
                             row["REPORTSPERFORMED"] = (object)(string)o.Attribute("reportsPerformed") ?? DBNull.Value;
+                            row["ORDERTYPE"] = (object)(int?)o.Attribute("orderType") ?? DBNull.Value;
                             table.Rows.Add(row);
                         }
                         Table(w, MercuryNs, "Orders", table);

@@ -9,7 +9,7 @@ namespace eldefen.Tests
 {
     // Uses the Mercury.Library URL settings through MercuryStandIn: runs in the 040 collection.
     [Collection("Mercury.Library")]
-    public class PreCheckTests : IDisposable
+    public partial class PreCheckTests : IDisposable
     {
         static readonly string TestDir = Path.GetDirectoryName(new Uri(typeof(PreCheckTests).Assembly.CodeBase).LocalPath);
         readonly string m_dir = Path.Combine(Path.GetTempPath(), "t026_" + Guid.NewGuid().ToString("N"));

@@ -495,8 +495,9 @@ public event EventHandler PreCheckRefresh
                 SwapPages(GetCurrentPage(), newPage, m_currentPage, page);
             else
             {
-                // past the last page: the pre-check is complete
+                // past the last page: the pre-check is complete, recorded on its order
                 DisableCancelConfirmation();
+                DeliveryPluginUtility.RecordPreCheckComplete(this);
                 m_PreCheckFinished?.Invoke(this, EventArgs.Empty);
             }
         }
@@ -551,6 +552,11 @@ public event EventHandler PreCheckRefresh
                 return false;
             }
             SetSelectedOrder(MercOrders[0], false);
+            // the order the pre-check is recorded on: the first of the file number's orders
+            DeliveryPluginUtility.Orders = MercOrders;
+            View.TrackingData.ReferenceFileNumber = strFileNumber;
+            View.TrackingData.ReportSequenceNumber = 1;
+            View.TrackingData.DeliveryReportInfo.OrderIdentifier = MercOrders[0].OrderID;
             SetStateItem(DeliveryPluginStateKeys.OrderNumber, strFileNumber);
             SetHostPath(HostPath.SourceXml, SourceXmlPath);
             return true;
