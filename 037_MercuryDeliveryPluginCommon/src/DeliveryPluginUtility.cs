@@ -18,7 +18,7 @@ using ProductInfo = eldefen.Common.Library.ProductInfo;
 
 namespace Mercury.DeliveryPlugin.Common
 {
-#if DELIVERY_PLUGIN_UTILITY // not built yet: written on a layer no part holds (EldefenUtils, UpdatePluginManager,
+#if DELIVERY_PLUGIN_UTILITY // not built yet: written on a layer no part holds (UpdatePluginManager,
     // FileOpsService/IFileOps, SaveTrackingData, GetActiveReportPath, the other half of this partial class, ...)
     public static partial class DeliveryPluginUtility
     {

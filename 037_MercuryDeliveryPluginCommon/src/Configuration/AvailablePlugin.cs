@@ -618,6 +618,7 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
 			m_bPrecheckRequired = oPluginElement.GetOptionalAttributeValue("PrecheckRequired", false);
 			m_bIncludePrecheckReturn = oPluginElement.GetOptionalAttributeValue("IncludePrecheckReturn", false);
 			Config = AvailablePluginConfig.FromElement(oPluginElement);
+			ReadUpdate(oPluginElement);
 
 			// OverwriteTracking only makes sense when tracking is exported, so a file with
 			// OverwriteTracking=true and ExportTracking=false is rejected as a whole instead of

@@ -48,7 +48,7 @@ namespace Mercury.DeliveryPlugin.Common.Packages
         {
             get
             {
-                return EldefenUtils.BuildPath(BaseDeliveryPluginPackagesPath, Name);
+                return EldefenUtils.BuildPath(BaseDeliveryPluginPackagesPath, PackageName);
             }
         }
 

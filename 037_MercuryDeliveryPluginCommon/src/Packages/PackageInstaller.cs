@@ -44,6 +44,9 @@ namespace Mercury.DeliveryPlugin.Common.Packages
                     string strDeliveryPluginSourcePath = DeliveryPluginPackage.GetBinPath(strSourcePackageName);
                     string strDeliveryPluginPath = DeliveryPluginPackage.GetBinPath(package.PackageName);
                     string strCoreLibraryPath = CoreLibraryPackage.CoreLibraryPackagePath;
+                    // A plug-in installed from its own package has its bin in place from the move above:
+                    // its bin is then neither deleted nor copied onto itself, nor the Core Library refreshed from it.
+                    bool bOwnPackage = String.Equals(strDeliveryPluginSourcePath, strDeliveryPluginPath, StringComparison.CurrentCultureIgnoreCase);
 
                     string strPackageDetails = EldefenUtils.BuildPath(
                         strDeliveryPluginSourcePath,
@@ -65,7 +68,8 @@ namespace Mercury.DeliveryPlugin.Common.Packages
                     if (strErrorMessage == null)
                     {
                         // Delete the target directory.
-                        Directory.Delete(strDeliveryPluginPath, true);
+                        if (!bOwnPackage)
+                            Directory.Delete(strDeliveryPluginPath, true);
 
 						// Get the Core Library package details
 						string strCorePackageDetails = EldefenUtils.BuildPath(
@@ -82,7 +86,7 @@ namespace Mercury.DeliveryPlugin.Common.Packages
 								+ coreLibPackageDetails.Update + ", Found " + packageDetails.Update + ")";
 						}
 
-						if (strErrorMessage == null)
+						if (strErrorMessage == null && !bOwnPackage)
 						{
 							// Create paths.
 							EldefenUtils.CreatePath(strDeliveryPluginPath);
