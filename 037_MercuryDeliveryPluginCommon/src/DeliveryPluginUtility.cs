@@ -18,7 +18,7 @@ using ProductInfo = eldefen.Common.Library.ProductInfo;
 
 namespace Mercury.DeliveryPlugin.Common
 {
-#if DELIVERY_PLUGIN_UTILITY // not built yet: written on a layer no part holds (EldefenUtils, UpdatePluginManager,
+#if DELIVERY_PLUGIN_UTILITY // not built yet: written on a layer no part holds (UpdatePluginManager,
     // FileOpsService/IFileOps, SaveTrackingData, GetActiveReportPath, the other half of this partial class, ...)
     public static partial class DeliveryPluginUtility
     {
@@ -644,7 +644,7 @@ namespace Mercury.DeliveryPlugin.Common
 
     }
 
-#if DELIVERY_PLUGIN_UTILITY // not built yet: EventViewerLogger and SettingsManager's UAD script paths are held by no part
+    // Built: the pre-check recorded on its order, and the HTTP posts.
     public static partial class DeliveryPluginUtility
     {
         public static void RecordPreCheckComplete(IDeliveryPluginHost host)
@@ -750,6 +750,11 @@ namespace Mercury.DeliveryPlugin.Common
             }
         }
 
+    }
+
+#if DELIVERY_PLUGIN_UTILITY // not built yet: SettingsManager's UAD script paths are held by no part
+    public static partial class DeliveryPluginUtility
+    {
         public static string GetUADScriptPath(eldefen.Common.Library.SettingsManager oSettingsManager)
         {
         	var strUadScriptPath = oSettingsManager.UadScriptPath;
