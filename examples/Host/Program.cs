@@ -542,6 +542,17 @@ namespace eldefen.Examples.Host
                     }
                     return 0;
                 }
+                // 037: a plug-in's package installed from the Mercury stand-in.
+                case "install-plugin":
+                {
+                    eldefen.Common.Library.InstallHelper.InstallPath = Path.GetFullPath(args[1]);
+                    AvailablePlugin plugin = AvailablePluginConfiguration.Load(Path.GetFullPath(args[2])).FindPluginByCode(args[3]);
+                    if (plugin == null) { Console.Error.WriteLine("no plug-in " + args[3] + " in " + args[2]); return 1; }
+                    new global::Mercury.DeliveryPlugin.Common.Packages.PackageUpdateProcess(plugin).InstallUpdates();
+                    Console.WriteLine("installed update " + global::Mercury.DeliveryPlugin.Common.Packages.PluginUpdateStatus.ForAvailablePlugin(plugin).CurrentPluginUpdate
+                        + " in " + global::Mercury.DeliveryPlugin.Common.Packages.DeliveryPluginPackage.GetBinPath(plugin.PackageName));
+                    return 0;
+                }
                 // 030: find and replace in the report given; the report is saved on closing.
                 case "find-replace":
                 {
