@@ -111,7 +111,7 @@ namespace eldefen.Common.PluginLib
 
     #region DynamicMenu
     /// <summary> A Dynamic Menu is a menu for a plugin. </summary>
-    public class DynamicMenu
+    public partial class DynamicMenu
     {
         private ButtonItem moMenuItem;
         private ButtonItem moRootItem;

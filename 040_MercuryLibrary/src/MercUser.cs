@@ -7,7 +7,7 @@ namespace Mercury.Library
 	/// <summary>
 	/// Information about a specific customer account
 	/// </summary>
-	public class MercUser
+	public partial class MercUser
 	{
         /// <summary>
         /// All fields keep their defaults: strings and SubAccounts are null, numbers are zero and

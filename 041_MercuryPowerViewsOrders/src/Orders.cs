@@ -84,7 +84,9 @@ namespace Mercury.PowerViews.Orders
 
             // The export and deliver menus are built once, here. Plugins configured later appear
             // only in a new instance.
+#if ORDER_ACTIONS
             LoadExportList();
+#endif
             // ColumnSortDict must exist before any column header click.
             CreateColumnSortDict();
             // Create Shell Alerts
@@ -378,6 +380,7 @@ namespace Mercury.PowerViews.Orders
         {
         }
 
+#if ORDER_ACTIONS
         void ShowOrderDetails(MercOrder oOrder)
         {
 
@@ -443,6 +446,7 @@ namespace Mercury.PowerViews.Orders
             olayout.ShowDialog(this);
             this.ftFolders_AfterFolderSelected(null, new FolderTree.FolderTreeEventsArgs(this.ftFolders.CurrentNode));
         }
+#endif
 
         /// <summary>
         /// Searches orders
@@ -487,7 +491,7 @@ namespace Mercury.PowerViews.Orders
                 m_oOrders.GetData();
 
             SearchModes searchMode = this.GetSearchMode();
-            IDictionary<string, DataView> searchResults = m_oOrders.Search(strSearchTerm, bAdvancedSearch, searchMode, this.m_searchProperties, this.m_searchSettings.SearchFields);
+            IDictionary<string, DataView> searchResults = m_oOrders.Search(strSearchTerm, bAdvancedSearch, searchMode, this.m_searchProperties, this.m_searchSettings != null ? this.m_searchSettings.SearchFields : Settings.SearchFields);
         }
 
         void ClearSearch()
@@ -536,6 +540,7 @@ namespace Mercury.PowerViews.Orders
         /// Opens the specified ORD file
         /// </summary>
         /// <param name="strFileName">file name</param>
+#if ORDER_ACTIONS
         void OpenORDFile(string strFileName)
         {
             try
@@ -554,6 +559,7 @@ namespace Mercury.PowerViews.Orders
                 m_oOrders.ManagedDialogEvent += new ManagedDialogEventHandler(m_oOrders_ManagedDialogEvent);
             }
         }
+#endif
 
 
         /// <summary>
@@ -577,6 +583,7 @@ namespace Mercury.PowerViews.Orders
             }
         }
 
+#if ORDER_ACTIONS
         void LoadExportList()
         {
             AvailablePlugin defaultAvailablePlugin = GetDefaultAvailablePlugin();
@@ -625,6 +632,7 @@ namespace Mercury.PowerViews.Orders
                 }
             }
         }
+#endif
 
         /// <summary>
         /// Sets the status
@@ -689,6 +697,7 @@ namespace Mercury.PowerViews.Orders
         {
         }
 
+#if ORDER_ACTIONS
         void biAddStatus_Click(object sender, EventArgs e)
         {
             if (this.OrderIsSelected(true))
@@ -790,12 +799,14 @@ namespace Mercury.PowerViews.Orders
                 }
             }
         }
+#endif
 
         void biDelete_Click(object sender, EventArgs e)
         {
             this.DeleteOrder();
         }
 
+#if ORDER_ACTIONS
         void biRestore_Click(object sender, EventArgs e)
         {
             if (this.OrderIsSelected(true))
@@ -820,6 +831,7 @@ namespace Mercury.PowerViews.Orders
                 this.RefreshCurrentFolder();
             }
         }
+#endif
 
         void biAdvancedSearch_Click(object sender, EventArgs e)
         {
@@ -957,6 +969,7 @@ namespace Mercury.PowerViews.Orders
             this.lblCurrentPage.Visible = (this._TotalPages > 1);
         }
 
+#if ORDER_ACTIONS
         void dgvOrders_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             if (this.OrderIsSelected(false))
@@ -968,6 +981,7 @@ namespace Mercury.PowerViews.Orders
                 }
             }
         }
+#endif
 
         void dgvOrders_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
@@ -1010,6 +1024,7 @@ namespace Mercury.PowerViews.Orders
             }
         }
 
+#if ORDER_ACTIONS
         void dgvOrders_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Enter)
@@ -1022,6 +1037,7 @@ namespace Mercury.PowerViews.Orders
                 }
             }
         }
+#endif
 
         void m_oOrders_ManagedDialogEvent(object sender, ManagedDialogEventArgs e)
         {
@@ -1132,6 +1148,7 @@ namespace Mercury.PowerViews.Orders
             Settings.Save();
         }
 
+#if ORDER_ACTIONS
         void MenuItem_Click(object sender, EventArgs e)
         {
             object obj = sender;
@@ -1195,6 +1212,7 @@ namespace Mercury.PowerViews.Orders
         {
             this.ExportTo(sender, e);
         }
+#endif
 
         private void dgvOrders_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e) 
         {
@@ -1444,6 +1462,7 @@ namespace Mercury.PowerViews.Orders
 
         #region Export and Delivery
 
+#if ORDER_ACTIONS
         private void ExportOrderToFile(VendorSoftware vs)
         {
             Thread vt = new Thread((ThreadStart)(() =>
@@ -1699,6 +1718,7 @@ namespace Mercury.PowerViews.Orders
         {
             return (Configuration.GetDefaultAvailablePlugin() as AvailablePlugin);
         }
+#endif
 
         SearchModes GetSearchMode()
         {

@@ -10,7 +10,7 @@ namespace Mercury.Orders
 	/// The list of a Mercury user's orders, loaded from the MercuryDesktop order service (GetOrders)
 	/// into Table, one MercOrder filled from each row. The indexer and Count are by list position.
 	/// </summary>
-	public class MercOrders
+	public partial class MercOrders
 	{
 		/// <summary>GetOrders search field that matches the order's reference (tracking) file number.</summary>
 		public const int SearchField_ReferenceFileNumber = 1;
