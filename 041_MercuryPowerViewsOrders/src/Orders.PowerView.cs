@@ -24,8 +24,10 @@ namespace Mercury.PowerViews.Orders
                 return;
             if (!(this.dgvOrders.RowTemplate is CGridRow))
             {
-                // The designer's placeholder columns give way to the orders' own, in their order.
+                // The designer's placeholder columns give way to the orders' own, in their order; the
+                // list of orders takes no new rows (an empty new row would hold a pending order in the view).
                 this.dgvOrders.Columns.Clear();
+                this.dgvOrders.AllowUserToAddRows = false;
                 this.dgvOrders.AutoGenerateColumns = true;
                 this.dgvOrders.RowTemplate = new CGridRow();
             }
