@@ -76,6 +76,7 @@ namespace Mercury.PowerViews.Orders
             this.pnlFolders.Controls.Add(this.shadowlineFolders);
             this.pnlFolders.Dock = System.Windows.Forms.DockStyle.Left;
             this.pnlFolders.Name = "pnlFolders";
+            this.pnlFolders.Width = 220;
             // 
             // ftFolders
             // 
@@ -117,6 +118,7 @@ namespace Mercury.PowerViews.Orders
             this.lblOf,
             this.lblTotalPages});
             this.tbOrders.Name = "tbOrders";
+            this.tbOrders.Height = 26;
             // 
             // biRefresh
             // 
@@ -210,6 +212,7 @@ namespace Mercury.PowerViews.Orders
             this.Column3});
             this.dgvOrders.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dgvOrders.Name = "dgvOrders";
+            this.dgvOrders.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dgvOrders.DataSourceChanged += new System.EventHandler(this.dgvOrders_DataSourceChanged);
             this.dgvOrders.SelectionChanged += new System.EventHandler(this.dgvOrders_SelectionChanged);
 #if ORDER_ACTIONS
@@ -271,24 +274,35 @@ namespace Mercury.PowerViews.Orders
             this.pnlSearch.Controls.Add(this.pnlSearchOptions);
             this.pnlSearch.Dock = System.Windows.Forms.DockStyle.Top;
             this.pnlSearch.Name = "pnlSearch";
+            this.pnlSearch.Height = 30;
             // 
             // lblFind
             // 
             this.lblFind.Name = "lblFind";
+            this.lblFind.Location = new System.Drawing.Point(260, 7);
+            this.lblFind.AutoSize = true;
             // 
             // txtSearch
             // 
             this.txtSearch.Name = "txtSearch";
+            this.txtSearch.Location = new System.Drawing.Point(4, 4);
+            this.txtSearch.Width = 200;
             this.txtSearch.KeyDown += new System.Windows.Forms.KeyEventHandler(this.search_KeyDown);
             // 
             // picSearch
             // 
             this.picSearch.Name = "picSearch";
+            this.picSearch.Location = new System.Drawing.Point(208, 4);
+            this.picSearch.Size = new System.Drawing.Size(20, 20);
+            this.picSearch.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.picSearch.Click += new System.EventHandler(this.picSearch_Click);
             // 
             // picSearchConfigure
             // 
             this.picSearchConfigure.Name = "picSearchConfigure";
+            this.picSearchConfigure.Location = new System.Drawing.Point(232, 4);
+            this.picSearchConfigure.Size = new System.Drawing.Size(20, 20);
+            this.picSearchConfigure.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.picSearchConfigure.Click += new System.EventHandler(this.picSearchConfigure_Click);
             // 
             // pnlSearchOptions
@@ -300,35 +314,48 @@ namespace Mercury.PowerViews.Orders
             this.pnlSearchOptions.Controls.Add(this.lblSearchInField);
             this.pnlSearchOptions.Controls.Add(this.cboSearchInField);
             this.pnlSearchOptions.Name = "pnlSearchOptions";
+            this.pnlSearchOptions.Location = new System.Drawing.Point(420, 0);
+            this.pnlSearchOptions.Size = new System.Drawing.Size(400, 30);
             // 
             // rbSearchContains
             // 
             this.rbSearchContains.Name = "rbSearchContains";
             this.rbSearchContains.Text = "Contains";
+            this.rbSearchContains.Location = new System.Drawing.Point(0, 4);
+            this.rbSearchContains.AutoSize = true;
+            this.rbSearchContains.Checked = true;
             // 
             // rbSearchStartsWith
             // 
             this.rbSearchStartsWith.Name = "rbSearchStartsWith";
             this.rbSearchStartsWith.Text = "Starts with";
+            this.rbSearchStartsWith.Location = new System.Drawing.Point(90, 4);
+            this.rbSearchStartsWith.AutoSize = true;
             // 
             // lblSearchPlaced
             // 
             this.lblSearchPlaced.Name = "lblSearchPlaced";
+            this.lblSearchPlaced.AutoSize = true;
             // 
             // cboSearchPlaced
             // 
             this.cboSearchPlaced.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboSearchPlaced.Name = "cboSearchPlaced";
+            this.cboSearchPlaced.Location = new System.Drawing.Point(190, 3);
+            this.cboSearchPlaced.Width = 90;
             this.cboSearchPlaced.SelectedIndexChanged += new System.EventHandler(this.cboSearchPlaced_SelectedIndexChanged);
             // 
             // lblSearchInField
             // 
             this.lblSearchInField.Name = "lblSearchInField";
+            this.lblSearchInField.AutoSize = true;
             // 
             // cboSearchInField
             // 
             this.cboSearchInField.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboSearchInField.Name = "cboSearchInField";
+            this.cboSearchInField.Location = new System.Drawing.Point(290, 3);
+            this.cboSearchInField.Width = 90;
             this.cboSearchInField.SelectedIndexChanged += new System.EventHandler(this.cboSearchInField_SelectedIndexChanged);
             // 
             // shadowLine2
@@ -349,6 +376,7 @@ namespace Mercury.PowerViews.Orders
             this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
             this.tableLayoutPanel1.RowCount = 1;
+            this.tableLayoutPanel1.Height = 26;
             // 
             // lblFirstLink
             // 

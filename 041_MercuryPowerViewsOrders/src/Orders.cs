@@ -935,7 +935,7 @@ namespace Mercury.PowerViews.Orders
             // empty error callback ignores load failures.
             foreach (DataGridViewRow row in dgvOrders.SelectedRows)
             {
-                MercOrder oOrder = row.DataBoundItem as MercOrder;
+                MercOrder oOrder = ((CGridRow)row).DataRowObject as MercOrder;
 
                 if (oOrder != null)
                 {

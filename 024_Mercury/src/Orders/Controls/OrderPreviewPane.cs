@@ -18,6 +18,8 @@ namespace Mercury.Orders.Controls
 		public OrderPreviewPane()
 		{
 			Height = 110;
+			BackColor = SystemColors.Window;
+			ForeColor = SystemColors.WindowText;
 			Controls.Add(m_lblDetails);
 			Controls.Add(m_picLogo);
 		}
