@@ -40,10 +40,10 @@ namespace Mercury.PowerViews.Orders
                 this.dgvOrders.Columns[CGridRow.ObjectColumnName].Visible = false;
         }
 
-        /// <summary>On the shell's LOGIN event (Data1: the user) the view loads that user's folders and orders.</summary>
+        /// <summary>On the shell's LOGIN event (Data1: the user) the view, unless closed, loads that user's folders and orders.</summary>
         void Shell_ShellActionEvent(ShellEventArgs args)
         {
-            if (args.Name == eldefen.Common.PluginLib.Shell.LOGIN && args.Data1 is MercUser)
+            if (args.Name == eldefen.Common.PluginLib.Shell.LOGIN && args.Data1 is MercUser && !IsDisposed)
             {
                 m_oUser = (MercUser)args.Data1;
                 ftFolders.User = m_oUser;

@@ -23,7 +23,8 @@ namespace eldefen.Tests
     {
         /// <summary>
         /// Loads the Orders power view from the host's plug-in XML, shows it and signs appraiser1 in
-        /// through the shell, on an STA thread of its own (the view's polling hands its rows to it).
+        /// through the shell, on an STA thread of its own with a context of its own (the view's polling
+        /// hands its rows to it; Mono's WinForms context posts to the thread that first made one).
         /// </summary>
         static void WithView(Action<Orders> body)
         {
@@ -32,6 +33,7 @@ namespace eldefen.Tests
             {
                 try
                 {
+                    XSitesServerFixture.UseWinFormsContext();
                     using (var controller = new PluginController(null) { ProgramDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/", PluginDefinitionDir = AppDomain.CurrentDomain.BaseDirectory, PluginXmlFileName = "PowerViews.xml" })
                     using (var form = new Form { Width = 900, Height = 600 })
                     {

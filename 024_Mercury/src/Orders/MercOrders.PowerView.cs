@@ -58,7 +58,7 @@ namespace Mercury.Orders
 
 		public event ManagedDialogEventHandler ManagedDialogEvent;
 
-		/// <summary>Raised (on a worker thread) when a poll finds new orders; they are in Table by then.</summary>
+		/// <summary>Raised when a poll finds new orders, once they are in Table (on the thread that made this object, when it has a synchronization context).</summary>
 		public event PollOrderStatusEventHandler PollOrdersStatusEvent
 		{
 			add
@@ -162,7 +162,10 @@ namespace Mercury.Orders
 			return new string(strValue.SelectMany(c => c == '\'' ? "''" : c == '[' || c == ']' || c == '%' || c == '*' ? "[" + c + "]" : c.ToString()).ToArray());
 		}
 
-		/// <summary>Asks the service for the user's orders; orders not in Table yet are added to it (on the thread that made this object) and reported.</summary>
+		/// <summary>
+		/// Asks the service for the user's orders; orders not in Table yet are added to it and reported,
+		/// posted to the thread that made this object (the grid's) where it has a synchronization context.
+		/// </summary>
 		void Poll(object state)
 		{
 			try
@@ -178,6 +181,10 @@ namespace Mercury.Orders
 					return;
 				SendOrPostCallback add = s =>
 				{
+					// Orders a load or an earlier poll brought in meanwhile are not added twice.
+					newRows.RemoveAll(r => m_lstOrders.Any(o => o.ProductItemID == Convert.ToInt32(r["PRODUCTITEMID"])));
+					if (newRows.Count == 0)
+						return;
 					foreach (DataRow oRow in newRows)
 					{
 						MercOrder oOrder = new MercOrder(this, oRow);
@@ -189,14 +196,14 @@ namespace Mercury.Orders
 						oNew[OrderObjectColumn] = oOrder;
 						Table.Rows.Add(oNew);
 					}
+					PollOrderStatusEventHandler handler = m_evPoll;
+					if (handler != null)
+						handler(this, new PollOrderStatusEventArgs(newRows.Count));
 				};
 				if (m_oContext != null)
-					m_oContext.Send(add, null);
+					m_oContext.Post(add, null);
 				else
 					add(null);
-				PollOrderStatusEventHandler handler = m_evPoll;
-				if (handler != null)
-					handler(this, new PollOrderStatusEventArgs(newRows.Count));
 			}
 			catch (Exception exc)
 			{
