@@ -33,7 +33,6 @@ namespace eldefen.Tests
             {
                 try
                 {
-                    XSitesServerFixture.UseWinFormsContext();
                     using (var controller = new PluginController(null) { ProgramDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/", PluginDefinitionDir = AppDomain.CurrentDomain.BaseDirectory, PluginXmlFileName = "PowerViews.xml" })
                     using (var form = new Form { Width = 900, Height = 600 })
                     {
@@ -42,6 +41,7 @@ namespace eldefen.Tests
                         view.Dock = DockStyle.Fill;
                         form.Controls.Add(view);
                         form.Show();
+                        XSitesServerFixture.UseWinFormsContext();
                         new Shell().RaiseShellEvent(new ShellEventArgs(Shell.LOGIN, new MercUser { UserName = "appraiser1", Password = "Secret#1" }));
                         Application.DoEvents();
                         body(view);
