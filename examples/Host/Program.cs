@@ -553,6 +553,38 @@ namespace eldefen.Examples.Host
                         + " in " + global::Mercury.DeliveryPlugin.Common.Packages.DeliveryPluginPackage.GetBinPath(plugin.PackageName));
                     return 0;
                 }
+                // 041: the Orders power view loaded through PluginController from the plug-in XML, the user given signed in through the
+                // Mercury shell's LOGIN event; lists, searches and previews the stand-in's orders and polls it (every [seconds], default 60) for new ones.
+                case "power-orders":
+                {
+                    PowerViewShell shell = new PowerViewShell();
+                    string dir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
+                    using (PluginController controller = new PluginController(shell) { ProgramDir = dir, PluginDefinitionDir = dir, PluginXmlFileName = args[1] })
+                    {
+                        controller.LoadPlugins();
+                        IPlugin plugin = controller.ActivatePlugin("Orders", menu => Console.WriteLine("menu: " + menu.Path), null);
+                        if (args.Length > 4) global::Mercury.Orders.MercOrders.PollSeconds = int.Parse(args[4]);
+                        new eldefen.Common.PluginLib.Shell().RaiseShellEvent(new ShellEventArgs(eldefen.Common.PluginLib.Shell.LOGIN, new global::Mercury.Library.MercUser { UserName = args[2], Password = args[3] }));
+                        shell.Show("Orders", (Control)plugin);
+                    }
+                    return 0;
+                }
+                // 039: a balloon of the text given added to a map image in the map wizard's annotate viewer; drag it with the
+                // mouse and close the window (Escape): the map is saved with the balloon burned in where it was left.
+                case "annotate":
+                {
+                    Atalasoft.Imaging.AtalaImage map = Atalasoft.Imaging.AtalaImage.FromFile(args[1]);
+                    var viewer = new eldefen.MapWiz.MapWizVEAnnotateViewer { Dock = DockStyle.Fill, Image = map };
+                    viewer.Initialize(new eldefen.MapWiz.MapBrowser(new eldefen.Common.Mapping.GeoCoordinate(0, 0), 14, new Size(map.Width, map.Height)));
+                    var balloon = new Atalasoft.Annotate.UI.CalloutAnnotation(null) { Caption = args[2], BackColor = Color.LightYellow };
+                    balloon.LocationF = new PointF(map.Width / 8f, map.Height / 8f);
+                    balloon.Target = new PointF(map.Width / 2f, map.Height / 2f);
+                    viewer.AddAnnotation(eldefen.MapWiz.MapWizAnnotateViewer.LayerType.Balloons, balloon);
+                    Show("Annotate " + args[1], viewer, map.Width + 16, map.Height + 39);
+                    new Atalasoft.Imaging.AtalaImage(new Bitmap(viewer.Image), new Atalasoft.Annotate.AnnotationData(viewer.Annotations)).Save(args[3]);
+                    Console.WriteLine("balloon \"" + args[2] + "\" at " + balloon.LocationF.X + "," + balloon.LocationF.Y + " (" + balloon.Size.Width + "x" + balloon.Size.Height + "), pointing at " + balloon.Target.X + "," + balloon.Target.Y + "; saved " + args[3]);
+                    return 0;
+                }
                 // 030: find and replace in the report given; the report is saved on closing.
                 case "find-replace":
                 {
