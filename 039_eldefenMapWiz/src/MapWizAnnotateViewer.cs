@@ -15,7 +15,9 @@ using eldefen.Common.Mapping;
 using Atalasoft.Annotate;
 using Atalasoft.Annotate.UI;
 using Atalasoft.Imaging;
+#if MAPWIZ_VIEWER_LEGACY
 using Atalasoft.Imaging.Drawing;
+#endif
 using Atalasoft.Imaging.WinControls;
 
 namespace eldefen.MapWiz
@@ -120,7 +122,9 @@ namespace eldefen.MapWiz
 
 		private		AnnotationUI			m_annoPending;
 		private		Size					m_szMap;
+#if MAPWIZ_VIEWER_LEGACY
 		protected	MapWizData				moMapWizData;
+#endif
 
 		private		Cursor					mcurDefault;
 		private		Cursor					mcurNoMove;
@@ -448,6 +452,7 @@ namespace eldefen.MapWiz
 			}
 		}
 
+#if MAPWIZ_VIEWER_LEGACY
 		[ Browsable( false ) ,
 		  DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden) ]
 		public MapBrowser.MapStyles MapStyle
@@ -465,6 +470,7 @@ namespace eldefen.MapWiz
 				}
 			}
 		}
+#endif
 
 		
 		[Browsable( false ) , DefaultValue( false ) ]
@@ -558,10 +564,12 @@ namespace eldefen.MapWiz
 			set { mbZoomLevelChanging = value; }
 		}
 
+#if MAPWIZ_VIEWER_LEGACY
 		public MapWizData MapWizData
 		{
 			set { moMapWizData = value; }
 		}
+#endif
 
 		#endregion
 
@@ -776,6 +784,7 @@ namespace eldefen.MapWiz
 		{
 		}
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// m_nMapStyle is updated before the size lookup. North and South request North; any other
 		/// orientation, including null, requests West.
@@ -847,7 +856,9 @@ namespace eldefen.MapWiz
 			}
 
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// Changes the map orientaion that is returned from the 
 		/// ProdMap.GetStreetMap methods.  Note that the map image orientation
@@ -944,6 +955,7 @@ namespace eldefen.MapWiz
 			}
 
 		}
+#endif
 
 		private void MapWizAnnotateViewer_Scrolling( object sender, Atalasoft.Imaging.WinControls.ScrollEventArgs e )
 		{
@@ -1022,6 +1034,7 @@ namespace eldefen.MapWiz
 			}
 		}
 
+#if MAPWIZ_VIEWER_LEGACY
 		public void AddBalloon( MapWizData oMapWizData, PropAddrBase oProperty )
 		{
 			if ( this.moLayerBalloons == null )
@@ -1040,7 +1053,9 @@ namespace eldefen.MapWiz
 			
 			this.TargetPositionChanged( oCalloutAnnotation, oProperty, new GeoCoordinate( oProperty.Latitude, oProperty.Longitude ) );
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		public void AddMoveBalloon( MapWizData oMapWizData, Point ptTargetPosition, PropAddrBase oProperty )
 		{
 			CalloutAnnotation oCalloutAnnotation;
@@ -1060,7 +1075,9 @@ namespace eldefen.MapWiz
 
 			this.CreateAnnotation( this.moLayerBalloons, oCalloutAnnotation, CreateAnnotationMode.FromCode );
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// Throws ApplicationException when propaddr is null. Otherwise the target point is the
 		/// property's lat/long converted to map coordinates.
@@ -1082,7 +1099,9 @@ namespace eldefen.MapWiz
 
 			return( balloon );
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// The pin comes from moMapWizData. The write-only MapWizData property must be set before
 		/// any balloon is created this way.
@@ -1119,17 +1138,23 @@ namespace eldefen.MapWiz
 
 			return annotation ;
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		public CalloutAnnotation CreateBalloonAnnotation( PropAddrBase propaddr, PropStyle propstyle )
 		{
 			return( this.CreateBalloonAnnotation( propaddr, propstyle, true ) );
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		public CalloutAnnotation CreateBalloonAnnotation( PropAddrBase propaddr, PropStyle propstyle, PointF ptTargetPosition )
 		{
 			return( this.CreateBalloonAnnotation( propaddr, propstyle, ptTargetPosition, true ) );
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// Returns null when the hook supplies no annotation, or when any later step throws. Any
 		/// exception is logged, not rethrown.
@@ -1182,7 +1207,9 @@ namespace eldefen.MapWiz
 
 			return( oCalloutAnnotation );
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// Subclasses create the callout here and may replace the style through the ref parameter.
 		/// The base version leaves both unchanged.
@@ -1190,13 +1217,16 @@ namespace eldefen.MapWiz
 		protected virtual void LoadLegacyXML_BalloonGetAnnotation( XmlNode nodeObject, ref CalloutAnnotation oCalloutAnnotation, ref PropStyle oPropertyStyle )
 		{
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// The base version leaves the target, location and size at zero.
 		/// </summary>
 		protected virtual void LoadLegacyXML_BalloonGetPosition( XmlNode nodeObject, CalloutAnnotation oCalloutAnnotation, ref PointF ptTargetPosition, ref PointF ptLocation, ref SizeF oSizeF )
 		{
 		}
+#endif
 
 		protected virtual PointF LoadLegacyXML_GetPointF( XmlNode nodeObject, LayerType nLayerType )
 		{
@@ -1212,11 +1242,14 @@ namespace eldefen.MapWiz
 
 		#region Annotation Methods
 
+#if MAPWIZ_VIEWER_LEGACY
 		public SizeF CalcAnnotationSize( PropAddrBase propaddr, AnnotationFont fontAnno )
 		{
 			return ( this.CalcAnnotationSize( propaddr, fontAnno, false ) );
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// Measures the balloon text on a throwaway callout that is never added to a layer. Returns
 		/// 0×0 when fontAnno is null. propaddr must be non-null otherwise.
@@ -1257,6 +1290,7 @@ namespace eldefen.MapWiz
 
 			return sizeReturn;
 		}
+#endif
 
 
 		public FreehandAnnotation CreateFreehandAnnotation()
@@ -1270,6 +1304,7 @@ namespace eldefen.MapWiz
 			return ( annotation );
 		}
 		
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// Only an empty path is skipped. The icon is placed at (0,0) on the icon layer, which is
 		/// created on first use.
@@ -1292,6 +1327,7 @@ namespace eldefen.MapWiz
 				this.CreateAnnotation( this.moLayerIcons, imageanno, CreateAnnotationMode.FromCode );
 			}
 		}
+#endif
 
 
 		public PolygonAnnotation CreatePolyHighlightAnnotation( Color oFillColor, Color oOutlineColor, int nOutlineWidth )
@@ -1307,6 +1343,7 @@ namespace eldefen.MapWiz
 			return ( oPolyAnnotation );
 		}
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// The shared selected line annotation is deselected only when the line layer exists.
 		/// </summary>
@@ -1320,6 +1357,7 @@ namespace eldefen.MapWiz
 
 			DeselectAll();
 		}
+#endif
 
 		/// <summary>
 		/// Removes the annotation from the first layer that contains it. For a callout, its tip
@@ -1350,6 +1388,7 @@ namespace eldefen.MapWiz
 			this.m_bEnableUpdates  = true;
 		}
 		
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// Callouts are never deleted here, because they are filtered out while candidates are
 		/// collected.
@@ -1422,6 +1461,7 @@ namespace eldefen.MapWiz
 
 			this.m_bEnableUpdates  = true;
 		}
+#endif
 
 		/// <summary>
 		/// The current tool stays installed. Use ExitEditMode to switch to selection.
@@ -1451,6 +1491,7 @@ namespace eldefen.MapWiz
 		}
 
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// Arranges the balloons on a circle around ptCenter, or around the first balloon's
 		/// location when bCenterOnSubject is set. Returns false after clearing every annotation
@@ -1585,7 +1626,9 @@ namespace eldefen.MapWiz
 				return true;
 			}
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		public void FanBalloonsWide( PointF ptCenter )
 		{
 			double dScaleRad;
@@ -1670,6 +1713,7 @@ namespace eldefen.MapWiz
 			}
 
 		}
+#endif
 
 		public void FlipSelectedAnnotations( MirrorDirection direction )
 		{
@@ -1734,6 +1778,7 @@ namespace eldefen.MapWiz
 			}
 		}
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// The four legacy sections load in a fixed order: balloons, symbols, polygons, lines. An
 		/// exception from any of them skips the later sections as well as the boundary box and
@@ -1797,7 +1842,9 @@ namespace eldefen.MapWiz
 			}
 			
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// m_bNoDashboard is set before delegating so the load sees the new value.
 		/// </summary>
@@ -1806,7 +1853,9 @@ namespace eldefen.MapWiz
 			this.m_bNoDashboard = bNoDashboard;
 			return ( this.LoadXML( oMapWizData, szXMLPath ) );
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// Returns false when there is no map node for the current map type, or when a silent
 		/// data-file update is pending. Otherwise it returns the result of the duplicate check.
@@ -1935,7 +1984,9 @@ namespace eldefen.MapWiz
 
 			return ( bLoadRetVal );
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// Dashboard visibility is captured before the move, so the decision to re-show it uses the
 		/// state from before the move.
@@ -1956,6 +2007,7 @@ namespace eldefen.MapWiz
 				this.Tool = new DelayedCreateTool(this.m_annoPending, UICreateMode.Continuous);
 			}
 		}
+#endif
 
 
 		public void PlaceAthenaBalloons( PointF ptCenter )
@@ -1992,17 +2044,22 @@ namespace eldefen.MapWiz
 			this.Tool = new AnnotationSelectionTool();
 		}
 
+#if MAPWIZ_VIEWER_LEGACY
 		public bool SaveMapData( Config oConfig, Config.MapType nMapType, string szFlatFileName, Config.FileType nFlatFileType, string szXmlFileName, bool bBlackAndWhite )
 		{
 			return ( this.SaveMapData( oConfig, nMapType, szFlatFileName, nFlatFileType, szXmlFileName, bBlackAndWhite, "" ) );
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		public bool SaveMapData( Config oConfig, Config.MapType nMapType, string szFlatFileName, Config.FileType nFlatFileType, string szXmlFileName, bool bBlackAndWhite, string szMetaData )
 		{
 			// Delegates with an empty base file name and a Binary base type.
 			return ( this.SaveMapData( oConfig, nMapType, szFlatFileName, nFlatFileType, szXmlFileName, bBlackAndWhite, "", Config.FileType.Binary, szMetaData ) );
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		public bool SaveMapData( Config oConfig, Config.MapType nMapType, string szFlatFileName, Config.FileType nFlatFileType, string szXmlFileName, bool bBlackAndWhite, string szBaseFileName, Config.FileType nBaseFileType, string szMetaData )
 		{
 			bool bReturnValue;
@@ -2400,12 +2457,16 @@ namespace eldefen.MapWiz
 
 			return ( bReturnValue );
 		}
+#endif
 		
+#if MAPWIZ_VIEWER_LEGACY
 		public void ShowEditBalloonPropertiesDialog( AnnotationUI oAnnotation )
 		{
 			WizardMain.Instance.GetAnnotationUIProperties( oAnnotation );
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// Any result other than OK leaves add/move mode off.
 		/// </summary>
@@ -2423,6 +2484,7 @@ namespace eldefen.MapWiz
 			else
 				this.AddMoveMode = false;
 		}
+#endif
 
 
 		/// <summary>
@@ -2452,6 +2514,7 @@ namespace eldefen.MapWiz
 			}
 		}
 
+#if MAPWIZ_VIEWER_LEGACY
 		public void TightenBalloons( PointF ptCenter, bool bIgnoreTailCollisions )
 		{
 			int nIndex;
@@ -2559,7 +2622,9 @@ namespace eldefen.MapWiz
 				}
 			}
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// Applies only to layers that already exist, and only when the value changes.
 		/// </summary>
@@ -2603,6 +2668,7 @@ namespace eldefen.MapWiz
 				}
 			}
 		}
+#endif
 
 		#endregion
 
@@ -2656,6 +2722,7 @@ namespace eldefen.MapWiz
 				this.CreateAnnotation( oLayer, oAnnotation, nCreateMode );
 		}
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// Reads each Balloons.Collection.1 node, builds the property from
 		/// OuterText/childNodes/node when that path exists, and then creates the balloon.
@@ -2756,7 +2823,9 @@ namespace eldefen.MapWiz
 				}
 			}
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		private void LoadLegacyXML_Line( XmlNode nodeLinesCollection )
 		{
 			XmlNodeList childnodes;
@@ -2858,7 +2927,9 @@ namespace eldefen.MapWiz
 				}
 			}
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		private void LoadLegacyXML_Polygon( XmlNode nodePolygonsCollection )
 		{
 			XmlNodeList childnodes;
@@ -2935,7 +3006,9 @@ namespace eldefen.MapWiz
 				}
 			}
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// Symbols go through the balloon creation path with no style and no property, and the
 		/// created annotation is discarded.
@@ -2962,7 +3035,9 @@ namespace eldefen.MapWiz
 				}
 			}
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// Disposes the dashboard annotations, drops every layer, then removes duplicate balloons.
 		/// bLoadRetVal starts true and is only ever set to true, so this always returns true.
@@ -3068,6 +3143,7 @@ namespace eldefen.MapWiz
 
 			return ( bLoadRetVal );
 		}
+#endif
 
 		/// <summary>
 		/// Rewrites oAnnotations in place. Every non-callout is kept. A callout is kept only if no
@@ -3143,6 +3219,7 @@ namespace eldefen.MapWiz
 			return ( bLoadRetVal );
 		}
 		
+#if MAPWIZ_VIEWER_LEGACY
 		private void LoadXML_FixOldMap()
 		{
 			string szSymoblPath;
@@ -3234,7 +3311,9 @@ namespace eldefen.MapWiz
 				}
 			}
 		}
+#endif
 		
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// The foreach casts every element to CalloutAnnotation, so the balloon layer must hold
 		/// only callouts or an InvalidCastException is thrown.
@@ -3278,7 +3357,9 @@ namespace eldefen.MapWiz
 					}
 				}
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// Returns whether the requested position differs from the current LocationF. When it
 		/// differs and the balloon carries another property's RecordKey, the balloon is taken out
@@ -3319,6 +3400,7 @@ namespace eldefen.MapWiz
 
 			return ( bReturnPositionChanged );
 		}
+#endif
 
 		/// <summary>
 		/// The fields are nulled along with the clear, so lazy creation in AddAnnotation and
@@ -3334,6 +3416,7 @@ namespace eldefen.MapWiz
 			this.moLayerLines = null;
 		}
 
+#if MAPWIZ_VIEWER_LEGACY
 		private void SaveMapData_AddCopyright( ref AtalaImage oMainImage )
 		{
 			// Add the bottom toolbar image to the map for all other datasets
@@ -3365,7 +3448,9 @@ namespace eldefen.MapWiz
 					oMainImage = new Atalasoft.Imaging.AtalaImage( szCopyrightImageLocation );
 			}
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// Width and Height here are the viewer control's own size. The incoming image is replaced
 		/// by a new one built from this.Picture. The text is drawn at (25,10), and a marker sits 8
@@ -3393,7 +3478,9 @@ namespace eldefen.MapWiz
 					new Pen( Color.Red, 4 ).Brush,
 					( ( AtalaImage ) oMainImage ), 8 );
 		}
+#endif
 	
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// The global source is switched to DiskPDF only for the GetAnnotationsImage call. If that
 		/// call throws, it is not restored.
@@ -3434,8 +3521,10 @@ namespace eldefen.MapWiz
 
 			return( oRetVal );
 		}
+#endif
 
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// The border is inset 5 px on every side. Example: an 800×600 bitmap gets corners at (5,5)
 		/// and (795,595). It is black when printing in black and white, otherwise magenta.
@@ -3475,7 +3564,9 @@ namespace eldefen.MapWiz
 			oGraphics.DrawLine( oPen, oPointBottomRight.X, oPointBottomRight.Y, oPointBottomLeft.X, oPointBottomLeft.Y );
 			oGraphics.DrawLine( oPen, oPointBottomLeft.X, oPointBottomLeft.Y, oPointTopLeft.X, oPointTopLeft.Y );
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		private void SaveMapData_HighlightLines( Bitmap oBitmap )
 		{
 			Graphics oGraphics;
@@ -3575,14 +3666,18 @@ namespace eldefen.MapWiz
 				break;
 			}
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		private void SaveMapData_SaveBaseline( AtalaImage oMainImage, string szFolder, string szBaseFileName, Config.FileType nBaseFileType )
 		{
 			oMainImage.Save( szFolder + kSlash + szBaseFileName );
 		}
+#endif
 
 		// used to initialy set the coordinates after the page is loaded
 
+#if MAPWIZ_VIEWER_LEGACY
 		private void SetAnnotationCoordinates()
 		{
 			// All four layers are optional. The flag is set even when none exists.
@@ -3600,7 +3695,9 @@ namespace eldefen.MapWiz
 
 			this.mbSetAnnotationCoordinates = true;
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// Each call subscribes another Changed handler. Running it twice on the same layer makes
 		/// each change fire the handler twice.
@@ -3614,7 +3711,9 @@ namespace eldefen.MapWiz
 				this.UpdateAnnotationCoordinates( annotation );
 			}
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// EmulateLoading is cleared before the text is regenerated with GetMapBalloonText(false),
 		/// so the balloon shows its non-loading text.
@@ -3626,7 +3725,9 @@ namespace eldefen.MapWiz
 			( ( TextObject ) oCalloutAnnotation.ContentAnnotation).Text = oProperty.GetMapBalloonText( false );
 			OnAnnotationTargetMoved( new AnnotationEventArgs( oCalloutAnnotation ) );
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// The target point is set from the new coordinate first, so the two-argument overload
 		/// below derives lat/long from it before replacing it with LocationF.
@@ -3639,7 +3740,9 @@ namespace eldefen.MapWiz
 
 			TargetPositionChanged( oCalloutAnnotation, oProperty );
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		private void UpdateAnnotationCoordinates( AnnotationUI oAnnotation )
 		{
 			if ( oAnnotation != null )
@@ -3650,7 +3753,9 @@ namespace eldefen.MapWiz
 					UpdateAnnotationCoordinates_NonBalloons( oAnnotation );
 			}
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// The lat/long is derived from TargetPoint before TargetPoint is overwritten with
 		/// LocationF at the end. Reversing these steps would store the balloon body's position as
@@ -3685,7 +3790,9 @@ namespace eldefen.MapWiz
 
 			oCalloutAnnotation.ExtendedLayerData.TargetPoint = oCalloutAnnotation.LocationF;
 		}
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
 		/// Acts only when oAddressInfo has the same RecordKey as the subject's balloon, looked up
 		/// through iSubjPropx. Converting to a point and back stores the coordinate as the map
@@ -3713,6 +3820,7 @@ namespace eldefen.MapWiz
 				}
 			}
 		}
+#endif
 		private void UpdateAnnotationCoordinates_NonBalloons( AnnotationUI annoUI )
 		{
 			Point ptCurrentOffset;

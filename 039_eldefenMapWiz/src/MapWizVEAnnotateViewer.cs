@@ -7,14 +7,20 @@ using System.Windows.Forms;
 
 using Atalasoft.Annotate;
 using Atalasoft.Annotate.UI;
+#if MAPWIZ_VIEWER_LEGACY
 using Atalasoft.DotAnnotate;
+#endif
 
 using eldefen.Common.Mapping;
 using eldefen.Common.Imaging;
+#if MAPWIZ_VIEWER_LEGACY
 using eldefen.Imaging.Legacy;
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
 using eldefen.Utility;
 using eldefen.WinControls;
+#endif
 
 namespace eldefen.MapWiz
 {
@@ -46,13 +52,16 @@ namespace eldefen.MapWiz
             return;
         }
 
+#if MAPWIZ_VIEWER_LEGACY
         public MapWizData MapWizData
         {
             set { }
         }
+#endif
 
         #region local functions
 
+#if MAPWIZ_VIEWER_LEGACY
         /// <summary>
         /// Checks all three values with no early return, so the snapshot is fully refreshed even
         /// after the first difference.
@@ -82,16 +91,20 @@ namespace eldefen.MapWiz
 
             return bReturnValue;
         }
+#endif
 
         #endregion
 
         #region Map Interface
 
+#if MAPWIZ_VIEWER_LEGACY
         public void UpdateMap()
         {
             UpdateMap(false);
         }
+#endif
 
+#if MAPWIZ_VIEWER_LEGACY
         public void UpdateMap(bool bForceAnnotations)
         {
             // MapChanged is evaluated first, so the snapshot updates even on a forced redraw.
@@ -109,6 +122,7 @@ namespace eldefen.MapWiz
                     );
             }
         }
+#endif
 
         public override PointF LatLongToPoint(GeoCoordinate latlong)
         {
@@ -142,6 +156,7 @@ namespace eldefen.MapWiz
      
         #endregion
 
+#if MAPWIZ_VIEWER_LEGACY
         /// <summary>
         /// Captures the browser image and does a BMP to jpeg conversion
         /// </summary>
@@ -279,5 +294,6 @@ namespace eldefen.MapWiz
                     Application.ProductVersion));
             }
         }
+#endif
     }
 }
