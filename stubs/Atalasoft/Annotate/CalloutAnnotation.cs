@@ -177,7 +177,8 @@ namespace Atalasoft.Annotate.UI
 
 		internal static StringFormat Format(ContentAlignment align)
 		{
-			StringFormat sf = new StringFormat();
+			// One line a line of text: the frame is measured to fit it, so it is not wrapped again.
+			StringFormat sf = new StringFormat(StringFormatFlags.NoWrap);
 			string name = align.ToString();
 			sf.LineAlignment = name.StartsWith("Top") ? StringAlignment.Near : name.StartsWith("Bottom") ? StringAlignment.Far : StringAlignment.Center;
 			sf.Alignment = name.EndsWith("Left") ? StringAlignment.Near : name.EndsWith("Right") ? StringAlignment.Far : StringAlignment.Center;
