@@ -565,9 +565,9 @@ namespace eldefen.MapWiz
         /// </summary>
         public static PropAddrBase.GeocodingConfidence ConvertGeoMatch(int nMatchType)
         {
-            if (nMatchType <= Geocoding.kkszConfidenceHigh_Low)
+            if (nMatchType <= Geocoder.kkszConfidenceHigh_Low)
                 return GeocodingConfidence.High;
-            if (nMatchType <= Geocoding.kkszConfidenceMedium_Low)
+            if (nMatchType <= Geocoder.kkszConfidenceMedium_Low)
                 return GeocodingConfidence.Medium;
             return GeocodingConfidence.Low;
         }
@@ -616,11 +616,11 @@ namespace eldefen.MapWiz
             switch (nConfidence)
             {
                 case PropAddrBase.GeocodingConfidence.Low:
-                    return Properties.Resources.address_low;
+                    return eldefen.MapWiz.Properties.Resources.address_low;
                 case PropAddrBase.GeocodingConfidence.Medium:
-                    return Properties.Resources.address_medium;
+                    return eldefen.MapWiz.Properties.Resources.address_medium;
                 default:
-                    return Properties.Resources.address_high;
+                    return eldefen.MapWiz.Properties.Resources.address_high;
             }
         }
 
@@ -647,7 +647,7 @@ namespace eldefen.MapWiz
         {
             if (moConfig.UseScrubbing == false || m_bManualInit == true)
                 return;
-            Geocoding oGeocoder = new Geocoding(moConfig);
+            Geocoder oGeocoder = new Geocoder(moConfig);
             m_propinfo = oGeocoder.Geocode(mszAddress, mszUnit, mszCity, mszState, mszZip);
 
             if (m_propinfo != null)
@@ -913,6 +913,7 @@ namespace eldefen.MapWiz
             Low = 0,
             High = 1,
             Medium = 2,
+            Verified = 3,
         }
 
         public enum PropAddrType
@@ -923,6 +924,12 @@ namespace eldefen.MapWiz
             Rental = 3,
             Listing = 4,
             Custom = 5,
+            // The names MapWizData and PropDispOptions use for the same kinds.
+            COMP = Comparable,
+            RENT = Rental,
+            Comparable_Sales = Comparable,
+            Comparable_Rentals = Rental,
+            Listings = Listing,
         }
     }
 

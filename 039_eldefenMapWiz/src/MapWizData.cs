@@ -521,7 +521,7 @@ namespace eldefen.MapWiz
             // A handler is attached on every call, so adding the same property twice makes it
             // recalculate and raise the event twice per change.
             Property.LatLongChanged += new EventHandler(ChildProperty_LatLongChanged);
-            if (Property.PropAddrType == PropAddrBase.PropAddrType.COMP)
+            if (Property.AddrType == PropAddrBase.PropAddrType.COMP)
             {
                 PropAddrComp pComp = (PropAddrComp)Property;
                 // Debug-only check that comps are appended in PropertySheetPosition order,

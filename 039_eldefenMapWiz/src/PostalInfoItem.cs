@@ -10,7 +10,7 @@ namespace eldefen.MapWiz
     /// One USPS field row. Key is Name + PropertyCaption, so "City" with an empty caption keys as
     /// "City" and is editable.
     /// </summary>
-    public class PostalInfoItem
+    public partial class PostalInfoItem
     {
         private bool mbInsert;
         private string mszName;

@@ -30,8 +30,12 @@ namespace eldefen.MapWiz
         /// <param name="oConfig">Config data</param>
         /// <param name="node">Node to load</param>
         public PropAddrComp(Config oConfig, XmlNode node, PropDispOptions oDisplayOptions) :
-            base(null)
+            base(oConfig, PropAddrType.Comparable, oDisplayOptions)
         {
+            // The kind comes from the saved element's sequence attribute; LoadPropertyFromSaveXml reads the rest.
+            XmlAttribute oKind = node.Attributes[kObjectSequenceAttribute];
+            if (oKind != null && PropAddrSubject.GetObjectSequenceType(oKind.Value) == ObjectSequenceType.RENT)
+                mnPropertyType = PropAddrType.Rental;
         }
 
         /// <summary>
@@ -40,7 +44,7 @@ namespace eldefen.MapWiz
         /// <param name="oConfig">Config data</param>
         /// <param name="type"></param>
         public PropAddrComp(Config oConfig, PropAddrBase.PropAddrType type, PropDispOptions oDisplayOptions) :
-            base(null)
+            base(oConfig, type, oDisplayOptions)
         {
         }
 
@@ -62,14 +66,46 @@ namespace eldefen.MapWiz
         /// nIndex is a 1-based slot: 1..CompTotal or RentalTotal from the host order, or 1..15 on
         /// fast path.
         /// </summary>
+        /// <summary>
+        /// Reads slot nIndex ("Comp 2" or "Rental 2" section: Address, Unit, City, State, Zip,
+        /// Latitude, Longitude, Caption) of the INI; an empty slot leaves the address empty.
+        /// </summary>
         public void Load(string strIniPath, PropAddrBase subject, int nIndex)
         {
+            mnIniIndex = nIndex;
+            m_nINISlot = nIndex;
+            PropertySheetPosition = nIndex;
+            string szSection = IniSection;
+            mszAddress = JRO.ReadString(szSection, "Address", "", strIniPath);
+            mszUnit = JRO.ReadString(szSection, "Unit", "", strIniPath);
+            mszCity = JRO.ReadString(szSection, "City", "", strIniPath);
+            mszState = JRO.ReadString(szSection, "State", "", strIniPath);
+            mszZip = JRO.ReadString(szSection, "Zip", "", strIniPath);
+            mszCaption = JRO.ReadString(szSection, "Caption", "", strIniPath);
+            double dblLat, dblLon;
+            double.TryParse(JRO.ReadString(szSection, "Latitude", "0", strIniPath), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out dblLat);
+            double.TryParse(JRO.ReadString(szSection, "Longitude", "0", strIniPath), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out dblLon);
+            mgcCoordinate = new eldefen.Common.Mapping.GeoCoordinate(dblLat, dblLon);
+            if (subject is PropAddrSubject && mszAddress != "")
+                ((PropAddrSubject)subject).AddChild(this);
         }
 
+        /// <summary>The comparable's or rental's number on the property sheet (1 for the first).</summary>
+        public int PropertySheetPosition { get; set; }
+
   
+        /// <summary>Writes the slot back: the address, the coordinates found and the distance to the subject.</summary>
         public override bool SaveIni(string strIniPath)
         {
             bool bReturnValue = true;
+            string szSection = IniSection;
+            JRO.WriteString(szSection, "Address", mszAddress, strIniPath);
+            JRO.WriteString(szSection, "City", mszCity, strIniPath);
+            JRO.WriteString(szSection, "State", mszState, strIniPath);
+            JRO.WriteString(szSection, "Zip", mszZip, strIniPath);
+            JRO.WriteString(szSection, "Latitude", Latitude.ToString("F6", System.Globalization.CultureInfo.InvariantCulture), strIniPath);
+            JRO.WriteString(szSection, "Longitude", Longitude.ToString("F6", System.Globalization.CultureInfo.InvariantCulture), strIniPath);
+            JRO.WriteString(szSection, "Proximity", DistanceString, strIniPath);
             return bReturnValue;
         }
 
@@ -104,7 +140,7 @@ namespace eldefen.MapWiz
         {
             get
             {
-              return "";
+              return (mnPropertyType == PropAddrType.Rental ? "Rental " : "Comp ") + mnIniIndex;
             }
         }
 

@@ -14,7 +14,7 @@ namespace eldefen.MapWiz
 	/// Subject property address. It keeps the flood items and the flood-zone flag for the report
 	/// and writes them to INI and XML. Moving the point drops both postal and flood data.
 	/// </summary>
-	public class PropAddrSubject : PropAddrBase
+	public partial class PropAddrSubject : PropAddrBase
 	{
 		private const string kFloodItem_CensusTract = "SUBCENTRACT";
 		private const string kFloodItem_CensusTractCaption = "Census Tract";
@@ -39,7 +39,7 @@ namespace eldefen.MapWiz
 		public event System.EventHandler FloodInfoChanged;
 
 		public PropAddrSubject(Config oConfig, PropDispOptions dispoptions)
-			: base(null)
+			: base(oConfig, PropAddrType.Subject, dispoptions)
 		{
 			moFloodInfoItems = new List<FloodInfoItem>();
 		}
@@ -49,7 +49,7 @@ namespace eldefen.MapWiz
 		/// and reading Value then throws. Parsing uses the current culture.
 		/// </summary>
 		public PropAddrSubject(Config oConfig, XmlNode node, PropDispOptions dispoptions)
-			: base(null)
+			: base(oConfig, PropAddrType.Subject, dispoptions)
 		{
 			moFloodInfoItems = new List<FloodInfoItem>();
 

@@ -9,7 +9,7 @@ namespace eldefen.MapWiz
 	/// <summary>
 	/// Encapsulate display-related formatting.
 	/// </summary>
-	public class PropDispOptions 
+	public partial class PropDispOptions 
 	{
 		/// <summary>
 		/// One style per address type, filled in the constructor. GetPropStyle throws

@@ -11,7 +11,7 @@ namespace eldefen.MapWiz.Geocoding
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://eldefen.com/")]
-    public class PropertyInfo {
+    public partial class PropertyInfo {
         
         private double latitudeField;
         
