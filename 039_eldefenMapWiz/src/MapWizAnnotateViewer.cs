@@ -122,9 +122,7 @@ namespace eldefen.MapWiz
 
 		private		AnnotationUI			m_annoPending;
 		private		Size					m_szMap;
-#if MAPWIZ_VIEWER_LEGACY
 		protected	MapWizData				moMapWizData;
-#endif
 
 		private		Cursor					mcurDefault;
 		private		Cursor					mcurNoMove;
@@ -564,12 +562,10 @@ namespace eldefen.MapWiz
 			set { mbZoomLevelChanging = value; }
 		}
 
-#if MAPWIZ_VIEWER_LEGACY
 		public MapWizData MapWizData
 		{
 			set { moMapWizData = value; }
 		}
-#endif
 
 		#endregion
 

@@ -52,12 +52,10 @@ namespace eldefen.MapWiz
             return;
         }
 
-#if MAPWIZ_VIEWER_LEGACY
         public MapWizData MapWizData
         {
             set { }
         }
-#endif
 
         #region local functions
 

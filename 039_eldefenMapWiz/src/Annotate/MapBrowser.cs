@@ -54,12 +54,16 @@ namespace eldefen.MapWiz
 			return 256D * Math.Pow(2D, mnZoomLevel) / 360D;
 		}
 
-		/// <summary>The coordinate under a pixel of the map, the centre being the map's middle pixel.</summary>
+		/// <summary>The coordinate under a pixel of the map, the centre being the map's middle pixel (Web
+		/// Mercator at the zoom level, as the wizard's map places its properties).</summary>
 		public GeoCoordinate PixelXYToLatLong(int x, int y)
 		{
-			double dScalar = GetZoomLevelScalar();
-			return new GeoCoordinate(mgcCenter.Latitude - (y - mszMap.Height / 2D) / dScalar,
-				mgcCenter.Longitude + (x - mszMap.Width / 2D) / dScalar);
+			double dblScale = 256D * Math.Pow(2D, mnZoomLevel);
+			PointF ptCentre = eldefen.Mapping.Legacy.MapProjection.ToPixel(mgcCenter.Latitude, mgcCenter.Longitude, mnZoomLevel);
+			double dblX = ptCentre.X + x - mszMap.Width / 2D;
+			double dblY = ptCentre.Y + y - mszMap.Height / 2D;
+			double dblLatitude = Math.Atan(Math.Sinh(Math.PI * (1D - 2D * dblY / dblScale))) * 180D / Math.PI;
+			return new GeoCoordinate(dblLatitude, dblX / dblScale * 360D - 180D);
 		}
 	}
 }
