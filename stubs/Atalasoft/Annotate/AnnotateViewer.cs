@@ -1,6 +1,7 @@
 // Stand-in for Atalasoft.Annotate.UI.AnnotateViewer (Atalasoft DotAnnotate): a WorkspaceViewer that draws its
 // annotation layers over the image (scaled with it) and lets the user select an annotation with the mouse and drag it
-// to a new place. Annotation positions are image pixels.
+// to a new place. Annotation positions are image pixels. Also its mouse tools and the scroll event types its callers
+// subscribe to (the stand-in shows the whole image scaled to fit, so it does not scroll and raises no scroll event).
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -25,7 +26,6 @@ namespace Atalasoft.Annotate.UI
 		}
 
 		public event AnnotationEventHandler AnnotationCreated;
-		public event AnnotationEventHandler AnnotationMoved;
 		public event EventHandler AnnotationSelectionChanged;
 		public event ScrollingEventHandler Scrolling;
 		public event ScrollChangedEventHandler ScrollChanged;
@@ -84,7 +84,7 @@ namespace Atalasoft.Annotate.UI
 		}
 
 		/// <summary>The annotation drawn on top at a point of the image (hidden layers and annotations are passed over).</summary>
-		public AnnotationUI HitTest(PointF ptImage)
+		private AnnotationUI HitTest(PointF ptImage)
 		{
 			for (int i = m_annotations.Layers.Count - 1; i >= 0; i--)
 			{
@@ -109,7 +109,7 @@ namespace Atalasoft.Annotate.UI
 			}
 		}
 
-		public PointF ViewToImage(Point pt)
+		private PointF ViewToImage(Point pt)
 		{
 			float s = ViewScale;
 			return new PointF(pt.X / s, pt.Y / s);
@@ -170,10 +170,7 @@ namespace Atalasoft.Annotate.UI
 
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
-			AnnotationUI moved = m_annoDrag;
 			m_annoDrag = null;
-			if (moved != null && AnnotationMoved != null)
-				AnnotationMoved(this, new AnnotationEventArgs(moved));
 			base.OnMouseUp(e);
 		}
 	}
