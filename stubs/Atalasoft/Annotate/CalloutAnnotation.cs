@@ -177,8 +177,9 @@ namespace Atalasoft.Annotate.UI
 
 		internal static StringFormat Format(ContentAlignment align)
 		{
-			// One line a line of text: the frame is measured to fit it, so it is not wrapped again.
-			StringFormat sf = new StringFormat(StringFormatFlags.NoWrap);
+			// One line a line of text: the frame is measured to fit it, so it is neither wrapped nor clipped (the
+			// text may come out a little wider on screen, where it is drawn scaled).
+			StringFormat sf = new StringFormat(StringFormatFlags.NoWrap | StringFormatFlags.NoClip);
 			string name = align.ToString();
 			sf.LineAlignment = name.StartsWith("Top") ? StringAlignment.Near : name.StartsWith("Bottom") ? StringAlignment.Far : StringAlignment.Center;
 			sf.Alignment = name.EndsWith("Left") ? StringAlignment.Near : name.EndsWith("Right") ? StringAlignment.Far : StringAlignment.Center;
@@ -191,7 +192,7 @@ namespace Atalasoft.Annotate.UI
 			using (Graphics g = Graphics.FromImage(bmp))
 			{
 				SizeF sz = g.MeasureString(text ?? "", m_font);
-				return new SizeF((float)Math.Ceiling(sz.Width + 2F * kPadding), (float)Math.Ceiling(sz.Height + 2F * kPadding));
+				return new SizeF((float)Math.Ceiling(sz.Width * 1.03F + 2F * kPadding), (float)Math.Ceiling(sz.Height + 2F * kPadding));
 			}
 		}
 
