@@ -57,6 +57,9 @@ namespace eldefen.MapWiz
 		{
 			moMapWizData = oMapWizData;
 			s_frmWizardMain = this;
+			// Started on a user INI (fast path), the result is written beside the wizard INI.
+			if (s_strVEAnnotationsXmlPath == null)
+				s_strVEAnnotationsXmlPath = Path.ChangeExtension(s_strIniFile, ".xml");
 			s_oSubjectProperty = oMapWizData.Subject;
 			moStepForm = new WizardForm(oMapWizData, new NavigationInfo((WizardStep[])Enum.GetValues(typeof(WizardStep))));
 
