@@ -448,6 +448,7 @@ namespace eldefen.MapWiz
 				oFloodData.FEMASpecialFloodHazardArea = aflFloodInfo.Length > 4 ? aflFloodInfo[4].ToString() : null;
 
 			Geocoder.GetFloodInfoItems(oConfig, moFloodInfoItems, gdB64Longitude, gdB64Latitude);
+			gbFHA_Data_Valid = moFloodInfoItems.Count > 0;
 
 			return true;
 		}
@@ -568,7 +569,8 @@ namespace eldefen.MapWiz
 
 			mbFloodDataUpdated = false;
 
-			return true;
+			// Retrieval fails when the INI holds no valid flood data, so the geocoder is asked.
+			return gbFHA_Data_Valid;
 		}
 
 		private void Initialize()

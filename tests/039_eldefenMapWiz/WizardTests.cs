@@ -66,6 +66,7 @@ namespace eldefen.Tests
             Assert.Equal("X", oDoc.SelectSingleNode("/MapWiz/Flood/fema/flood/zone").InnerText);
 
             Assert.Equal("39.782904", IniFile.Read(strIni, "Comp 1", "Latitude"));
+            Assert.Equal("X", IniFile.Read(strIni, "MapWiz", "SubjectProp.FEMA_FloodZone"));
             Assert.True(File.Exists(Path.ChangeExtension(strIni, ".bmp")));
         }
 
@@ -92,14 +93,13 @@ namespace eldefen.Tests
                 "[assembly: System.Reflection.AssemblyProduct(\"Aurora\")] static class P { static int Main(string[] a) { " +
                 "return eldefen.Tests.MapWizWizardTests.StepThrough(a[0], a[1]); } }");
             Assert.Empty(oResults.Errors);
-            AppDomain oDomain = AppDomain.CreateDomain("mapwiz", null, new AppDomainSetup { ApplicationBase = strDir });
-            try
+            // Its own process (Mono), with the test's folder as its assembly path.
+            var oStart = new System.Diagnostics.ProcessStartInfo("mono", "\"" + strExe + "\" \"" + strIni + "\" \"" + m_strRoot + "\"") { UseShellExecute = false };
+            oStart.EnvironmentVariables["MONO_PATH"] = strDir;
+            using (var oProcess = System.Diagnostics.Process.Start(oStart))
             {
-                return oDomain.ExecuteAssembly(strExe, new[] { strIni, m_strRoot });
-            }
-            finally
-            {
-                AppDomain.Unload(oDomain);
+                Assert.True(oProcess.WaitForExit(120000));
+                return oProcess.ExitCode;
             }
         }
     }

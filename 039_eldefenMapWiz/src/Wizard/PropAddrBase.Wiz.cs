@@ -107,7 +107,7 @@ namespace eldefen.MapWiz
 			set
 			{
 				mdblDirectionToSubject = value;
-				DirectionFromSubject = CompassPoint(value);
+				DirectionFromSubject = HasValidGeoCodes ? CompassPoint(value) : "";
 			}
 		}
 

@@ -131,7 +131,7 @@ namespace eldefen.MapWiz
 					moMapWizData.PropertyAddedToMap(oProperty);
 			}
 			if (oSubject.HasValidGeoCodes && oSubject.FloodItems.Count == 0)
-				Geocoder.GetFloodInfoItems(Config, oSubject.FloodItems, oSubject.Longitude, oSubject.Latitude);
+				oSubject.GetFloodInfo(Config);
 		}
 
 		public bool Next()
