@@ -18,7 +18,7 @@ namespace eldefen.MapWiz
 	/// (MapWizData.Save and WizardForm.Save) to the wizard's XML file, the slots back to its INI file and
 	/// the map image beside them.
 	/// </summary>
-	public class WizardMain : Form
+	public partial class WizardMain : Form
 	{
 		public enum WizardStep { Step_Addresses, Step_Map, Step_Preview }
 

@@ -201,6 +201,25 @@ namespace eldefen.MapWiz
 
 }
 
+namespace eldefen.ExceptionHandling
+{
+	public static class ExceptionHandling
+	{
+		/// <summary>Whether a handled exception is shown to the user (MESSAGE) or only logged (NONE).</summary>
+		public enum DisplayType { NONE, MESSAGE }
+
+		/// <summary>Logs the exception with its extra information, and shows it when asked.</summary>
+		public static void HandleExceptionStatic(Exception ex, DisplayType nDisplay, string szInfo)
+		{
+			string szText = string.IsNullOrEmpty(szInfo) ? "MapWiz" : "MapWiz (" + szInfo + ")";
+			if (nDisplay == DisplayType.MESSAGE)
+				eldefen.MapWiz.MAIN.ShowAndLogError(szText, ex);
+			else
+				eldefen.MapWiz.MAIN.Log(szText, ex);
+		}
+	}
+}
+
 namespace eldefen.Imaging.Legacy
 {
 	/// <summary>A point in degrees, as the distance and direction calculations take it.</summary>
@@ -250,7 +269,7 @@ namespace eldefen.MapWiz
 		/// <summary>Logs the exception and shows it to the user.</summary>
 		public static void HandleException(Exception ex)
 		{
-			MAIN.ShowAndLogError("MapWiz", ex);
+			eldefen.ExceptionHandling.ExceptionHandling.HandleExceptionStatic(ex, eldefen.ExceptionHandling.ExceptionHandling.DisplayType.MESSAGE, null);
 		}
 	}
 
