@@ -1,5 +1,5 @@
-// Until helper annot's Atalasoft annotation stand-in (stubs/Atalasoft/Annotate) is merged: the two
-// annotation types PropDispOptions and PropAddrBase hold. Removed at that merge.
+// Stand-in for Atalasoft.Annotate.AnnotationFont (Atalasoft DotAnnotate): the font an annotation's text is drawn in,
+// taken from a System.Drawing font.
 using System.Drawing;
 
 namespace Atalasoft.Annotate
@@ -14,12 +14,5 @@ namespace Atalasoft.Annotate
 
 		public string Name { get; private set; }
 		public float Size { get; private set; }
-	}
-}
-
-namespace Atalasoft.Annotate.UI
-{
-	public class CalloutAnnotation
-	{
 	}
 }
