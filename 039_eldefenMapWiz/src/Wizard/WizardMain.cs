@@ -6,6 +6,10 @@ using System.IO;
 using System.Net;
 using System.Windows.Forms;
 using System.Xml;
+using Atalasoft.Annotate;
+using Atalasoft.Annotate.UI;
+using Atalasoft.Imaging;
+using eldefen.Common.Mapping;
 using eldefen.Imaging.Legacy;
 
 namespace eldefen.MapWiz
@@ -13,10 +17,10 @@ namespace eldefen.MapWiz
 	/// <summary>
 	/// The map wizard's main window: it holds the wizard's data (MapWizData) and steps through the
 	/// properties (each geocoded through the IDC service, distances to the subject measured, the
-	/// subject's flood data fetched), the map (the map server's image of the subject's area with the
-	/// properties marked) and the preview of what is saved. Finish saves the properties and the step
-	/// (MapWizData.Save and WizardForm.Save) to the wizard's XML file, the slots back to its INI file and
-	/// the map image beside them.
+	/// subject's flood data fetched), the map (the map server's image of the subject's area in the
+	/// annotate viewer, a balloon on each placed property) and the preview of what is saved. The preview
+	/// step saves the properties and the step (MapWizData.Save and WizardForm.Save) to the wizard's XML
+	/// file, the slots back to its INI file and the map with its balloons beside them; Finish closes.
 	/// </summary>
 	public partial class WizardMain : Form
 	{
@@ -43,12 +47,12 @@ namespace eldefen.MapWiz
 		private readonly MapWizData moMapWizData;
 		private readonly WizardForm moStepForm;
 		private WizardStep mnStep;
-		private Image moMap;
+		private Bitmap moMap;
 		private string mszSavedXml;
 
 		private readonly Label lblStep = new Label();
 		private readonly ListView lvwProperties = new ListView();
-		private readonly PictureBox picMap = new PictureBox();
+		private readonly MapWizVEAnnotateViewer annoViewer = new MapWizVEAnnotateViewer();
 		private readonly TextBox txtPreview = new TextBox();
 		private readonly Button btnBack = new Button();
 		private readonly Button btnNext = new Button();
@@ -72,8 +76,7 @@ namespace eldefen.MapWiz
 			lvwProperties.FullRowSelect = true;
 			foreach (string szColumn in new[] { "Property", "Address", "Latitude", "Longitude", "Match", "Distance" })
 				lvwProperties.Columns.Add(szColumn, szColumn == "Address" ? 230 : 80);
-			picMap.SetBounds(10, 36, 660, 430);
-			picMap.SizeMode = PictureBoxSizeMode.Zoom;
+			annoViewer.SetBounds(10, 36, 660, 430);
 			txtPreview.SetBounds(10, 36, 660, 430);
 			txtPreview.Multiline = true;
 			txtPreview.ReadOnly = true;
@@ -83,7 +86,7 @@ namespace eldefen.MapWiz
 			btnBack.Click += (s, e) => Back();
 			btnNext.SetBounds(585, 478, 85, 30);
 			btnNext.Click += (s, e) => { if (mnStep == WizardStep.Step_Preview) { DialogResult = DialogResult.OK; Close(); } else Next(); };
-			Controls.AddRange(new Control[] { lblStep, lvwProperties, picMap, txtPreview, btnBack, btnNext });
+			Controls.AddRange(new Control[] { lblStep, lvwProperties, annoViewer, txtPreview, btnBack, btnNext });
 
 			moMapWizData.CurrentStep = WizardStep.Step_Addresses;
 			GeocodeProperties();
@@ -98,8 +101,11 @@ namespace eldefen.MapWiz
 
 		public WizardStep CurrentStep { get { return mnStep; } }
 
-		/// <summary>The map of the map step (null before it is shown).</summary>
+		/// <summary>The map image of the map step, without its balloons (null before it is shown).</summary>
 		public Image Map { get { return moMap; } }
+
+		/// <summary>The map step's annotate viewer (the map and the properties' balloons).</summary>
+		internal MapWizVEAnnotateViewer AnnotateViewer { get { return annoViewer; } }
 
 		/// <summary>The XML file Finish wrote (null before).</summary>
 		public string SavedXmlPath { get { return mszSavedXml; } }
@@ -159,7 +165,7 @@ namespace eldefen.MapWiz
 			moMapWizData.CurrentStep = mnStep;
 			moStepForm.WizardFormStep = mnStep;
 			lvwProperties.Visible = mnStep == WizardStep.Step_Addresses;
-			picMap.Visible = mnStep == WizardStep.Step_Map;
+			annoViewer.Visible = mnStep == WizardStep.Step_Map;
 			txtPreview.Visible = mnStep == WizardStep.Step_Preview;
 			btnBack.Enabled = mnStep != WizardStep.Step_Addresses;
 			btnNext.Text = mnStep == WizardStep.Step_Preview ? "Finish" : "Next >";
@@ -172,8 +178,7 @@ namespace eldefen.MapWiz
 				case WizardStep.Step_Map:
 					lblStep.Text = "2. Map";
 					if (moMap == null)
-						moMap = LoadMap(picMap.Width, picMap.Height);
-					picMap.Image = moMap;
+						LoadMap(annoViewer.Width, annoViewer.Height);
 					break;
 				case WizardStep.Step_Preview:
 					lblStep.Text = "3. Saved to " + Path.GetFileName(mszSavedXml);
@@ -201,27 +206,26 @@ namespace eldefen.MapWiz
 		}
 
 		/// <summary>
-		/// The map server's image (Config.GetWebURL_VirtualEarth) centred on the subject, with the
-		/// subject and the placed properties marked where they lie (Web Mercator at the map's zoom).
+		/// The map server's image (Config.GetWebURL_VirtualEarth) centred on the subject, put in the
+		/// annotate viewer with a balloon for the subject and for each placed property, its arrow on the
+		/// spot (Web Mercator at the map's zoom); each property keeps its balloon (PropAddrBase.Annotation).
 		/// </summary>
-		private Image LoadMap(int nWidth, int nHeight)
+		private void LoadMap(int nWidth, int nHeight)
 		{
 			PropAddrSubject oSubject = moMapWizData.Subject;
 			string szUrl = string.Format(CultureInfo.InvariantCulture, "{0}?lat={1}&lon={2}&zoom={3}&width={4}&height={5}",
 				Config.GetWebURL_VirtualEarth(), oSubject.Latitude, oSubject.Longitude, kZoom, nWidth, nHeight);
-			Bitmap bmp;
 			using (WebClient oClient = new WebClient())
 			using (MemoryStream ms = new MemoryStream(oClient.DownloadData(szUrl)))
 			using (Image img = Image.FromStream(ms))
-				bmp = new Bitmap(img);
-			using (Graphics g = Graphics.FromImage(bmp))
-			{
-				PointF ptCentre = Project(oSubject.Latitude, oSubject.Longitude);
-				Mark(g, oSubject, ptCentre, nWidth, nHeight, Brushes.Black);
-				foreach (PropAddrBase oProperty in moMapWizData.MapProperties)
-					Mark(g, oProperty, ptCentre, nWidth, nHeight, oProperty.AddrType == PropAddrBase.PropAddrType.Rental ? Brushes.Firebrick : Brushes.OrangeRed);
-			}
-			return bmp;
+				moMap = new Bitmap(img);
+			annoViewer.Initialize(new MapBrowser(new GeoCoordinate(oSubject.Latitude, oSubject.Longitude), kZoom, moMap.Size));
+			annoViewer.Image = (AtalaImage)new Bitmap(moMap);
+			PointF ptCentre = Project(oSubject.Latitude, oSubject.Longitude);
+			int nBalloon = 0;
+			AddBalloon(oSubject, ptCentre, nWidth, nHeight, nBalloon++);
+			foreach (PropAddrBase oProperty in moMapWizData.MapProperties)
+				AddBalloon(oProperty, ptCentre, nWidth, nHeight, nBalloon++);
 		}
 
 		private static PointF Project(double dblLat, double dblLon)
@@ -229,13 +233,20 @@ namespace eldefen.MapWiz
 			return eldefen.Mapping.Legacy.MapProjection.ToPixel(dblLat, dblLon, kZoom);
 		}
 
-		private static void Mark(Graphics g, PropAddrBase oProperty, PointF ptCentre, int nWidth, int nHeight, Brush br)
+		/// <summary>A balloon captioned with the property (its colours by kind), stacked down the map's left edge.</summary>
+		private void AddBalloon(PropAddrBase oProperty, PointF ptCentre, int nWidth, int nHeight, int nIndex)
 		{
 			PointF pt = Project(oProperty.Latitude, oProperty.Longitude);
-			float x = nWidth / 2f + pt.X - ptCentre.X, y = nHeight / 2f + pt.Y - ptCentre.Y;
-			g.FillEllipse(br, x - 6, y - 6, 12, 12);
-			using (Font oFont = PropAddrBase.DefaultFont())
-				g.DrawString(oProperty.Caption, oFont, br, x + 8, y - 6);
+			CalloutAnnotation oCallout = new CalloutAnnotation(null)
+			{
+				Caption = oProperty.Caption + Environment.NewLine + oProperty.Address,
+				BackColor = PropAddrBase.DefaultFillColor(oProperty.AddrType),
+				ForeColor = PropAddrBase.DefaultFontColor(oProperty.AddrType),
+			};
+			oCallout.LocationF = new PointF(10, 10 + 50 * nIndex);
+			oCallout.Target = new PointF(nWidth / 2f + pt.X - ptCentre.X, nHeight / 2f + pt.Y - ptCentre.Y);
+			annoViewer.AddAnnotation(MapWizAnnotateViewer.LayerType.Balloons, oCallout);
+			oProperty.Annotation = oCallout;
 		}
 
 		/// <summary>
@@ -262,7 +273,7 @@ namespace eldefen.MapWiz
 			foreach (PropAddrBase oProperty in moMapWizData.AllProperties)
 				oProperty.SaveIni(s_strIniFile);
 			if (moMap != null)
-				moMap.Save(Path.ChangeExtension(s_strVEAnnotationsXmlPath, ".bmp"), System.Drawing.Imaging.ImageFormat.Bmp);
+				new AtalaImage(new Bitmap(annoViewer.Image), new AnnotationData(annoViewer.Annotations)).Save(Path.ChangeExtension(s_strVEAnnotationsXmlPath, ".bmp"));
 			mszSavedXml = s_strVEAnnotationsXmlPath;
 			return mszSavedXml;
 		}
