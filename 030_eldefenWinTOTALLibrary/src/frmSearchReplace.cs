@@ -335,7 +335,7 @@ namespace eldefen.WinTOTAL.Library
 
 		private void btnReplaceAll_Click(object sender, EventArgs e)
 		{	
-			int nMatches = Find(false);	// Find() method is called to get the exact count of the number of changes to be made.
+			int nMatches = CountMatches();	// Counted with a walk of its own: Find() moves the search cursor and gives no count.
 			if(!ConfirmReplacement(nMatches))
 				return;	// Operation cancelled
 
@@ -556,6 +556,63 @@ namespace eldefen.WinTOTAL.Library
 
 
 		#region Replace All
+
+		/// <summary>
+		/// Counts the matches Replace All will change, over the same scope and fields as
+		/// ReplaceAll(), without moving m_CurField or m_CurPage.
+		/// </summary>
+		private int CountMatches()
+		{
+			m_strFind = this.txtFind.Text;
+			if (m_strFind == "")
+				return 0;
+
+			Regex regex = new Regex(this.chkMatchWholeWord.Checked ? @"\b" + Regex.Escape(m_strFind) + @"\b" : Regex.Escape(m_strFind), m_Options);
+			System.Collections.Generic.List<ReportLibrary.Engines.Reporting.Commands.PageCommand> pages = new System.Collections.Generic.List<ReportLibrary.Engines.Reporting.Commands.PageCommand>();
+			switch ((Lookin)this.cboLookin.SelectedIndex)
+			{
+				case Lookin.CurrentForm:
+					if (m_CurPage == null)
+						return 0;
+					ReportLibrary.Engines.Reporting.Commands.FormCommand fr = m_CurPage.Parent as ReportLibrary.Engines.Reporting.Commands.FormCommand;
+					if (fr == null)
+						pages.Add(m_CurPage);
+					else
+						foreach (ReportLibrary.Engines.Reporting.Commands.PageCommand page in fr.Pages)
+							pages.Add(page);
+					break;
+
+				case Lookin.CurrentPage:
+					if (m_CurField == null)
+						return 0;
+					pages.Add((ReportLibrary.Engines.Reporting.Commands.PageCommand)m_CurField.Parent ?? m_CurPage);
+					break;
+
+				case Lookin.CurrentField:
+					return m_CurField == null ? 0 : CountMatches(m_CurField, regex);
+
+				case Lookin.EntireReport:
+					for (int n = 0; n < m_Engine.Forms.Count; n++)
+						foreach (ReportLibrary.Engines.Reporting.Commands.PageCommand page in ((ReportLibrary.Engines.Reporting.Commands.FormCommand)m_Engine.Forms[n]).Pages)
+							pages.Add(page);
+					break;
+			}
+
+			int nCount = 0;
+			foreach (ReportLibrary.Engines.Reporting.Commands.PageCommand page in pages)
+				if (page != null)
+					foreach (ReportLibrary.Engines.Reporting.Commands.BaseFieldCommand field in page.Fields)
+						nCount += CountMatches(field, regex);
+			return nCount;
+		}
+
+
+		private int CountMatches(ReportLibrary.Engines.Reporting.Commands.BaseFieldCommand a_Field, Regex a_Regex)
+		{
+			eldefen.Appraisal.Report.FormFieldCommand ffield = a_Field as eldefen.Appraisal.Report.FormFieldCommand;
+			String strValue = (ffield == null ? a_Field.Data : ffield.GetFormattedValue());
+			return String.IsNullOrEmpty(strValue) ? 0 : a_Regex.Matches(strValue).Count;
+		}
 
 		/// <summary>
 		/// Form scope needs m_CurPage set, and page scope needs m_CurField set. Only

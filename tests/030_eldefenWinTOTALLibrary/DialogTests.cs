@@ -128,7 +128,7 @@ namespace eldefen.Tests
             using (var report = new alaReport(FormsDir))
             {
                 Assert.True(report.Open(file));
-                string heading = null;
+                string heading = null, replaced = null;
                 using (var dlg = new frmSearchReplace(report, new SettingsManager(ProductInfo.Applications.DaVinci).UserSettings))
                 {
                     WhenShown(dlg, () =>
@@ -137,14 +137,17 @@ namespace eldefen.Tests
                         Find<TextBox>(dlg, "txtReplace").Text = "galley";
                         Find<Button>(dlg, "btnFindNext").PerformClick();
                         heading = Find<Label>(dlg, "lblHeading").Text;
-                        PressOkOn("No Fields to Change");
+                        PressOkOn("Replace All");
                         Find<Button>(dlg, "btnReplaceAll").PerformClick();
+                        replaced = Find<Label>(dlg, "lblHeading").Text;
                         dlg.Close();
                     });
                     dlg.ShowDialog();
                 }
                 // The search starts on the report's first page.
                 Assert.EndsWith("found on form TwoPageForm, page 1.", heading);
+                // Replace All asks about the matches it counted: one in Price, two in Notes.
+                Assert.EndsWith("All 3 occurances replaced.", replaced);
                 report.Save(alaReport.SaveOptions.None);
             }
 
