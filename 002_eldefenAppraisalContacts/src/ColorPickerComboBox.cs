@@ -26,7 +26,7 @@ namespace eldefen.Appraisal.Contacts
     /// A drop-down of ink colours for signatures and seals, each item drawn as a swatch with its name;
     /// choosing one raises SelectedColorChanged. With AllowSelectColor off the choice is locked.
     /// </summary>
-    public class ColorPickerComboBox : ComboBox
+    public partial class ColorPickerComboBox : ComboBox
     {
         private static readonly Color[] s_aColors =
         {

@@ -92,7 +92,7 @@ namespace eldefen.Appraisal.Contacts
     /// One contact of the contact manager: a company (with its individuals as sub-contacts) or a
     /// person, with address, phones, e-mail, web site, notes, the roles it holds and its licences.
     /// </summary>
-    public class Contact
+    public partial class Contact
     {
         public enum ContactType
         {
@@ -218,7 +218,7 @@ namespace eldefen.Appraisal.Contacts
     /// Contacts in groups: each group is a list whose first contact heads it (a company, or a person
     /// standing alone) followed by the contacts it holds.
     /// </summary>
-    public class ContactsCollection : IEnumerable
+    public partial class ContactsCollection : IEnumerable
     {
         public List<ArrayList> values = new List<ArrayList>();
 

@@ -18,7 +18,7 @@ namespace eldefen.Appraisal.Contacts
     /// Holds the contact collection and dataset and reads and writes per-user login and settings
     /// entries in the common settings.
     /// </summary>
-    public class ContactManager
+    public partial class ContactManager
     {
         #region Enums
         public enum CertAddressType

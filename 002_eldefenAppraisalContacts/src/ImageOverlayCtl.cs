@@ -12,7 +12,7 @@ namespace eldefen.Appraisal.Contacts {
     /// Paints a background plus keyed overlay images and lets the user drag one within the
     /// control's bounds. A drop raises ImageMoved with the key of the dragged image.
     /// </summary>
-    public class ImageOverlayCtl : UserControl {
+    public partial class ImageOverlayCtl : UserControl {
         #region Member variables and constants
 
         Dictionary<string, ImageOverlay> m_dictImages; // image dictionary of ImageOverlay objects

@@ -20,7 +20,7 @@ namespace eldefen.WinTOTAL.Library
 	/// a visual layout of multipage tiffs as well as combined forms with signature
 	/// positioning, date windows, options and more.
 	/// </summary>
-	public class frmSign : EldefenForm
+	public partial class frmSign : EldefenForm
 	{
 		/// <summary>
 		/// Columns for the contact grid.
@@ -30,7 +30,7 @@ namespace eldefen.WinTOTAL.Library
 		private const int COLUMN_PREVIEW = 2;
 
 		private const int COLUMN_LOCKICON_WIDTH = 16;
-		private const int COLUMN_CONTACTGUID_WIDTH = 0;
+		private const int COLUMN_CONTACTGUID_WIDTH = 5;	// a grid column's least width (its MinimumWidth)
 
 		/// <summary>
 		/// Matches the 336 x 152 size of the signature picture and overlay. SignPages scales
@@ -535,8 +535,8 @@ namespace eldefen.WinTOTAL.Library
 
                 listContacts.ClearSelection();
 
-				// The contact column takes 325 - 16 = 309 pixels. The GUID column is zero wide,
-				// which keeps it hidden while still holding the ID.
+				// The contact column takes 325 - 16 = 309 pixels. The GUID column is kept at the
+				// least width a column takes (hidden, it still holds the ID).
 				listContacts.Columns[0].Width = 325 - COLUMN_LOCKICON_WIDTH;
 				listContacts.Columns[1].Width = COLUMN_CONTACTGUID_WIDTH;
 				listContacts.Columns[2].Width = COLUMN_LOCKICON_WIDTH;

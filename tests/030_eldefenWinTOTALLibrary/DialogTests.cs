@@ -159,5 +159,57 @@ namespace eldefen.Tests
                 Assert.Equal("no match", saved.GetFieldByNameValue("Quantity"));
             }
         }
+            [Fact]
+        public void TwoPagesAreSigned_AndTheSignatureIsSavedInTheReport()
+        {
+            string file = AlaReportTests.MakeReport(m_dir, "TwoPageForm", "<FIELD NAME=\"Price\">100</FIELD>");
+            string ink = Path.Combine(m_dir, "ink.png");
+            using (var bmp = new System.Drawing.Bitmap(60, 20))
+            using (var g = System.Drawing.Graphics.FromImage(bmp))
+            {
+                g.Clear(System.Drawing.Color.White);
+                g.FillRectangle(System.Drawing.Brushes.Black, 5, 8, 50, 4);
+                bmp.Save(ink, System.Drawing.Imaging.ImageFormat.Png);
+            }
+            var sm = new SettingsManager(ProductInfo.Applications.DaVinci);
+            AppraiserCitation citation = sm.UserSettings.AppraiserCitation;
+            citation.AppraiserName = "Jane Morrow";
+            citation.AppraiserSignatureFilename = ink;
+            citation.AppraiserSignatureStatus = SignStatus.Live;
+
+            using (var report = new alaReport(FormsDir))
+            {
+                Assert.True(report.Open(file));
+                var info = new SignatureInfo();
+                using (var dlg = new frmSign(sm.ApplicationSettings, sm.CommonSettings, sm.UserSettings, new eldefen.Appraisal.Contacts.ContactManager(sm), info, report))
+                {
+                    WhenShown(dlg, () =>
+                    {
+                        var grid = dlg.Controls.Find("FormsGrid", true).OfType<eldefen.Appraisal.BusinessUI.Controls.FormsGrid>().First();
+                        Assert.Equal(2, grid.Rows.Count);
+                        Find<Button>(dlg, "btnOK").PerformClick(); // nothing marked: refused, stays open
+                        foreach (DataGridViewRow row in grid.Rows)
+                            row.Cells[(int)eldefen.Appraisal.BusinessUI.Controls.CommonGridColumns.CheckBox].Value = true;
+                        Find<TextBox>(dlg, "txtPassword").Text = "seal";
+                        Find<Button>(dlg, "btnOK").PerformClick();
+                    });
+                    PressOkOn("Sign Report");
+                    Assert.Equal(DialogResult.OK, dlg.ShowDialog());
+                    report.Sign(info, dlg._SignatureImage, dlg._SealImage, false);
+                }
+            }
+
+            using (var saved = new alaReport(FormsDir))
+            {
+                Assert.True(saved.Open(file));
+                SignatureInfo signed = saved.GetSignatureInfo();
+                Assert.Equal(2, signed.Count);
+                Assert.True(signed.IsPageSigned("TwoPageForm#1", "TwoPageForm") && signed.IsPageSigned("TwoPageForm#2", "TwoPageForm"));
+                Assert.Equal("Jane Morrow", ((SignatureInfoColumn)signed[0]).Signer);
+                string sig = Path.Combine(Path.GetDirectoryName(saved.Data.SourceDataFile), saved.Data.Signatures[0].FileName);
+                using (var img = new System.Drawing.Bitmap(sig))
+                    Assert.Equal(System.Drawing.Color.Black.ToArgb(), img.GetPixel(168, 76).ToArgb());
+            }
+        }
     }
 }

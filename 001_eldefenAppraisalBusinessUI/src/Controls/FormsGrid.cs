@@ -1067,6 +1067,8 @@ namespace eldefen.Appraisal.BusinessUI.Controls
         /// </summary>
         public int AddRow(string a_strTitle, string a_strGroupGUID, string a_strPageGUID, Image a_PageImage, bool a_bShowInTOC, bool a_bSigned, PageCommand a_Page, object a_Tag)
         {
+            if (m_eGridMode != FormsGridMode.SIGN)
+                GridMode = FormsGridMode.SIGN; // the sign dialog's rows: their sign marks are shown to be set
             FormsGridInfo oInfo = a_Page != null ? new FormsGridInfo(a_Page, false, false) : new FormsGridInfo(a_strPageGUID, a_strTitle, 1, null);
             oInfo.PageTitle = a_strTitle;
             int nIndex = AddInfoRow(oInfo, -1, a_bShowInTOC);

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace Atalasoft.Imaging.WinControls
 {
-	public class WorkspaceViewer : Control
+	public partial class WorkspaceViewer : Control
 	{
 		private AtalaImage m_oImage;
 
@@ -24,7 +24,7 @@ namespace Atalasoft.Imaging.WinControls
 			base.OnPaint(e);
 			if (m_oImage == null || m_oImage.Bitmap == null || m_oImage.Width == 0 || m_oImage.Height == 0)
 				return;
-			float scale = System.Math.Min((float)ClientSize.Width / m_oImage.Width, (float)ClientSize.Height / m_oImage.Height);
+			float scale = m_bFit ? System.Math.Min((float)ClientSize.Width / m_oImage.Width, (float)ClientSize.Height / m_oImage.Height) : (float)Zoom;
 			e.Graphics.DrawImage(m_oImage.Bitmap, 0, 0, m_oImage.Width * scale, m_oImage.Height * scale);
 		}
 	}

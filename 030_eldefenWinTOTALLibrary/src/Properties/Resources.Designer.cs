@@ -1,0 +1,37 @@
+namespace eldefen.WinTOTAL.Library.Properties
+{
+    /// <summary>
+    ///   A strongly-typed resource class, for looking up localized strings, etc.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal class Resources {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        internal Resources() {
+        }
+        
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    resourceMan = new global::System.Resources.ResourceManager("eldefen.WinTOTAL.Library.Properties.Resources", typeof(Resources).Assembly);
+                }
+                return resourceMan;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap check_off {
+            get {
+                return ((System.Drawing.Bitmap)(ResourceManager.GetObject("check_off")));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap check_on {
+            get {
+                return ((System.Drawing.Bitmap)(ResourceManager.GetObject("check_on")));
+            }
+        }
+    }
+}
