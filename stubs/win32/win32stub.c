@@ -366,3 +366,78 @@ unsigned int AssocQueryStringA(int flags, int str, const char *pszAssoc, const c
 {
     return AssocQueryString(flags, str, pszAssoc, pszExtra, pszOut, pcchOut);
 }
+
+#include <dlfcn.h>
+
+/* shell32 SHGetFileInfo (SHGFI_ICON | SHGFI_SMALLICON): the small icon of a file's type. Under Mono an icon handle is a
+   libgdiplus bitmap (Icon.FromHandle reads it back), so the icon is the icon theme's 16x16 picture of the file's MIME type
+   (from mime.types: e.g. mimetypes/application-pdf.png, else the type's generic picture, else application-x-generic.png),
+   loaded and turned into an icon by libgdiplus; a blank 16x16 icon where the theme has none. Only hIcon is filled. */
+typedef struct { void *hIcon; int iIcon; unsigned dwAttributes; char szDisplayName[260]; char szTypeName[80]; } shfileinfo;
+
+static int icon_file(const char *path, char *out, size_t n)
+{
+    const char *themes[] = { "Adwaita", "hicolor", "locolor" };
+    char mime[256] = "", names[3][300];
+    const char *ext = strrchr(path, '.');
+    int count = 0;
+    if (ext && mime_of(ext, mime, sizeof mime)) {
+        char *slash;
+        snprintf(names[count], sizeof names[count], "%s", mime);
+        if ((slash = strchr(names[count], '/')))
+            *slash = '-';
+        count++;
+        snprintf(names[count], sizeof names[count], "%.*s-x-generic", (int)strcspn(mime, "/"), mime);
+        count++;
+    }
+    snprintf(names[count++], sizeof names[0], "application-x-generic");
+    for (int i = 0; i < count; i++)
+        for (int t = 0; t < 3; t++) {
+            snprintf(out, n, "/usr/share/icons/%s/16x16/mimetypes/%s.png", themes[t], names[i]);
+            if (access(out, R_OK) == 0)
+                return 1;
+        }
+    return 0;
+}
+
+void *SHGetFileInfo(const char *path, unsigned attributes, shfileinfo *psfi, unsigned cb, unsigned flags)
+{
+    static void *gdiplus;
+    int (*from_file)(const unsigned short *, void **);
+    int (*from_scan0)(int, int, int, int, void *, void **);
+    int (*to_icon)(void *, void **);
+    int (*dispose)(void *);
+    char file[1024];
+    unsigned short wide[1024];
+    void *bitmap = NULL, *icon = NULL;
+
+    if (!gdiplus && !(gdiplus = dlopen("libgdiplus.so.0", RTLD_LAZY)) && !(gdiplus = dlopen("libgdiplus.so", RTLD_LAZY)))
+        return NULL;
+    from_file = (int (*)(const unsigned short *, void **))dlsym(gdiplus, "GdipCreateBitmapFromFile");
+    from_scan0 = (int (*)(int, int, int, int, void *, void **))dlsym(gdiplus, "GdipCreateBitmapFromScan0");
+    to_icon = (int (*)(void *, void **))dlsym(gdiplus, "GdipCreateHICONFromBitmap");
+    dispose = (int (*)(void *))dlsym(gdiplus, "GdipDisposeImage");
+    if (!from_file || !from_scan0 || !to_icon || !dispose)
+        return NULL;
+
+    if (icon_file(path ? path : "", file, sizeof file)) {
+        size_t i;
+        for (i = 0; file[i] && i < 1023; i++)
+            wide[i] = (unsigned char)file[i];
+        wide[i] = 0;
+        if (from_file(wide, &bitmap) != 0)
+            bitmap = NULL;
+    }
+    if (!bitmap && from_scan0(16, 16, 0, 0x26200A /* PixelFormat32bppARGB */, NULL, &bitmap) != 0)
+        return NULL;
+    if (to_icon(bitmap, &icon) != 0)
+        icon = NULL;
+    dispose(bitmap);
+    if (!icon)
+        return NULL;
+    if (psfi) {
+        psfi->hIcon = icon;
+        psfi->iIcon = 0;
+    }
+    return (void *)1;
+}

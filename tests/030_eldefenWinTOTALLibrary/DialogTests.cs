@@ -211,5 +211,60 @@ namespace eldefen.Tests
                     Assert.Equal(System.Drawing.Color.Black.ToArgb(), img.GetPixel(168, 76).ToArgb());
             }
         }
+            /// <summary>Picks the file in the open-file dialog with this title once it shows.</summary>
+        static void PickFileIn(string title, string file)
+        {
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title && f.Visible);
+                if (dlg == null)
+                    return;
+                timer.Stop();
+                timer.Dispose();
+                Func<Control, System.Collections.Generic.IEnumerable<Control>> all = null;
+                all = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(all(x)));
+                all(dlg).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                all(dlg).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void AFileIsAttachedToTheReport_AndListed()
+        {
+            string file = AlaReportTests.MakeReport(m_dir, "TwoPageForm", "<FIELD NAME=\"Price\">100</FIELD>");
+            string notes = Path.Combine(m_dir, "inspection notes.txt");
+            File.WriteAllText(notes, "roof replaced 2019");
+            var sm = new SettingsManager(ProductInfo.Applications.DaVinci);
+            using (var report = new alaReport(FormsDir))
+            {
+                Assert.True(report.Open(file));
+                using (var dlg = new frmReportAttachments(report, sm))
+                {
+                    WhenShown(dlg, () =>
+                    {
+                        PickFileIn("Attach a file to the report", notes);
+                        Find<Button>(dlg, "btnAdd").PerformClick();
+                        dlg.Close();
+                    });
+                    dlg.ShowDialog();
+                    Assert.True(dlg.HasChanges);
+                }
+                report.Save(alaReport.SaveOptions.None);
+            }
+
+            using (var saved = new alaReport(FormsDir))
+            {
+                Assert.True(saved.Open(file));
+                using (var dlg = new frmReportAttachments(saved, sm))
+                {
+                    DataGridView grid = Find<DataGridView>(dlg, "dgReportAttachments");
+                    Assert.Equal(new[] { "inspection notes.txt" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["ColName"].Value));
+                    Assert.Equal("18 bytes", grid.Rows[0].Cells["ColSize"].Value);
+                }
+                Assert.Equal("roof replaced 2019", File.ReadAllText(saved.AttachmentManager.AttachmentsDescriptor[0][2]));
+            }
+        }
     }
 }
