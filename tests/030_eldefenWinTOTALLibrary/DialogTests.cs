@@ -128,7 +128,7 @@ namespace eldefen.Tests
             using (var report = new alaReport(FormsDir))
             {
                 Assert.True(report.Open(file));
-                string heading = null;
+                string heading = null, replaced = null;
                 using (var dlg = new frmSearchReplace(report, new SettingsManager(ProductInfo.Applications.DaVinci).UserSettings))
                 {
                     WhenShown(dlg, () =>
@@ -137,14 +137,17 @@ namespace eldefen.Tests
                         Find<TextBox>(dlg, "txtReplace").Text = "galley";
                         Find<Button>(dlg, "btnFindNext").PerformClick();
                         heading = Find<Label>(dlg, "lblHeading").Text;
-                        PressOkOn("No Fields to Change");
+                        PressOkOn("Replace All");
                         Find<Button>(dlg, "btnReplaceAll").PerformClick();
+                        replaced = Find<Label>(dlg, "lblHeading").Text;
                         dlg.Close();
                     });
                     dlg.ShowDialog();
                 }
                 // The search starts on the report's first page.
                 Assert.EndsWith("found on form TwoPageForm, page 1.", heading);
+                // Replace All asks about the matches it counted: one in Price, two in Notes.
+                Assert.EndsWith("All 3 occurances replaced.", replaced);
                 report.Save(alaReport.SaveOptions.None);
             }
 
@@ -154,6 +157,113 @@ namespace eldefen.Tests
                 Assert.Equal("galley", saved.GetFieldByNameValue("Price"));
                 Assert.Equal("galley remodel, galley floor", saved.GetFieldByNameValue("Notes"));
                 Assert.Equal("no match", saved.GetFieldByNameValue("Quantity"));
+            }
+        }
+            [Fact]
+        public void TwoPagesAreSigned_AndTheSignatureIsSavedInTheReport()
+        {
+            string file = AlaReportTests.MakeReport(m_dir, "TwoPageForm", "<FIELD NAME=\"Price\">100</FIELD>");
+            string ink = Path.Combine(m_dir, "ink.png");
+            using (var bmp = new System.Drawing.Bitmap(60, 20))
+            using (var g = System.Drawing.Graphics.FromImage(bmp))
+            {
+                g.Clear(System.Drawing.Color.White);
+                g.FillRectangle(System.Drawing.Brushes.Black, 5, 8, 50, 4);
+                bmp.Save(ink, System.Drawing.Imaging.ImageFormat.Png);
+            }
+            var sm = new SettingsManager(ProductInfo.Applications.DaVinci);
+            AppraiserCitation citation = sm.UserSettings.AppraiserCitation;
+            citation.AppraiserName = "Jane Morrow";
+            citation.AppraiserSignatureFilename = ink;
+            citation.AppraiserSignatureStatus = SignStatus.Live;
+
+            using (var report = new alaReport(FormsDir))
+            {
+                Assert.True(report.Open(file));
+                var info = new SignatureInfo();
+                using (var dlg = new frmSign(sm.ApplicationSettings, sm.CommonSettings, sm.UserSettings, new eldefen.Appraisal.Contacts.ContactManager(sm), info, report))
+                {
+                    WhenShown(dlg, () =>
+                    {
+                        var grid = dlg.Controls.Find("FormsGrid", true).OfType<eldefen.Appraisal.BusinessUI.Controls.FormsGrid>().First();
+                        Assert.Equal(2, grid.Rows.Count);
+                        Find<Button>(dlg, "btnOK").PerformClick(); // nothing marked: refused, stays open
+                        foreach (DataGridViewRow row in grid.Rows)
+                            row.Cells[(int)eldefen.Appraisal.BusinessUI.Controls.CommonGridColumns.CheckBox].Value = true;
+                        Find<TextBox>(dlg, "txtPassword").Text = "seal";
+                        Find<Button>(dlg, "btnOK").PerformClick();
+                    });
+                    PressOkOn("Sign Report");
+                    Assert.Equal(DialogResult.OK, dlg.ShowDialog());
+                    report.Sign(info, dlg._SignatureImage, dlg._SealImage, false);
+                }
+            }
+
+            using (var saved = new alaReport(FormsDir))
+            {
+                Assert.True(saved.Open(file));
+                SignatureInfo signed = saved.GetSignatureInfo();
+                Assert.Equal(2, signed.Count);
+                Assert.True(signed.IsPageSigned("TwoPageForm#1", "TwoPageForm") && signed.IsPageSigned("TwoPageForm#2", "TwoPageForm"));
+                Assert.Equal("Jane Morrow", ((SignatureInfoColumn)signed[0]).Signer);
+                string sig = Path.Combine(Path.GetDirectoryName(saved.Data.SourceDataFile), saved.Data.Signatures[0].FileName);
+                using (var img = new System.Drawing.Bitmap(sig))
+                    Assert.Equal(System.Drawing.Color.Black.ToArgb(), img.GetPixel(168, 76).ToArgb());
+            }
+        }
+            /// <summary>Picks the file in the open-file dialog with this title once it shows.</summary>
+        static void PickFileIn(string title, string file)
+        {
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title && f.Visible);
+                if (dlg == null)
+                    return;
+                timer.Stop();
+                timer.Dispose();
+                Func<Control, System.Collections.Generic.IEnumerable<Control>> all = null;
+                all = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(all(x)));
+                all(dlg).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                all(dlg).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void AFileIsAttachedToTheReport_AndListed()
+        {
+            string file = AlaReportTests.MakeReport(m_dir, "TwoPageForm", "<FIELD NAME=\"Price\">100</FIELD>");
+            string notes = Path.Combine(m_dir, "inspection notes.txt");
+            File.WriteAllText(notes, "roof replaced 2019");
+            var sm = new SettingsManager(ProductInfo.Applications.DaVinci);
+            using (var report = new alaReport(FormsDir))
+            {
+                Assert.True(report.Open(file));
+                using (var dlg = new frmReportAttachments(report, sm))
+                {
+                    WhenShown(dlg, () =>
+                    {
+                        PickFileIn("Attach a file to the report", notes);
+                        Find<Button>(dlg, "btnAdd").PerformClick();
+                        dlg.Close();
+                    });
+                    dlg.ShowDialog();
+                    Assert.True(dlg.HasChanges);
+                }
+                report.Save(alaReport.SaveOptions.None);
+            }
+
+            using (var saved = new alaReport(FormsDir))
+            {
+                Assert.True(saved.Open(file));
+                using (var dlg = new frmReportAttachments(saved, sm))
+                {
+                    DataGridView grid = Find<DataGridView>(dlg, "dgReportAttachments");
+                    Assert.Equal(new[] { "inspection notes.txt" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["ColName"].Value));
+                    Assert.Equal("18 bytes", grid.Rows[0].Cells["ColSize"].Value);
+                }
+                Assert.Equal("roof replaced 2019", File.ReadAllText(saved.AttachmentManager.AttachmentsDescriptor[0][2]));
             }
         }
     }
