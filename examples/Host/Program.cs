@@ -585,6 +585,59 @@ namespace eldefen.Examples.Host
                     Console.WriteLine("balloon \"" + args[2] + "\" at " + balloon.LocationF.X + "," + balloon.LocationF.Y + " (" + balloon.Size.Width + "x" + balloon.Size.Height + "), pointing at " + balloon.Target.X + "," + balloon.Target.Y + "; saved " + args[3]);
                     return 0;
                 }
+                // 030: the sign dialog on the report's pages (001's FormsGrid); each page marked is signed in the report with the
+                // signer's signature (the image given, kept as the appraiser's in the user settings), and the report is saved.
+                case "sign":
+                {
+                    CommonSettings.SettingsRoot = Path.Combine(Path.GetTempPath(), "eldefen-host");
+                    var settings = new SettingsManager(ProductInfo.Applications.DaVinci);
+                    AppraiserCitation citation = settings.UserSettings.AppraiserCitation;
+                    citation.AppraiserName = args[4];
+                    citation.AppraiserSignatureFilename = Path.GetFullPath(args[3]);
+                    citation.AppraiserSignatureStatus = SignStatus.Live;
+                    using (alaReport report = new alaReport(Path.GetFullPath(args[2])))
+                    {
+                        if (!report.Open(Path.GetFullPath(args[1]))) { Console.Error.WriteLine("could not open " + args[1]); return 1; }
+                        settings.CommonSettings.ReportFilename.File = report.FilePath;
+                        SignatureInfo info = report.GetSignatureInfo();
+                        using (var dlg = new eldefen.WinTOTAL.Library.frmSign(settings.ApplicationSettings, settings.CommonSettings, settings.UserSettings, new ContactManager(settings), info, report))
+                        {
+                            if (dlg.ShowDialog() != DialogResult.OK) return 1;
+                            report.Sign(info, dlg._SignatureImage, dlg._SealImage, settings.UserSettings.GetValue("Signer", "1") == "2");
+                        }
+                        SignatureInfo signed = report.GetSignatureInfo();
+                        for (int i = 0; i < signed.Count; i++)
+                        {
+                            var col = (SignatureInfoColumn)signed[i];
+                            Console.WriteLine("page " + col.PageGUID + (col.Signed != 0 ? " signed by " + col.Signer : " not signed") + (col.InsertDate ? " on " + col.SignDate : ""));
+                        }
+                        foreach (var signature in report.Data.Signatures)
+                            Console.WriteLine("signature image " + signature.FileName + " in " + report.FilePath);
+                    }
+                    return 0;
+                }
+                // 030: the attachments dialog on the report: Add... attaches a file (copied into the report), the list shows the
+                // report's attachments; the report is saved on closing when files were added, and its attachments printed.
+                case "attachments":
+                {
+                    CommonSettings.SettingsRoot = Path.Combine(Path.GetTempPath(), "eldefen-host");
+                    string strReport = Path.GetFullPath(args[1]), strForms = Path.GetFullPath(args[2]);
+                    Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory); // the list's icons are read from Resources/icons there
+                    var settings = new SettingsManager(ProductInfo.Applications.DaVinci);
+                    using (alaReport report = new alaReport(strForms))
+                    {
+                        if (!report.Open(strReport)) { Console.Error.WriteLine("could not open " + args[1]); return 1; }
+                        using (var dlg = new eldefen.WinTOTAL.Library.frmReportAttachments(report, settings))
+                        {
+                            dlg.ShowDialog();
+                            if (dlg.HasChanges)
+                                report.Save(alaReport.SaveOptions.None);
+                        }
+                        foreach (string[] attachment in report.AttachmentManager.AttachmentsDescriptor)
+                            Console.WriteLine("attachment " + attachment[0] + " (" + attachment[1] + ") in " + report.FilePath);
+                    }
+                    return 0;
+                }
                 // 030: find and replace in the report given; the report is saved on closing.
                 case "find-replace":
                 {
