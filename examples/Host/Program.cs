@@ -52,7 +52,9 @@ namespace eldefen.Examples.Host
                     "folders <reports folder>, font <family>, wintotal <folder id>, report <package.zip>, transform <package.zip> <Xtf folder> <major form>, geocode <address> <city> <state> <zip>, open-report <report.zip> <forms folder>, " +
                     "powerview <plug-in XML in the host folder> [plug-in name], orders <user> <password> <reference number>, orders-status <user> <password> <reference number> <row> <status id> [message], " +
                     "print-pdf <report.zip> <forms folder> <out.pdf>, xsom-deliver <report.zip> <forms folder>, xsom-authorize, review <report.zip> <forms folder> <rule file>, review-results <results.xml> <out.pdf>, find-replace <report.zip> <forms folder>, save-report-as <report.zip> <forms folder> <work folder>, " +
-                    "deliver-smtp <xap> <to> <AvailablePlugins.xml> <process guid>, build-xap <xap> <addendum.pdf>, load-plugins <AvailablePlugins.xml> <code>, complete <user> <password> <reference number> <sequence> <order id>");
+                    "deliver-smtp <xap> <to> <AvailablePlugins.xml> <process guid>, build-xap <xap> <addendum.pdf>, load-plugins <AvailablePlugins.xml> <code>, complete <user> <password> <reference number> <sequence> <order id>, " +
+                    "timeline <report.zip> <forms folder> [field] [value], install-plugin <program folder> <AvailablePlugins.xml> <code>, power-orders <plug-in XML> <user> <password> [poll seconds], " +
+                    "annotate <map image> <text> <out.png>, sign <report.zip> <forms folder> <signature image> <signer name>, attachments <report.zip> <forms folder>");
                 return 2;
             }
             switch (args[0])
