@@ -126,7 +126,7 @@ namespace ScriptControl.Common
 	/// The suite's folders as the wizard sees them: the public (all users) folder, the user's folder,
 	/// WinTOTAL's INI and the web locations INI. Under the common settings root (eldefen.Common.Library).
 	/// </summary>
-	public static class Config
+	internal static class Config
 	{
 		public static string PublicDir
 		{
@@ -170,7 +170,7 @@ namespace ScriptControl.Common
 namespace eldefen.Common
 {
 	/// <summary>The INI files the suite's programs share.</summary>
-	public static class Config
+	internal static class Config
 	{
 		public const string DefaultSection = "Settings";
 
@@ -184,7 +184,7 @@ namespace eldefen.Common
 namespace eldefen.Common.Library
 {
 	/// <summary>WinTOTAL's web service choice (wintotal.ini, [WebServices] Index; 0 is the hosted services).</summary>
-	public class WintotalSettings
+	internal class WintotalSettings
 	{
 		public int WebServiceIndex
 		{
@@ -197,7 +197,7 @@ namespace eldefen.Common.Library
 	}
 
 	/// <summary>The update check frequency in days (wintotal.ini [Updates] Frequency, 7 when unset).</summary>
-	public class Settings
+	internal class Settings
 	{
 		public int UpdatesFrequency
 		{
