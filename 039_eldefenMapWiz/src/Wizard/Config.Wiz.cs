@@ -117,9 +117,9 @@ namespace eldefen.MapWiz
 		}
 
 		/// <summary>
-		/// Takes the client's data folder (the report's folder). Fails, with the reason, when the
-		/// folder does not exist; the minimum versions are checked against the folder's
-		/// "Versions" section of the wizard INI.
+		/// Takes the client's data folder (the report's folder): its Comps and Maps folders become the
+		/// comparables' image folder and the map export folder. Fails, with the reason, when the folder
+		/// does not exist. The minimum versions are not checked (no file here carries a version).
 		/// </summary>
 		public bool SetClientDataDirectories(string szClientPath, out string szError, string szMinAdjustmentsVersion, string szMinCompVersion, bool bReload)
 		{
