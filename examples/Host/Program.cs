@@ -30,9 +30,13 @@ using ReportLibrary.Engines.Reporting;
 using ReportLibrary.Engines.Reporting.Commands;
 using eldefen.Appraisal.Controllers;
 using eldefen.Appraisal.Models;
+using eldefen.MapWiz;
 using corelib::eldefen.Mercury.DeliveryPlugin.CoreLibrary;
 using global::Mercury.DeliveryPlugin.Common;
 using global::Mercury.DeliveryPlugin.Common.Configuration;
+
+// MapWizData reads the program's product name (039); GenerateAssemblyInfo=false leaves the host without one.
+[assembly: System.Reflection.AssemblyProduct("eldefen Examples Host")]
 
 namespace eldefen.Examples.Host
 {
@@ -54,7 +58,7 @@ namespace eldefen.Examples.Host
                     "print-pdf <report.zip> <forms folder> <out.pdf>, xsom-deliver <report.zip> <forms folder>, xsom-authorize, review <report.zip> <forms folder> <rule file>, review-results <results.xml> <out.pdf>, find-replace <report.zip> <forms folder>, save-report-as <report.zip> <forms folder> <work folder>, " +
                     "deliver-smtp <xap> <to> <AvailablePlugins.xml> <process guid>, build-xap <xap> <addendum.pdf>, load-plugins <AvailablePlugins.xml> <code>, complete <user> <password> <reference number> <sequence> <order id>, " +
                     "timeline <report.zip> <forms folder> [field] [value], install-plugin <program folder> <AvailablePlugins.xml> <code>, power-orders <plug-in XML> <user> <password> [poll seconds], " +
-                    "annotate <map image> <text> <out.png>, sign <report.zip> <forms folder> <signature image> <signer name>, attachments <report.zip> <forms folder>");
+                    "annotate <map image> <text> <out.png>, sign <report.zip> <forms folder> <signature image> <signer name>, attachments <report.zip> <forms folder>, mapwiz <wizard INI>");
                 return 2;
             }
             switch (args[0])
@@ -639,6 +643,18 @@ namespace eldefen.Examples.Host
                             Console.WriteLine("attachment " + attachment[0] + " (" + attachment[1] + ") in " + report.FilePath);
                     }
                     return 0;
+                }
+                // 039: the map wizard on a report's wizard INI (subject in [MapWiz], comparables in [Comp n]): Next through the
+                // properties and the map; the preview step shows what was saved; Finish closes.
+                case "mapwiz":
+                {
+                    MapWizData data = new MapWizData(Path.ChangeExtension(Path.GetFullPath(args[1]), ".user"));
+                    WizardMain wizard = new WizardMain(data);
+                    Application.Run(wizard);
+                    foreach (PropAddrBase property in data.AllProperties)
+                        Console.WriteLine(property.Caption + ": " + property.Adprop + ", " + property.Latitude + ", " + property.Longitude + ", " + property.DistanceString);
+                    Console.WriteLine(wizard.SavedXmlPath == null ? "not saved" : "saved " + wizard.SavedXmlPath);
+                    return wizard.SavedXmlPath == null ? 1 : 0;
                 }
                 // 030: find and replace in the report given; the report is saved on closing.
                 case "find-replace":
