@@ -32,11 +32,16 @@ namespace eldefen.WinTOTAL.Library
 		private CommonSettings m_oCommonSettings;
 		private ApplicationSettings m_oAppSettings;
 		private ArrayList m_alMergeFormsList;
+#if FILE_CACHE // the zap-header cache (FileCacheManager, FileDataAdapter.cs: WTDataConnectionType, FileDataAdaptor) is out of the
+		// build; no job of the dialog uses it: the reports grid lists the report files of the folder chosen
 		private WTDataConnectionType m_eDataConnectionType;
 		private FileCacheManager m_FileCache;
+#endif
 		private DataTable m_dtReports;
 		private DataView m_dvReports;
+#if FILE_CACHE // FileDataAdaptor (FileDataAdapter.cs, out of the build): see above
 		private FileDataAdaptor m_FileAdaptor;
+#endif
 		private string m_strSelectedFolder;
 		private string m_strAppName;
 		private MobileSyncManager m_MobileSyncManager;
@@ -95,47 +100,53 @@ namespace eldefen.WinTOTAL.Library
 		#region Public
 		public Merge.eMergeOptions MergeOptions
 			{
-			get { return Merge.eMergeOptions.MergeData; }
+			get { return m_eMergeOptions; }
 			set
 				{
+				m_eMergeOptions = value;
+				optFormsOnly.Checked = value == Merge.eMergeOptions.MergeForms;
+				optFormsAndData.Checked = value == Merge.eMergeOptions.MergeData;
+				optClone.Checked = value == Merge.eMergeOptions.Clone;
 				}
 			}
 
 		public bool KeepExistingSketch
 			{
-			get { return false; }
+			get { return !chkSketch.Checked; }
 			}
 
 		public bool IncludeMapImages
 			{
-			get { return false; }
+			get { return chkMaps.Checked; }
 			}
 
 		public bool IncludePropertyPhotos
 			{
-			get { return false; }
+			get { return chkSubjectPhotos.Checked; }
 			}
 
 		public bool IncludeTextFormatting
 			{
-			get { return false; }
+			get { return chkTextFormatting.Checked; }
 			}
 
 		public bool IncludeFieldFormatting
 			{
-			get { return false; }
+			get { return chkFieldFormatting.Checked; }
 			}
 
 		public bool IncludeWorkfileItems
 			{
-			get { return false; }
+			get { return chkWorkfileItems.Checked; }
 			}
 
+		/// <summary>The codes of the forms to merge (all the source's forms with "entire report").</summary>
 		public ArrayList MergeFormsList
 			{
-			get { return null; }
+			get { return m_alMergeFormsList; }
 			set
 				{
+				m_alMergeFormsList = value;
 				}
 			}
 		#endregion
@@ -143,16 +154,46 @@ namespace eldefen.WinTOTAL.Library
 		#region Constructor
 		public frmMerge(SettingsManager oSettingsManager)
 			{
+			m_oSettingsManager = oSettingsManager;
+			m_oUserSettings = oSettingsManager.UserSettings;
+			m_oCommonSettings = oSettingsManager.CommonSettings;
+			m_oAppSettings = oSettingsManager.ApplicationSettings;
+			m_alMergeFormsList = new ArrayList();
+			InitializeComponent();
+			folderTree1.RootFolderPath = m_oCommonSettings.PrivateWorkFilesDir;
+			folderTree1.FolderTypesToShow = eldefen.WinTOTAL.Controls.FMFolderType.Private;
+			MergeOptions = Merge.eMergeOptions.MergeData;
 			}
+
+		/// <summary>The source report chosen.</summary>
 		public string File
 			{
-			get { return null; }
+			get { return m_strFile; }
 			}
 		#endregion
 
 		#region Save Form
 		private void btnOK_Click(object sender, EventArgs e)
 			{
+			string strFile = GetSelectedReportFile();
+			if (strFile == null)
+				{
+				MessageBox.Show(this, "Select the report to merge from.", "Merge", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				return;
+				}
+			ArrayList alForms = new ArrayList();
+			foreach (DataGridViewRow row in dgFormsInReport.Rows)
+				if (optEntireReport.Checked || Convert.ToBoolean(row.Cells[Column1.Index].Value))
+					alForms.Add(row.Tag);
+			if (alForms.Count == 0)
+				{
+				MessageBox.Show(this, "Mark the forms to merge.", "Merge", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				return;
+				}
+			m_strFile = strFile;
+			m_alMergeFormsList = alForms;
+			DialogResult = DialogResult.OK;
+			Close();
 			}
 
 		private void SaveSettings()
@@ -163,11 +204,14 @@ namespace eldefen.WinTOTAL.Library
 		#region Cancel Form
 		private void btnCancel_Click(object sender, EventArgs e)
 			{
+			DialogResult = DialogResult.Cancel;
+			Close();
 			}
 		#endregion
 
 		private void frmMerge_Shown(object sender, EventArgs e)
 			{
+			folderTree1.SelectFolder(string.IsNullOrEmpty(m_oUserSettings.CurrPubDocsDir) ? m_oCommonSettings.PrivateWorkFilesDir : m_oUserSettings.CurrPubDocsDir);
 			}
 
 		#region Search
@@ -184,45 +228,61 @@ namespace eldefen.WinTOTAL.Library
 
 		private void optFormsOnly_CheckedChanged(object sender, EventArgs e)
 			{
+			if (optFormsOnly.Checked)
+				m_eMergeOptions = Merge.eMergeOptions.MergeForms;
 			}
 
 		private void optClone_CheckedChanged(object sender, EventArgs e)
 			{
+			if (optClone.Checked)
+				m_eMergeOptions = Merge.eMergeOptions.Clone;
 			}
 
 		private void optFormsAndData_CheckedChanged(object sender, EventArgs e)
 			{
+			if (optFormsAndData.Checked)
+				m_eMergeOptions = Merge.eMergeOptions.MergeData;
 			}
 		#endregion
 
 		#region optSelectedFormsInReport_CheckedChanged
 		private void optSelectedFormsInReport_CheckedChanged(object sender, EventArgs e)
 			{
+			dgFormsInReport.Enabled = btnMarkAll.Enabled = btnUnmarkAll.Enabled = optSelectedFormsInReport.Checked;
 			}
 
 		private void optEntireReport_CheckedChanged(object sender, EventArgs e)
 			{
+			dgFormsInReport.Enabled = btnMarkAll.Enabled = btnUnmarkAll.Enabled = !optEntireReport.Checked;
 			}
 		#endregion
 
 		private void btnMarkAll_Click(object sender, EventArgs e)
 			{
+			MarkAll();
 			}
 
 		private void btnUnmarkAll_Click(object sender, EventArgs e)
 			{
+			UnMarkAll();
 			}
 
 		private void MarkAll()
 			{
+			foreach (DataGridViewRow row in dgFormsInReport.Rows)
+				row.Cells[Column1.Index].Value = true;
 			}
 
 		private void UnMarkAll()
 			{
+			foreach (DataGridViewRow row in dgFormsInReport.Rows)
+				row.Cells[Column1.Index].Value = false;
 			}
 
 		private void dgFormsInReport_CellContentClick(object sender, DataGridViewCellEventArgs e)
 			{
+			if (e.RowIndex >= 0 && e.ColumnIndex == Column1.Index)
+				dgFormsInReport.CommitEdit(DataGridViewDataErrorContexts.Commit);
 			}
 
 		#region frmMerge_FormClosing
@@ -235,13 +295,31 @@ namespace eldefen.WinTOTAL.Library
 			{
 			}
 
+		/// <summary>Lists the forms of the report selected (its ORDER form holds tracking data only).</summary>
 		private void tmrRefreshFormsList_Tick(object sender, EventArgs e)
 			{
+			tmrRefreshFormsList.Stop();
+			dgFormsInReport.Rows.Clear();
+			string strFile = GetSelectedReportFile();
+			if (strFile == null)
+				return;
+			using (eldefen.Appraisal.XmlData.TOTAL.TotalXmlData oData = new eldefen.Appraisal.XmlData.TOTAL.TotalXmlData(strFile, true))
+				{
+				foreach (eldefen.Appraisal.XmlData.TOTAL.TotalXmlData.FormData oForm in oData.Forms)
+					{
+					if (oForm.FormCode == "ORDER")
+						continue;
+					int n = dgFormsInReport.Rows.Add(false, string.IsNullOrEmpty(oForm.Description) ? oForm.FormCode : oForm.Description);
+					dgFormsInReport.Rows[n].Tag = oForm.FormCode;
+					}
+				}
 			}
 
 		private string GetSelectedReportFile()
 			{
-			return null;
+			if (dgReports.CurrentRow == null || m_strSelectedFolder == null)
+				return null;
+			return Path.Combine(m_strSelectedFolder, Convert.ToString(dgReports.CurrentRow.Cells["FileName"].Value));
 			}
 
 
@@ -250,14 +328,28 @@ namespace eldefen.WinTOTAL.Library
 		#region Search Panel - Event Handlers
 		private void folderTree1_AfterFolderSelected(object sender, eldefen.WinTOTAL.Controls.FolderTreeEventsArgs e)
 			{
+			m_strSelectedFolder = e.FolderPath;
+			RebindReportsGrid();
 			}
 
+		/// <summary>The reports grid lists the report files (.zip) of the folder selected.</summary>
 		private void RebindReportsGrid()
 			{
+			m_dtReports = new DataTable();
+			m_dtReports.Columns.Add("FileName");
+			m_dtReports.Columns.Add("Modified");
+			if (m_strSelectedFolder != null && Directory.Exists(m_strSelectedFolder))
+				foreach (FileInfo oFile in new DirectoryInfo(m_strSelectedFolder).GetFiles("*.zip"))
+					m_dtReports.Rows.Add(oFile.Name, oFile.LastWriteTime.ToString("g"));
+			m_dvReports = new DataView(m_dtReports);
+			dgReports.DataSource = m_dvReports;
+			dgReports_SelectionChanged(dgReports, EventArgs.Empty);
 			}
 
 		private void dgReports_SelectionChanged(object sender, EventArgs e)
 			{
+			tmrRefreshFormsList.Stop();
+			tmrRefreshFormsList.Start();
 			}
 
 		private void txtSearch_Enter(object sender, EventArgs e)
@@ -300,9 +392,11 @@ namespace eldefen.WinTOTAL.Library
 			{
 			}
 
+#if FILE_CACHE // FileAdaptorFillStatusEventsArgs (FileDataAdapter.cs, out of the build): see above
 		private void SearchFileAdaptor_OnFillStatus(object sender, FileAdaptorFillStatusEventsArgs e)
 			{
 			}
+#endif
 
 		private int SearchFolder(DataTable dtAllReports, string strFolderPath, string strSearchCriteria)
 			{
@@ -403,14 +497,180 @@ namespace eldefen.WinTOTAL.Library
 
 		protected override void Dispose(bool disposing)
 			{
+			if (disposing && components != null)
+				components.Dispose();
+			base.Dispose(disposing);
 			}
 
 		#endregion
 
 		#region Windows Form Designer generated code
 
+		/// <summary>The controls the dialog's code uses.</summary>
 		private void InitializeComponent()
 			{
+			this.components = new System.ComponentModel.Container();
+			this.btnOK = new eldefen.Common.Controls.GlassButton();
+			this.btnCancel = new eldefen.Common.Controls.GlassButton();
+			this.folderTree1 = new eldefen.WinTOTAL.Controls.FolderTree();
+			this.dgReports = new eldefen.WinTOTAL.Controls.alaFileGridView();
+			this.dgFormsInReport = new System.Windows.Forms.DataGridView();
+			this.Column1 = new System.Windows.Forms.DataGridViewCheckBoxColumn();
+			this.Description = new System.Windows.Forms.DataGridViewTextBoxColumn();
+			this.btnMarkAll = new eldefen.Common.Controls.GlassButton();
+			this.btnUnmarkAll = new eldefen.Common.Controls.GlassButton();
+			this.panel2 = new System.Windows.Forms.Panel();
+			this.panel1 = new System.Windows.Forms.Panel();
+			this.optFormsOnly = new eldefen.Common.Controls.alaRadioButton();
+			this.optFormsAndData = new eldefen.Common.Controls.alaRadioButton();
+			this.optClone = new eldefen.Common.Controls.alaRadioButton();
+			this.optSelectedFormsInReport = new eldefen.Common.Controls.alaRadioButton();
+			this.optEntireReport = new eldefen.Common.Controls.alaRadioButton();
+			this.chkMaps = new eldefen.Common.Controls.alaCheckBox();
+			this.chkSketch = new eldefen.Common.Controls.alaCheckBox();
+			this.chkSubjectPhotos = new eldefen.Common.Controls.alaCheckBox();
+			this.chkTextFormatting = new eldefen.Common.Controls.alaCheckBox();
+			this.chkFieldFormatting = new eldefen.Common.Controls.alaCheckBox();
+			this.chkWorkfileItems = new eldefen.Common.Controls.alaCheckBox();
+			this.tmrRefreshFormsList = new System.Windows.Forms.Timer(this.components);
+			this.SuspendLayout();
+			this.ClientSize = new System.Drawing.Size(760, 500);
+			// the source report: folder tree and the report files of the folder chosen
+			this.folderTree1.Name = "folderTree1";
+			this.folderTree1.Location = new System.Drawing.Point(8, 8);
+			this.folderTree1.Size = new System.Drawing.Size(220, 300);
+			this.Controls.Add(this.folderTree1);
+			this.folderTree1.AfterFolderSelected += new eldefen.WinTOTAL.Controls.FolderTree.FolderSelectedHandler(this.folderTree1_AfterFolderSelected);
+			this.dgReports.Name = "dgReports";
+			this.dgReports.Location = new System.Drawing.Point(236, 8);
+			this.dgReports.Size = new System.Drawing.Size(260, 300);
+			this.Controls.Add(this.dgReports);
+			this.dgReports.ReadOnly = true;
+			this.dgReports.AllowUserToAddRows = false;
+			this.dgReports.MultiSelect = false;
+			this.dgReports.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+			this.dgReports.SelectionChanged += new System.EventHandler(this.dgReports_SelectionChanged);
+			// the forms of the source report, with a tick to merge each
+			this.Column1.HeaderText = "Merge";
+			this.Column1.Name = "Column1";
+			this.Column1.Width = 50;
+			this.Description.HeaderText = "Form";
+			this.Description.Name = "Description";
+			this.Description.ReadOnly = true;
+			this.Description.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+			this.dgFormsInReport.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] { this.Column1, this.Description });
+			this.dgFormsInReport.AllowUserToAddRows = false;
+			this.dgFormsInReport.RowHeadersVisible = false;
+			this.dgFormsInReport.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgFormsInReport_CellContentClick);
+			this.dgFormsInReport.Name = "dgFormsInReport";
+			this.dgFormsInReport.Location = new System.Drawing.Point(504, 8);
+			this.dgFormsInReport.Size = new System.Drawing.Size(248, 268);
+			this.Controls.Add(this.dgFormsInReport);
+			this.btnMarkAll.Name = "btnMarkAll";
+			this.btnMarkAll.Location = new System.Drawing.Point(504, 282);
+			this.btnMarkAll.Size = new System.Drawing.Size(120, 26);
+			this.btnMarkAll.Text = "Mark All";
+			this.Controls.Add(this.btnMarkAll);
+			this.btnMarkAll.Click += new System.EventHandler(this.btnMarkAll_Click);
+			this.btnUnmarkAll.Name = "btnUnmarkAll";
+			this.btnUnmarkAll.Location = new System.Drawing.Point(632, 282);
+			this.btnUnmarkAll.Size = new System.Drawing.Size(120, 26);
+			this.btnUnmarkAll.Text = "Unmark All";
+			this.Controls.Add(this.btnUnmarkAll);
+			this.btnUnmarkAll.Click += new System.EventHandler(this.btnUnmarkAll_Click);
+			// merge type
+			this.panel2.Name = "panel2";
+			this.panel2.Location = new System.Drawing.Point(8, 316);
+			this.panel2.Size = new System.Drawing.Size(240, 84);
+			this.Controls.Add(this.panel2);
+			this.optFormsOnly.Name = "optFormsOnly";
+			this.optFormsOnly.Location = new System.Drawing.Point(4, 4);
+			this.optFormsOnly.Size = new System.Drawing.Size(230, 22);
+			this.optFormsOnly.Text = "Forms only";
+			this.panel2.Controls.Add(this.optFormsOnly);
+			this.optFormsOnly.CheckedChanged += new System.EventHandler(this.optFormsOnly_CheckedChanged);
+			this.optFormsAndData.Name = "optFormsAndData";
+			this.optFormsAndData.Location = new System.Drawing.Point(4, 30);
+			this.optFormsAndData.Size = new System.Drawing.Size(230, 22);
+			this.optFormsAndData.Text = "Forms and data";
+			this.panel2.Controls.Add(this.optFormsAndData);
+			this.optFormsAndData.CheckedChanged += new System.EventHandler(this.optFormsAndData_CheckedChanged);
+			this.optClone.Name = "optClone";
+			this.optClone.Location = new System.Drawing.Point(4, 56);
+			this.optClone.Size = new System.Drawing.Size(230, 22);
+			this.optClone.Text = "Clone (all the source's data)";
+			this.panel2.Controls.Add(this.optClone);
+			this.optClone.CheckedChanged += new System.EventHandler(this.optClone_CheckedChanged);
+			// which forms
+			this.panel1.Name = "panel1";
+			this.panel1.Location = new System.Drawing.Point(256, 316);
+			this.panel1.Size = new System.Drawing.Size(240, 58);
+			this.Controls.Add(this.panel1);
+			this.optSelectedFormsInReport.Name = "optSelectedFormsInReport";
+			this.optSelectedFormsInReport.Location = new System.Drawing.Point(4, 4);
+			this.optSelectedFormsInReport.Size = new System.Drawing.Size(230, 22);
+			this.optSelectedFormsInReport.Text = "Selected forms in report";
+			this.panel1.Controls.Add(this.optSelectedFormsInReport);
+			this.optSelectedFormsInReport.Checked = true;
+			this.optSelectedFormsInReport.CheckedChanged += new System.EventHandler(this.optSelectedFormsInReport_CheckedChanged);
+			this.optEntireReport.Name = "optEntireReport";
+			this.optEntireReport.Location = new System.Drawing.Point(4, 30);
+			this.optEntireReport.Size = new System.Drawing.Size(230, 22);
+			this.optEntireReport.Text = "Entire report";
+			this.panel1.Controls.Add(this.optEntireReport);
+			this.optEntireReport.CheckedChanged += new System.EventHandler(this.optEntireReport_CheckedChanged);
+			// what else to bring
+			this.chkMaps.Name = "chkMaps";
+			this.chkMaps.Location = new System.Drawing.Point(504, 316);
+			this.chkMaps.Size = new System.Drawing.Size(248, 20);
+			this.chkMaps.Text = "Map images";
+			this.Controls.Add(this.chkMaps);
+			this.chkSketch.Name = "chkSketch";
+			this.chkSketch.Location = new System.Drawing.Point(504, 338);
+			this.chkSketch.Size = new System.Drawing.Size(248, 20);
+			this.chkSketch.Text = "Sketch";
+			this.Controls.Add(this.chkSketch);
+			this.chkSubjectPhotos.Name = "chkSubjectPhotos";
+			this.chkSubjectPhotos.Location = new System.Drawing.Point(504, 360);
+			this.chkSubjectPhotos.Size = new System.Drawing.Size(248, 20);
+			this.chkSubjectPhotos.Text = "Subject photos";
+			this.Controls.Add(this.chkSubjectPhotos);
+			this.chkTextFormatting.Name = "chkTextFormatting";
+			this.chkTextFormatting.Location = new System.Drawing.Point(504, 382);
+			this.chkTextFormatting.Size = new System.Drawing.Size(248, 20);
+			this.chkTextFormatting.Text = "Text formatting";
+			this.Controls.Add(this.chkTextFormatting);
+			this.chkFieldFormatting.Name = "chkFieldFormatting";
+			this.chkFieldFormatting.Location = new System.Drawing.Point(504, 404);
+			this.chkFieldFormatting.Size = new System.Drawing.Size(248, 20);
+			this.chkFieldFormatting.Text = "Field formatting";
+			this.Controls.Add(this.chkFieldFormatting);
+			this.chkWorkfileItems.Name = "chkWorkfileItems";
+			this.chkWorkfileItems.Location = new System.Drawing.Point(504, 426);
+			this.chkWorkfileItems.Size = new System.Drawing.Size(248, 20);
+			this.chkWorkfileItems.Text = "Workfile items";
+			this.Controls.Add(this.chkWorkfileItems);
+			this.btnOK.Name = "btnOK";
+			this.btnOK.Location = new System.Drawing.Point(580, 464);
+			this.btnOK.Size = new System.Drawing.Size(80, 28);
+			this.btnOK.Text = "OK";
+			this.Controls.Add(this.btnOK);
+			this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
+			this.btnCancel.Name = "btnCancel";
+			this.btnCancel.Location = new System.Drawing.Point(672, 464);
+			this.btnCancel.Size = new System.Drawing.Size(80, 28);
+			this.btnCancel.Text = "Cancel";
+			this.Controls.Add(this.btnCancel);
+			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+			this.tmrRefreshFormsList.Interval = 200;
+			this.tmrRefreshFormsList.Tick += new System.EventHandler(this.tmrRefreshFormsList_Tick);
+			this.AcceptButton = this.btnOK;
+			this.CancelButton = this.btnCancel;
+			this.Name = "frmMerge";
+			this.Text = "Merge";
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.Shown += new System.EventHandler(this.frmMerge_Shown);
+			this.ResumeLayout(false);
 			}
 		#endregion
 
