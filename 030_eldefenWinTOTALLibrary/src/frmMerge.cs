@@ -667,7 +667,7 @@ namespace eldefen.WinTOTAL.Library
 			this.AcceptButton = this.btnOK;
 			this.CancelButton = this.btnCancel;
 			this.Name = "frmMerge";
-			this.Text = "Merge";
+			this.Text = "Merge from Another Report";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Shown += new System.EventHandler(this.frmMerge_Shown);
 			this.ResumeLayout(false);

@@ -13,7 +13,7 @@ namespace eldefen.Tests
 {
     /// <summary>030's dialogs on a report opened through 046's alaReport (007's test forms, a fresh settings folder).</summary>
     [Collection("WinForms")]
-    public class WinTotalDialogTests : IDisposable
+    public partial class WinTotalDialogTests : IDisposable
     {
         static readonly string FormsDir = Path.Combine(
             Path.GetDirectoryName(new Uri(typeof(WinTotalDialogTests).Assembly.CodeBase).LocalPath), "Data");
