@@ -540,6 +540,10 @@ namespace eldefen.WinTOTAL.Library
 			this.folderTree1.Location = new System.Drawing.Point(8, 8);
 			this.folderTree1.Size = new System.Drawing.Size(220, 300);
 			this.Controls.Add(this.folderTree1);
+			this.folderTree1.TreeViewControl.BackColor = System.Drawing.Color.White;
+			this.folderTree1.TreeViewControl.SelectedItemBackColor = this.folderTree1.TreeViewControl.SelectedItemBackColorNonFocused = System.Drawing.Color.LightSteelBlue;
+			this.folderTree1.TreeViewControl.SelectedItemForeColor = this.folderTree1.TreeViewControl.SelectedItemForeColorNonFocused = System.Drawing.Color.Black;
+			this.folderTree1.TreeViewControl.SelectedItemBorderColor = this.folderTree1.TreeViewControl.SelectedItemBorderColorNonFocused = System.Drawing.Color.SteelBlue;
 			this.folderTree1.AfterFolderSelected += new eldefen.WinTOTAL.Controls.FolderTree.FolderSelectedHandler(this.folderTree1_AfterFolderSelected);
 			this.dgReports.Name = "dgReports";
 			this.dgReports.Location = new System.Drawing.Point(236, 8);
@@ -584,18 +588,21 @@ namespace eldefen.WinTOTAL.Library
 			this.panel2.Size = new System.Drawing.Size(240, 84);
 			this.Controls.Add(this.panel2);
 			this.optFormsOnly.Name = "optFormsOnly";
+			this.optFormsOnly.EnabledForeColor = System.Drawing.SystemColors.ControlText;
 			this.optFormsOnly.Location = new System.Drawing.Point(4, 4);
 			this.optFormsOnly.Size = new System.Drawing.Size(230, 22);
 			this.optFormsOnly.Text = "Forms only";
 			this.panel2.Controls.Add(this.optFormsOnly);
 			this.optFormsOnly.CheckedChanged += new System.EventHandler(this.optFormsOnly_CheckedChanged);
 			this.optFormsAndData.Name = "optFormsAndData";
+			this.optFormsAndData.EnabledForeColor = System.Drawing.SystemColors.ControlText;
 			this.optFormsAndData.Location = new System.Drawing.Point(4, 30);
 			this.optFormsAndData.Size = new System.Drawing.Size(230, 22);
 			this.optFormsAndData.Text = "Forms and data";
 			this.panel2.Controls.Add(this.optFormsAndData);
 			this.optFormsAndData.CheckedChanged += new System.EventHandler(this.optFormsAndData_CheckedChanged);
 			this.optClone.Name = "optClone";
+			this.optClone.EnabledForeColor = System.Drawing.SystemColors.ControlText;
 			this.optClone.Location = new System.Drawing.Point(4, 56);
 			this.optClone.Size = new System.Drawing.Size(230, 22);
 			this.optClone.Text = "Clone (all the source's data)";
@@ -607,6 +614,7 @@ namespace eldefen.WinTOTAL.Library
 			this.panel1.Size = new System.Drawing.Size(240, 58);
 			this.Controls.Add(this.panel1);
 			this.optSelectedFormsInReport.Name = "optSelectedFormsInReport";
+			this.optSelectedFormsInReport.EnabledForeColor = System.Drawing.SystemColors.ControlText;
 			this.optSelectedFormsInReport.Location = new System.Drawing.Point(4, 4);
 			this.optSelectedFormsInReport.Size = new System.Drawing.Size(230, 22);
 			this.optSelectedFormsInReport.Text = "Selected forms in report";
@@ -614,6 +622,7 @@ namespace eldefen.WinTOTAL.Library
 			this.optSelectedFormsInReport.Checked = true;
 			this.optSelectedFormsInReport.CheckedChanged += new System.EventHandler(this.optSelectedFormsInReport_CheckedChanged);
 			this.optEntireReport.Name = "optEntireReport";
+			this.optEntireReport.EnabledForeColor = System.Drawing.SystemColors.ControlText;
 			this.optEntireReport.Location = new System.Drawing.Point(4, 30);
 			this.optEntireReport.Size = new System.Drawing.Size(230, 22);
 			this.optEntireReport.Text = "Entire report";

@@ -12,7 +12,7 @@ namespace eldefen.Appraisal.Report
     {
         /// <summary>
         /// Brings a form of another report's package into this report (030's Merge). A form the report does not hold
-        /// is added: its FORM element is copied into the report's data (without its FIELD values unless bWithData)
+        /// is added: its FORM element is copied into the report's data (a major form only when the report has none)
         /// and the form is loaded from its form file in FormsDir. With bWithData the source's values go into the
         /// form's fields: only into empty ones, unless bOverwrite. False when the form file is not in FormsDir.
         /// </summary>
@@ -31,6 +31,8 @@ namespace eldefen.Appraisal.Report
                 XmlElement node = (XmlElement)doc.ImportNode(oSource.Node, true);
                 foreach (XmlNode field in node.SelectNodes("FIELD").OfType<XmlNode>().ToList())
                     node.RemoveChild(field);
+                if (m_oData.MajorForm != null)
+                    node.RemoveAttribute("MAJOR"); // the report keeps its own major form
                 node.SetAttribute("NUM", (m_oData.Forms.Select(f => f.Num).DefaultIfEmpty(0).Max() + 1).ToString());
                 doc.SelectSingleNode("/REPORT/FORMS").AppendChild(node);
                 m_oData.Forms.Add(new TotalXmlData.FormData(node));
