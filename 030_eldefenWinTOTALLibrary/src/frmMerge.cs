@@ -217,10 +217,14 @@ namespace eldefen.WinTOTAL.Library
 		#region Search
 		private void btnFind_Click(object sender, EventArgs e)
 			{
+			if (txtSearch.Text.Trim().Length > 0)
+				SearchReports(txtSearch.Text.Trim(), true);
 			}
 
 		private void btnClear_Click(object sender, EventArgs e)
 			{
+			txtSearch.Text = "";
+			EndSearch();
 			}
 		#endregion
 
@@ -319,7 +323,7 @@ namespace eldefen.WinTOTAL.Library
 			{
 			if (dgReports.CurrentRow == null || m_strSelectedFolder == null)
 				return null;
-			return Path.Combine(m_strSelectedFolder, Convert.ToString(dgReports.CurrentRow.Cells["FileName"].Value));
+			return Path.Combine(Convert.ToString(dgReports.CurrentRow.Cells["Folder"].Value), Convert.ToString(dgReports.CurrentRow.Cells["FileName"].Value));
 			}
 
 
@@ -335,12 +339,9 @@ namespace eldefen.WinTOTAL.Library
 		/// <summary>The reports grid lists the report files (.zip) of the folder selected.</summary>
 		private void RebindReportsGrid()
 			{
-			m_dtReports = new DataTable();
-			m_dtReports.Columns.Add("FileName");
-			m_dtReports.Columns.Add("Modified");
-			if (m_strSelectedFolder != null && Directory.Exists(m_strSelectedFolder))
-				foreach (FileInfo oFile in new DirectoryInfo(m_strSelectedFolder).GetFiles("*.zip"))
-					m_dtReports.Rows.Add(oFile.Name, oFile.LastWriteTime.ToString("g"));
+			m_dtReports = NewReportsTable();
+			if (m_strSelectedFolder != null)
+				SearchFolder(m_dtReports, m_strSelectedFolder, "");
 			m_dvReports = new DataView(m_dtReports);
 			dgReports.DataSource = m_dvReports;
 			dgReports_SelectionChanged(dgReports, EventArgs.Empty);
@@ -398,9 +399,30 @@ namespace eldefen.WinTOTAL.Library
 			}
 #endif
 
+		/// <summary>The reports grid's table: a report file's name, date and folder.</summary>
+		private static DataTable NewReportsTable()
+			{
+			DataTable dt = new DataTable();
+			dt.Columns.Add("FileName");
+			dt.Columns.Add("Modified");
+			dt.Columns.Add("Folder");
+			return dt;
+			}
+
+		/// <summary>Adds the report files (.zip) of the folder whose names hold the criteria ("" for all); returns how many.</summary>
 		private int SearchFolder(DataTable dtAllReports, string strFolderPath, string strSearchCriteria)
 			{
-			return 0;
+			int nFound = 0;
+			if (!Directory.Exists(strFolderPath))
+				return 0;
+			foreach (FileInfo oFile in new DirectoryInfo(strFolderPath).GetFiles("*.zip"))
+				{
+				if (oFile.Name.IndexOf(strSearchCriteria, StringComparison.CurrentCultureIgnoreCase) < 0)
+					continue;
+				dtAllReports.Rows.Add(oFile.Name, oFile.LastWriteTime.ToString("g"), strFolderPath);
+				nFound++;
+				}
+			return nFound;
 			}
 
 		/// <summary>
@@ -438,19 +460,37 @@ namespace eldefen.WinTOTAL.Library
 			{
 			}
 
+		/// <summary>Searches the folder tree's root and every folder under it.</summary>
 		private int SearchAllFolders(string strSearchCriteria)
 			{
-			return 0;
+			string strRoot = folderTree1.RootFolderPath;
+			int nFound = SearchFolder(m_dtReports, strRoot, strSearchCriteria);
+			if (Directory.Exists(strRoot))
+				foreach (string strFolder in Directory.GetDirectories(strRoot, "*", SearchOption.AllDirectories))
+					nFound += SearchFolder(m_dtReports, strFolder, strSearchCriteria);
+			return nFound;
 			}
 
+		/// <summary>Lists the reports whose file names hold the criteria, in all folders or the folder selected.</summary>
 		private int SearchReports(string strSearchCriteria, bool bAllFolders)
 			{
-			return 0;
+			m_SearchState.InSearch = true;
+			m_SearchState.AllFolderSearch = bAllFolders;
+			m_SearchState.CurrentFolder = m_strSelectedFolder;
+			m_dtReports = NewReportsTable();
+			int nFound = bAllFolders ? SearchAllFolders(strSearchCriteria) : SearchFolder(m_dtReports, m_strSelectedFolder, strSearchCriteria);
+			m_dvReports = new DataView(m_dtReports);
+			dgReports.DataSource = m_dvReports;
+			dgReports_SelectionChanged(dgReports, EventArgs.Empty);
+			return nFound;
 			}
 
+		/// <summary>Back to the reports of the folder selected; returns how many.</summary>
 		private int EndSearch()
 			{
-			return 0;
+			m_SearchState.Reset();
+			RebindReportsGrid();
+			return m_dtReports.Rows.Count;
 			}
 		#endregion
 
@@ -478,6 +518,10 @@ namespace eldefen.WinTOTAL.Library
 
 			public void Reset()
 				{
+				InSearch = false;
+				AllFolderSearch = false;
+				CurrentFolder = null;
+				AdvancedSearchState = null;
 				}
 			}
 		#endregion
@@ -532,6 +576,9 @@ namespace eldefen.WinTOTAL.Library
 			this.chkTextFormatting = new eldefen.Common.Controls.alaCheckBox();
 			this.chkFieldFormatting = new eldefen.Common.Controls.alaCheckBox();
 			this.chkWorkfileItems = new eldefen.Common.Controls.alaCheckBox();
+			this.txtSearch = new System.Windows.Forms.TextBox();
+			this.btnFind = new eldefen.Common.Controls.GlassButton();
+			this.btnClear = new eldefen.Common.Controls.GlassButton();
 			this.tmrRefreshFormsList = new System.Windows.Forms.Timer(this.components);
 			this.SuspendLayout();
 			this.ClientSize = new System.Drawing.Size(760, 500);
@@ -671,6 +718,23 @@ namespace eldefen.WinTOTAL.Library
 			this.btnCancel.Text = "Cancel";
 			this.Controls.Add(this.btnCancel);
 			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+			// search the reports by file name
+			this.txtSearch.Name = "txtSearch";
+			this.txtSearch.Location = new System.Drawing.Point(8, 470);
+			this.txtSearch.Size = new System.Drawing.Size(300, 20);
+			this.Controls.Add(this.txtSearch);
+			this.btnFind.Name = "btnFind";
+			this.btnFind.Location = new System.Drawing.Point(316, 466);
+			this.btnFind.Size = new System.Drawing.Size(80, 28);
+			this.btnFind.Text = "Find";
+			this.btnFind.Click += new System.EventHandler(this.btnFind_Click);
+			this.Controls.Add(this.btnFind);
+			this.btnClear.Name = "btnClear";
+			this.btnClear.Location = new System.Drawing.Point(404, 466);
+			this.btnClear.Size = new System.Drawing.Size(80, 28);
+			this.btnClear.Text = "Clear";
+			this.btnClear.Click += new System.EventHandler(this.btnClear_Click);
+			this.Controls.Add(this.btnClear);
 			this.tmrRefreshFormsList.Interval = 200;
 			this.tmrRefreshFormsList.Tick += new System.EventHandler(this.tmrRefreshFormsList_Tick);
 			this.AcceptButton = this.btnOK;
