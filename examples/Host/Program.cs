@@ -58,7 +58,7 @@ namespace eldefen.Examples.Host
                     "print-pdf <report.zip> <forms folder> <out.pdf>, xsom-deliver <report.zip> <forms folder>, xsom-authorize, review <report.zip> <forms folder> <rule file>, review-results <results.xml> <out.pdf>, find-replace <report.zip> <forms folder>, save-report-as <report.zip> <forms folder> <work folder>, " +
                     "deliver-smtp <xap> <to> <AvailablePlugins.xml> <process guid>, build-xap <xap> <addendum.pdf>, load-plugins <AvailablePlugins.xml> <code>, complete <user> <password> <reference number> <sequence> <order id>, " +
                     "timeline <report.zip> <forms folder> [field] [value], install-plugin <program folder> <AvailablePlugins.xml> <code>, power-orders <plug-in XML> <user> <password> [poll seconds], " +
-                    "annotate <map image> <text> <out.png>, sign <report.zip> <forms folder> <signature image> <signer name>, attachments <report.zip> <forms folder>, mapwiz <wizard INI>");
+                    "annotate <map image> <text> <out.png>, sign <report.zip> <forms folder> <signature image> <signer name>, attachments <report.zip> <forms folder>, mapwiz <wizard INI>, merge <report.zip> <forms folder> <source report.zip>");
                 return 2;
             }
             switch (args[0])
@@ -655,6 +655,28 @@ namespace eldefen.Examples.Host
                         Console.WriteLine(property.Caption + ": " + property.Adprop + ", " + property.Latitude + ", " + property.Longitude + ", " + property.DistanceString);
                     Console.WriteLine(wizard.SavedXmlPath == null ? "not saved" : "saved " + wizard.SavedXmlPath);
                     return wizard.SavedXmlPath == null ? 1 : 0;
+                }
+                // 030: frmMerge on the source report's folder; the forms chosen are merged into the report (with their values
+                // for "forms and data"), which is saved; prints the forms that could not be merged and the report's fields.
+                case "merge":
+                {
+                    CommonSettings.SettingsRoot = Path.Combine(Path.GetTempPath(), "eldefen-host");
+                    var settings = new SettingsManager(ProductInfo.Applications.DaVinci);
+                    settings.CommonSettings.PrivateWorkFilesDir = settings.UserSettings.CurrPubDocsDir = Path.GetDirectoryName(Path.GetFullPath(args[3]));
+                    using (alaReport report = new alaReport(Path.GetFullPath(args[2])))
+                    {
+                        if (!report.Open(Path.GetFullPath(args[1]))) { Console.Error.WriteLine("could not open " + args[1]); return 1; }
+                        using (var dlg = new eldefen.WinTOTAL.Library.frmMerge(settings))
+                        {
+                            if (dlg.ShowDialog() != DialogResult.OK) return 1;
+                            Console.WriteLine("merging " + string.Join(", ", dlg.MergeFormsList.Cast<string>()) + " from " + dlg.File + " (" + dlg.MergeOptions + ")");
+                            foreach (string form in eldefen.WinTOTAL.Library.Merge.MergeReport(report, dlg.File, dlg.MergeOptions, dlg.MergeFormsList))
+                                Console.WriteLine("not merged (no form file): " + form);
+                        }
+                        foreach (string form in report.FormList.Keys)
+                            Console.WriteLine("form " + form + ": " + string.Join(", ", report.Data.Forms.Find(f => f.FormCode == form).Fields.Select(f => f.Name + "=" + report.GetFieldByNameValue(f.Name))));
+                    }
+                    return 0;
                 }
                 // 030: find and replace in the report given; the report is saved on closing.
                 case "find-replace":
