@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using eldefen.Common;
@@ -44,6 +45,20 @@ namespace eldefen.WinTOTAL.Library
         /// This holds the indexes of grid rows that were edited.
         /// </summary>
         private System.Collections.Generic.List<int> m_lstRowsChanged;
+        /// <summary>The picture of the delete column's cells: a red cross.</summary>
+        private System.Drawing.Bitmap m_imgDelete = MakeDeleteImage();
+
+        private static System.Drawing.Bitmap MakeDeleteImage()
+        {
+            System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(12, 12);
+            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bmp))
+            using (System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.Firebrick, 2))
+            {
+                g.DrawLine(pen, 2, 2, 9, 9);
+                g.DrawLine(pen, 9, 2, 2, 9);
+            }
+            return bmp;
+        }
 
         private System.ComponentModel.IContainer components;
         private eldefen.Common.Controls.HeaderPanel pnlSaveAddenda;
@@ -72,6 +87,7 @@ namespace eldefen.WinTOTAL.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         public frmAdjustmentDlg()
         {
+            InitializeComponent();
         }
 
         /// <summary>
@@ -81,6 +97,9 @@ namespace eldefen.WinTOTAL.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         public frmAdjustmentDlg(eldefen.Appraisal.Report.alaReport a_Report, Boolean bSaveMode)
         {
+            m_Report = a_Report;
+            m_bSaveMode = bSaveMode;
+            InitializeComponent();
         }
 
         /// <summary>
@@ -89,6 +108,18 @@ namespace eldefen.WinTOTAL.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void frmAdjustmentDlg_Load(object sender, EventArgs e)
         {
+            // Shared sets lie in the adjustment set folder, each user's own in a folder of the user's name within it.
+            m_strUserFolder = ReportLibrary.Engines.Rendering.ReportPageView.AdjustmentSetDirectory;
+            m_strCurUserFolder = Path.Combine(m_strUserFolder, Environment.UserName);
+            Directory.CreateDirectory(m_strCurUserFolder);
+            m_lstRowsChanged = new List<int>();
+            SAVE_ADJUSTMENT_SET_TEXT = "Name the adjustment set to save the report's adjustments under. A shared set is seen by every user.";
+            LOAD_ADJUSTMENT_SET_TEXT = "Pick the adjustment set to apply to the report's comparables.";
+            Height = m_bSaveMode ? SAVE_HEIGHT : LOAD_HEIGHT;
+            Text = m_bSaveMode ? SAVE_CAPTION : LOAD_CAPTION;
+            lblHelpText.Text = m_bSaveMode ? SAVE_ADJUSTMENT_SET_TEXT : LOAD_ADJUSTMENT_SET_TEXT;
+            txtSaveAdjustmentName.Visible = label5.Visible = chkShareSet.Visible = m_bSaveMode;
+            LoadGrid();
         }
 
         /// <summary>
@@ -100,7 +131,7 @@ namespace eldefen.WinTOTAL.Library
         private Boolean OwnedByCurUser(String strFile)
         {
             // Ownership decides whether the current user may change or delete a set.
-            return false;
+            return string.Equals(eldefen.Appraisal.Report.AutoAdjusterItem.GetSetOwner(strFile), Environment.UserName, StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>
@@ -109,6 +140,19 @@ namespace eldefen.WinTOTAL.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void LoadGrid()
         {
+            dgAdjustments.Rows.Clear();
+            m_strSelectedAdjustmentFile = null;
+            foreach (string strFolder in new[] { m_strCurUserFolder, m_strUserFolder })
+            {
+                foreach (string strFile in Directory.GetFiles(strFolder, "*.xml"))
+                {
+                    int nRow = dgAdjustments.Rows.Add(Path.GetFileNameWithoutExtension(strFile),
+                        eldefen.Appraisal.Report.AutoAdjusterItem.GetSetOwner(strFile), strFolder == m_strUserFolder, m_imgDelete);
+                    dgAdjustments.Rows[nRow].Tag = strFile;
+                }
+            }
+            if (dgAdjustments.Rows.Count > 0)
+                m_strSelectedAdjustmentFile = (string)dgAdjustments.Rows[0].Tag;
         }
 
         /// <summary>
@@ -119,6 +163,30 @@ namespace eldefen.WinTOTAL.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnOK_Click(object sender, EventArgs e)
         {
+            if (m_bSaveMode)
+            {
+                string strName = txtSaveAdjustmentName.Text.Trim();
+                if (strName.Length == 0 || strName.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
+                {
+                    MessageBox.Show(this, "Type a name for the adjustment set.", SAVE_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
+                string strFile = Path.Combine(m_strCurUserFolder, strName + ".xml");
+                eldefen.Appraisal.Report.AutoAdjusterItem.SaveSet(strFile, m_Report.AutoAdjusterItems, Environment.UserName);
+                if (chkShareSet.Checked && MoveFile(strFile, true))
+                    return;
+                m_strSelectedAdjustmentFile = chkShareSet.Checked ? Path.Combine(m_strUserFolder, strName + ".xml") : strFile;
+            }
+            else
+            {
+                if (m_strSelectedAdjustmentFile == null)
+                    return;
+                // The set chosen is applied to the report's comparables.
+                if (m_Report != null)
+                    m_Report.ApplyAdjustmentSet(m_strSelectedAdjustmentFile);
+            }
+            DialogResult = DialogResult.OK;
+            Close();
         }
 
         /// <summary>
@@ -132,7 +200,24 @@ namespace eldefen.WinTOTAL.Library
         {
             // The return value is inverted: true means the move or copy failed. bShare picks move
             // when true and copy when false.
-            return false;
+            string strTarget = Path.Combine(m_strUserFolder, Path.GetFileName(strSourceFile));
+            try
+            {
+                if (bShare)
+                {
+                    if (File.Exists(strTarget))
+                        File.Delete(strTarget);
+                    File.Move(strSourceFile, strTarget);
+                }
+                else
+                    File.Copy(strSourceFile, strTarget, true);
+                return false;
+            }
+            catch (IOException ex)
+            {
+                MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return true;
+            }
         }
 
         /// <summary>
@@ -143,6 +228,21 @@ namespace eldefen.WinTOTAL.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void dgAdjustments_CellContentClick(System.Object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0)
+                return;
+            string strFile = (string)dgAdjustments.Rows[e.RowIndex].Tag;
+            if (e.ColumnIndex == colDelete2.Index)
+            {
+                // Only the owner deletes a set.
+                if (OwnedByCurUser(strFile) && MessageBox.Show(this, "Delete the adjustment set \"" + Path.GetFileNameWithoutExtension(strFile) + "\"?",
+                        Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                {
+                    File.Delete(strFile);
+                    LoadGrid();
+                }
+                return;
+            }
+            m_strSelectedAdjustmentFile = strFile;
         }
 
         /// <summary>
@@ -171,10 +271,9 @@ namespace eldefen.WinTOTAL.Library
         /// </summary>
         public string SelectedAdjustmentFile
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return m_strSelectedAdjustmentFile;
             }
         }
 
@@ -184,6 +283,11 @@ namespace eldefen.WinTOTAL.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void dgAdjustments_SelectionChanged(object sender, EventArgs e)
         {
+            if (dgAdjustments.CurrentRow == null)
+                return;
+            m_strSelectedAdjustmentFile = (string)dgAdjustments.CurrentRow.Tag;
+            if (m_bSaveMode)
+                txtSaveAdjustmentName.Text = (string)dgAdjustments.CurrentRow.Cells[0].Value;
         }
 
         /// <summary>
@@ -192,6 +296,9 @@ namespace eldefen.WinTOTAL.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
+            if (disposing && components != null)
+                components.Dispose();
+            base.Dispose(disposing);
         }
 
         #region Windows Form Designer generated code
@@ -203,6 +310,86 @@ namespace eldefen.WinTOTAL.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
+            this.pnlSaveAddenda = new eldefen.Common.Controls.HeaderPanel();
+            this.lblHelpText = new System.Windows.Forms.Label();
+            this.dgAdjustments = new eldefen.WinTOTAL.Controls.alaDataGridView();
+            this.Column1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.Column2 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colShared = new System.Windows.Forms.DataGridViewCheckBoxColumn();
+            this.colDelete2 = new System.Windows.Forms.DataGridViewImageColumn();
+            this.label5 = new System.Windows.Forms.Label();
+            this.txtSaveAdjustmentName = new System.Windows.Forms.TextBox();
+            this.chkShareSet = new eldefen.Common.Controls.alaCheckBox();
+            this.btnOK = new eldefen.Common.Controls.GlassButton();
+            this.btnCancel = new eldefen.Common.Controls.GlassButton();
+            this.pnlSaveAddenda.SuspendLayout();
+            this.SuspendLayout();
+            this.lblHelpText.Location = new System.Drawing.Point(8, 8);
+            this.lblHelpText.Size = new System.Drawing.Size(396, 36);
+            this.lblHelpText.Name = "lblHelpText";
+            this.Column1.HeaderText = "Adjustment Set";
+            this.Column1.Width = 170;
+            this.Column2.HeaderText = "Owner";
+            this.Column2.Width = 100;
+            this.colShared.HeaderText = "Shared";
+            this.colShared.Width = 55;
+            this.colDelete2.HeaderText = "";
+            this.colDelete2.Width = 30;
+            this.dgAdjustments.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] { this.Column1, this.Column2, this.colShared, this.colDelete2 });
+            this.dgAdjustments.AllowUserToAddRows = false;
+            this.dgAdjustments.AllowUserToDeleteRows = false;
+            this.dgAdjustments.ReadOnly = true;
+            this.dgAdjustments.MultiSelect = false;
+            this.dgAdjustments.RowHeadersVisible = false;
+            this.dgAdjustments.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dgAdjustments.Location = new System.Drawing.Point(8, 48);
+            this.dgAdjustments.Size = new System.Drawing.Size(396, 200);
+            this.dgAdjustments.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.dgAdjustments.Name = "dgAdjustments";
+            this.dgAdjustments.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgAdjustments_CellContentClick);
+            this.dgAdjustments.SelectionChanged += new System.EventHandler(this.dgAdjustments_SelectionChanged);
+            this.label5.Location = new System.Drawing.Point(8, 258);
+            this.label5.Size = new System.Drawing.Size(50, 20);
+            this.label5.Text = "Name:";
+            this.txtSaveAdjustmentName.Location = new System.Drawing.Point(60, 256);
+            this.txtSaveAdjustmentName.Size = new System.Drawing.Size(344, 20);
+            this.txtSaveAdjustmentName.Name = "txtSaveAdjustmentName";
+            this.chkShareSet.Location = new System.Drawing.Point(60, 282);
+            this.chkShareSet.Size = new System.Drawing.Size(200, 20);
+            this.chkShareSet.Text = "Share this set with other users";
+            this.chkShareSet.Name = "chkShareSet";
+            this.pnlSaveAddenda.Controls.Add(this.lblHelpText);
+            this.pnlSaveAddenda.Controls.Add(this.dgAdjustments);
+            this.pnlSaveAddenda.Controls.Add(this.label5);
+            this.pnlSaveAddenda.Controls.Add(this.txtSaveAdjustmentName);
+            this.pnlSaveAddenda.Controls.Add(this.chkShareSet);
+            this.pnlSaveAddenda.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlSaveAddenda.Name = "pnlSaveAddenda";
+            this.btnOK.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            this.btnOK.Location = new System.Drawing.Point(248, 270);
+            this.btnOK.Size = new System.Drawing.Size(75, 25);
+            this.btnOK.Text = "OK";
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
+            this.btnCancel.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            this.btnCancel.Location = new System.Drawing.Point(329, 270);
+            this.btnCancel.Size = new System.Drawing.Size(75, 25);
+            this.btnCancel.Text = "Cancel";
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.pnlSaveAddenda.Controls.Add(this.btnOK);
+            this.pnlSaveAddenda.Controls.Add(this.btnCancel);
+            this.AcceptButton = this.btnOK;
+            this.CancelButton = this.btnCancel;
+            this.ClientSize = new System.Drawing.Size(412, 302);
+            this.Controls.Add(this.pnlSaveAddenda);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Name = "frmAdjustmentDlg";
+            this.Load += new System.EventHandler(this.frmAdjustmentDlg_Load);
+            this.pnlSaveAddenda.ResumeLayout(false);
+            this.ResumeLayout(false);
         }
 
         #endregion
