@@ -88,6 +88,7 @@ namespace eldefen.WinTOTAL.Library
         public frmAdjustmentDlg()
         {
             InitializeComponent();
+            Height = LOAD_HEIGHT;
         }
 
         /// <summary>
@@ -100,6 +101,7 @@ namespace eldefen.WinTOTAL.Library
             m_Report = a_Report;
             m_bSaveMode = bSaveMode;
             InitializeComponent();
+            Height = m_bSaveMode ? SAVE_HEIGHT : LOAD_HEIGHT;
         }
 
         /// <summary>
@@ -115,8 +117,7 @@ namespace eldefen.WinTOTAL.Library
             m_lstRowsChanged = new List<int>();
             SAVE_ADJUSTMENT_SET_TEXT = "Name the adjustment set to save the report's adjustments under. A shared set is seen by every user.";
             LOAD_ADJUSTMENT_SET_TEXT = "Pick the adjustment set to apply to the report's comparables.";
-            Height = m_bSaveMode ? SAVE_HEIGHT : LOAD_HEIGHT;
-            Text = m_bSaveMode ? SAVE_CAPTION : LOAD_CAPTION;
+            Text = pnlSaveAddenda.Text = m_bSaveMode ? SAVE_CAPTION : LOAD_CAPTION;
             lblHelpText.Text = m_bSaveMode ? SAVE_ADJUSTMENT_SET_TEXT : LOAD_ADJUSTMENT_SET_TEXT;
             txtSaveAdjustmentName.Visible = label5.Visible = chkShareSet.Visible = m_bSaveMode;
             LoadGrid();
@@ -325,11 +326,12 @@ namespace eldefen.WinTOTAL.Library
             this.btnCancel = new eldefen.Common.Controls.GlassButton();
             this.pnlSaveAddenda.SuspendLayout();
             this.SuspendLayout();
-            this.lblHelpText.Location = new System.Drawing.Point(8, 8);
-            this.lblHelpText.Size = new System.Drawing.Size(396, 36);
+            this.lblHelpText.Location = new System.Drawing.Point(8, 34);
+            this.lblHelpText.Size = new System.Drawing.Size(380, 36);
+            this.lblHelpText.ForeColor = System.Drawing.SystemColors.ControlText;
             this.lblHelpText.Name = "lblHelpText";
             this.Column1.HeaderText = "Adjustment Set";
-            this.Column1.Width = 170;
+            this.Column1.Width = 160;
             this.Column2.HeaderText = "Owner";
             this.Column2.Width = 100;
             this.colShared.HeaderText = "Shared";
@@ -343,8 +345,8 @@ namespace eldefen.WinTOTAL.Library
             this.dgAdjustments.MultiSelect = false;
             this.dgAdjustments.RowHeadersVisible = false;
             this.dgAdjustments.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this.dgAdjustments.Location = new System.Drawing.Point(8, 48);
-            this.dgAdjustments.Size = new System.Drawing.Size(396, 200);
+            this.dgAdjustments.Location = new System.Drawing.Point(8, 74);
+            this.dgAdjustments.Size = new System.Drawing.Size(380, 170);
             this.dgAdjustments.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             this.dgAdjustments.Name = "dgAdjustments";
             this.dgAdjustments.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgAdjustments_CellContentClick);
@@ -352,12 +354,14 @@ namespace eldefen.WinTOTAL.Library
             this.label5.Location = new System.Drawing.Point(8, 258);
             this.label5.Size = new System.Drawing.Size(50, 20);
             this.label5.Text = "Name:";
+            this.label5.ForeColor = System.Drawing.SystemColors.ControlText;
             this.txtSaveAdjustmentName.Location = new System.Drawing.Point(60, 256);
-            this.txtSaveAdjustmentName.Size = new System.Drawing.Size(344, 20);
+            this.txtSaveAdjustmentName.Size = new System.Drawing.Size(328, 20);
             this.txtSaveAdjustmentName.Name = "txtSaveAdjustmentName";
             this.chkShareSet.Location = new System.Drawing.Point(60, 282);
             this.chkShareSet.Size = new System.Drawing.Size(200, 20);
             this.chkShareSet.Text = "Share this set with other users";
+            this.chkShareSet.ForeColor = System.Drawing.SystemColors.ControlText;
             this.chkShareSet.Name = "chkShareSet";
             this.pnlSaveAddenda.Controls.Add(this.lblHelpText);
             this.pnlSaveAddenda.Controls.Add(this.dgAdjustments);
@@ -365,15 +369,16 @@ namespace eldefen.WinTOTAL.Library
             this.pnlSaveAddenda.Controls.Add(this.txtSaveAdjustmentName);
             this.pnlSaveAddenda.Controls.Add(this.chkShareSet);
             this.pnlSaveAddenda.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlSaveAddenda.HeaderHeight = 28;
             this.pnlSaveAddenda.Name = "pnlSaveAddenda";
             this.btnOK.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-            this.btnOK.Location = new System.Drawing.Point(248, 270);
+            this.btnOK.Location = new System.Drawing.Point(232, 270);
             this.btnOK.Size = new System.Drawing.Size(75, 25);
             this.btnOK.Text = "OK";
             this.btnOK.Name = "btnOK";
             this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
             this.btnCancel.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-            this.btnCancel.Location = new System.Drawing.Point(329, 270);
+            this.btnCancel.Location = new System.Drawing.Point(313, 270);
             this.btnCancel.Size = new System.Drawing.Size(75, 25);
             this.btnCancel.Text = "Cancel";
             this.btnCancel.Name = "btnCancel";
@@ -382,7 +387,7 @@ namespace eldefen.WinTOTAL.Library
             this.pnlSaveAddenda.Controls.Add(this.btnCancel);
             this.AcceptButton = this.btnOK;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(412, 302);
+            this.ClientSize = new System.Drawing.Size(396, 302);
             this.Controls.Add(this.pnlSaveAddenda);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
