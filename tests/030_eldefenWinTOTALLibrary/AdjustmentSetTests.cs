@@ -49,16 +49,17 @@ namespace eldefen.Tests
             using (var report = new alaReport(FormsDir))
             {
                 Assert.True(report.Open(file));
+                object listed = null;
                 using (var dlg = new frmAdjustmentDlg(report, false))
                 {
                     dlg.Shown += (s, e) =>
                     {
-                        var grid = (DataGridView)dlg.Controls.Find("dgAdjustments", true).First();
-                        Assert.Equal("Suburban", grid.Rows[0].Cells[0].Value);
+                        listed = ((DataGridView)dlg.Controls.Find("dgAdjustments", true).First()).Rows[0].Cells[0].Value;
                         ((Button)dlg.Controls.Find("btnOK", true).First()).PerformClick();
                     };
                     Assert.Equal(DialogResult.OK, dlg.ShowDialog());
                 }
+                Assert.Equal("Suburban", listed);
                 report.Save(alaReport.SaveOptions.None);
             }
             using (var saved = new alaReport(FormsDir))
