@@ -58,7 +58,7 @@ namespace eldefen.Examples.Host
                     "print-pdf <report.zip> <forms folder> <out.pdf>, xsom-deliver <report.zip> <forms folder>, xsom-authorize, review <report.zip> <forms folder> <rule file>, review-results <results.xml> <out.pdf>, find-replace <report.zip> <forms folder>, save-report-as <report.zip> <forms folder> <work folder>, " +
                     "deliver-smtp <xap> <to> <AvailablePlugins.xml> <process guid>, build-xap <xap> <addendum.pdf>, load-plugins <AvailablePlugins.xml> <code>, complete <user> <password> <reference number> <sequence> <order id>, " +
                     "timeline <report.zip> <forms folder> [field] [value], install-plugin <program folder> <AvailablePlugins.xml> <code>, power-orders <plug-in XML> <user> <password> [poll seconds], " +
-                    "annotate <map image> <text> <out.png>, sign <report.zip> <forms folder> <signature image> <signer name>, attachments <report.zip> <forms folder>, mapwiz <wizard INI>, merge <report.zip> <forms folder> <source report.zip>");
+                    "annotate <map image> <text> <out.png>, sign <report.zip> <forms folder> <signature image> <signer name>, attachments <report.zip> <forms folder>, mapwiz <wizard INI>, merge <report.zip> <forms folder> <source report.zip>, adjust <report.zip> <forms folder> <sets folder> [save]");
                 return 2;
             }
             switch (args[0])
@@ -675,6 +675,28 @@ namespace eldefen.Examples.Host
                         }
                         foreach (string form in report.FormList.Keys)
                             Console.WriteLine("form " + form + ": " + string.Join(", ", report.Data.Forms.Find(f => f.FormCode == form).Fields.Select(f => f.Name + "=" + report.GetFieldByNameValue(f.Name))));
+                    }
+                    return 0;
+                }
+                // 030: the adjustment set dialog on a report (sets in the folder given): the set picked is applied to the
+                // comparables, the form shown, the report saved and its fields printed; "save" then saves the set under a new name.
+                case "adjust":
+                {
+                    ReportLibrary.Engines.Rendering.ReportPageView.AdjustmentSetDirectory = Path.GetFullPath(args[3]);
+                    using (alaReport report = new alaReport(Path.GetFullPath(args[2])))
+                    {
+                        if (!report.Open(Path.GetFullPath(args[1]))) { Console.Error.WriteLine("could not open " + args[1]); return 1; }
+                        using (var dlg = new eldefen.WinTOTAL.Library.frmAdjustmentDlg(report, false))
+                            if (dlg.ShowDialog() != DialogResult.OK) return 1;
+                            else Console.WriteLine("applied " + dlg.SelectedAdjustmentFile);
+                        report.EditorControl.Dock = DockStyle.Fill;
+                        Show(report.FileDisplayName, report.EditorControl, 900, 450);
+                        report.Save(alaReport.SaveOptions.None);
+                        foreach (string form in report.FormList.Keys)
+                            Console.WriteLine("form " + form + ": " + string.Join(", ", report.Data.Forms.Find(f => f.FormCode == form).Fields.Select(f => f.Name + "=" + report.GetFieldByNameValue(f.Name))));
+                        if (args.Length > 4 && args[4] == "save")
+                            using (var dlg = new eldefen.WinTOTAL.Library.frmAdjustmentDlg(report, true))
+                                if (dlg.ShowDialog() == DialogResult.OK) Console.WriteLine("saved set " + dlg.SelectedAdjustmentFile);
                     }
                     return 0;
                 }
