@@ -11,6 +11,8 @@ using System.Runtime.InteropServices;
 using Mercury.DeliveryPlugin.Common;
 using Mercury.Delivery.Classes;
 using Mercury.Library.Classes;
+using Logger = Mercury.Library.Logger;
+using LogLevel = Mercury.Library.LogLevel;
 
 namespace Mercury.Delivery
 {
@@ -37,7 +39,7 @@ namespace Mercury.Delivery
 		internal static MercuryAlertChecker m_Alerts;
 		internal static SnapShotChecker m_SnapShot;
 		internal static SettingsManager oSettingsManager;
-		internal static UserSettings oUserSettings;
+		internal static Mercury.Library.UserSettings oUserSettings;
 
 		private static readonly ManualResetEvent m_inetEvent = new ManualResetEvent(false);
 
@@ -110,38 +112,14 @@ namespace Mercury.Delivery
 	
 			try
 			{
-				m_Alerts = new MercuryAlertChecker(oSettingsManager.GetUserSetting("UserLogin").ToString(),
-				oSettingsManager.GetUserSetting("Password").ToString(),
-				"Delivery",
-				MercuryFunction.DeliveryDesktop,
-				oSettingsManager.GetUserSetting("MercuryServer").ToString(), "123", oInet);
-
-				//make sure Alerts are turned on
-				if (oSettingsManager.GetSetting("MercuryServer").ToString().Contains("test"))
-				{
-					m_Alerts.AppKey = "Alerts";
-					m_SnapShot = new SnapShotChecker(oSettingsManager.GetUserSetting("UserLogin").ToString(), SnapShotAppType.Delivery, oInet);
-				}
-				else
-				{
-					m_Alerts.AppKey = "AlertsDev";
-
-			
-				}
-
-				if (cd == null)
-				{
-					// The thread is not a background thread, so StartChecking can keep the process
-					// alive after the main window closes.
-					cd = new ThreadStart(m_Alerts.StartChecking);
-				}
-
-				new Thread(cd).Start();	
+				// the alert and snapshot checkers of the Mercury library, on the program's settings: made, they check
+				m_Alerts = new MercuryAlertChecker(oSettingsManager);
+				m_SnapShot = new SnapShotChecker(oSettingsManager, oInet);
 
 			}
 			catch (Exception ex)
 			{
-				LogManager.LogError("exception checking for alert and snapshot");
+				Logger.LogError(Logger.CreateExceptionString(ex, "exception checking for alert and snapshot"), "CheckforAlertandSnapshot");
 			}
 		}
 
@@ -149,33 +127,21 @@ namespace Mercury.Delivery
 		internal static bool CheckForUpdates()
 		{
 
-			AppStatus oAppStatus;
 			SimpleStatusForm statusForm = null;
-	
-			oAppStatus = new AppStatus();
-			oAppStatus.Name = "Mercury.Delivery";
-			// Falls back to this version when the executable is missing, so any published version
-			// counts as newer.
-			oAppStatus.Version = "0.0.0.0";
-
-			if (!File.Exists(Application.StartupPath + "\\" + "Mercury.Delivery.exe"))
-			{
-			}
-			else
-			{
-				FileVersionInfo info = FileVersionInfo.GetVersionInfo(Application.StartupPath + "\\" + "Mercury.Delivery.exe");
-				oAppStatus.Version = info.ProductVersion;
-			}
 
 			// The INet must exist before RunBackgroundTasks, which reads oINet when it builds the
 			// alert checker.
-			m_oINet = new INet("Delivery", oAppStatus, ProcessType.Desktop, FrameworkType.Classic);
-			oINet.AddPlugin("Mercury.Delivery.exe", "UpdateManager");
+			m_oINet = new INet();
 
 			RunBackgroundTasks();
 
-			if (oINet.CheckForNewVersion() == true)
+			// The update checker looks for a newer version only for a verified contract.
+			MercuryUpdateChecker checker = new MercuryUpdateChecker(oINet);
+			checker.Init();
+			if (checker.UpdateAvailable == true)
 			{
+				bool bDownloaded = false;
+				ThreadPool.QueueUserWorkItem(o => { try { bDownloaded = checker.DownloadUpdate(); } finally { m_inetEvent.Set(); } });
 			
 				statusForm = new SimpleStatusForm();
 				statusForm.StartPosition = FormStartPosition.CenterScreen;
@@ -184,8 +150,8 @@ namespace Mercury.Delivery
 	
 	
 				// Pumps the message loop while waiting so the status form keeps repainting; a
-				// plain WaitOne would freeze the window. The loop only ends once m_inetEvent is
-				// set, and nothing shown here sets it.
+				// plain WaitOne would freeze the window. The loop ends once the download worker
+				// has set m_inetEvent.
 				while (m_inetEvent.WaitOne(500, false) == false)
 				{
 					Application.DoEvents();
@@ -194,7 +160,7 @@ namespace Mercury.Delivery
 				
 				// Any plugin that failed to update stops the launch; Main then skips
 				// RunApplication because false is returned.
-				if (oINet.ErroredPlugins.Count > 0)
+				if (!bDownloaded)
 				{
 					statusForm.Close();
 	
@@ -217,13 +183,7 @@ namespace Mercury.Delivery
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void RunBackgroundTasks()
 		{
-			m_Alerts = new MercuryAlertChecker(oSettingsManager.GetUserSetting("UserLogin").ToString(),
-				oSettingsManager.GetUserSetting("Password").ToString(),
-				"Delivery",
-				MercuryFunction.DeliveryDesktop, 
-				oSettingsManager.GetSetting("MercuryServer").ToString(),
-				"123",
-				oINet);
+			m_Alerts = new MercuryAlertChecker(oSettingsManager);
 
 		}
 
@@ -231,19 +191,18 @@ namespace Mercury.Delivery
 		private static void SetupLogging()
 		{
 
-			LoggingConfiguration loggingConfig;
-
-			// Both branches build the same configuration; only the non-debug run limits logging to
+			// Both branches log to the program's log beside it; only the non-debug run limits logging to
 			// errors.
+			oUserSettings = new Mercury.Library.UserSettings();
 			if (Debugger.IsAttached)
 			{
-				loggingConfig = new LoggingConfiguration(Program.ExecutingAssembly, Path.GetDirectoryName(Application.ExecutablePath));
+				oUserSettings.Level = LogLevel.Debug;
 			}
 			else
 			{
-				loggingConfig = new LoggingConfiguration(Program.ExecutingAssembly, Path.GetDirectoryName(Application.ExecutablePath));
-				loggingConfig.LogLevel = LogLevel.Error;
+				oUserSettings.Level = LogLevel.Error;
 			}
+			Logger.Init(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Logs", ExecutableName + ".log"), oUserSettings);
 
 		}
 
@@ -251,7 +210,6 @@ namespace Mercury.Delivery
 		private static void RunApplication(string[] args)
 		{
 			Mercury.Library.Classes.Startup startup;
-			Provider oProv;
 			MercuryMessage oMsg;
 
 			// Clears the update-time INet, so oINet is null from here on and the alert checker
@@ -263,30 +221,21 @@ namespace Mercury.Delivery
 
 			Application.EnableVisualStyles();
 
-			// Every copy registers the same string, so each gets the same message number and the
-			// running copy can recognise the request.
-			BringToFrontMessage = RegisterWindowMessage("BringToFrontMessageDelivery");
-	
-			//Check that this application is not already running
-			Process current = Process.GetCurrentProcess();
-			foreach (Process process in Process.GetProcessesByName("Mercury.Delivery"))
+			//Check that this application is not already running: one copy holds the program's lock
+			// (SingleGlobalInstance); a second copy, refused it, exits without showing sign-in.
+			SingleGlobalInstance instance;
+			try
 			{
-				if (process.Id != current.Id)
-				{
-					// Only a copy started from the same executable path counts as a duplicate, so
-					// copies installed in other folders still run side by side. Slashes are
-					// normalised so the two paths compare alike.
-					if (process.MainModule.FileName.Replace("/", "\\") == Assembly.GetExecutingAssembly().Location.Replace("/", "\\"))
-					{
-						// The running copy is asked to come to the front through the registered
-						// message, and this process then exits without showing sign-in.
-						PostMessage(process.MainWindowHandle, BringToFrontMessage, IntPtr.Zero, IntPtr.Zero);
-						return;
-					}
-				}
+				instance = new SingleGlobalInstance(500);
 			}
+			catch (TimeoutException)
+			{
+				return;
+			}
+			using (instance)
+			{
 
-			startup = new Library.Classes.Startup("Delivery", "Desktop");
+			startup = new Library.Classes.Startup("Delivery", "Desktop", oSettingsManager);
 			startup.ShowDialog();
 
 			// Closing or cancelling sign-in, or returning no parameters, ends the program before
@@ -301,47 +250,25 @@ namespace Mercury.Delivery
 			}
 
 			oMsg = new MercuryMessage();
-			oProv = new Provider(true);
-			oProv.StreamingProvider = new Mercury.Library.Streaming.StreamingProvider(ProviderEnvironmentKey.ProductionStreaming.ToString() , oProv.Settings);
-			oProv.StreamingNotificationService = new Mercury.Library.Streaming.StreamingNotification(ProviderEnvironmentKey.ProductionStreaming.ToString(), oProv.Settings);
 
 			m_Alerts = null;
 
 			ThreadStart cd = null;
-			frmMain oMain = null;
 
 			try
 			{
-				m_Alerts = new MercuryAlertChecker(oSettingsManager.GetUserSetting("UserLogin").ToString(),
-				oSettingsManager.GetUserSetting("Password").ToString(),
-				"Delivery",
-				MercuryFunction.DeliveryDesktop,
-				oSettingsManager.GetSetting("MercuryServer").ToString(),
-				"123",
-				null);
-
-				//make sure Alerts are turned on
-				if (oSettingsManager.GetSetting("MercuryServer").ToString().Contains("Mercury-Mirror"))
-				{
-					m_Alerts.AppKey = "Alerts";
-					m_SnapShot = new SnapShotChecker(oSettingsManager.GetUserSetting("UserLogin").ToString(), SnapShotAppType.Delivery, null);
-				}
-				else
-				{
-					m_Alerts.AppKey = "AlertsDev";
-				}
-
+				// the alert and snapshot checks run on their own thread, on a fresh INet
 				if (cd == null)
 				{
-					cd = new ThreadStart(m_Alerts.StartChecking);
+					cd = new ThreadStart(() => CheckforAlertandSnapshot(new INet()));
 				}
 
-				new Thread(cd).Start();	
+				new Thread(cd) { IsBackground = true }.Start();
 
 			}
 			catch (Exception ex)
 			{
-				LogManager.LogError("exception checking for alert and snapshot");
+				Logger.LogError(Logger.CreateExceptionString(ex, "exception checking for alert and snapshot"), "CheckforAlertandSnapshot");
 			}
 			// Alert checking has already begun by this point, so a failed login returns while that
 			// thread may still be running.
@@ -354,6 +281,7 @@ namespace Mercury.Delivery
 
 			// the delivery wizard on the report the arguments give (MainController reads them)
 			Application.Run(new Views.MainForm(new Controllers.MainController(args)));
+			}
 		}
 	}
 }

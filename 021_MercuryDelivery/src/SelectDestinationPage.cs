@@ -10,11 +10,12 @@ namespace Mercury.Delivery
     using Mercury.Delivery.DataExchange;
     using Mercury.DeliveryPlugin.Common;
     using Mercury.DeliveryPlugin.Common.Configuration;
+    using Mercury.Delivery.Views;
 
     /// <summary>
     /// The page where the user selects a plugin/destination.
     /// </summary>
-    public class SelectDestinationPage : DeliveryPluginPageBase
+    public partial class SelectDestinationPage : DeliveryPluginPageBase
     {
         public override bool CanDeactivate
         {
@@ -31,7 +32,7 @@ namespace Mercury.Delivery
             // This page is the last page if there are no plugins installed, so close the window instead.
             if (this.PossibleDestinations.Count == 0)
             {
-                this.Host.PrintView.Close();
+                this.Host.RequestCancel();
                 return;
             }
 
@@ -44,6 +45,7 @@ namespace Mercury.Delivery
                 return;
             }
 
+#if DELIVERY_PRINT_PACKAGE // the print-and-package wizard (Host.PrepareData, Host.PrintView, the packaging buttons) is held by no part
             // Packaging is only possible when the selected destinations share the same packaging instructions.
             string generationPackageGmbtText;
             if (this.Host.PrepareData.UpdatedPrintInstructions.Destinations.Count > 1)
@@ -96,6 +98,8 @@ namespace Mercury.Delivery
                 var toolbarSplit = new ToolTip();
                 toolbarSplit.Show(generationPackageGmbtText, this.ControlBox.Buttons.SplitPackageButton, new Point(0, 0));
             }
+#endif
+            this.PageTitle = "Please select a delivery destination";
         }
 
         public SelectDestinationPage(IDeliveryPluginHost host)
@@ -105,7 +109,7 @@ namespace Mercury.Delivery
 
         protected override DeliveryPluginPageViewBase CreateView()
         {
-            return new SelectDestinationPageView();
+            return new SelectDestinationPageView(this.Host, this);
         }
 
         internal List<AvailablePlugin> GetDestinationPlugins()
@@ -114,6 +118,7 @@ namespace Mercury.Delivery
 
             // Plugins already held by the print view are removed only when the selected order has
             // an invoice; otherwise every possible destination is returned.
+#if DELIVERY_PRINT_PACKAGE
             if (this.Host.SelectedOrder != null && this.Host.SelectedOrder.Invoice != null)
             {
                 foreach (var plugin in this.Host.PrintView.Plugins)
@@ -121,19 +126,22 @@ namespace Mercury.Delivery
                     destinationPlugins.Remove(plugin);
                 }
             }
+#endif
 
             return destinationPlugins;
         }
 
         internal AvailablePlugin GetSelectedDestination()
         {
-            return this.Host.PrintView.CurrentAvailablePlugin;
+            return ((SelectDestinationPageView)this.View).GetSelectedDestination();
         }
 
+#if DELIVERY_PRINT_PACKAGE
         internal string GetPluginSummaryUrl()
         {
             // The cast holds because CreateView always returns a SelectDestinationPageView.
             return ((SelectDestinationPageView)this.View).GetPluginSummaryUrl();
         }
+#endif
     }
 }

@@ -7,7 +7,7 @@ namespace Mercury.DeliveryPlugin.Common
     /// Arguments for telling the host which wizard buttons changed and what state each one should
     /// take.
     /// </summary>
-    public class DeliveryPluginButtonChangedEventArgs : EventArgs
+    public partial class DeliveryPluginButtonChangedEventArgs : EventArgs
     {
         public DeliveryHostButtons ChangedButtons { get; set; }
         public PageButton BackButton { get; set; }

@@ -13,7 +13,7 @@ using Mercury.DeliveryPlugin.Common.Configuration;
 
 namespace Mercury.DeliveryPlugin.Common
 {
-	public class DeliveryPluginController : IDisposable
+	public partial class DeliveryPluginController : IDisposable
 	{
 		private static Image m_defaultLogoImage;
 		/// <summary>

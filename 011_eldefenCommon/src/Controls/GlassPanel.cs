@@ -9,7 +9,7 @@ namespace eldefen.Common.Controls
     /// Panel whose glass look is set through the colour, shape, corner and padding properties
     /// below.
     /// </summary>
-    public class GlassPanel : Panel
+    public partial class GlassPanel : Panel
     {
         private Color backColor;
         private Color foreColor;

@@ -8,6 +8,9 @@ namespace Mercury.Delivery.Controllers
     {
         public DeliveryPluginController CurrentPluginController { get; set; }
 
+        /// <summary>The wizard's view with the tracking data of the report being delivered.</summary>
+        public DeliveryHostView View { get; } = new DeliveryHostView();
+
         /// <summary>
         /// Deactivates the page shown and forgets it, so the next page shown is made afresh.
         /// </summary>

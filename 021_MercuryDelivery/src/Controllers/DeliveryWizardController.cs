@@ -198,7 +198,7 @@ namespace Mercury.Delivery.Controllers
         /// SourcePlugin must be a PluginBase. Otherwise the cast yields null and reading Name
         /// throws.
         /// </summary>
-        public string PluginName { get { return (this.SourcePlugin as PluginBase).Name; } }
+        public string PluginName { get { return (this.SourcePlugin ?? this.DestinationPlugin)?.Name; } }
 
         public AvailablePlugin SourcePlugin { get; private set; } = null;
 
@@ -219,16 +219,20 @@ namespace Mercury.Delivery.Controllers
         public string GetHostPath(HostPath hostPath)
         {
 
-            // Only Temporary, InProgress and OriginalCopy map to a stored path. Every other value
-            // yields null.
+            // The temporary folder, the working XAP and the report the wizard was started on (its
+            // original copy, XML and PDF) map to a stored path. Every other value yields null.
             switch (hostPath)
             {
-                case (HostPath.Temporary):
+                case (HostPath.TemporaryDirectory):
                     return TemporaryDirectory;
-                case (HostPath.InProgress):
+                case (HostPath.WorkingXap):
                     return WorkingXapPath;
-                case (HostPath.OriginalCopy):
+                case (HostPath.SourceZap):
                     return OriginalCopyXapPath;
+                case (HostPath.SourceXml):
+                    return SourceXmlPath;
+                case (HostPath.SourcePdf):
+                    return SourcePdfPath;
                 default:
                     return null;
             }
@@ -241,7 +245,7 @@ namespace Mercury.Delivery.Controllers
             // unchanged.
             switch (hostPath)
             {
-                case (HostPath.Temporary):
+                case (HostPath.TemporaryDirectory):
                     TemporaryDirectory = strPath;
                     break;
             }
@@ -356,7 +360,9 @@ namespace Mercury.Delivery.Controllers
         {
             // The host's own handler runs before external subscribers, so they see any Args and
             // Handled values it has set.
+#if DELIVERY_ACTION_PROTOCOL
             DeliveryWizardController_DeliveryPluginEvent(sender, e);
+#endif
             if (m_deliveryPluginEvent != null) m_deliveryPluginEvent(sender, e);
         }
 
@@ -390,7 +396,7 @@ namespace Mercury.Delivery.Controllers
         public void UpdateBackButton(bool? bEnabled, string strText, bool? bVisible)
         {
             if (UpdateWizardButtons != null)
-                UpdateWizardButtons.UpdateWizardBackButton(bEnabled, strText, bVisible);
+                UpdateWizardButtons.UpdateBackButton(bEnabled, strText, bVisible);
         }
 
         /// <summary>
@@ -403,7 +409,7 @@ namespace Mercury.Delivery.Controllers
         public void UpdateNextButton(bool? bEnabled, string strText, bool? bVisible, bool bForceTextChange)
         {
             if (UpdateWizardButtons != null)
-                UpdateWizardButtons.UpdateWizardNextButton(bEnabled, strText, bVisible, bForceTextChange);
+                UpdateWizardButtons.UpdateNextButton(bEnabled, strText, bVisible, bForceTextChange);
         }
 
         /// <summary>
@@ -415,7 +421,7 @@ namespace Mercury.Delivery.Controllers
         public void UpdateCancelButton(bool? bEnabled, string strText, bool? bVisible)
         {
             if (UpdateWizardButtons != null)
-                UpdateWizardButtons.UpdateWizardCancelButton(bEnabled, strText, bVisible);
+                UpdateWizardButtons.UpdateCancelButton(bEnabled, strText, bVisible);
         }
 
         /// <summary>
@@ -455,7 +461,7 @@ namespace Mercury.Delivery.Controllers
                     object oldItem = m_state[strKey];
                     m_state[strKey] = item;
 
-                    OnStateItemChanged(new StateItemChangedEventArgs(strKey, oldItem, item));
+                    OnStateItemChanged(new StateItemChangedEventArgs(strKey, StateItemChangeType.Changed, item));
                 }
             }
             else
@@ -464,7 +470,7 @@ namespace Mercury.Delivery.Controllers
                 // null.
                 m_state[strKey] = item;
 
-                OnStateItemChanged(new StateItemChangedEventArgs(strKey, null, item));
+                OnStateItemChanged(new StateItemChangedEventArgs(strKey, StateItemChangeType.Added, item));
             }
         }
 
@@ -482,7 +488,7 @@ namespace Mercury.Delivery.Controllers
                 var oldValue = m_state[strKey];
                 m_state.Remove(strKey);
 
-                OnStateItemChanged(new StateItemChangedEventArgs(strKey, oldValue, null));
+                OnStateItemChanged(new StateItemChangedEventArgs(strKey, StateItemChangeType.Removed, null));
             }
         }
 
@@ -606,6 +612,7 @@ namespace Mercury.Delivery.Controllers
         {
             // A successful download stamps and saves the order and then unpacks the working xap. A
             // failed download leaves the order as it was but still selects it.
+#if DELIVERY_SOURCE_PLUGINS // downloading the order's form command set is written on OrderManager/ResourceCache, held by no part
             if (TryDownload)
             {
                 var ordermanager = new OrderManager();
@@ -618,6 +625,7 @@ namespace Mercury.Delivery.Controllers
                     CreateXap();
                 }
             }
+#endif
             m_selectedOrder = selectedOrder;
         }
 
@@ -659,7 +667,7 @@ namespace Mercury.Delivery.Controllers
         public bool QueryCurrentPage(CurrentPageQuery query)
         {
             // Requires a current page.
-            return this.m_currentPage.Query(query);
+            return QueryPage(this.m_currentPage, query);
         }
 
         /// <summary>
@@ -687,6 +695,7 @@ namespace Mercury.Delivery.Controllers
 
         #endregion IDeliveryPluginHost Methods
 
+#if DELIVERY_ACTION_PROTOCOL // the host's answers to the plug-in action protocol (PluginActions steps carried on DeliveryPluginEventArgs.Action): no plug-in or page in the tree raises one (037's event carries an Id and Data)
         private void DeliveryWizardController_DeliveryPluginEvent(object sender, DeliveryPluginEventArgs e)
         {
             const string METHOD_NAME = "DeliveryWizardController_DeliveryPluginEvent";
@@ -1078,7 +1087,9 @@ namespace Mercury.Delivery.Controllers
                     }
             }
         }
+#endif
 
+#if DELIVERY_SOURCE_PLUGINS // written on a source plug-in and report-editor layer no part holds (source entrance pages, MoveActions, Global.CommandSet, XmlGenerator, SubjectData, OrderManager, audit records, DeliveryPluginFactory, the Solo/Wings/Relay/FNC deliveries, SelectDestinationSuggestion); the wizard started on a report runs through DeliveryWizardController.Wizard.cs
         private void SetXapState(XapState xapState)
         {
             // Requesting the state already held returns without reloading. The data in memory
@@ -1113,6 +1124,7 @@ namespace Mercury.Delivery.Controllers
                 }
             }
         }
+#endif
 
         /// <summary>
         /// Check if the plugin's selected destination is the host's selected destination.
@@ -1137,7 +1149,7 @@ namespace Mercury.Delivery.Controllers
                     // refers to an unloaded plugin after this returns.
                     DestinationPlugin = null;
                     
-                    return DeliveryReturnFlags.SelectDestinationReturns.Exception;
+                    return DeliveryReturnFlags.SelectDestinationReturns.FailedToLoadDestination;
                 }
                 else
                 {
@@ -1171,9 +1183,10 @@ namespace Mercury.Delivery.Controllers
             }
 
             Logger.Error("SetSelectedDestination:  Unable to load!");
-            return DeliveryReturnFlags.SelectDestinationReturns.Exception;
+            return DeliveryReturnFlags.SelectDestinationReturns.FailedToLoadDestination;
         }
 
+#if DELIVERY_SOURCE_PLUGINS // (see SetXapState)
         /// <summary>
         /// Assumes that the destination plugin's configurations have already been set.
         /// </summary>
@@ -1247,12 +1260,14 @@ namespace Mercury.Delivery.Controllers
 
             return false;
         }
+#endif
 
         private bool LoadDestination()
         {
             // A content module is rebuilt with the source plugin's content categories, so
             // SourcePlugin must already be set. If that fails, the original plugin is kept and
             // loading continues.
+#if DELIVERY_SOURCE_PLUGINS // content modules (DeliveryPlugin, ContentCategoriesForModule) are held by no part
             if (DestinationPlugin.IsContentModule())
             {
                 try
@@ -1265,6 +1280,7 @@ namespace Mercury.Delivery.Controllers
                     Logger.Trace("LoadDestination(" + DestinationPlugin.Code + "):  Failed to get contentCategoriesForModule" + ex.ToString());
                 }
             }
+#endif
 
             if (!DestinationPluginController.LoadDeliveryPlugin(DestinationPlugin))
             {
@@ -1292,6 +1308,7 @@ namespace Mercury.Delivery.Controllers
             return deliveryPage;
         }
 
+#if DELIVERY_SOURCE_PLUGINS // (see SetXapState)
         private bool GetNextPageInfo(out int index, out DeliveryWizardPage page, out DeliveryPluginPageBase newPage)
         {
             index = -1;
@@ -1442,6 +1459,7 @@ namespace Mercury.Delivery.Controllers
 
             return true;
         }
+#endif
 
         private bool IsPageFirstDestination(DeliveryWizardPage wizardPage)
         {
@@ -1486,6 +1504,7 @@ namespace Mercury.Delivery.Controllers
             newPluginPage.Visible = true;
         }
 
+#if DELIVERY_SOURCE_PLUGINS // (see SetXapState)
         /// <summary>
         /// Translate order information to delivery report options.
         /// </summary>
@@ -1497,7 +1516,9 @@ namespace Mercury.Delivery.Controllers
             // Trial ". A null OutputLabel throws.
             return (order.OutputLabel.ToUpper().Trim() == "TRIAL") ? DeliveryReportOptions.TrialCopy : DeliveryReportOptions.None;
         }
+#endif
 
+#if DELIVERY_SOURCE_PLUGINS // (see SetXapState)
         private void SendReport()
         {
             try
@@ -1511,6 +1532,7 @@ namespace Mercury.Delivery.Controllers
                 Logger.Write("Delivery", ex, "Error sending shipment email", LogPriority.OrderProcessing, "");
             }
         }
+#endif
 
         private bool CreateXap()
         {
@@ -1555,6 +1577,7 @@ namespace Mercury.Delivery.Controllers
             return true;
         }
 
+#if DELIVERY_SOURCE_PLUGINS // (see SetXapState)
         /// <summary>
         /// Used to start PlugIn UI on a delivery transaction
         /// </summary>
@@ -1563,7 +1586,9 @@ namespace Mercury.Delivery.Controllers
         {
             return this.SourcePluginController.CurrentPage.InitiateSend();
         }
+#endif
 
+#if DELIVERY_SOURCE_PLUGINS // (see SetXapState)
         /// <summary>
         /// Used to save off the source report in a temporary location
         /// </summary>
@@ -1572,7 +1597,9 @@ namespace Mercury.Delivery.Controllers
         {
             return PrepareSourceReport(true, null, false);
         }
+#endif
 
+#if DELIVERY_SOURCE_PLUGINS // (see SetXapState)
         /// <summary>
         /// Used to save off the source report in a temporary location
         /// </summary>
@@ -1618,7 +1645,9 @@ namespace Mercury.Delivery.Controllers
                 eldefen.Common.Forms.WaitDialog.Close();
             }
         }
+#endif
 
+#if DELIVERY_SOURCE_PLUGINS // (see SetXapState)
         private void UpdateTracking(MercOrder order, object aiReady)
         {
             // Update Destination Name
@@ -1708,6 +1737,7 @@ namespace Mercury.Delivery.Controllers
             // "n / a" is used when the old date converts to null.
             order.SetALogActivity(auditRecord, "Updated shipped date and destination from:\n\n" + ( strOldShipDate.ToLocalDateTimeString() ?? "n / a") + " to " + order.ShippedDate.ToLocalDateTimeString());
         }
+#endif
 
         private void DisableAllButResultsPage(int nCurIndex)
         {
@@ -1728,10 +1758,12 @@ namespace Mercury.Delivery.Controllers
             }
         }
 
+#if DELIVERY_SOURCE_PLUGINS // (see SetXapState)
         private bool SetDestinationToCustom(MercOrder order)
         {
             return helpers.ImportCustomZapFile(order, "Other", true);
         }
+#endif
 
         protected virtual void OnWizardFinished(EventArgs e)
         {
@@ -1787,6 +1819,7 @@ namespace Mercury.Delivery.Controllers
             }
         }
 
+#if DELIVERY_SOURCE_PLUGINS // (see SetXapState)
         /// <summary>
         /// Load plugin controllers, verifies if the source and destination plugins loaded properly
         /// </summary>
@@ -1886,7 +1919,9 @@ namespace Mercury.Delivery.Controllers
 
             return true;
         }
+#endif
 
+#if DELIVERY_SOURCE_PLUGINS // (see SetXapState)
         /// <summary>
         /// Loads and sets the first page as current
         /// </summary>
@@ -1919,7 +1954,9 @@ namespace Mercury.Delivery.Controllers
                 m_destinationPluginController.SetCurrentPage(pageInformation);
             }
         }
+#endif
 
+#if DELIVERY_SOURCE_PLUGINS // (see SetXapState)
         /// <summary>
         /// Returns the current page in the host 
         /// </summary>
@@ -1937,6 +1974,7 @@ namespace Mercury.Delivery.Controllers
 
             return null;
         }
+#endif
 
         //
         // Navigation
@@ -1948,6 +1986,7 @@ namespace Mercury.Delivery.Controllers
         /// <returns></returns>
         public bool NavigateBack()
         {
+#if DELIVERY_SOURCE_PLUGINS // YADE pages and the source entrance are held by no part
             // Special branching case that allows us to skip pages for one destination.
             if (m_currentPage.Controller == DestinationPluginController)
             {
@@ -1968,6 +2007,8 @@ namespace Mercury.Delivery.Controllers
                     }
                 }
             }
+#endif
+            m_navigationDirection = NavigationDirection.Back;
             
             // Captured before navigating, so the page being left can be hidden in SwapPages.
             DeliveryPluginPageBase oldPage  = m_currentPage.Controller.GetPage(m_currentPage.PluginConfigurationPage);
@@ -1990,6 +2031,7 @@ namespace Mercury.Delivery.Controllers
         /// <returns></returns>
         public bool NavigateNext()
         {
+            m_navigationDirection = NavigationDirection.Next;
             DeliveryPluginPageBase oldPage = m_currentPage.Controller.GetPage(m_currentPage.PluginConfigurationPage);
             DeliveryPluginPageBase newPage = null;
 

@@ -4,9 +4,9 @@ namespace Mercury.Delivery.Controllers
     /// One page of the delivery wizard: its position, name, enabled flag, send-after flags and page
     /// type.
     /// </summary>
-    internal class DeliveryWizardPage
+    internal partial class DeliveryWizardPage
     {
-        public int Index
+        public int? Index
         {
             get;
             set;

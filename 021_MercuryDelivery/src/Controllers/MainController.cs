@@ -276,6 +276,7 @@ namespace Mercury.Delivery.Controllers
         /// install reports success. A forced update, a failed install or an error leads to a plain
         /// refresh and ReinitializeNotRequired.
         /// </summary>
+#if DELIVERY_PACKAGES // 037's package update process (PackageUpdateProcess) is not built (README)
         public static UpdatePluginReturns UpdatePlugin(AvailablePlugin plugin)
         {
             UpdatePluginReturns returns = UpdatePluginReturns.UnknownError;
@@ -382,6 +383,8 @@ namespace Mercury.Delivery.Controllers
             return returns;
 
         }
+
+#endif
 
         /// <summary>
         /// Checks to see if there are any updates to the plugins

@@ -32,6 +32,9 @@ namespace Mercury.Delivery.Model
         /// <param name="bVisible"></param>
         void UpdateCancelButton(bool? bEnabled, string strText, bool? bVisible);
 
+        /// <summary>Presses a wizard button for the user, once the page shown has been placed.</summary>
+        void PressButton(DeliveryPluginPageButtons button);
+
         #endregion
     }
 }

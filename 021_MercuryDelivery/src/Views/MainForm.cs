@@ -21,7 +21,7 @@ namespace Mercury.Delivery.Views
     /// <summary>
     /// MainForm of Mercury Delivery
     /// </summary>
-    internal class MainForm : MercuryForm, Model.IUpdateWizardButtons
+    internal partial class MainForm : MercuryForm, Model.IUpdateWizardButtons
     {
         /// <summary>
         /// True once CloseWizard has run; FormClosing checks it to choose its path.
@@ -46,6 +46,7 @@ namespace Mercury.Delivery.Views
             this.Controller = controller;
 
             InitializeComponent();
+            HookWizard();
         }
         #endregion
 
@@ -183,7 +184,7 @@ namespace Mercury.Delivery.Views
 
             UpdateStepInfo();
 
-            lblPluginTitle.Text = ((DeliveryPluginBase)Controller.WizardController.WizardController.CurrentProcess).Name;
+            lblPluginTitle.Text = Controller.WizardController.WizardController.CurrentProcess?.Name ?? "";
 
             // Centres each button vertically. With the 44-pixel panel and 29-pixel buttons, 44 / 2
             // - 29 / 2 = 22 - 14 = 8.

@@ -237,9 +237,8 @@ namespace Mercury.Delivery.Views
                 FavoritePlugin f = favorites.Find(
                     delegate(FavoritePlugin target)
                     {
-                        // A plugin counts as a favorite when a stored entry's Plugin matches the
-                        // full type name of the plugin instance.
-                        return target.Plugin == p.GetType().FullName;
+                        // A plugin counts as a favorite when a stored entry names its code.
+                        return target.PluginCode == p.PluginCode;
                     });
 
                 plugins.Add(new DestinationPluginListView.PluginItem(p.Name, p, f != null));

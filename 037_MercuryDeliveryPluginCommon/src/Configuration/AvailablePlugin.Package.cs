@@ -51,6 +51,8 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
     {
         public XmlNode Settings { get; private set; }
         public ExternalDestinationConfig ExternalDestination { get; private set; }
+        /// <summary>The plug-in's summary for the destination list (its Description attribute).</summary>
+        public string Description { get; private set; }
 
         public static AvailablePluginConfig FromElement(XElement pluginElement)
         {
@@ -61,6 +63,7 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
             return new AvailablePluginConfig
             {
                 Settings = document.DocumentElement,
+                Description = (string)pluginElement.Attribute("Description") ?? String.Empty,
                 ExternalDestination = new ExternalDestinationConfig
                 {
                     ExternalId = new ConfigValue { Value = external == null ? String.Empty : (string)external.Attribute("ExternalId") ?? String.Empty }
