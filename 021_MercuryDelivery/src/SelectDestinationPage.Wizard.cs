@@ -2,6 +2,7 @@ namespace Mercury.Delivery
 {
     using System.Collections.Generic;
     using Mercury.Delivery.Controllers;
+    using Mercury.Delivery.Views;
     using Mercury.DeliveryPlugin.Common;
     using Mercury.DeliveryPlugin.Common.Configuration;
 
@@ -27,13 +28,10 @@ namespace Mercury.Delivery
         internal void CloseButtonPressed(DeliveryPluginPageButtons button)
         {
             DeliveryWizardController wizard = (DeliveryWizardController)this.Host;
-            if (button == DeliveryPluginPageButtons.Next)
-            {
-                // the only destination is the one chosen
-                ((Views.SelectDestinationPageView)this.View).SelectDestination(PossibleDestinations[0]);
-            }
+            AvailablePlugin only = button == DeliveryPluginPageButtons.Next ? PossibleDestinations[0] : null;
+            // Next chooses the only destination in the list (filled by then) before it is pressed.
             if (wizard.UpdateWizardButtons != null)
-                wizard.UpdateWizardButtons.PressButton(button);
+                wizard.UpdateWizardButtons.PressButton(button, only == null ? (System.Action)null : () => ((SelectDestinationPageView)this.View).SelectDestination(only));
         }
     }
 }

@@ -16,13 +16,20 @@ namespace Mercury.Delivery
         private void InitMutex()
         {
             string mutexId = "mercurydeliverylock";
-            string mutexUser = System.Security.Principal.WindowsIdentity.GetCurrent().User.AccountDomainSid.Value;
-            MutexAccessRule rule = new MutexAccessRule(mutexUser, MutexRights.Synchronize | MutexRights.Modify, AccessControlType.Allow);
-            MutexSecurity securitySettings = new MutexSecurity();
-            securitySettings.AddAccessRule(rule);
             // The Local\ prefix scopes the name to the current logon session.
             mutex = new Mutex(false, @"Local\" + mutexId);
-            mutex.SetAccessControl(securitySettings);
+            try
+            {
+                string mutexUser = System.Security.Principal.WindowsIdentity.GetCurrent().User.AccountDomainSid.Value;
+                MutexAccessRule rule = new MutexAccessRule(mutexUser, MutexRights.Synchronize | MutexRights.Modify, AccessControlType.Allow);
+                MutexSecurity securitySettings = new MutexSecurity();
+                securitySettings.AddAccessRule(rule);
+                mutex.SetAccessControl(securitySettings);
+            }
+            catch (NotImplementedException)
+            {
+                // Mono keeps no Windows identities or access rules: the mutex is the session's own.
+            }
         }
         
         public SingleGlobalInstance(int TimeOut)

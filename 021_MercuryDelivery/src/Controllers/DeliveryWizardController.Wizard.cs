@@ -262,7 +262,10 @@ namespace Mercury.Delivery.Controllers
         private bool LoadChosenDestination(AvailablePlugin chosen)
         {
             m_pages.RemoveAll(p => p.Controller == m_destinationPluginController);
+            // the destination loaded before goes (disposing it discards the panels: the choice page is kept shown)
+            DeliveryWizardPage choicePage = m_currentPage;
             m_destinationPluginController.Dispose();
+            m_currentPage = choicePage;
             m_destinationPluginController = new DeliveryPluginController(this);
             DestinationPlugin = chosen;
             DestinationPluginCode = chosen.PluginCode;

@@ -32,8 +32,8 @@ namespace Mercury.Delivery.Model
         /// <param name="bVisible"></param>
         void UpdateCancelButton(bool? bEnabled, string strText, bool? bVisible);
 
-        /// <summary>Presses a wizard button for the user, once the page shown has been placed.</summary>
-        void PressButton(DeliveryPluginPageButtons button);
+        /// <summary>Presses a wizard button for the user (after what the page does first), once the page shown has been placed.</summary>
+        void PressButton(DeliveryPluginPageButtons button, System.Action before);
 
         #endregion
     }

@@ -22,10 +22,10 @@ namespace Mercury.Delivery.Views
             wizard.NavigationEnabledChanged += WizardController_NavigationEnabledChanged;
         }
 
-        public void PressButton(DeliveryPluginPageButtons button)
+        public void PressButton(DeliveryPluginPageButtons button, Action before)
         {
             Button target = button == DeliveryPluginPageButtons.Back ? (Button)btnBack : button == DeliveryPluginPageButtons.Next ? (Button)btnNext : btnCancel;
-            BeginInvoke((Action)(() => target.PerformClick()));
+            BeginInvoke((Action)(() => { before?.Invoke(); target.PerformClick(); }));
         }
     }
 }
