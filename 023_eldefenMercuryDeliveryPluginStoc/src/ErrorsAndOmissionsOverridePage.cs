@@ -8,7 +8,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages
 	/// <summary>
 	/// Page where the user asks to override review results.
 	/// </summary>
-	public class ErrorsAndOmissionsOverridePage : DeliveryPluginPageBase
+	public partial class ErrorsAndOmissionsOverridePage : DeliveryPluginPageBase
 	{
 		public ErrorsAndOmissionsOverridePage( IDeliveryPluginHost host ) : base( host )
 		{

@@ -7,7 +7,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages
 	/// <summary>
 	/// Page that runs the errors-and-omissions review; the override text is set by the caller.
 	/// </summary>
-	public class ErrorsAndOmissionsPage : DeliveryPluginPageBase
+	public partial class ErrorsAndOmissionsPage : DeliveryPluginPageBase
 	{
 		public string OverrideNotAllowedText { get; set; }		
 

@@ -7,7 +7,7 @@ using eldefen.Mercury.DeliveryPlugin.Common;
 namespace eldefen.Mercury.DeliveryPlugin.StockPages
 {
 	// defect ticket #6337
-	public class FindOrderPage : DeliveryPluginPageBase
+	public partial class FindOrderPage : DeliveryPluginPageBase
 	{
 		public FindOrderPage( IDeliveryPluginHost host ) : base( host )
 		{

@@ -6,11 +6,12 @@ global using Mercury.DeliveryPlugin.Common.Model;
 global using Mercury.Library;
 global using Mercury.Library.Controls;
 global using Mercury.Orders;
+global using Mercury.Review;
 global using TotalXmlData = eldefen.Appraisal.XmlData.TOTAL.TotalXmlData;
 
 namespace eldefen.Mercury.DeliveryPlugin.Common.Model { }
 namespace eldefen.Mercury.Library.Controls { }
 namespace eldefen.Mercury.Orders { }
-// 047 (Mercury.Review) is not in the build yet: its eldefen.-spelt name is declared here, empty.
+// 047's eldefen.-spelt name also holds the stock pages' ReviewResultsDocument.
 namespace eldefen.Mercury.Review { }
 namespace eldefen.Mercury.Library.Mercury30 { }

@@ -8,7 +8,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages
 	/// <summary>
 	/// Email delivery page whose subject and body are built from the order when the page is made.
 	/// </summary>
-	public class SmtpDeliveryPage : DeliveryPluginPageBase
+	public partial class SmtpDeliveryPage : DeliveryPluginPageBase
 	{
 		public string DestinationEmailAddress { get; set; }		
 		public string Subject { get; set; }

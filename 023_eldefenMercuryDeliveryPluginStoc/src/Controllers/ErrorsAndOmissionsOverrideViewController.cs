@@ -7,7 +7,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
 	/// <summary>
 	/// Records whether the user asked to override the review results.
 	/// </summary>
-	internal class ErrorsAndOmissionsOverrideViewController : ViewControllerBase<StockPages.ErrorsAndOmissionsOverridePage>
+	internal partial class ErrorsAndOmissionsOverrideViewController : ViewControllerBase<StockPages.ErrorsAndOmissionsOverridePage>
 	{
 		public void UpdateNumberOfErrorsHelpText( Label lblHelpText )
 		{

@@ -16,7 +16,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
 	/// Runs the errors-and-omissions review, builds the XRV, and offers viewing and printing of the
 	/// results.
 	/// </summary>
-	internal class ErrorsAndOmissionsViewController : ViewControllerBase<StockPages.ErrorsAndOmissionsPage>
+	internal partial class ErrorsAndOmissionsViewController : ViewControllerBase<StockPages.ErrorsAndOmissionsPage>
 	{
 		/// <summary>
 		/// The runner is disposed only after the pool call returns, so RunInThreadPool must block
@@ -41,6 +41,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
 			return result;
 		}
 
+#if STOCKPAGES_LEGACY_REVIEW // the legacy runner (EoLegacyAppraisalReviewRunner) is held by no part; nothing calls it
 		/// <summary>
 		/// Same as RunReview but with the legacy runner; nothing in this class calls it.
 		/// </summary>
@@ -61,6 +62,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
 			return result;
 		}
 
+#endif
 		/// <summary>
 		/// The XRV is tied to the report's own GUID, so the report XML must parse as a document.
 		/// </summary>
@@ -110,6 +112,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
 			return reviewResults;
 		}
 
+#if STOCKPAGES_ATTACHMENTS // the attachment list (AttachmentListViewController, AttachmentType.Xrv) is held by no part; nothing calls these
 		private void AddReviewResultsPdf( ReviewResults reviewResults )
 		{
 			View.AttachmentListViewController.AddReviewResultsPdf( reviewResults );
@@ -124,6 +127,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
 			View.AttachmentListViewController.AddXrvFile( reviewResults.XrvReviewResults );
 		}
 
+#endif
 		/// <summary>
 		/// Blocks the Next button for the whole review and returns null when the review throws.
 		/// </summary>
@@ -185,6 +189,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
 			return reviewResults;
 		}
 
+#if STOCKPAGES_REVIEW_VIEWER // the review viewer and print layer (TotalReviewEngine.OpenTotalReviewer, ReviewReport, the XRV and XSLT loaders, update.info/import.info) is held by no part; nothing calls them
 		public void LaunchReviewViewer( ReviewResults reviewResults )
 		{
 			try
@@ -280,5 +285,6 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
 				this.View.LogError( exception );
 			}
 		}
+#endif
 	}
 }

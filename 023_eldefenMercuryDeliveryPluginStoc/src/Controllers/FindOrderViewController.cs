@@ -144,6 +144,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
 		    DfStatus = OrderStatus.Open;
 		}
 
+#if STOCKPAGES_SEARCH_CRITERIA // saving the search columns runs a stored procedure of the order database (GlobalContext.GetProcedureReturnValue, alaStoredProcedure) and a search box (ucSearch) no part holds; nothing calls it
         /// <summary>
         /// Both column lists are joined with "~", each item followed by a trailing "~".
         /// </summary>
@@ -203,6 +204,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
             }
         }
 
+#endif
 		public DataView GetOrders( string strSearchCriteria, OrderDateFilter filter, bool bOpenOrdersOnly)
 		{
 			VerifyInitialized();

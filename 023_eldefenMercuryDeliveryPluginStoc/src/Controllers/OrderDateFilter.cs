@@ -20,5 +20,14 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
         Last6Months,
         [Description("Last 12 Months")]
         Last12Months, 
+        // the date filters the find page's search query is built on
+        [Description("Today")]
+        Today,
+        [Description("This Month")]
+        ThisMonth,
+        [Description("This Year")]
+        ThisYear,
+        [Description("Custom Range")]
+        CustomRange,
     }
 }

@@ -5,7 +5,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
     /// <summary>
     /// Shared base for the stock page controllers, binding each controller to one page type.
     /// </summary>
-    internal abstract class ViewControllerBase<TPage> : DeliveryPluginPageViewControllerBase<TPage>
+    internal abstract partial class ViewControllerBase<TPage> : DeliveryPluginPageViewControllerBase<TPage>
         where TPage : DeliveryPluginPageBase
     {
         protected ViewControllerBase(IDeliveryPluginHost host, TPage page) : base(host, page) { }

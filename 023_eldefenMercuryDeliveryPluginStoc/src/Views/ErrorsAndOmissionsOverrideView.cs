@@ -3,10 +3,14 @@ using eldefen.Mercury.DeliveryPlugin.Common;
 namespace eldefen.Mercury.DeliveryPlugin.StockPages.Views
 {
 	/// <summary>
-	/// The view its page creates (CreateView). Its view controller, which would name its controls, is not in
-	/// the build (see the project file), so the view holds none yet.
+	/// The override page's view: how many errors an override would cover (lblHelpText, written by its controller)
+	/// and the box that requests the override (chkRequestOverride).
 	/// </summary>
 	public partial class ErrorsAndOmissionsOverrideView : DeliveryPluginPageViewBase
 	{
+		public ErrorsAndOmissionsOverrideView()
+		{
+			InitializeComponent();
+		}
 	}
 }

@@ -1671,6 +1671,7 @@ namespace Mercury.Orders
 			   }
 			}
 			FillTracking(dccColumns, drRow);
+			FillMacrolink(dccColumns, drRow);
 	  }
 
     public override string ToString()

@@ -12,7 +12,7 @@ namespace Mercury.Library.Controls
     /// is elsewhere, borders the selected row, and makes disabled rows read-only after each
     /// binding.
     /// </summary>
-    public class alaDataGridView : System.Windows.Forms.DataGridView
+    public partial class alaDataGridView : System.Windows.Forms.DataGridView
     {
         #region Members
         private Color m_RowSelectedBorderColor;
