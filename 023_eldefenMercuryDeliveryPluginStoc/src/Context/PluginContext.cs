@@ -26,8 +26,19 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages
         public DeliveryReport DeliveryReport { get; private set; }
         public int HostCompanyId { get; set; }
         public int HostUserId { get; set; }
-        /// <summary>The order the host delivers for (set once the page has found it).</summary>
-        public DeliveryOrder PurchaseOrder { get; set; }
+        private DeliveryOrder m_purchaseOrder;
+
+        /// <summary>The order the host delivers for: set once the page has found it, and handed to the host as its selected order.</summary>
+        public DeliveryOrder PurchaseOrder
+        {
+            get { return m_purchaseOrder; }
+            set
+            {
+                m_purchaseOrder = value;
+                if (value != null && value.Order != null)
+                    Host.SetSelectedOrder(value.Order, false);
+            }
+        }
 
         private PluginContext(IDeliveryPluginHost host)
         {
@@ -74,8 +85,12 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages
         }
 
         /// <summary>Takes the Mercury order's values (the ones it holds) into this order.</summary>
+        /// <summary>The Mercury order last combined into this one.</summary>
+        public MercOrder Order { get; private set; }
+
         public void Combine(MercOrder order)
         {
+            Order = order;
             if (order.ProductItemID != 0) ProductItemId = order.ProductItemID;
             ProductCode = Pick(order.ProductDesc, ProductCode);
             Fha = Pick(order.FHACaseNumber, Fha);

@@ -7,7 +7,7 @@ namespace eldefen.Mercury.Library.Mercury30
 {
     /// <summary>
     /// The stock pages' grid and search configuration, from the Configuration.xml the plug-in's assembly holds:
-    /// a named, versioned table of columns (column, header, modifier).
+    /// a named, versioned table of columns (column, header, modifier, visible).
     /// </summary>
     public class ConfigurationProvider
     {
@@ -28,10 +28,10 @@ namespace eldefen.Mercury.Library.Mercury30
             if (table == null)
                 throw new ArgumentException("No configuration table " + strName + " " + strVersion + ".");
             DataTable data = new DataTable(strName);
-            foreach (string strColumn in new[] { "column", "header", "modifier" })
+            foreach (string strColumn in new[] { "column", "header", "modifier", "visible" })
                 data.Columns.Add(strColumn);
             foreach (XElement row in table.Elements("Row"))
-                data.Rows.Add((string)row.Attribute("column"), (string)row.Attribute("header") ?? "", (string)row.Attribute("modifier") ?? "no");
+                data.Rows.Add((string)row.Attribute("column"), (string)row.Attribute("header") ?? "", (string)row.Attribute("modifier") ?? "no", (string)row.Attribute("visible") ?? "yes");
             return data;
         }
 

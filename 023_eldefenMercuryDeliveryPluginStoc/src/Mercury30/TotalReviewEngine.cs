@@ -124,6 +124,12 @@ namespace eldefen.Mercury.Library.Mercury30
                     throw new InvalidOperationException("The review rules do not compile: " + String.Join("; ", engine.CompileErrors));
                 // the findings as the review XML gives them (its types in the results' upper-case form)
                 List<ReviewError> errors = engine.ReviewErrors.Cast<ReviewError>().ToList();
+                foreach (ReviewError error in errors)
+                {
+                    // a finding as results XML holds it: its text is the rule's result
+                    error.Result = error.Result ?? error.Text;
+                    error.Comments = error.Comments ?? "";
+                }
                 string strXml = ReviewXmlParser.WriteXml(new ReviewResults(errors, (string)null), null, null, "");
                 ReviewResults results = ReviewXmlParser.ReadXml(strXml.Trim('\uFEFF', '\r', '\n'));
                 results.ReviewXml = strXml;

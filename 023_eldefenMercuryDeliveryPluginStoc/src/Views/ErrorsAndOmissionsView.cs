@@ -67,7 +67,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Views
 		}
 	}
 
-	/// <summary>Fills the E&amp;O grid with a review's findings; a double-clicked finding is shown with the field it is about.</summary>
+	/// <summary>Fills the E&amp;O grid with a review's findings; a double-clicked finding is written to the log with its comments.</summary>
 	internal class ErrorsAndOmissionsListViewController
 	{
 		private readonly DataGridView m_grid;
@@ -86,7 +86,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Views
 				return;
 			foreach (ReviewError error in results.ReviewErrors)
 			{
-				int nRow = m_grid.Rows.Add(error.ErrorType.ToString(), error.Section, error.Text, error.RuleID);
+				int nRow = m_grid.Rows.Add(error.ErrorType.ToString(), error.Section, error.Result, error.RuleID);
 				m_grid.Rows[nRow].Tag = error;
 				if (error.ErrorType == ReviewErrorType.ERROR || error.ErrorType == ReviewErrorType.Error)
 					m_grid.Rows[nRow].DefaultCellStyle.ForeColor = Color.Red;
@@ -106,7 +106,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Views
 			if (e.RowIndex < 0)
 				return;
 			ReviewError error = (ReviewError)m_grid.Rows[e.RowIndex].Tag;
-			m_log.Log(error.RuleID + " (" + error.Section + "): " + error.Text + (String.IsNullOrEmpty(error.JumpToFieldName) ? "" : " Field: " + error.JumpToFieldName));
+			m_log.Log(error.RuleID + " (" + error.Section + "): " + error.Result + (String.IsNullOrEmpty(error.Comments) ? "" : " " + error.Comments));
 		}
 	}
 }

@@ -1,0 +1,100 @@
+extern alias stockpages;
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using eldefen.Common.Library;
+using Mercury.DeliveryPlugin.Common;
+using Mercury.Library;
+using Mercury.Orders;
+using Xunit;
+using Stock = stockpages::eldefen.Mercury.DeliveryPlugin.StockPages;
+
+namespace eldefen.Tests
+{
+    // The stock plug-in's find order and E&O pages, on reports made here and the Mercury stand-in's orders.
+    [Collection("Mercury.Library")]
+    public class StockPagesTests : IDisposable
+    {
+        static readonly string TestDir = Path.GetDirectoryName(new Uri(typeof(StockPagesTests).Assembly.CodeBase).LocalPath);
+        readonly string m_dir = Path.Combine(Path.GetTempPath(), "stock023_" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            try { Directory.Delete(m_dir, true); } catch (IOException) { }
+        }
+
+        string Report(string name, string fields)
+        {
+            string dir = Path.Combine(m_dir, name);
+            Directory.CreateDirectory(dir);
+            return AlaReportTests.MakeReport(dir, "TwoPageForm", fields);
+        }
+
+        [Fact]
+        public void FindOrder_FindsTheOrderOfTheReportsFileNumberOnMercury_AndMovesOn()
+        {
+            using (new MercuryStandIn())
+            {
+                var host = new StockHost { Orders = new MercOrders(new MercUser { UserName = "reviewer2", Password = "Review#2" }) };
+                host.Paths[HostPath.SourceZap] = Report("find", "<FIELD NAME=\"FILENUMBER\">TRK6001</FIELD>");
+                host.State[DeliveryPluginStateKeys.ProductItemId] = "6002";
+                using (var controller = host.Load(m_dir, Guid.NewGuid().ToString()))
+                {
+                    var page = (Stock.FindOrderPage)controller[1];
+                    PageChangeEventArgs step = null;
+                    page.PageChanged += (s, e) => step = e;
+                    page.Initialize();
+
+                    Assert.Equal(PageStep.NextStep, step.Step);
+                    Assert.Equal(6002, host.Selected.ProductItemID);
+                    Assert.Equal("1007 Rent Schedule", host.Selected.ProductDesc);
+                    Assert.Equal(2, ((DataGridView)page.View.Controls.Find("eoGrid", true).Single()).Rows.Count);
+                    // the SMTP page made after it takes the order found
+                    Assert.Contains("77 Main St, Peoria, IL", new Stock.SmtpDeliveryPage(host.Proxy).Subject);
+                }
+            }
+        }
+
+        [Fact]
+        public void ErrorsAndOmissions_StopsOnAPlantedReviewError_PassesACleanReport_AndAnOverrideLetsItGoOn()
+        {
+            SettingsManager settings = SettingsManager.GetSettingsManager(ProductInfo.Applications.WinTOTAL);
+            settings.UserSettings.ScriptLanguage = "CSharp";
+            settings.UserSettings.ReviewRuleFile = Path.Combine(TestDir, "reviewer.xml");
+            stockpages::eldefen.Mercury.Library.Mercury30.AppPaths.FormsPath = Path.Combine(TestDir, "Data");
+            var host = new StockHost();
+            host.Paths[HostPath.SourceZap] = Report("planted", "<FIELD NAME=\"Price\"></FIELD>");
+            using (var controller = host.Load(m_dir, Guid.NewGuid().ToString()))
+            {
+                var page = (Stock.ErrorsAndOmissionsPage)controller[2];
+                page.Activate();
+                Assert.True(page.ReviewResults != null, page.View.Controls.Find("ucLog", true).Single().Text);
+                Assert.Equal(1, page.ReviewResults.ErrorCount);
+                Assert.False(page.LeavePage(NavigationDirection.Next));
+                Assert.Contains("e-mail delivery takes no override", page.View.Controls.Find("ucLog", true).Single().Text);
+
+                // where the destination takes an override, the override page follows and needs it requested
+                string notAllowed = page.OverrideNotAllowedText;
+                page.OverrideNotAllowedText = null;
+                Assert.True(page.LeavePage(NavigationDirection.Next));
+                var overridePage = new Stock.ErrorsAndOmissionsOverridePage(host.Proxy);
+                typeof(DeliveryPluginPageBase).GetMethod("Compose", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(overridePage, null);
+                Assert.True(overridePage.CanActivate);
+                overridePage.Activate();
+                Assert.Equal("You have requested an override on 1 error(s).", overridePage.View.Controls.Find("lblHelpText", true).Single().Text);
+                Assert.False(overridePage.LeavePage(NavigationDirection.Next));
+                ((CheckBox)overridePage.View.Controls.Find("chkRequestOverride", true).Single()).Checked = true;
+                Assert.True(overridePage.LeavePage(NavigationDirection.Next));
+
+                page.OverrideNotAllowedText = notAllowed;
+                host.Paths[HostPath.SourceZap] = Report("clean", "<FIELD NAME=\"Price\">250000</FIELD>");
+                page.Activate();
+                Assert.Equal(0, page.ReviewResults.ErrorCount);
+                Assert.True(page.LeavePage(NavigationDirection.Next));
+                Assert.False(new Stock.ErrorsAndOmissionsOverridePage(host.Proxy).CanActivate);
+            }
+        }
+    }
+}
