@@ -20,7 +20,6 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Views
 			this.pnlResults.HeaderText = "Errors and omissions";
 			this.pnlResults.Location = new System.Drawing.Point(0, 50);
 			this.pnlResults.Name = "pnlResults";
-			this.pnlResults.Padding = new System.Windows.Forms.Padding(3, 24, 3, 3);
 			this.pnlResults.Size = new System.Drawing.Size(886, 240);
 			this.pnlResults.TabIndex = 2;
 			// 
@@ -33,7 +32,11 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Views
 				new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "Section", HeaderText = "Section", Width = 140 },
 				new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "Finding", HeaderText = "Finding", AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill },
 				new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "Rule", HeaderText = "Rule", Width = 70 } });
-			this.eoGrid.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.eoGrid.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+			| System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right)));
+			this.eoGrid.Location = new System.Drawing.Point(5, 28);
+			this.eoGrid.Size = new System.Drawing.Size(876, 207);
 			this.eoGrid.Name = "eoGrid";
 			this.eoGrid.ReadOnly = true;
 			this.eoGrid.RowHeadersVisible = false;

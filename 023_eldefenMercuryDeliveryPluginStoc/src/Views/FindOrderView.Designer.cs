@@ -21,7 +21,6 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Views
 			this.pnlOrders.HeaderText = "Orders";
 			this.pnlOrders.Location = new System.Drawing.Point(0, 50);
 			this.pnlOrders.Name = "pnlOrders";
-			this.pnlOrders.Padding = new System.Windows.Forms.Padding(3, 24, 3, 3);
 			this.pnlOrders.Size = new System.Drawing.Size(700, 240);
 			this.pnlOrders.TabIndex = 2;
 			// 
@@ -36,7 +35,11 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Views
 				new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "Has_Protected_Respondents", Width = 40 },
 				new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "Requires_Additional_Messages", Width = 40 },
 				new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "Property_File_No" } });
-			this.eoGrid.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.eoGrid.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+			| System.Windows.Forms.AnchorStyles.Left)
+			| System.Windows.Forms.AnchorStyles.Right)));
+			this.eoGrid.Location = new System.Drawing.Point(5, 28);
+			this.eoGrid.Size = new System.Drawing.Size(690, 207);
 			this.eoGrid.MultiSelect = false;
 			this.eoGrid.Name = "eoGrid";
 			this.eoGrid.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;

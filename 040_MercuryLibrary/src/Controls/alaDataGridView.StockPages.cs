@@ -27,7 +27,7 @@ namespace Mercury.Library.Controls
 
         /// <summary>
         /// Adds a text column for each row of the column table (its "column" value, titled by its "header" value
-        /// when the table has one; hidden when its "visible" value is "no") that the grid does not hold yet; each column
+        /// when the table has that column; hidden when its "visible" value is "no") that the grid does not hold yet; each column
         /// shows the data field of its name.
         /// </summary>
         public void Initialize(DataTable columns)
@@ -43,7 +43,7 @@ namespace Mercury.Library.Controls
                     Columns.Add(column);
                 }
                 column.DataPropertyName = strName;
-                if (columns.Columns.Contains("header") && row["header"].ToString().Length > 0)
+                if (columns.Columns.Contains("header"))
                     column.HeaderText = row["header"].ToString();
                 if (columns.Columns.Contains("visible"))
                     column.Visible = row["visible"].ToString() != "no";
