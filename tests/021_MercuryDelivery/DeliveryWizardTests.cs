@@ -1,3 +1,4 @@
+extern alias corelib;
 extern alias stockpages;
 using System;
 using System.Collections.Generic;
@@ -5,6 +6,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using eldefen.Common.Library;
 using Mercury.Delivery.Controllers;
 using Mercury.Delivery.Views;
 using Mercury.DeliveryPlugin.Common;
@@ -19,9 +21,12 @@ namespace eldefen.Tests
     [Collection("Mercury.Library")]
     public class DeliveryWizardTests : IDisposable
     {
+        static readonly string TestDir = Path.GetDirectoryName(new Uri(typeof(DeliveryWizardTests).Assembly.CodeBase).LocalPath);
         readonly string m_dir = Path.Combine(Path.GetTempPath(), "t021_" + Guid.NewGuid().ToString("N"));
         readonly string m_oldAppData = Environment.GetEnvironmentVariable("APPDATA");
         readonly SmtpServer.Server m_smtp;
+        string m_report;
+        const string ProcessGuid = "0f8e2a4c-3b1d-4c55-9e7a-6d2b1c0a9f31";
 
         public DeliveryWizardTests()
         {
@@ -40,7 +45,9 @@ namespace eldefen.Tests
             shipped = Path.Combine(shipped, "023_eldefenMercuryDeliveryPluginStoc", "Plugins");
             string program = Path.Combine(m_dir, "program");
             Directory.CreateDirectory(Path.Combine(program, "SMTP", "bin"));
-            File.Copy(Path.Combine(shipped, "AvailablePlugins.xml"), Path.Combine(program, "AvailablePlugins.xml"));
+            // the SMTP account's password, encrypted with the delivery's process GUID (the program's /PROPERTYGUID)
+            File.WriteAllText(Path.Combine(program, "AvailablePlugins.xml"), File.ReadAllText(Path.Combine(shipped, "AvailablePlugins.xml"))
+                .Replace("encPassword=\"\"", "encPassword=\"" + corelib::eldefen.Mercury.DeliveryPlugin.CoreLibrary.EncryptionUtility.Encrypt(ProcessGuid, "s3cret") + "\""));
             File.Copy(Path.Combine(shipped, "SMTP", "eldefen.Mercury.DeliveryPlugin.StockPages.xml"), Path.Combine(program, "SMTP", "eldefen.Mercury.DeliveryPlugin.StockPages.xml"));
             File.Copy(typeof(stockpages::eldefen.Mercury.DeliveryPlugin.StockPages.ErrorsAndOmissionsPage).Assembly.Location,
                 Path.Combine(program, "SMTP", "bin", "eldefen.Mercury.DeliveryPlugin.StockPages.dll"));
@@ -72,28 +79,69 @@ namespace eldefen.Tests
             return (T)parent.Controls.Find(name, true).Single();
         }
 
+        /// <summary>
+        /// The window of the program started on a report of file number TRK6001 for Mercury order 6002 (reviewer2's),
+        /// the review rules of 008's example (sale price missing) set for the review page, shown until its wizard
+        /// is on the destination's page of that name.
+        /// </summary>
+        MainForm Start(string fieldsXml, out DeliveryWizardController wizard, string page)
+        {
+            SettingsManager settings = SettingsManager.GetSettingsManager(ProductInfo.Applications.WinTOTAL);
+            settings.UserSettings.ScriptLanguage = "CSharp";
+            settings.UserSettings.ReviewRuleFile = Path.Combine(TestDir, "reviewer.xml");
+            stockpages::eldefen.Mercury.Library.Mercury30.AppPaths.FormsPath = Path.Combine(TestDir, "Data");
+            string report = m_report = AlaReportTests.MakeReport(m_dir, "TwoPageForm", "<FIELD NAME=\"FILENUMBER\">TRK6001</FIELD>" + fieldsXml);
+            var controller = new MainController(new[] { "/REPORT=" + report, "/USERID=reviewer2", "/PASSWORD=Review#2", "/PRODUCTITEMID=6002", "/PROPERTYGUID=" + ProcessGuid });
+            var form = new MainForm(controller);
+            wizard = controller.WizardController;
+            DeliveryWizardController w = wizard;
+            form.Show();
+            // the one destination is chosen for the user, and the order page finds order 6002 and moves on by itself
+            Assert.True(PumpUntil(() => w.CurrentPage != null && w.CurrentPage.Name == page), "on page " + w.CurrentPage);
+            return form;
+        }
+
         [Fact]
-        public void TheWizardStartedOnAReport_ChoosesTheSmtpPlugin_AndDeliversTheReportToTheSmtpServer()
+        public void TheWizardStartedOnAReport_GoesThroughTheSmtpPluginsPages_AndDeliversTheReportToTheSmtpServer()
         {
             using (new MercuryStandIn())
             {
-                string report = AlaReportTests.MakeReport(m_dir, "URAR", "<FIELD NAME=\"FILENUMBER\">TRK5003</FIELD>");
-                var controller = new MainController(new[] { "/REPORT=" + report, "/USERID=appraiser1", "/PASSWORD=Secret#1" });
-                using (var form = new MainForm(controller))
+                DeliveryWizardController wizard;
+                using (MainForm form = Start("<FIELD NAME=\"Price\">250000</FIELD>", out wizard, "Errors and omissions"))
                 {
-                    DeliveryWizardController wizard = controller.WizardController;
-                    Application.ThreadException += (s, e) => Console.WriteLine("THREADEX " + e.Exception);
-                    form.Show();
-                    // the one destination is chosen for the user and its pages follow
-                    bool ok = PumpUntil(() => wizard.DestinationPlugin != null && wizard.CurrentProcess != null);
-                    Console.WriteLine("DIAG empty=" + wizard.IsTransactionListEmpty + " dest=" + wizard.DestinationPlugin + " steps=" + string.Join(",", wizard.StepNames) + " cur=" + (wizard.CurrentPage == null ? "null" : wizard.CurrentPage.Name) + " visible=" + form.Visible + " disposed=" + form.IsDisposed + " dests=" + wizard.AvailableDestinations.Count);
-                    Assert.True(ok, "page " + wizard.CurrentPage);
                     Assert.Equal("SMTP", wizard.DestinationPlugin.PluginCode);
-                    Console.WriteLine("now on " + wizard.CurrentPage + " " + string.Join(",", wizard.StepNames));
+                    Assert.Equal(6002, wizard.GetSelectedOrder().ProductItemID);
                     Button next = Find<Button>(form, "btnNext");
                     next.PerformClick();
-                    Assert.True(PumpUntil(() => wizard.GetStateItem<object>(DeliveryReturnFlags.DELIVERED) != null || wizard.GetStateItem<object>(DeliveryReturnFlags.FAILED_DELIVERY) != null), "page " + wizard.CurrentPage);
-                    Assert.Null(wizard.GetStateItem<object>(DeliveryReturnFlags.FAILED_DELIVERY));
+                    Assert.True(PumpUntil(() => wizard.CurrentPage.Name == "E-mail"), "on page " + wizard.CurrentPage);
+                    Find<TextBox>(form, "txtYourEmailAddress").Text = "reviewer@review.test";
+                    Find<TextBox>(form, "txtDestinationEmailAddress").Text = "client@lender.test";
+                    next.PerformClick();
+                    Assert.True(PumpUntil(() => wizard.CurrentPage.Name == "Delivered"), "on page " + wizard.CurrentPage + ": " + wizard.GetStateItem<object>(DeliveryReturnFlags.FAILED_DELIVERY));
+                    string mail = File.ReadAllText(Directory.GetFiles(Path.Combine(m_dir, "out")).Single());
+                    Assert.Contains("X-Envelope-To: client@lender.test", mail);
+                    // the report, as the working XAP, is the attachment
+                    Assert.Contains("filename=Report.xap", mail);
+                    Assert.Contains(Convert.ToBase64String(File.ReadAllBytes(m_report)).Substring(0, 76), mail);
+                    next.PerformClick();
+                    Assert.True(PumpUntil(() => form.IsDisposed), "the wizard did not close after its last page");
+                }
+            }
+        }
+
+        [Fact]
+        public void AReportWithAPlantedReviewError_StopsAtTheErrorsAndOmissionsPage()
+        {
+            using (new MercuryStandIn())
+            {
+                DeliveryWizardController wizard;
+                using (MainForm form = Start("<FIELD NAME=\"Price\"></FIELD>", out wizard, "Errors and omissions"))
+                {
+                    Find<Button>(form, "btnNext").PerformClick();
+                    Control log = form.Controls.Find("ucLog", true).Single(c => c.Visible);
+                    Assert.True(PumpUntil(() => log.Text.Contains("e-mail delivery takes no override")), log.Text);
+                    Assert.Equal("Errors and omissions", wizard.CurrentPage.Name);
+                    Assert.False(Directory.Exists(Path.Combine(m_dir, "out")) && Directory.GetFiles(Path.Combine(m_dir, "out")).Any());
                 }
             }
         }

@@ -22,6 +22,7 @@ namespace Mercury.Delivery.Controllers
         private SelectDestinationPage m_selectDestinationPage;
         private bool m_bNavigationEnabled = true;
         private bool m_bSent;
+        private readonly HashSet<DeliveryPluginPageBase> m_initializedPages = new HashSet<DeliveryPluginPageBase>();
 
         /// <summary>
         /// The wizard on the report the calling product hands over (ReportPath, the report package), for its
@@ -40,8 +41,14 @@ namespace Mercury.Delivery.Controllers
             SourceZapPath = strReportPath;
             OriginalCopyXapPath = String.IsNullOrEmpty(strReportOriginalPath) ? strReportPath : strReportOriginalPath;
             SourceXmlPath = strOrderPath;
+            PropertyGuid = strPropertyGuid;
             NavigationEnabledChanged += (s, e) => m_bNavigationEnabled = e.NavigationEnabled;
         }
+
+        /// <summary>The Mercury order the calling product delivers for (its /PRODUCTITEMID); null for none.</summary>
+        public string ProductItemId { get; set; }
+
+        public string PropertyGuid { get; private set; }
 
         public string UserId { get; private set; }
         public string Password { get; private set; }
@@ -106,7 +113,11 @@ namespace Mercury.Delivery.Controllers
             File.Copy(SourceZapPath, WorkingXapPath, true);
             lock (m_xapLock)
                 m_xmlData = IOHelper.XmlImport(WorkingXapPath);
-            SetStateItem(DeliveryPluginStateKeys.DeliveryInitiateReturn, new DeliveryInitiateReturn { GUID = Guid.NewGuid().ToString() });
+            // the delivery's process GUID (a destination's stored password decrypts with it): the one the calling
+            // product names (/PROPERTYGUID), else a new one
+            SetStateItem(DeliveryPluginStateKeys.DeliveryInitiateReturn, new DeliveryInitiateReturn { GUID = String.IsNullOrEmpty(PropertyGuid) ? Guid.NewGuid().ToString() : PropertyGuid });
+            if (!String.IsNullOrEmpty(ProductItemId))
+                SetStateItem(DeliveryPluginStateKeys.ProductItemId, ProductItemId);
 
             m_selectDestinationPage = new SelectDestinationPage(this) { Index = 0, Name = DeliveryPluginPageNames.DeliverySelectDestination };
             m_sourcePluginController.AddHostPage(m_selectDestinationPage);
@@ -142,14 +153,34 @@ namespace Mercury.Delivery.Controllers
             return m_currentPage == null ? null : GetPage(m_currentPage);
         }
 
-        /// <summary>Shows the current page: it is activated (with its view).</summary>
+        /// <summary>
+        /// Shows the current page: the first time, the wizard listens to its requests to move (PageChanged) and
+        /// the page initializes; then it is activated (with its view).
+        /// </summary>
         public void InitializeWizard()
         {
             DeliveryPluginPageBase page = GetCurrentPage();
             if (page == null)
                 return;
+            if (m_initializedPages.Add(page))
+            {
+                page.PageChanged += Page_PageChanged;
+                page.Initialize();
+            }
             page.Activate();
             page.View.Activate();
+        }
+
+        /// <summary>A page asks to move on (or back) by itself: the wizard's button is pressed once the page is shown.</summary>
+        private void Page_PageChanged(object sender, PageChangeEventArgs e)
+        {
+            if (UpdateWizardButtons == null || sender != GetCurrentPage())
+            {
+                e.Cancel = true;
+                return;
+            }
+            e.Cancel = false;
+            UpdateWizardButtons.PressButton(e.Step == PageStep.NextStep ? DeliveryPluginPageButtons.Next : DeliveryPluginPageButtons.Back, null);
         }
 
         /// <summary>The current page's place among the enabled pages (0 for the first).</summary>
@@ -291,8 +322,6 @@ namespace Mercury.Delivery.Controllers
                     ResultPage = IsResultPage(pluginPage)
                 });
             }
-            foreach (DeliveryPluginPageBase pluginPage in m_destinationPluginController.Pages)
-                pluginPage.Initialize();
             return true;
         }
 

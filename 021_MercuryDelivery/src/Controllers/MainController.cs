@@ -139,6 +139,7 @@ namespace Mercury.Delivery.Controllers
             AppData.ShowHideConfirmation = m_startupSettings.ShowHideConfirmation;
 
             WizardController = new DeliveryWizardController(CallingProduct, ApplicationIdentifier, m_startupSettings.UserId, m_startupSettings.Password, m_startupSettings.CallingWindowHandle, m_startupSettings.MercuryDeliveryPath, m_startupSettings.FolderPath, m_startupSettings.OrderPath, m_startupSettings.ReportPath, m_startupSettings.OriginalFolderPath, m_startupSettings.PropertyGUID, m_startupSettings.OrderOriginalPath, m_startupSettings.ReportOriginalPath);
+            WizardController.ProductItemId = m_startupSettings.TryGetSetting<string>("PRODUCTITEMID");
             // DeliveryController's static calls then work against this same wizard instance.
             DeliveryController.WizardController = WizardController;
         }
