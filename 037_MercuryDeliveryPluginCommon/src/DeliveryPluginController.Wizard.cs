@@ -31,11 +31,28 @@ namespace Mercury.DeliveryPlugin.Common
 
         /// <summary>
         /// Loads the plug-in for this controller's host, as the full constructor does: its controller and its
-        /// pages (made from the plug-in's assembly, with their configured settings). False when the plug-in or
-        /// its configuration cannot be had.
+        /// pages (made from the plug-in's assembly, with their configured settings). False (the reason in
+        /// LoadError) when the plug-in, its configuration or its assemblies cannot be had.
         /// </summary>
         public bool LoadDeliveryPlugin(AvailablePlugin availablePlugin)
         {
+            try
+            {
+                return Load(availablePlugin);
+            }
+            catch (Exception ex)
+            {
+                LoadError = ex;
+                return false;
+            }
+        }
+
+        /// <summary>Why the last LoadDeliveryPlugin failed; null when it did not.</summary>
+        public Exception LoadError { get; private set; }
+
+        private bool Load(AvailablePlugin availablePlugin)
+        {
+            LoadError = null;
             PluginConfiguration config = availablePlugin == null ? null : PluginConfiguration.FromAvailablePlugin(availablePlugin);
             if (config == null)
                 return false;

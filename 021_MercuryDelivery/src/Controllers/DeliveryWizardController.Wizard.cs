@@ -261,6 +261,7 @@ namespace Mercury.Delivery.Controllers
         {
             if (m_currentPage == null)
                 return;
+            Logger.Trace("MoveNext: leaving " + m_currentPage.Name);
             DeliveryPluginPageBase page = GetPage(m_currentPage);
             if (!CanLeave(page, NavigationDirection.Next))
                 return;
@@ -277,7 +278,9 @@ namespace Mercury.Delivery.Controllers
                 {
                     if (!LoadChosenDestination(chosen))
                     {
-                        MessageBox.Show("The destination '" + chosen.Name + "' could not be loaded.", "Mercury Delivery", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        Exception error = m_destinationPluginController.LoadError;
+                        Logger.Error("The destination '" + chosen.Name + "' could not be loaded: " + error);
+                        MessageBox.Show("The destination '" + chosen.Name + "' could not be loaded" + (error == null ? "." : ": " + error.Message), "Mercury Delivery", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
                     }
                 }
