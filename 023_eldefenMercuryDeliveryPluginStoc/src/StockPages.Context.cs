@@ -24,20 +24,45 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages
 		/// <summary>The page's controller; made with the orders of the report's file number listed in the view.</summary>
 		internal FindOrderViewController ViewController
 		{
-			get
+			get { return ShowOrders(); }
+		}
+
+		private FindOrderViewController ShowOrders()
+		{
+			if (m_viewController == null)
 			{
-				if (m_viewController == null)
-				{
-					m_viewController = new FindOrderViewController(Host, this);
-					View.ShowOrders(m_viewController, Plugin.DeliveryOrder.ProductItemId);
-				}
-				return m_viewController;
+				m_viewController = new FindOrderViewController(Host, this);
+				View.ShowOrders(m_viewController, Plugin.DeliveryOrder.ProductItemId);
 			}
+			return m_viewController;
 		}
 
 		internal new Views.FindOrderView View
 		{
 			get { return (Views.FindOrderView)base.View; }
+		}
+
+		/// <summary>Shows the orders of the report's file number (listed once, when the page first needs its controller).</summary>
+		public override void Activate()
+		{
+			ShowOrders();
+		}
+
+		/// <summary>
+		/// Going on takes the order chosen in the list (when no product item was handed in, the user chooses it) as the
+		/// order delivered; without a chosen order the page stays.
+		/// </summary>
+		public override bool LeavePage(NavigationDirection direction)
+		{
+			if (direction == NavigationDirection.Back)
+				return true;
+			MercOrder order = ViewController.GetSelectedOrderFromRow();
+			if (order == null)
+				return false;
+			Plugin.DeliveryOrder.Combine(order);
+			Plugin.PurchaseOrder = Plugin.DeliveryOrder;
+			View.ucLog.Log("Order " + order.ProductItemID + " (" + order.ProductDesc + ") of " + order.TrackingNumber + " chosen.");
+			return true;
 		}
 	}
 

@@ -54,6 +54,21 @@ namespace eldefen.Tests
                     // the SMTP page made after it takes the order found
                     Assert.Contains("77 Main St, Peoria, IL", new Stock.SmtpDeliveryPage(host.Proxy).Subject);
                 }
+
+                // handed no product item, the page lists the orders and the user chooses one
+                var chooser = new StockHost { Orders = host.Orders };
+                chooser.Paths[HostPath.SourceZap] = host.Paths[HostPath.SourceZap];
+                using (var controller = chooser.Load(Path.Combine(m_dir, "chooser"), Guid.NewGuid().ToString()))
+                {
+                    var page = (Stock.FindOrderPage)controller[1];
+                    page.Initialize();
+                    page.Activate();
+                    var grid = (DataGridView)page.View.Controls.Find("eoGrid", true).Single();
+                    Assert.Equal(0, grid.SelectedRows.Count);
+                    grid.Rows[0].Selected = true;
+                    Assert.True(page.LeavePage(NavigationDirection.Next));
+                    Assert.Equal(6001, chooser.Selected.ProductItemID);
+                }
             }
         }
 
