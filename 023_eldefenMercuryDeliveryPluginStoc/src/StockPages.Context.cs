@@ -134,18 +134,14 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages
 		}
 
 		/// <summary>
-		/// Going on needs a review that ran; a report with errors stops here when the destination takes no override
-		/// (OverrideNotAllowedText, shown), else the override page follows.
+		/// A report whose review found errors stops here when the destination takes no override (OverrideNotAllowedText,
+		/// shown), else the override page follows. A review that could not run leaves Next on, as the controller does
+		/// (its error is in the log).
 		/// </summary>
 		public override bool LeavePage(NavigationDirection direction)
 		{
-			if (direction == NavigationDirection.Back)
+			if (direction == NavigationDirection.Back || ReviewResults == null)
 				return true;
-			if (ReviewResults == null)
-			{
-				View.ucLog.Log("The review did not run to its end: the report cannot be delivered.", Color.Red);
-				return false;
-			}
 			if (ReviewResults.ErrorCount > 0 && !String.IsNullOrEmpty(OverrideNotAllowedText))
 			{
 				View.ucLog.Log(OverrideNotAllowedText, Color.Red);
