@@ -24,20 +24,45 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages
 		/// <summary>The page's controller; made with the orders of the report's file number listed in the view.</summary>
 		internal FindOrderViewController ViewController
 		{
-			get
+			get { return ShowOrders(); }
+		}
+
+		private FindOrderViewController ShowOrders()
+		{
+			if (m_viewController == null)
 			{
-				if (m_viewController == null)
-				{
-					m_viewController = new FindOrderViewController(Host, this);
-					View.ShowOrders(m_viewController, Plugin.DeliveryOrder.ProductItemId);
-				}
-				return m_viewController;
+				m_viewController = new FindOrderViewController(Host, this);
+				View.ShowOrders(m_viewController, Plugin.DeliveryOrder.ProductItemId);
 			}
+			return m_viewController;
 		}
 
 		internal new Views.FindOrderView View
 		{
 			get { return (Views.FindOrderView)base.View; }
+		}
+
+		/// <summary>Shows the orders of the report's file number (listed once, when the page first needs its controller).</summary>
+		public override void Activate()
+		{
+			ShowOrders();
+		}
+
+		/// <summary>
+		/// Going on takes the order chosen in the list (when no product item was handed in, the user chooses it) as the
+		/// order delivered; without a chosen order the page stays.
+		/// </summary>
+		public override bool LeavePage(NavigationDirection direction)
+		{
+			if (direction == NavigationDirection.Back)
+				return true;
+			MercOrder order = ViewController.GetSelectedOrderFromRow();
+			if (order == null)
+				return false;
+			Plugin.DeliveryOrder.Combine(order);
+			Plugin.PurchaseOrder = Plugin.DeliveryOrder;
+			View.ucLog.Log("Order " + order.ProductItemID + " (" + order.ProductDesc + ") of " + order.TrackingNumber + " chosen.");
+			return true;
 		}
 	}
 
@@ -109,18 +134,14 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages
 		}
 
 		/// <summary>
-		/// Going on needs a review that ran; a report with errors stops here when the destination takes no override
-		/// (OverrideNotAllowedText, shown), else the override page follows.
+		/// A report whose review found errors stops here when the destination takes no override (OverrideNotAllowedText,
+		/// shown), else the override page follows. A review that could not run leaves Next on, as the controller does
+		/// (its error is in the log).
 		/// </summary>
 		public override bool LeavePage(NavigationDirection direction)
 		{
-			if (direction == NavigationDirection.Back)
+			if (direction == NavigationDirection.Back || ReviewResults == null)
 				return true;
-			if (ReviewResults == null)
-			{
-				View.ucLog.Log("The review did not run to its end: the report cannot be delivered.", Color.Red);
-				return false;
-			}
 			if (ReviewResults.ErrorCount > 0 && !String.IsNullOrEmpty(OverrideNotAllowedText))
 			{
 				View.ucLog.Log(OverrideNotAllowedText, Color.Red);
