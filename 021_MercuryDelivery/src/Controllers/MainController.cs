@@ -398,7 +398,9 @@ namespace Mercury.Delivery.Controllers
             AutoResetEvent waitHandle = new AutoResetEvent(false);
             bool bReinin = false;
 
-            ThreadPool.QueueUserWorkItem((o) => {
+            // The work starts once the status form shows: its end closes the form through BeginInvoke,
+            // which needs the form's window.
+            statusForm.Shown += (s, e) => ThreadPool.QueueUserWorkItem((o) => {
                 try
                 {
                     AvailablePluginCollection updateablePlugins = DeliveryController.CheckPluginsForUpdates();
@@ -440,7 +442,9 @@ namespace Mercury.Delivery.Controllers
             AutoResetEvent waitHandle = new AutoResetEvent(false);
             bool bReinin = false;
 
-            ThreadPool.QueueUserWorkItem((o) => {
+            // The work starts once the status form shows: its end closes the form through BeginInvoke,
+            // which needs the form's window.
+            statusForm.Shown += (s, e) => ThreadPool.QueueUserWorkItem((o) => {
                 try
                 {
                     DeliveryController.WizardController.RefreshTransactions();
