@@ -139,6 +139,7 @@ namespace Mercury.Delivery.Controllers
             AppData.ShowHideConfirmation = m_startupSettings.ShowHideConfirmation;
 
             WizardController = new DeliveryWizardController(CallingProduct, ApplicationIdentifier, m_startupSettings.UserId, m_startupSettings.Password, m_startupSettings.CallingWindowHandle, m_startupSettings.MercuryDeliveryPath, m_startupSettings.FolderPath, m_startupSettings.OrderPath, m_startupSettings.ReportPath, m_startupSettings.OriginalFolderPath, m_startupSettings.PropertyGUID, m_startupSettings.OrderOriginalPath, m_startupSettings.ReportOriginalPath);
+            WizardController.ProductItemId = m_startupSettings.TryGetSetting<string>("PRODUCTITEMID");
             // DeliveryController's static calls then work against this same wizard instance.
             DeliveryController.WizardController = WizardController;
         }
@@ -276,6 +277,7 @@ namespace Mercury.Delivery.Controllers
         /// install reports success. A forced update, a failed install or an error leads to a plain
         /// refresh and ReinitializeNotRequired.
         /// </summary>
+#if DELIVERY_PACKAGES // 037's package update process (PackageUpdateProcess) is not built (README)
         public static UpdatePluginReturns UpdatePlugin(AvailablePlugin plugin)
         {
             UpdatePluginReturns returns = UpdatePluginReturns.UnknownError;
@@ -383,6 +385,8 @@ namespace Mercury.Delivery.Controllers
 
         }
 
+#endif
+
         /// <summary>
         /// Checks to see if there are any updates to the plugins
         /// </summary>
@@ -394,7 +398,9 @@ namespace Mercury.Delivery.Controllers
             AutoResetEvent waitHandle = new AutoResetEvent(false);
             bool bReinin = false;
 
-            ThreadPool.QueueUserWorkItem((o) => {
+            // The work starts once the status form shows: its end closes the form through BeginInvoke,
+            // which needs the form's window.
+            statusForm.Shown += (s, e) => ThreadPool.QueueUserWorkItem((o) => {
                 try
                 {
                     AvailablePluginCollection updateablePlugins = DeliveryController.CheckPluginsForUpdates();
@@ -436,7 +442,9 @@ namespace Mercury.Delivery.Controllers
             AutoResetEvent waitHandle = new AutoResetEvent(false);
             bool bReinin = false;
 
-            ThreadPool.QueueUserWorkItem((o) => {
+            // The work starts once the status form shows: its end closes the form through BeginInvoke,
+            // which needs the form's window.
+            statusForm.Shown += (s, e) => ThreadPool.QueueUserWorkItem((o) => {
                 try
                 {
                     DeliveryController.WizardController.RefreshTransactions();
