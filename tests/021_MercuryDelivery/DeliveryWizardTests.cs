@@ -39,18 +39,7 @@ namespace eldefen.Tests
                 "<mercury><smtpServers><server host=\"127.0.0.1\" port=\"" + m_smtp.Port + "\"/></smtpServers></mercury>");
 
             // the program's folder: AvailablePlugins.xml, SMTP\<plug-in XML> and SMTP\bin\<assembly>, as 023's build installs them
-            string shipped = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(shipped, "023_eldefenMercuryDeliveryPluginStoc", "Plugins")))
-                shipped = Path.GetDirectoryName(shipped);
-            shipped = Path.Combine(shipped, "023_eldefenMercuryDeliveryPluginStoc", "Plugins");
-            string program = Path.Combine(m_dir, "program");
-            Directory.CreateDirectory(Path.Combine(program, "SMTP", "bin"));
-            // the SMTP account's password, encrypted with the delivery's process GUID (the program's /PROPERTYGUID)
-            File.WriteAllText(Path.Combine(program, "AvailablePlugins.xml"), File.ReadAllText(Path.Combine(shipped, "AvailablePlugins.xml"))
-                .Replace("encPassword=\"\"", "encPassword=\"" + corelib::eldefen.Mercury.DeliveryPlugin.CoreLibrary.EncryptionUtility.Encrypt(ProcessGuid, "s3cret") + "\""));
-            File.Copy(Path.Combine(shipped, "SMTP", "eldefen.Mercury.DeliveryPlugin.StockPages.xml"), Path.Combine(program, "SMTP", "eldefen.Mercury.DeliveryPlugin.StockPages.xml"));
-            File.Copy(typeof(stockpages::eldefen.Mercury.DeliveryPlugin.StockPages.ErrorsAndOmissionsPage).Assembly.Location,
-                Path.Combine(program, "SMTP", "bin", "eldefen.Mercury.DeliveryPlugin.StockPages.dll"));
+            string program = StockHost.Install(m_dir, ProcessGuid);
             PluginConfiguration.DeliveryProcessPath = Path.Combine(program, "Mercury.Delivery.exe");
         }
 

@@ -46,8 +46,9 @@ namespace eldefen.Tests
 
         public IDeliveryPluginHost Proxy { get { return (IDeliveryPluginHost)GetTransparentProxy(); } }
 
-        /// <summary>Installs the shipped plug-in in dir (the SMTP password encrypted with guid) and loads it for this host.</summary>
-        public DeliveryPluginController Load(string dir, string guid)
+        /// <summary>Installs the shipped plug-in in dir\program as the delivery program's build does (the SMTP password
+        /// encrypted with guid) and returns that folder.</summary>
+        public static string Install(string dir, string guid)
         {
             string shipped = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(shipped, "023_eldefenMercuryDeliveryPluginStoc", "Plugins")))
@@ -60,6 +61,13 @@ namespace eldefen.Tests
             File.Copy(Path.Combine(shipped, "SMTP", "eldefen.Mercury.DeliveryPlugin.StockPages.xml"), Path.Combine(plugins, "SMTP", "eldefen.Mercury.DeliveryPlugin.StockPages.xml"));
             File.Copy(typeof(stockpages::eldefen.Mercury.DeliveryPlugin.StockPages.ErrorsAndOmissionsPage).Assembly.Location,
                 Path.Combine(plugins, "SMTP", "bin", "eldefen.Mercury.DeliveryPlugin.StockPages.dll"));
+            return plugins;
+        }
+
+        /// <summary>Installs the shipped plug-in in dir (the SMTP password encrypted with guid) and loads it for this host.</summary>
+        public DeliveryPluginController Load(string dir, string guid)
+        {
+            string plugins = Install(dir, guid);
             Destination = AvailablePluginConfiguration.Load(Path.Combine(plugins, "AvailablePlugins.xml")).GetDestinationPlugins().Single();
             var controller = new DeliveryPluginController(Proxy, Destination, PluginConfiguration.FromAvailablePlugin(Destination));
             controller.InitializePages();
