@@ -22,17 +22,25 @@ namespace eldefen.Appraisal.Print
         /// </summary>
         private void PrepareDialog(PrintMode Mode, PDFLaunchMode LaunchMode)
         {
-            if (Mode == PrintMode.Printer)
-                m_oPrintDialog.cboPrintOptions.SelectedIndex = 1;
-            else if (LaunchMode == PDFLaunchMode.NoLaunch)
-                m_oPrintDialog.cboPrintOptions.SelectedIndex = 3;
-            else
-                m_oPrintDialog.cboPrintOptions.SelectedIndex = 0;
-
+            SelectPrintOption(m_oPrintDialog, Mode, LaunchMode);
             m_oPrintDialog.m_Setting = m_oUserSettings;
             m_oPrintDialog.m_PrinterProfiles = m_oCommonSettings == null ? null : new PrinterProfiles(m_oCommonSettings);
             m_oPrintDialog.txtName.Text = m_oReport.FileName ?? "";
             m_oPrintDialog.PrinterType = PrinterType.Main;
+        }
+
+        /// <summary>
+        /// Printer mode selects entry 1. Any other mode selects entry 3 when the PDF viewer is not to be launched,
+        /// and entry 0 otherwise, so FAX follows the PDF rule.
+        /// </summary>
+        private static void SelectPrintOption(frmPrint oDialog, PrintMode Mode, PDFLaunchMode LaunchMode)
+        {
+            if (Mode == PrintMode.Printer)
+                oDialog.cboPrintOptions.SelectedIndex = 1;
+            else if (LaunchMode == PDFLaunchMode.NoLaunch)
+                oDialog.cboPrintOptions.SelectedIndex = 3;
+            else
+                oDialog.cboPrintOptions.SelectedIndex = 0;
         }
 
         /// <summary>

@@ -386,14 +386,7 @@ namespace eldefen.Appraisal.Print
         {
             frmPrint oDialog = frmPrint.GetCreatefrmPrint();
 
-            // Printer mode selects entry 1. Any other mode selects entry 3 when the PDF viewer is
-            // not to be launched, and entry 0 otherwise, so FAX follows the PDF rule.
-            if (PrintOptions == PrintMode.Printer)
-                oDialog.cboPrintOptions.SelectedIndex = 1;
-            else if (PDFLaunchMode == PDFLaunchMode.NoLaunch)
-                oDialog.cboPrintOptions.SelectedIndex = 3;
-            else
-                oDialog.cboPrintOptions.SelectedIndex = 0;
+            SelectPrintOption(oDialog, PrintOptions, PDFLaunchMode);
 
             oDialog.m_Setting = oUserSettings;
 
