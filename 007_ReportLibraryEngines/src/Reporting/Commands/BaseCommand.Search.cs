@@ -45,13 +45,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
         /// <summary>The page the field is on.</summary>
         public PageCommand Page
         {
-            get
-            {
-                BaseCommand command = ParentCommand;
-                while (command != null && !(command is PageCommand))
-                    command = command.ParentCommand;
-                return (PageCommand)command;
-            }
+            get { return GetParentPageCommand(); }
         }
 
         /// <summary>True when the field shows on screen.</summary>
