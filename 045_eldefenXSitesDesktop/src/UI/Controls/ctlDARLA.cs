@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using eldefen.Integration;
 using eldefen.XSitesDesktop.Common;
 
 namespace eldefen.XSitesDesktop.UI.Controls
