@@ -481,22 +481,23 @@ namespace eldefen.XSitesDesktop.Plugins.Appraiser
             System.Diagnostics.Process process;
             string strHTML = null;
 
-            // The company's portal page is fetched only to read the secure key from its HTML.
-            strHTML = Shell.ServerDownload().RetreiveHTMLData("https://" + UserData.CompanyName + ".portal.example", this.UserData, Shell, null, true);
-
-            //get the secure key
-            int iPos = strHTML.IndexOf("SECURE_KEY");
-            // Skips the 10-character "SECURE_KEY" marker plus two more characters and reads a
-            // 32-character key. For example, a marker at index 100 gives a key spanning indexes
-            // 112 to 143.
-            string secureKey = strHTML.Substring(iPos + 12, 32);
-
-            // Each order-page setting holds a "[guid]" placeholder, which is replaced by the key
-            // so the path opens through the login page.
-            strURL = "https://" + UserData.CompanyName + ".portal.example" + strURL.Replace("[guid]", secureKey);
-
             try
             {
+                // The company's portal page (setting PortalUrl, {0} the company) is fetched only to read the secure key from its HTML.
+                string strPortal = string.Format(Properties.Settings.Default.PortalUrl, Uri.EscapeDataString(UserData.CompanyName));
+                strHTML = Shell.ServerDownload().RetreiveHTMLData(strPortal, this.UserData, Shell, null, true);
+
+                //get the secure key
+                int iPos = strHTML.IndexOf("SECURE_KEY");
+                // Skips the 10-character "SECURE_KEY" marker plus two more characters and reads a
+                // 32-character key. For example, a marker at index 100 gives a key spanning indexes
+                // 112 to 143.
+                string secureKey = strHTML.Substring(iPos + 12, 32);
+
+                // Each order-page setting holds a "[guid]" placeholder, which is replaced by the key
+                // so the path opens through the login page.
+                strURL = strPortal + strURL.Replace("[guid]", secureKey);
+
                 Shell.UpdateActionProgress(44);
 
                 process = new System.Diagnostics.Process();
@@ -508,8 +509,9 @@ namespace eldefen.XSitesDesktop.Plugins.Appraiser
                 Shell.UpdateActionProgress(0);
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Logging.eLog(Logging.eLogProducts.DESKTOPX, new Exception("Order page " + strURL, ex));
                 Shell.UpdateActionProgress(0);
             }
         }

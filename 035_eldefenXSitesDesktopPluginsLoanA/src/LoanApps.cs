@@ -14,6 +14,7 @@ using System.Timers;
 
 using eldefen.XSitesDesktop.Plugins.LoanApps.Controls;
 using eldefen.XSitesDesktop.Common;
+using eldefen.Mortgage.LoanApp.Calyx;
 
 namespace eldefen.XSitesDesktop.Plugins.LoanApps
 {
@@ -826,18 +827,18 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 			ctlStatusMenu1.Visible = false;
 		}
 		/// <summary>
-		/// Uses the first text child of the first LoanApplicationID. A non-numeric ID returns
-		/// without recording the import.
+		/// Imports the loan of the Point file and records the import of its loan number (the
+		/// LoanApplicationID). A non-numeric ID returns without recording the import.
 		/// </summary>
 		private void ImportFile(string strFile)
 		{
 			eldefen.Common.Database.clsDatabase oDB = new eldefen.Common.Database.clsDatabase(ApplicationPath + @"Data\eldefen.XSitesDesktop.Database.Data.CurrentUser.xml", "DATABASE_PASSWORD_PLACEHOLDER");
 
-			XmlDocument xmlDoc = new XmlDocument();
-			xmlDoc.XmlResolver = null;
-			xmlDoc.Load(strFile);
-			XmlElement xmlLoan = xmlDoc.DocumentElement;
-			string strLoanApp = xmlLoan.GetElementsByTagName("LoanApplicationID")[0].ChildNodes[0].Value;
+			m_oController.ImportLoan(strFile);
+			PointFile pfCalyx;
+			using (FileStream oStream = File.OpenRead(strFile))
+				pfCalyx = new PointFile(oStream, null, clsController.PointFieldMap);
+			string strLoanApp = pfCalyx.GetValueByID((int)PointFile.LoanMap.LOANNUMBER);
 			int nLoanApp;
 			if (!int.TryParse(strLoanApp, out nLoanApp))
 				return;

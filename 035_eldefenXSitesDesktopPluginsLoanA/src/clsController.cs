@@ -577,7 +577,7 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
       /// <summary>
       /// The field map of Point files (field id, description), shipped beside this plug-in.
       /// </summary>
-      private static string PointFieldMap
+      internal static string PointFieldMap
       {
          get { return Path.Combine(Path.GetDirectoryName(new Uri(typeof(clsController).Assembly.CodeBase).LocalPath), "PointFieldIDs.csv"); }
       }

@@ -1,4 +1,4 @@
-// Stand-in for the XSites desktop services, which cannot be had here: Account (Login,
+// Stand-in for the XSites desktop services, which cannot be had here: the company portal page (GET /portal/<company>), Account (Login,
 // CreateFreeTrial), Chat (HasLicense), Dashboard and LoanApp (DashboardLoanApp.cs), ProductMessages (GetMessages, GetMessage) and the XSite
 // users request service (POST /users: create-contact, update-contact, get-contact-groups).
 // It listens on 127.0.0.1, answers the SOAP 1.1 literal calls on the accounts and messages in its
@@ -99,6 +99,25 @@ namespace XSitesServer
                 lock (m_lock)
                     answer = UsersRequest((string)req.Attribute("action"), req);
                 WriteXml(ctx, answer, 200);
+                return;
+            }
+
+            if (ctx.Request.Url.AbsolutePath.StartsWith("/portal/", StringComparison.OrdinalIgnoreCase))
+            {
+                // The company's portal page (Dashboard's order pages): asked with the user's login (Basic), it holds
+                // a new secure key for the company's account.
+                string auth = ctx.Request.Headers["Authorization"] ?? "";
+                string[] login = auth.StartsWith("Basic ") ? Encoding.UTF8.GetString(Convert.FromBase64String(auth.Substring(6))).Split(new[] { ':' }, 2) : null;
+                XElement a;
+                lock (m_lock)
+                    a = login == null || login.Length < 2 ? null : FindAccount(login[0], login[1]);
+                if (a == null || (string)a.Attribute("company") != Uri.UnescapeDataString(ctx.Request.Url.AbsolutePath.Substring(8)))
+                {
+                    ctx.Response.AddHeader("WWW-Authenticate", "Basic realm=\"portal\"");
+                    WriteXml(ctx, "<html/>", 401);
+                    return;
+                }
+                WriteXml(ctx, "<html><body><script>var SECURE_KEY=\"" + Guid.NewGuid().ToString("N") + "\";</script></body></html>", 200);
                 return;
             }
 
@@ -222,6 +241,14 @@ namespace XSitesServer
             XElement p = post.Element("eldefenMessagePost") ?? post;
             var handled = new HashSet<string>(((string)p.Element("Handled") ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
             IEnumerable<XElement> all = XElement.Load(Path.Combine(m_dataDir, "messages.xml")).Elements("message");
+            // A display-once message the passport has handled is kept in handled.xml and not sent to it again.
+            string passport = (string)p.Element("PassportID"), handledFile = Path.Combine(m_dataDir, "handled.xml");
+            XElement seen = File.Exists(handledFile) ? XElement.Load(handledFile) : new XElement("handled");
+            foreach (XElement m in all.Where(m => (string)m.Attribute("displayonce") == "1" && handled.Contains((string)m.Attribute("id"))
+                && !seen.Elements("message").Any(h => (string)h.Attribute("id") == (string)m.Attribute("id") && (string)h.Attribute("passport") == passport)))
+                seen.Add(new XElement("message", new XAttribute("id", (string)m.Attribute("id")), new XAttribute("passport", passport)));
+            seen.Save(handledFile);
+            handled.UnionWith(seen.Elements("message").Where(h => (string)h.Attribute("passport") == passport).Select(h => (string)h.Attribute("id")));
             if (op == "GetMessage")
                 all = all.Where(m => (string)m.Attribute("id") == (string)p.Element("ProductMessageID"));
             else

@@ -43,7 +43,8 @@ namespace eldefen.Tests
                     lock (oShown)
                     {
                         Assert.Empty(oErrors);
-                        Assert.Equal(new[] { 1, 3 }, oShown.Select(m => m.MessageID).Distinct().OrderBy(n => n).ToArray());
+                        // Each shows once, though a Start message is also in the Loop dictionary.
+                        Assert.Equal(new[] { 1, 3 }, oShown.Select(m => m.MessageID).OrderBy(n => n).ToArray());
                         // Handled IDs go back with every poll, so nothing comes twice from later polls.
                         Assert.Equal(nAfterFirstPoll, oShown.Count);
                         HTMLMessage oStart = oShown.First(m => m.MessageID == 1);
@@ -52,7 +53,18 @@ namespace eldefen.Tests
                         HTMLMessage oNow = oShown.First(m => m.MessageID == 3);
                         Assert.True(oNow.PreventLoad);
                         Assert.Equal(new System.Drawing.Size(700, 500), oNow.WindowSize);
+                        oShown.Clear();
                     }
+                }
+                // The next run: the display-once message the passport handled does not come again.
+                using (Messages oMessages = new Messages(7, 7, 1001))
+                {
+                    oMessages.ShowMessage += delegate(object sender, ShowMessageEventArgs e) { lock (oShown) oShown.Add((HTMLMessage)e.Message); e.Handled = true; };
+                    oMessages.Start();
+                    Assert.True(SpinWait.SpinUntil(() => { lock (oShown) return oShown.Any(m => m.MessageID == 3); }, 10000));
+                    Thread.Sleep(500);
+                    oMessages.Stop();
+                    lock (oShown) Assert.DoesNotContain(oShown, m => m.MessageID == 1);
                 }
             }
         }

@@ -64,5 +64,29 @@ namespace eldefen.Tests
                 }
             }
         }
+
+        [Fact]
+        public void OpenOrders_ReadsTheKeyFromTheCompanysPortal_AndTheDesktopStaysUp()
+        {
+            using (XSitesServerFixture oServer = new XSitesServerFixture())
+            {
+                WriteOrders(oServer, 5, 45);
+                string strLog = Path.Combine(oServer.DataDir, "dashboard.log");
+                eldefen.Common.Library.Logging.LogFilePath = strLog;
+                System.Configuration.ApplicationSettingsBase oSettings = (System.Configuration.ApplicationSettingsBase)typeof(Dashboard).Assembly
+                    .GetType("eldefen.XSitesDesktop.Plugins.Appraiser.Properties.Settings").GetProperty("Default").GetValue(null, null);
+                oSettings["PortalUrl"] = oServer.Server.BaseUrl + "portal/{0}";
+                using (frmMain oMain = XSDPluginDesktop.Open(oServer, typeof(Dashboard)))
+                {
+                    Dashboard oDashboard = XSDPluginDesktop.Find<Dashboard>(oMain).Single();
+                    typeof(Dashboard).GetMethod("lnkOpenOrders_LinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(oDashboard, new object[] { null, null });
+                    // Mono has no opener for a web page here, so the order page's address is logged.
+                    Assert.True(oMain.Visible);
+                    Assert.Matches(@"Order page " + System.Text.RegularExpressions.Regex.Escape(oServer.Server.BaseUrl)
+                        + @"portal/Demo%20Appraisals/apps/eldefenlogin/login\.aspx\?GUID=[0-9a-f]{32}&RURL=/BusinessMgt/BusinessMgt\.aspx\?Load=Orders", File.ReadAllText(strLog));
+                }
+            }
+        }
     }
 }

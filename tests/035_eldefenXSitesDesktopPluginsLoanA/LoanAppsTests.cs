@@ -67,12 +67,14 @@ namespace eldefen.Tests
                     Assert.Equal("180000", pfExported.GetValueByID((int)PointFile.LoanMap.AMOUNT));
                     Assert.Equal("Peoria", pfExported.GetValueByID((int)PointFile.AddressMap.SUBPROPADDRESS_CITY));
 
-                    // The loan, changed in Point, comes back in over the one it was exported from.
+                    // The loan, changed in Point, comes back in (Import) over the one it was exported from.
                     pfExported.SetValueByID((int)PointFile.LoanMap.AMOUNT, "195000");
                     using (BinaryWriter w = new BinaryWriter(File.Create(strFile)))
                         pfExported.Save(w, PointFile.Applicant.Borrower, strFile);
                     clsController oController = Controller(oPlugin);
-                    oController.ImportLoan(strFile);
+                    typeof(LoanApps).GetMethod("ImportFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oPlugin, new object[] { strFile });
+                    Assert.Equal("2", (string)XElement.Load(Path.Combine(oPlugin.Shell.ApplicationPath, "Data\\eldefen.XSitesDesktop.Database.Data.CurrentUser.xml"))
+                        .Element("LoanApplicationImports").Attribute("LoanApplicationID"));
 
                     XElement[] arrLoans = XElement.Load(Path.Combine(oServer.DataDir, "loanapps.xml")).Elements("LoanApplication").ToArray();
                     Assert.Equal(2, arrLoans.Length);

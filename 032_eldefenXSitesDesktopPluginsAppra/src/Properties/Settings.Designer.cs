@@ -49,5 +49,14 @@ namespace eldefen.XSitesDesktop.Plugins.Appraiser.Properties {
                 return ((string)(this["PastDue"]));
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://{0}.portal.example")]
+        public string PortalUrl {
+            get {
+                return ((string)(this["PortalUrl"]));
+            }
+        }
     }
 }

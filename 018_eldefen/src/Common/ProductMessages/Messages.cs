@@ -443,13 +443,17 @@ namespace eldefen.Common.ProductMessages
 
 		/// <summary>
 		/// Each handled message adds its ID to moHandled. The list only grows, so every poll sends
-		/// the full history of handled IDs.
+		/// the full history of handled IDs; a message already handled (a Start message is also in
+		/// the Loop dictionary) is not shown again.
 		/// </summary>
 		private void ShowMessages(Dictionary<int, Message> oMessages)
 		{
 
 			foreach(Message oInfo in oMessages.Values)
 			{
+				if (this.moHandled.Contains(oInfo.MessageID))
+					continue;
+
 				ShowMessageEventArgs oArgs = new ShowMessageEventArgs(oInfo);
 
 				this.OnShowMessage(oArgs);
