@@ -28,6 +28,8 @@ namespace eldefen.Appraisal.Reviewer {
 		ReportData.DataMode m_eDataMode;
 
 		public FieldData(ReportLibrary.Engines.Reporting.Commands.BaseFieldCommand a_BaseField) {
+			m_oBaseField = a_BaseField;
+			m_eDataMode = ReportData.DataMode.ReportLibrary;
 		}
 
 		public FieldData(XmlNode xNode) {
@@ -53,35 +55,43 @@ namespace eldefen.Appraisal.Reviewer {
 
 		public string Text {
 			get {
-				return null;
+				return m_oBaseField == null ? "" : m_oBaseField.GetFieldDataValueAsString(false) ?? "";
 			}
 		}
 
 		public string FieldName {
 			get {
-				return null;
+				return m_oBaseField == null ? null : m_oBaseField.FieldName ?? m_oBaseField.CommandName;
 			}
 		}
 
 		public ReportLibrary.Engines.Reporting.Commands.BaseFieldCommand BaseFieldCmd {
 			get {
-				return null;
+				return m_oBaseField;
 			}
 			set {
+				m_oBaseField = value;
 			}
 		}
 
 		public double Value {
 			get {
-				return 0;
+				return FieldTextToDouble(Text);
 			}
 		}
 
 		/// <summary>
 		/// Static, so callers can convert field text to a number without a FieldData instance.
+		/// Text that is no number ("", "n/a") gives 0; "$1,450", "-5%" and "(5)" give 1450, -5 and -5.
 		/// </summary>
 		public static double FieldTextToDouble(string a_strFieldText) {
-			return 0;
+			string strText = (a_strFieldText ?? "").Trim().TrimEnd('%');
+			bool bParens = strText.StartsWith("(") && strText.EndsWith(")");
+			double dValue;
+			if (!double.TryParse(strText.Trim('(', ')'), System.Globalization.NumberStyles.Number | System.Globalization.NumberStyles.AllowCurrencySymbol,
+				System.Globalization.CultureInfo.GetCultureInfo("en-US"), out dValue))
+				return 0;
+			return bParens ? -dValue : dValue;
 		}
 	}
 }

@@ -89,8 +89,87 @@ namespace eldefen.Appraisal.Reviewer {
 		int m_nOrderFormNumber;
 		int m_nSelectedFormNumber;
 
+		/// <summary>
+		/// The forms of an open report: each FORM of its file (by its NUM) with the form the engine loaded for its code.
+		/// A comp's (rental's, listing's) fields are on the form whose slots hold it (FIRSTCOMP and COMPSLOTS, ...):
+		/// the field of base name B of the k-th slot of that form (k from 1) is named "Comp&lt;k&gt;B" ("Rental&lt;k&gt;B",
+		/// "Listing&lt;k&gt;B").
+		/// </summary>
 		public ReportData(alaReport a_Report) {
+			m_oReport = a_Report;
+			m_eDataMode = DataMode.ReportLibrary;
+			m_oForms = new Dictionary<string, FormData>(System.StringComparer.OrdinalIgnoreCase);
+			m_oFormsKeyedByFormNumber = new Dictionary<int, FormData>();
+			if (a_Report == null || a_Report.Data == null)
+				return;
+			foreach (eldefen.Appraisal.XmlData.TOTAL.TotalXmlData.FormData formNode in a_Report.Data.Forms) {
+				int nNumber;
+				if (!int.TryParse(formNode.GetAttributeValue("NUM"), out nNumber))
+					nNumber = m_oFormsKeyedByFormNumber.Count + 1;
+				FormData form = new FormData(a_Report.GetForm(formNode.FormCode), nNumber, this);
+				m_oForms[GetNextFormKey(form.FormCode, form.SecCode)] = form;
+				m_oFormsKeyedByFormNumber[nNumber] = form;
+				if (m_oMajorForm == null && string.Equals(formNode.GetAttributeValue("MAJOR"), "true", System.StringComparison.OrdinalIgnoreCase))
+					m_oMajorForm = form;
+			}
+			if (m_oMajorForm == null)
+				foreach (FormData form in m_oFormsKeyedByFormNumber.Values) {
+					m_oMajorForm = form;
+					break;
+				}
+			m_nMajorFormNumber = m_oMajorForm == null ? 0 : m_oMajorForm.FormNumber;
 		}
+
+		/// <summary>The FORM element of the report file with the number given.</summary>
+		internal XmlNode FormNode(int a_nFormNumber) {
+			if (m_oReport == null || m_oReport.Data == null)
+				return null;
+			foreach (eldefen.Appraisal.XmlData.TOTAL.TotalXmlData.FormData formNode in m_oReport.Data.Forms)
+				if (formNode.GetAttributeValue("NUM") == a_nFormNumber.ToString())
+					return formNode.Node;
+			return null;
+		}
+
+		/// <summary>The forms in the order of their numbers.</summary>
+		IEnumerable<FormData> FormsInOrder {
+			get {
+				List<int> numbers = new List<int>(m_oFormsKeyedByFormNumber.Keys);
+				numbers.Sort();
+				foreach (int nNumber in numbers)
+					yield return m_oFormsKeyedByFormNumber[nNumber];
+			}
+		}
+
+		/// <summary>The form whose slots of the kind ("Comp", "Rental", "Listing") hold the number given.</summary>
+		internal FormData GetFormContaining(string a_strKind, int a_nNumber) {
+			foreach (FormData form in FormsInOrder)
+				if (form.Slots(a_strKind) > 0 && a_nNumber >= form.First(a_strKind) && a_nNumber < form.First(a_strKind) + form.Slots(a_strKind))
+					return form;
+			return null;
+		}
+
+		/// <summary>The name of the field of the base name given of a comp (rental, listing) on the form that holds it.</summary>
+		internal static string SlotFieldName(FormData a_Form, string a_strKind, int a_nNumber, string a_strBaseFieldName) {
+			return a_strKind + (a_nNumber - a_Form.First(a_strKind) + 1) + a_strBaseFieldName;
+		}
+
+		/// <summary>The text of a comp's (rental's, listing's) field; null when the report has no such field.</summary>
+		string SlotFieldText(string a_strKind, int a_nNumber, string a_strBaseFieldName) {
+			FormData form = GetFormContaining(a_strKind, a_nNumber);
+			return form == null ? null : form.FieldText(SlotFieldName(form, a_strKind, a_nNumber, a_strBaseFieldName));
+		}
+
+		/// <summary>The highest number of the kind that a form's slots hold.</summary>
+		int SlotCount(string a_strKind) {
+			int nCount = 0;
+			foreach (FormData form in FormsInOrder)
+				if (form.Slots(a_strKind) > 0)
+					nCount = System.Math.Max(nCount, form.First(a_strKind) + form.Slots(a_strKind) - 1);
+			return nCount;
+		}
+
+		/// <summary>The subject's age and price ranges and indicated value set by SetSubjectDataFields (null until set).</summary>
+		internal double[] SubjectRanges { get; private set; }
 
 		public ReportData(XmlDocument a_XMLDoc) {
 		}
@@ -112,13 +191,13 @@ namespace eldefen.Appraisal.Reviewer {
 
 		public string MajorFormCode {
 			get {
-				return null;
+				return m_oMajorForm == null ? null : m_oMajorForm.FormCode;
 			}
 		}
 
 		public FormData MajorForm {
 			get {
-				return null;
+				return m_oMajorForm;
 			}
 		}
 
@@ -130,9 +209,11 @@ namespace eldefen.Appraisal.Reviewer {
 
 		public int MajorFormNumber {
 			get {
-				return 0;
+				return m_nMajorFormNumber;
 			}
 			set {
+				m_nMajorFormNumber = value;
+				m_oMajorForm = GetForm(value);
 			}
 		}
 
@@ -146,51 +227,56 @@ namespace eldefen.Appraisal.Reviewer {
 
 		public FormData SelectedForm {
 			get {
-				return null;
+				return m_SelectedForm;
 			}
 			set {
+				m_SelectedForm = value;
+				m_nSelectedFormNumber = value == null ? 0 : value.FormNumber;
 			}
 		}
 
 		public int SelectedFormNumber {
 			get {
-				return 0;
+				return m_nSelectedFormNumber;
 			}
 			set {
+				SetSelectedForm(value);
 			}
 		}
 
 		public Dictionary<string, FormData> Forms {
 			get {
-				return null;
+				return m_oForms;
 			}
 			set {
+				m_oForms = value;
 			}
 		}
 
 		public Dictionary<int, FormData> FormsKeyedByNumber {
 			get {
-				return null;
+				return m_oFormsKeyedByFormNumber;
 			}
 			set {
+				m_oFormsKeyedByFormNumber = value;
 			}
 		}
 
 		public int Comps {
 			get {
-				return 0;
+				return SlotCount("Comp");
 			}
 		}
 
 		public int Rentals {
 			get {
-				return 0;
+				return SlotCount("Rental");
 			}
 		}
 
 		public int Listings {
 			get {
-				return 0;
+				return SlotCount("Listing");
 			}
 		}
 
@@ -215,7 +301,8 @@ namespace eldefen.Appraisal.Reviewer {
 		}
 
 		public FormData GetForm(string strFormCode, string strSecCode) {
-			return null;
+			FormData form;
+			return m_oForms.TryGetValue(BuildFormKey(strFormCode, strSecCode), out form) ? form : null;
 		}
 
 		/// <summary>
@@ -226,74 +313,85 @@ namespace eldefen.Appraisal.Reviewer {
 		}
 
 		public FormData GetForm(int a_nFormNumber) {
-			return null;
+			FormData form;
+			return m_oFormsKeyedByFormNumber.TryGetValue(a_nFormNumber, out form) ? form : null;
 		}
 
+		/// <summary>Selects a form of this report; false (and nothing selected) for a form not of it.</summary>
 		public bool SetSelectedForm(FormData a_SelectedForm) {
-			return false;
+			SelectedForm = a_SelectedForm != null && GetForm(a_SelectedForm.FormNumber) == a_SelectedForm ? a_SelectedForm : null;
+			return SelectedForm != null;
 		}
 
 		public bool SetSelectedForm(int a_nFormNumber) {
-			return false;
+			return SetSelectedForm(GetForm(a_nFormNumber));
 		}
 
 		public bool FieldExists(string a_strFieldName) {
-			return false;
+			return FieldText(a_strFieldName) != null;
 		}
 
+		/// <summary>The text of the field in the first form (by number) holding it; null when none does.</summary>
 		public string FieldText(string a_strFieldName) {
-			return null;
+			FormData form = GetFormContainingField(a_strFieldName);
+			return form == null ? null : form.FieldText(a_strFieldName);
 		}
 
 		public double FieldValue(string a_strFieldName) {
-			return 0;
+			return FieldData.FieldTextToDouble(FieldText(a_strFieldName));
 		}
 
 		public bool CompFieldExists(int a_nCompNumber, string a_strCompFieldName) {
-			return false;
+			return CompFieldText(a_nCompNumber, a_strCompFieldName) != null;
 		}
 
 		public string CompFieldText(int a_nCompNumber, string a_strCompFieldName) {
-			return null;
+			return SlotFieldText("Comp", a_nCompNumber, a_strCompFieldName);
 		}
 
 		public double CompFieldValue(int a_nCompNumber, string a_strCompFieldName) {
-			return 0;
+			return FieldData.FieldTextToDouble(CompFieldText(a_nCompNumber, a_strCompFieldName));
 		}
 
 		public bool ListingFieldExists(int a_nListingNumber, string a_strListingFieldName) {
-			return false;
+			return ListingFieldText(a_nListingNumber, a_strListingFieldName) != null;
 		}
 
 		public string ListingFieldText(int a_nListingNumber, string a_strListingFieldName) {
-			return null;
+			return SlotFieldText("Listing", a_nListingNumber, a_strListingFieldName);
 		}
 
 		public double ListingFieldValue(int a_nListingNumber, string a_strListingFieldName) {
-			return 0;
+			return FieldData.FieldTextToDouble(ListingFieldText(a_nListingNumber, a_strListingFieldName));
 		}
 
 		public bool RentalFieldExists(int a_nRentalNumber, string a_strRentalFieldName) {
-			return false;
+			return RentalFieldText(a_nRentalNumber, a_strRentalFieldName) != null;
 		}
 
 		public string RentalFieldText(int a_nRentalNumber, string a_strRentalFieldName) {
-			return null;
+			return SlotFieldText("Rental", a_nRentalNumber, a_strRentalFieldName);
 		}
 
 		public double RentalFieldValue(int a_nRentalNumber, string a_strRentalFieldName) {
-			return 0;
+			return FieldData.FieldTextToDouble(RentalFieldText(a_nRentalNumber, a_strRentalFieldName));
 		}
 
 		public bool SetSubjectDataFields(string a_strAgeLow, string a_strAgeHigh, string a_strPriceLow, string a_strPriceHigh) {
-			return false;
+			return SetSubjectDataFields(a_strAgeLow, a_strAgeHigh, a_strPriceLow, a_strPriceHigh, "0");
 		}
 
 		/// <summary>
 		/// This overload also sets the indicated value, in addition to the age and price ranges.
 		/// </summary>
 		public bool SetSubjectDataFields(string a_strAgeLow, string a_strAgeHigh, string a_strPriceLow, string a_strPriceHigh, string a_strIndicatedValue) {
-			return false;
+			double[] ranges = new double[5];
+			string[] values = { a_strAgeLow, a_strAgeHigh, a_strPriceLow, a_strPriceHigh, a_strIndicatedValue };
+			for (int i = 0; i < values.Length; i++)
+				if (!double.TryParse((values[i] ?? "").Replace(",", "").Replace("$", ""), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out ranges[i]))
+					return false;
+			SubjectRanges = ranges;
+			return true;
 		}
 
 		public string CompPhotoName(int a_nCompNumber) {
@@ -301,7 +399,40 @@ namespace eldefen.Appraisal.Reviewer {
 		}
 
 		public bool IsCompPopulated(int a_nCompNumber) {
+			return IsSlotPopulated("Comp", a_nCompNumber);
+		}
+
+		/// <summary>Whether any field of the comp's (rental's, listing's) slot holds text.</summary>
+		internal bool IsSlotPopulated(string a_strKind, int a_nNumber) {
+			FormData form = GetFormContaining(a_strKind, a_nNumber);
+			if (form == null)
+				return false;
+			string strPrefix = SlotFieldName(form, a_strKind, a_nNumber, "");
+			foreach (FieldData field in form.Fields.Values) {
+				// "Comp1" is not the start of "Comp12...".
+				string strRest = field.FieldName.Length > strPrefix.Length ? field.FieldName.Substring(strPrefix.Length) : "";
+				if (field.FieldName.StartsWith(strPrefix, System.StringComparison.OrdinalIgnoreCase) && !(strRest.Length > 0 && char.IsDigit(strRest[0]))
+					&& field.Text.Trim().Length > 0)
+					return true;
+			}
 			return false;
+		}
+
+		/// <summary>How many comps (rentals, listings) of the report's slots are in use.</summary>
+		internal int PopulatedCount(string a_strKind) {
+			int nCount = 0;
+			for (int nNumber = 1; nNumber <= SlotCount(a_strKind); nNumber++)
+				if (IsSlotPopulated(a_strKind, nNumber))
+					nCount++;
+			return nCount;
+		}
+
+		/// <summary>The first form (by number) holding the field.</summary>
+		internal FormData GetFormContainingField(string a_strFieldName) {
+			foreach (FormData form in FormsInOrder)
+				if (form.FieldExists(a_strFieldName))
+					return form;
+			return null;
 		}
 
 		public CompData[] GetCompDataArray() {
@@ -313,15 +444,15 @@ namespace eldefen.Appraisal.Reviewer {
 		}
 
 		public FormData GetFormContainingComp(int a_nComp) {
-			return null;
+			return GetFormContaining("Comp", a_nComp);
 		}
 
 		string BuildFormKey(string strFormCode, string strSecCode) {
-			return null;
+			return strFormCode + "|" + strSecCode;
 		}
 
 		string BuildFormKey(string strFormCode, string strSecCode, int nFormInstance) {
-			return null;
+			return BuildFormKey(strFormCode, strSecCode) + (nFormInstance > 1 ? "|" + nFormInstance : "");
 		}
 
 		/// <summary>
@@ -329,7 +460,10 @@ namespace eldefen.Appraisal.Reviewer {
 		/// collide in m_oForms.
 		/// </summary>
 		string GetNextFormKey(string strFormCode, string strSecCode) {
-			return null;
+			int nInstance = 1;
+			while (m_oForms.ContainsKey(BuildFormKey(strFormCode, strSecCode, nInstance)))
+				nInstance++;
+			return BuildFormKey(strFormCode, strSecCode, nInstance);
 		}
 	}
 }

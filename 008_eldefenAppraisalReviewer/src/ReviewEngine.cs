@@ -408,7 +408,10 @@ namespace eldefen.Appraisal.Reviewer {
             ExcludedErrorCount              = 0;
 
             string strErrorMessage          = String.Empty;
-        
+            // Fresh for each run, so a run that stops before the scripts (no rule file, a rule file
+            // that cannot be read) leaves its findings and no compile errors rather than nulls.
+            m_ReviewErrors                  = new List<ReviewError>();
+            compileErrors                   = new List<string>();
 
             try {
                 reviewLibrary               = new ReviewLibrary(this);
@@ -491,15 +494,7 @@ namespace eldefen.Appraisal.Reviewer {
                         // that happens only in the branch above.
                         ReviewError reviewError     = new ReviewError("CONFIG", ReviewErrorType.Warning, "Review Configuration", "You do not have a rules file to run the review on, report or run the Extract utility.", "");
 
-                        // The list can still be null on this path; creating it here makes sure the
-                        // configuration warning is always recorded.
-                        if (m_ReviewErrors           == null) {
-                            m_ReviewErrors           = new List <ReviewError>();
-                            m_ReviewErrors.Add(reviewError);
-                        }
-                        else {
-                            m_ReviewErrors.Add(reviewError);
-                        }
+                        m_ReviewErrors.Add(reviewError);
 
                         reviewLibrary = null;
                     }

@@ -67,6 +67,19 @@ namespace eldefen.Appraisal.Reviewer
             /// </summary>
             public void LoadSettings(eldefen.Common.Library.UserSettings oUserSettings)
             {
+                // Per-user limits (percent); without a setting the usual lending guidelines apply.
+                SizeVar = Limit(oUserSettings, "REVIEWMAXSIZEVAR", 20);
+                AgeVar = Limit(oUserSettings, "REVIEWMAXAGEVAR", 20);
+                PriceSFVar = Limit(oUserSettings, "REVIEWMAXPRICESFVAR", 20);
+                ValueVar = Limit(oUserSettings, "REVIEWMAXVALUEVAR", 10);
+                SingleAdj = Limit(oUserSettings, "REVIEWMAXSINGLEADJ", 10);
+                GrossAdj = Limit(oUserSettings, "REVIEWMAXGROSSADJ", 25);
+                NetAdj = Limit(oUserSettings, "REVIEWMAXNETADJ", 15);
+            }
+
+            private static int Limit(eldefen.Common.Library.UserSettings oUserSettings, string strName, int nDefault)
+            {
+                return oUserSettings == null ? nDefault : oUserSettings.GetInt32Value(strName, nDefault);
             }
         }
         /// <summary>
@@ -302,6 +315,9 @@ namespace eldefen.Appraisal.Reviewer
             m_oCommonSettings = a_ReviewEngine.CommonSettings;
             m_bShowExcludedErrors = a_ReviewEngine.ShowExcludedErrors;
             m_eDefaultErrorType = ReviewErrorType.Information;
+            // The report model of the report under review (an empty one for an engine made without a report).
+            m_ReportData = a_ReviewEngine.ReportData ?? new ReportData((eldefen.Appraisal.Report.alaReport)null);
+            m_MaxAllow.LoadSettings(m_oUserSettings);
         }
 
         /// <summary>The errors the review rules have added so far.</summary>
@@ -327,10 +343,11 @@ namespace eldefen.Appraisal.Reviewer
         {
             get
             {
-                return null;
+                return m_ReportData.SelectedForm;
             }
             set
             {
+                m_ReportData.SetSelectedForm(value);
             }
         }
 
@@ -338,10 +355,11 @@ namespace eldefen.Appraisal.Reviewer
         {
             get
             {
-                return null;
+                return m_ReviewMark;
             }
             set
             {
+                m_ReviewMark = value;
             }
         }
 
@@ -453,10 +471,11 @@ namespace eldefen.Appraisal.Reviewer
         {
             get
             {
-                return ReviewErrorType.Information;
+                return m_eDefaultErrorType;
             }
             set
             {
+                m_eDefaultErrorType = value;
             }
         }
 
@@ -464,10 +483,11 @@ namespace eldefen.Appraisal.Reviewer
         {
             get
             {
-                return 0;
+                return m_nDefaultErrorCategory;
             }
             set
             {
+                m_nDefaultErrorCategory = value;
             }
         }
 
@@ -504,7 +524,7 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         public bool SetSelectedForm(FormData a_SelectedForm)
         {
-            return false;
+            return m_ReportData.SetSelectedForm(a_SelectedForm);
         }
 
         //==========================================
@@ -513,7 +533,7 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         public bool SetSelectedForm(int a_nFormNumber)
         {
-            return false;
+            return m_ReportData.SetSelectedForm(a_nFormNumber);
         }
 
         //==========================================
@@ -525,7 +545,7 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         private bool StringCompare(string a_strParam1, string a_strParam2, bool bIgnoreCase)
         {
-            return false;
+            return string.Compare(a_strParam1 ?? "", a_strParam2 ?? "", bIgnoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal) == 0;
         }
 
         //==========================================
@@ -533,7 +553,7 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         public bool StrComp(string a_strParam1, string a_strParam2)
         {
-            return false;
+            return StringCompare(a_strParam1, a_strParam2, true);
         }
 
         //==========================================
@@ -541,7 +561,7 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         public bool StrCompU(string a_strParam1, string a_strParam2)
         {
-            return false;
+            return StringCompare(a_strParam1, a_strParam2, false);
         }
 
         //==========================================
@@ -559,12 +579,14 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         public bool SetSubjectDataFields(string a_strAgeLow, string a_strAgeHigh, string a_strPriceLow, string a_strPriceHigh)
         {
-            return false;
+            return m_bSubjectHasRanges = m_ReportData.SetSubjectDataFields(a_strAgeLow, a_strAgeHigh, a_strPriceLow, a_strPriceHigh);
         }
 
         public bool SetSubjectDataFields(string a_strAgeLow, string a_strAgeHigh, string a_strPriceLow, string a_strPriceHigh, string a_strIndicatedValue)
         {
-            return false;
+            bool bSet = m_ReportData.SetSubjectDataFields(a_strAgeLow, a_strAgeHigh, a_strPriceLow, a_strPriceHigh, a_strIndicatedValue);
+            m_bSubjectHasRanges = bSet && m_ReportData.SubjectRanges[4] != 0.0;
+            return bSet;
         }
 
         //==========================================
@@ -573,48 +595,124 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         public bool AddReviewError(ReviewErrorType a_ErrorType, string a_strSection, string a_strErrorText, string a_strJumpToField)
         {
-            return false;
+            return AddError("", a_ErrorType, m_nDefaultErrorCategory, a_strSection, a_strErrorText, a_strJumpToField, 0, true, null);
         }
         public bool AddReviewError(ReviewErrorType a_ErrorType, string a_strSection, string a_strErrorText, string a_strJumpToField, bool a_bAddWarning)
         {
-            return false;
+            return AddError("", a_ErrorType, m_nDefaultErrorCategory, a_strSection, a_strErrorText, a_strJumpToField, 0, a_bAddWarning, null);
         }
         public bool AddReviewError(ReviewErrorType a_ErrorType, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber)
         {
-            return false;
+            return AddError("", a_ErrorType, m_nDefaultErrorCategory, a_strSection, a_strErrorText, a_strJumpToField, a_nJumpToFormNumber, true, null);
         }
         public bool AddReviewError(ReviewErrorType a_ErrorType, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber, bool a_bAddWarning)
         {
-            return false;
+            return AddError("", a_ErrorType, m_nDefaultErrorCategory, a_strSection, a_strErrorText, a_strJumpToField, a_nJumpToFormNumber, a_bAddWarning, null);
         }
         public bool AddReviewError(ReviewErrorType a_ErrorType, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber, bool a_bAddWarning, string a_strFormCode)
         {
-            return false;
+            return AddError("", a_ErrorType, m_nDefaultErrorCategory, a_strSection, a_strErrorText, a_strJumpToField, a_nJumpToFormNumber, a_bAddWarning, a_strFormCode);
         }
         public bool AddReviewError(ReviewErrorType a_ErrorType, int a_nErrorCategory, string a_strSection, string a_strErrorText, string a_strJumpToField)
         {
-            return false;
+            return AddError("", a_ErrorType, a_nErrorCategory, a_strSection, a_strErrorText, a_strJumpToField, 0, true, null);
         }
         public bool AddReviewError(ReviewErrorType a_ErrorType, int a_nErrorCategory, string a_strSection, string a_strErrorText, string a_strJumpToField, bool a_bAddWarning)
         {
-            return false;
+            return AddError("", a_ErrorType, a_nErrorCategory, a_strSection, a_strErrorText, a_strJumpToField, 0, a_bAddWarning, null);
         }
         public bool AddReviewError(ReviewErrorType a_ErrorType, int a_nErrorCategory, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber)
         {
-            return false;
+            return AddError("", a_ErrorType, a_nErrorCategory, a_strSection, a_strErrorText, a_strJumpToField, a_nJumpToFormNumber, true, null);
         }
         public bool AddReviewError(ReviewErrorType a_ErrorType, int a_nErrorCategory, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber, bool a_bAddWarning)
         {
-            return false;
+            return AddError("", a_ErrorType, a_nErrorCategory, a_strSection, a_strErrorText, a_strJumpToField, a_nJumpToFormNumber, a_bAddWarning, null);
         }
         public bool AddReviewError(ReviewErrorType a_ErrorType, int a_nErrorCategory, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber, bool a_bAddWarning, string a_strFormCode)
         {
-            return false;
+            return AddError("", a_ErrorType, a_nErrorCategory, a_strSection, a_strErrorText, a_strJumpToField, a_nJumpToFormNumber, a_bAddWarning, a_strFormCode);
         }
 
         public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, string a_strSection, string a_strErrorText, string a_strJumpToField)
         {
-            m_lstReviewErrors.Add(new ReviewError(a_strRuleID, a_ErrorType, a_strSection, a_strErrorText, a_strJumpToField));
+            return AddError(a_strRuleID, a_ErrorType, m_nDefaultErrorCategory, a_strSection, a_strErrorText, a_strJumpToField, 0, true, null);
+        }
+        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, string a_strSection, string a_strErrorText, string a_strJumpToField, bool a_bAddWarning)
+        {
+            return AddError(a_strRuleID, a_ErrorType, m_nDefaultErrorCategory, a_strSection, a_strErrorText, a_strJumpToField, 0, a_bAddWarning, null);
+        }
+        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber)
+        {
+            return AddError(a_strRuleID, a_ErrorType, m_nDefaultErrorCategory, a_strSection, a_strErrorText, a_strJumpToField, a_nJumpToFormNumber, true, null);
+        }
+        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber, string a_strFormCode)
+        {
+            return AddError(a_strRuleID, a_ErrorType, m_nDefaultErrorCategory, a_strSection, a_strErrorText, a_strJumpToField, a_nJumpToFormNumber, true, a_strFormCode);
+        }
+        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber, bool a_bAddWarning)
+        {
+            return AddError(a_strRuleID, a_ErrorType, m_nDefaultErrorCategory, a_strSection, a_strErrorText, a_strJumpToField, a_nJumpToFormNumber, a_bAddWarning, null);
+        }
+        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber, bool a_bAddWarning, string a_strFormCode)
+        {
+            return AddError(a_strRuleID, a_ErrorType, m_nDefaultErrorCategory, a_strSection, a_strErrorText, a_strJumpToField, a_nJumpToFormNumber, a_bAddWarning, a_strFormCode);
+        }
+        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, int a_nErrorCategory, string a_strSection, string a_strErrorText, string a_strJumpToField)
+        {
+            return AddError(a_strRuleID, a_ErrorType, a_nErrorCategory, a_strSection, a_strErrorText, a_strJumpToField, 0, true, null);
+        }
+        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, int a_nErrorCategory, string a_strSection, string a_strErrorText, string a_strJumpToField, bool a_bAddWarning)
+        {
+            return AddError(a_strRuleID, a_ErrorType, a_nErrorCategory, a_strSection, a_strErrorText, a_strJumpToField, 0, a_bAddWarning, null);
+        }
+        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, int a_nErrorCategory, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber)
+        {
+            return AddError(a_strRuleID, a_ErrorType, a_nErrorCategory, a_strSection, a_strErrorText, a_strJumpToField, a_nJumpToFormNumber, true, null);
+        }
+        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, int a_nErrorCategory, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber, string a_strFormCode)
+        {
+            return AddError(a_strRuleID, a_ErrorType, a_nErrorCategory, a_strSection, a_strErrorText, a_strJumpToField, a_nJumpToFormNumber, true, a_strFormCode);
+        }
+        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, int a_nErrorCategory, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber, bool a_bAddWarning)
+        {
+            return AddError(a_strRuleID, a_ErrorType, a_nErrorCategory, a_strSection, a_strErrorText, a_strJumpToField, a_nJumpToFormNumber, a_bAddWarning, null);
+        }
+        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, int a_nErrorCategory, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber, bool a_bAddWarning, string a_strFormCode)
+        {
+            return AddError(a_strRuleID, a_ErrorType, a_nErrorCategory, a_strSection, a_strErrorText, a_strJumpToField, a_nJumpToFormNumber, a_bAddWarning, a_strFormCode);
+        }
+
+        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, string a_strSection, string a_strErrorText, int a_nComp)
+        {
+            return AddReviewError(a_strRuleID, a_ErrorType, m_nDefaultErrorCategory, a_strSection, a_strErrorText, a_nComp, null, true);
+        }
+        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, string a_strSection, string a_strErrorText, int a_nComp, string a_strBaseCompFieldName)
+        {
+            return AddReviewError(a_strRuleID, a_ErrorType, m_nDefaultErrorCategory, a_strSection, a_strErrorText, a_nComp, a_strBaseCompFieldName, true);
+        }
+        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, int a_nErrorCategory, string a_strSection, string a_strErrorText, int a_nComp, string a_strBaseCompFieldName)
+        {
+            return AddReviewError(a_strRuleID, a_ErrorType, a_nErrorCategory, a_strSection, a_strErrorText, a_nComp, a_strBaseCompFieldName, true);
+        }
+        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, int a_nErrorCategory, string a_strSection, string a_strErrorText, int a_nComp, string a_strBaseCompFieldName, bool a_bAddWarning)
+        {
+            // The finding jumps to the form that holds the comp, to the comp's field of the base name when one is given.
+            int nCompForm = 0;
+            string strCompFieldName = null;
+            GetCompJumpInfo(a_nComp, a_strBaseCompFieldName, ref nCompForm, ref strCompFieldName);
+            return AddError(a_strRuleID, a_ErrorType, a_nErrorCategory, a_strSection, a_strErrorText, strCompFieldName, nCompForm, a_bAddWarning, null);
+        }
+
+        //==========================================
+        // Records a finding and counts it by its type; a_bAddWarning adds it to WarningCount. A finding
+        // with a form number and no form code takes the code of that form.
+        //==========================================
+        private bool AddError(string a_strRuleID, ReviewErrorType a_ErrorType, int a_nErrorCategory, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber, bool a_bAddWarning, string a_strFormCode)
+        {
+            FormData jumpForm = a_strFormCode == null ? m_ReportData.GetForm(a_nJumpToFormNumber) : null;
+            m_lstReviewErrors.Add(new ReviewError(a_strRuleID, a_ErrorType, a_nErrorCategory, a_strSection, a_strErrorText, a_strJumpToField,
+                a_nJumpToFormNumber, false, jumpForm == null ? a_strFormCode : jumpForm.FormCode));
             switch (a_ErrorType)
             {
                 case ReviewErrorType.Error:
@@ -625,69 +723,9 @@ namespace eldefen.Appraisal.Reviewer
                 case ReviewErrorType.Blind:     m_nReviewBlindCount++; break;
                 default:                        m_nReviewUnknownCount++; break;
             }
-            m_nWarningCount++;
+            if (a_bAddWarning)
+                m_nWarningCount++;
             return true;
-        }
-        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, string a_strSection, string a_strErrorText, string a_strJumpToField, bool a_bAddWarning)
-        {
-            return false;
-        }
-        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber)
-        {
-            return false;
-        }
-        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber, string a_strFormCode)
-        {
-            return false;
-        }
-        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber, bool a_bAddWarning)
-        {
-            return false;
-        }
-        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber, bool a_bAddWarning, string a_strFormCode)
-        {
-            return false;
-        }
-        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, int a_nErrorCategory, string a_strSection, string a_strErrorText, string a_strJumpToField)
-        {
-            return false;
-        }
-        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, int a_nErrorCategory, string a_strSection, string a_strErrorText, string a_strJumpToField, bool a_bAddWarning)
-        {
-            return false;
-        }
-        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, int a_nErrorCategory, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber)
-        {
-            return false; 
-        }
-        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, int a_nErrorCategory, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber, string a_strFormCode)
-        {
-            return false;
-        }
-        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, int a_nErrorCategory, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber, bool a_bAddWarning)
-        {
-            return false;
-        }
-        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, int a_nErrorCategory, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber, bool a_bAddWarning, string a_strFormCode)
-        {
-            return false;
-        }
-
-        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, string a_strSection, string a_strErrorText, int a_nComp)
-        {
-            return false;
-        }
-        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, string a_strSection, string a_strErrorText, int a_nComp, string a_strBaseCompFieldName)
-        {
-            return false;
-        }
-        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, int a_nErrorCategory, string a_strSection, string a_strErrorText, int a_nComp, string a_strBaseCompFieldName)
-        {
-            return false;
-        }
-        public bool AddReviewError(string a_strRuleID, ReviewErrorType a_ErrorType, int a_nErrorCategory, string a_strSection, string a_strErrorText, int a_nComp, string a_strBaseCompFieldName, bool a_bAddWarning)
-        {
-            return false;
         }
 
         //==========================================
@@ -810,17 +848,23 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         public bool Warning(string a_strText)
         {
-            return false;
+            return Warning(null, a_strText, true);
         }
 
         // 07/02/2007
         public bool Warning(string a_strRuleID, string a_strText)
         {
-            return false;
+            return Warning(a_strRuleID, a_strText, true);
         }
         public bool Warning(string a_strRuleID, string a_strText, bool bIncrementCounts)
         {
-            return false;
+            // The text belongs to the RTF review document, which nothing reads; the counts reach ReviewEngine.
+            if (bIncrementCounts)
+            {
+                m_nWarningCount++;
+                m_nReviewWarningCount++;
+            }
+            return true;
         }
 
         //==========================================
@@ -835,34 +879,50 @@ namespace eldefen.Appraisal.Reviewer
 
         //==========================================
         // Wrapper to the Form.FieldIsBlank() method.
-        // Applies this call to the currently selected form.
+        // Applies this call to the currently selected form; with none selected (or a null form
+        // given), the field is looked up in the whole report. A field the report lacks is blank.
         //==========================================
         public bool FieldIsBlank(string a_strFieldName)
         {
-            // No form is selected: the field is looked up in the whole report.
-            return string.IsNullOrWhiteSpace(m_oReport.GetFieldByNameValue(a_strFieldName));
+            return FieldIsBlank(SelectedForm, a_strFieldName);
         }
         public bool FieldIsBlank(FormData a_FormData, string a_strFieldName)
         {
-            return false;
+            return string.IsNullOrWhiteSpace(FieldText(a_FormData, a_strFieldName));
+        }
+
+        /// <summary>The text of a field of the form given, or of the whole report when no form is given.</summary>
+        private string FieldText(FormData a_FormData, string a_strFieldName)
+        {
+            return a_FormData != null ? a_FormData.FieldText(a_strFieldName) : m_ReportData.FieldText(a_strFieldName);
+        }
+
+        /// <summary>How many of the fields pass the test.</summary>
+        private int CountFields(FormData a_FormData, string[] a_strFieldNames, Func<FormData, string, bool> test)
+        {
+            int nCount = 0;
+            foreach (string strFieldName in a_strFieldNames)
+                if (test(a_FormData, strFieldName))
+                    nCount++;
+            return nCount;
         }
 
         public bool AnyFieldIsBlank(params string[] a_strFieldNames)
         {
-            return false;
+            return AnyFieldIsBlank(SelectedForm, a_strFieldNames);
         }
         public bool AnyFieldIsBlank(FormData a_FormData, params string[] a_strFieldNames)
         {
-            return false;
+            return CountFields(a_FormData, a_strFieldNames, FieldIsBlank) > 0;
         }
 
         public bool AllFieldsAreBlank(params string[] a_strFieldNames)
         {
-            return false;
+            return AllFieldsAreBlank(SelectedForm, a_strFieldNames);
         }
         public bool AllFieldsAreBlank(FormData a_FormData, params string[] a_strFieldNames)
         {
-            return false;
+            return CountFields(a_FormData, a_strFieldNames, FieldIsBlank) == a_strFieldNames.Length;
         }
 
         //==========================================
@@ -871,112 +931,121 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         public bool FieldIsFull(string a_strFieldName)
         {
-            return false;
+            return !FieldIsBlank(a_strFieldName);
         }
         public bool FieldIsFull(FormData a_FormData, string a_strFieldName)
         {
-            return false;
+            return !FieldIsBlank(a_FormData, a_strFieldName);
         }
 
         public bool CompFieldIsFull(int a_nCompNumber, string a_strCompFieldName)
         {
-            return false;
+            return !string.IsNullOrWhiteSpace(m_ReportData.CompFieldText(a_nCompNumber, a_strCompFieldName));
         }
         public bool RentalFieldIsFull(int a_nRentalNumber, string a_strRentalFieldName)
         {
-            return false;
+            return !string.IsNullOrWhiteSpace(m_ReportData.RentalFieldText(a_nRentalNumber, a_strRentalFieldName));
         }
         public bool ListingFieldIsFull(int a_nListingNumber, string a_strListingFieldName)
         {
-            return false;
+            return !string.IsNullOrWhiteSpace(m_ReportData.ListingFieldText(a_nListingNumber, a_strListingFieldName));
         }
 
         public bool AnyFieldIsFull(params string[] a_strFieldNames)
         {
-            return false;
+            return AnyFieldIsFull(SelectedForm, a_strFieldNames);
         }
         public bool AnyFieldIsFull(FormData a_FormData, params string[] a_strFieldNames)
         {
-            return false;
+            return CountFields(a_FormData, a_strFieldNames, FieldIsFull) > 0;
         }
 
         public bool AllFieldsAreFull(params string[] a_strFieldNames)
         {
-            return false;
+            return AllFieldsAreFull(SelectedForm, a_strFieldNames);
         }
         public bool AllFieldsAreFull(FormData a_FormData, params string[] a_strFieldNames)
         {
-            return false;
+            return CountFields(a_FormData, a_strFieldNames, FieldIsFull) == a_strFieldNames.Length;
         }
 
         public bool AllCompFieldsAreFull(int a_nCompNumber, params string[] a_strCompFieldNames)
         {
-            return false;
+            return Array.TrueForAll(a_strCompFieldNames, f => CompFieldIsFull(a_nCompNumber, f));
         }
 
         public bool ManyFieldsAreFull(params string[] a_strFieldNames)
         {
-            return false;
+            int nCount = 0;
+            return ManyFieldsAreFull(ref nCount, SelectedForm, a_strFieldNames);
         }
         public bool ManyFieldsAreFull(ref int a_nFullCount, params string[] a_strFieldNames)
         {
-            return false;
+            return ManyFieldsAreFull(ref a_nFullCount, SelectedForm, a_strFieldNames);
         }
         public bool ManyFieldsAreFull(ref int a_nFullCount, FormData a_FormData, params string[] a_strFieldNames)
         {
-            return false;
+            // Many: more than one.
+            a_nFullCount = CountFields(a_FormData, a_strFieldNames, FieldIsFull);
+            return a_nFullCount > 1;
         }
         public bool ManyFieldsAreFull(FormData a_FormData, params string[] a_strFieldNames)
         {
-            return false;
+            int nCount = 0;
+            return ManyFieldsAreFull(ref nCount, a_FormData, a_strFieldNames);
         }
 
         public bool ManyFieldsAreBlank(params string[] a_strFieldNames)
         {
-            return false;
+            int nCount = 0;
+            return ManyFieldsAreBlank(ref nCount, SelectedForm, a_strFieldNames);
         }
         public bool ManyFieldsAreBlank(ref int a_nBlankCount, params string[] a_strFieldNames)
         {
-            return false;
+            return ManyFieldsAreBlank(ref a_nBlankCount, SelectedForm, a_strFieldNames);
         }
         public bool ManyFieldsAreBlank(FormData a_FormData, params string[] a_strFieldNames)
         {
-            return false;
+            int nCount = 0;
+            return ManyFieldsAreBlank(ref nCount, a_FormData, a_strFieldNames);
         }
         public bool ManyFieldsAreBlank(ref int a_nBlankCount, FormData a_FormData, params string[] a_strFieldNames)
         {
-            return false;
+            // Many: more than one.
+            a_nBlankCount = CountFields(a_FormData, a_strFieldNames, FieldIsBlank);
+            return a_nBlankCount > 1;
         }
 
         //==========================================
         // Wrapper to the Form.FieldIsZero() method
-        // that applies this call to the currently selected form.
+        // that applies this call to the currently selected form. A field whose text is
+        // no number other than 0 (blank included) is zero.
         //==========================================
         public bool FieldIsZero(string a_strFieldName)
         {
-            return false;
+            return FieldIsZero(SelectedForm, a_strFieldName);
         }
         public bool FieldIsZero(FormData a_FormData, string a_strFieldName)
         {
-            return false;
+            return FieldData.FieldTextToDouble(FieldText(a_FormData, a_strFieldName)) == 0.0;
         }
 
         public bool AnyFieldIsZero(params string[] a_strFieldNames)
         {
-            return false;
+            return AnyFieldIsZero(SelectedForm, a_strFieldNames);
         }
         public bool AnyFieldIsZero(FormData a_FormData, params string[] a_strFieldNames)
         {
-            return false;
+            return CountFields(a_FormData, a_strFieldNames, FieldIsZero) > 0;
         }
 
         public bool AllFieldsAreZero(params string[] a_strFieldNames)
         {
-            return false;
+            return AllFieldsAreZero(SelectedForm, a_strFieldNames);
         }
         public bool AllFieldsAreZero(FormData a_FormData, params string[] a_strFieldNames)
         {
-            return false;
+            return CountFields(a_FormData, a_strFieldNames, FieldIsZero) == a_strFieldNames.Length;
         }
 
         #region POST-CUTOFF RULES
@@ -995,16 +1064,16 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         public string MaxText(params string[] a_strFieldNames)
         {
-            return null;
+            return PickText(a_strFieldNames, 1);
         }
 
         public double Max(ReviewVariant dMax1, ReviewVariant dMax2)
         {
-            return 0.0;
+            return Math.Max((double)dMax1, (double)dMax2);
         }
         public double Min(ReviewVariant dMin1, ReviewVariant dMin2)
         {
-            return 0.0;
+            return Math.Min((double)dMin1, (double)dMin2);
         }    
 
         //==========================================
@@ -1013,7 +1082,7 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         public double Max(params string[] a_strFieldNames)
         {
-            return 0.0;
+            return Pick(FullValues(a_strFieldNames), 1);
         }
 
         //==========================================
@@ -1025,7 +1094,26 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         public string MinText(params string[] a_strFieldNames)
         {
-            return null;
+            return PickText(a_strFieldNames, -1);
+            }
+
+            /// <summary>
+            /// The greatest (nSign 1) or least (-1) text of the full fields: by value when each is a number, else by text
+            /// (case ignored); "" when none is full.
+            /// </summary>
+            private string PickText(string[] a_strFieldNames, int nSign)
+            {
+                List<string> texts = new List<string>();
+                foreach (string strFieldName in a_strFieldNames)
+                    if (FieldIsFull(strFieldName))
+                        texts.Add(FieldText(SelectedForm, strFieldName).Trim());
+                double dValue;
+                bool bNumbers = texts.TrueForAll(t => double.TryParse(t, System.Globalization.NumberStyles.Number | System.Globalization.NumberStyles.AllowCurrencySymbol, System.Globalization.CultureInfo.GetCultureInfo("en-US"), out dValue));
+                string strPick = "";
+                foreach (string strText in texts)
+                    if (strPick.Length == 0 || nSign * (bNumbers ? FieldData.FieldTextToDouble(strText).CompareTo(FieldData.FieldTextToDouble(strPick)) : string.Compare(strText, strPick, StringComparison.OrdinalIgnoreCase)) > 0)
+                        strPick = strText;
+                return strPick;
         }
 
         //==========================================
@@ -1034,7 +1122,26 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         public double Min(params string[] a_strFieldNames)
         {
-            return 0.0;
+            // Blank fields are left out, so they do not make the minimum 0.
+            return Pick(FullValues(a_strFieldNames), -1);
+            }
+
+            private List<double> FullValues(string[] a_strFieldNames)
+            {
+                List<double> values = new List<double>();
+                foreach (string strFieldName in a_strFieldNames)
+                    if (FieldIsFull(strFieldName))
+                        values.Add(FieldData.FieldTextToDouble(FieldText(SelectedForm, strFieldName)));
+                return values;
+            }
+
+            /// <summary>The greatest (nSign 1) or least (-1) of the values; 0 when there are none.</summary>
+            private static double Pick(List<double> values, int nSign)
+            {
+                if (values.Count == 0)
+                    return 0.0;
+                values.Sort();
+                return nSign > 0 ? values[values.Count - 1] : values[0];
         }
 
         #endregion
@@ -1047,7 +1154,41 @@ namespace eldefen.Appraisal.Reviewer
         /// <returns>true if we even perfom any evals</returns>
         public bool EvalComps(string a_strIndicatedValueFieldName)
         {
-            return false;
+            // Each comp in use (comp fields SalePrice, Age, GLA, NetAdj, GrossAdj) against the subject (GLA), the
+            // subject's ranges (SetSubjectDataFields) and the limits (LoadSettings); then the indicated value against
+            // the comps' adjusted prices (sale price plus net adjustment).
+            bool bEvaluated = false;
+            double dSubjectGLA = FieldData.FieldTextToDouble(FieldText(null, "GLA"));
+            double dLow = double.MaxValue, dHigh = double.MinValue;
+            double[] ranges = m_ReportData.SubjectRanges;
+            for (int nComp = 1; nComp <= m_ReportData.Comps; nComp++)
+            {
+                if (!m_ReportData.IsCompPopulated(nComp))
+                    continue;
+                bEvaluated = true;
+                double dPrice = m_ReportData.CompFieldValue(nComp, "SalePrice");
+                if (dPrice <= 0)
+                {
+                    AddReviewError(BuildCompsRuleID(1), ReviewErrorType.Error, "Comparables", "Comp " + nComp + ": the sale price is missing.", nComp, "SalePrice");
+                    continue;
+                }
+                if (m_bSubjectHasRanges && (dPrice < ranges[2] || dPrice > ranges[3]))
+                    AddReviewError(BuildCompsRuleID(2), ReviewErrorType.Warning, "Comparables", "Comp " + nComp + ": the sale price is outside the subject's price range.", nComp, "SalePrice");
+                double dAge = m_ReportData.CompFieldValue(nComp, "Age");
+                if (m_bSubjectHasRanges && CompFieldIsFull(nComp, "Age") && (dAge < ranges[0] || dAge > ranges[1]))
+                    AddReviewError(BuildCompsRuleID(3), ReviewErrorType.Warning, "Comparables", "Comp " + nComp + ": the age is outside the subject's age range.", nComp, "Age");
+                if (dSubjectGLA > 0 && CompFieldIsFull(nComp, "GLA"))
+                    WarnIfVarPctExceeds(BuildCompsRuleID(4), nComp, "GLA", Math.Abs(m_ReportData.CompFieldValue(nComp, "GLA") - dSubjectGLA) * 100 / dSubjectGLA, m_MaxAllow.SizeVar, "GLA");
+                double dNet = m_ReportData.CompFieldValue(nComp, "NetAdj");
+                WarnIfAdjExceeds(BuildCompsRuleID(5), nComp, "net adjustment", Math.Abs(dNet) * 100 / dPrice, m_MaxAllow.NetAdj, "NetAdj");
+                WarnIfAdjExceeds(BuildCompsRuleID(6), nComp, "gross adjustment", Math.Abs(m_ReportData.CompFieldValue(nComp, "GrossAdj")) * 100 / dPrice, m_MaxAllow.GrossAdj, "GrossAdj");
+                dLow = Math.Min(dLow, dPrice + dNet);
+                dHigh = Math.Max(dHigh, dPrice + dNet);
+            }
+            double dIndicated = ranges != null && ranges[4] != 0.0 ? ranges[4] : FieldData.FieldTextToDouble(FieldText(null, a_strIndicatedValueFieldName));
+            if (dLow <= dHigh && dIndicated > 0 && (dIndicated < dLow || dIndicated > dHigh))
+                AddReviewError(BuildCompsRuleID(7), ReviewErrorType.Warning, "Comparables", "The indicated value is outside the range of the comps' adjusted sale prices.", a_strIndicatedValueFieldName);
+            return bEvaluated;
         }
 
         #region FUNCTIONS USED TO DETERMINE IF A DATE IS RELATIVE TO ANOTHER DATE
@@ -1060,7 +1201,8 @@ namespace eldefen.Appraisal.Reviewer
         //*********************************************
         public bool IsDateGreaterThanEffective(string a_strfieldName)
         {
-            return false;
+            // The report's effective date is its EffectiveDate field.
+            return IsDateGreaterThan(a_strfieldName, GetValidDate(FieldText(null, "EffectiveDate")));
         }
 
 
@@ -1073,7 +1215,8 @@ namespace eldefen.Appraisal.Reviewer
         //*********************************************
         public bool IsDateGreaterThanInspection(string a_strfieldName)
         {
-            return false;
+            // The report's inspection date is its InspectionDate field.
+            return IsDateGreaterThan(a_strfieldName, GetValidDate(FieldText(null, "InspectionDate")));
         }
 
 
@@ -1086,36 +1229,63 @@ namespace eldefen.Appraisal.Reviewer
         //*********************************************
         public bool IsDateGreaterThanSystem(string a_strfieldName)
         {
-            return false;
+            return IsDateGreaterThan(a_strfieldName, DateTime.Today);
+            }
+
+            /// <summary>Whether the field holds a date later than the date given (which must be one).</summary>
+            private bool IsDateGreaterThan(string a_strFieldName, DateTime other)
+            {
+                DateTime date = GetValidDate(FieldText(SelectedForm, a_strFieldName));
+                return date != default(DateTime) && other != default(DateTime) && date > other;
         }
         #endregion
 
 
         public bool ValidateField(string a_strFieldName)
         {
-            return false;
+            return ValidateField(a_strFieldName, false);
         }
         public bool ValidateField(string a_strFieldName, bool a_bAllowBlanks)
         {
-            return false;
+            FormData form = SelectedForm ?? m_ReportData.GetFormContainingField(a_strFieldName);
+            FieldData field = form == null ? null : form.GetField(a_strFieldName);
+            return ValidateBaseField(field == null ? null : field.BaseFieldCmd, a_bAllowBlanks);
         }
         public bool ValidateField(FormCommand a_FormCommand, string a_strFieldName, bool a_bAllowBlanks)
         {
+            foreach (PageCommand page in a_FormCommand.GetPages())
+                foreach (object field in page.GetFields())
+                    if (field is BaseFieldCommand && string.Equals(((BaseFieldCommand)field).FieldName ?? ((BaseFieldCommand)field).CommandName, a_strFieldName, StringComparison.OrdinalIgnoreCase))
+                        return ValidateBaseField((BaseFieldCommand)field, a_bAllowBlanks);
             return false;
         }
 
         public ReviewErrorType GetSeverityFromString(string strSeverity)
         {
-            return ReviewErrorType.Information;
+            // A name of ReviewErrorType (case ignored); anything else gives the default error type.
+            ReviewErrorType eType;
+            if (strSeverity != null && Enum.TryParse(strSeverity.Trim(), true, out eType) && Enum.IsDefined(typeof(ReviewErrorType), eType))
+                return eType;
+            return m_eDefaultErrorType;
         }
 
         public double CompMax(string strField)
         {
-            return 0.0;
+            return Pick(CompValues(strField), 1);
         }
         public double CompMin(string strField)
         {
-            return 0.0;
+            return Pick(CompValues(strField), -1);
+            }
+
+            /// <summary>The values of the field of each comp in which it is full.</summary>
+            private List<double> CompValues(string strField)
+            {
+                List<double> values = new List<double>();
+                for (int nComp = 1; nComp <= m_ReportData.Comps; nComp++)
+                    if (CompFieldIsFull(nComp, strField))
+                        values.Add(m_ReportData.CompFieldValue(nComp, strField));
+                return values;
         }
 
         /// <summary>
@@ -1124,7 +1294,7 @@ namespace eldefen.Appraisal.Reviewer
         /// <param name="a_strFormCode">string to check against code of all the forms</param>
         public bool FormCodeExists(string a_strFormCode)
         {
-            return false;
+            return FormCodeExists(a_strFormCode, null, null);
         }
 
         /// <summary>
@@ -1133,45 +1303,57 @@ namespace eldefen.Appraisal.Reviewer
         /// <param name="a_strFormCode">string to check against code of all the forms</param>
         public bool FormCodeExists(string a_strFormCode, string a_strSecCode)
         {
-            return false;
+            return FormCodeExists(a_strFormCode, a_strSecCode, null);
         }
 
         public bool FormExists(string a_strDescription)
         {
-            return false;
+            return FormCodeExists(null, null, a_strDescription);
         }
 
         private bool FormCodeExists(string a_strFormCode, string a_strSecCode, string a_strDescription)
         {
+            // A form matches on each of code, section code and description given (case ignored).
+            foreach (FormData form in m_ReportData.FormsKeyedByNumber.Values)
+                if ((a_strFormCode == null || StrComp(form.FormCode, a_strFormCode)) && (a_strSecCode == null || StrComp(form.SecCode, a_strSecCode))
+                    && (a_strDescription == null || StrComp(form.Description, a_strDescription)))
+                    return true;
             return false;
         }
 
         public int GetPhotoCount(string a_strPhotoType)
         {
-            return 0;
+            // The report's photos with a file whose description is the type given.
+            int nCount = 0;
+            foreach (FormData form in m_ReportData.FormsKeyedByNumber.Values)
+                nCount += form.PhotoCount(a_strPhotoType);
+            return nCount;
         }
 
         public bool PhotoCountExists(string a_strPhotoType, int a_nCount)
         {
-            return false;
+            return GetPhotoCount(a_strPhotoType) >= a_nCount;
         }
 
         public bool CompCountExists(int a_nCount)
         {
-            return false;
+            return m_ReportData.PopulatedCount("Comp") >= a_nCount;
         }
         public bool ListingCountExists(int a_nCount)
         {
-            return false;
+            return m_ReportData.PopulatedCount("Listing") >= a_nCount;
         }
         public bool RentalCountExists(int a_nCount)
         {
-            return false;
+            return m_ReportData.PopulatedCount("Rental") >= a_nCount;
         }
 
         public bool ValidatePositiveNumeric(string a_strFieldName, int a_nCompNum)
         {
-            return false;
+            // The comp's field (the subject's, with comp number 0) holds a number above 0.
+            string strText = a_nCompNum > 0 ? m_ReportData.CompFieldText(a_nCompNum, a_strFieldName) : FieldText(SelectedForm, a_strFieldName);
+            double dValue;
+            return double.TryParse((strText ?? "").Trim(), System.Globalization.NumberStyles.Number | System.Globalization.NumberStyles.AllowCurrencySymbol, System.Globalization.CultureInfo.GetCultureInfo("en-US"), out dValue) && dValue > 0;
         }
 
         /// <summary>
@@ -1179,7 +1361,7 @@ namespace eldefen.Appraisal.Reviewer
         /// </summary>
         public bool CompHasAddress(int a_nCompNumber)
         {
-            return false;
+            return HasAddress(f => CompFieldIsFull(a_nCompNumber, f));
         }
 
         /// <summary>
@@ -1188,13 +1370,16 @@ namespace eldefen.Appraisal.Reviewer
         /// <param name="a_strDateValue">string to check for dateness</param>
         public bool IsDate(string a_strDateValue)
         {
-            return false;
+            return GetValidDate(a_strDateValue) != default(DateTime);
         }
 
         // 04/02/2007
         public bool VerifyStateExists(string a_strFieldText)
         {
-            return false;
+            // A US state, district or territory postal code.
+            const string strStates = " AL AK AZ AR CA CO CT DE DC FL GA HI ID IL IN IA KS KY LA ME MD MA MI MN MS MO MT NE NV NH NJ NM NY NC ND OH OK OR PA RI SC SD TN TX UT VT VA WA WV WI WY AS GU MP PR VI ";
+            string strState = (a_strFieldText ?? "").Trim().ToUpperInvariant();
+            return strState.Length == 2 && strStates.Contains(" " + strState + " ");
         }
 
 
@@ -1228,6 +1413,8 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         private void WarnIfVarPctExceeds(string strRuleID, int nComp, string strTitle, double dblVar, int nMaxVar, string strFieldName)
         {
+            if (dblVar > nMaxVar)
+                AddReviewError(strRuleID, ReviewErrorType.Warning, "Comparables", "Comp " + nComp + ": the " + strTitle + " differs from the subject's by " + Math.Round(dblVar) + "% (more than " + nMaxVar + "%).", nComp, strFieldName);
         }
 
         //==========================================
@@ -1235,6 +1422,8 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         private void WarnIfAdjExceeds(string strRuleID, int nComp, string strTitle, double dblAdj, int nMaxAdj, string strFieldName)
         {
+            if (dblAdj > nMaxAdj)
+                AddReviewError(strRuleID, ReviewErrorType.Warning, "Comparables", "Comp " + nComp + ": the " + strTitle + " is " + Math.Round(dblAdj) + "% of the sale price (more than " + nMaxAdj + "%).", nComp, strFieldName);
         }
 
         /// <summary>
@@ -1246,12 +1435,17 @@ namespace eldefen.Appraisal.Reviewer
         /// <param name="strFieldNameBase">Standard supply field label for GSF or Sales Price.</param>
         private string BuildCompFieldName(FormData oFrm, int nComp, string strFieldNameBase)
         {
-            return null;
+            return ReportData.SlotFieldName(oFrm, "Comp", nComp, strFieldNameBase);
         }
 
         private bool GetCompJumpInfo(int nComp, string strBaseFieldName, ref int nCompForm, ref string strCompFieldName)
         {
-            return false;
+            FormData form = m_ReportData.GetFormContainingComp(nComp);
+            if (form == null)
+                return false;
+            nCompForm = form.FormNumber;
+            strCompFieldName = string.IsNullOrEmpty(strBaseFieldName) ? null : BuildCompFieldName(form, nComp, strBaseFieldName);
+            return true;
         }
 
 
@@ -1261,7 +1455,7 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         private string BuildCompsRuleID(int a_nRuleIDIndex)
         {
-            return null;
+            return "COMPS" + a_nRuleIDIndex;
         }
 
         /// <summary>
@@ -1271,7 +1465,14 @@ namespace eldefen.Appraisal.Reviewer
         /// </summary>
         private bool ValidateBaseField(BaseFieldCommand l_Field, bool a_bAllowBlanks)
         {
-            return false;
+            // A field the form lacks is not valid; a blank one is when blanks are allowed; a number field holds a number.
+            if (l_Field == null)
+                return false;
+            string strText = (l_Field.GetFieldDataValueAsString(false) ?? "").Trim();
+            if (strText.Length == 0)
+                return a_bAllowBlanks;
+            double dValue;
+            return !l_Field.Number || double.TryParse(strText, System.Globalization.NumberStyles.Number | System.Globalization.NumberStyles.AllowCurrencySymbol, System.Globalization.CultureInfo.GetCultureInfo("en-US"), out dValue);
         }
 
 
@@ -1283,7 +1484,8 @@ namespace eldefen.Appraisal.Reviewer
         /// <param name="a_strValue">value to check the comparable contains</param>
         public bool CompFieldIncludesValue(int a_nCompNumber, string a_strFieldName, string a_strValue)
         {
-            return false;
+            string strText = m_ReportData.CompFieldText(a_nCompNumber, a_strFieldName);
+            return strText != null && strText.IndexOf(a_strValue ?? "", StringComparison.OrdinalIgnoreCase) >= 0;
         }
 
         /// <summary>
@@ -1291,7 +1493,7 @@ namespace eldefen.Appraisal.Reviewer
         /// </summary>
         public bool AllRentalFieldsAreFull(int a_nRentalNumber, string[] a_strRentalFieldNames)
         {
-            return false;
+            return Array.TrueForAll(a_strRentalFieldNames, f => RentalFieldIsFull(a_nRentalNumber, f));
         }
 
         /// <summary>
@@ -1299,7 +1501,7 @@ namespace eldefen.Appraisal.Reviewer
         /// </summary>
         public bool RentalFieldsAreEmpty(int a_nRentalNumber, string[] a_strRentalFieldNames)
         {
-            return false;
+            return Array.TrueForAll(a_strRentalFieldNames, f => !RentalFieldIsFull(a_nRentalNumber, f));
         }
 
 
@@ -1311,7 +1513,7 @@ namespace eldefen.Appraisal.Reviewer
         /// <param name="a_CompData">Comp to determine whether or not it has an address.</param>
         public bool CompHasAddress(ReportData.CompData a_CompData)
         {
-            return false;
+            return CompHasAddress(a_CompData.Num);
         }
 
         /// <summary>
@@ -1319,7 +1521,7 @@ namespace eldefen.Appraisal.Reviewer
         /// </summary>
         public bool RentalHasAddress(int a_nRentalNumber)
         {
-            return false;
+            return HasAddress(f => RentalFieldIsFull(a_nRentalNumber, f));
         }
 
         /// <summary>
@@ -1327,17 +1529,27 @@ namespace eldefen.Appraisal.Reviewer
         /// </summary>
         public bool ListingHasAddress(int a_nListingNumber)
         {
-            return false;
+            return HasAddress(f => ListingFieldIsFull(a_nListingNumber, f));
+            }
+
+            /// <summary>An address: street (Address or Address2), or City and Zip.</summary>
+            private static bool HasAddress(Func<string, bool> isFull)
+            {
+                return isFull("Address") || isFull("Address2") || (isFull("City") && isFull("Zip"));
         }
 
         public bool ValidateField(string a_strFieldName, string a_strValue)
         {
-            return false;
+            // a_strValue is the pattern (a regular expression, case ignored) the whole field text must match.
+            string strText = FieldText(SelectedForm, a_strFieldName);
+            return strText != null && System.Text.RegularExpressions.Regex.IsMatch(strText.Trim(), "^(?:" + a_strValue + ")$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         }
 
         public DateTime GetValidDate(string a_strValue)
         {
-            return default(DateTime);
+            // default(DateTime) when the text is no date.
+            DateTime date;
+            return DateTime.TryParse((a_strValue ?? "").Trim(), System.Globalization.CultureInfo.GetCultureInfo("en-US"), System.Globalization.DateTimeStyles.None, out date) ? date : default(DateTime);
         }
 
         private XmlNode GetValidationElement(string a_strFieldName)
@@ -1358,7 +1570,13 @@ namespace eldefen.Appraisal.Reviewer
         /// </summary>
         public Scriptor InitScriptor(string a_strScriptPath)
         {
-            return null;
+            // The script is compiled in the review's language with the reviewer's references; null when there is no such file.
+            if (!File.Exists(a_strScriptPath))
+                return null;
+            Scriptor scriptor = new Scriptor { Language = m_ReviewEngine.ScriptLanguage, SourceFiles = new[] { a_strScriptPath },
+                References = new[] { "System.dll", "System.Xml.dll", typeof(ReviewLibrary).Assembly.Location } };
+            scriptor.LoadAndCompile();
+            return scriptor;
         }
 
         /// <summary>
@@ -1366,6 +1584,7 @@ namespace eldefen.Appraisal.Reviewer
         /// </summary>
         public void AddReviewElog(Exception ex, string strMessage)
         {
+            Logging.Logger.LogError(strMessage, ex, Logging.eLogProducts.WINTOTAL);
         }
 
         #region static constructors that use DPI setting of OS to return appropriate Font
@@ -1411,14 +1630,27 @@ namespace eldefen.Appraisal.Reviewer
             /// Takes a Hashtable of rule options, so keys and values are untyped objects and
             /// lookups must cast.
             /// </summary>
+            /// <summary>The rules of each form code of FORMS that is a key of the options (all form codes when none are given).</summary>
             public RuleCollection GetReviewRules(Hashtable htRuleOptions)
             {
-                return null;
+                RuleCollection rules = new RuleCollection { Items = new List<Rule>() };
+                List<string> codes = new List<string>();
+                if (FORMS != null && FORMS.Items != null)
+                    foreach (Form form in FORMS.Items)
+                        if (form.CODE != null && !codes.Contains(form.CODE) && (htRuleOptions == null || htRuleOptions.ContainsKey(form.CODE)))
+                            codes.Add(form.CODE);
+                foreach (string strFormCode in codes)
+                    rules.Items.AddRange(FormRules(strFormCode).Items);
+                return rules;
             }
 
             private RuleCollection FormRules(string strFormCode)
             {
-                return null;
+                RuleCollection rules = new RuleCollection { Items = new List<Rule>() };
+                foreach (Form form in FORMS.Items)
+                    if (form.CODE == strFormCode && form.RULES != null && form.RULES.Items != null)
+                        rules.Items.AddRange(form.RULES.Items);
+                return rules;
             }
 
             /// <summary>

@@ -498,6 +498,7 @@ namespace eldefen.Examples.Host
                         foreach (string e in engine.CompileErrors) Console.WriteLine("compile error: " + e);
                         foreach (eldefen.Appraisal.Reviewer.ReviewError e in engine.ReviewErrors) Console.WriteLine(e.RuleID + " " + e.ErrorType + " [" + e.Section + "] " + e.Text + " -> " + e.JumpToFieldName);
                         Console.WriteLine(engine.ReviewErrors.Count == 0 ? "The report passed the review." : engine.ReviewErrors.Count + " finding(s).");
+                        Console.WriteLine("errors " + engine.ReviewErrorCount + ", warnings " + engine.ReviewWarningCount + ", information " + engine.ReviewInformationCount + "; warning count " + engine.WarningCount);
                     }
                     return 0;
                 }
