@@ -91,9 +91,9 @@ namespace eldefen.Appraisal.Reviewer {
 
 		/// <summary>
 		/// The forms of an open report: each FORM of its file (by its NUM) with the form the engine loaded for its code.
-		/// A comp's (rental's, listing's) fields are on the form whose slots hold it (FIRSTCOMP and COMPSLOTS, ...):
-		/// the field of base name B of the k-th slot of that form (k from 1) is named "Comp&lt;k&gt;B" ("Rental&lt;k&gt;B",
-		/// "Listing&lt;k&gt;B").
+		/// A comp (rental, listing) is on the form whose slots hold it (FIRSTCOMP and COMPSLOTS, ...), as 038's TOTAL
+		/// report keeps them; its field of base name B is named as 046's alaReport.CompFieldName names it, "Comp&lt;n&gt; B"
+		/// ("Rental&lt;n&gt; B", "Listing&lt;n&gt; B"), n the comp's number in the report.
 		/// </summary>
 		public ReportData(alaReport a_Report) {
 			m_oReport = a_Report;
@@ -149,14 +149,14 @@ namespace eldefen.Appraisal.Reviewer {
 		}
 
 		/// <summary>The name of the field of the base name given of a comp (rental, listing) on the form that holds it.</summary>
-		internal static string SlotFieldName(FormData a_Form, string a_strKind, int a_nNumber, string a_strBaseFieldName) {
-			return a_strKind + (a_nNumber - a_Form.First(a_strKind) + 1) + a_strBaseFieldName;
+		internal static string SlotFieldName(string a_strKind, int a_nNumber, string a_strBaseFieldName) {
+			return a_strKind == "Comp" ? alaReport.CompFieldName(a_nNumber, a_strBaseFieldName) : a_strKind + a_nNumber + " " + a_strBaseFieldName;
 		}
 
 		/// <summary>The text of a comp's (rental's, listing's) field; null when the report has no such field.</summary>
 		string SlotFieldText(string a_strKind, int a_nNumber, string a_strBaseFieldName) {
 			FormData form = GetFormContaining(a_strKind, a_nNumber);
-			return form == null ? null : form.FieldText(SlotFieldName(form, a_strKind, a_nNumber, a_strBaseFieldName));
+			return form == null ? null : form.FieldText(SlotFieldName(a_strKind, a_nNumber, a_strBaseFieldName));
 		}
 
 		/// <summary>The highest number of the kind that a form's slots hold.</summary>
@@ -407,14 +407,10 @@ namespace eldefen.Appraisal.Reviewer {
 			FormData form = GetFormContaining(a_strKind, a_nNumber);
 			if (form == null)
 				return false;
-			string strPrefix = SlotFieldName(form, a_strKind, a_nNumber, "");
-			foreach (FieldData field in form.Fields.Values) {
-				// "Comp1" is not the start of "Comp12...".
-				string strRest = field.FieldName.Length > strPrefix.Length ? field.FieldName.Substring(strPrefix.Length) : "";
-				if (field.FieldName.StartsWith(strPrefix, System.StringComparison.OrdinalIgnoreCase) && !(strRest.Length > 0 && char.IsDigit(strRest[0]))
-					&& field.Text.Trim().Length > 0)
+			string strPrefix = SlotFieldName(a_strKind, a_nNumber, "");
+			foreach (FieldData field in form.Fields.Values)
+				if (field.FieldName.StartsWith(strPrefix, System.StringComparison.OrdinalIgnoreCase) && field.Text.Trim().Length > 0)
 					return true;
-			}
 			return false;
 		}
 

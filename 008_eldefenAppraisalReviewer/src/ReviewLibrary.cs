@@ -67,19 +67,16 @@ namespace eldefen.Appraisal.Reviewer
             /// </summary>
             public void LoadSettings(eldefen.Common.Library.UserSettings oUserSettings)
             {
-                // Per-user limits (percent); without a setting the usual lending guidelines apply.
-                SizeVar = Limit(oUserSettings, "REVIEWMAXSIZEVAR", 20);
-                AgeVar = Limit(oUserSettings, "REVIEWMAXAGEVAR", 20);
-                PriceSFVar = Limit(oUserSettings, "REVIEWMAXPRICESFVAR", 20);
-                ValueVar = Limit(oUserSettings, "REVIEWMAXVALUEVAR", 10);
-                SingleAdj = Limit(oUserSettings, "REVIEWMAXSINGLEADJ", 10);
-                GrossAdj = Limit(oUserSettings, "REVIEWMAXGROSSADJ", 25);
-                NetAdj = Limit(oUserSettings, "REVIEWMAXNETADJ", 15);
-            }
-
-            private static int Limit(eldefen.Common.Library.UserSettings oUserSettings, string strName, int nDefault)
-            {
-                return oUserSettings == null ? nDefault : oUserSettings.GetInt32Value(strName, nDefault);
+                // Each limit (percent) is the user setting of its own name; a limit not set is 0, which checks nothing.
+                if (oUserSettings == null)
+                    return;
+                SizeVar = oUserSettings.GetInt32Value("SizeVar", 0);
+                AgeVar = oUserSettings.GetInt32Value("AgeVar", 0);
+                PriceSFVar = oUserSettings.GetInt32Value("PriceSFVar", 0);
+                ValueVar = oUserSettings.GetInt32Value("ValueVar", 0);
+                SingleAdj = oUserSettings.GetInt32Value("SingleAdj", 0);
+                GrossAdj = oUserSettings.GetInt32Value("GrossAdj", 0);
+                NetAdj = oUserSettings.GetInt32Value("NetAdj", 0);
             }
         }
         /// <summary>
@@ -158,7 +155,7 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         // Location in rules.txt of the Evaluate Comparables rules base rule scripts.
         //==========================================
-        private string m_strEvalCompsRuleBase;
+        private string m_strEvalCompsRuleBase = "Evl";
 
         //==========================================
         // Tracks those rules which are excluded via the special rule parameter of an error message.
@@ -985,9 +982,9 @@ namespace eldefen.Appraisal.Reviewer
         }
         public bool ManyFieldsAreFull(ref int a_nFullCount, FormData a_FormData, params string[] a_strFieldNames)
         {
-            // Many: more than one.
-            a_nFullCount = CountFields(a_FormData, a_strFieldNames, FieldIsFull);
-            return a_nFullCount > 1;
+            // Many: at least two but not every field; the count adds to the one passed in.
+            a_nFullCount += CountFields(a_FormData, a_strFieldNames, FieldIsFull);
+            return a_nFullCount > 1 && a_nFullCount != a_strFieldNames.Length;
         }
         public bool ManyFieldsAreFull(FormData a_FormData, params string[] a_strFieldNames)
         {
@@ -1011,15 +1008,14 @@ namespace eldefen.Appraisal.Reviewer
         }
         public bool ManyFieldsAreBlank(ref int a_nBlankCount, FormData a_FormData, params string[] a_strFieldNames)
         {
-            // Many: more than one.
-            a_nBlankCount = CountFields(a_FormData, a_strFieldNames, FieldIsBlank);
-            return a_nBlankCount > 1;
+            // Many: at least two but not every field; the count adds to the one passed in.
+            a_nBlankCount += CountFields(a_FormData, a_strFieldNames, FieldIsBlank);
+            return a_nBlankCount > 1 && a_nBlankCount != a_strFieldNames.Length;
         }
 
         //==========================================
         // Wrapper to the Form.FieldIsZero() method
-        // that applies this call to the currently selected form. A field whose text is
-        // no number other than 0 (blank included) is zero.
+        // that applies this call to the currently selected form. Only the text "0" (trimmed) is zero.
         //==========================================
         public bool FieldIsZero(string a_strFieldName)
         {
@@ -1027,7 +1023,7 @@ namespace eldefen.Appraisal.Reviewer
         }
         public bool FieldIsZero(FormData a_FormData, string a_strFieldName)
         {
-            return FieldData.FieldTextToDouble(FieldText(a_FormData, a_strFieldName)) == 0.0;
+            return (FieldText(a_FormData, a_strFieldName) ?? "").Trim() == "0";
         }
 
         public bool AnyFieldIsZero(params string[] a_strFieldNames)
@@ -1064,7 +1060,7 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         public string MaxText(params string[] a_strFieldNames)
         {
-            return PickText(a_strFieldNames, 1);
+            return Max(a_strFieldNames).ToString();
         }
 
         public double Max(ReviewVariant dMax1, ReviewVariant dMax2)
@@ -1078,11 +1074,19 @@ namespace eldefen.Appraisal.Reviewer
 
         //==========================================
         // Computes the maximum numeric value found in
-        // any of the fields specified.
+        // any of the fields specified. Blank or non-numeric text compares as 0 but fails to parse
+        // (FormatException) when it is the greatest; no fields give double.MinValue.
         //==========================================
         public double Max(params string[] a_strFieldNames)
         {
-            return Pick(FullValues(a_strFieldNames), 1);
+            ReviewVariant rvMax = new ReviewVariant(double.MinValue);
+            foreach (string strFieldName in a_strFieldNames)
+            {
+                ReviewVariant rvTest = new ReviewVariant((FieldText(SelectedForm, strFieldName.Trim()) ?? "").Trim());
+                if (rvTest > rvMax)
+                    rvMax = rvTest;
+            }
+            return double.Parse(rvMax.ToString());
         }
 
         //==========================================
@@ -1094,54 +1098,29 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         public string MinText(params string[] a_strFieldNames)
         {
-            return PickText(a_strFieldNames, -1);
-            }
-
-            /// <summary>
-            /// The greatest (nSign 1) or least (-1) text of the full fields: by value when each is a number, else by text
-            /// (case ignored); "" when none is full.
-            /// </summary>
-            private string PickText(string[] a_strFieldNames, int nSign)
-            {
-                List<string> texts = new List<string>();
-                foreach (string strFieldName in a_strFieldNames)
-                    if (FieldIsFull(strFieldName))
-                        texts.Add(FieldText(SelectedForm, strFieldName).Trim());
-                double dValue;
-                bool bNumbers = texts.TrueForAll(t => double.TryParse(t, System.Globalization.NumberStyles.Number | System.Globalization.NumberStyles.AllowCurrencySymbol, System.Globalization.CultureInfo.GetCultureInfo("en-US"), out dValue));
-                string strPick = "";
-                foreach (string strText in texts)
-                    if (strPick.Length == 0 || nSign * (bNumbers ? FieldData.FieldTextToDouble(strText).CompareTo(FieldData.FieldTextToDouble(strPick)) : string.Compare(strText, strPick, StringComparison.OrdinalIgnoreCase)) > 0)
-                        strPick = strText;
-                return strPick;
+            return Min(a_strFieldNames).ToString();
         }
 
         //==========================================
         // Computes the minimum numeric value found in
-        // any of the fields specified.
+        // any of the fields specified. Each field's text must parse (a blank one throws
+        // FormatException); no fields give double.MaxValue.
         //==========================================
         public double Min(params string[] a_strFieldNames)
         {
-            // Blank fields are left out, so they do not make the minimum 0.
-            return Pick(FullValues(a_strFieldNames), -1);
-            }
+            double dblMin = double.MaxValue;
+            foreach (string strFieldName in a_strFieldNames)
+                dblMin = Math.Min(dblMin, double.Parse(FieldText(SelectedForm, strFieldName.Trim()) ?? ""));
+            return dblMin;
+        }
 
-            private List<double> FullValues(string[] a_strFieldNames)
-            {
-                List<double> values = new List<double>();
-                foreach (string strFieldName in a_strFieldNames)
-                    if (FieldIsFull(strFieldName))
-                        values.Add(FieldData.FieldTextToDouble(FieldText(SelectedForm, strFieldName)));
-                return values;
-            }
-
-            /// <summary>The greatest (nSign 1) or least (-1) of the values; 0 when there are none.</summary>
-            private static double Pick(List<double> values, int nSign)
-            {
-                if (values.Count == 0)
-                    return 0.0;
-                values.Sort();
-                return nSign > 0 ? values[values.Count - 1] : values[0];
+        /// <summary>The greatest (nSign 1) or least (-1) of the values; 0 when there are none.</summary>
+        private static double Pick(List<double> values, int nSign)
+        {
+            if (values.Count == 0)
+                return 0.0;
+            values.Sort();
+            return nSign > 0 ? values[values.Count - 1] : values[0];
         }
 
         #endregion
@@ -1201,8 +1180,8 @@ namespace eldefen.Appraisal.Reviewer
         //*********************************************
         public bool IsDateGreaterThanEffective(string a_strfieldName)
         {
-            // The report's effective date is its EffectiveDate field.
-            return IsDateGreaterThan(a_strfieldName, GetValidDate(FieldText(null, "EffectiveDate")));
+            // The report's effective date is its EstTotalValue field, as 038's TOTALXmlDocument reads it.
+            return IsDateGreaterThan(a_strfieldName, GetValidDate(FieldText(null, "EstTotalValue")));
         }
 
 
@@ -1350,10 +1329,9 @@ namespace eldefen.Appraisal.Reviewer
 
         public bool ValidatePositiveNumeric(string a_strFieldName, int a_nCompNum)
         {
-            // The comp's field (the subject's, with comp number 0) holds a number above 0.
-            string strText = a_nCompNum > 0 ? m_ReportData.CompFieldText(a_nCompNum, a_strFieldName) : FieldText(SelectedForm, a_strFieldName);
-            double dValue;
-            return double.TryParse((strText ?? "").Trim(), System.Globalization.NumberStyles.Number | System.Globalization.NumberStyles.AllowCurrencySymbol, System.Globalization.CultureInfo.GetCultureInfo("en-US"), out dValue) && dValue > 0;
+            // The comp's field (the subject's, with comp number 0) holds a number (IsNumericFormat) above 0.
+            string strText = ((a_nCompNum > 0 ? m_ReportData.CompFieldText(a_nCompNum, a_strFieldName) : FieldText(SelectedForm, a_strFieldName)) ?? "").Trim();
+            return IsNumericFormat(strText) && new ReviewVariant(strText) > 0.0;
         }
 
         /// <summary>
@@ -1413,7 +1391,7 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         private void WarnIfVarPctExceeds(string strRuleID, int nComp, string strTitle, double dblVar, int nMaxVar, string strFieldName)
         {
-            if (dblVar > nMaxVar)
+            if (nMaxVar > 0 && dblVar > nMaxVar)
                 AddReviewError(strRuleID, ReviewErrorType.Warning, "Comparables", "Comp " + nComp + ": the " + strTitle + " differs from the subject's by " + Math.Round(dblVar) + "% (more than " + nMaxVar + "%).", nComp, strFieldName);
         }
 
@@ -1422,7 +1400,7 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         private void WarnIfAdjExceeds(string strRuleID, int nComp, string strTitle, double dblAdj, int nMaxAdj, string strFieldName)
         {
-            if (dblAdj > nMaxAdj)
+            if (nMaxAdj > 0 && dblAdj > nMaxAdj)
                 AddReviewError(strRuleID, ReviewErrorType.Warning, "Comparables", "Comp " + nComp + ": the " + strTitle + " is " + Math.Round(dblAdj) + "% of the sale price (more than " + nMaxAdj + "%).", nComp, strFieldName);
         }
 
@@ -1435,7 +1413,7 @@ namespace eldefen.Appraisal.Reviewer
         /// <param name="strFieldNameBase">Standard supply field label for GSF or Sales Price.</param>
         private string BuildCompFieldName(FormData oFrm, int nComp, string strFieldNameBase)
         {
-            return ReportData.SlotFieldName(oFrm, "Comp", nComp, strFieldNameBase);
+            return ReportData.SlotFieldName("Comp", nComp, strFieldNameBase);
         }
 
         private bool GetCompJumpInfo(int nComp, string strBaseFieldName, ref int nCompForm, ref string strCompFieldName)
@@ -1455,7 +1433,7 @@ namespace eldefen.Appraisal.Reviewer
         //==========================================
         private string BuildCompsRuleID(int a_nRuleIDIndex)
         {
-            return "COMPS" + a_nRuleIDIndex;
+            return m_strEvalCompsRuleBase + a_nRuleIDIndex;
         }
 
         /// <summary>
@@ -1465,14 +1443,25 @@ namespace eldefen.Appraisal.Reviewer
         /// </summary>
         private bool ValidateBaseField(BaseFieldCommand l_Field, bool a_bAllowBlanks)
         {
-            // A field the form lacks is not valid; a blank one is when blanks are allowed; a number field holds a number.
-            if (l_Field == null)
+            return l_Field != null && ValidateText(l_Field, l_Field.GetFieldDataValueAsString(false), a_bAllowBlanks);
+        }
+
+        /// <summary>A field's text is valid when blank if blanks are allowed, else in a number field a number as 009's ValidationLib.ValidateNumericFormat takes it.</summary>
+        private static bool ValidateText(BaseFieldCommand l_Field, string strText, bool a_bAllowBlanks)
+        {
+            strText = (strText ?? "").Trim();
+            return strText.Length == 0 ? a_bAllowBlanks : !l_Field.Number || IsNumericFormat(strText);
+        }
+
+        /// <summary>
+        /// 009's ValidationLib.ValidateNumericFormat with its defaults (2 decimals, 13 digits, currency sign and parentheses
+        /// allowed): "$1250.50", "(5)", "0", ".5" and "$0.50" pass; a sign, a thousands separator or a third decimal fail.
+        /// </summary>
+        private static bool IsNumericFormat(string strText)
+        {
+            if ((strText.IndexOf('(') >= 0) != (strText.IndexOf(')') >= 0))
                 return false;
-            string strText = (l_Field.GetFieldDataValueAsString(false) ?? "").Trim();
-            if (strText.Length == 0)
-                return a_bAllowBlanks;
-            double dValue;
-            return !l_Field.Number || double.TryParse(strText, System.Globalization.NumberStyles.Number | System.Globalization.NumberStyles.AllowCurrencySymbol, System.Globalization.CultureInfo.GetCultureInfo("en-US"), out dValue);
+            return System.Text.RegularExpressions.Regex.IsMatch(strText.Replace("(", "").Replace(")", ""), @"^(?:\$?[1-9]\d{0,10}(?:\.\d{0,2})?|\d*|\.\d*|\$[^$.]+\.\d*)$");
         }
 
 
@@ -1540,16 +1529,18 @@ namespace eldefen.Appraisal.Reviewer
 
         public bool ValidateField(string a_strFieldName, string a_strValue)
         {
-            // a_strValue is the pattern (a regular expression, case ignored) the whole field text must match.
-            string strText = FieldText(SelectedForm, a_strFieldName);
-            return strText != null && System.Text.RegularExpressions.Regex.IsMatch(strText.Trim(), "^(?:" + a_strValue + ")$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            // The value given is checked as the field's own text is by ValidateField(a_strFieldName).
+            FormData form = SelectedForm ?? m_ReportData.GetFormContainingField(a_strFieldName);
+            FieldData field = form == null ? null : form.GetField(a_strFieldName);
+            return field != null && ValidateText(field.BaseFieldCmd, a_strValue, false);
         }
 
         public DateTime GetValidDate(string a_strValue)
         {
-            // default(DateTime) when the text is no date.
+            // A date as 009's ValidationLib.ValidateDateFormat takes MMDDYYYY with slashes (m/d/yy or m/d/yyyy); else default(DateTime).
             DateTime date;
-            return DateTime.TryParse((a_strValue ?? "").Trim(), System.Globalization.CultureInfo.GetCultureInfo("en-US"), System.Globalization.DateTimeStyles.None, out date) ? date : default(DateTime);
+            return System.Text.RegularExpressions.Regex.IsMatch((a_strValue ?? "").Trim(), @"^(0?[1-9]|1[012])/(0?[1-9]|[12][0-9]|3[01])/(\d{2}|0\d{0,2}|19\d{0,2}|20\d{0,2})$") &&
+                DateTime.TryParse((a_strValue ?? "").Trim(), System.Globalization.CultureInfo.GetCultureInfo("en-US"), System.Globalization.DateTimeStyles.None, out date) ? date : default(DateTime);
         }
 
         private XmlNode GetValidationElement(string a_strFieldName)

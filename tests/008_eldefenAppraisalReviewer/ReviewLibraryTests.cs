@@ -27,11 +27,11 @@ namespace eldefen.Tests
         {
             var fields = new Dictionary<string, string> {
                 ["FILENUMBER"] = "TRK6001", ["Address"] = "77 Main St", ["City"] = "Peoria", ["State"] = "IL", ["Zip"] = "61602",
-                ["Price"] = "250000", ["Value"] = "255000", ["GLA"] = "1800", ["EffectiveDate"] = "03/01/2024", ["InspectionDate"] = "03/01/2024" };
+                ["Price"] = "250000", ["Value"] = "255000", ["GLA"] = "1800", ["EstTotalValue"] = "03/01/2024", ["InspectionDate"] = "03/01/2024" };
             string[] prices = { "240000", "260000", "250000" };
             for (int c = 1; c <= 3; c++)
                 foreach (string f in new[] { "Address=" + c + " Oak St", "City=Peoria", "Zip=61602", "SalePrice=" + prices[c - 1], "GLA=1800", "Age=20", "NetAdj=1000", "GrossAdj=9000" })
-                    fields["Comp" + c + f.Split('=')[0]] = f.Split('=')[1];
+                    fields["Comp" + c + " " + f.Split('=')[0]] = f.Split('=')[1];
             foreach (string change in changes)
                 fields[change.Split('=')[0]] = change.Split('=')[1];
             string src = Path.Combine(m_dir, Guid.NewGuid().ToString("N"));
@@ -45,6 +45,8 @@ namespace eldefen.Tests
             SettingsManager settings = SettingsManager.GetSettingsManager(ProductInfo.Applications.WinTOTAL);
             settings.UserSettings.ScriptLanguage = "CSharp";
             settings.UserSettings.ReviewRuleFile = ruleFile;
+            foreach (string limit in new[] { "SizeVar=20", "NetAdj=15", "GrossAdj=25" })
+                settings.UserSettings.SetValue(limit.Split('=')[0], limit.Split('=')[1]);
             using (alaReport report = new alaReport(Path.Combine(TestDir, "Forms008")))
             {
                 Assert.True(report.Open(src + ".zip"));
@@ -69,11 +71,11 @@ namespace eldefen.Tests
         [Fact]
         public void EachAddReviewErrorFormRecordsItsJumpCategoryAndCounts()
         {
-            ReviewEngine engine = Review("FILENUMBER=", "City=", "Comp3SalePrice=");
+            ReviewEngine engine = Review("FILENUMBER=", "City=", "Comp3 SalePrice=");
             ReviewError city = engine.ReviewErrors.Single(e => e.RuleID == "CITY");
             Assert.Equal(new object[] { ReviewErrorType.Information, 4, 1, "SALE", "City" }, new object[] { city.ErrorType, city.ErrorCategory, city.JumpToFormNumber, city.FormCode, city.JumpToFieldName });
             ReviewError comp = engine.ReviewErrors.Single(e => e.RuleID == "CPRICE");
-            Assert.Equal(new object[] { 2, 1, "Comp3SalePrice" }, new object[] { comp.ErrorCategory, comp.JumpToFormNumber, comp.JumpToFieldName });
+            Assert.Equal(new object[] { 2, 1, "Comp3 SalePrice" }, new object[] { comp.ErrorCategory, comp.JumpToFormNumber, comp.JumpToFieldName });
             Assert.Equal("FILENUMBER", engine.ReviewErrors.Single(e => e.RuleID == "").JumpToFieldName);
             Assert.Equal(new[] { 3, 1, 3 }, new[] { engine.ReviewErrorCount, engine.ReviewInformationCount, engine.WarningCount });
         }
@@ -82,23 +84,25 @@ namespace eldefen.Tests
         public void FieldTestsFindBlankZeroAndCompFieldsAndPassAFullReport()
         {
             Assert.Equal("", Ids(Review()));
-            Assert.Equal("ANYBLANK C1SUBJ C2ADDR COMP1 GLA MANYBLANK ZERO",
-                Ids(Review("Address=", "Price=0", "Value=0", "GLA=", "InspectionDate=", "Comp1GLA=", "Comp1Address=same as subject", "Comp2Address=", "Comp2City=", "Rental1Address=")));
-            Assert.Equal("RENTAL", Ids(Review("Rental1City=Peoria")));
+            // Many is two or more but not all (ALLBLANK stays quiet); only "0" is zero (ZERO2 stays quiet); dates are m/d/yyyy.
+            Assert.Equal("ANYBLANK C1SUBJ C2ADDR COMP1 EFFDATE GLA MANYBLANK ZERO",
+                Ids(Review("Address=", "Price=0", "Value=0.00", "GLA=", "InspectionDate=", "EstTotalValue=2024-03-01", "Comp1 GLA=", "Comp1 Address=same as subject", "Comp2 Address=", "Comp2 City=", "Rental1 Address=")));
+            Assert.Equal("RENTAL", Ids(Review("Rental1 City=Peoria")));
         }
 
         [Fact]
         public void ValueHelpersCheckStatesPatternsDatesRangesAndComps()
         {
-            Assert.Equal("COMPS2 COMPS3 COMPS4 COMPS5 COMPS7 EFFINSP PRICEVALUE SPREAD STATE ZIP",
-                Ids(Review("State=XX", "Zip=6160", "EffectiveDate=03/05/2024", "Value=400000", "Comp1SalePrice=80000", "Comp1GLA=900",
-                    "Comp2NetAdj=-60000", "Comp3Age=80")));
+            // GLA "1,800" is no number as 009's ValidateNumericFormat takes it; the comps' limits are the settings SizeVar, NetAdj, GrossAdj.
+            Assert.Equal("EFFINSP Evl2 Evl3 Evl4 Evl5 Evl7 GLA PRICEVALUE SPREAD STATE",
+                Ids(Review("State=XX", "GLA=1,800", "EstTotalValue=03/05/2024", "Value=400000", "Comp1 SalePrice=80000", "Comp1 GLA=900",
+                    "Comp2 NetAdj=-60000", "Comp3 Age=80")));
         }
 
         [Fact]
         public void ReportHelpersCountCompsAndPhotos()
         {
-            Assert.Equal("COMPCOUNT PHOTO", Ids(Review("Address=no photo", "Comp3Address=", "Comp3City=", "Comp3Zip=", "Comp3SalePrice=", "Comp3GLA=", "Comp3Age=", "Comp3NetAdj=", "Comp3GrossAdj=")));
+            Assert.Equal("COMPCOUNT PHOTO", Ids(Review("Address=no photo", "Comp3 Address=", "Comp3 City=", "Comp3 Zip=", "Comp3 SalePrice=", "Comp3 GLA=", "Comp3 Age=", "Comp3 NetAdj=", "Comp3 GrossAdj=")));
         }
 
         [Fact]
