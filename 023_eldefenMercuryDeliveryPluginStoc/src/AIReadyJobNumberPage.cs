@@ -15,7 +15,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages
         public string LenderList
         {
             // Only host company 74 gets a lender list; setting it does nothing.
-            get { return Plugin.HostCompanyId == 74 ? "Bralatro Brimebex" : null; }
+            get { return PluginContext.For(Host).HostCompanyId == 74 ? "Bralatro Brimebex" : null; }
             set { ; }
         }
 

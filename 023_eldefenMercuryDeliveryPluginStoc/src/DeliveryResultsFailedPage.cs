@@ -15,7 +15,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages
 
 		protected override DeliveryPluginPageViewBase CreateView()
 		{
-			return new Views.DeliveryResultsFailedView();
+			return new Views.DeliveryResultsFailedView( this );
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages
 
 		protected override DeliveryPluginPageViewBase CreateView()
 		{
-			return new Views.DeliveryResultsSuccessView();
+			return new Views.DeliveryResultsSuccessView( this );
 		}
 	}
 }

@@ -22,7 +22,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages
 
 		protected override DeliveryPluginPageViewBase CreateView()
 		{
-			return new Views.EnterOrderView();
+			return new Views.EnterOrderView( this );
 		}
 	}
 }

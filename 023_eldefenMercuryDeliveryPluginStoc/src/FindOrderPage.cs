@@ -39,8 +39,17 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages
 			// orders that are delivered from mercury66x will pass an associated order via productItemId	
 			if( Plugin.DeliveryOrder.ProductItemId != 0 )
 			{
-				// Returns null when no row is selected, which the next line does not check for.
-				var dlvrOrder = ViewController.GetSelectedOrderFromRow();
+				// the orders listed, the product item's selected: its order is taken only when it is among them; else
+				// the page waits for the user's choice
+				var viewController = ViewController;
+				if( View.eoGrid.SelectionCount == 0 )
+				{
+					View.ucLog.Log( "Order " + Plugin.DeliveryOrder.ProductItemId + " is not among the orders of the report's file number: please select one.", System.Drawing.Color.Red );
+					return;
+				}
+				var dlvrOrder = viewController.GetSelectedOrderFromRow();
+				if( dlvrOrder == null )
+					return;
 				var mfException = dlvrOrder.CheckForMacrolinkFailureException();
 
 				// has nullreferenceexception - originatingorderid...

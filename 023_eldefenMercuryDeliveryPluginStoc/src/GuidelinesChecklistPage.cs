@@ -21,7 +21,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages
 
 		protected override DeliveryPluginPageViewBase CreateView()
 		{
-			return new Views.GuidelinesChecklistView();
+			return new Views.GuidelinesChecklistView( this );
 		}
 	}
 }

@@ -40,7 +40,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages
 
 		protected override DeliveryPluginPageViewBase CreateView()
 		{
-			return new Views.InvoicePageView();
+			return new Views.InvoicePageView( this );
 		}
     }
 }

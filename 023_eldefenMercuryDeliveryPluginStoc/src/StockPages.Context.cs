@@ -88,14 +88,20 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages
 			View.ShowData(data);
 		}
 
-		/// <summary>Going on keeps the mail in the host's state for the delivery; both addresses must be e-mail addresses.</summary>
+		/// <summary>
+		/// Going on keeps the mail in the host's state for the delivery; both addresses must be e-mail addresses (the
+		/// page says which one is refused).
+		/// </summary>
 		public override bool LeavePage(NavigationDirection direction)
 		{
 			SmtpDeliveryData data = View.ReadData();
 			Host.SetStateItem(DeliveryPluginStateKeys.SmtpDeliveryData, data);
 			if (direction == NavigationDirection.Back)
 				return true;
-			return s_address.IsMatch(data.YourEmailAddress ?? "") && s_address.IsMatch(data.DestinationEmailAddress ?? "");
+			string strRefused = !s_address.IsMatch(data.YourEmailAddress ?? "") ? "Your e-mail address '" + data.YourEmailAddress + "'"
+				: !s_address.IsMatch(data.DestinationEmailAddress ?? "") ? "Send to '" + data.DestinationEmailAddress + "'" : null;
+			View.lblRefused.Text = strRefused == null ? "" : strRefused + " is not an e-mail address.";
+			return strRefused == null;
 		}
 	}
 

@@ -4,13 +4,13 @@ using eldefen.Mercury.Library.Mercury30;
 
 namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
 {
-    internal class AIReadyJobNumberViewController : ViewControllerBase<AIReadyJobNumberPage>
+    internal partial class AIReadyJobNumberViewController : ViewControllerBase<AIReadyJobNumberPage>
     {
         public string GetJobNumber()
         {
             var jobNumber = View.txtJobId.Text;
             // The job id is stored trimmed, but the text is returned as typed.
-            XmlData.UpdateTrimmed("AI_JOB_ID", jobNumber);
+            Host.SetStateItem("AI_JOB_ID", jobNumber.Trim());
             return jobNumber;
         }
 

@@ -54,4 +54,14 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
     {
         public ErrorsAndOmissionsOverrideViewController(IDeliveryPluginHost host, ErrorsAndOmissionsOverridePage page) : base(host, page) { }
     }
+
+    internal partial class AIReadyJobNumberViewController
+    {
+        public AIReadyJobNumberViewController(IDeliveryPluginHost host, AIReadyJobNumberPage page) : base(host, page) { }
+
+        private Views.AIReadyJobNumberView View
+        {
+            get { return (Views.AIReadyJobNumberView)Page.View; }
+        }
+    }
 }

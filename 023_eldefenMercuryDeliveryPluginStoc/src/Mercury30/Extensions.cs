@@ -13,6 +13,13 @@ namespace eldefen.Common.Library
             return String.Format(strFormat, args);
         }
 
+        /// <summary>As xFormat; a text that is not a valid format for the arguments comes back as it is.</summary>
+        public static string xFormatSafely(this string strFormat, params object[] args)
+        {
+            try { return String.Format(strFormat, args); }
+            catch (FormatException) { return strFormat; }
+        }
+
         public static bool xIsNullOrEmpty(this string str)
         {
             return String.IsNullOrEmpty(str);

@@ -1,12 +1,29 @@
+using System.Drawing;
+using System.Windows.Forms;
+
 using eldefen.Mercury.DeliveryPlugin.Common;
 
 namespace eldefen.Mercury.DeliveryPlugin.StockPages.Views
 {
-	/// <summary>
-	/// The view its page creates (CreateView). Its view controller, which would name its controls, is not in
-	/// the build (see the project file), so the view holds none yet.
-	/// </summary>
+	/// <summary>The delivery failed page's view: the failure's reason, as the delivery's result in the host's state gives it.</summary>
 	public partial class DeliveryResultsFailedView : DeliveryPluginPageViewBase
 	{
+		private readonly DeliveryPluginPageBase m_page;
+		internal readonly Label lblResult = new Label { Name = "lblResult", Location = new Point(14, 60), Size = new Size(860, 80), ForeColor = Color.Red };
+
+		public DeliveryResultsFailedView(DeliveryPluginPageBase page)
+		{
+			m_page = page;
+			AutoSize = false;
+			Controls.Add(lblResult);
+		}
+
+		public override void Activate()
+		{
+			base.Activate();
+			PageTitle = m_page.Title;
+			lblResult.Text = "The report was not delivered through " + (m_page.Host.DestinationPlugin == null ? "the destination" : m_page.Host.DestinationPlugin.Name)
+				+ ": " + m_page.Host.GetStateItem<object>(DeliveryReturnFlags.FAILED_DELIVERY);
+		}
 	}
 }

@@ -1,12 +1,36 @@
+using System.Drawing;
+using System.Windows.Forms;
+
 using eldefen.Mercury.DeliveryPlugin.Common;
+using eldefen.Mercury.DeliveryPlugin.Common.Model;
 
 namespace eldefen.Mercury.DeliveryPlugin.StockPages.Views
 {
 	/// <summary>
-	/// The view its page creates (CreateView). Its view controller, which would name its controls, is not in
-	/// the build (see the project file), so the view holds none yet.
+	/// The delivered page's view: what the delivery's result in the host's state says, the destination it went
+	/// through and, for an e-mail, whom it was sent to.
 	/// </summary>
 	public partial class DeliveryResultsSuccessView : DeliveryPluginPageViewBase
 	{
+		private readonly DeliveryPluginPageBase m_page;
+		internal readonly Label lblResult = new Label { Name = "lblResult", Location = new Point(14, 60), Size = new Size(860, 80) };
+
+		public DeliveryResultsSuccessView(DeliveryPluginPageBase page)
+		{
+			m_page = page;
+			AutoSize = false;
+			Controls.Add(lblResult);
+		}
+
+		public override void Activate()
+		{
+			base.Activate();
+			PageTitle = m_page.Title;
+			string strResult = m_page.Host.GetStateItem<object>(DeliveryReturnFlags.DELIVERED) as string;
+			SmtpDeliveryData mail = m_page.Host.GetStateItem<SmtpDeliveryData>(DeliveryPluginStateKeys.SmtpDeliveryData);
+			lblResult.Text = "The report was delivered through " + (m_page.Host.DestinationPlugin == null ? "the destination" : m_page.Host.DestinationPlugin.Name)
+				+ (mail == null ? "" : " to " + mail.DestinationEmailAddress) + "."
+				+ (strResult == null || strResult == DeliveryReturnFlags.DELIVERED ? "" : " " + strResult);
+		}
 	}
 }

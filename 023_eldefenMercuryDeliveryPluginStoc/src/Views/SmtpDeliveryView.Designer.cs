@@ -12,6 +12,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Views
 			this.lblSubject = new System.Windows.Forms.Label();
 			this.txtSubject = new System.Windows.Forms.TextBox();
 			this.txtBody = new System.Windows.Forms.TextBox();
+			this.lblRefused = new System.Windows.Forms.Label();
 			this.pnlMail.SuspendLayout();
 			this.SuspendLayout();
 			// 
@@ -27,6 +28,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Views
 			this.pnlMail.Controls.Add(this.lblSubject);
 			this.pnlMail.Controls.Add(this.txtSubject);
 			this.pnlMail.Controls.Add(this.txtBody);
+			this.pnlMail.Controls.Add(this.lblRefused);
 			this.pnlMail.HeaderText = "E-mail delivery";
 			this.pnlMail.Location = new System.Drawing.Point(0, 50);
 			this.pnlMail.Name = "pnlMail";
@@ -59,6 +61,10 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Views
 			this.txtSubject.Name = "txtSubject";
 			this.txtSubject.Size = new System.Drawing.Size(500, 20);
 			this.txtSubject.TabIndex = 2;
+			this.lblRefused.ForeColor = System.Drawing.Color.Red;
+			this.lblRefused.Location = new System.Drawing.Point(660, 33);
+			this.lblRefused.Name = "lblRefused";
+			this.lblRefused.Size = new System.Drawing.Size(220, 75);
 			// 
 			// txtBody
 			// 
@@ -90,5 +96,6 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Views
 		private System.Windows.Forms.Label lblSubject;
 		internal System.Windows.Forms.TextBox txtSubject;
 		internal System.Windows.Forms.TextBox txtBody;
+		internal System.Windows.Forms.Label lblRefused;
 	}
 }
