@@ -47,8 +47,8 @@ namespace eldefen.Tests
         public IDeliveryPluginHost Proxy { get { return (IDeliveryPluginHost)GetTransparentProxy(); } }
 
         /// <summary>Installs the shipped plug-in in dir\program as the delivery program's build does (the SMTP password
-        /// encrypted with guid) and returns that folder.</summary>
-        public static string Install(string dir, string guid)
+        /// encrypted with guid; another plug-in XML in place of the shipped one when given) and returns that folder.</summary>
+        public static string Install(string dir, string guid, string pluginXml = null)
         {
             string shipped = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(shipped, "023_eldefenMercuryDeliveryPluginStoc", "Plugins")))
@@ -58,16 +58,16 @@ namespace eldefen.Tests
             Directory.CreateDirectory(Path.Combine(plugins, "SMTP", "bin"));
             File.WriteAllText(Path.Combine(plugins, "AvailablePlugins.xml"), File.ReadAllText(Path.Combine(shipped, "AvailablePlugins.xml"))
                 .Replace("encPassword=\"\"", "encPassword=\"" + corelib::eldefen.Mercury.DeliveryPlugin.CoreLibrary.EncryptionUtility.Encrypt(guid, "s3cret") + "\""));
-            File.Copy(Path.Combine(shipped, "SMTP", "eldefen.Mercury.DeliveryPlugin.StockPages.xml"), Path.Combine(plugins, "SMTP", "eldefen.Mercury.DeliveryPlugin.StockPages.xml"));
+            File.Copy(pluginXml ?? Path.Combine(shipped, "SMTP", "eldefen.Mercury.DeliveryPlugin.StockPages.xml"), Path.Combine(plugins, "SMTP", "eldefen.Mercury.DeliveryPlugin.StockPages.xml"));
             File.Copy(typeof(stockpages::eldefen.Mercury.DeliveryPlugin.StockPages.ErrorsAndOmissionsPage).Assembly.Location,
                 Path.Combine(plugins, "SMTP", "bin", "eldefen.Mercury.DeliveryPlugin.StockPages.dll"));
             return plugins;
         }
 
         /// <summary>Installs the shipped plug-in in dir (the SMTP password encrypted with guid) and loads it for this host.</summary>
-        public DeliveryPluginController Load(string dir, string guid)
+        public DeliveryPluginController Load(string dir, string guid, string pluginXml = null)
         {
-            string plugins = Install(dir, guid);
+            string plugins = Install(dir, guid, pluginXml);
             Destination = AvailablePluginConfiguration.Load(Path.Combine(plugins, "AvailablePlugins.xml")).GetDestinationPlugins().Single();
             var controller = new DeliveryPluginController(Proxy, Destination, PluginConfiguration.FromAvailablePlugin(Destination));
             controller.InitializePages();

@@ -73,6 +73,47 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void FindOrder_WithAHandedInOrderNotAmongTheFileNumbersOrders_ListsThemAndWaitsForTheUsersChoice()
+        {
+            using (new MercuryStandIn())
+            {
+                var host = new StockHost { Orders = new MercOrders(new MercUser { UserName = "reviewer2", Password = "Review#2" }) };
+                host.Paths[HostPath.SourceZap] = Report("unknown", "<FIELD NAME=\"FILENUMBER\">TRK6001</FIELD>");
+                host.State[DeliveryPluginStateKeys.ProductItemId] = "6099";
+                using (var controller = host.Load(m_dir, Guid.NewGuid().ToString()))
+                {
+                    var page = (Stock.FindOrderPage)controller[1];
+                    page.PageChanged += (s, e) => Assert.Fail("the page moved on by itself");
+                    page.Initialize();
+                    Assert.Null(host.Selected);
+                    Assert.Contains("Order 6099 is not among the orders", page.View.Controls.Find("ucLog", true).Single().Text);
+                    var grid = (DataGridView)page.View.Controls.Find("eoGrid", true).Single();
+                    grid.Rows[1].Selected = true;
+                    Assert.True(page.LeavePage(NavigationDirection.Next));
+                    Assert.Equal(6002, host.Selected.ProductItemID);
+                }
+            }
+        }
+
+        [Fact]
+        public void Email_SaysWhichAddressIsRefused()
+        {
+            using (var controller = new StockHost().Load(m_dir, Guid.NewGuid().ToString()))
+            {
+                var page = (Stock.SmtpDeliveryPage)controller[3];
+                page.Activate();
+                Control Field(string name) => page.View.Controls.Find(name, true).Single();
+                Field("txtYourEmailAddress").Text = "appraiser@office.test";
+                Field("txtDestinationEmailAddress").Text = "client at lender";
+                Assert.False(page.LeavePage(NavigationDirection.Next));
+                Assert.Equal("Send to 'client at lender' is not an e-mail address.", Field("lblRefused").Text);
+                Field("txtYourEmailAddress").Text = "appraiser";
+                Assert.False(page.LeavePage(NavigationDirection.Next));
+                Assert.Equal("Your e-mail address 'appraiser' is not an e-mail address.", Field("lblRefused").Text);
+            }
+        }
+
+        [Fact]
         public void ErrorsAndOmissions_StopsOnAPlantedReviewError_PassesACleanReport_AndAnOverrideLetsItGoOn()
         {
             SettingsManager settings = SettingsManager.GetSettingsManager(ProductInfo.Applications.WinTOTAL);
