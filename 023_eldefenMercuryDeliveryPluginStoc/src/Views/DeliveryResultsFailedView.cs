@@ -15,6 +15,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Views
 		{
 			m_page = page;
 			AutoSize = false;
+			ForeColor = Color.Black; // not the wizard panel's header colour, which its labels would take
 			Controls.Add(lblResult);
 		}
 

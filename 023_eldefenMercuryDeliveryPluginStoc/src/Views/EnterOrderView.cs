@@ -22,6 +22,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Views
 		{
 			m_page = page;
 			AutoSize = false;
+			ForeColor = Color.Black; // not the wizard panel's header colour, which its labels would take
 			Controls.AddRange(new Control[] { lblHelpText, lblOrder, txtOrder });
 			txtOrder.KeyPress += (s, e) => e.Handled = m_page.NumbersOnly && !char.IsDigit(e.KeyChar) && !char.IsControl(e.KeyChar);
 		}

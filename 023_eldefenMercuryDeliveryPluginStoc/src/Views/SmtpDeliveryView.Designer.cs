@@ -62,9 +62,9 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Views
 			this.txtSubject.Size = new System.Drawing.Size(500, 20);
 			this.txtSubject.TabIndex = 2;
 			this.lblRefused.ForeColor = System.Drawing.Color.Red;
-			this.lblRefused.Location = new System.Drawing.Point(660, 33);
+			this.lblRefused.Location = new System.Drawing.Point(14, 114);
 			this.lblRefused.Name = "lblRefused";
-			this.lblRefused.Size = new System.Drawing.Size(220, 75);
+			this.lblRefused.Size = new System.Drawing.Size(130, 200);
 			// 
 			// txtBody
 			// 
