@@ -17,6 +17,12 @@ namespace Mercury.Library
             MessageBox.Show(exc.Message, "Mercury", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
+        /// <summary>A delivery that failed (DeliveryCore.DeliveryException): tells the user why.</summary>
+        public static void Core_DeliveryException(object sender, System.Threading.ThreadExceptionEventArgs e)
+        {
+            ShowMessage(e.Exception);
+        }
+
         /// <summary>
         /// An image embedded in the calling assembly, by its path in the project ("Images/x.gif" is the
         /// resource ending in "Images.x.gif"); null when it holds none.

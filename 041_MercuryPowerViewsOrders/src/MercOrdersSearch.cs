@@ -16,18 +16,29 @@ namespace Mercury.PowerViews.Orders
         public static IDictionary<string, DataView> Search(this MercOrders oOrders, string strSearchTerm, bool bAdvancedSearch, SearchModes searchMode,
             SearchProperties searchProperties, IDictionary<string, SearchFieldOptions> searchFields)
         {
-            IEnumerable<string> fields = searchFields.Where(f => (f.Value & (SearchFieldOptions.Searchable | SearchFieldOptions.SearchEnabled)) == (SearchFieldOptions.Searchable | SearchFieldOptions.SearchEnabled)).Select(f => f.Key);
+            IEnumerable<string> fields = Fields(searchFields);
             if (bAdvancedSearch && searchProperties != null)
             {
                 strSearchTerm = searchProperties.SearchTerm;
                 fields = searchProperties.Fields;
             }
-            string strPattern = (searchMode == SearchModes.Contains ? "%" : "") + MercOrders.LikeValue(strSearchTerm ?? "") + "%";
             DataView oView = oOrders.DefaultView;
-            oView.RowFilter = string.Join(" OR ", fields.Where(f => oView.Table.Columns.Contains(f)).Select(f => "Convert([" + f + "], 'System.String') LIKE '" + strPattern + "'"));
-            if (oView.RowFilter.Length == 0)
-                oView.RowFilter = "false";
+            oView.RowFilter = Filter(oView.Table, strSearchTerm, searchMode, fields);
             return new Dictionary<string, DataView> { { "Orders", oView } };
+        }
+
+        /// <summary>The row filter of the search: the fields of the table holding the term as the mode says.</summary>
+        public static string Filter(DataTable oTable, string strSearchTerm, SearchModes searchMode, IEnumerable<string> fields)
+        {
+            string strPattern = (searchMode == SearchModes.Contains ? "%" : "") + MercOrders.LikeValue(strSearchTerm ?? "") + "%";
+            string strFilter = string.Join(" OR ", fields.Where(f => oTable.Columns.Contains(f)).Select(f => "Convert([" + f + "], 'System.String') LIKE '" + strPattern + "'"));
+            return strFilter.Length == 0 ? "false" : strFilter;
+        }
+
+        /// <summary>The fields a search looks in: those searchable and enabled.</summary>
+        public static IEnumerable<string> Fields(IDictionary<string, SearchFieldOptions> searchFields)
+        {
+            return searchFields.Where(f => (f.Value & (SearchFieldOptions.Searchable | SearchFieldOptions.SearchEnabled)) == (SearchFieldOptions.Searchable | SearchFieldOptions.SearchEnabled)).Select(f => f.Key);
         }
     }
 }

@@ -130,25 +130,19 @@ namespace Mercury.PowerViews.Orders
             // 
             this.biAddStatus.Name = "biAddStatus";
             this.biAddStatus.Text = "Add Status";
-#if ORDER_ACTIONS
             this.biAddStatus.Click += new System.EventHandler(this.biAddStatus_Click);
-#endif
             // 
             // biComplete
             // 
             this.biComplete.Name = "biComplete";
             this.biComplete.Text = "Complete";
-#if ORDER_ACTIONS
             this.biComplete.Click += new System.EventHandler(this.biComplete_Click);
-#endif
             // 
             // biUpdateClient
             // 
             this.biUpdateClient.Name = "biUpdateClient";
             this.biUpdateClient.Text = "Update Client";
-#if ORDER_ACTIONS
             this.biUpdateClient.Click += new System.EventHandler(this.biUpdateClient_Click);
-#endif
             // 
             // biDelete
             // 
@@ -160,23 +154,19 @@ namespace Mercury.PowerViews.Orders
             // 
             this.biRestore.Name = "biRestore";
             this.biRestore.Text = "Restore";
-#if ORDER_ACTIONS
             this.biRestore.Click += new System.EventHandler(this.biRestore_Click);
-#endif
             // 
             // biPrint
             // 
             this.biPrint.Name = "biPrint";
             this.biPrint.Text = "Print";
-#if ORDER_ACTIONS
             this.biPrint.Click += new System.EventHandler(this.biPrint_Click);
-#endif
             // 
             // biExport
             // 
             this.biExport.Name = "biExport";
             this.biExport.Text = "Export";
-#if ORDER_ACTIONS
+#if ORDER_FILES
             this.biExport.Click += new System.EventHandler(this.biExport_Click);
 #endif
             // 
@@ -184,9 +174,7 @@ namespace Mercury.PowerViews.Orders
             // 
             this.biDeliver.Name = "biDeliver";
             this.biDeliver.Text = "Deliver";
-#if ORDER_ACTIONS
             this.biDeliver.Click += new System.EventHandler(this.biDeliver_Click);
-#endif
             // 
             // lblPagingNumber
             // 
@@ -215,12 +203,12 @@ namespace Mercury.PowerViews.Orders
             this.dgvOrders.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dgvOrders.DataSourceChanged += new System.EventHandler(this.dgvOrders_DataSourceChanged);
             this.dgvOrders.SelectionChanged += new System.EventHandler(this.dgvOrders_SelectionChanged);
-#if ORDER_ACTIONS
+#if ORDER_FILES
             this.dgvOrders.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvOrders_CellMouseDoubleClick);
 #endif
             this.dgvOrders.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.dgvOrders_CellFormatting);
             this.dgvOrders.ColumnHeaderMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvOrders_ColumnHeaderMouseClick);
-#if ORDER_ACTIONS
+#if ORDER_FILES
             this.dgvOrders.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dgvOrders_KeyDown);
 #endif
             // 

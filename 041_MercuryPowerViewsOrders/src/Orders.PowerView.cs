@@ -47,6 +47,9 @@ namespace Mercury.PowerViews.Orders
             {
                 m_oUser = (MercUser)args.Data1;
                 ftFolders.User = m_oUser;
+                // The folders' counts of a search are of what the grid's search finds (its mode and fields).
+                ftFolders.SearchFilter = (term, table) => MercOrdersSearch.Filter(table, term, GetSearchMode(),
+                    MercOrdersSearch.Fields(m_searchSettings != null ? m_searchSettings.SearchFields : Settings.SearchFields));
                 Init();
             }
         }

@@ -84,9 +84,7 @@ namespace Mercury.PowerViews.Orders
 
             // The export and deliver menus are built once, here. Plugins configured later appear
             // only in a new instance.
-#if ORDER_ACTIONS
             LoadExportList();
-#endif
             // ColumnSortDict must exist before any column header click.
             CreateColumnSortDict();
             // Create Shell Alerts
@@ -380,7 +378,7 @@ namespace Mercury.PowerViews.Orders
         {
         }
 
-#if ORDER_ACTIONS
+#if ORDER_FILES
         void ShowOrderDetails(MercOrder oOrder)
         {
 
@@ -540,7 +538,7 @@ namespace Mercury.PowerViews.Orders
         /// Opens the specified ORD file
         /// </summary>
         /// <param name="strFileName">file name</param>
-#if ORDER_ACTIONS
+#if ORDER_FILES
         void OpenORDFile(string strFileName)
         {
             try
@@ -583,7 +581,6 @@ namespace Mercury.PowerViews.Orders
             }
         }
 
-#if ORDER_ACTIONS
         void LoadExportList()
         {
             AvailablePlugin defaultAvailablePlugin = GetDefaultAvailablePlugin();
@@ -619,6 +616,7 @@ namespace Mercury.PowerViews.Orders
                                 biDeliver.SubItems.Add(m_oButtonItem);
                             }
                         }
+#if ORDER_FILES
                         if (!string.IsNullOrEmpty(availablePlugin.ExportLabel))
                         {
                             DevComponents.DotNetBar.ButtonItem m_oButtonItem = new DevComponents.DotNetBar.ButtonItem();
@@ -628,11 +626,11 @@ namespace Mercury.PowerViews.Orders
                             m_oButtonItem.Click += new EventHandler(ExportTo);
                             biExport.SubItems.Add(m_oButtonItem);
                         }
+#endif
                     }
                 }
             }
         }
-#endif
 
         /// <summary>
         /// Sets the status
@@ -697,7 +695,6 @@ namespace Mercury.PowerViews.Orders
         {
         }
 
-#if ORDER_ACTIONS
         void biAddStatus_Click(object sender, EventArgs e)
         {
             if (this.OrderIsSelected(true))
@@ -724,6 +721,7 @@ namespace Mercury.PowerViews.Orders
 
                 if (bContinue)
                 {
+                    oStatus.ShowAddStatus(this, this.m_oUser.RecordID, this.SelectedOrder.StatusReportingNumber);
                     this.Refresh();
                     this.RefreshCurrentFolder();
                 }
@@ -799,14 +797,12 @@ namespace Mercury.PowerViews.Orders
                 }
             }
         }
-#endif
 
         void biDelete_Click(object sender, EventArgs e)
         {
             this.DeleteOrder();
         }
 
-#if ORDER_ACTIONS
         void biRestore_Click(object sender, EventArgs e)
         {
             if (this.OrderIsSelected(true))
@@ -831,7 +827,6 @@ namespace Mercury.PowerViews.Orders
                 this.RefreshCurrentFolder();
             }
         }
-#endif
 
         void biAdvancedSearch_Click(object sender, EventArgs e)
         {
@@ -969,7 +964,7 @@ namespace Mercury.PowerViews.Orders
             this.lblCurrentPage.Visible = (this._TotalPages > 1);
         }
 
-#if ORDER_ACTIONS
+#if ORDER_FILES
         void dgvOrders_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             if (this.OrderIsSelected(false))
@@ -1024,7 +1019,7 @@ namespace Mercury.PowerViews.Orders
             }
         }
 
-#if ORDER_ACTIONS
+#if ORDER_FILES
         void dgvOrders_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Enter)
@@ -1057,6 +1052,8 @@ namespace Mercury.PowerViews.Orders
                     if (this.dgvOrders.GetData())
                     {                        
                         this.SetStatus(args.StatusText);
+                        // A new client's folder and the counts follow the orders polling found.
+                        this.ftFolders.LoadData(this.ftFolders.Search);
                     }
                 }), sender, e);
             }
@@ -1148,7 +1145,6 @@ namespace Mercury.PowerViews.Orders
             Settings.Save();
         }
 
-#if ORDER_ACTIONS
         void MenuItem_Click(object sender, EventArgs e)
         {
             object obj = sender;
@@ -1157,6 +1153,7 @@ namespace Mercury.PowerViews.Orders
             AvailablePlugin m_oAvailablePlugin = (AvailablePlugin)m_oButtonItem.Tag;
             if (m_oAvailablePlugin != null)
             {
+#if ORDER_FILES
                 if (m_oAvailablePlugin.RequiresPlugin)
                 {
                     // Only the first entry of RequirePluginSoftwareMap is checked, converted to an
@@ -1171,6 +1168,7 @@ namespace Mercury.PowerViews.Orders
                     }
                 }
                 else
+#endif
                 {
                     Deliver(m_oAvailablePlugin);
                 }
@@ -1208,6 +1206,7 @@ namespace Mercury.PowerViews.Orders
             PrintSelectedOrder();
         }
 
+#if ORDER_FILES
         void biExport_Click(object sender, EventArgs e)
         {
             this.ExportTo(sender, e);
@@ -1462,7 +1461,7 @@ namespace Mercury.PowerViews.Orders
 
         #region Export and Delivery
 
-#if ORDER_ACTIONS
+#if ORDER_FILES
         private void ExportOrderToFile(VendorSoftware vs)
         {
             Thread vt = new Thread((ThreadStart)(() =>
@@ -1617,6 +1616,7 @@ namespace Mercury.PowerViews.Orders
 
         }
 
+#endif
         void PrintSelectedOrder()
         {
             if (this.OrderIsSelected(true))
@@ -1702,6 +1702,7 @@ namespace Mercury.PowerViews.Orders
             core.Deliver(oOrder);
         }
 
+#if ORDER_FILES
         VendorSoftware GetDefaultVendorSoftware()
         {
             foreach (var vs in VendorSoftware.GetVendorSoftwaresForOrders())
@@ -1714,11 +1715,11 @@ namespace Mercury.PowerViews.Orders
             return null;
         }
 
+#endif
         AvailablePlugin GetDefaultAvailablePlugin()
         {
             return (Configuration.GetDefaultAvailablePlugin() as AvailablePlugin);
         }
-#endif
 
         SearchModes GetSearchMode()
         {

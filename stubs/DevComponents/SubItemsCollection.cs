@@ -21,6 +21,12 @@ namespace DevComponents.DotNetBar
             get { return items.Count; }
         }
 
+        /// <summary>True when an item of that Name is in the collection.</summary>
+        public bool ContainsKey(string name)
+        {
+            return items.Exists(i => i.Name == name);
+        }
+
         public BaseItem this[int index]
         {
             get { return items[index]; }

@@ -3,7 +3,7 @@
 // packages), LegacyReviewScripts (review scripts run on a report) and eLog (Logging.asmx: log upload).
 // It listens on 127.0.0.1, answers the SOAP 1.1 literal calls on the data in its data folder (users.xml,
 // orders.xml, statuses.xml, eula.xml, plugins.xml, packages/<name>/, reviewscripts/<product>.xml, alerts/) and keeps
-// what it is sent there (accepted.xml, elog.txt, order status changes in orders.xml). GET /packages/<name>.zip zips a package folder;
+// what it is sent there (accepted.xml, elog.txt, order status changes with who made them in orders.xml). GET /packages/<name>.zip zips a package folder;
 // GET /alerts/<file> returns an alert page; GET .../powerviews/users.aspx the Users power view's table of users. The review scripts' web folder: GET /reviewscripts/[beta/]IndividualFiles.xml
 // lists each reviewscripts/[beta/]<product>.xml as an individual file update (<product>.fdb, served zipped as
 // <product>.fdb.zip), and GET /reviewscripts/[beta/]<product>.fdb.zip zips it. The contract check always refuses.
@@ -223,6 +223,7 @@ namespace MercuryServer
                         table.Columns.Add("ORDERID", typeof(string));
                         table.Columns.Add("REPORTSPERFORMED", typeof(string));
                         table.Columns.Add("ORDERTYPE", typeof(int));
+                        table.Columns.Add("DELIVERYDATE", typeof(string));
                         foreach (XElement o in orders)
                         {
                             DataRow row = table.NewRow();
@@ -236,6 +237,7 @@ namespace MercuryServer
                             row["ORDERID"] = (string)o.Attribute("productItemId");
                             row["REPORTSPERFORMED"] = (object)(string)o.Attribute("reportsPerformed") ?? DBNull.Value;
                             row["ORDERTYPE"] = (object)(int?)o.Attribute("orderType") ?? DBNull.Value;
+                            row["DELIVERYDATE"] = (object)(string)o.Attribute("deliveryDate") ?? DBNull.Value;
                             table.Rows.Add(row);
                         }
                         Table(w, MercuryNs, "Orders", table);
@@ -254,8 +256,9 @@ namespace MercuryServer
                             string.Equals((string)o.Attribute("username"), user, StringComparison.OrdinalIgnoreCase)
                             && (string)o.Attribute("productItemId") == Arg(args, "nProductItemID") && (string)o.Attribute("loanId") == Arg(args, "nLoanID"));
                         if (order == null || status == null) { w.WriteString("-1"); return; }
+                        string from = (string)Statuses().FirstOrDefault(st => (string)st.Attribute("name") == (string)order.Attribute("status"))?.Attribute("id");
                         order.SetAttributeValue("status", (string)status.Attribute("name"));
-                        order.Add(new XElement("history", new XAttribute("statusId", (string)status.Attribute("id")),
+                        order.Add(new XElement("history", new XAttribute("statusId", (string)status.Attribute("id")), new XAttribute("by", user), from == null ? null : new XAttribute("from", from),
                             new XAttribute("date", DateTime.Now.ToString("s")), Arg(args, "strMessage") ?? ""));
                         all.Save(file);
                         w.WriteString((string)status.Attribute("id"));
@@ -346,7 +349,7 @@ namespace MercuryServer
                         return;
                     }
             }
-            if (AnswerIntegration(op, args, w)) return;
+            if (AnswerIntegration(op, args, w) || AnswerOrders(op, args, w)) return;
             throw new InvalidOperationException("Operation " + op + " is not served by this stand-in.");
         }
 

@@ -29,6 +29,7 @@ namespace Mercury.Orders
 		{
 			m_strOrderID = dccColumns.Contains("ORDERID") && drRow["ORDERID"] != DBNull.Value ? drRow["ORDERID"].ToString() : "";
 			m_strReportsPerformed = dccColumns.Contains("REPORTSPERFORMED") && drRow["REPORTSPERFORMED"] != DBNull.Value ? (string)drRow["REPORTSPERFORMED"] : "";
+			m_bDelivered = dccColumns.Contains("DELIVERYDATE") && drRow["DELIVERYDATE"] != DBNull.Value;
 		}
 	}
 }

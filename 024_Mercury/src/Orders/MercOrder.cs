@@ -1315,6 +1315,7 @@ namespace Mercury.Orders
       // instance would keep values from the previous row wherever the new row lacks a column or
       // holds DBNull. After a fill, strings are "" rather than null, numbers are 0, dates are
       // DateTime.MinValue and flags are false, unless the row supplies a value.
+      m_oOrders = oOrders;
       m_bDoubleBlind= false;
       m_eOrderType = OrderType.Unknown;
       m_dtEnteredStamp = DateTime.MinValue;

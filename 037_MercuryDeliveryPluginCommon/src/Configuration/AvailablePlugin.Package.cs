@@ -53,6 +53,12 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
         public ExternalDestinationConfig ExternalDestination { get; private set; }
         /// <summary>The plug-in's summary for the destination list (its Description attribute).</summary>
         public string Description { get; private set; }
+        /// <summary>The orders view's menus (041): the plug-in's Deliver entry (MenuName), Export entry (ExportLabel),
+        /// whether it is the default delivery (IsDefault) and the vendor software it needs (RequirePluginSoftware, ids by commas).</summary>
+        public string MenuName { get; private set; }
+        public string ExportLabel { get; private set; }
+        public bool IsDefault { get; private set; }
+        public string RequirePluginSoftware { get; private set; }
 
         public static AvailablePluginConfig FromElement(XElement pluginElement)
         {
@@ -64,6 +70,10 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
             {
                 Settings = document.DocumentElement,
                 Description = (string)pluginElement.Attribute("Description") ?? String.Empty,
+                MenuName = (string)pluginElement.Attribute("MenuName"),
+                ExportLabel = (string)pluginElement.Attribute("ExportLabel"),
+                IsDefault = (bool?)pluginElement.Attribute("IsDefault") ?? false,
+                RequirePluginSoftware = (string)pluginElement.Attribute("RequirePluginSoftware") ?? String.Empty,
                 ExternalDestination = new ExternalDestinationConfig
                 {
                     ExternalId = new ConfigValue { Value = external == null ? String.Empty : (string)external.Attribute("ExternalId") ?? String.Empty }

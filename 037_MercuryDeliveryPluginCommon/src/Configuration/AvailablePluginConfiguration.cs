@@ -121,6 +121,20 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
 			return this.Plugins.FirstOrDefault(p => p.PluginId == nPluginId);
 		}
 
+		/// <summary>The default delivery (IsDefault) among the plug-ins of AvailablePluginsXmlPath; null when none.</summary>
+		public static AvailablePlugin GetDefaultAvailablePlugin()
+		{
+			AvailablePluginConfiguration apc = Load(false);
+			return apc == null ? null : apc.Plugins.FirstOrDefault(p => p.IsDefaultDeliveryPlugin);
+		}
+
+		/// <summary>The plug-ins of AvailablePluginsXmlPath, which the orders view lists to deliver or export through; null without the file.</summary>
+		public static List<AvailablePlugin> GetAvailableExportPlugins()
+		{
+			AvailablePluginConfiguration apc = Load(false);
+			return apc == null ? null : apc.Plugins.ToList();
+		}
+
 		public List<AvailablePlugin> GetSourcePlugins()
 		{
 			return this.Plugins.Where(p => p.SendExportEnabled).ToList();

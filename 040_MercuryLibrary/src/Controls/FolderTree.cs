@@ -69,18 +69,34 @@ namespace Mercury.Library.Controls
         }
 
         /// <summary>
-        /// The folders and their counts; with a search term, the counts are of the orders holding it
-        /// (in any of their texts). Folders already shown stay (the selection with them).
+        /// The row filter of the orders view's search for a term on the orders' table (its mode and fields), which
+        /// the counts of a search follow.
+        /// </summary>
+        public Func<string, DataTable, string> SearchFilter { get; set; }
+
+        /// <summary>The search term the counts were last loaded with (null: none).</summary>
+        public string Search { get; private set; }
+
+        /// <summary>The status type of the folder selected, which a status is reported under (-1: all).</summary>
+        public int StatusReportingNumber
+        {
+            get { return CurrentNode != null ? CurrentNode.ID : -1; }
+        }
+
+        /// <summary>
+        /// The folders and their counts; with a search term, the counts are of the orders the view's search
+        /// finds (SearchFilter). Folders already shown stay (the selection with them).
         /// </summary>
         public void LoadData(string strSearch)
         {
+            Search = strSearch;
             List<DataRow> rows = new List<DataRow>();
             if (User != null)
             {
                 OrdersReturn oReturn = WebServices._MercuryDesktopSvc_Mercury().GetOrders(User.UserName, User.Password, "", "", 0, 1, 0, 0, "", 0, 0);
                 if (oReturn.Successful && oReturn.Orders != null)
-                    rows = oReturn.Orders.Rows.Cast<DataRow>().Where(r => string.IsNullOrEmpty(strSearch)
-                        || r.ItemArray.OfType<string>().Any(s => s.IndexOf(strSearch, StringComparison.OrdinalIgnoreCase) >= 0)).ToList();
+                    rows = (string.IsNullOrEmpty(strSearch) || SearchFilter == null ? oReturn.Orders.DefaultView
+                        : new DataView(oReturn.Orders, SearchFilter(strSearch, oReturn.Orders), "", DataViewRowState.CurrentRows)).Cast<DataRowView>().Select(v => v.Row).ToList();
             }
 
             m_tvFolders.BeginUpdate();

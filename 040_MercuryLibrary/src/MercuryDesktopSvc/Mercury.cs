@@ -15,7 +15,7 @@ namespace Mercury.Library.MercuryDesktopSvc {
     [System.Web.Services.WebServiceBindingAttribute(Name="MercurySoap", Namespace="https://desktopsvc.example/mercurydesktop")]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(ReturnBase2))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(ReturnBase1))]
-    public class Mercury : System.Web.Services.Protocols.SoapHttpClientProtocol {
+    public partial class Mercury : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         private System.Threading.SendOrPostCallback GetUserOperationCompleted;
         
