@@ -120,8 +120,8 @@ namespace Mercury.PowerViews.Orders
 
                 foreach (DataGridViewRow oRow in oRows)
                 {
-                    // Rows whose DataBoundItem isn't a MercOrder add null entries.
-                    oOrders.Add(oRow.DataBoundItem as MercOrder);
+                    // Each row's order, as SelectedOrder reads it; rows without one add null entries.
+                    oOrders.Add(((CGridRow)oRow).DataRowObject as MercOrder);
                 }
 
                 // An empty selection returns null rather than an empty list, so callers must check
@@ -748,8 +748,8 @@ namespace Mercury.PowerViews.Orders
                         bContinue = false;
                     }
 
-                    // A status is added only when the order isn't unassigned; the folder refresh
-                    // below runs either way.
+                    // A status is added only when the order isn't unassigned; as for Add Status, the
+                    // refresh is skipped for an unassigned order, so its message stays in lblFind.
                     if (bContinue)
                     {
                         oStatus.Add(this.m_oUser.RecordID, strStatusCode, this.SelectedOrder.StatusReportingNumber);
@@ -760,8 +760,11 @@ namespace Mercury.PowerViews.Orders
                     this.Cursor = Cursors.Default;
                 }
 
-                this.Refresh();
-                this.RefreshCurrentFolder();
+                if (bContinue)
+                {
+                    this.Refresh();
+                    this.RefreshCurrentFolder();
+                }
             }
         }
 

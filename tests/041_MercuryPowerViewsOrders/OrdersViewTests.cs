@@ -26,7 +26,7 @@ namespace eldefen.Tests
         /// through the shell, on an STA thread of its own with a context of its own (the view's polling
         /// hands its rows to it; Mono's WinForms context posts to the thread that first made one).
         /// </summary>
-        static void WithView(Action<Orders> body)
+        internal static void WithView(Action<Orders> body, MercUser user = null)
         {
             Exception error = null;
             var thread = new Thread(() =>
@@ -42,7 +42,7 @@ namespace eldefen.Tests
                         form.Controls.Add(view);
                         form.Show();
                         XSitesServerFixture.UseWinFormsContext();
-                        new Shell().RaiseShellEvent(new ShellEventArgs(Shell.LOGIN, new MercUser { UserName = "appraiser1", Password = "Secret#1" }));
+                        new Shell().RaiseShellEvent(new ShellEventArgs(Shell.LOGIN, user ?? new MercUser { UserName = "appraiser1", Password = "Secret#1" }));
                         Application.DoEvents();
                         body(view);
                     }
@@ -55,17 +55,24 @@ namespace eldefen.Tests
             if (error != null) throw new Exception("orders view", error);
         }
 
-        static T Field<T>(Orders view, string name)
+        internal static T Field<T>(Orders view, string name)
         {
             return (T)typeof(Orders).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
         }
 
-        static List<int> Listed(Orders view)
+        internal static List<int> Listed(Orders view)
         {
             return Field<alaDataGridView>(view, "dgvOrders").Rows.Cast<CGridRow>().Select(r => ((MercOrder)r.DataRowObject).ProductItemID).OrderBy(n => n).ToList();
         }
 
-        static void Search(Orders view, string text)
+        /// <summary>The texts of the folder tree's nodes, All Orders first.</summary>
+        static List<string> Folders(Orders view)
+        {
+            TreeView tree = Field<FolderTree>(view, "ftFolders").Controls.OfType<TreeView>().Single();
+            return new[] { tree.Nodes[0].Text }.Concat(tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text)).ToList();
+        }
+
+        internal static void Search(Orders view, string text)
         {
             Field<TextBox>(view, "txtSearch").Text = text;
             typeof(Orders).GetMethod("search_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { null, new KeyEventArgs(Keys.Enter) });
@@ -92,6 +99,10 @@ namespace eldefen.Tests
                     Assert.Empty(Listed(view));
                     Search(view, "chat");
                     Assert.Equal(new[] { 5003 }, Listed(view));
+                    // The folders count what the grid's search finds: "eta" begins no searched field ("Street" in none).
+                    Search(view, "eta");
+                    Assert.Empty(Listed(view));
+                    Assert.Equal("All Orders with \"eta\" (0)", Folders(view)[0]);
                 });
         }
 
@@ -111,7 +122,7 @@ namespace eldefen.Tests
                         orders.Add(new XElement("order", new XAttribute("username", "appraiser1"), new XAttribute("productItemId", "5005"), new XAttribute("loanId", "9005"),
                             new XAttribute("trackingNumber", "TRK5005"), new XAttribute("status", "New"), new XAttribute("orderDate", "2026-12-10"), new XAttribute("dueDate", "2026-12-20"),
                             new XAttribute("address", "5 Birch Ct"), new XAttribute("city", "Springfield"), new XAttribute("state", "IL"), new XAttribute("zip", "62704"),
-                            new XAttribute("client", "First Bank"), new XAttribute("product", "1004 URAR"), new XAttribute("fee", "450.00")));
+                            new XAttribute("client", "Fourth Trust"), new XAttribute("product", "1004 URAR"), new XAttribute("fee", "450.00")));
                         orders.Save(file);
                         var watch = Stopwatch.StartNew();
                         while (Listed(view).Count < 5 && watch.Elapsed.TotalSeconds < 20)
@@ -121,6 +132,7 @@ namespace eldefen.Tests
                         }
                         Assert.Equal(new[] { 5001, 5002, 5003, 5004, 5005 }, Listed(view));
                         Assert.Equal("1 new order", Field<Label>(view, "lblFind").Text);
+                        Assert.Contains("Fourth Trust (1)", Folders(view));
                     });
             }
             finally
