@@ -57,7 +57,7 @@ namespace eldefen.Examples.Host
                     "powerview <plug-in XML in the host folder> [plug-in name], orders <user> <password> <reference number>, orders-status <user> <password> <reference number> <row> <status id> [message], " +
                     "print-pdf <report.zip> <forms folder> <out.pdf>, xsom-deliver <report.zip> <forms folder>, xsom-authorize, review <report.zip> <forms folder> <rule file>, review-results <results.xml> <out.pdf>, find-replace <report.zip> <forms folder>, save-report-as <report.zip> <forms folder> <work folder>, " +
                     "deliver-smtp <xap> <to> <AvailablePlugins.xml> <process guid>, build-xap <xap> <addendum.pdf>, load-plugins <AvailablePlugins.xml> <code>, complete <user> <password> <reference number> <sequence> <order id>, " +
-                    "timeline <report.zip> <forms folder> [field] [value], install-plugin <program folder> <AvailablePlugins.xml> <code>, power-orders <plug-in XML> <user> <password> [poll seconds], " +
+                    "timeline <report.zip> <forms folder> [field] [value], install-plugin <program folder> <AvailablePlugins.xml> <code>, power-orders <plug-in XML> <user> <password> [poll seconds] [delivery program], " +
                     "annotate <map image> <text> <out.png>, sign <report.zip> <forms folder> <signature image> <signer name>, attachments <report.zip> <forms folder>, mapwiz <wizard INI>, merge <report.zip> <forms folder> <source report.zip>, adjust <report.zip> <forms folder> <sets folder> [save]");
                 return 2;
             }
@@ -564,13 +564,18 @@ namespace eldefen.Examples.Host
                 case "power-orders":
                 {
                     PowerViewShell shell = new PowerViewShell();
+                    // The delivery program the Deliver commands start (its folder holds AvailablePlugins.xml).
+                    if (args.Length > 5) global::Mercury.DeliveryPlugin.Common.Configuration.PluginConfiguration.DeliveryProcessPath = Path.GetFullPath(args[5]);
                     string dir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
                     using (PluginController controller = new PluginController(shell) { ProgramDir = dir, PluginDefinitionDir = dir, PluginXmlFileName = args[1] })
                     {
                         controller.LoadPlugins();
                         IPlugin plugin = controller.ActivatePlugin("Orders", menu => Console.WriteLine("menu: " + menu.Path), null);
                         if (args.Length > 4) global::Mercury.Orders.MercOrders.PollSeconds = int.Parse(args[4]);
-                        new eldefen.Common.PluginLib.Shell().RaiseShellEvent(new ShellEventArgs(eldefen.Common.PluginLib.Shell.LOGIN, new global::Mercury.Library.MercUser { UserName = args[2], Password = args[3] }));
+                        // The shell signs the user in (GetUser: its entity, the agency of Update Client) and says so.
+                        var user = global::Mercury.Library.WebServices._MercuryDesktopSvc_Mercury().GetUser(args[2], args[3]).User ?? new global::Mercury.Library.MercUser { UserName = args[2] };
+                        user.Password = args[3];
+                        new eldefen.Common.PluginLib.Shell().RaiseShellEvent(new ShellEventArgs(eldefen.Common.PluginLib.Shell.LOGIN, user));
                         shell.Show("Orders", (Control)plugin);
                     }
                     return 0;

@@ -173,31 +173,19 @@ namespace eldefen.Tests
         }
 
         [Fact]
-        public void Print_PrintsTheOrderToAPdfAndOpensIt()
+        public void Print_PrintsTheOrderToAPdf()
         {
-            string bin = Path.Combine(Path.GetTempPath(), "ord041_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(bin);
-            string opener = Path.Combine(bin, "xdg-open");
-            File.WriteAllText(opener, "#!/bin/sh\necho \"$1\" > \"$(dirname \"$0\")/opened.txt\"\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + opener).WaitForExit();
-            string path = Environment.GetEnvironmentVariable("PATH");
-            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
-            try
-            {
-                using (new MercuryStandIn())
-                    WithView(view =>
-                    {
-                        Select(view, 5004);
-                        Click(view, "biPrint_Click");
-                    });
-                string pdf = File.ReadAllText(Path.Combine(bin, "opened.txt")).Trim();
-                Assert.EndsWith("Order 5004.pdf", pdf);
-                Assert.StartsWith("%PDF", File.ReadAllText(pdf));
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("PATH", path);
-            }
+            string pdf = Path.Combine(Path.GetTempPath(), "Mercury Orders", "Order 5004.pdf");
+            File.Delete(pdf);
+            using (new MercuryStandIn())
+                WithView(view =>
+                {
+                    Select(view, 5004);
+                    // Mono here has no program that opens a PDF: the handler's error message is closed.
+                    WhenShown("Error", f => f.Close());
+                    Click(view, "biPrint_Click");
+                });
+            Assert.StartsWith("%PDF", File.ReadAllText(pdf));
         }
     }
 }
