@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using ReportLibrary.Engines.Reporting;
 using ReportLibrary.Engines.Reporting.Commands;
@@ -178,6 +179,34 @@ namespace eldefen.Tests
             Assert.Equal(true, Calculate("IsFieldEmpty(Price)", engine));
             engine.SetFieldText("Price", "1");
             Assert.Equal(false, Calculate("IsFieldEmpty(Price)", engine));
+        }
+
+        [Fact]
+        public void NamedFunctionsComputeFromTheirParametersAndMessageBoxGivesTheButtonClicked()
+        {
+            ReportEngine engine = LoadedEngine();
+            engine.SetFieldText("Price", "-4");
+            engine.SetCurrentFieldCommand(new EngineNavigation(engine), "Tax");
+
+            Assert.Equal(4.0, Calculate("Abs(Price)", engine));
+            Assert.Equal(Math.PI, (double)Calculate("Acos(-1)", engine), 10);
+            Assert.Equal(4.0, Calculate("ReflectSign(Price)", engine));
+            Assert.Equal("Oak-4 St", Calculate("Concat(\"Oak\", Price, \" St\")", engine));
+            Assert.Equal("2", Calculate("IndexOf(\"Oak Street\", \"k\")", engine));
+            Assert.Equal("  Oak", Calculate("EditAlign(\" Oak \", 7)", engine));
+            Assert.Equal("Price|Tax|Total|Taxable|TotalCopy", Calculate("ConfirmFieldStates()", engine));
+
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                // The box shown carries the caption given; its No button answers.
+                var box = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Text == "Oak St");
+                if (box == null) return;
+                timer.Stop();
+                box.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text.Replace("&", "") == "No").PerformClick();
+            };
+            timer.Start();
+            Assert.Equal(System.Windows.Forms.DialogResult.No, Calculate("MessageBox(\"Taxable?\", \"Oak St\", \"YesNo\")", engine));
         }
 
         [Fact]

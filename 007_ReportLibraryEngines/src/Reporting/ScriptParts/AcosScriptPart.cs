@@ -20,6 +20,6 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
         /// <summary>
         /// Math.Acos gives NaN for input outside -1 to 1, otherwise 0 to pi radians.
         /// </summary>
-        protected override double PerformOneFieldCalculation(double a_dField) { return 0; }
+        protected override double PerformOneFieldCalculation(double a_dField) { return System.Math.Acos(a_dField); }
     }
 }

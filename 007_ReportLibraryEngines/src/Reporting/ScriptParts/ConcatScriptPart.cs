@@ -35,7 +35,10 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override object CalculateValueHelper(EngineNavigation a_Navigation)
 		{
-			return null;
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			for (int i = 0; i < GetSubScriptPartCount(); ++i)
+				sb.Append(SubScriptParts[i].CalculateValueAsString(a_Navigation, ""));
+			return sb.ToString();
 		}
 	}
 }

@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace ReportLibrary.Engines.Reporting.ScriptParts
 {
     /// <summary>
@@ -19,8 +21,13 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
         }
 
         /// <summary>
-        /// Returns object rather than double, so a list of codes need not be a number.
+        /// Returns object rather than double, so a list of codes need not be a number. The codes are the
+        /// field names of the current field's form, page by page; "" when no field is current.
         /// </summary>
-        protected override object CalculateValueHelper(EngineNavigation a_Navigation) { return null; }
+        protected override object CalculateValueHelper(EngineNavigation a_Navigation)
+        {
+            Commands.FormCommand form = a_Navigation.CurrentForm;
+            return (form == null) ? "" : string.Join("|", form.GetPages().SelectMany(p => p.Fields.Values).Select(f => f.FieldName));
+        }
     }
 }

@@ -30,12 +30,13 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
 		}
 
 		/// <summary>
-		/// Performs the <see cref="CalculateValue"/> for the instance.
+		/// Performs the <see cref="CalculateValue"/> for the instance: the position of the second
+		/// parameter in the first (0 for the first character), -1 when it is not there.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override string CalculateStringHelper(string[] a_strParameters)
 		{
-			return null;
+			return a_strParameters[0].IndexOf(a_strParameters[1], StringComparison.Ordinal).ToString();
 		}
 	}
 }

@@ -8,12 +8,7 @@ using System.Runtime.CompilerServices;
 
 namespace ReportLibrary.Engines.Reporting.ScriptParts
 {
-    // This part does not behave the usual ScriptParta part and cannot be used in the general context.
-    // It MUST only be used to generate a special script using the template.
-    // This script part is implemented as a concatenation of several parts that exist and must and work properly --- 
-    // it is not constructed in its entirety
-
-    // This ScrtipPart must only be used to construct the special script that is created by the Messagebox dialog.
+    // The special script that the Messagebox dialog creates calls this part; a script may call it by name too.
 
     //--------
     internal class MessageBoxScriptPart : FunctionBaseScriptPart
@@ -39,11 +34,13 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override object CalculateValueHelper(EngineNavigation a_Navigation)
         {
-            // This calculation never shows a dialog and always yields DialogResult.Cancel, boxed
-            // as object.
-            DialogResult result = DialogResult.Cancel;
-
-            return result;
+            // MessageBox(text, caption, buttons): shows the text in a message box (buttons by name, such as
+            // YesNo; OK when not given) and yields the button clicked, a DialogResult boxed as object.
+            string[] astrArgs = new string[3];
+            for (int i = 0; i < astrArgs.Length; ++i)
+                astrArgs[i] = (i < GetSubScriptPartCount()) ? SubScriptParts[i].CalculateValueAsString(a_Navigation, "") : "";
+            MessageBoxButtons buttons = (astrArgs[2].Length == 0) ? MessageBoxButtons.OK : (MessageBoxButtons)System.Enum.Parse(typeof(MessageBoxButtons), astrArgs[2], true);
+            return MessageBox.Show(astrArgs[0], astrArgs[1], buttons);
         }
 
     }

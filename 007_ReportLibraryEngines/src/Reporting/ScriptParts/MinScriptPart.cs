@@ -36,6 +36,6 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
 		}
 		
 		protected override double PerformOneFieldCalculation( double a_dField )
-		{ return 0; }
+		{ return System.Math.Abs( a_dField ); }
 	}
 }

@@ -72,6 +72,15 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
             return Create<SetFocusToFieldScriptPart>("SetFocusToField", a_strName, a_Parameter);
         }
 
+        /// <summary>The functions called by name with their parameters: Abs, Acos, Concat, IndexOf, ReflectSign, EditAlign, ConfirmFieldStates, MessageBox.</summary>
+        public static FunctionBaseScriptPart ParseReportHelper_Named_Func1Params_Simple(string a_strName, ScriptPart a_Parameter, Type a_RootSystemType)
+        {
+            return Create<AbsScriptPart>("Abs", a_strName, a_Parameter) ?? Create<AcosScriptPart>("Acos", a_strName, a_Parameter)
+                ?? Create<ConcatScriptPart>("Concat", a_strName, a_Parameter) ?? Create<IndexOfScriptPart>("IndexOf", a_strName, a_Parameter)
+                ?? Create<ReflectSignScriptPart>("ReflectSign", a_strName, a_Parameter) ?? Create<EditAlignScriptPart>("EditAlign", a_strName, a_Parameter)
+                ?? Create<ConfirmFieldStatesScriptPart>("ConfirmFieldStates", a_strName, a_Parameter) ?? Create<MessageBoxScriptPart>("MessageBox", a_strName, a_Parameter);
+        }
+
         /// <summary>PLAINTEXT(text): the text between the brackets, kept as written.</summary>
         public static FunctionBaseScriptPart ParseReportHelper_PlainText(string a_strValue)
         {

@@ -4,7 +4,7 @@ using ReportLibrary.Engines.Reporting.DataValues;
 namespace ReportLibrary.Engines.Reporting.ScriptParts
 {
     /// <summary>
-    /// Script function part that computes its value when evaluated through the engine navigation.
+    /// Script function part that reflects the sign of its value: 5 gives -5 and -5 gives 5.
     /// </summary>
     public class ReflectSignScriptPart : FunctionBaseScriptPart
     {
@@ -22,7 +22,7 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
 
         protected override object CalculateValueHelper(EngineNavigation a_Navigation)
         {
-            return null;
+            return (GetSubScriptPartCount() == 0) ? 0.0 : -SubScriptParts[0].CalculateValueAsDouble(a_Navigation, 0.0);
         }
     }
 }

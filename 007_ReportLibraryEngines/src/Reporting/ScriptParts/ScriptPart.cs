@@ -133,7 +133,8 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual bool HasNullValue(ReportEngine a_ReportEngine)
         {
-            return (Value == null);
+            // A part with sub parts (an operator or a function call) has the value it calculates.
+            return (Value == null) && (GetSubScriptPartCount() == 0);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -517,6 +518,7 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
             spFunctionBase = ParseHelperLib.ParseHelper_Func1Params_Simple(ParseHelperLib.ParseHelper_Func1Params_BracketOnly, ParseReportLib.ParseReportHelper_Sqrt_Func1Params_Simple, a_strValue, a_RootSystemType, true)
                           ?? ParseHelperLib.ParseHelper_Func1Params_Simple(ParseHelperLib.ParseHelper_Func1Params_BracketOnly, ParseReportLib.ParseReportHelper_Exp_Func1Params_Simple, a_strValue, a_RootSystemType, true)
                           ?? ParseHelperLib.ParseHelper_Func1Params_Simple(ParseHelperLib.ParseHelper_Func1Params_BracketOnly, ParseReportLib.ParseReportHelper_SetFocusToField_Func1Params_Simple, a_strValue, a_RootSystemType, true)
+                          ?? ParseHelperLib.ParseHelper_Func1Params_Simple(ParseHelperLib.ParseHelper_Func1Params_BracketOnly, ParseReportLib.ParseReportHelper_Named_Func1Params_Simple, a_strValue, a_RootSystemType, true)
                           ?? ParseReportLib.ParseReportHelper_PlainText(a_strValue);
             return spFunctionBase;
         }
