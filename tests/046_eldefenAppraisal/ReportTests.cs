@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.IO.Compression;
+using System.Xml;
 using eldefen.Appraisal.Report;
 using Xunit;
 
@@ -65,6 +66,29 @@ namespace eldefen.Tests
                 Assert.Equal("changed", report.GetFieldByNameValue("Notes"));
                 Assert.Equal("3", report.GetFieldByNameValue("Quantity"));
                 Assert.Equal("120", report.GetFieldByNameValue("Price"));
+            }
+        }
+
+        [Fact]
+        public void AnUntickedBoxIsSavedAsXmlReadersReadAndOpensUnticked()
+        {
+            string file = MakeReport(m_dir, "TwoPageForm", "<FIELD NAME=\"Taxable\">X</FIELD>");
+            using (alaReport report = new alaReport(FormsDir))
+            {
+                Assert.True(report.Open(file));
+                report.ReportEngine.SetFieldText("Taxable", "");   // Approved, not in the file, stays unticked
+                report.Save(alaReport.SaveOptions.None);
+            }
+
+            XmlDocument saved = new XmlDocument();
+            using (ZipArchive zip = ZipFile.OpenRead(file))
+            using (XmlReader reader = XmlReader.Create(zip.GetEntry("Report.xml").Open()))
+                saved.Load(reader);
+            Assert.Equal("", saved.SelectSingleNode("//FIELD[@NAME='Taxable']").InnerText + saved.SelectSingleNode("//FIELD[@NAME='Approved']").InnerText);
+            using (alaReport report = new alaReport(FormsDir))
+            {
+                Assert.True(report.Open(file));
+                Assert.True(report.ReportEngine.GetFields(new[] { "Taxable" }, true)[0].IsNull);
             }
         }
 

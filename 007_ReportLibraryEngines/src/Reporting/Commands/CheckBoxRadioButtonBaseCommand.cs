@@ -171,16 +171,16 @@ namespace ReportLibrary.Engines.Reporting.Commands
         }
 
         /// <summary>
-        /// A '\0' check gives null when empty or false counts as null. A '-' check is handled by
-        /// the base class. Any other character is returned as a one-character string, and '\0'
-        /// becomes "\0" when empty does not count as null.
+        /// A '\0' check (unticked) gives null when empty or false counts as null, else "", which
+        /// SetFieldDataValueFromString reads back as unticked. A '-' check is handled by the base
+        /// class. Any other character is returned as a one-character string.
         /// </summary>
         public override string GetFieldDataValueAsString(bool a_bEmptyOrFalseIsNull)
         {
             RLB.CheckBoxRadioButtonBaseControl crbbc = (RLB.CheckBoxRadioButtonBaseControl)this.RenderControl;
-            if (a_bEmptyOrFalseIsNull && crbbc.Checked == '\0')
+            if (crbbc.Checked == '\0')
             {
-                return null;
+                return a_bEmptyOrFalseIsNull ? null : "";
             }
             else if (crbbc.Checked == '-')
             {
