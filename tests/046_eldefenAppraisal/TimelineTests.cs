@@ -38,10 +38,10 @@ namespace eldefen.Tests
                     Directory.Delete(dir, true);
         }
 
-        /// <summary>Opens a report whose Price is 100 and takes a snapshot of it; gives the timeline's table of contents.</summary>
+        /// <summary>Opens a report (Report.xml zipped as <m_name>.zip) whose Price is 100 and takes a snapshot of it; gives the timeline's table of contents.</summary>
         string OpenAndSnapshot(alaReport report, out string file)
         {
-            File.WriteAllText(Path.Combine(m_dir, "src", m_name + ".xml"),
+            File.WriteAllText(Path.Combine(m_dir, "src", "Report.xml"),
                 "<REPORT><FORMS><FORM NUM=\"1\" ID=\"TwoPageForm\" SECID=\"\" DESCRIPTION=\"Test\" MAJOR=\"true\">" +
                 "<FIELD NAME=\"Price\">100</FIELD></FORM></FORMS></REPORT>");
             file = Path.Combine(m_dir, m_name + ".zip");

@@ -983,14 +983,9 @@ namespace eldefen.Appraisal.Controllers {
 		}
 
 		/// <summary>
-		/// The same naming rule as GetUnzippedTempTimelineFolderPathByReportFilePath, based on the
-		/// report's temporary file.
+		/// GetUnzippedTempTimelineFolderPathByReportFilePath of the report's file, the folder RequestRestore looks in.
 		/// </summary>
-		public string GetUnzippedTempTimelineFolderPath() {
-			var reportTOCFile = this.report.TemporaryFilePath;
-
-			return Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(reportTOCFile) + "." + ReportTimelineController.timelineFolderName);
-		}
+		public string GetUnzippedTempTimelineFolderPath() => ReportTimelineController.GetUnzippedTempTimelineFolderPathByReportFilePath(this.report.FilePath);
 
 		public void QueueSnapshotItem(ReportTimelineSnapshotQueueItem item) {
 			lock (this.snapshotContextQueueSyncObject) {
