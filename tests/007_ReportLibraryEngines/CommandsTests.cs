@@ -186,7 +186,6 @@ namespace eldefen.Tests
         {
             ReportEngine engine = LoadedEngine();
             engine.SetFieldText("Price", "-4");
-            engine.SetCurrentFieldCommand(new EngineNavigation(engine), "Tax");
 
             Assert.Equal(4.0, Calculate("Abs(Price)", engine));
             Assert.Equal(Math.PI, (double)Calculate("Acos(-1)", engine), 10);
@@ -194,7 +193,7 @@ namespace eldefen.Tests
             Assert.Equal("Oak-4 St", Calculate("Concat(\"Oak\", Price, \" St\")", engine));
             Assert.Equal("2", Calculate("IndexOf(\"Oak Street\", \"k\")", engine));
             Assert.Equal("  Oak", Calculate("EditAlign(\" Oak \", 7)", engine));
-            Assert.Equal("Price|Tax|Total|Taxable|TotalCopy", Calculate("ConfirmFieldStates()", engine));
+            Assert.Equal(new[] { "Price", "Tax", "Taxable", "Total", "TotalCopy" }, ((string)Calculate("ConfirmFieldStates()", engine)).Split('|').OrderBy(n => n));
 
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>

@@ -22,12 +22,11 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
 
         /// <summary>
         /// Returns object rather than double, so a list of codes need not be a number. The codes are the
-        /// field names of the current field's form, page by page; "" when no field is current.
+        /// names of the engine's fields (of every form loaded).
         /// </summary>
         protected override object CalculateValueHelper(EngineNavigation a_Navigation)
         {
-            Commands.FormCommand form = a_Navigation.CurrentForm;
-            return (form == null) ? "" : string.Join("|", form.GetPages().SelectMany(p => p.Fields.Values).Select(f => f.FieldName));
+            return string.Join("|", a_Navigation.Engine.GetFields(new[] { "*" }, true).Select(f => f.FieldName));
         }
     }
 }
