@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace ReportLibrary.Engines.Reporting.ScriptParts
 {
     /// <summary>
@@ -19,8 +21,12 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
         }
 
         /// <summary>
-        /// Returns object rather than double, so a list of codes need not be a number.
+        /// Returns object rather than double, so a list of codes need not be a number. The codes are the
+        /// names of the engine's fields (of every form loaded).
         /// </summary>
-        protected override object CalculateValueHelper(EngineNavigation a_Navigation) { return null; }
+        protected override object CalculateValueHelper(EngineNavigation a_Navigation)
+        {
+            return string.Join("|", a_Navigation.Engine.GetFields(new[] { "*" }, true).Select(f => f.FieldName));
+        }
     }
 }
