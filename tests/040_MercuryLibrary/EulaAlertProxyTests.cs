@@ -26,13 +26,17 @@ namespace eldefen.Tests
             {
                 var user = new MercUser { UserName = "appraiser1", Password = "Secret#1" };
                 string shown = null;
+                bool textHasRoom = false;
                 bool passed = MercuryStandIn.RunModal<EulaDialog, bool>(() => EulaDialog.CheckEula(user), dlg =>
                 {
                     shown = Find<RichTextBox>(dlg, "rtbEula").Text;
+                    // the header keeps its own height: the text takes at least half the window
+                    textHasRoom = Find<RichTextBox>(dlg, "rtbEula").Height * 2 >= dlg.ClientSize.Height;
                     Find<Button>(dlg, "btnAgree").PerformClick();
                 });
                 Assert.True(passed);
                 Assert.Contains("END USER LICENSE AGREEMENT (version 3)", shown);
+                Assert.True(textHasRoom, "the agreement's text box has no room beside the header");
 
                 var after = WebServices._MercuryDesktopSvc_Mercury().GetLicenseAgreement("appraiser1", "Secret#1", false);
                 Assert.Equal(3, after.LatestVersionAgreedTo);

@@ -176,6 +176,7 @@ namespace Mercury.Library.Controls
 
             headerPanel1.Name = "headerPanel1";
             headerPanel1.Dock = DockStyle.Top;
+            headerPanel1.Height = headerPanel1.HeaderHeight;
 
             pbLogo.Name = "pbLogo";
             pbLogo.SizeMode = PictureBoxSizeMode.Zoom;
