@@ -383,7 +383,8 @@ namespace eldefen.Examples.Host
                 case "orders-status":
                 {
                     var orders = new global::Mercury.Orders.MercOrders(new global::Mercury.Library.MercUser { UserName = args[1], Password = args[2] });
-                    orders.SearchByReferenceFileNumber(args[3], 0, false);
+                    try { orders.SearchByReferenceFileNumber(args[3], 0, false); }
+                    catch (InvalidOperationException ex) { Console.Error.WriteLine("refused: " + ex.Message); return 1; }
                     if (args[0] == "orders-status")
                     {
                         global::Mercury.Orders.MercOrder order = orders[int.Parse(args[4]) - 1];
@@ -421,7 +422,11 @@ namespace eldefen.Examples.Host
                         eldefen.Appraisal.XSOM.XSOMPluginInfo plugin = desktop.GetPluginFromReport(report, desktop.GetAvailablePlugins());
                         Console.WriteLine("plug-in: " + (plugin == null ? "none" : plugin.Name));
                         if (plugin == null) return 1;
-                        var ret = new eldefen.Appraisal.XSOM.XSOMInterface().LaunchDeliveryPlugin(plugin, IntPtr.Zero, report, null, null);
+                        // the host's main window: XSOM's kill date message belongs to it
+                        eldefen.Common.Collaboration.AppraisalMainForm = new Form { Text = "WinTOTAL" };
+                        eldefen.Appraisal.XSOM.XSOMInterface.MercuryReturnCodes ret;
+                        try { ret = new eldefen.Appraisal.XSOM.XSOMInterface().LaunchDeliveryPlugin(plugin, IntPtr.Zero, report, null, null); }
+                        catch (Exception ex) { Console.Error.WriteLine("delivery not done: " + ex.Message); return 1; }
                         Console.WriteLine("delivery: " + ret);
                         return ret == eldefen.Appraisal.XSOM.XSOMInterface.MercuryReturnCodes.Success ? 0 : 1;
                     }
@@ -437,11 +442,13 @@ namespace eldefen.Examples.Host
                 case "deliver-smtp":
                 {
                     AvailablePlugin plugin = AvailablePluginConfiguration.Load(args[3]).Plugins[0];
-                    new SmtpDelivery(plugin, args[1], new DeliveryInitiateReturn { GUID = args[4] })
+                    var delivery = new SmtpDelivery(plugin, args[1], new DeliveryInitiateReturn { GUID = args[4] })
                     {
                         MailTo = args[2], MailFrom = "appraiser@office.test", MailReplyTo = "appraiser@office.test",
                         MailSubject = "Report " + Path.GetFileName(args[1]), MailBody = "The report is attached.", MailAttachments = new List<string> { args[1] }
-                    }.Deliver();
+                    };
+                    try { delivery.Deliver(); }
+                    catch (System.Security.Cryptography.CryptographicException ex) { Console.Error.WriteLine("not sent: the destination's SMTP password does not decrypt with the process GUID " + args[4] + " (" + ex.Message + ")"); return 1; }
                     Console.WriteLine("sent " + args[1] + " to " + args[2] + " through " + plugin.Name);
                     return 0;
                 }
@@ -480,8 +487,29 @@ namespace eldefen.Examples.Host
                     host.View.TrackingData.ReferenceFileNumber = args[3];
                     host.View.TrackingData.ReportSequenceNumber = int.Parse(args[4]);
                     host.View.TrackingData.DeliveryReportInfo.OrderIdentifier = args[5];
+                    // what the order row holds before and after: a report time later than any before is what was recorded
+                    Func<string, object, object> read = (sql, value) =>
+                    {
+                        using (var connection = new Oracle.ManagedDataAccess.Client.OracleConnection(global::Mercury.Library.DBInterface.Instance.ConnectionString))
+                        {
+                            connection.Open();
+                            var cmd = new Oracle.ManagedDataAccess.Client.OracleCommand(sql, connection);
+                            if (value != null) cmd.Parameters.Add("1", value);
+                            return cmd.ExecuteScalar();
+                        }
+                    };
+                    object before = read("select max(report_time) from orders", null);
                     DeliveryPluginUtility.RecordUploadSuccess((IDeliveryPluginHost)host.GetTransparentProxy());
-                    Console.WriteLine("completion of " + args[3] + " report " + args[4] + " (order " + args[5] + ") recorded");
+                    var orders = DeliveryPluginUtility.Orders;
+                    string orderId = host.View.TrackingData.ReportSequenceNumber >= 1 && host.View.TrackingData.ReportSequenceNumber <= orders.Count ? orders[host.View.TrackingData.ReportSequenceNumber - 1].OrderID : null;
+                    object time = orderId == null ? null : read("select report_time from orders where order_id = :1", orderId);
+                    if (time == null || (before != null && (DateTime)time <= (DateTime)before))
+                    {
+                        Console.WriteLine("nothing recorded: " + (orderId == null ? args[3] + " has no report " + args[4] : "order " + orderId + " was not changed (Report_Tracking_Type "
+                            + (global::Mercury.Library.DBInterface.Instance.GetSetting("Report_Tracking_Type") ?? "S") + "; S is not recorded, nor a type the order already has)"));
+                        return 1;
+                    }
+                    Console.WriteLine("recorded on order " + orderId + " (" + args[3] + " report " + args[4] + "): reports performed " + read("select reports_performed from orders where order_id = :1", orderId) + " at " + time);
                     return 0;
                 }
                 // 008: the review rules of a rule file run on a report; each finding printed.
@@ -554,7 +582,8 @@ namespace eldefen.Examples.Host
                     eldefen.Common.Library.InstallHelper.InstallPath = Path.GetFullPath(args[1]);
                     AvailablePlugin plugin = AvailablePluginConfiguration.Load(Path.GetFullPath(args[2])).FindPluginByCode(args[3]);
                     if (plugin == null) { Console.Error.WriteLine("no plug-in " + args[3] + " in " + args[2]); return 1; }
-                    new global::Mercury.DeliveryPlugin.Common.Packages.PackageUpdateProcess(plugin).InstallUpdates();
+                    try { new global::Mercury.DeliveryPlugin.Common.Packages.PackageUpdateProcess(plugin).InstallUpdates(); }
+                    catch (System.Net.WebException ex) { Console.Error.WriteLine("not installed: " + plugin.PackageName + " from " + plugin.UpdateURL + ": " + ex.Message); return 1; }
                     Console.WriteLine("installed update " + global::Mercury.DeliveryPlugin.Common.Packages.PluginUpdateStatus.ForAvailablePlugin(plugin).CurrentPluginUpdate
                         + " in " + global::Mercury.DeliveryPlugin.Common.Packages.DeliveryPluginPackage.GetBinPath(plugin.PackageName));
                     return 0;
