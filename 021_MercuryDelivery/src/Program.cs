@@ -230,6 +230,7 @@ namespace Mercury.Delivery
 			}
 			catch (TimeoutException)
 			{
+				NotDelivered("Mercury Delivery is already running.");
 				return;
 			}
 			using (instance)
@@ -240,12 +241,9 @@ namespace Mercury.Delivery
 
 			// Closing or cancelling sign-in, or returning no parameters, ends the program before
 			// any alert thread starts.
-			if (startup.Cancelled)
+			if (startup.Cancelled || startup.Parameters == null)
 			{
-				return;
-			}
-			else if (startup.Parameters == null)
-			{
+				NotDelivered("the user did not sign in.");
 				return;
 			}
 
@@ -276,12 +274,23 @@ namespace Mercury.Delivery
 					oSettingsManager.GetUserSetting("Password").ToString(),
 					oSettingsManager))
 			{
+				NotDelivered("the user was not signed in or did not accept the licence agreement.");
 				return;
 			}
 
 			// the delivery wizard on the report the arguments give (MainController reads them)
-			Application.Run(new Views.MainForm(new Controllers.MainController(args)));
+			Controllers.MainController controller = new Controllers.MainController(args);
+			Application.Run(new Views.MainForm(controller));
+			if (controller.WizardController.NotDeliveredReason != null)
+				NotDelivered(controller.WizardController.NotDeliveredReason);
 			}
+		}
+
+		/// <summary>The calling product (022's helper) reads why on the output and the exit code 1.</summary>
+		private static void NotDelivered(string strReason)
+		{
+			Console.WriteLine("Not delivered: " + strReason);
+			Environment.ExitCode = 1;
 		}
 	}
 }

@@ -208,17 +208,17 @@ namespace Mercury.DeliveryPlugin.Integration
 
             ProcessStartInfo info = new ProcessStartInfo(strProgramPath, String.Join(" ", lstArgs));
             info.UseShellExecute = false;
-            // The program's own output is kept out of this helper's result.
+            // The program's last line of output (why it did not deliver) goes into this helper's failure message.
             info.RedirectStandardOutput = true;
             info.WorkingDirectory = Path.GetDirectoryName(Path.GetFullPath(strProgramPath));
             using (Process program = Process.Start(info))
             {
-                program.StandardOutput.ReadToEnd();
+                string strLastLine = program.StandardOutput.ReadToEnd().Split('\n').Select(l => l.Trim()).LastOrDefault(l => l.Length > 0);
                 program.WaitForExit();
                 return new IntegrationResult
                 {
                     Successful = program.ExitCode == 0,
-                    ErrorMessage = program.ExitCode == 0 ? null : Path.GetFileName(strProgramPath) + " ended with exit code " + program.ExitCode + "."
+                    ErrorMessage = program.ExitCode == 0 ? null : Path.GetFileName(strProgramPath) + " ended with exit code " + program.ExitCode + (strLastLine == null ? "." : ": " + strLastLine)
                 };
             }
         }

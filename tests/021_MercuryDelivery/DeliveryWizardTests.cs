@@ -73,14 +73,15 @@ namespace eldefen.Tests
         /// the review rules of 008's example (sale price missing) set for the review page, shown until its wizard
         /// is on the destination's page of that name.
         /// </summary>
-        MainForm Start(string fieldsXml, out DeliveryWizardController wizard, string page)
+        MainForm Start(string fieldsXml, out DeliveryWizardController wizard, string page, bool bUserOnCommandLine = true)
         {
             SettingsManager settings = SettingsManager.GetSettingsManager(ProductInfo.Applications.WinTOTAL);
             settings.UserSettings.ScriptLanguage = "CSharp";
             settings.UserSettings.ReviewRuleFile = Path.Combine(TestDir, "reviewer.xml");
             stockpages::eldefen.Mercury.Library.Mercury30.AppPaths.FormsPath = Path.Combine(TestDir, "Data");
             string report = m_report = AlaReportTests.MakeReport(m_dir, "TwoPageForm", "<FIELD NAME=\"FILENUMBER\">TRK6001</FIELD>" + fieldsXml);
-            var controller = new MainController(new[] { "/REPORT=" + report, "/USERID=reviewer2", "/PASSWORD=Review#2", "/PRODUCTITEMID=6002", "/PROPERTYGUID=" + ProcessGuid });
+            var controller = new MainController(new[] { "/REPORT=" + report, "/PRODUCTITEMID=6002", "/PROPERTYGUID=" + ProcessGuid }
+                .Concat(bUserOnCommandLine ? new[] { "/USERID=reviewer2", "/PASSWORD=Review#2" } : new string[0]).ToArray());
             var form = new MainForm(controller);
             wizard = controller.WizardController;
             DeliveryWizardController w = wizard;
@@ -114,6 +115,7 @@ namespace eldefen.Tests
                     Assert.Contains(Convert.ToBase64String(File.ReadAllBytes(m_report)).Substring(0, 76), mail);
                     next.PerformClick();
                     Assert.True(PumpUntil(() => form.IsDisposed), "the wizard did not close after its last page");
+                    Assert.Null(wizard.NotDeliveredReason);
                 }
             }
         }
@@ -131,7 +133,27 @@ namespace eldefen.Tests
                     Assert.True(PumpUntil(() => log.Text.Contains("e-mail delivery takes no override")), log.Text);
                     Assert.Equal("Errors and omissions", wizard.CurrentPage.Name);
                     Assert.False(Directory.Exists(Path.Combine(m_dir, "out")) && Directory.GetFiles(Path.Combine(m_dir, "out")).Any());
+                    Assert.Equal("the wizard was closed before the report was sent.", wizard.NotDeliveredReason);
                 }
+            }
+        }
+
+        [Fact]
+        public void StartedWithNoUser_TheWizardFindsTheOrdersOfTheUserOfTheProgramsSignIn()
+        {
+            using (new MercuryStandIn())
+            {
+                // what the program's sign-in (Startup) keeps of the user it signed in
+                global::Mercury.Delivery.Program.oSettingsManager = SettingsManager.GetSettingsManager(ProductInfo.Applications.MercuryDesktop);
+                global::Mercury.Delivery.Program.oSettingsManager.UserSettings.SetValue("UserLogin", "reviewer2");
+                global::Mercury.Delivery.Program.oSettingsManager.UserSettings.SetValue("Password", "Review#2");
+                try
+                {
+                    DeliveryWizardController wizard;
+                    using (Start("<FIELD NAME=\"Price\">250000</FIELD>", out wizard, "Errors and omissions", false))
+                        Assert.Equal(6002, wizard.GetSelectedOrder().ProductItemID);
+                }
+                finally { global::Mercury.Delivery.Program.oSettingsManager = null; }
             }
         }
     }

@@ -112,6 +112,12 @@ namespace eldefen.Tests
             Assert.True(result.Successful, result.ErrorMessage);
             Assert.Contains("/REPORT=" + xap, File.ReadAllLines(handed));
             Assert.Contains("/MPI=/x/avplug/Lender/properties.mpi", File.ReadAllLines(handed));
+
+            // A program that did not deliver: its exit code and last line of output are handed back.
+            File.WriteAllText(program, "#!/bin/sh\necho started\necho 'Not delivered: the user did not sign in.'\nexit 1\n");
+            result = Run("/plugin", xap, Delivery);
+            Assert.False(result.Successful);
+            Assert.Equal("Mercury.Delivery.exe ended with exit code 1: Not delivered: the user did not sign in.", result.ErrorMessage);
         }
 
         [Fact]

@@ -59,6 +59,9 @@ namespace Mercury.Delivery.Controllers
         /// <summary>Set when Next was pressed on the last page.</summary>
         public bool IsPastLastPage { get; private set; }
 
+        /// <summary>Why the report was not delivered; null once it was.</summary>
+        public string NotDeliveredReason { get; private set; } = "the wizard was closed before the report was sent.";
+
         /// <summary>Set once the wizard has finished (it was closed).</summary>
         public bool Finished { get; private set; }
 
@@ -370,6 +373,7 @@ namespace Mercury.Delivery.Controllers
                 }
             }
             bool bDelivered = GetStateItem<object>(DeliveryReturnFlags.DELIVERED) != null;
+            NotDeliveredReason = bDelivered ? null : "the delivery failed: " + GetStateItem<object>(DeliveryReturnFlags.FAILED_DELIVERY);
             Logger.Trace("Send: " + (bDelivered ? "delivered" : "failed: " + GetStateItem<object>(DeliveryReturnFlags.FAILED_DELIVERY)));
             foreach (DeliveryWizardPage wizardPage in m_pages.Where(p => p.ResultPage))
             {

@@ -138,7 +138,10 @@ namespace Mercury.Delivery.Controllers
             AppData.HideConfirmation = m_startupSettings.HideConfirmation;
             AppData.ShowHideConfirmation = m_startupSettings.ShowHideConfirmation;
 
-            WizardController = new DeliveryWizardController(CallingProduct, ApplicationIdentifier, m_startupSettings.UserId, m_startupSettings.Password, m_startupSettings.CallingWindowHandle, m_startupSettings.MercuryDeliveryPath, m_startupSettings.FolderPath, m_startupSettings.OrderPath, m_startupSettings.ReportPath, m_startupSettings.OriginalFolderPath, m_startupSettings.PropertyGUID, m_startupSettings.OrderOriginalPath, m_startupSettings.ReportOriginalPath);
+            // a calling product that names no user (the integration helper 044's XSOM starts) delivers as the user of the program's sign-in
+            bool bNoUser = m_startupSettings.UserId == null && Program.oSettingsManager != null;
+            WizardController = new DeliveryWizardController(CallingProduct, ApplicationIdentifier, bNoUser ? Program.oSettingsManager.GetUserSetting("UserLogin") : m_startupSettings.UserId,
+                bNoUser ? Program.oSettingsManager.GetUserSetting("Password") : m_startupSettings.Password, m_startupSettings.CallingWindowHandle, m_startupSettings.MercuryDeliveryPath, m_startupSettings.FolderPath, m_startupSettings.OrderPath, m_startupSettings.ReportPath, m_startupSettings.OriginalFolderPath, m_startupSettings.PropertyGUID, m_startupSettings.OrderOriginalPath, m_startupSettings.ReportOriginalPath);
             WizardController.ProductItemId = m_startupSettings.TryGetSetting<string>("PRODUCTITEMID");
             // DeliveryController's static calls then work against this same wizard instance.
             DeliveryController.WizardController = WizardController;
