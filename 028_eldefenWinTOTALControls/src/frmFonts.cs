@@ -141,10 +141,9 @@ namespace eldefen.WinTOTAL.Controls
 			}
 		}
 
-		// Indicate any Kerning-controlled Values ...
-		// if DisplayCharsPerInch > CharsPerInch, the margins will be too small.
-		// if DisplayCharsPerInch < CharsPerInch, the margins will be too large.
-		// if AvgFontWidthTight > zero, apply tight-kerning at any extra size.
+		/// <summary>
+		/// Each family is listed by its name, drawn in that family at 8 points.
+		/// </summary>
 		private void listBox1_DrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e)
 		{
 			// Any failure leaves the row unpainted because the catch is empty. This covers an
@@ -153,104 +152,16 @@ namespace eldefen.WinTOTAL.Controls
 			{
 				string strItem = lstFonts.Items[e.Index].ToString();
 				FontFamily oFontFamily = new FontFamily( strItem ) ;
-				// Only the generic monospace family is measured with the alternate string and
-				// labelled (SIM).
+				// Only the generic monospace family is labelled (SIM).
 				bool bSimulated = ( oFontFamily.Equals( FontFamily.GenericMonospace ) ) ;
+				Font oFont = new Font( oFontFamily, 8f, FontStyle.Regular ) ;
 
-				int nFontStyle = (int) FontStyle.Regular ;
-
-				float fSize = (float) 8.0 ;
-				Font oFont = new Font( oFontFamily, fSize, (FontStyle) nFontStyle  )  ;
-				float fHeight = oFont.GetHeight() ;
-
-				float fw = (float) 0.0 ;
-				// This sentence is 47 characters long.
-				int nNumChars = "The quick brown fox jumps over the lazy rabbits".Length ;
+				e.DrawBackground();
+				Brush b = new System.Drawing.SolidBrush( e.ForeColor ) ;
 				if ( bSimulated )
-				{
-					nNumChars = 48 ;
-					fw = e.Graphics.MeasureString("XXXXXXXXRRRRRRRRGGGGGGGGllllllllhhhhhhhh1111111111222222223333333344444444", oFont).Width ;
-				}
+					e.Graphics.DrawString( strItem + " (SIM)", oFont, b, e.Bounds, StringFormat.GenericDefault );
 				else
-				{
-					fw = e.Graphics.MeasureString("The quick brown fox jumps over the lazy rabbits", oFont).Width ;
-				}
-
-				// Pixels per character. For example, 470 px over 47 characters gives 10.
-				float AvgFontWidth = ( fw / nNumChars ) ;
-				string strInfo = "AvgWidth=" + AvgFontWidth.ToString() + ", Height=" + fHeight.ToString() ;
-				// At 96 DPI both values are equal. At 120 DPI and 10 px per character,
-				// CharsPerInch is 9.6 and DisplayCharsPerInch is 12.
-				float CharsPerInch = 96  / AvgFontWidth ;
-				float DisplayCharsPerInch = e.Graphics.DpiX / AvgFontWidth ;
-				float AvgFontWidthTight = 0 ;
-
-				// Check for Mono-spaced font ...
-				if ( ( AvgFontWidth == 13.6888885f ) && ( fHeight == 19.16016f ) )
-					strInfo += "     NOT-KERNED" ;
-
-				// Check for Mono-spaced fonts ...
-				if ( oFontFamily.Equals( FontFamily.GenericMonospace ) )
-				{
-					// Kerning-controls provided for non-standard DPI's via Twips ...
-					if ( DisplayCharsPerInch == 10.00000f )
-						strInfo += "     TIGHT-KERNED" ;
-					else
-					{
-						// With CharsPerInch at 9.6 this gives about 1.48.
-						AvgFontWidthTight = ( 14.19f / CharsPerInch ) ;
-						strInfo += "     TWIP-CONTROLLED, " ;
-						strInfo += "DisplayCharsPerInch= " + DisplayCharsPerInch.ToString() ;
-						strInfo += ", CharsPerInch=" + CharsPerInch.ToString() ;
-						strInfo += ", AvgFontWidthTight=" + AvgFontWidthTight.ToString() ;
-					}
-
-				}
-				else
-				{
-					// Kerning-controls provided for non-standard DPI's via Twips ...
-					if ( DisplayCharsPerInch == 10.00000f )
-						strInfo += " " ;
-					else
-					{
-						AvgFontWidthTight = 0 ;
-						strInfo += "     TWIP-CONTROLLED, " ;
-						strInfo += "DisplayCharsPerInch= " + DisplayCharsPerInch.ToString() ;
-						strInfo += ", CharsPerInch=" + CharsPerInch.ToString() ;
-						strInfo += ", AvgFontWidthTight=" + AvgFontWidthTight.ToString() ;
-					}
-				}
-
-				strInfo = strInfo + " " ; 
-				Brush b = new System.Drawing.SolidBrush( System.Drawing.Color.Black ) ;
-				SizeF sz = e.Graphics.MeasureString( strInfo, e.Font );
-
-				// rRight is the grey strip at the item's left edge, sized to the info text. rLeft
-				// fills the remaining width and shows the font name.
-				Rectangle rRight = new Rectangle();
-				rRight.Location = e.Bounds.Location;
-				rRight.Width = (int) sz.Width  ;
-				rRight.Height = e.Bounds.Height ;
-
-				Rectangle rLeft = new Rectangle() ;
-				rLeft.Location = new Point( rRight.Location.X + rRight.Width + 1, e.Bounds.Y + 2 );
-				rLeft.Y = rRight.Y ;
-				rLeft.Width = e.Bounds.Width - ( rRight.Location.X + rRight.Width + 1 ) ;
-				rLeft.Height = (int) ( lstFonts.ItemHeight + 1 ) ;
-
-				e.Graphics.FillRectangle( System.Drawing.Brushes.LightGray, rRight );
-				e.Graphics.FillRectangle( System.Drawing.Brushes.White, rLeft );
-
-				Rectangle rText = new Rectangle();
-				rText.Location = new Point( rRight.Location.X + 1, rRight.Location.Y + 1 );
-				rText.Size = new Size( rRight.Width - 1, rRight.Height - 1 );
-
-				e.Graphics.DrawString( strInfo, e.Font, b, rText, StringFormat.GenericDefault );
-
-				if ( bSimulated )
-					e.Graphics.DrawString( strItem + " (SIM)", oFont, b, rLeft, StringFormat.GenericDefault );
-				else
-					e.Graphics.DrawString( strItem, oFont, b, rLeft, StringFormat.GenericDefault );
+					e.Graphics.DrawString( strItem, oFont, b, e.Bounds, StringFormat.GenericDefault );
 
 			}
 			catch
@@ -473,7 +384,7 @@ namespace eldefen.WinTOTAL.Controls
 				// Once loading is over, this assignment raises txtSize_TextChanged.
 				txtSize.Text = fSize.ToString();
 				// Runs after lstStyle is refilled so the style matching m_Font can be selected. It
-				// also rewrites all three text boxes from m_Font.
+				// also rewrites the style and size boxes from m_Font.
 				SelectFontStyleAndSize();
 
 				DrawSample() ;
@@ -488,7 +399,8 @@ namespace eldefen.WinTOTAL.Controls
 		}
 
 		/// <summary>
-		/// Mirrors m_Font into the lists, text boxes and checkboxes. A FindString result of -1
+		/// Mirrors m_Font's style and size into the lists, text boxes and checkboxes (the family box
+		/// keeps the family selected). A FindString result of -1
 		/// leaves that selection unchanged.
 		/// </summary>
 		private void SelectFontStyleAndSize()
@@ -502,7 +414,6 @@ namespace eldefen.WinTOTAL.Controls
 			if ( nIndex > -1 )
 				lstSize.SetSelected( nIndex, true );
 
-			txtFont.Text = m_Font.FontFamily.GetName(0) ;
 			txtStyle.Text = m_Font.Style.ToString() ;
 			txtSize.Text = ((int) m_Font.Size).ToString() ;
 
@@ -546,7 +457,6 @@ namespace eldefen.WinTOTAL.Controls
 				lblSample.Font =  new System.Drawing.Font( oFont.FontFamily, oFont.Size, fsi.m_FontStyle ) ;
 				m_FontSample = lblSample.Font ;
 
-				SelectFontStyleAndSize();
 				DrawSample();
 
 			}
@@ -576,26 +486,14 @@ namespace eldefen.WinTOTAL.Controls
 		}
 
 		/// <summary>
-		/// Rebuilds m_FontSample from lblSample's family and style with the size chosen below, so
-		/// this decides the size of the font OK returns.
+		/// Rebuilds m_FontSample from lblSample's family, the style of the sample and the size in
+		/// txtSize, so this decides the font OK returns.
 		/// </summary>
 		private void DrawSample()
 		{
 			try
 			{
-				float fNew = 0 ;
-
-				// Setup for ( DPI-adjusted and 8-point ) font.  Note special case for System Default
-				if ( lblSample.Font.FontFamily.Equals( FontFamily.GenericSansSerif ) )
-					fNew = 10 ;
-				else
-					if ( lblSample.Font.FontFamily.Equals( FontFamily.GenericMonospace ) )
-						fNew = 10 ;
-					else
-						fNew = ( (float) 8.0 * lblSample.CreateGraphics().DpiX / (float) 96.0 ) ;
-
-				// Non-generic families get 8 scaled by DPI: 8 at 96, 10 at 120, 12 at 144.
-				m_FontSample = new System.Drawing.Font( lblSample.Font.FontFamily, fNew, lblSample.Font.Style ) ;
+				m_FontSample = new System.Drawing.Font( lblSample.Font.FontFamily, (float) Convert.ToDouble( txtSize.Text ), m_FontSample.Style ) ;
 
 				lblSample.Text = "Font: " + m_FontSample.FontFamily.GetName(0) +
 					", Size: " + m_FontSample.Size.ToString() +

@@ -135,9 +135,9 @@ namespace eldefen.Tests
         }
 
         [Fact]
-        public void FontPickerGivesBackTheFamilyChosen_InTheStyleItWasGiven()
+        public void FontPickerGivesBackTheFamilySizeAndStyleChosen()
         {
-            string chosen = null;
+            string chosen = null, styleAfterFamily = null;
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
@@ -149,6 +149,12 @@ namespace eldefen.Tests
                 int index = Enumerable.Range(0, fonts.Items.Count).First(i => (string)fonts.Items[i] != "DejaVu Serif" && fonts.Items[i].ToString().StartsWith("DejaVu Sans"));
                 chosen = (string)fonts.Items[index];
                 fonts.SelectedIndex = index;
+                // A new family keeps the style it was given; then size 14 and Italic are picked.
+                styleAfterFamily = form.Controls.Find("txtStyle", true).Single().Text;
+                var sizes = (ListBox)form.Controls.Find("lstSize", true).Single();
+                sizes.SelectedIndex = sizes.FindStringExact("14");
+                var styles = (ListBox)form.Controls.Find("lstStyle", true).Single();
+                styles.SelectedIndex = styles.FindStringExact("Italic");
                 ((Button)form.Controls.Find("btnOK", true).Single()).PerformClick();
             };
             timer.Start();
@@ -157,8 +163,10 @@ namespace eldefen.Tests
             {
                 Assert.Equal(DialogResult.OK, picker.ShowDialog());
                 timer.Dispose();
+                Assert.Equal("Bold", styleAfterFamily);
                 Assert.Equal(chosen, picker.Font.FontFamily.Name);
-                Assert.Equal(FontStyle.Bold, picker.Font.Style);
+                Assert.Equal(14f, picker.Font.SizeInPoints);
+                Assert.Equal(FontStyle.Italic, picker.Font.Style);
             }
         }
     }
