@@ -25,9 +25,9 @@ namespace eldefen.Appraisal.Contacts
         public string SignatureFile = "";
         public string SealFile = "";
         public string SureDocsRingFile = "";
-        public Bitmap SignatureFileBmp;
-        public Bitmap SealFileBmp;
-        public Image SureDocsRingImage;
+        [System.Xml.Serialization.XmlIgnore] public Bitmap SignatureFileBmp;
+        [System.Xml.Serialization.XmlIgnore] public Bitmap SealFileBmp;
+        [System.Xml.Serialization.XmlIgnore] public Image SureDocsRingImage;
         public bool SignatureFileChanged;
         public bool SealFileChanged;
         public bool SettingsChanged;

@@ -19,6 +19,7 @@ namespace eldefen.Appraisal.Contacts
         private ApplicationSettings m_oAppsettings;
         private CommonSettings      m_oCommonSettings;
         private UserSettings        m_oUserSettings;
+        private SettingsManager     m_oSettingsManager;
         private bool                m_bDisableSubContacts = false;
 
         // Holds list of contacts that have been marked as deleted when saving maintentance settings
@@ -95,6 +96,7 @@ namespace eldefen.Appraisal.Contacts
             InitializeComponent();
 
             m_cntcSelectedContact  = cntcSelectedContact;
+            m_oSettingsManager     = oSettingsManager;
 
             m_oAppsettings         = (ApplicationSettings)oSettingsManager.GetSettings( typeof( ApplicationSettings ).FullName );
             m_oUserSettings        = (UserSettings)oSettingsManager.GetSettings(typeof(UserSettings).FullName);
@@ -176,13 +178,15 @@ namespace eldefen.Appraisal.Contacts
 
         #region Public Methods
         /// <summary>
-        /// Uses the grid's current row index as a position in the current contact; throws if no row
-        /// is current or the contact has not been set.
+        /// The individual of the grid's current row (found by its Guid, whatever the grid's sort
+        /// order); null when no row is current.
         /// </summary>
         public Contact GetCurrentSelectedContact()
         {
-            int nRowCnt = dgvCompanyContacts.CurrentRow.Index;
-            return (Contact)((IContactManager)this).Contact.GetAt(nRowCnt);
+            if (dgvCompanyContacts.CurrentRow == null)
+                return null;
+            string strGuid = (string)dgvCompanyContacts.CurrentRow.Cells[0].Value;
+            return ((IContactManager)this).Contact.SubContacts.Find(c => c.Guid.ToString() == strGuid);
         } // GetCurrentSelectedContact
 
 
@@ -512,25 +516,35 @@ namespace eldefen.Appraisal.Contacts
             if ((dgvCompanyContacts.SortOrder == SortOrder.Descending) && (dgvCompanyContacts.Rows.Count <= 1) && (m_lSelectedIndex <= dgvCompanyContacts.Rows.Count))
                 m_lSelectedIndex--;
 
-            // Nothing to show for an empty grid, and CurrentRow would be null.
-            if( dgvCompanyContacts.Rows.Count == 0 )
+            // Nothing to track without a current row (an empty grid, or one being bound).
+            if( dgvCompanyContacts.CurrentRow == null )
                 return;
-
-            // The stored index is used before being refreshed, so the details shown follow the
-            // previous selection position; it is then updated from the current row.
-            PopulateContactInfo( m_cntcSelectedContact.GetAt(m_lSelectedIndex) );
 
             m_lSelectedIndex = dgvCompanyContacts.CurrentRow.Index;
         } // dgvCompanyContacts_SelectionChanged
 
+        /// <summary>Opens the selected individual in the contact editor (which saves it).</summary>
         private void btnEditContact_Click(object sender, EventArgs e)
         {
-            MessageBox.Show("Enable Control for edit");
+            Contact c = GetCurrentSelectedContact();
+            if (c == null)
+                return;
+            using (frmContacts frm = new frmContacts(c, c, true, false, m_oSettingsManager))
+                if (frm.ShowDialog(this) != DialogResult.OK)
+                    return;
+            LoadSubContacts();
+            CompanyChanged();
         }
 
+        /// <summary>Removes the selected individual from the company (saved with the company).</summary>
         private void btnDeleteContact_Click(object sender, EventArgs e)
         {
-            MessageBox.Show("Delete selected record");
+            Contact c = GetCurrentSelectedContact();
+            if (c == null)
+                return;
+            m_CurrentContact.SubContacts.Remove(c);
+            LoadSubContacts();
+            CompanyChanged();
         }
 
         #endregion
@@ -560,19 +574,25 @@ namespace eldefen.Appraisal.Contacts
 
         /// <summary>
         /// Opens the maintenance form in add mode as a modal dialog; the delete button is hidden
-        /// and the add button relabelled so the dialog only creates a contact.
+        /// and the add button relabelled so the dialog only creates a contact, which becomes an
+        /// individual of the company (saved with it).
         /// </summary>
         private void btnAddContact_Click(object sender, EventArgs e)
         {
+            Contact cCompany = ((IContactManager)this).Contact;
             FormMaintenanceContacts frm =
                             new FormMaintenanceContacts(m_oAppsettings, m_oCommonSettings, m_oUserSettings, 
-                                Contact.ContactType.COMPANY, false, null, true, true);
+                                Contact.ContactType.COMPANY, false, cCompany, true, true);
             frm.BTNSHOWADD_Click(sender, e);
             frm.Text = "Add new contact";
             frm.BTNDELETE.Visible = false;
             frm.BTNADD.Text = "Done";
 
-            frm.ShowDialog();
+            if (frm.ShowDialog() != DialogResult.OK)
+                return;
+            cCompany.SubContacts.AddRange(frm.NewContacts);
+            LoadSubContacts();
+            CompanyChanged();
         } // btnAddContact_Click
 
         private void picWebPage_Click(object sender, EventArgs e)
@@ -656,6 +676,7 @@ namespace eldefen.Appraisal.Contacts
                         {
                             ((IContactManager)this).IsCompany = true;
                             PopulateContactInfo(cContact);
+                            LoadSubContacts();
                             break;
                         }
                     case Contact.ContactType.BRANCH:
@@ -696,8 +717,12 @@ namespace eldefen.Appraisal.Contacts
         
         #endregion
 
+        /// <summary>Lists the company's individuals in the grid.</summary>
         private void LoadSubContacts()
         {
+            dgvCompanyContacts.Rows.Clear();
+            foreach (Contact c in m_CurrentContact.SubContacts)
+                AddContactToGrid(c);
         }
 
         private void cmbCoState_SelectedIndexChanged(object sender, EventArgs e)

@@ -8,6 +8,7 @@ using System.Data.SqlClient;
 using System.Collections;
 
 using System.Collections.Generic;
+using System.Xml.Serialization;
 
 using eldefen.Common.Library;
 using eldefen.Common.PasswordStrengthMeter;
@@ -178,8 +179,9 @@ namespace eldefen.Appraisal.Contacts
 
         /// <summary>
         /// Every column rejects DBNull, so a new row must have all of them set before it is added;
-        /// SCR and DMW, which a contact does not carry, default to 0 and empty. The second table,
-        /// LenderData, is not written to the contacts file.
+        /// SCR and DMW, which a contact does not carry, default to 0 and empty. Licenses holds the
+        /// contact's licences as XML, Parent the Guid of the company an individual belongs to (both
+        /// empty when there are none). The second table, LenderData, is not written to the contacts file.
         /// </summary>
         private static DataSet CreateDataSet()
         {
@@ -239,6 +241,8 @@ namespace eldefen.Appraisal.Contacts
             contactsTable.Columns["DataTimeZoneBias"].AllowDBNull = false;
             contactsTable.Columns.Add("DateSavedInUTC", typeof(System.DateTime));
             contactsTable.Columns["DateSavedInUTC"].AllowDBNull = false;
+            contactsTable.Columns.Add("Licenses", typeof(System.String)).DefaultValue = "";
+            contactsTable.Columns.Add("Parent", typeof(System.String)).DefaultValue = "";
 
             ds.Tables.Add(contactsTable);
             ds.Tables.Add(new DataTable("LenderData"));
@@ -248,7 +252,7 @@ namespace eldefen.Appraisal.Contacts
 
         /// <summary>
         /// Reads the contacts file (when there is one) into the dataset, and makes each row a contact
-        /// of its own group.
+        /// of its own group, or, with a Parent, an individual in its company's group and SubContacts.
         /// </summary>
         private void Load()
         {
@@ -262,7 +266,25 @@ namespace eldefen.Appraisal.Contacts
             }
 
             foreach (DataRow r in m_dsContactsDataSet.Tables[0].Rows)
-                m_ccContacts.values.Add(new ArrayList { ContactFromRow(r) });
+            {
+                Contact c = ContactFromRow(r);
+                ArrayList alCompany = GroupOf(r["Parent"].ToString());
+                if (alCompany == null)
+                    m_ccContacts.values.Add(new ArrayList { c });
+                else
+                {
+                    c.SetType(Contact.ContactType.USER);
+                    c.Company = ((Contact)alCompany[0]).Company;
+                    ((Contact)alCompany[0]).SubContacts.Add(c);
+                    alCompany.Add(c);
+                }
+            }
+        }
+
+        /// <summary>The group headed by the contact of the Guid given (null when none).</summary>
+        ArrayList GroupOf(string strGuid)
+        {
+            return m_ccContacts.values.Find(al => al.Count > 0 && ((Contact)al[0]).Guid.ToString() == strGuid);
         }
 
         /// <summary>
@@ -294,6 +316,8 @@ namespace eldefen.Appraisal.Contacts
             c.Fax.PhoneNumber                    = (string)r["Fax"];
             c.Comments                           = (string)r["Comments"];
             c.URL                                = r["URL"].ToString();
+            if (r["Licenses"].ToString().Length > 0)
+                c.Licenses.AddRange((List<CertLicense>)new XmlSerializer(typeof(List<CertLicense>)).Deserialize(new StringReader((string)r["Licenses"])));
             c.State                              = eState.Clean;
             return c;
         }
@@ -599,14 +623,17 @@ namespace eldefen.Appraisal.Contacts
 
         #region Methods - Public
         /// <summary>
-        /// Adds the contact, or replaces the kept one with the same Guid (an edited contact). Any
-        /// failure while building the row is swallowed, so a bad contact is silently not added.
+        /// Adds the contact with its individuals, or replaces the kept one with the same Guid (an
+        /// edited contact, which stays under its company). Any failure while building the row is
+        /// swallowed, so a bad contact is silently not added.
         /// </summary>
         public void Add(Contact cContact)
         {
+            DataRow rKept = Array.Find(RowsOf(cContact), r => (Guid)r["Guid"] == cContact.Guid);
+            string strParent = rKept == null ? "" : rKept["Parent"].ToString();
             if (IsSaved(cContact))
                 DeleteContact(cContact);
-            AddContactToDataSet( cContact );
+            AddContactToDataSet( cContact, strParent );
         }
 
         // This precedure will force a retrieval of contact data from the local
@@ -619,7 +646,7 @@ namespace eldefen.Appraisal.Contacts
         }
 
 
-        void AddContactToDataSet(Contact cContact)
+        void AddContactToDataSet(Contact cContact, string strParent)
         {
             try
             {
@@ -648,10 +675,19 @@ namespace eldefen.Appraisal.Contacts
                 // The time zone bias is always stored as 6 and the save time in UTC.
                 r[Resources.contact_data.GetString("DataTimeZoneBias")] = 6;
                 r[Resources.contact_data.GetString("DateSavedInUTC")]   = DateTime.UtcNow;
+                StringWriter swLicenses = new StringWriter();
+                new XmlSerializer(typeof(List<CertLicense>)).Serialize(swLicenses, cContact.Licenses);
+                r["Licenses"] = cContact.Licenses.Count == 0 ? "" : swLicenses.ToString();
+                r["Parent"] = strParent;
 
                 ContactDataSet.Tables[0].Rows.Add(r);
-                m_ccContacts.values.Add(new ArrayList { cContact });
+                if (GroupOf(strParent) == null)
+                    m_ccContacts.values.Add(new ArrayList { cContact });
+                else
+                    GroupOf(strParent).Add(cContact);
                 cContact.State = eState.Clean;
+                foreach (Contact cIndividual in cContact.SubContacts)
+                    AddContactToDataSet(cIndividual, cContact.Guid.ToString());
             }
             catch 
             {
@@ -695,21 +731,22 @@ namespace eldefen.Appraisal.Contacts
             }
         }
 
-        /// <summary>True when the contacts table holds a row with the contact's Guid.</summary>
+        /// <summary>True when the contacts table holds a row with the contact's Guid (or of its individuals).</summary>
         public bool IsSaved(Contact cContact)
         {
             return RowsOf(cContact).Length > 0;
         }
 
         /// <summary>
-        /// Removes the contact's row and the contact from its group; false when it was not kept.
-        /// Save writes the change.
+        /// Removes the contact's row, its individuals' rows, its group and the contact from its
+        /// company's group; false when it was not kept. Save writes the change.
         /// </summary>
         public bool DeleteContact(Contact cContact)
         {
             DataRow[] rows = RowsOf(cContact);
             foreach (DataRow r in rows)
                 ContactDataSet.Tables[0].Rows.Remove(r);
+            m_ccContacts.values.Remove(GroupOf(cContact.Guid.ToString()));
 
             foreach (ArrayList al in m_ccContacts.Values)
                 for (int i = al.Count - 1; i >= 0; i--)
@@ -724,7 +761,7 @@ namespace eldefen.Appraisal.Contacts
         {
             List<DataRow> rows = new List<DataRow>();
             foreach (DataRow r in ContactDataSet.Tables[0].Rows)
-                if ((Guid)r["Guid"] == cContact.Guid)
+                if ((Guid)r["Guid"] == cContact.Guid || r["Parent"].ToString() == cContact.Guid.ToString())
                     rows.Add(r);
             return rows.ToArray();
         }

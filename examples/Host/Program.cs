@@ -183,15 +183,23 @@ namespace eldefen.Examples.Host
                     Console.WriteLine(scriptor.ExecuteMethod(args[2], args[3], args.Skip(4).ToArray<object>()));
                     return 0;
                 }
-                // 002: the contact editor adding a company or a person to the contacts file.
+                // 002: the contact editor adding a company or a person to the contacts file, or ("open <name>") editing one kept there.
                 case "contact":
                 {
                     SettingsManager settings = new SettingsManager(ProductInfo.Applications.WinTOTAL);
-                    frmContacts form = new frmContacts(args[1] == "person" ? new Contact() : null, null, false, true, settings);
+                    ContactManager kept = new ContactManager(settings);
+                    Contact open = args[1] != "open" ? null : kept.GetContact(kept.ContactDataSet.Tables[0].Rows.Cast<System.Data.DataRow>().Where(r => (string)r["Name"] == args[2]).Select(r => (Guid)r["Guid"]).FirstOrDefault());
+                    if (args[1] == "open" && open == null) { Console.Error.WriteLine("no contact " + args[2] + " in Contacts.xml"); return 1; }
+                    frmContacts form = new frmContacts(open ?? (args[1] == "person" ? new Contact() : null), open, open != null, open == null, settings);
                     Application.EnableVisualStyles();
                     Console.WriteLine(form.ShowDialog() + ": " + (form.Contact == null ? "" : form.Contact.ContactName));
-                    foreach (System.Data.DataRow row in new ContactManager(settings).ContactDataSet.Tables[0].Rows)
-                        Console.WriteLine("in Contacts.xml: " + string.Join(" | ", new[] { "Name", "First", "Last", "Phone", "Email" }.Select(c => row[c])));
+                    kept = new ContactManager(settings);
+                    foreach (System.Data.DataRow row in kept.ContactDataSet.Tables[0].Rows)
+                    {
+                        Contact c = kept.GetContact((Guid)row["Guid"]);
+                        Console.WriteLine("in Contacts.xml: " + string.Join(" | ", new[] { "Name", "First", "Last", "Phone", "Email" }.Select(n => row[n]))
+                            + (c.Licenses.Count > 0 ? " | licences: " + string.Join("; ", c.Licenses) : "") + (c.SubContacts.Count > 0 ? " | individuals: " + string.Join(", ", c.SubContacts) : ""));
+                    }
                     return 0;
                 }
                 // 002: the identity check of a new contact against the SureID service.

@@ -33,13 +33,13 @@ namespace eldefen.Tests
         static void Type(Control parent, string name, string text) { Find<Control>(parent, name).Text = text; }
         static void Click(Control parent, string name) { Find<Button>(parent, name).PerformClick(); }
 
-        /// <summary>Runs action on the first visible form of the given type once the modal loop runs.</summary>
-        static void WhenOpen(string formType, Action<Form> action)
+        /// <summary>Runs action on the first visible form of the given type (other than except) once the modal loop runs.</summary>
+        static void WhenOpen(string formType, Action<Form> action, Form except = null)
         {
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == formType && f.Visible);
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == formType && f.Visible && f != except);
                 if (form == null)
                     return;
                 timer.Stop();
@@ -121,6 +121,39 @@ namespace eldefen.Tests
             Assert.Equal(CertLicense.eLicenseType.Certified, license.LicenseType);
             Assert.Equal(new[] { license.ToString() }, listed);
             Assert.StartsWith("TX A1380123 (Certified", listed[0]);
+            // Kept in Contacts.xml with the contact: read back, it has the licence.
+            Assert.Equal(listed[0], Assert.Single(new ContactManager(m_oSettings).GetContact(person.Guid).Licenses).ToString());
+        }
+
+        [Fact]
+        public void CompanyIndividualsAddedEditedAndDeletedAreSavedWithTheCompany()
+        {
+            var company = new Contact(Contact.ContactType.COMPANY) { Company = "Prairie Appraisal" };
+            var form = new frmContacts(company, company, false, false, m_oSettings);
+            form.Shown += (s, e) =>
+            {
+                Find<DevComponents.DotNetBar.TabControl>(form, "tbaMain").SelectedTabIndex = 1;
+                foreach (string last in new[] { "Webb", "Ortiz" })
+                {
+                    WhenOpen("FormMaintenanceContacts", add => { Type(add, "txtFirst", "Lena"); Type(add, "txtLast", last); Click(add, "BTNADD"); });
+                    Click(form, "btnAddContact");
+                }
+                var grid = Find<DataGridView>(form, "dgvCompanyContacts");
+                grid.CurrentCell = grid.Rows[1].Cells[1];
+                WhenOpen("frmContacts", edit => { Type(edit, "txtEmail", "lortiz@prairie.test"); Click(edit, "btnOK"); }, form);
+                Click(form, "btnEditContact");
+                grid.CurrentCell = grid.Rows[0].Cells[1];
+                Click(form, "btnDeleteContact");
+                Click(form, "btnOK");
+            };
+            Assert.Equal(DialogResult.OK, form.ShowDialog());
+
+            var cm = new ContactManager(m_oSettings);
+            Contact individual = Assert.Single(cm.GetContact(company.Guid).SubContacts);
+            Assert.Equal("Lena Ortiz", individual.ContactName);
+            Assert.Equal("lortiz@prairie.test", individual.Email);
+            Assert.Equal("Prairie Appraisal", individual.Company);
+            Assert.Equal(2, cm.ContactDataSet.Tables[0].Rows.Count);
         }
 
         [Fact]
