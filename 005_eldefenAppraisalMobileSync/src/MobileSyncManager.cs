@@ -526,7 +526,8 @@ namespace eldefen.Appraisal.MobileSync
                 // second
                 if (IsDirty)
                 {
-                    // Save our SyncXml File for MobileSync.
+                    // Save our SyncXml File for MobileSync, in its folder made if not there yet.
+                    Directory.CreateDirectory(m_strMobileSyncFolder);
                     bRetSpecific = xCore.WriteXmlFileFromXmlDocument(DocSync, m_strMobileSyncFolder + MobileSyncConstants.SYNC_XML_FILE_WINTOTAL);
 
                     if (!bRetSpecific)

@@ -59,16 +59,16 @@ namespace eldefen.Tests
         [Fact]
         public void PairValidateBreak_AndAnUnknownCodeIsRefused()
         {
-            string smith = Folder("Smith");
-            var manager = new MobileSyncManager(ProductInfo.Applications.WinTOTAL, m_dir);
+            string smith = Folder("Smith"), sync = Path.Combine(m_dir, "sync");
+            var manager = new MobileSyncManager(ProductInfo.Applications.WinTOTAL, sync);
             manager.CreateSyncFile();
 
             string guid = manager.PairWithDevice(smith, "482913", "100200");
             Assert.True(Guid.TryParse(guid, out _));
             Assert.Equal(MobileSyncFolderState.SyncFolderPaired, manager.GetSyncFolderState(smith));
 
-            // The pairing is kept in the sync file: another manager reads it back.
-            var reader = new MobileSyncManager(ProductInfo.Applications.WinTOTAL, m_dir);
+            // The pairing is kept in the sync file, in the sync folder made for it: another manager reads it back.
+            var reader = new MobileSyncManager(ProductInfo.Applications.WinTOTAL, sync);
             Assert.True(reader.RefreshXMLDoc());
             Assert.Equal(new[] { smith }, reader.GetSyncFolders(false));
             Assert.Equal(guid, reader.GetSyncFolderInfo(smith).PairingGUID);
