@@ -423,8 +423,9 @@ namespace eldefen.MapWiz
 
 		/// <summary>
 		/// Fills only the fields of oFloodData that are still null, from the geocoder array: index
-		/// 0 is zone, 1 panel date, 2 panel and 4 hazard area. Index 3 is not read here. Returns
-		/// false and changes nothing when the geocoder returns null.
+		/// 0 is zone, 1 panel date, 2 panel and 4 hazard area. Index 3 is not read here. The flood
+		/// items got decide the in-flood-zone flag (A and V zones). Returns false and changes nothing
+		/// when the geocoder returns null.
 		/// </summary>
 		private bool FloodDataBuild(Config oConfig, FloodData oFloodData)
 		{
@@ -449,6 +450,7 @@ namespace eldefen.MapWiz
 
 			Geocoder.GetFloodInfoItems(oConfig, moFloodInfoItems, gdB64Longitude, gdB64Latitude);
 			gbFHA_Data_Valid = moFloodInfoItems.Count > 0;
+			mbInFloodZone = new PropertyInfo { FloodZone = FloodZone }.IsWithinFloodZone;
 
 			return true;
 		}

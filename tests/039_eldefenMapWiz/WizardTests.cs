@@ -31,7 +31,7 @@ namespace eldefen.Tests
         {
             m_oServer.Dispose();
             CommonSettings.SettingsRoot = m_strOldRoot;
-            WizardMain.s_strVEAnnotationsXmlPath = null;
+            WizardMain.s_strVEAnnotationsXmlPath = WizardMain.s_strIniFile = null;
         }
 
         [Fact]
@@ -68,6 +68,22 @@ namespace eldefen.Tests
             Assert.Equal("39.782904", IniFile.Read(strIni, "Comp 1", "Latitude"));
             Assert.Equal("X", IniFile.Read(strIni, "MapWiz", "SubjectProp.FEMA_FloodZone"));
             Assert.True(File.Exists(Path.ChangeExtension(strIni, ".bmp")));
+        }
+
+        [Fact]
+        public void SubjectInZoneAEIsSavedAsInAFloodZone()
+        {
+            string strIni = Path.Combine(m_strRoot, "River.ini");
+            File.WriteAllText(strIni, "[MapWiz]\n");
+            WizardMain.s_strIniFile = strIni;
+            Config oConfig = new Config(1001d);
+            PropAddrSubject oSubject = new PropAddrSubject(oConfig, new PropDispOptions(oConfig));
+            // 88 River Road, which the map stand-in's data puts in zone AE.
+            oSubject.SetLatLong(39.809113, -89.624377);
+            oSubject.GetFloodInfo(oConfig);
+            oSubject.SaveIni(strIni);
+            Assert.Equal("AE", IniFile.Read(strIni, "MapWiz", "SubjectProp.FEMA_FloodZone"));
+            Assert.Equal("1", IniFile.Read(strIni, "MapWiz", "SubjectProp.FEMA_InFloodZone"));
         }
 
         /// <summary>Steps the wizard through (run inside the program RunInProgram makes); 0 when every step went as expected.</summary>
