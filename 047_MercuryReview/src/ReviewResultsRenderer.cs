@@ -154,14 +154,43 @@ namespace Mercury.Review
         }
 
         //=========================================
-		private bool PrintReviewError(Graphics g, Rectangle marginBounds, ref PointF location, ReviewError reviewError)
+		private bool PrintReviewError(Graphics g, Rectangle marginBounds, ref PointF location, ReviewError reviewError, bool bFirstOnPage)
 		//=========================================
 		{
-			// Returns false when the finding ran past the bottom margin or drawing threw; the
-			// caller then stops the page without advancing the finding index.
+			// Returns false when the finding does not fit above the bottom margin (nothing is drawn; the
+			// caller starts the next page with it) or drawing threw.
 			bool bSuccess = false;
 			try
 			{
+			    // Build the Description
+				string description = null;
+				if (m_strPdfPath.IsNullOrEmpty())
+				{
+				    // Printer output shows only the lowercased rule ID and trimmed result;
+				    // section, description and comments appear only in PDF output.
+				    description = string.Format("{0}     {1}", reviewError.RuleID.ToLower(), reviewError.Result.Trim());
+                } 
+                else
+                {
+				    // Each PDF field ends in "; " and is added only when not empty, giving one
+				    // line such as "R12     Result; Section: X; ".
+				    description = string.Format("{0}     {1}; ", reviewError.RuleID, reviewError.Result.Trim());
+                    if (reviewError.Section.IsNotNullOrEmpty())
+                        description += string.Format(" Section: {0}; ", reviewError.Section);
+				    if (reviewError.Description.IsNotNullOrEmpty())
+				        description += string.Format(" Description: {0}; ", reviewError.Description);
+				    if (reviewError.Comments.IsNotNullOrEmpty())
+				        description += string.Format(" Comments: {0}; ", reviewError.Comments);
+                }
+
+				// Text starts after the 16-unit icon and a 5-unit gap and ends at the right margin. The row is the
+				// taller of the wrapped text plus 5 and the icon plus 5; a row that would cross the bottom margin
+				// goes to the next page, unless it is the page's first (drawn however tall it is).
+				float textWidth = marginBounds.Right - location.X - ImageWidth - Margin;
+				float rowHeight = Math.Max(g.MeasureString(description, m_font, (int) textWidth).Height + Margin, ImageWidth + Margin);
+				if (!bFirstOnPage && location.Y + rowHeight > marginBounds.Bottom)
+				    return false;
+
 				// Load The Error Image
 				Image image = GetImage(reviewError.ErrorType);
 
@@ -189,56 +218,25 @@ namespace Mercury.Review
 				}
 
 			    // Print the Description
-				string description = null;
 				if (m_strPdfPath.IsNullOrEmpty())
 				{
-				    // Printer output shows only the lowercased rule ID and trimmed result;
-				    // section, description and comments appear only in PDF output.
-				    description = string.Format("{0}     {1}", reviewError.RuleID.ToLower(), reviewError.Result.Trim());
-
-				    // Text starts after the 16-unit icon and a 5-unit gap, so the width shrinks by
-				    // 21; e.g. a 650-wide margin leaves 629.
-				    RectangleF textRect = new RectangleF(location.X + ImageWidth + Margin, location.Y, marginBounds.Width - ImageWidth - Margin, marginBounds.Height);
+				    RectangleF textRect = new RectangleF(location.X + ImageWidth + Margin, location.Y, textWidth, marginBounds.Height);
 				    g.DrawString(description, m_font, Brushes.Black, textRect);
                 } 
                 else
                 {
-				    // Each PDF field ends in "; " and is added only when not empty, giving one
-				    // line such as "R12     Result; Section: X; ".
-				    description = string.Format("{0}     {1}; ", reviewError.RuleID, reviewError.Result.Trim());
-                    if (reviewError.Section.IsNotNullOrEmpty())
-                        description += string.Format(" Section: {0}; ", reviewError.Section);
-				    if (reviewError.Description.IsNotNullOrEmpty())
-				        description += string.Format(" Description: {0}; ", reviewError.Description);
-				    if (reviewError.Comments.IsNotNullOrEmpty())
-				        description += string.Format(" Comments: {0}; ", reviewError.Comments);
-
 				    MercuryRectangle rectangle = new MercuryRectangle();
                     rectangle.X      = location.X + ImageWidth + Margin;
                     rectangle.Y      = location.Y;
-                    rectangle.Width  = marginBounds.Width - ImageWidth - Margin;
+                    rectangle.Width  = textWidth;
                     rectangle.Height = marginBounds.Height;
 
                     m_pdfWriter.GFXDrawString(description, "Tahoma", 8, rectangle, TextAlignmentEnum.Left, Color.Black);
                 }
 		    
-				// Determine The Next Location
-				if (m_strPdfPath.IsNullOrEmpty())
-				{
-				    SizeF descripSize = g.MeasureString(description, m_font, marginBounds.Width);
-				    // Advances by the taller of the wrapped text plus 5 and the icon plus 5, so
-				    // rows never overlap; one short text line still advances 21.
-				    location.Y += Math.Max(descripSize.Height + Margin, ImageWidth + Margin);    
-				}
-				else
-				{
-				    // PDF rows move a fixed 10 units however long the text is.
-				    location.Y += 10;
-				}
-				
-				// Checked after drawing, so the finding that crosses the bottom is already drawn;
-				// on false the caller reprints it on the next page.
-				bSuccess = marginBounds.Bottom > location.Y;
+				// Determine The Next Location: below the row just drawn
+				location.Y += rowHeight;
+				bSuccess = true;
 			}
 			catch (Exception ex)
 			{
@@ -352,7 +350,12 @@ namespace Mercury.Review
 			bool bPrintedError = true;
             
             // With no bounds or Graphics given, the PDF bounds and writer graphics are used; that
-            // path needs BeginPrint to have made the writer.
+            // path needs BeginPrint to have made the writer, and each page after the first is a new PDF page.
+            if (externalGraphics == null && m_nCurrentPage > 0)
+            {
+                m_pdfWriter.EndPage();
+                m_pdfWriter.StartPage(DefaultPdfBounds.Width, DefaultPdfBounds.Height, false);
+            }
             Rectangle marginBounds = externalMarginBounds ?? m_pdfMarginBounds;
 			Graphics  g            = externalGraphics     ?? m_pdfWriter.GFXGraphics;
 
@@ -376,6 +379,7 @@ namespace Mercury.Review
             if (nPrintingPages > 0)
             {
                 location.Y = marginBounds.Y + nTitleMargin;
+                float fPageTop = location.Y;
 
                 // Print the Review Errors
                 do
@@ -400,7 +404,7 @@ namespace Mercury.Review
                     // Print the next review error
                     if (m_nCurrentError < m_reviewResults.ReviewErrors.Count)
                     {
-                        bPrintedError = PrintReviewError(g, marginBounds, ref location, m_reviewResults.ReviewErrors[m_nCurrentError]);
+                        bPrintedError = PrintReviewError(g, marginBounds, ref location, m_reviewResults.ReviewErrors[m_nCurrentError], location.Y == fPageTop);
                         // On failure the index stays, so the finding that did not fit starts the
                         // next page; bMoreData keeps its earlier value.
                         if (bPrintedError)

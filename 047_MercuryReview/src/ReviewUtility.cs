@@ -19,9 +19,8 @@ namespace Mercury.Review
             using (ReviewResultsRenderer renderer = new ReviewResultsRenderer(reviewResults, strPdfPath, bIncludeBlind))
             {
                 renderer.BeginPrint();
-                // PrintPage runs once, so the PDF holds only what fits in the first page's bounds;
-                // its return value is ignored.
-                renderer.PrintPage();
+                // PrintPage draws a page and answers whether findings remain for another.
+                while (renderer.PrintPage()) { }
                 renderer.EndPrint();
             }
         }

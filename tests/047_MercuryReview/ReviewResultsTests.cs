@@ -52,18 +52,52 @@ namespace eldefen.Tests
                 using (PdfDocument doc = PdfReader.Open(pdf, PdfDocumentOpenMode.Import))
                 {
                     Assert.Equal(1, doc.PageCount);
-                    PdfPage page = doc.Pages[0];
                     // The page is one image (a pixel a point): the title at the top, below it a row for each finding
-                    // shown (the blind one is left out: two rows 10 points apart), nothing further down.
-                    PdfDictionary image = page.Resources.Elements.GetDictionary("/XObject").Elements.Values.OfType<PdfReference>()
-                        .Select(r => (PdfDictionary)r.Value).Single(d => d.Elements.GetName("/Subtype") == "/Image");
-                    PdfDictionary mask = (PdfDictionary)image.Elements.GetReference("/SMask").Value;
-                    int width = mask.Elements.GetInteger("/Width");
-                    byte[] alpha = mask.Stream.UnfilteredValue;
-                    Func<int, int, bool> inked = (top, bottom) => Enumerable.Range(top * width, (bottom - top) * width).Any(i => alpha[i] > 0);
+                    // shown (the blind one is left out: two rows), nothing further down.
+                    bool[] rows = InkedRows(doc.Pages[0]);
+                    Func<int, int, bool> inked = (top, bottom) => rows.Skip(top).Take(bottom - top).Any(r => r);
                     Assert.True(inked(0, 45));
                     Assert.True(inked(50, 90));
                     Assert.False(inked(100, 792));
+                }
+            }
+            finally
+            {
+                File.Delete(pdf);
+            }
+        }
+
+        // Which pixel rows of a page (its one image, a pixel a point) hold any ink.
+        static bool[] InkedRows(PdfPage page)
+        {
+            PdfDictionary image = page.Resources.Elements.GetDictionary("/XObject").Elements.Values.OfType<PdfReference>()
+                .Select(r => (PdfDictionary)r.Value).Single(d => d.Elements.GetName("/Subtype") == "/Image");
+            PdfDictionary mask = (PdfDictionary)image.Elements.GetReference("/SMask").Value;
+            int width = mask.Elements.GetInteger("/Width");
+            byte[] alpha = mask.Stream.UnfilteredValue;
+            return Enumerable.Range(0, alpha.Length / width).Select(y => Enumerable.Range(y * width, width).Any(i => alpha[i] > 64)).ToArray();
+        }
+
+        [Fact]
+        public void ManyFindingsWithWrappingTextArePrintedOnAsManyPagesAsTheyNeedEachBelowTheLast()
+        {
+            string xml = "<REVIEWERRESULTS>" + string.Concat(Enumerable.Range(1, 120).Select(i => "<RESULT type=\"Error\"><ruleid>R" + i + "</ruleid><result>Finding " + i
+                + (i % 7 == 0 ? string.Concat(Enumerable.Repeat(" whose text is long enough to wrap over several lines of the page", 5)) : "") + "</result></RESULT>")) + "</REVIEWERRESULTS>";
+            string pdf = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            try
+            {
+                ReviewUtility.PrintToPdf(ReviewXmlParser.ReadXml(xml), pdf, false);
+                using (PdfDocument doc = PdfReader.Open(pdf, PdfDocumentOpenMode.Import))
+                {
+                    Assert.True(doc.PageCount > 1);
+                    // Rows are blocks of ink apart by at least the 5-point gap between findings (a wrapped finding's
+                    // lines are closer): the title and one block for each finding, none drawn over another.
+                    int blocks = doc.Pages.Cast<PdfPage>().Sum(page =>
+                    {
+                        bool[] rows = InkedRows(page);
+                        return Enumerable.Range(0, rows.Length).Count(y => rows[y] && Enumerable.Range(y - 5, 5).All(p => p < 0 || !rows[p]));
+                    });
+                    Assert.Equal(1 + 120, blocks);
                 }
             }
             finally
