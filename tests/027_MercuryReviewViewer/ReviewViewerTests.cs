@@ -55,6 +55,31 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void OpenedFromTheCommandLine_TheFormFitsItsPane_AndFitsItAgainWhenTheSplitterMoves()
+        {
+            string xrv = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".XRV");
+            File.Copy(ExampleXrv, xrv);
+            MainController controller = new MainController();
+            controller.ReadArguments(new[] { xrv });
+            using (MainForm form = new MainForm(controller))
+            {
+                form.Show();
+                Application.DoEvents();
+                ReportEngineControl report = Field<ReportEngineControl>(form, "reportControl");
+                // The zoom ZoomToFit gives the pane as it is now.
+                Func<double> fit = () => { double zoom = report.Zoom; report.ZoomToFit(); double fitted = report.Zoom; report.Zoom = zoom; return fitted; };
+                Assert.Equal(fit(), report.Zoom);
+                double opened = report.Zoom;
+                SplitContainer split = Field<SplitContainer>(form, "splitContainer");
+                split.SplitterDistance = split.Width - 100;
+                Application.DoEvents();
+                Assert.True(report.Zoom > opened);
+                Assert.Equal(fit(), report.Zoom);
+            }
+            File.Delete(xrv);
+        }
+
+        [Fact]
         public void OpenedPackage_ReviewResultsArePrintedToPdf()
         {
             string pdf = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");

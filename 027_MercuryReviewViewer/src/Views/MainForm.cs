@@ -358,10 +358,11 @@ namespace Mercury.ReviewViewer.Views
 
 		///-------------------------------------------------------------
 		/// <summary>
-		/// Toggle zoom to fit width
+		/// Toggle zoom to fit width: whenever the form's pane changes size (its first layout, after a package
+		/// is opened from the command line before it, and each move of the splitter, which is applied after MouseUp)
 		/// </summary>
 		///-------------------------------------------------------------
-		private void splitContainer_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void splitContainer_Resized(object sender, System.EventArgs e)
 		{
 			// Full-width zoom is set only for the duration of Resizing, so later resizes go back
 			// to the normal zoom.
@@ -609,6 +610,7 @@ namespace Mercury.ReviewViewer.Views
 
 			// splitContainer
 			this.splitContainer.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.splitContainer.MouseDown += new System.Windows.Forms.MouseEventHandler(this.splitContainer_MouseDown);
 
 			// Panel1
 			this.splitContainer.Panel1.Controls.Add(this.reportControl);
@@ -618,6 +620,7 @@ namespace Mercury.ReviewViewer.Views
 
 			// reportControl
 			this.reportControl.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.reportControl.SizeChanged += new System.EventHandler(this.splitContainer_Resized);
 			this.reportControl.ZoomLevels = new float[] {
         10F,
         25F,
