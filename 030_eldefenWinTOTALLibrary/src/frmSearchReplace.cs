@@ -160,7 +160,7 @@ namespace eldefen.WinTOTAL.Library
 			m_Timer.Tick += new EventHandler(m_Timer_Tick);
 			m_Timer.Enabled = true;
 			this.chkMatchCase.Checked = false;
-			m_Options = RegexOptions.None | RegexOptions.CultureInvariant;
+			m_Options = RegexOptions.IgnoreCase | RegexOptions.CultureInvariant;
 		}
 
 

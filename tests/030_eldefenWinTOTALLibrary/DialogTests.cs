@@ -160,6 +160,33 @@ namespace eldefen.Tests
             }
         }
             [Fact]
+        public void MatchCaseShowsUnticked_AndTheFindIgnoresCase()
+        {
+            string file = AlaReportTests.MakeReport(m_dir, "TwoPageForm", "<FIELD NAME=\"Price\">Kitchen</FIELD>");
+            using (var report = new alaReport(FormsDir))
+            {
+                Assert.True(report.Open(file));
+                bool ticked = true;
+                string heading = null;
+                using (var dlg = new frmSearchReplace(report, new SettingsManager(ProductInfo.Applications.DaVinci).UserSettings))
+                {
+                    WhenShown(dlg, () =>
+                    {
+                        ticked = Find<CheckBox>(dlg, "chkMatchCase").Checked;
+                        Find<TextBox>(dlg, "txtFind").Text = "KITCHEN";
+                        Find<Button>(dlg, "btnFindNext").PerformClick();
+                        heading = Find<Label>(dlg, "lblHeading").Text;
+                        dlg.Close();
+                    });
+                    PressOkOn("Search"); // "Could not find matches."
+                    dlg.ShowDialog();
+                }
+                Assert.False(ticked);
+                Assert.EndsWith("found on form TwoPageForm, page 1.", heading);
+            }
+        }
+
+        [Fact]
         public void TwoPagesAreSigned_AndTheSignatureIsSavedInTheReport()
         {
             string file = AlaReportTests.MakeReport(m_dir, "TwoPageForm", "<FIELD NAME=\"Price\">100</FIELD>");
