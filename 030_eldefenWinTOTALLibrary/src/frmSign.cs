@@ -776,7 +776,7 @@ namespace eldefen.WinTOTAL.Library
 									oCol.SignatureColor = cmbSignatureColor.SelectedFriendlyName;
 									oCol.SealColor = cmbSealColor.SelectedFriendlyName;
 									oCol.InsertDate = chkInsertDate.Checked;
-									oCol.SignDate = _Date;
+									oCol.SignDate = dateTimePicker1.Value.ToShortDateString();
 									// The lock flag is taken from the SureDocs verbiage checkbox,
 									// the same control chkLockReportFromEdit_CheckedChanged reads.
 									oCol.LockReportFromEdit = chkInsertSureDocsVerbiageInMajorForm.Checked;

@@ -203,6 +203,7 @@ namespace eldefen.Tests
             citation.AppraiserName = "Jane Morrow";
             citation.AppraiserSignatureFilename = ink;
             citation.AppraiserSignatureStatus = SignStatus.Live;
+            string shownDate = null;
 
             using (var report = new alaReport(FormsDir))
             {
@@ -218,6 +219,8 @@ namespace eldefen.Tests
                         foreach (DataGridViewRow row in grid.Rows)
                             row.Cells[(int)eldefen.Appraisal.BusinessUI.Controls.CommonGridColumns.CheckBox].Value = true;
                         Find<TextBox>(dlg, "txtPassword").Text = "seal";
+                        Find<CheckBox>(dlg, "chkInsertDate").Checked = true; // the date shown, unchanged
+                        shownDate = Find<DateTimePicker>(dlg, "dateTimePicker1").Value.ToShortDateString();
                         Find<Button>(dlg, "btnOK").PerformClick();
                     });
                     PressOkOn("Sign Report");
@@ -233,6 +236,8 @@ namespace eldefen.Tests
                 Assert.Equal(2, signed.Count);
                 Assert.True(signed.IsPageSigned("TwoPageForm#1", "TwoPageForm") && signed.IsPageSigned("TwoPageForm#2", "TwoPageForm"));
                 Assert.Equal("Jane Morrow", ((SignatureInfoColumn)signed[0]).Signer);
+                Assert.True(((SignatureInfoColumn)signed[0]).InsertDate);
+                Assert.Equal(shownDate, ((SignatureInfoColumn)signed[0]).SignDate);
                 string sig = Path.Combine(Path.GetDirectoryName(saved.Data.SourceDataFile), saved.Data.Signatures[0].FileName);
                 using (var img = new System.Drawing.Bitmap(sig))
                     Assert.Equal(System.Drawing.Color.Black.ToArgb(), img.GetPixel(168, 76).ToArgb());
