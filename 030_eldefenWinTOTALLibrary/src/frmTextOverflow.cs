@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using eldefen.Common.Controls;
 using eldefen.Common.Library;
 using eldefen.Appraisal.Report;
-using eldefen.Appraisal.Report.Forms.Echo;
 using ReportLibrary.Engines.Reporting.Commands;
 
 namespace eldefen.WinTOTAL.Library
