@@ -160,6 +160,33 @@ namespace eldefen.Tests
             }
         }
             [Fact]
+        public void MatchCaseShowsUnticked_AndTheFindIgnoresCase()
+        {
+            string file = AlaReportTests.MakeReport(m_dir, "TwoPageForm", "<FIELD NAME=\"Price\">Kitchen</FIELD>");
+            using (var report = new alaReport(FormsDir))
+            {
+                Assert.True(report.Open(file));
+                bool ticked = true;
+                string heading = null;
+                using (var dlg = new frmSearchReplace(report, new SettingsManager(ProductInfo.Applications.DaVinci).UserSettings))
+                {
+                    WhenShown(dlg, () =>
+                    {
+                        ticked = Find<CheckBox>(dlg, "chkMatchCase").Checked;
+                        Find<TextBox>(dlg, "txtFind").Text = "KITCHEN";
+                        Find<Button>(dlg, "btnFindNext").PerformClick();
+                        heading = Find<Label>(dlg, "lblHeading").Text;
+                        dlg.Close();
+                    });
+                    PressOkOn("Search"); // "Could not find matches."
+                    dlg.ShowDialog();
+                }
+                Assert.False(ticked);
+                Assert.EndsWith("found on form TwoPageForm, page 1.", heading);
+            }
+        }
+
+        [Fact]
         public void TwoPagesAreSigned_AndTheSignatureIsSavedInTheReport()
         {
             string file = AlaReportTests.MakeReport(m_dir, "TwoPageForm", "<FIELD NAME=\"Price\">100</FIELD>");
@@ -176,6 +203,7 @@ namespace eldefen.Tests
             citation.AppraiserName = "Jane Morrow";
             citation.AppraiserSignatureFilename = ink;
             citation.AppraiserSignatureStatus = SignStatus.Live;
+            string shownDate = null;
 
             using (var report = new alaReport(FormsDir))
             {
@@ -191,6 +219,8 @@ namespace eldefen.Tests
                         foreach (DataGridViewRow row in grid.Rows)
                             row.Cells[(int)eldefen.Appraisal.BusinessUI.Controls.CommonGridColumns.CheckBox].Value = true;
                         Find<TextBox>(dlg, "txtPassword").Text = "seal";
+                        Find<CheckBox>(dlg, "chkInsertDate").Checked = true; // the date shown, unchanged
+                        shownDate = Find<DateTimePicker>(dlg, "dateTimePicker1").Value.ToShortDateString();
                         Find<Button>(dlg, "btnOK").PerformClick();
                     });
                     PressOkOn("Sign Report");
@@ -206,6 +236,8 @@ namespace eldefen.Tests
                 Assert.Equal(2, signed.Count);
                 Assert.True(signed.IsPageSigned("TwoPageForm#1", "TwoPageForm") && signed.IsPageSigned("TwoPageForm#2", "TwoPageForm"));
                 Assert.Equal("Jane Morrow", ((SignatureInfoColumn)signed[0]).Signer);
+                Assert.True(((SignatureInfoColumn)signed[0]).InsertDate);
+                Assert.Equal(shownDate, ((SignatureInfoColumn)signed[0]).SignDate);
                 string sig = Path.Combine(Path.GetDirectoryName(saved.Data.SourceDataFile), saved.Data.Signatures[0].FileName);
                 using (var img = new System.Drawing.Bitmap(sig))
                     Assert.Equal(System.Drawing.Color.Black.ToArgb(), img.GetPixel(168, 76).ToArgb());
