@@ -8,5 +8,8 @@ namespace Mercury.Library
             /// <summary>The status of a deleted order (Complete is 820).</summary>
             public const string Deleted = "830";
         }
+
+        /// <summary>Where imported orders come from (Legacy: the .ORD files of vendor software).</summary>
+        public enum OrderSources { Legacy }
     }
 }

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 namespace Mercury.Library
 {
     /// <summary>Helpers the Mercury views share: error messages and their embedded images.</summary>
-    public static class GlobalUtilities
+    public static partial class GlobalUtilities
     {
         /// <summary>Tells the user of the error.</summary>
         public static void ShowMessage(Exception exc)

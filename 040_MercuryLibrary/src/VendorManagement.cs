@@ -12,7 +12,7 @@ namespace Mercury.Library
     /// Loads all vendor software once at construction. It then caches the user's stored default,
     /// but only if that default names one of the loaded entries.
     /// </summary>
-    public class VendorManagement
+    public partial class VendorManagement
     {
         private MercUser m_oUser;
 
@@ -95,7 +95,7 @@ namespace Mercury.Library
 
             // The plugin folder is resolved under the application's startup directory, not the
             // current working directory.
-            DialogResult drResult = (DialogResult)Utility.LoadForm(Path.Combine(Application.StartupPath, @"plugins/PublicModules"), "Modules.Generic", "SoftwareSelectGeneric", MercUser.UserID, Application.ProductVersion, m_oUser, Common.AppDomains.Mercury, Common.AppModes.Mercury, htSettings);
+            DialogResult drResult = (DialogResult)Utility.LoadForm(Path.Combine(Application.StartupPath, @"plugins/PublicModules"), "Modules.Generic", "SoftwareSelectGeneric", m_oUser.UserID, Application.ProductVersion, m_oUser, Common.AppDomains.Mercury, Common.AppModes.Mercury, htSettings);
         }
 
         public void ShowSelectionDialog()
@@ -182,7 +182,7 @@ namespace Mercury.Library
 
         #region Helper Classes
 
-        public class VendorSoftware
+        public partial class VendorSoftware
         {
             private int m_nVendorSoftwareID;
             private int m_nVendorSoftwareTypeID;

@@ -9,9 +9,3 @@ global using Configuration = Mercury.DeliveryPlugin.Common.Configuration.Availab
 namespace eldefen.Mercury.Orders
 {
 }
-
-// Mercury.Library.VendorManagement: the vendor software layer (VendorSoftware, ExportOrderForm) that only the orders
-// view's export and order-file commands use; they are built with ORDER_FILES only (see the csproj), so it holds nothing here.
-namespace Mercury.Library.VendorManagement
-{
-}

@@ -166,9 +166,7 @@ namespace Mercury.PowerViews.Orders
             // 
             this.biExport.Name = "biExport";
             this.biExport.Text = "Export";
-#if ORDER_FILES
             this.biExport.Click += new System.EventHandler(this.biExport_Click);
-#endif
             // 
             // biDeliver
             // 
@@ -203,14 +201,10 @@ namespace Mercury.PowerViews.Orders
             this.dgvOrders.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dgvOrders.DataSourceChanged += new System.EventHandler(this.dgvOrders_DataSourceChanged);
             this.dgvOrders.SelectionChanged += new System.EventHandler(this.dgvOrders_SelectionChanged);
-#if ORDER_FILES
             this.dgvOrders.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvOrders_CellMouseDoubleClick);
-#endif
             this.dgvOrders.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.dgvOrders_CellFormatting);
             this.dgvOrders.ColumnHeaderMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvOrders_ColumnHeaderMouseClick);
-#if ORDER_FILES
             this.dgvOrders.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dgvOrders_KeyDown);
-#endif
             // 
             // Column1
             // 

@@ -46,6 +46,7 @@ namespace Mercury.PowerViews.Orders
             if (args.Name == eldefen.Common.PluginLib.Shell.LOGIN && args.Data1 is MercUser && !IsDisposed)
             {
                 m_oUser = (MercUser)args.Data1;
+                _VendorSoftwares = new VendorManagement(m_oUser);
                 ftFolders.User = m_oUser;
                 // The folders' counts of a search are of what the grid's search finds (its mode and fields).
                 ftFolders.SearchFilter = (term, table) => MercOrdersSearch.Filter(table, term, GetSearchMode(),

@@ -16,7 +16,7 @@ using Mercury.DeliveryPlugin.Common;
 using Mercury.DeliveryPlugin.Common.Configuration;
 using Mercury.Library;
 using Mercury.Library.Controls;
-using Mercury.Library.VendorManagement;
+using static Mercury.Library.VendorManagement;
 
 using Mercury.Orders;
 using Mercury.Orders.Controls;
@@ -378,7 +378,6 @@ namespace Mercury.PowerViews.Orders
         {
         }
 
-#if ORDER_FILES
         void ShowOrderDetails(MercOrder oOrder)
         {
 
@@ -438,6 +437,7 @@ namespace Mercury.PowerViews.Orders
             }
         }
 
+#if ORDER_FILES
         void EditColumnLayout()
         {
             ColumnLayout olayout = new ColumnLayout(m_oColumnLayout, dgvOrders.Columns);
@@ -616,7 +616,6 @@ namespace Mercury.PowerViews.Orders
                                 biDeliver.SubItems.Add(m_oButtonItem);
                             }
                         }
-#if ORDER_FILES
                         if (!string.IsNullOrEmpty(availablePlugin.ExportLabel))
                         {
                             DevComponents.DotNetBar.ButtonItem m_oButtonItem = new DevComponents.DotNetBar.ButtonItem();
@@ -626,7 +625,6 @@ namespace Mercury.PowerViews.Orders
                             m_oButtonItem.Click += new EventHandler(ExportTo);
                             biExport.SubItems.Add(m_oButtonItem);
                         }
-#endif
                     }
                 }
             }
@@ -967,7 +965,6 @@ namespace Mercury.PowerViews.Orders
             this.lblCurrentPage.Visible = (this._TotalPages > 1);
         }
 
-#if ORDER_FILES
         void dgvOrders_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             if (this.OrderIsSelected(false))
@@ -979,7 +976,6 @@ namespace Mercury.PowerViews.Orders
                 }
             }
         }
-#endif
 
         void dgvOrders_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
@@ -1022,7 +1018,6 @@ namespace Mercury.PowerViews.Orders
             }
         }
 
-#if ORDER_FILES
         void dgvOrders_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Enter)
@@ -1035,7 +1030,6 @@ namespace Mercury.PowerViews.Orders
                 }
             }
         }
-#endif
 
         void m_oOrders_ManagedDialogEvent(object sender, ManagedDialogEventArgs e)
         {
@@ -1156,7 +1150,6 @@ namespace Mercury.PowerViews.Orders
             AvailablePlugin m_oAvailablePlugin = (AvailablePlugin)m_oButtonItem.Tag;
             if (m_oAvailablePlugin != null)
             {
-#if ORDER_FILES
                 if (m_oAvailablePlugin.RequiresPlugin)
                 {
                     // Only the first entry of RequirePluginSoftwareMap is checked, converted to an
@@ -1171,7 +1164,6 @@ namespace Mercury.PowerViews.Orders
                     }
                 }
                 else
-#endif
                 {
                     Deliver(m_oAvailablePlugin);
                 }
@@ -1209,12 +1201,10 @@ namespace Mercury.PowerViews.Orders
             PrintSelectedOrder();
         }
 
-#if ORDER_FILES
         void biExport_Click(object sender, EventArgs e)
         {
             this.ExportTo(sender, e);
         }
-#endif
 
         private void dgvOrders_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e) 
         {
@@ -1489,6 +1479,7 @@ namespace Mercury.PowerViews.Orders
             vt.Start();
         }
 
+#endif
         void ExportTo(object sender, EventArgs e)
         {
             List<VendorSoftware> SelectedVS = new List<VendorSoftware>();
@@ -1619,7 +1610,6 @@ namespace Mercury.PowerViews.Orders
 
         }
 
-#endif
         void PrintSelectedOrder()
         {
             if (this.OrderIsSelected(true))
@@ -1705,7 +1695,6 @@ namespace Mercury.PowerViews.Orders
             core.Deliver(oOrder);
         }
 
-#if ORDER_FILES
         VendorSoftware GetDefaultVendorSoftware()
         {
             foreach (var vs in VendorSoftware.GetVendorSoftwaresForOrders())
@@ -1718,7 +1707,6 @@ namespace Mercury.PowerViews.Orders
             return null;
         }
 
-#endif
         AvailablePlugin GetDefaultAvailablePlugin()
         {
             return (Configuration.GetDefaultAvailablePlugin() as AvailablePlugin);

@@ -3,6 +3,9 @@
 // who holds it, "Unassigned" for an order whose assignedTo is empty; then its history entries, newest first);
 // GetStatuses the statuses of statuses.xml; GetAgencies the clients of the orders of the entity's users; UpdateOrderClient
 // and SetDeliveryDate write an order's client and delivery date to orders.xml and answer 1 (-1: no such order or user).
+// DownloadDocument answers the file an order names (orderFile, kept in orderfiles/; empty for another name or order);
+// GetVendorInformation the user's vendor software of vendorsoftware.xml (tables VendorSoftware and DefaultVendorSoftware);
+// SetVendorDefaultSoftware makes one of them the user's default there (1; -1: not the user's software).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -81,6 +84,43 @@ namespace MercuryServer
                             all.Save(file);
                         }
                         w.WriteString(order == null ? "-1" : "1");
+                        return true;
+                    }
+                case "DownloadDocument":
+                    {
+                        XElement order = FindUser(user, password) == null ? null : OrdersOf(user).FirstOrDefault(o => (string)o.Attribute("productItemId") == Arg(args, "nProductItemID")
+                            && (string)o.Attribute("loanId") == Arg(args, "nLoanID") && (string)o.Attribute("orderFile") == Arg(args, "strFileNameOrExtension"));
+                        string file = order == null ? null : Path.Combine(m_dataDir, "orderfiles", Path.GetFileName((string)order.Attribute("orderFile")));
+                        if (file != null && File.Exists(file)) w.WriteString(Convert.ToBase64String(File.ReadAllBytes(file)));
+                        return true;
+                    }
+                case "GetVendorInformation":
+                case "SetVendorDefaultSoftware":
+                    {
+                        string file = Path.Combine(m_dataDir, "vendorsoftware.xml");
+                        XElement all = XElement.Load(file);
+                        XElement mine = FindUser(user, password) == null ? null : all.Elements("user").FirstOrDefault(u => string.Equals((string)u.Attribute("username"), user, StringComparison.OrdinalIgnoreCase));
+                        var ids = mine == null ? new string[0] : ((string)mine.Attribute("software")).Split(',');
+                        if (op == "SetVendorDefaultSoftware")
+                        {
+                            bool ok = ids.Contains(Arg(args, "nVendorSoftwareID"));
+                            if (ok) { mine.SetAttributeValue("default", Arg(args, "nVendorSoftwareID")); all.Save(file); }
+                            w.WriteString(ok ? "1" : "-1");
+                            return true;
+                        }
+                        var ds = new DataSet("VendorInformation");
+                        DataTable software = ds.Tables.Add("VendorSoftware"), defaults = ds.Tables.Add("DefaultVendorSoftware");
+                        foreach (string c in new[] { "id", "vendor_software_type_id", "plugin_id" }) software.Columns.Add(c, typeof(int));
+                        foreach (string c in new[] { "vendor_software_type_id", "vendor_software_id", "plugin_id" }) defaults.Columns.Add(c, typeof(int));
+                        software.Columns.Add("description", typeof(string));
+                        defaults.Columns.Add("description", typeof(string));
+                        foreach (XElement s in all.Elements("software").Where(s => ids.Contains((string)s.Attribute("id"))))
+                        {
+                            software.Rows.Add((int)s.Attribute("id"), (int)s.Attribute("typeId"), (int)s.Attribute("pluginId"), (string)s.Attribute("description"));
+                            if ((string)s.Attribute("id") == (string)mine.Attribute("default"))
+                                defaults.Rows.Add((int)s.Attribute("typeId"), (int)s.Attribute("id"), (int)s.Attribute("pluginId"), (string)s.Attribute("description"));
+                        }
+                        ((IXmlSerializable)ds).WriteXml(w);
                         return true;
                     }
             }

@@ -2,7 +2,7 @@
 // orders, licence agreement, contract check), DeliveryPlugins (deliveryplugins.asmx: plug-in list and
 // packages), LegacyReviewScripts (review scripts run on a report) and eLog (Logging.asmx: log upload).
 // It listens on 127.0.0.1, answers the SOAP 1.1 literal calls on the data in its data folder (users.xml,
-// orders.xml, statuses.xml, eula.xml, plugins.xml, packages/<name>/, reviewscripts/<product>.xml, alerts/) and keeps
+// orders.xml, orderfiles/, vendorsoftware.xml, statuses.xml, eula.xml, plugins.xml, packages/<name>/, reviewscripts/<product>.xml, alerts/) and keeps
 // what it is sent there (accepted.xml, elog.txt, order status changes with who made them in orders.xml). GET /packages/<name>.zip zips a package folder;
 // GET /alerts/<file> returns an alert page; GET .../powerviews/users.aspx the Users power view's table of users. The review scripts' web folder: GET /reviewscripts/[beta/]IndividualFiles.xml
 // lists each reviewscripts/[beta/]<product>.xml as an individual file update (<product>.fdb, served zipped as
@@ -224,6 +224,8 @@ namespace MercuryServer
                         table.Columns.Add("REPORTSPERFORMED", typeof(string));
                         table.Columns.Add("ORDERTYPE", typeof(int));
                         table.Columns.Add("DELIVERYDATE", typeof(string));
+                        // The order's file (served by DownloadDocument) and the vendor software it came from.
+                        foreach (string c in new[] { "ORDERFILE", "VENDORNAME", "VENDORORDERDOCNUMBER" }) table.Columns.Add(c, typeof(string));
                         foreach (XElement o in orders)
                         {
                             DataRow row = table.NewRow();
@@ -238,6 +240,9 @@ namespace MercuryServer
                             row["REPORTSPERFORMED"] = (object)(string)o.Attribute("reportsPerformed") ?? DBNull.Value;
                             row["ORDERTYPE"] = (object)(int?)o.Attribute("orderType") ?? DBNull.Value;
                             row["DELIVERYDATE"] = (object)(string)o.Attribute("deliveryDate") ?? DBNull.Value;
+                            row["ORDERFILE"] = (object)(string)o.Attribute("orderFile") ?? DBNull.Value;
+                            row["VENDORNAME"] = (object)(string)o.Attribute("vendor") ?? DBNull.Value;
+                            row["VENDORORDERDOCNUMBER"] = (object)(string)o.Attribute("vendorOrderDoc") ?? DBNull.Value;
                             table.Rows.Add(row);
                         }
                         Table(w, MercuryNs, "Orders", table);

@@ -6,7 +6,7 @@ namespace Mercury.Orders
 	/// What the orders power view's order commands (041) read and write of an order: the list it was loaded
 	/// in (whose user signs the calls), its status type, its client key, its delivery.
 	/// </summary>
-	public partial class MercOrder
+	public partial class MercOrder : IOrderFile
 	{
 		MercOrders m_oOrders;
 		bool m_bDelivered;

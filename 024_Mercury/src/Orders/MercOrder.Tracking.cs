@@ -30,6 +30,8 @@ namespace Mercury.Orders
 			m_strOrderID = dccColumns.Contains("ORDERID") && drRow["ORDERID"] != DBNull.Value ? drRow["ORDERID"].ToString() : "";
 			m_strReportsPerformed = dccColumns.Contains("REPORTSPERFORMED") && drRow["REPORTSPERFORMED"] != DBNull.Value ? (string)drRow["REPORTSPERFORMED"] : "";
 			m_bDelivered = dccColumns.Contains("DELIVERYDATE") && drRow["DELIVERYDATE"] != DBNull.Value;
+			m_strVendorName = dccColumns.Contains("VENDORNAME") && drRow["VENDORNAME"] != DBNull.Value ? (string)drRow["VENDORNAME"] : null;
+			m_strVendorOrderDocNumber = dccColumns.Contains("VENDORORDERDOCNUMBER") && drRow["VENDORORDERDOCNUMBER"] != DBNull.Value ? (string)drRow["VENDORORDERDOCNUMBER"] : null;
 		}
 	}
 }
