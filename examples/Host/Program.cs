@@ -614,6 +614,8 @@ namespace eldefen.Examples.Host
                         var user = global::Mercury.Library.WebServices._MercuryDesktopSvc_Mercury().GetUser(args[2], args[3]).User ?? new global::Mercury.Library.MercUser { UserName = args[2] };
                         user.Password = args[3];
                         new eldefen.Common.PluginLib.Shell().RaiseShellEvent(new ShellEventArgs(eldefen.Common.PluginLib.Shell.LOGIN, user));
+                        // What a command's handler throws (no program here opens an order's file) is printed as one line.
+                        Application.ThreadException += (s, e) => Console.WriteLine("not done: " + e.Exception.Message);
                         shell.Show("Orders", (Control)plugin);
                     }
                     return 0;
