@@ -374,8 +374,26 @@ namespace Mercury.PowerViews.Orders
             GetOrderInfo(FolderPath, bLoadFolders, ftNode != null ? ftNode.ID : -1, _CurrentPage);
         }
 
+        /// <summary>
+        /// Adds the Deleted status to the selected order (Restore sets again the status it replaced).
+        /// </summary>
         void DeleteOrder()
         {
+            if (this.OrderIsSelected(true))
+            {
+                try
+                {
+                    this.Cursor = Cursors.WaitCursor;
+                    new MercOrderStatus(this.SelectedOrder).Add(this.m_oUser.RecordID, Library.Constants.OrderStatusCodes.Deleted, this.ftFolders.StatusReportingNumber);
+                }
+                finally
+                {
+                    this.Cursor = Cursors.Default;
+                }
+
+                this.Refresh();
+                this.RefreshCurrentFolder();
+            }
         }
 
         void ShowOrderDetails(MercOrder oOrder)

@@ -97,15 +97,15 @@ namespace eldefen.Tests
         }
 
         [Fact]
-        public void Restore_SetsAgainTheStatusADeleteReplaced()
+        public void DeleteThenRestore_SetsAgainTheStatusTheDeleteReplaced()
         {
             using (var standIn = new MercuryStandIn())
             {
-                var user = new MercUser { UserName = "appraiser1", Password = "Secret#1" };
-                var orders = new MercOrders(user);
-                orders.GetData();
-                MercOrder order = Enumerable.Range(0, orders.Count).Select(i => orders[i]).First(o => o.ProductItemID == 5002);
-                orders.SetStatus(order, int.Parse(Constants.OrderStatusCodes.Deleted), "deleted");
+                WithView(view =>
+                {
+                    Select(view, 5002);
+                    Click(view, "biDelete_Click");
+                });
                 Assert.Equal("DELETED", (string)Order(standIn, 5002).Attribute("status"));
                 WithView(view =>
                 {
