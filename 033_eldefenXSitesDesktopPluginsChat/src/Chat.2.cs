@@ -64,10 +64,12 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
             m_oChatManager.ColleagueSelected += ChatManager_ColleagueSelected;
             // The conversation windows: what arrives on the connection's thread is shown on this
             // control's.
-            m_oChatManager.MessageManager = new clsMessageManager(m_oChatManager, m_oSettings, m_strChatFilesFolder, m_strHistoryFolder,
-                oUserData.FullName.Trim().Length > 0 ? oUserData.FullName.Trim() : oUserData.UserName);
+            m_oChatManager.MessageManager = new clsMessageManager(m_oChatManager, m_oSettings, m_strChatFilesFolder, m_strHistoryFolder);
             m_oChatManager.MessageManager.RequestInvoke += delegate(Delegate func, object[] args) { BeginInvoke(func, args); };
             this.ctlState1.StatusMessage = m_oSettings.StatusMessage;
+            // The idle time counts from the start, and from each input the desktop gets.
+            m_nLastTickCount = (uint)Environment.TickCount;
+            Application.AddMessageFilter(this);
 
             // The licence timer and the login post their results to this control's window, so
             // they start once it has one.

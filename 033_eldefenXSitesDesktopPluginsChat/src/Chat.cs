@@ -42,7 +42,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 	/// <summary>
 	/// Plugin for Chat Client
 	/// </summary>
-	public partial class Chat : System.Windows.Forms.UserControl, IPlugin
+	public partial class Chat : System.Windows.Forms.UserControl, IPlugin, IMessageFilter
 	{
 		#region Enumeration
 
@@ -790,7 +790,13 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 				// Calculate the elapsed time since the last input.
 				m_oLastInput.cbSize = (uint)Win32LastInputInfo.SizeOf;
 				// cbSize must hold the struct size before the call, as GetLastInputInfo requires.
-				if (GetLastInputInfo(out m_oLastInput))
+				// Without user32 (Mono), the last input of the desktop's own windows
+				// (m_nLastTickCount, see PreFilterMessage) is taken.
+				bool bLastInput;
+				try { bLastInput = GetLastInputInfo(out m_oLastInput); }
+				catch (DllNotFoundException) { m_oLastInput.dwTime = 0; bLastInput = true; }
+				catch (EntryPointNotFoundException) { m_oLastInput.dwTime = 0; bLastInput = true; }
+				if (bLastInput)
 				{
 					// dwTime is the tick count of the last keyboard or mouse input. The later of
 					// it and m_nLastTickCount is taken as the start of the idle period.
@@ -899,6 +905,14 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
                 this.ctlState1.SetOnlineState(m_oLastState);
             }
+        }
+
+        /// <summary>Notes the time of the keyboard and mouse input the desktop's windows get.</summary>
+        bool IMessageFilter.PreFilterMessage(ref Message m)
+        {
+            if ((m.Msg >= 0x100 && m.Msg <= 0x109) || (m.Msg >= 0x200 && m.Msg <= 0x20E))
+                m_nLastTickCount = (uint)Environment.TickCount;
+            return false;
         }
 
         [DebuggerHidden]

@@ -91,14 +91,6 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         }
     }
 
-    /// <summary>The names of the chat options as the options page stores them.</summary>
-    internal static class ctlSettingsOptionsPage
-    {
-        public const string CHECKBOX_CHANGE_TO_AWAY_IDLE = "ChangeToAwayIdle";
-        /// <summary>Seconds of no input before the state changes to Away.</summary>
-        public const string COMBO_CHANGE_TO_AWAY_TIME = "ChangeToAwayTime";
-    }
-
     /// <summary>An e-mail address and the name shown with it.</summary>
     public class EMailAddress
     {

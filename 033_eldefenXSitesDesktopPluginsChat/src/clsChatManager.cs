@@ -34,6 +34,11 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         public event clsConnectionManager.IncomingChatMessageDelegate IncomingChatMessage;
         public event clsConnectionManager.IncomingTypingDelegate IncomingTyping;
         public event clsConnectionManager.IncomingFileTransferCompleteDelegate IncomingFileTransferComplete;
+        /// <summary>A colleague's requests on the files shared with them.</summary>
+        public event clsConnectionManager.IncomingFileListRequestDelegate IncomingFileListRequest;
+        public event clsConnectionManager.IncomingFileRequestDelegate IncomingFileRequest;
+        public event clsConnectionManager.IncomingFileSyncRequestDelegate IncomingFileSyncRequest;
+        public event clsConnectionManager.IncomingFileDeleteRequestDelegate IncomingFileDeleteRequest;
         /// <summary>The state of the other side of a conversation, as a web visitor's page reports it.</summary>
         public event clsConnectionManager.StatusChangedDelegate ControlMessageStatus;
         public delegate void ColleagueSelectedDelegate(ctlColleague sender);
@@ -127,6 +132,10 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
                     if (IncomingTyping != null)
                         IncomingTyping((clsTypingPacket)p);
                 };
+                oConnection.Handlers[typeof(clsFileListRequest)] = delegate(Packet p) { if (IncomingFileListRequest != null) IncomingFileListRequest((clsFileListRequest)p); };
+                oConnection.Handlers[typeof(clsFileRequest)] = delegate(Packet p) { if (IncomingFileRequest != null) IncomingFileRequest((clsFileRequest)p); };
+                oConnection.Handlers[typeof(clsFileSyncRequest)] = delegate(Packet p) { if (IncomingFileSyncRequest != null) IncomingFileSyncRequest((clsFileSyncRequest)p); };
+                oConnection.Handlers[typeof(clsFileDeleteRequest)] = delegate(Packet p) { if (IncomingFileDeleteRequest != null) IncomingFileDeleteRequest((clsFileDeleteRequest)p); };
                 oConnection.Login(info);
             }
             catch (Exception ex)
@@ -200,12 +209,16 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
             return ctl;
         }
 
-        /// <summary>Sends a file to a colleague over the chat connection.</summary>
+        /// <summary>Sends a file to a colleague over the chat connection, and keeps a copy shared with them.</summary>
         public void SendFile(string strID, string strFile)
         {
             if (!Connected)
                 throw new InvalidOperationException("Not connected to the chat server.");
             m_oConnManager.SendFile(strID, strFile);
+            // Kept in the colleague's shared folder, which their file-sharing window lists.
+            string strShared = Path.Combine(m_strChatFilesFolder, new JabberID(strID).ToSoapBoxID());
+            Directory.CreateDirectory(strShared);
+            File.Copy(strFile, Path.Combine(strShared, Path.GetFileName(strFile)), true);
         }
 
         /// <summary>A colleague's file arrived: the message manager tells its conversation.</summary>

@@ -946,6 +946,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// <param name="strFileName">Name of the STR file.</param>
 		public void DeleteFile(string strID, string strFileName)
 		{
+			m_oConnection.SendAndForget(new clsFileDeleteRequest(new JabberID(strID), LocalUser, strFileName));
 		}
 
 		/// <summary>
@@ -977,6 +978,11 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// <param name="strFilePath">The STR file path.</param>
 		public void SendFileListResponse(JabberID jid, string strFilePath)
 		{
+			clsFileListResponse p = new clsFileListResponse(jid, LocalUser);
+			if (System.IO.Directory.Exists(strFilePath))
+				foreach (System.IO.FileInfo fi in new System.IO.DirectoryInfo(strFilePath).GetFiles())
+					p.AddFile(fi.Name, fi.LastWriteTime, fi.Length);
+			m_oConnection.SendAndForget(p);
 		}
 
 		/// <summary>
@@ -1003,6 +1009,11 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// <param name="strFilePath">The STR file path.</param>
 		public void SyncFiles(clsFileSyncRequest p, string strFilePath)
 		{
+			// The files of the folder the requester lacks, or has with another date, are sent.
+			if (System.IO.Directory.Exists(strFilePath))
+				foreach (System.IO.FileInfo fi in new System.IO.DirectoryInfo(strFilePath).GetFiles())
+					if (!p.DateMatches(fi.Name, fi.LastWriteTime))
+						SendFile(p.FromJID.ToString(), fi.FullName);
 		}
 
 		/// <summary>

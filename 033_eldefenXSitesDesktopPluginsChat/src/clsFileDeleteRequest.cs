@@ -92,9 +92,9 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
     public override void SetProperties(XmlNode properties)
     {
-      // A missing File attribute gives an empty string, not null; a node that is not an element
-      // throws on the cast.
-      m_strFile = ((XmlElement)properties).GetAttribute("File");
+      // The File attribute of the FileRequest element GetProperties writes; missing, an empty
+      // string.
+      m_strFile = ((XmlElement)properties["FileRequest"]).GetAttribute("File");
     }
 
     #endregion Methods 

@@ -21,7 +21,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
     #region Fields (2) 
 
     private const string NAMESPACE = "http://xsites.example/xsitesdesktop/plugins/chat/classes/clsfilelistresponse";
-    private List<RequestItem> m_oFileList;
+    private List<RequestItem> m_oFileList = new List<RequestItem>();
 
     #endregion Fields 
 
@@ -31,14 +31,9 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
       : base(NAMESPACE)
     {}
 
-    /// <summary>
-    /// Only this constructor creates the list, so AddFile works only on instances built this way.
-    /// </summary>
     public clsFileListResponse(JabberID toJID, JabberID fromJID)
       : base(NAMESPACE)
     {
-      m_oFileList = new List<RequestItem>();
-
       SetAddressing(toJID, fromJID);
     }
 
@@ -96,11 +91,11 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
       // xsi:nil marker.
       if (m_oFileList != null)
       {
-        // An empty list is written as xsi:nil="true", which SetProperties recognises by the
-        // element having an attribute.
+        // An empty list is written as xsi:nil="true", which SetProperties recognises by that
+        // marker.
         if (m_oFileList.Count == 0)
         {
-          XmlAttribute atrib = node.Attributes.Append(properties.OwnerDocument.CreateAttribute("xsi:nil"));
+          XmlAttribute atrib = node.Attributes.Append(properties.OwnerDocument.CreateAttribute("xsi", "nil", "http://www.w3.org/2001/XMLSchema-instance"));
           atrib.Value = "true";
         }
         else
@@ -134,20 +129,15 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         return false;
       }
 
-      XmlElement propsNode = XML.DocumentElement;
-
-      int nNodeCount = propsNode["Properties"]["FileListResponse"].ChildNodes.Count;
-
-      return (nNodeCount == 0);
+      return XML.DocumentElement["Properties"]["FileListResponse"] != null;
     }
 
     public override void SetProperties(XmlNode properties)
     {
       XmlNode node = properties["FileListResponse"];
 
-      // Entries are read only when the element carries no attributes; the xsi:nil marker means an
-      // empty list.
-      if (node.Attributes.Count == 0)
+      // Entries are read only when the element carries no xsi:nil marker (an empty list).
+      if (node.Attributes["xsi:nil"] == null)
       {
         foreach (XmlNode n in node)
         {

@@ -18,7 +18,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
   {
     #region Fields (2) 
 
-    private const string NAMESPACE = "http://xsites.example/xsitesdesktop/plugins/chat/classes/clsfilesyncrequest";
+    private const string NAMESPACE = "http://xsites.example/xsitesdesktop/plugins/chat/classes/clsfilerequest";
     private string m_strFile;
 
     #endregion Fields 
@@ -93,9 +93,9 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
     public override void SetProperties(XmlNode properties)
     {
-      // A missing File attribute gives an empty string, not null; a node that is not an element
-      // throws on the cast.
-      m_strFile = ((XmlElement)properties).GetAttribute("File");
+      // The File attribute of the FileRequest element GetProperties writes; missing, an empty
+      // string.
+      m_strFile = ((XmlElement)properties["FileRequest"]).GetAttribute("File");
     }
 
     #endregion Methods 

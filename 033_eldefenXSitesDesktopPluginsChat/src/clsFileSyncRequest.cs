@@ -21,15 +21,12 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
     #region Fields (2)
 
     private const string NAMESPACE = "http://xsites.example/xsitesdesktop/plugins/chat/classes/clsfilesyncrequest";
-    private List<FileListItem> m_oFileList;
+    private List<FileListItem> m_oFileList = new List<FileListItem>();
 
     #endregion Fields
 
     #region Constructors (2)
 
-    /// <summary>
-    /// Leaves the file list null; only the addressed constructor creates it.
-    /// </summary>
     public clsFileSyncRequest() : base(NAMESPACE)
     {
     }
@@ -37,8 +34,6 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
     public clsFileSyncRequest(JabberID toJID, JabberID fromJID)
       : base(NAMESPACE)
     {
-      m_oFileList = new List<FileListItem>();
-
       SetAddressing(toJID, fromJID);
     }
 
@@ -93,10 +88,10 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
       XmlNode node = properties.AppendChild(properties.OwnerDocument.CreateElement("FileSyncRequest"));
 
       // An empty list is written as xsi:nil="true" with no File children, which SetProperties
-      // recognises by the element having an attribute.
+      // recognises by that marker.
       if (m_oFileList.Count == 0)
       {
-        XmlAttribute atrib = node.Attributes.Append(properties.OwnerDocument.CreateAttribute("xsi:nil"));
+        XmlAttribute atrib = node.Attributes.Append(properties.OwnerDocument.CreateAttribute("xsi", "nil", "http://www.w3.org/2001/XMLSchema-instance"));
         atrib.Value = "true";
       }
       else
@@ -126,20 +121,15 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         return false;
       }
 
-      XmlElement propsNode = XML.DocumentElement;
-
-      int nNodeCount = propsNode["Properties"]["FileSyncRequest"].ChildNodes.Count;
-
-      return (nNodeCount == 0);
+      return XML.DocumentElement["Properties"]["FileSyncRequest"] != null;
     }
 
     public override void SetProperties(XmlNode properties)
     {
       XmlNode node = properties["FileSyncRequest"];
 
-      // Entries are read only when the element carries no attributes; the xsi:nil marker means an
-      // empty list.
-      if (node.Attributes.Count == 0)
+      // Entries are read only when the element carries no xsi:nil marker (an empty list).
+      if (node.Attributes["xsi:nil"] == null)
       {
         foreach (XmlNode n in node)
         {

@@ -31,21 +31,20 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		public event RequestInvokeDelegate RequestInvoke;
 		public event IncomingFileTransferCompleteDelegate IncomingFileTransferComplete;
 
-		internal clsMessageManager(clsChatManager oParent, clsSettings oSettings, string strChatFilesFolder, string strHistoryFolder, string strMyName)
-			: this(oParent, oSettings, strChatFilesFolder, strHistoryFolder, strMyName, new clsWindowManager())
+		internal clsMessageManager(clsChatManager oParent, clsSettings oSettings, string strChatFilesFolder, string strHistoryFolder)
+			: this(oParent, oSettings, strChatFilesFolder, strHistoryFolder, new clsWindowManager())
 		{
 		}
 
 		/// <summary>
-		/// Same as the five-argument constructor, but also takes a window manager.
+		/// Same as the four-argument constructor, but also takes a window manager.
 		/// </summary>
-		internal clsMessageManager(clsChatManager oParent, clsSettings oSettings, string strChatFilesFolder, string strHistoryFolder, string strMyName, clsWindowManager oWinMgr)
+		internal clsMessageManager(clsChatManager oParent, clsSettings oSettings, string strChatFilesFolder, string strHistoryFolder, clsWindowManager oWinMgr)
 		{
 			m_oParent = oParent;
 			m_oSettings = oSettings;
 			m_strChatFilesFolder = strChatFilesFolder;
 			m_strHistoryFolder = strHistoryFolder;
-			m_strMyName = strMyName;
 			m_oWindowManager = oWinMgr;
 			HookupEvents();
 		}
@@ -55,6 +54,10 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 			m_oParent.IncomingChatMessage += OnIncomingChatMessage;
 			m_oParent.IncomingTyping += OnIncomingTyping;
 			m_oParent.IncomingFileTransferComplete += OnIncomingFileTransferComplete;
+			m_oParent.IncomingFileListRequest += OnIncomingFileListRequest;
+			m_oParent.IncomingFileRequest += OnIncomingFileRequest;
+			m_oParent.IncomingFileSyncRequest += OnIncomingFileSyncRequest;
+			m_oParent.IncomingFileDeleteRequest += OnIncomingFileDeleteRequest;
 			m_oParent.ColleagueManager.StatusChanged += UpdateStatus;
 			m_oParent.ColleagueManager.StatusMessageChanged += UpdateStatusMessage;
 		}
@@ -64,6 +67,10 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 			m_oParent.IncomingChatMessage -= OnIncomingChatMessage;
 			m_oParent.IncomingTyping -= OnIncomingTyping;
 			m_oParent.IncomingFileTransferComplete -= OnIncomingFileTransferComplete;
+			m_oParent.IncomingFileListRequest -= OnIncomingFileListRequest;
+			m_oParent.IncomingFileRequest -= OnIncomingFileRequest;
+			m_oParent.IncomingFileSyncRequest -= OnIncomingFileSyncRequest;
+			m_oParent.IncomingFileDeleteRequest -= OnIncomingFileDeleteRequest;
 			m_oParent.ColleagueManager.StatusChanged -= UpdateStatus;
 			m_oParent.ColleagueManager.StatusMessageChanged -= UpdateStatusMessage;
 		}
@@ -135,7 +142,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// </summary>
 		public frmChatWindow CreateChatWindow(string strID, string strName, ctlState.OnlineState oState, string strStatusMessage) 
 		{
-			frmChatWindow win = new frmChatWindow(strID, strName, m_strMyName, oState, strStatusMessage, m_oSettings.AWSPages ?? new List<clsSettings.AWSPage>(),
+			frmChatWindow win = new frmChatWindow(strID, strName, MyName, oState, strStatusMessage, m_oSettings.AWSPages ?? new List<clsSettings.AWSPage>(),
 				m_oParent, m_strChatFilesFolder, m_strHistoryFolder);
 			// A colleague's conversation needs no confirmation (only a web visitor's page gives one).
 			win.SetAccepted(true);
@@ -183,12 +190,27 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		#endregion
 
 		#region Internal COM Event handlers
+		/// <summary>The folder of the files shared with a contact (the one their file-sharing window lists).</summary>
+		private string SharedFolder(JabberID jid)
+		{
+			return Path.Combine(m_strChatFilesFolder, jid.ToSoapBoxID());
+		}
+
+		/// <summary>The shared file a contact names (its name only: no path leaves their folder).</summary>
+		private string SharedFile(JabberID jid, string strFile)
+		{
+			return Path.Combine(SharedFolder(jid), Path.GetFileName(strFile ?? ""));
+		}
+
 		private void OnIncomingFileListRequest(clsFileListRequest p)
 		{
+			m_oParent.ConnectionManager.SendFileListResponse(p.FromJID, SharedFolder(p.FromJID));
 		}
 
 		private void OnIncomingFileDeleteRequest(clsFileDeleteRequest p)
 		{
+			if (File.Exists(SharedFile(p.FromJID, p.File)))
+				File.Delete(SharedFile(p.FromJID, p.File));
 		}
 
 		private void OnIncomingTyping(clsTypingPacket p)
@@ -198,20 +220,27 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 				Invoke(new EmptyDelegate(win.SetTyping));
 		}
 
+		/// <summary>A file of a contact's shared folder went: the contact is asked to delete theirs.</summary>
 		private void OnFileDeleted(string strFile, string strDir)
 		{
+			m_oParent.ConnectionManager.DeleteFile(Path.GetFileName(strDir), strFile);
 		}
 
+		/// <summary>A file of a contact's shared folder changed: it is sent to the contact again.</summary>
 		private void OnFileChanged(string strFile, string strDir)
 		{
+			m_oParent.ConnectionManager.SendFile(Path.GetFileName(strDir), Path.Combine(strDir, strFile));
 		}
 
 		private void OnIncomingFileRequest(clsFileRequest p)
 		{
+			if (File.Exists(SharedFile(p.FromJID, p.File)))
+				m_oParent.ConnectionManager.SendFile(p.FromJID.ToString(), SharedFile(p.FromJID, p.File));
 		}
 
 		private void OnIncomingFileSyncRequest(clsFileSyncRequest p)
 		{
+			m_oParent.ConnectionManager.SyncFiles(p, SharedFolder(p.FromJID));
 		}
 
 		/// <summary>
@@ -302,7 +331,11 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		private clsChatManager m_oParent;
 		private string m_strChatFilesFolder;
 		private string m_strHistoryFolder;
-		private string m_strMyName;
+		/// <summary>The user's name as logged in (the Chat Login dialog may have supplied it after the start).</summary>
+		private string MyName
+		{
+			get { UserData u = m_oParent.UserData; return u.FullName.Trim().Length > 0 ? u.FullName.Trim() : u.UserName; }
+		}
 		#endregion
 
 		public void Dispose()

@@ -57,6 +57,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
             this.lblName.Text = "Name";
             this.toolTip1.SetToolTip(this.lblName, "Name");
             this.lblName.DoubleClick += new System.EventHandler(this.lblName_DoubleClick);
+            this.lblName.Click += new System.EventHandler(this.ctlColleague_Click);
             // 
             // lblPhrase
             // 

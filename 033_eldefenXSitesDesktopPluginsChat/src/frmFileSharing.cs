@@ -392,6 +392,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 			// first label text.
 			UpdateSyncStatus();
 			lblName.Text = m_strName;
+			fileView1.Fill();
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.lblStatus.ForeColor = Color.Navy;
 		}

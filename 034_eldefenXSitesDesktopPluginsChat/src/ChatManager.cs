@@ -236,29 +236,12 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         {
             try
             {
-                // p.File contains the full path w/ file name from the SENDER,
-                // which will not work on our side
-                List<object[]> v_oFiles = new List<object[]>();
-                // Only the save directory is used, not the sender's path; the first file GetFiles
-                // returns is reported and the loop stops there. That is not necessarily the file
-                // just received when the directory holds several, and nothing is raised when it is
-                // empty.
-                DirectoryInfo d_info = new DirectoryInfo(Provider.Instance().LastBytestreamSaveLocation);
-                FileInfo[] files = d_info.GetFiles();
-                foreach (FileInfo file in files)
-                {
-                    // add each one of these in the array!
-                    v_oFiles.Add(new object[] {
-						file.FullName
-					});
-
-                    Debug.WriteLine("File transfer complete: " +
-                        file.FullName);
-                    // Called without a null check; with no subscriber this throws, and the catch
-                    // only logs it.
-                    this.IncomingFileTransferCompleteEvent(file.FullName);
-                    break;
-                }
+                // p.Body is the path the file was written to, in the save directory.
+                string strFile = Path.Combine(Provider.Instance().LastBytestreamSaveLocation, Path.GetFileName(p.Body));
+                Debug.WriteLine("File transfer complete: " + strFile);
+                // Called without a null check; with no subscriber this throws, and the catch
+                // only logs it.
+                this.IncomingFileTransferCompleteEvent(strFile);
             }
             catch (Exception ex)
             {
@@ -451,24 +434,27 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
             this.m_oContacts = new List<IContact>();
 
-            // Throws NullReferenceException when TEMP is unset. Both folders point to the same
-            // directory.
-            this.m_strFileShareFolder = Environment.GetEnvironmentVariable( "TEMP" );
-            this.m_strTempFolder = Environment.GetEnvironmentVariable( "TEMP" );
+            // Both folders point to the same directory: TEMP, else the temporary folder (as the
+            // Provider's save location).
+            this.m_strFileShareFolder = Environment.GetEnvironmentVariable( "TEMP" ) ?? Path.GetTempPath();
+            this.m_strTempFolder = this.m_strFileShareFolder;
 
             // Ensures a trailing separator so callers can append file names directly, e.g. C:\Temp
             // becomes C:\Temp\.
-            if ( this.m_strFileShareFolder.EndsWith( "\\" ) == false )
-                this.m_strFileShareFolder += "\\";
+            if ( this.m_strFileShareFolder.EndsWith( Path.DirectorySeparatorChar.ToString() ) == false )
+                this.m_strFileShareFolder += Path.DirectorySeparatorChar;
 
-            if ( this.m_strTempFolder.EndsWith( "\\" ) == false )
-                this.m_strTempFolder += "\\";
+            if ( this.m_strTempFolder.EndsWith( Path.DirectorySeparatorChar.ToString() ) == false )
+                this.m_strTempFolder += Path.DirectorySeparatorChar;
 
-            // These are static settings, so they apply to every instance in the process.
+            // These are static settings, so they apply to every instance in the process. The
+            // gateway is the common settings' CHAT/GATEWAYHOST and GATEWAYPORT (of WinTOTAL, the
+            // program that calls this API).
+            eldefen.Common.Library.CommonSettings oSettings = new eldefen.Common.Library.CommonSettings( eldefen.Common.Library.ProductInfo.Applications.WinTOTAL );
             XSitesExeConfig.ProxyHost = "127.0.0.1";
             XSitesExeConfig.ProxyPort = 8080;
-            XSitesExeConfig.GateSCHost = "chatmaster.example";
-            XSitesExeConfig.GateSCPort = 5222;
+            XSitesExeConfig.GateSCHost = oSettings.GetValue( "CHAT", "GATEWAYHOST", "chatmaster.example" );
+            XSitesExeConfig.GateSCPort = int.Parse( oSettings.GetValue( "CHAT", "GATEWAYPORT", "5222" ) );
 
             Provider p = Provider.Instance();
 

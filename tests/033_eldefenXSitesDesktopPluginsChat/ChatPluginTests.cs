@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
+using Coversant.SoapBox.Core;
 using eldefen.Common.Library;
 using eldefen.XSitesDesktop.Common;
 using eldefen.XSitesDesktop.Plugins.Chat;
@@ -211,7 +212,8 @@ namespace eldefen.Tests
             using (ProsodyFixture oXmpp = new ProsodyFixture("amy", "secret", "ben", "secret"))
             try
             {
-                UserData oAmy = new UserData { UserName = "amy", Password = "secret", ChatServer = "localhost:" + oXmpp.Port };
+                // amy's user name comes from the Chat Login dialog (AnswerAdd).
+                UserData oAmy = new UserData { UserName = "", Password = "secret", ChatServer = "localhost:" + oXmpp.Port };
                 UserData oBen = new UserData { UserName = "ben", Password = "secret", ChatServer = "localhost:" + oXmpp.Port };
                 WithChatDesktop(strHost, oAmy, new List<Form>(), new List<string>(), oAnswer, delegate(frmMain oMainA)
                 {
@@ -238,10 +240,15 @@ namespace eldefen.Tests
             }
         }
 
-        /// <summary>Answers amy's Add Colleague with ben's address and ben's question with bAccept.</summary>
+        /// <summary>Answers amy's Chat Login and Add Colleague (ben's address), and ben's question with bAccept.</summary>
         private static bool AnswerAdd(Form frm, bool bAccept)
         {
-            if (frm.GetType().Name == "frmSoapBoxConnect")
+            if (frm.Text == "Chat Login")
+            {
+                frm.Controls.OfType<TextBox>().ElementAt(1).Text = "amy";
+                frm.DialogResult = DialogResult.OK;
+            }
+            else if (frm.GetType().Name == "frmSoapBoxConnect")
             {
                 frm.Controls.OfType<TextBox>().Single().Text = "ben@localhost";
                 frm.DialogResult = DialogResult.OK;
@@ -253,17 +260,10 @@ namespace eldefen.Tests
             return true;
         }
 
-        /// <summary>
-        /// Two desktops on one prosody: amy adds ben, ben accepts, each sees the other online;
-        /// amy double-clicks ben and writes, ben's window opens with it and ben answers; amy
-        /// shares a file that arrives in ben's chat files; amy removes ben, who loses amy too.
-        /// </summary>
-        [Fact]
-        public void TwoColleagues_Add_Chat_ShareAFile_AndRemove()
+        /// <summary>Answers as AnswerAdd, and amy's Share a File with strFile.</summary>
+        private static Func<Form, bool> AnswerShare(string strFile)
         {
-            string strFile = Path.Combine(Path.GetTempPath(), "shared_" + Guid.NewGuid().ToString("N") + ".txt");
-            File.WriteAllText(strFile, "appraisal notes for ben");
-            Func<Form, bool> oAnswer = delegate(Form frm)
+            return delegate(Form frm)
             {
                 if (frm.GetType().Name != "ChatFileShare")
                     return AnswerAdd(frm, true);
@@ -271,9 +271,22 @@ namespace eldefen.Tests
                 frm.DialogResult = DialogResult.OK;
                 return true;
             };
+        }
+
+        /// <summary>
+        /// Two desktops on one prosody: amy (her name given at the Chat Login) adds ben, ben
+        /// accepts, each sees the other online; amy double-clicks ben and writes under her name,
+        /// ben's window opens with it and ben answers; amy shares a file that arrives in ben's chat
+        /// files; a click on ben's name selects him and amy removes ben, who loses amy too.
+        /// </summary>
+        [Fact]
+        public void TwoColleagues_Add_Chat_ShareAFile_AndRemove()
+        {
+            string strFile = Path.Combine(Path.GetTempPath(), "shared_" + Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(strFile, "appraisal notes for ben");
             try
             {
-                WithTwoChats(oAnswer, delegate(frmMain oMainA, Chat oA, frmMain oMainB, Chat oB)
+                WithTwoChats(AnswerShare(strFile), delegate(frmMain oMainA, Chat oA, frmMain oMainB, Chat oB)
                 {
                     Raise(Named(oA, "pnlButtons").Controls["btnAddColleague"], "Click");
                     Assert.True(XSitesServerFixture.PumpUntil(() => oA.ColleagueManager.UserIsOnline("ben@localhost") && oB.ColleagueManager.UserIsOnline("amy@localhost"), 15000), "not online to each other");
@@ -282,6 +295,7 @@ namespace eldefen.Tests
                     Raise(oBen.Controls["lblName"], "DoubleClick");
                     Assert.NotNull(ChatWindow("ben@localhost"));
                     Send(ChatWindow("ben@localhost"), "Hello Ben, the report is ready");
+                    Assert.Contains("amy: Hello Ben, the report is ready", Conversation("ben@localhost"));
                     Assert.True(XSitesServerFixture.PumpUntil(() => Conversation("amy@localhost").Contains("Hello Ben, the report is ready"), 10000), "ben did not get the message");
                     Send(ChatWindow("amy@localhost"), "Thanks Amy");
                     Assert.True(XSitesServerFixture.PumpUntil(() => Conversation("ben@localhost").Contains("Thanks Amy"), 10000), "amy did not get the answer");
@@ -292,7 +306,7 @@ namespace eldefen.Tests
                     Assert.Equal("appraisal notes for ben", File.ReadAllText(strArrived));
                     File.Delete(strArrived);
 
-                    oBen.Selected = true;
+                    Raise(oBen.Controls["lblName"], "Click");
                     oA.GetMenuItems().Single(m => m.Path == @"Chat\Delete Colleague").MenuItem.RaiseClick();
                     Assert.Null(oA.ColleagueManager.FindColleagueControl("ben@localhost"));
                     Assert.True(XSitesServerFixture.PumpUntil(() => oB.ColleagueManager.FindColleagueControl("amy@localhost") == null, 10000), "ben still lists amy");
@@ -301,6 +315,88 @@ namespace eldefen.Tests
             finally
             {
                 File.Delete(strFile);
+            }
+        }
+
+        /// <summary>
+        /// amy shares a file with ben: her Resend All Files window lists it, and ben's requests
+        /// (from a client of the test's own logged in as ben) for the list, the file and its
+        /// deletion are answered from the files amy shares with him.
+        /// </summary>
+        [Fact]
+        public void AColleaguesFileRequests_AreAnswered_AndResendAllFilesListsTheSharedFiles()
+        {
+            string strFile = Path.Combine(Path.GetTempPath(), "shared_" + Guid.NewGuid().ToString("N") + ".txt");
+            string strSave = Path.Combine(Path.GetTempPath(), "probe_" + Guid.NewGuid().ToString("N"));
+            File.WriteAllText(strFile, "comparables for ben");
+            string strName = Path.GetFileName(strFile);
+            try
+            {
+                WithTwoChats(AnswerShare(strFile), delegate(frmMain oMainA, Chat oA, frmMain oMainB, Chat oB)
+                {
+                    Raise(Named(oA, "pnlButtons").Controls["btnAddColleague"], "Click");
+                    Assert.True(XSitesServerFixture.PumpUntil(() => oA.ColleagueManager.UserIsOnline("ben@localhost"), 15000), "ben not online");
+                    Raise(Named(oA, "pnlButtons").Controls["btnFileSharing"], "Click");
+                    string strShared = Path.Combine(oMainA.GetStoragePath(), "Chat", "Files", "ben@localhost", strName);
+                    Assert.True(XSitesServerFixture.PumpUntil(() => File.Exists(strShared), 10000), "not shared");
+                    Raise(oA.ColleagueManager.FindColleagueControl("ben@localhost").Controls["lblName"], "DoubleClick");
+                    Raise(ChatWindow("ben@localhost").Controls.Find("btnFileSharing", true)[0], "Click");
+                    using (frmFileSharing frm = Application.OpenForms.OfType<frmFileSharing>().Single())
+                        Assert.True(((ListView)frm.Controls.Find("fileView1", true)[0]).Items.ContainsKey(strName), "Resend All Files lists nothing");
+
+                    Coversant.SoapBox.Base.Session oProbe = ProsodyFixture.Client(int.Parse(oA.UserData.ChatServer.Split(':')[1]), "ben@localhost", "secret", "probe", strSave);
+                    List<clsFileListResponse> lstLists = new List<clsFileListResponse>();
+                    string strReceived = null;
+                    oProbe.AddPacketHandler(typeof(clsFileListResponse), p => lstLists.Add((clsFileListResponse)p));
+                    oProbe.FileReceived += (from, f) => strReceived = f;
+                    JabberID oAmy = new JabberID("amy@localhost/XSitesDesktop");
+                    oProbe.SendAndForget(new clsFileListRequest(oAmy, null));
+                    Assert.True(XSitesServerFixture.PumpUntil(() => lstLists.Count > 0, 10000), "no file list");
+                    Assert.Equal(new[] { strName }, lstLists[0].FileList.Select(i => i.FileName));
+                    oProbe.SendAndForget(new clsFileRequest(oAmy, null, strName));
+                    Assert.True(XSitesServerFixture.PumpUntil(() => strReceived != null, 10000), "no file");
+                    Assert.Equal("comparables for ben", File.ReadAllText(strReceived));
+                    oProbe.SendAndForget(new clsFileDeleteRequest(oAmy, null, strName));
+                    Assert.True(XSitesServerFixture.PumpUntil(() => !File.Exists(strShared), 10000), "not deleted");
+                    oProbe.Disconnect();
+                });
+            }
+            finally
+            {
+                File.Delete(strFile);
+                try { Directory.Delete(strSave, true); } catch (IOException) { }
+            }
+        }
+
+        /// <summary>
+        /// Chat > Options opens the desktop's options dialog on the Chat page; changing to Away
+        /// when idle for 1 second, chosen there, is kept where the chat reads it, and the chat
+        /// goes Away.
+        /// </summary>
+        [Fact]
+        public void ChatOptions_ChangeToAwayWhenIdle_IsFollowed()
+        {
+            Func<Form, bool> oAnswer = delegate(Form frm)
+            {
+                if (frm.Text != "Options")
+                    return false;
+                Control ctlPage = frm.Controls.Find("Chat", true)[0].Controls[0];
+                ((CheckBox)ctlPage.Controls["chkChangeToAwayIdle"]).Checked = true;
+                ctlPage.Controls["cboChangeToAwayTime"].Text = "1";
+                frm.DialogResult = DialogResult.OK;
+                return true;
+            };
+            using (ProsodyFixture oXmpp = new ProsodyFixture("amy", "secret"))
+            {
+                UserData oUser = new UserData { UserName = "amy", Password = "secret", ChatServer = "localhost:" + oXmpp.Port };
+                WithChatDesktop(ClosedHost(), oUser, new List<Form>(), new List<string>(), oAnswer, delegate(frmMain oMain)
+                {
+                    Chat oChat = StartLicensed(oMain);
+                    oChat.GetMenuItems().Single(m => m.Path == @"Chat\Options").MenuItem.RaiseClick();
+                    Assert.Equal("1", oUser.Settings.GetValue(XSDSettings.XML_NODE_CHATSETTINGS, null, ctlSettingsOptionsPage.COMBO_CHANGE_TO_AWAY_TIME));
+                    Assert.True(XSitesServerFixture.PumpUntil(() => ((ctlState)Named(oChat, "ctlState1")).State == ctlState.OnlineState.Away, 10000), "not away");
+                    ((clsChatManager)typeof(Chat).GetField("m_oChatManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oChat)).CloseConnection();
+                });
             }
         }
 

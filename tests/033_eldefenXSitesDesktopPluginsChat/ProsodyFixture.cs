@@ -10,7 +10,7 @@ namespace eldefen.Tests
 {
     /// <summary>
     /// A Prosody XMPP server (Debian's prosody package) of the test's own: plain TCP on a free
-    /// 127.0.0.1 port, host "localhost", with the given accounts.
+    /// 127.0.0.1 port, hosts "localhost" and "jabber", with the given accounts.
     /// </summary>
     internal sealed class ProsodyFixture : IDisposable
     {
@@ -42,10 +42,11 @@ namespace eldefen.Tests
                 "modules_enabled = { \"roster\"; \"saslauth\"; \"disco\"; \"posix\" }",
                 "modules_disabled = { \"s2s\"; \"tls\"; \"admin_shell\"; \"http\" }",
                 "log = { error = \"" + Path.Combine(m_strDir, "prosody.err") + "\" }",
-                "VirtualHost \"localhost\"", ""));
+                "VirtualHost \"localhost\"", "VirtualHost \"jabber\"", ""));
 
+            // A user is "name" (on localhost) or "name@jabber" (034's ChatManager's host).
             for (int i = 0; i + 1 < astrUserPassword.Length; i += 2)
-                Run("prosodyctl", "--config " + strConfig + " register " + astrUserPassword[i] + " localhost " + astrUserPassword[i + 1]).WaitForExit(20000);
+                Run("prosodyctl", "--config " + strConfig + " register " + astrUserPassword[i].Replace("@", " ") + (astrUserPassword[i].Contains("@") ? " " : " localhost ") + astrUserPassword[i + 1]).WaitForExit(20000);
 
             m_oProsody = Run("prosody", "--config " + strConfig);
             DateTime dtEnd = DateTime.Now.AddSeconds(20);
@@ -94,6 +95,20 @@ namespace eldefen.Tests
             {
                 return false;
             }
+        }
+
+        /// <summary>A client of the test's own (the XMPP stand-in's session), logged in at the server on 127.0.0.1:nPort.</summary>
+        public static Coversant.SoapBox.Base.Session Client(int nPort, string strUser, string strPassword, string strResource, string strSaveFolder)
+        {
+            Coversant.SoapBox.Client.User oUser = new Coversant.SoapBox.Client.User();
+            oUser.SetCredentials(strUser, strPassword);
+            oUser.Host = "127.0.0.1";
+            oUser.Port = nPort;
+            oUser.Location = strResource;
+            Coversant.SoapBox.Base.Session oSession = Coversant.SoapBox.Base.Session.GetSession(oUser);
+            oSession.LastBytestreamSaveLocation = strSaveFolder;
+            oSession.Connect();
+            return oSession;
         }
 
         public void Dispose()

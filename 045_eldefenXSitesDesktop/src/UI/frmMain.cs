@@ -239,6 +239,30 @@ namespace eldefen.XSitesDesktop.UI
 		{
 			if (ShellActionEvent != null)
 				ShellActionEvent(args);
+			// A plug-in asks for the options dialog on its page (Data1: the page, "Chat").
+			if (args.Name == "ShowOptionTabPage")
+				ShowOptions(Convert.ToString(args.Data1));
+		}
+
+		/// <summary>The options dialog, on the page named (the Chat page: ctlSettingsOptionsPage); OK keeps what is chosen.</summary>
+		private void ShowOptions(string strPage)
+		{
+			using (Form frm = new Form { Text = "Options", FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false, MaximizeBox = false, StartPosition = FormStartPosition.CenterParent, ClientSize = new Size(420, 160) })
+			{
+				System.Windows.Forms.TabControl oTabs = new System.Windows.Forms.TabControl { Location = new Point(8, 8), Size = new Size(404, 110) };
+				ctlSettingsOptionsPage ctlChat = new ctlSettingsOptionsPage(m_oSettings) { Dock = DockStyle.Fill };
+				TabPage oChat = new TabPage("Chat") { Name = "Chat" };
+				oChat.Controls.Add(ctlChat);
+				oTabs.TabPages.Add(oChat);
+				oTabs.SelectedTab = oTabs.TabPages[strPage] ?? oChat;
+				Button btnOK = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(256, 126) };
+				Button btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(337, 126) };
+				frm.Controls.AddRange(new Control[] { oTabs, btnOK, btnCancel });
+				frm.AcceptButton = btnOK;
+				frm.CancelButton = btnCancel;
+				if (frm.ShowDialog(this) == DialogResult.OK)
+					ctlChat.Save();
+			}
 		}
 
 		public string ApplicationPath { get { return m_oPluginController.ProgramDir; } }
