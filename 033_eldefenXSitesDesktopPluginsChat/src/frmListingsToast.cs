@@ -125,7 +125,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat {
 		private void lblText_Click(object sender, EventArgs e)
 		{
 			if (m_oToastClicked != null)
-				this.m_oToastClicked();
+				this.m_oToastClicked(this, e);
 		}
 
 		#endregion

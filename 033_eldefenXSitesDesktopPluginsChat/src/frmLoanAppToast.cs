@@ -89,7 +89,6 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
       this.Controls.Add(this.lblText);
       this.Controls.Add(this.lblName);
       this.Name = "frmLoanAppToast";
-      this.BackgroundImage = this.BaseImage;
       this.Text = "Loan Application Requested";
       this.Controls.SetChildIndex(this.lblName, 0);
       this.Controls.SetChildIndex(this.lblText, 0);
@@ -103,7 +102,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		private void lblText_Click( object sender, EventArgs e )
 		{
 			if ( ToastClicked != null )
-				ToastClicked( this.Tag );
+				ToastClicked( this, e );
 		}
 
 		#endregion

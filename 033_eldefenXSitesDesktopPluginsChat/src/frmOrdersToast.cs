@@ -99,7 +99,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
     private void lblText_Click(object sender, EventArgs e)
     {
 			if (ToastClicked != null)
-				ToastClicked(this.Tag);
+				ToastClicked(this, e);
     }
 
     #endregion

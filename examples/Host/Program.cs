@@ -58,7 +58,8 @@ namespace eldefen.Examples.Host
                     "print-pdf <report.zip> <forms folder> <out.pdf>, xsom-deliver <report.zip> <forms folder>, xsom-authorize, review <report.zip> <forms folder> <rule file>, review-results <results.xml> <out.pdf>, find-replace <report.zip> <forms folder>, save-report-as <report.zip> <forms folder> <work folder>, " +
                     "deliver-smtp <xap> <to> <AvailablePlugins.xml> <process guid>, build-xap <xap> <addendum.pdf>, load-plugins <AvailablePlugins.xml> <code>, complete <user> <password> <reference number> <sequence> <order id>, " +
                     "timeline <report.zip> <forms folder> [field] [value], install-plugin <program folder> <AvailablePlugins.xml> <code>, power-orders <plug-in XML> <user> <password> [poll seconds], " +
-                    "annotate <map image> <text> <out.png>, sign <report.zip> <forms folder> <signature image> <signer name>, attachments <report.zip> <forms folder>, mapwiz <wizard INI>, merge <report.zip> <forms folder> <source report.zip>, adjust <report.zip> <forms folder> <sets folder> [save]");
+                    "annotate <map image> <text> <out.png>, sign <report.zip> <forms folder> <signature image> <signer name>, attachments <report.zip> <forms folder>, mapwiz <wizard INI>, merge <report.zip> <forms folder> <source report.zip>, adjust <report.zip> <forms folder> <sets folder> [save], " +
+                    "chatmanager <host:port> <passport id> <password> <remoteuser's password> <folder> <file>");
                 return 2;
             }
             switch (args[0])
@@ -737,6 +738,51 @@ namespace eldefen.Examples.Host
                         Console.WriteLine("saved " + strTarget);
                     }
                     return 0;
+                }
+                // 034: the chat API (ChatManager) as WinTOTAL calls it, as <passport id>@jabber at the gateway
+                // <host:port> (the common settings' CHAT/GATEWAYHOST, GATEWAYPORT). WinTOTAL's side, the peer
+                // remoteuser@jabber/WinTOTAL it addresses, lists <folder>'s files and sends the one requested.
+                // args: <host:port> <passport id> <password> <remoteuser's password> <folder> <file to request>
+                case "chatmanager":
+                {
+                    string[] gate = args[1].Split(':');
+                    CommonSettings common = new CommonSettings(ProductInfo.Applications.WinTOTAL);
+                    common.SetValue("CHAT", "GATEWAYHOST", gate[0]);
+                    common.SetValue("CHAT", "GATEWAYPORT", gate[1]);
+                    common.SaveSettings();
+                    var peerUser = new Coversant.SoapBox.Client.User { Location = "WinTOTAL" };
+                    peerUser.SetCredentials("remoteuser@jabber", args[4]);
+                    peerUser.Host = gate[0];
+                    peerUser.Port = int.Parse(gate[1]);
+                    var peer = Coversant.SoapBox.Base.Session.GetSession(peerUser);
+                    peer.AddPacketHandler(typeof(eldefen.XSitesDesktop.Plugins.Chat.clsFileListRequest), p =>
+                    {
+                        var list = new eldefen.XSitesDesktop.Plugins.Chat.clsFileListResponse(p.From, null);
+                        foreach (FileInfo fi in new DirectoryInfo(args[5]).GetFiles())
+                            list.AddFile(fi.Name, fi.LastWriteTime, fi.Length);
+                        peer.SendAndForget(list);
+                    });
+                    peer.AddPacketHandler(typeof(eldefen.XSitesDesktop.Plugins.Chat.clsFileRequest), p => peer.SendFile(p.From, Path.Combine(args[5], ((eldefen.XSitesDesktop.Plugins.Chat.clsFileRequest)p).FileName)));
+                    peer.Connect();
+                    var done = new System.Threading.ManualResetEvent(false);
+                    var chat = new eldefen.XSitesDesktop.Plugins.Chat.ChatManager();
+                    int passport = int.Parse(args[2]);
+                    chat.LoginException += e => { Console.WriteLine("login failed: " + e); done.Set(); };
+                    chat.FileListReceived += delegate(int id, ref object[] files)
+                    {
+                        foreach (object[] f in files)
+                            Console.WriteLine("remote file: " + f[0] + ", " + f[2] + " bytes, modified " + f[1]);
+                        chat.RequestRemoteFile(passport, args[6]);
+                    };
+                    chat.IncomingFileTransferComplete += f => { Console.WriteLine("received " + f + ": " + File.ReadAllText(f)); done.Set(); };
+                    chat.Connect(passport, args[3]);
+                    Console.WriteLine("temp folder: " + chat.TempFolder);
+                    if (eldefen.XSitesDesktop.Plugins.Chat.Provider.Instance().Connected)
+                        chat.RequestRemoteFileList(passport);
+                    bool bDone = done.WaitOne(15000);
+                    chat.Disconnect();
+                    peer.Disconnect();
+                    return bDone ? 0 : 1;
                 }
             }
             Console.Error.WriteLine("unknown job " + args[0]);

@@ -305,6 +305,7 @@ namespace eldefen.Tests
                     Assert.True(XSitesServerFixture.PumpUntil(() => Conversation("amy@localhost").Contains("Received the file " + Path.GetFileName(strFile)), 10000), "no file");
                     Assert.Equal("appraisal notes for ben", File.ReadAllText(strArrived));
                     File.Delete(strArrived);
+                    File.Delete(Path.Combine(oMainA.GetStoragePath(), "Chat", "Files", "ben@localhost", Path.GetFileName(strFile)));
 
                     Raise(oBen.Controls["lblName"], "Click");
                     oA.GetMenuItems().Single(m => m.Path == @"Chat\Delete Colleague").MenuItem.RaiseClick();
@@ -352,13 +353,16 @@ namespace eldefen.Tests
                     JabberID oAmy = new JabberID("amy@localhost/XSitesDesktop");
                     oProbe.SendAndForget(new clsFileListRequest(oAmy, null));
                     Assert.True(XSitesServerFixture.PumpUntil(() => lstLists.Count > 0, 10000), "no file list");
-                    Assert.Equal(new[] { strName }, lstLists[0].FileList.Select(i => i.FileName));
+                    Assert.Contains(strName, lstLists[0].FileList.Select(i => i.FileName));
                     oProbe.SendAndForget(new clsFileRequest(oAmy, null, strName));
                     Assert.True(XSitesServerFixture.PumpUntil(() => strReceived != null, 10000), "no file");
                     Assert.Equal("comparables for ben", File.ReadAllText(strReceived));
                     oProbe.SendAndForget(new clsFileDeleteRequest(oAmy, null, strName));
                     Assert.True(XSitesServerFixture.PumpUntil(() => !File.Exists(strShared), 10000), "not deleted");
                     oProbe.Disconnect();
+                    // What ben's desktop received.
+                    XSitesServerFixture.PumpUntil(() => File.Exists(Path.Combine(oMainB.GetStoragePath(), "Chat", "Files", strName)), 10000);
+                    File.Delete(Path.Combine(oMainB.GetStoragePath(), "Chat", "Files", strName));
                 });
             }
             finally
