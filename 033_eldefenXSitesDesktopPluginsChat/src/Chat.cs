@@ -98,6 +98,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         private decimal m_decPrice;
 
         private bool m_bReconnecting = false;
+        /// <summary>The licence check found no time left: the licence timer ends the chat at once.</summary>
+        private bool m_bLicenseEnded;
 
         private int m_nDemoLength;
         private string m_strDemoProductCode;
@@ -1148,7 +1150,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
                         case LicenseLevel.PublicBeta:
                         case LicenseLevel.Demo:
                             // An expired demo (-1) or licence fires at once: a timer takes no
-                            // interval under 1 ms.
+                            // interval under 1 ms. It ends the chat, so no login is started.
+                            m_bLicenseEnded = nTimeToRun <= 0;
                             m_tmrLicense = new System.Timers.Timer(Math.Max(nTimeToRun, 1));
                             m_tmrLicense.AutoReset = false;
                             m_tmrLicense.Elapsed += new ElapsedEventHandler(m_tmrLicense_Elapsed);
@@ -1176,7 +1179,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
         /// <summary>
         /// Handlers are attached before the login thread starts, so events raised during the first
-        /// login are not missed. Level None never attempts a login.
+        /// login are not missed. Level None never attempts a login, nor does a licence the check found ended.
         /// </summary>
         private void LoadChat()
         {
@@ -1185,6 +1188,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
             m_oChatManager.FileTransferSuccess += IncomingFileTransferComplete;
 
+            if (m_bLicenseEnded)
+                return;
             if (m_nLicenseLevel == LicenseLevel.Licensed || m_nLicenseLevel == LicenseLevel.PublicBeta || m_nLicenseLevel == LicenseLevel.Demo)
             {
                 this.lblLoading.Visible = true;
