@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
@@ -172,6 +173,34 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
                 {
                     OnError(new PluginErrorArgs(m_strFullName, this, "File Sharing", "The file could not be sent to " + strArgs[3] + ".", ex));
                 }));
+            }
+        }
+
+        /// <summary>
+        /// The pages of the user's XSites (the chat service's GetAWSPages), which a conversation
+        /// with a web visitor offers to send the visitor to.
+        /// </summary>
+        private void LoadAWSPages()
+        {
+            UserData oUser = m_oChatManager.UserData;
+            try
+            {
+                Common.WebServices.wsXSDChat.XMLResults oResult = WebServicesManager.XSDChat(oUser.Settings.WebSite).GetAWSPages(oUser.UserName, oUser.Password, "");
+                if (!oResult.Success)
+                {
+                    Trace.WriteLine("GetAWSPages: " + oResult.Error);
+                    return;
+                }
+                System.Xml.XmlDocument oDoc = new System.Xml.XmlDocument();
+                oDoc.LoadXml(oResult.Data);
+                List<clsSettings.AWSPage> lstPages = new List<clsSettings.AWSPage>();
+                foreach (System.Xml.XmlNode n in oDoc.SelectNodes("pages/page"))
+                    lstPages.Add(new clsSettings.AWSPage { PageID = int.Parse(n["id"].InnerText), PageName = n["name"].InnerText, PageURL = n["url"].InnerText, FileName = n["file"].InnerText });
+                m_oSettings.AWSPages = lstPages;
+            }
+            catch (Exception ex) when (ex is System.Net.WebException || ex is System.Web.Services.Protocols.SoapException)
+            {
+                Trace.WriteLine("GetAWSPages: " + ex.Message);
             }
         }
 

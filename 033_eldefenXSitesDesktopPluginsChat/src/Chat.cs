@@ -568,6 +568,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
             if (this.IsDisposed)
                 return;
 
+            LoadAWSPages();
             this.Invoke(new MethodInvoker(LoginBackgroundComplete));
         }
 

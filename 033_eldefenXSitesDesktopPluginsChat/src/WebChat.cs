@@ -1,7 +1,10 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
 using System.Security;
+using System.Threading;
+using System.Xml;
 
 namespace eldefen.XSitesDesktop.Plugins.Chat
 {
@@ -18,8 +21,10 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
     /// <summary>
     /// A chat request to a web visitor's page, whose answers (the visitor's messages, commands,
-    /// page changes, or no answer) come back as its events. The web chat server it goes through is
-    /// not part of this build, so Send reports that.
+    /// page changes, or no answer) come back as its events. It goes through the web chat server
+    /// of the user's XSites (Server: the XSites site, the desktop's WebSite setting), which
+    /// answers when the page took it (Accepted), changed page first (PageChanged) or did not
+    /// answer in time (Timeout).
     /// </summary>
     internal class WebChatRequest
     {
@@ -40,9 +45,43 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
             m_strXML = strXML;
         }
 
+        /// <summary>The site of the web chat server (host[:port], or a URL).</summary>
+        public static string Server;
+
+        /// <summary>
+        /// Posts the request from a worker thread; its answer is raised on the caller's thread
+        /// (its synchronization context).
+        /// </summary>
         public void Send()
         {
-            throw new NotSupportedException("The web chat server (web site visitors) is not part of this build.");
+            SynchronizationContext oCaller = SynchronizationContext.Current ?? new SynchronizationContext();
+            UriBuilder ub = new UriBuilder(Server.Contains("://") ? Server : "http://" + Server);
+            ub.Path = "webchat";
+            ThreadPool.QueueUserWorkItem(delegate
+            {
+                XmlDocument oAnswer = new XmlDocument();
+                try
+                {
+                    using (WebClient oWeb = new WebClient())
+                        oAnswer.LoadXml(oWeb.UploadString(ub.Uri, m_strXML));
+                }
+                catch (WebException ex)
+                {
+                    eldefen.XSitesDesktop.Common.Debug.EventLog.WriteEvent("Web chat server " + ub.Uri + ": " + ex.Message, eldefen.XSitesDesktop.Common.Debug.EventType.Error);
+                    return;
+                }
+                string strID = oAnswer.SelectSingleNode("WebChatResponse/ID").InnerText;
+                string strResult = oAnswer.SelectSingleNode("WebChatResponse/Result").InnerText;
+                oCaller.Post(delegate
+                {
+                    if (strResult == "PageChanged" && PageChanged != null)
+                        PageChanged();
+                    else if (strResult == "Timeout" && Timeout != null)
+                        Timeout();
+                    else if (Command != null)
+                        Command(strID, strResult);
+                }, null);
+            });
         }
     }
 

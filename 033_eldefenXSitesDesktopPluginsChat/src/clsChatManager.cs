@@ -158,6 +158,9 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
             m_oConnManager.SetConnection(oConnection, oFiles);
             clsISession.AccountName = oConnection.LocalUser;
             m_oColleagueManager.LoggedIn = true;
+            // The web site visitors' requests go to the web chat server of the user's XSites.
+            if (oUserData.Settings != null)
+                WebChatRequest.Server = oUserData.Settings.WebSite;
             m_oConnManager.RequestRoster();
             SendPresence();
             return true;
@@ -286,9 +289,15 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
                 IncomingChatMessage(p);
         }
 
-        /// <summary>A web visitor's page state (Online, Offline when its window closed).</summary>
+        /// <summary>
+        /// A web visitor's page state (Online, Offline when its window closed); Accepted: the page
+        /// confirmed the conversation's request.
+        /// </summary>
         public void UserControlCommand(string strID, string strCmd)
         {
+            frmChatWindow win = MessageManager == null ? null : MessageManager.WindowManager[strID];
+            if (strCmd == "Accepted" && win != null)
+                win.SetAccepted(true);
             if (ControlMessageStatus != null)
                 ControlMessageStatus(strCmd == "Disconnect" ? ctlState.OnlineState.Offline : ctlState.OnlineState.Online);
         }

@@ -132,6 +132,9 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
             ctlColleaguesXSD1.Dock = DockStyle.Fill;
             ctlColleaguesXSD1.SelectedChangedEvent += ctlColleaguesXSD1_SelectedChangedEvent;
             IntPtr hWnd = ctlColleaguesXSD1.Handle;
+            ctlColleaguesWeb1 = new ctlColleaguesWeb(m_oConnManager.UserData);
+            ctlColleaguesWeb1.Dock = DockStyle.Fill;
+            ctlColleaguesWeb1.SelectedChangedEvent += ctlColleaguesWeb1_SelectedChangedEvent;
         }
 
         /// <summary>Runs on the colleague list's thread.</summary>
@@ -184,17 +187,31 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
             return null;
         }
 
+        /// <summary>A web visitor (by chat ID) is listed, Available, under their name.</summary>
         private void AddWebUser(string strSessionID, string strName)
         {
+            AddWebName(strSessionID, strName);
+            OnListThread(delegate
+            {
+                bool bNew = ctlColleaguesWeb1.GetColleagueControl(strSessionID) == null;
+                ctlColleaguesWeb1.AddColleague(strSessionID, strName);
+                ctlColleague ctl = ctlColleaguesWeb1.GetColleagueControl(strSessionID);
+                ctl.SetOnlineState(ctlState.OnlineState.Available);
+                if (bNew)
+                    ctl.DoubleClickedEvent += ctlColleagues_DoubleClickedEvent;
+            });
         }
 
+        /// <summary>Tells a web visitor's page that the user is available to chat.</summary>
         private void SendAvailableToWebUser(string strSessionID)
         {
+            m_oConnManager.SendCurrentPresence(strSessionID);
         }
 
+        /// <summary>WinTOTAL (034's ChatManager and its server) logs in with a resource of its own.</summary>
         private bool IsWinTOTALUser(JabberID jid)
         {
-            return false;
+            return jid.Resource == clsConnectionManager.Resource.WinTOTAL.ToString() || jid.Resource == clsConnectionManager.Resource.WinTOTALServer.ToString();
         }
 
         #endregion
@@ -230,6 +247,21 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
             else if (pp.Show == "dnd")
                 oState = ctlState.OnlineState.Busy;
             string strStatus = pp.Status ?? "";
+
+            // Anyone else (not a colleague, WinTOTAL or the user) announcing themselves is a web
+            // visitor, told once that the user is available.
+            if (!Contains(strID) && !IsWinTOTALUser(p.From) && m_oConnManager.LocalUser != null && strID != m_oConnManager.LocalUser.ToSoapBoxID())
+            {
+                if (oState == ctlState.OnlineState.Offline)
+                    OnUserNotAvailable(strID);
+                else
+                {
+                    if (GetWebName(strID) == null)
+                        SendAvailableToWebUser(strID);
+                    AddWebUser(strID, GetWebName(strID) ?? p.From.UserName);
+                }
+                return;
+            }
 
             OnListThread(delegate
             {
@@ -307,11 +339,15 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
         public void AddWebName(string strID, string strName)
         {
+            lock (m_htWebUserNames)
+                m_htWebUserNames[strID] = strName;
         }
 
+        /// <summary>The web visitor's name, or null when the ID is no web visitor's.</summary>
         public string GetWebName(string strID)
         {
-            return null;
+            lock (m_htWebUserNames)
+                return (string)m_htWebUserNames[strID];
         }
 
         public void AddUnauthorizedColleague(int nPassportID, string strName)
@@ -352,8 +388,10 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
             ForgetColleague(strID);
         }
 
+        /// <summary>A web visitor left: shown Offline.</summary>
         private void OnUserNotAvailable(string strID)
         {
+            OnListThread(delegate { ctlColleaguesWeb1.UpdateColleagueState(strID, ctlState.OnlineState.Offline); });
         }
 
         #endregion
@@ -384,6 +422,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
         private void ctlColleaguesWeb1_SelectedChangedEvent(ctlColleaguesBase sender)
         {
+            if (SelectedChangedEvent != null)
+                SelectedChangedEvent();
         }
         
         private void ctlColleaguesXSite1_SelectedChangedEvent(ctlColleaguesBase sender)
@@ -404,6 +444,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         public void Dispose()
         {
             ctlColleaguesXSD1.Dispose();
+            ctlColleaguesWeb1.Dispose();
         } 
         #endregion
     }

@@ -315,7 +315,10 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// <param name="userdata"></param>
 		public clsConnectionManager(UserData userdata)
 		{
+			m_oUserData = userdata;
 		}
+
+		private UserData m_oUserData;
 
 		#endregion // Constructor
 
@@ -430,11 +433,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// <returns></returns>
 		internal UserData UserData
 		{
-			// This always returns null, and the setter does not keep the value passed in.
-			get { return null; }
-			set
-			{
-			}
+			get { return m_oUserData; }
+			set { m_oUserData = value; }
 		}
 
 		#endregion // Public Properties
@@ -715,6 +715,9 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// <param name="strID">The STR ID.</param>
 		public void SendCurrentPresence(string strID)
 		{
+			AvailableRequest p = GetPresence();
+			p.To = new JabberID(strID);
+			m_oConnection.SendAndForget(p);
 		}
 
 		/// <summary>
@@ -1038,8 +1041,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// <returns></returns>
 		private AvailableRequest GetPresence()
 		{
-			// This always returns null. Any caller that sends the result must guard against null.
-			return null;
+			return new AvailableRequest();
 		}
 
 		/// <summary>

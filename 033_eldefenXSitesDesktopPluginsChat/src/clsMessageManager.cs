@@ -144,8 +144,15 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		{
 			frmChatWindow win = new frmChatWindow(strID, strName, MyName, oState, strStatusMessage, m_oSettings.AWSPages ?? new List<clsSettings.AWSPage>(),
 				m_oParent, m_strChatFilesFolder, m_strHistoryFolder);
-			// A colleague's conversation needs no confirmation (only a web visitor's page gives one).
-			win.SetAccepted(true);
+			// A colleague's conversation needs no confirmation; a web visitor's page is asked
+			// through the web chat server and confirms.
+			if (m_oParent.ColleagueManager.GetWebName(strID) == null)
+				win.SetAccepted(true);
+			else
+			{
+				win.Waiting = true;
+				win.SendRequest();
+			}
 			win.MessageSent += delegate(frmChatWindow sender, string strText)
 			{
 				m_oParent.ConnectionManager.SendMessage(sender.ChatID, strText);
@@ -177,7 +184,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		{
 			ctlColleague ctl = m_oParent.ColleagueManager.FindColleagueControl(strID);
 			Colleague col = m_oParent.ColleagueManager[strID] as Colleague;
-			strName = col != null ? col.FullName : strID;
+			strName = col != null ? col.FullName : m_oParent.ColleagueManager.GetWebName(strID) ?? strID;
 			oState = ctl != null ? ctl.State : ctlState.OnlineState.Available;
 			strStatusMessage = ctl != null ? ctl.StatusMessage : "";
 		}

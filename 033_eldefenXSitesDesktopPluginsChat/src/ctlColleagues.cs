@@ -99,6 +99,11 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
                 m_oList = value.XSDColleagues;
                 m_oList.Dock = DockStyle.Fill;
                 Controls.Add(m_oList);
+                // The web site's visitors above the colleagues (in a panel of their own: the list
+                // brings itself to the front when it loads).
+                Panel pnlWeb = new Panel { Name = "pnlWeb", Dock = DockStyle.Top, Height = 100 };
+                pnlWeb.Controls.Add(value.WebColleagues);
+                Controls.Add(pnlWeb);
                 value.DoubleClickedEvent += ColleagueManager_DoubleClickedEvent;
                 value.DeleteRequestEvent += ColleagueManager_DeleteRequestEvent;
                 value.UserCameOnline += ColleagueManager_UserCameOnline;
@@ -112,7 +117,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		public bool LoggedIn
 		{
 			get { return m_bLoggedIn; }
-			set { m_bLoggedIn = value; }
+			set { m_bLoggedIn = value; if (m_oColleagueManager != null) m_oColleagueManager.WebColleagues.LoggedIn = value; }
 		}
 
 		public List<int> Roster

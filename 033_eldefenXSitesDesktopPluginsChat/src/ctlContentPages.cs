@@ -19,7 +19,17 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
             InitializeComponent();
         }
 
-        internal List<clsSettings.AWSPage> Pages { set { m_oPages = value; } }
+        /// <summary>The site's pages, listed as "Name [URL]" (the part a redirect sends).</summary>
+        internal List<clsSettings.AWSPage> Pages
+        {
+            set
+            {
+                m_oPages = value;
+                cboPages.Items.Clear();
+                foreach (clsSettings.AWSPage oPage in value)
+                    cboPages.Items.Add(oPage.PageName + " [" + oPage.PageURL + "]");
+            }
+        }
 
         private void btnCancel_Click(object sender, System.EventArgs e)
         {

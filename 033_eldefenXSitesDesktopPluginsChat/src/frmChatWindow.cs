@@ -381,6 +381,17 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
                 this.Text = "Chat: " + m_strName;
         }
 
+        /// <summary>Sends the request to the visitor's page through the web chat server.</summary>
+        public void SendRequest()
+        {
+            WebChatRequest oRequest = new WebChatRequest(GetRequestXML());
+            oRequest.UserMsg += new WebChatRequest.OnUserMsg(m_oChatManager.UserControlMessage);
+            oRequest.Command += new WebChatRequest.OnCommand(m_oChatManager.UserControlCommand);
+            oRequest.PageChanged += new WebChatRequest.OnPageChanged(this.SetPageChanged);
+            oRequest.Timeout += new WebChatRequest.OnTimeout(this.SetTimeout);
+            oRequest.Send();
+        }
+
         public void SetTimeout()
         {
             if (InvokeRequired)

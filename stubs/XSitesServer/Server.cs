@@ -1,5 +1,5 @@
 // Stand-in for the XSites desktop services, which cannot be had here: Account (Login,
-// CreateFreeTrial), Chat (HasLicense), Dashboard and LoanApp (DashboardLoanApp.cs), ProductMessages (GetMessages, GetMessage) and the XSite
+// CreateFreeTrial), Chat (HasLicense, GetAWSPages; its web chat server in WebChat.cs), Dashboard and LoanApp (DashboardLoanApp.cs), ProductMessages (GetMessages, GetMessage) and the XSite
 // users request service (POST /users: create-contact, update-contact, get-contact-groups).
 // It listens on 127.0.0.1, answers the SOAP 1.1 literal calls on the accounts and messages in its
 // data folder (accounts.xml, messages.xml) and keeps the contacts it is sent (contacts.xml).
@@ -82,9 +82,13 @@ namespace XSitesServer
                 HttpListenerContext ctx;
                 try { ctx = m_listener.GetContext(); }
                 catch (Exception) { return; }
-                try { Handle(ctx); }
-                catch (Exception ex) { WriteFault(ctx, ex.Message); }
-                try { ctx.Response.Close(); } catch (Exception) { }
+                // One at a time would keep a visitor's page waiting behind the web chat request it answers.
+                ThreadPool.QueueUserWorkItem(delegate
+                {
+                    try { Handle(ctx); }
+                    catch (Exception ex) { WriteFault(ctx, ex.Message); }
+                    try { ctx.Response.Close(); } catch (Exception) { }
+                });
             }
         }
 
@@ -99,6 +103,12 @@ namespace XSitesServer
                 lock (m_lock)
                     answer = UsersRequest((string)req.Attribute("action"), req);
                 WriteXml(ctx, answer, 200);
+                return;
+            }
+
+            if (ctx.Request.Url.AbsolutePath.Equals("/webchat", StringComparison.OrdinalIgnoreCase))
+            {
+                WriteXml(ctx, WebChat(ctx.Request), 200);
                 return;
             }
 
@@ -184,6 +194,17 @@ namespace XSitesServer
                         ? "Invalid user name or password."
                         : "No payment on file for this account.";
                     return;
+                case "GetAWSPages":
+                    {
+                        // The pages of the account's XSites that a chat can send a visitor to.
+                        XElement a = FindAccount(args["UserName"], args["Password"]);
+                        if (a == null) { error = "Invalid user name or password."; return; }
+                        success = true;
+                        data = new XElement("pages", a.Elements("page").Select(p => new XElement("page",
+                            new XElement("id", (string)p.Attribute("id")), new XElement("name", (string)p.Attribute("name")),
+                            new XElement("url", (string)p.Attribute("url")), new XElement("file", (string)p.Attribute("file"))))).ToString(SaveOptions.DisableFormatting);
+                        return;
+                    }
                 case "GetMessages":
                 case "GetMessage":
                     success = true;

@@ -404,6 +404,47 @@ namespace eldefen.Tests
             }
         }
 
+        /// <summary>
+        /// A web visitor (a client of the test's own) announces itself and writes: it shows in the
+        /// web list, the conversation opens with the XSite's pages (the chat service's
+        /// GetAWSPages) to send the visitor to, waiting for the visitor's page; the page does not
+        /// collect the request in time, so the request goes to the web chat server again; once the
+        /// page collects it, the conversation is confirmed.
+        /// </summary>
+        [Fact]
+        public void AWebVisitor_IsListed_AndTheRequestGoesAgain_UntilThePageConfirms()
+        {
+            using (XSitesServerFixture oServer = new XSitesServerFixture())
+            using (ProsodyFixture oXmpp = new ProsodyFixture("demo", "demo", "visitor", "secret"))
+            {
+                oServer.Server.WebChatWait = 1500;
+                UserData oUser = new UserData { UserName = "demo", Password = "demo", ChatServer = "localhost:" + oXmpp.Port };
+                WithChatDesktop(ClosedHost(), oUser, new List<Form>(), delegate(frmMain oMain)
+                {
+                    oUser.Settings.WebSite = oServer.Server.Site;
+                    Chat oChat = StartLicensed(oMain);
+                    Coversant.SoapBox.Base.Session oVisitor = ProsodyFixture.Client(oXmpp.Port, "visitor@localhost", "secret", "web", Path.GetTempPath());
+                    JabberID oDemo = new JabberID("demo@localhost/XSitesDesktop");
+                    oVisitor.SendAndForget(new Coversant.SoapBox.Core.Presence.PresencePacket { To = oDemo });
+                    oVisitor.SendAndForget(new Coversant.SoapBox.Core.Message.ChatMessagePacket { To = oDemo, Body = "Do you appraise condos?" });
+
+                    Assert.True(XSitesServerFixture.PumpUntil(() => Conversation("visitor@localhost").Contains("Do you appraise condos?"), 10000), "no conversation");
+                    Assert.NotNull(oChat.ColleagueManager.WebColleagues.GetColleagueControl("visitor@localhost"));
+                    frmChatWindow win = ChatWindow("visitor@localhost");
+                    Assert.Contains("Order an Appraisal [http://demo.xsite.example/order.html]", ((ComboBox)win.Controls.Find("cboPages", true)[0]).Items.Cast<string>());
+                    Assert.False(win.Controls.Find("txtMessage", true)[0].Enabled);
+
+                    Assert.True(XSitesServerFixture.PumpUntil(() => oServer.Server.WebChatRequests.Descendants("request").Count() >= 2, 10000), "not sent again");
+                    Assert.Contains("Confirmation has not been received from the client", Conversation("visitor@localhost"));
+                    using (WebClient oPage = new WebClient())
+                        Assert.Contains("<HiddenName>demo</HiddenName>", oPage.DownloadString(oServer.Server.BaseUrl + "webchat?id=visitor@localhost&page=index.html"));
+                    Assert.True(XSitesServerFixture.PumpUntil(() => win.Controls.Find("txtMessage", true)[0].Enabled, 10000), "not confirmed");
+                    oVisitor.Disconnect();
+                    ((clsChatManager)typeof(Chat).GetField("m_oChatManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oChat)).CloseConnection();
+                });
+            }
+        }
+
         /// <summary>Ben refuses amy's request: amy's list drops ben again, and ben never lists amy.</summary>
         [Fact]
         public void AColleagueWhoRefuses_IsDroppedAgain()

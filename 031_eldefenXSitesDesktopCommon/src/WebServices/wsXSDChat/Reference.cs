@@ -91,7 +91,11 @@ namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDChat {
 
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://wwww.desktop-service.example/XSitesDesktopSVC/Chat/GetAWSPages", RequestNamespace="http://wwww.desktop-service.example/XSitesDesktopSVC/Chat", ResponseNamespace="http://wwww.desktop-service.example/XSitesDesktopSVC/Chat", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public XMLResults GetAWSPages(string UserName, string Password, string Data) {
-            return null;
+            object[] results = this.Invoke("GetAWSPages", new object[] {
+                        UserName,
+                        Password,
+                        Data});
+            return ((XMLResults)(results[0]));
         }
         
         public void GetAWSPagesAsync(string UserName, string Password, string Data) {
