@@ -271,7 +271,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
             // 
             this.ctlContentPages1.Location = new System.Drawing.Point(361, 61);
             this.ctlContentPages1.Name = "ctlContentPages1";
-            this.ctlContentPages1.Size = new System.Drawing.Size(122, 79);
+            this.ctlContentPages1.Size = new System.Drawing.Size(230, 139);
             this.ctlContentPages1.TabIndex = 32;
             this.ctlContentPages1.CancelClicked += new eldefen.XSitesDesktop.Plugins.Chat.ctlContentPages.CancelClickedDelegate(this.ctlContentPages1_CancelClicked);
             this.ctlContentPages1.RedirectClicked += new eldefen.XSitesDesktop.Plugins.Chat.ctlContentPages.RedirectClickedDelegate(this.ctlContentPages1_RedirectClicked);

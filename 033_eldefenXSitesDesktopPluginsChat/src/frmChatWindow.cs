@@ -459,8 +459,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
         private void btnContact_Click(object sender, EventArgs e)
         {
-            // Right-aligns the panel with the "@" button: 375 + 25 - 122 puts its left edge at
-            // 278.
+            // Right-aligns the panel (the size of its pages and buttons) with the "@" button:
+            // 375 + 25 - 230 puts its left edge at 170.
             ctlContentPages1.Left = btnContact.Left + btnContact.Width - ctlContentPages1.Width;
             ctlContentPages1.BringToFront();
             ctlContentPages1.Visible = true;

@@ -34,8 +34,8 @@ namespace eldefen.Tests
             WithChatDesktop(strHost, oUser, lstUpgrades, lstCancelled, null, oTest);
         }
 
-        /// <summary>As above; oAnswer answers a modal dialog first (true when it did).</summary>
-        private static void WithChatDesktop(string strHost, UserData oUser, List<Form> lstUpgrades, List<string> lstCancelled, Func<Form, bool> oAnswer, Action<frmMain> oTest)
+        /// <summary>As above; oAnswer answers a modal dialog first (true when it did); strWebSite: the XSites site.</summary>
+        private static void WithChatDesktop(string strHost, UserData oUser, List<Form> lstUpgrades, List<string> lstCancelled, Func<Form, bool> oAnswer, Action<frmMain> oTest, string strWebSite = null)
         {
             XSitesServerFixture.UseWinFormsContext();
             string strRoot = Path.Combine(Path.GetTempPath(), "xsd_chat_" + Guid.NewGuid().ToString("N"));
@@ -57,6 +57,8 @@ namespace eldefen.Tests
                     "<DynamicPlugins><DynamicPlugin Name=\"Chat\" Type=\"eldefen.XSitesDesktop.Plugins.Chat.Chat, eldefen.XSitesDesktop.Plugins.Chat\" PreLoaded=\"false\">"
                     + "<PathToFile>/eldefen.XSitesDesktop.Plugins.Chat.dll</PathToFile></DynamicPlugin></DynamicPlugins>");
                 oUser.Settings = new XSDSettings(Path.Combine(strProgram, "Settings.xml"));
+                if (strWebSite != null)
+                    oUser.Settings.WebSite = strWebSite;
 
                 tmrDialogs.Tick += delegate
                 {
@@ -419,9 +421,8 @@ namespace eldefen.Tests
             {
                 oServer.Server.WebChatWait = 1500;
                 UserData oUser = new UserData { UserName = "demo", Password = "demo", ChatServer = "localhost:" + oXmpp.Port };
-                WithChatDesktop(ClosedHost(), oUser, new List<Form>(), delegate(frmMain oMain)
+                WithChatDesktop(ClosedHost(), oUser, new List<Form>(), new List<string>(), null, delegate(frmMain oMain)
                 {
-                    oUser.Settings.WebSite = oServer.Server.Site;
                     Chat oChat = StartLicensed(oMain);
                     Coversant.SoapBox.Base.Session oVisitor = ProsodyFixture.Client(oXmpp.Port, "visitor@localhost", "secret", "web", Path.GetTempPath());
                     JabberID oDemo = new JabberID("demo@localhost/XSitesDesktop");
@@ -441,7 +442,7 @@ namespace eldefen.Tests
                     Assert.True(XSitesServerFixture.PumpUntil(() => win.Controls.Find("txtMessage", true)[0].Enabled, 10000), "not confirmed");
                     oVisitor.Disconnect();
                     ((clsChatManager)typeof(Chat).GetField("m_oChatManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oChat)).CloseConnection();
-                });
+                }, oServer.Server.Site);
             }
         }
 
