@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
@@ -64,10 +65,12 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
             m_oChatManager.ColleagueSelected += ChatManager_ColleagueSelected;
             // The conversation windows: what arrives on the connection's thread is shown on this
             // control's.
-            m_oChatManager.MessageManager = new clsMessageManager(m_oChatManager, m_oSettings, m_strChatFilesFolder, m_strHistoryFolder,
-                oUserData.FullName.Trim().Length > 0 ? oUserData.FullName.Trim() : oUserData.UserName);
+            m_oChatManager.MessageManager = new clsMessageManager(m_oChatManager, m_oSettings, m_strChatFilesFolder, m_strHistoryFolder);
             m_oChatManager.MessageManager.RequestInvoke += delegate(Delegate func, object[] args) { BeginInvoke(func, args); };
             this.ctlState1.StatusMessage = m_oSettings.StatusMessage;
+            // The idle time counts from the start, and from each input the desktop gets.
+            m_nLastTickCount = (uint)Environment.TickCount;
+            Application.AddMessageFilter(this);
 
             // The licence timer and the login post their results to this control's window, so
             // they start once it has one.
@@ -170,6 +173,34 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
                 {
                     OnError(new PluginErrorArgs(m_strFullName, this, "File Sharing", "The file could not be sent to " + strArgs[3] + ".", ex));
                 }));
+            }
+        }
+
+        /// <summary>
+        /// The pages of the user's XSites (the chat service's GetAWSPages), which a conversation
+        /// with a web visitor offers to send the visitor to.
+        /// </summary>
+        private void LoadAWSPages()
+        {
+            UserData oUser = m_oChatManager.UserData;
+            try
+            {
+                Common.WebServices.wsXSDChat.XMLResults oResult = WebServicesManager.XSDChat(oUser.Settings.WebSite).GetAWSPages(oUser.UserName, oUser.Password, "");
+                if (!oResult.Success)
+                {
+                    Trace.WriteLine("GetAWSPages: " + oResult.Error);
+                    return;
+                }
+                System.Xml.XmlDocument oDoc = new System.Xml.XmlDocument();
+                oDoc.LoadXml(oResult.Data);
+                List<clsSettings.AWSPage> lstPages = new List<clsSettings.AWSPage>();
+                foreach (System.Xml.XmlNode n in oDoc.SelectNodes("pages/page"))
+                    lstPages.Add(new clsSettings.AWSPage { PageID = int.Parse(n["id"].InnerText), PageName = n["name"].InnerText, PageURL = n["url"].InnerText, FileName = n["file"].InnerText });
+                m_oSettings.AWSPages = lstPages;
+            }
+            catch (Exception ex) when (ex is System.Net.WebException || ex is System.Web.Services.Protocols.SoapException)
+            {
+                Trace.WriteLine("GetAWSPages: " + ex.Message);
             }
         }
 

@@ -42,7 +42,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 	/// <summary>
 	/// Plugin for Chat Client
 	/// </summary>
-	public partial class Chat : System.Windows.Forms.UserControl, IPlugin
+	public partial class Chat : System.Windows.Forms.UserControl, IPlugin, IMessageFilter
 	{
 		#region Enumeration
 
@@ -98,6 +98,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         private decimal m_decPrice;
 
         private bool m_bReconnecting = false;
+        /// <summary>The licence check found no time left: the licence timer ends the chat at once.</summary>
+        private bool m_bLicenseEnded;
 
         private int m_nDemoLength;
         private string m_strDemoProductCode;
@@ -566,6 +568,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
             if (this.IsDisposed)
                 return;
 
+            LoadAWSPages();
             this.Invoke(new MethodInvoker(LoginBackgroundComplete));
         }
 
@@ -790,7 +793,13 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 				// Calculate the elapsed time since the last input.
 				m_oLastInput.cbSize = (uint)Win32LastInputInfo.SizeOf;
 				// cbSize must hold the struct size before the call, as GetLastInputInfo requires.
-				if (GetLastInputInfo(out m_oLastInput))
+				// Without user32 (Mono), the last input of the desktop's own windows
+				// (m_nLastTickCount, see PreFilterMessage) is taken.
+				bool bLastInput;
+				try { bLastInput = GetLastInputInfo(out m_oLastInput); }
+				catch (DllNotFoundException) { m_oLastInput.dwTime = 0; bLastInput = true; }
+				catch (EntryPointNotFoundException) { m_oLastInput.dwTime = 0; bLastInput = true; }
+				if (bLastInput)
 				{
 					// dwTime is the tick count of the last keyboard or mouse input. The later of
 					// it and m_nLastTickCount is taken as the start of the idle period.
@@ -899,6 +908,14 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
                 this.ctlState1.SetOnlineState(m_oLastState);
             }
+        }
+
+        /// <summary>Notes the time of the keyboard and mouse input the desktop's windows get.</summary>
+        bool IMessageFilter.PreFilterMessage(ref Message m)
+        {
+            if ((m.Msg >= 0x100 && m.Msg <= 0x109) || (m.Msg >= 0x200 && m.Msg <= 0x20E))
+                m_nLastTickCount = (uint)Environment.TickCount;
+            return false;
         }
 
         [DebuggerHidden]
@@ -1134,7 +1151,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
                         case LicenseLevel.PublicBeta:
                         case LicenseLevel.Demo:
                             // An expired demo (-1) or licence fires at once: a timer takes no
-                            // interval under 1 ms.
+                            // interval under 1 ms. It ends the chat, so no login is started.
+                            m_bLicenseEnded = nTimeToRun <= 0;
                             m_tmrLicense = new System.Timers.Timer(Math.Max(nTimeToRun, 1));
                             m_tmrLicense.AutoReset = false;
                             m_tmrLicense.Elapsed += new ElapsedEventHandler(m_tmrLicense_Elapsed);
@@ -1162,7 +1180,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
         /// <summary>
         /// Handlers are attached before the login thread starts, so events raised during the first
-        /// login are not missed. Level None never attempts a login.
+        /// login are not missed. Level None never attempts a login, nor does a licence the check found ended.
         /// </summary>
         private void LoadChat()
         {
@@ -1171,6 +1189,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
             m_oChatManager.FileTransferSuccess += IncomingFileTransferComplete;
 
+            if (m_bLicenseEnded)
+                return;
             if (m_nLicenseLevel == LicenseLevel.Licensed || m_nLicenseLevel == LicenseLevel.PublicBeta || m_nLicenseLevel == LicenseLevel.Demo)
             {
                 this.lblLoading.Visible = true;

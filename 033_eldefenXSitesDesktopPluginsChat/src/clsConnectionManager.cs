@@ -315,7 +315,10 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// <param name="userdata"></param>
 		public clsConnectionManager(UserData userdata)
 		{
+			m_oUserData = userdata;
 		}
+
+		private UserData m_oUserData;
 
 		#endregion // Constructor
 
@@ -430,11 +433,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// <returns></returns>
 		internal UserData UserData
 		{
-			// This always returns null, and the setter does not keep the value passed in.
-			get { return null; }
-			set
-			{
-			}
+			get { return m_oUserData; }
+			set { m_oUserData = value; }
 		}
 
 		#endregion // Public Properties
@@ -715,6 +715,9 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// <param name="strID">The STR ID.</param>
 		public void SendCurrentPresence(string strID)
 		{
+			AvailableRequest p = GetPresence();
+			p.To = new JabberID(strID);
+			m_oConnection.SendAndForget(p);
 		}
 
 		/// <summary>
@@ -946,6 +949,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// <param name="strFileName">Name of the STR file.</param>
 		public void DeleteFile(string strID, string strFileName)
 		{
+			m_oConnection.SendAndForget(new clsFileDeleteRequest(new JabberID(strID), LocalUser, strFileName));
 		}
 
 		/// <summary>
@@ -977,6 +981,11 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// <param name="strFilePath">The STR file path.</param>
 		public void SendFileListResponse(JabberID jid, string strFilePath)
 		{
+			clsFileListResponse p = new clsFileListResponse(jid, LocalUser);
+			if (System.IO.Directory.Exists(strFilePath))
+				foreach (System.IO.FileInfo fi in new System.IO.DirectoryInfo(strFilePath).GetFiles())
+					p.AddFile(fi.Name, fi.LastWriteTime, fi.Length);
+			m_oConnection.SendAndForget(p);
 		}
 
 		/// <summary>
@@ -1003,6 +1012,11 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// <param name="strFilePath">The STR file path.</param>
 		public void SyncFiles(clsFileSyncRequest p, string strFilePath)
 		{
+			// The files of the folder the requester lacks, or has with another date, are sent.
+			if (System.IO.Directory.Exists(strFilePath))
+				foreach (System.IO.FileInfo fi in new System.IO.DirectoryInfo(strFilePath).GetFiles())
+					if (!p.DateMatches(fi.Name, fi.LastWriteTime))
+						SendFile(p.FromJID.ToString(), fi.FullName);
 		}
 
 		/// <summary>
@@ -1027,8 +1041,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		/// <returns></returns>
 		private AvailableRequest GetPresence()
 		{
-			// This always returns null. Any caller that sends the result must guard against null.
-			return null;
+			return new AvailableRequest();
 		}
 
 		/// <summary>

@@ -381,6 +381,17 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
                 this.Text = "Chat: " + m_strName;
         }
 
+        /// <summary>Sends the request to the visitor's page through the web chat server.</summary>
+        public void SendRequest()
+        {
+            WebChatRequest oRequest = new WebChatRequest(GetRequestXML());
+            oRequest.UserMsg += new WebChatRequest.OnUserMsg(m_oChatManager.UserControlMessage);
+            oRequest.Command += new WebChatRequest.OnCommand(m_oChatManager.UserControlCommand);
+            oRequest.PageChanged += new WebChatRequest.OnPageChanged(this.SetPageChanged);
+            oRequest.Timeout += new WebChatRequest.OnTimeout(this.SetTimeout);
+            oRequest.Send();
+        }
+
         public void SetTimeout()
         {
             if (InvokeRequired)
@@ -448,8 +459,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
         private void btnContact_Click(object sender, EventArgs e)
         {
-            // Right-aligns the panel with the "@" button: 375 + 25 - 122 puts its left edge at
-            // 278.
+            // Right-aligns the panel (the size of its pages and buttons) with the "@" button:
+            // 375 + 25 - 230 puts its left edge at 170.
             ctlContentPages1.Left = btnContact.Left + btnContact.Width - ctlContentPages1.Width;
             ctlContentPages1.BringToFront();
             ctlContentPages1.Visible = true;
