@@ -289,8 +289,8 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
                     // Attachments count as temp files only when their name starts with the
                     // destination's external ID, so other attachment files are left in place.
                     tempFileNames = from att in message.Attachments
-                                    where att.ContentDisposition.FileName.StartsWith(DestinationPlugin.Config.ExternalDestination.ExternalId.Value)
-                                    select att.ContentDisposition.FileName;
+                                    where att.Name.StartsWith(DestinationPlugin.Config.ExternalDestination.ExternalId.Value)
+                                    select att.Name;
 
                     tempFileNames.ToList().ForEach(i =>
                     {

@@ -80,5 +80,15 @@ namespace eldefen.Tests
             Assert.ThrowsAny<ArgumentException>(() => Delivery("client@lender.test;", xap).Deliver());
             Assert.Empty(Directory.GetFiles(Path.Combine(m_dir, "out")));
         }
+
+        [Fact]
+        public void Deliver_ToAServerThatRefuses_ThrowsTheSmtpError()
+        {
+            string xap = Path.Combine(m_dir, "report.xap");
+            File.WriteAllText(xap, "XAP CONTENT");
+            m_server.Dispose();
+
+            Assert.Throws<System.Net.Mail.SmtpException>(() => Delivery("client@lender.test", xap).Deliver());
+        }
     }
 }
