@@ -458,6 +458,7 @@ namespace eldefen.Examples.Host
                     };
                     try { delivery.Deliver(); }
                     catch (System.Security.Cryptography.CryptographicException ex) { Console.Error.WriteLine("not sent: the destination's SMTP password does not decrypt with the process GUID " + args[4] + " (" + ex.Message + ")"); return 1; }
+                    catch (System.Net.Mail.SmtpException ex) { Console.Error.WriteLine("not sent: " + ex.Message + (ex.InnerException == null ? "" : " (" + ex.InnerException.Message + ")")); return 1; }
                     Console.WriteLine("sent " + args[1] + " to " + args[2] + " through " + plugin.Name);
                     return 0;
                 }
