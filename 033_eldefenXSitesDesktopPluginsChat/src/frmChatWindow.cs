@@ -403,12 +403,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         
                 // A fresh request is wired to the same handlers, so a further timeout re-enters
                 // this method.
-                WebChatRequest oRequest = new WebChatRequest(GetRequestXML());
-                oRequest.UserMsg += new WebChatRequest.OnUserMsg(m_oChatManager.UserControlMessage);
-                oRequest.Command += new WebChatRequest.OnCommand(m_oChatManager.UserControlCommand);
-                oRequest.PageChanged += new WebChatRequest.OnPageChanged(this.SetPageChanged);
-                oRequest.Timeout += new WebChatRequest.OnTimeout(this.SetTimeout);
-                oRequest.Send();
+                SendRequest();
         
                 // Set directly without refreshing the labels; the next SetAccepted(false) makes it
                 // 3 and takes the resend path.
@@ -427,12 +422,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
                 else
                     AddSystemMessage("Client has changed to a new page before connection acceptance.");
 
-                WebChatRequest oRequest = new WebChatRequest(GetRequestXML());
-                oRequest.UserMsg += new WebChatRequest.OnUserMsg(m_oChatManager.UserControlMessage);
-                oRequest.Command += new WebChatRequest.OnCommand(m_oChatManager.UserControlCommand);
-                oRequest.PageChanged += new WebChatRequest.OnPageChanged(this.SetPageChanged);
-                oRequest.Timeout += new WebChatRequest.OnTimeout(this.SetTimeout);
-                oRequest.Send();
+                SendRequest();
 
                 // A page change counts as acceptance and resets the wait count.
                 SetAccepted(true);
