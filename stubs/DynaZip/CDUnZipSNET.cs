@@ -32,6 +32,7 @@ public class CDUnZipSNET
         ExtractedFiles.Clear();
         if (string.IsNullOrEmpty(ZIPFile) || !File.Exists(ZIPFile))
             return UNZIPRESPONSE.UE_OPEN;
+        bool crypted = false;
         try
         {
             using (var zip = Open())
@@ -41,6 +42,7 @@ public class CDUnZipSNET
                 {
                     if (!e.IsFile || !Matches(e.Name)) continue;
                     found++;
+                    crypted = e.IsCrypted;
                     string rel = NoDirectoryNamesFlag ? Path.GetFileName(e.Name) : e.Name.Replace('/', Path.DirectorySeparatorChar);
                     string target = Path.Combine(Destination ?? ".", rel);
                     if (File.Exists(target) && !OverWriteFlag) continue;
@@ -53,6 +55,8 @@ public class CDUnZipSNET
                 return found == 0 ? UNZIPRESPONSE.UE_NOFILE : UNZIPRESPONSE.UE_OK;
             }
         }
+        // A wrong key passes the one-byte key check one time in 256; the member's data then fails to inflate.
+        catch (Exception ex) when (crypted && !(ex is IOException)) { return UNZIPRESPONSE.UE_BADKEY; }
         catch (ZipException ex) { return IsPasswordError(ex) ? UNZIPRESPONSE.UE_BADKEY : UNZIPRESPONSE.UE_STRUCT; }
         catch (IOException) { return UNZIPRESPONSE.UE_OUTPUT; }
     }

@@ -64,7 +64,9 @@ namespace eldefen.Tests
             string archive = P("secret.zip");
             Assert.Equal(Zip.ZIPRESPONSE.ZE_OK, zip.ZipFilesEncrpyt(archive, "\"" + P("src", "report.xml") + "\"", "pa55word"));
 
-            Assert.NotEqual(Zip.UNZIPRESPONSE.UE_OK, zip.UnZIPFilesDecrypt(archive, P("bad"), "*.*", "wrong"));
+            // One wrong key in 256 passes the key check byte; each must still be refused.
+            for (int i = 0; i < 1200; i++)
+                Assert.NotEqual(Zip.UNZIPRESPONSE.UE_OK, zip.UnZIPFilesDecrypt(archive, P("bad"), "*.*", "wrong" + i));
             Assert.False(File.Exists(P("bad", "report.xml")) && File.ReadAllText(P("bad", "report.xml")) == "<REPORT>1 Main St</REPORT>");
 
             Assert.Equal(Zip.UNZIPRESPONSE.UE_OK, zip.UnZIPFilesDecrypt(archive, P("good"), "*.*", "pa55word"));
