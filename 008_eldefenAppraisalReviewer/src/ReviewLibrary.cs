@@ -703,11 +703,11 @@ namespace eldefen.Appraisal.Reviewer
 
         //==========================================
         // Records a finding and counts it by its type; a_bAddWarning adds it to WarningCount. A finding
-        // with a form number and no form code takes the code of that form.
+        // with a form number (not 0) and no form code takes the code of that form.
         //==========================================
         private bool AddError(string a_strRuleID, ReviewErrorType a_ErrorType, int a_nErrorCategory, string a_strSection, string a_strErrorText, string a_strJumpToField, int a_nJumpToFormNumber, bool a_bAddWarning, string a_strFormCode)
         {
-            FormData jumpForm = a_strFormCode == null ? m_ReportData.GetForm(a_nJumpToFormNumber) : null;
+            FormData jumpForm = a_strFormCode == null && a_nJumpToFormNumber != 0 ? m_ReportData.GetForm(a_nJumpToFormNumber) : null;
             m_lstReviewErrors.Add(new ReviewError(a_strRuleID, a_ErrorType, a_nErrorCategory, a_strSection, a_strErrorText, a_strJumpToField,
                 a_nJumpToFormNumber, false, jumpForm == null ? a_strFormCode : jumpForm.FormCode));
             switch (a_ErrorType)

@@ -114,7 +114,7 @@ namespace eldefen.Examples.Host
                             return 1;
                         }
                         foreach (string form in report.FormList.Keys)
-                            Console.WriteLine("form " + form + ": " + string.Join(", ", report.Data.Forms.Find(f => f.FormCode == form).Fields.Select(f => f.Name + "=" + report.GetFieldByNameValue(f.Name))));
+                            Console.WriteLine("form " + form + ": " + string.Join(", ", report.Data.Forms.Find(f => f.FormCode == form).Fields.Select(f => f.Name + "=" + f.Text)));
                         report.EditorControl.Dock = DockStyle.Fill;
                         Show(report.FileDisplayName, report.EditorControl, 700, 800);
                         report.Save(alaReport.SaveOptions.None);
@@ -396,7 +396,9 @@ namespace eldefen.Examples.Host
                     catch (InvalidOperationException ex) { Console.Error.WriteLine("refused: " + ex.Message); return 1; }
                     if (args[0] == "orders-status")
                     {
-                        global::Mercury.Orders.MercOrder order = orders[int.Parse(args[4]) - 1];
+                        int n = int.Parse(args[4]);
+                        if (n < 1 || n > orders.Count) { Console.Error.WriteLine("refused: file number " + args[3] + " has " + orders.Count + " order(s), no order " + n); return 1; }
+                        global::Mercury.Orders.MercOrder order = orders[n - 1];
                         int result = global::Mercury.DeliveryPlugin.Common.OrderStatusForm.Execute(null, f => orders.SetStatus(order, int.Parse(args[5]), args.Length > 6 ? args[6] : ""),
                             "Order Processing", "Changing the status of order " + order.ProductItemID);
                         Console.WriteLine("status set: " + result);
@@ -534,7 +536,7 @@ namespace eldefen.Examples.Host
                         var engine = new eldefen.Appraisal.Reviewer.ReviewEngine(report, null);
                         engine.RunReview();
                         foreach (string e in engine.CompileErrors) Console.WriteLine("compile error: " + e);
-                        foreach (eldefen.Appraisal.Reviewer.ReviewError e in engine.ReviewErrors) Console.WriteLine(e.RuleID + " " + e.ErrorType + " [" + e.Section + "] " + e.Text + " -> " + e.JumpToFieldName);
+                        foreach (eldefen.Appraisal.Reviewer.ReviewError e in engine.ReviewErrors) Console.WriteLine(e.RuleID + " " + e.ErrorType + " [" + e.Section + "] " + e.Text + " -> " + e.JumpToFieldName + (e.FormCode == null ? "" : " on " + e.FormCode));
                         Console.WriteLine(engine.ReviewErrors.Count == 0 ? "The report passed the review." : engine.ReviewErrors.Count + " finding(s).");
                         Console.WriteLine("errors " + engine.ReviewErrorCount + ", warnings " + engine.ReviewWarningCount + ", information " + engine.ReviewInformationCount + "; warning count " + engine.WarningCount);
                     }
@@ -721,7 +723,7 @@ namespace eldefen.Examples.Host
                                 Console.WriteLine("not merged (no form file): " + form);
                         }
                         foreach (string form in report.FormList.Keys)
-                            Console.WriteLine("form " + form + ": " + string.Join(", ", report.Data.Forms.Find(f => f.FormCode == form).Fields.Select(f => f.Name + "=" + report.GetFieldByNameValue(f.Name))));
+                            Console.WriteLine("form " + form + ": " + string.Join(", ", report.Data.Forms.Find(f => f.FormCode == form).Fields.Select(f => f.Name + "=" + f.Text)));
                     }
                     return 0;
                 }
@@ -740,7 +742,7 @@ namespace eldefen.Examples.Host
                         Show(report.FileDisplayName, report.EditorControl, 900, 450);
                         report.Save(alaReport.SaveOptions.None);
                         foreach (string form in report.FormList.Keys)
-                            Console.WriteLine("form " + form + ": " + string.Join(", ", report.Data.Forms.Find(f => f.FormCode == form).Fields.Select(f => f.Name + "=" + report.GetFieldByNameValue(f.Name))));
+                            Console.WriteLine("form " + form + ": " + string.Join(", ", report.Data.Forms.Find(f => f.FormCode == form).Fields.Select(f => f.Name + "=" + f.Text)));
                         if (args.Length > 4 && args[4] == "save")
                             using (var dlg = new eldefen.WinTOTAL.Library.frmAdjustmentDlg(report, true))
                                 if (dlg.ShowDialog() == DialogResult.OK) Console.WriteLine("saved set " + dlg.SelectedAdjustmentFile);
@@ -758,7 +760,7 @@ namespace eldefen.Examples.Host
                             dlg.ShowDialog();
                         report.Save(alaReport.SaveOptions.None);
                         foreach (string form in report.FormList.Keys)
-                            Console.WriteLine("form " + form + ": " + string.Join(", ", report.Data.Forms.Find(f => f.FormCode == form).Fields.Select(f => f.Name + "=" + report.GetFieldByNameValue(f.Name))));
+                            Console.WriteLine("form " + form + ": " + string.Join(", ", report.Data.Forms.Find(f => f.FormCode == form).Fields.Select(f => f.Name + "=" + f.Text)));
                     }
                     return 0;
                 }
@@ -808,9 +810,15 @@ namespace eldefen.Examples.Host
                             list.AddFile(fi.Name, fi.LastWriteTime, fi.Length);
                         peer.SendAndForget(list);
                     });
-                    peer.AddPacketHandler(typeof(eldefen.XSitesDesktop.Plugins.Chat.clsFileRequest), p => peer.SendFile(p.From, Path.Combine(args[5], ((eldefen.XSitesDesktop.Plugins.Chat.clsFileRequest)p).FileName)));
-                    peer.Connect();
                     var done = new System.Threading.ManualResetEvent(false);
+                    int result = 1;
+                    peer.AddPacketHandler(typeof(eldefen.XSitesDesktop.Plugins.Chat.clsFileRequest), p =>
+                    {
+                        string file = Path.Combine(args[5], ((eldefen.XSitesDesktop.Plugins.Chat.clsFileRequest)p).FileName);
+                        if (File.Exists(file)) peer.SendFile(p.From, file);
+                        else { Console.WriteLine("no file " + Path.GetFileName(file) + " in " + args[5]); done.Set(); }
+                    });
+                    peer.Connect();
                     var chat = new eldefen.XSitesDesktop.Plugins.Chat.ChatManager();
                     int passport = int.Parse(args[2]);
                     chat.LoginException += e => { Console.WriteLine("login failed: " + e); done.Set(); };
@@ -820,15 +828,15 @@ namespace eldefen.Examples.Host
                             Console.WriteLine("remote file: " + f[0] + ", " + f[2] + " bytes, modified " + f[1]);
                         chat.RequestRemoteFile(passport, args[6]);
                     };
-                    chat.IncomingFileTransferComplete += f => { Console.WriteLine("received " + f + ": " + File.ReadAllText(f)); done.Set(); };
+                    chat.IncomingFileTransferComplete += f => { Console.WriteLine("received " + f + ": " + File.ReadAllText(f)); result = 0; done.Set(); };
                     chat.Connect(passport, args[3]);
                     Console.WriteLine("temp folder: " + chat.TempFolder);
                     if (eldefen.XSitesDesktop.Plugins.Chat.Provider.Instance().Connected)
                         chat.RequestRemoteFileList(passport);
-                    bool bDone = done.WaitOne(15000);
+                    done.WaitOne(15000);
                     chat.Disconnect();
                     peer.Disconnect();
-                    return bDone ? 0 : 1;
+                    return result;
                 }
             }
             Console.Error.WriteLine("unknown job " + args[0]);

@@ -1,7 +1,7 @@
 // Stand-in for the SMTP server that SmtpDelivery sends through, which cannot be had here: a small SMTP
 // server on 127.0.0.1 (HELO/EHLO, MAIL FROM, RCPT TO, DATA, RSET, NOOP, QUIT; no authentication is
-// offered). Each message it receives is written to the output folder as <n>.eml: an envelope header
-// (X-Envelope-From, X-Envelope-To) followed by the message as sent.
+// offered). Each message it receives is written to the output folder as <n>.eml (numbered on from those
+// already there): an envelope header (X-Envelope-From, X-Envelope-To) followed by the message as sent.
 // Usage: SmtpServer <port> <outputFolder>
 using System;
 using System.Collections.Generic;
@@ -25,6 +25,7 @@ namespace SmtpServer
         {
             OutputFolder = strOutputFolder;
             Directory.CreateDirectory(strOutputFolder);
+            m_nMessages = Directory.GetFiles(strOutputFolder, "*.eml").Length; // a folder used before keeps its messages
             m_listener = new TcpListener(IPAddress.Loopback, nPort);
         }
 

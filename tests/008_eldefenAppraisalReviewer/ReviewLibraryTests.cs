@@ -76,7 +76,9 @@ namespace eldefen.Tests
             Assert.Equal(new object[] { ReviewErrorType.Information, 4, 1, "SALE", "City" }, new object[] { city.ErrorType, city.ErrorCategory, city.JumpToFormNumber, city.FormCode, city.JumpToFieldName });
             ReviewError comp = engine.ReviewErrors.Single(e => e.RuleID == "CPRICE");
             Assert.Equal(new object[] { 2, 1, "Comp3 SalePrice" }, new object[] { comp.ErrorCategory, comp.JumpToFormNumber, comp.JumpToFieldName });
-            Assert.Equal("FILENUMBER", engine.ReviewErrors.Single(e => e.RuleID == "").JumpToFieldName);
+            ReviewError fileNumber = engine.ReviewErrors.Single(e => e.RuleID == "");
+            // No form number: no form code, not that of the report's hidden ORDER form (number 0).
+            Assert.Equal(new object[] { "FILENUMBER", 0, null }, new object[] { fileNumber.JumpToFieldName, fileNumber.JumpToFormNumber, fileNumber.FormCode });
             Assert.Equal(new[] { 3, 1, 3 }, new[] { engine.ReviewErrorCount, engine.ReviewInformationCount, engine.WarningCount });
         }
 

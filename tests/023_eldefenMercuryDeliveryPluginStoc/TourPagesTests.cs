@@ -99,6 +99,13 @@ namespace eldefen.Tests
                 page.View.Activate();
                 Assert.Equal("The report was not delivered through E-mail (SMTP): " + m_host.State[DeliveryReturnFlags.FAILED_DELIVERY], Field<Label>(page, "lblResult").Text);
                 Assert.Contains("Exception occurred while attempting the delivery", Field<Label>(page, "lblResult").Text);
+                // In a page 560 wide, as 021's window shows it, the reason wraps within the page and shows whole.
+                Label result = Field<Label>(page, "lblResult");
+                result.Text += " " + string.Join(" ", Enumerable.Repeat("The mail server refused the connection.", 6));
+                page.View.Dock = DockStyle.Fill;
+                new Panel { Size = new System.Drawing.Size(560, 400) }.Controls.Add(page.View);
+                System.Drawing.Size text = TextRenderer.MeasureText(result.Text, result.Font, new System.Drawing.Size(result.Width - result.Padding.Horizontal, 0), TextFormatFlags.WordBreak);
+                Assert.True(result.Right <= 560 && text.Height <= result.Height - result.Padding.Vertical, result.Bounds + " " + text);
             }
         }
     }

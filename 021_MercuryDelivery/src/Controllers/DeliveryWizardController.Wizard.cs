@@ -108,7 +108,8 @@ namespace Mercury.Delivery.Controllers
 
             if (String.IsNullOrEmpty(SourceZapPath) || !File.Exists(SourceZapPath))
             {
-                MessageBox.Show("There is no report to deliver" + (String.IsNullOrEmpty(SourceZapPath) ? "." : ": '" + SourceZapPath + "' does not exist."), "Mercury Delivery", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                NotDeliveredReason = "There is no report to deliver" + (String.IsNullOrEmpty(SourceZapPath) ? "." : ": '" + SourceZapPath + "' does not exist.");
+                MessageBox.Show(NotDeliveredReason, "Mercury Delivery", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
             CreateTemporaryDirectory();

@@ -9,7 +9,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Views
 	public partial class DeliveryResultsFailedView : DeliveryPluginPageViewBase
 	{
 		private readonly DeliveryPluginPageBase m_page;
-		internal readonly Label lblResult = new Label { Name = "lblResult", Location = new Point(14, 60), Size = new Size(860, 80), ForeColor = Color.Red };
+		internal readonly Label lblResult = new Label { Name = "lblResult", Dock = DockStyle.Fill, Padding = new Padding(14, 13, 14, 0), ForeColor = Color.Red };
 
 		public DeliveryResultsFailedView(DeliveryPluginPageBase page)
 		{
@@ -17,6 +17,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Views
 			AutoSize = false;
 			ForeColor = Color.Black; // not the wizard panel's header colour, which its labels would take
 			Controls.Add(lblResult);
+			lblResult.BringToFront(); // fills the page below its title, so the text wraps at the page's width
 		}
 
 		public override void Activate()
