@@ -158,10 +158,11 @@ namespace eldefen.Appraisal.Contacts {
             base.OnPaint( e );
 
             if( this.BackgroundImage != null ) {
-                // Replaces BackgroundImage on every paint with a copy scaled to the control, and
-                // draws it offset by one eighth of its size. A 400x400 control therefore draws at
+                // Replaces BackgroundImage with a copy scaled to the control when its size differs,
+                // and draws it offset by one eighth of its size. A 400x400 control therefore draws at
                 // (50,50).
-                this.BackgroundImage = new Bitmap( this.BackgroundImage, Size );
+                if( this.BackgroundImage.Size != Size )
+                    this.BackgroundImage = new Bitmap( this.BackgroundImage, Size );
                 e.Graphics.DrawImage( this.BackgroundImage, this.BackgroundImage.Width/8, this.BackgroundImage.Height/8 );
             }
 
@@ -258,8 +259,7 @@ namespace eldefen.Appraisal.Contacts {
             // 300-pixel-high control, Y is clamped to the range -8 through 208.
             const int nMargin = 8;
 
-            // Y always follows the cursor within the margins, but in the inner case X keeps its
-            // current value and changes only when clamped at the right edge.
+            // X and Y follow the cursor within the margins and are clamped at the edges.
             if( this.m_bDragging && this.m_oSelectedImg != null && this.m_bEnableDrag ) {
 
                 var p = new Point( e.X - this.m_oSelectedImg.XAlign, e.Y - this.m_oSelectedImg.YAlign );
@@ -291,7 +291,7 @@ namespace eldefen.Appraisal.Contacts {
                                 new Point(
                                       p.X < -nMargin
                                       ? -nMargin
-                                      : this.m_oSelectedImg.Location.X,
+                                      : p.X,
                                       
                                       p.Y < -nMargin
                                             ? -nMargin
