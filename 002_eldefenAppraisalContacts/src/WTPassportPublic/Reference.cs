@@ -7,11 +7,13 @@ namespace eldefen.Appraisal.Contacts.WTPassportPublic {
     public class GetValidLoginsCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         private object[] results;
         internal GetValidLoginsCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(null, false, null) {
+                base(exception, cancelled, userState) {
+            this.results = results;
         }
         public XSiteUsers Result {
             get {
-                return null;
+                this.RaiseExceptionIfNecessary();
+                return ((XSiteUsers)(this.results[0]));
             }
         }
     }
@@ -27,11 +29,13 @@ namespace eldefen.Appraisal.Contacts.WTPassportPublic {
     public class InsertPassportCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         private object[] results;
         internal InsertPassportCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(null, false, null) {
+                base(exception, cancelled, userState) {
+            this.results = results;
         }
         public int Result {
             get {
-                return 0;
+                this.RaiseExceptionIfNecessary();
+                return ((int)(this.results[0]));
             }
         }
     }
@@ -43,11 +47,13 @@ namespace eldefen.Appraisal.Contacts.WTPassportPublic {
     public class GetTimeZoneListCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         private object[] results;
         internal GetTimeZoneListCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(null, false, null) {
+                base(exception, cancelled, userState) {
+            this.results = results;
         }
         public System.Data.DataSet Result {
             get {
-                return null;
+                this.RaiseExceptionIfNecessary();
+                return ((System.Data.DataSet)(this.results[0]));
             }
         }
     }
