@@ -137,10 +137,11 @@ namespace eldefen.Appraisal.Contacts {
         #region Methods
 
         /// <summary>
-        /// Every call adds another control to pnlContact and subscribes again; earlier controls are
-        /// neither removed nor unsubscribed, so repeated switching stacks them.
+        /// Every call replaces the previously hosted control in pnlContact, removing it and its
+        /// subscription before the new control is added.
         /// </summary>
         CompanyContactCtl CreateCompanyControl( Contact cSelectedContact ) {
+            this.RemoveCurrentControl();
             CompanyContactCtl ctlCompany = new CompanyContactCtl( this.m_oSettingsManager, this.m_ContactManager, cSelectedContact );
             this.pnlContact.Controls.Add( ctlCompany );
             // ChildWindow must be set before the control is created to take effect, because the
@@ -161,7 +162,23 @@ namespace eldefen.Appraisal.Contacts {
             this.m_bCurrentContactChanged = true;
         }
 
+        void RemoveCurrentControl() {
+            CompanyContactCtl ctlCompany = this.m_iCurrentManager as CompanyContactCtl;
+            if( ctlCompany != null )
+                ctlCompany.OnCompanyContactChanged -= this.ctlCompany_OnCompanyContactChanged;
+            IndividualContactCtl ctlIndividual = this.m_iCurrentManager as IndividualContactCtl;
+            if( ctlIndividual != null )
+                ctlIndividual.OnIndividualContactChanged -= this.ctlIndividual_OnIndividualContactChanged;
+            Control ctlOld = this.m_iCurrentManager as Control;
+            if( ctlOld != null ) {
+                this.pnlContact.Controls.Remove( ctlOld );
+                ctlOld.Dispose();
+            }
+            this.m_iCurrentManager = null;
+        }
+
         IndividualContactCtl CreateIndividualControl() {
+            this.RemoveCurrentControl();
             IndividualContactCtl ctlIndividual = new IndividualContactCtl( this.m_oSettingsManager, this.m_ContactManager );
             this.pnlContact.Controls.Add( ctlIndividual );
             ctlIndividual.ChildWindow = this.m_bChildWindow;
@@ -176,7 +193,7 @@ namespace eldefen.Appraisal.Contacts {
 
         /// <summary>
         /// Renames the main settings file from the original name to the contact's current name,
-        /// then renames every backup file whose name starts with the original name. Returns false
+        /// then renames every backup file named the original name (any extension). Returns false
         /// if any move throws.
         /// </summary>
         bool RenameUserSettings( string strUsersDir, string strOriginalName, Contact cCurContact ) {
@@ -207,13 +224,12 @@ namespace eldefen.Appraisal.Contacts {
                 this.dumpErr( oRootContactBackup.FullName );
 
                 foreach( FileInfo cFile in oRootContactFiles ) {
-                    // StartsWith matching also catches other contacts whose names begin with the
-                    // original name; for example, "Smith" also matches "Smithson.settings".
-                    if( cFile.Name.StartsWith( strOriginalName ) ) {
+                    // Only files whose name without extension equals the original name match;
+                    // for example, "Smith" does not match "Smithson.settings".
+                    if( Path.GetFileNameWithoutExtension( cFile.Name ) == strOriginalName ) {
                         this.dumpErr( "Moving backup file: " + cFile.Name );
                         // The file was just listed from this folder, so this test is normally true
-                        // and the file keeps its own extension. Two matching files with the same
-                        // extension map to the same target, and the second move throws.
+                        // and the file keeps its own extension.
                         if( File.Exists( string.Format( "{0}SettingsBackup\\{1}", strUsersDir, cFile.Name ) ) ) {
                             File.Move( string.Format( "{0}SettingsBackup\\{1}", strUsersDir, cFile.Name ),
                                        string.Format( "{0}SettingsBackup\\{1}{2}", strUsersDir, cCurContact.ContactName, cFile.Extension ) );
@@ -295,9 +311,9 @@ namespace eldefen.Appraisal.Contacts {
         }
 
         private void frmContacts_Closing( object sender, System.ComponentModel.CancelEventArgs e ) {
-            // Prompts only when a hosted control reported a change and Save is still enabled.
-            // Answering No closes the form without saving.
-            if( this.m_bCurrentContactChanged && this.btnOK.Enabled ) {
+            // Prompts only when a hosted control reported a change, Save is still enabled and
+            // Cancel was not clicked. Answering No closes the form without saving.
+            if( !this.m_bCancelClicked && this.m_bCurrentContactChanged && this.btnOK.Enabled ) {
                 DialogResult oResponse = 
                     MessageBox.Show( "Save your changes/additions before closing the window?",
                                        this.m_oAppSettings.DialogCaption, MessageBoxButtons.YesNo, MessageBoxIcon.Warning );
@@ -756,6 +772,8 @@ namespace eldefen.Appraisal.Contacts {
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(221)))), ((int)(((byte)(221)))), ((int)(((byte)(220)))));
             this.CancelButton = this.btnCancel;
+            // Cancel closes in btnCancel_Click, once its flag is set; a DialogResult on the button would close the form first.
+            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.None;
             this.ClientSize = new System.Drawing.Size(432, 658);
             this.Controls.Add(this.lblHeading);
             this.Controls.Add(this.pnlTypeofCompany);

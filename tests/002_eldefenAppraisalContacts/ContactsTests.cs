@@ -93,6 +93,24 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void CancelAfterAnEditClosesWithoutAskingToSave()
+        {
+            var company = new Contact(Contact.ContactType.COMPANY) { Company = "Prairie Appraisal" };
+            var form = new frmContacts(company, company, true, false, m_oSettings);
+            bool bAsked = false;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible);
+                if (box != null) { bAsked = true; box.Close(); }
+            };
+            form.Shown += (s, e) => { Type(form, "txtCoEmail", "office@prairie.test"); timer.Start(); Click(form, "btnCancel"); };
+            Assert.Equal(DialogResult.Cancel, form.ShowDialog());
+            timer.Dispose();
+            Assert.False(bAsked);
+        }
+
+        [Fact]
         public void LicenseEnteredInTheLicenseFormIsListedWithTheContact()
         {
             var person = new Contact();
