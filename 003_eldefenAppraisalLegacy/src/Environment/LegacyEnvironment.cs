@@ -82,7 +82,7 @@ namespace eldefen.Appraisal.Legacy.Environment
             POCKET = 2048,
             APEX = 4096,
             POCKETAPEX = 8192,
-            MOBILESKETCH = 16834,
+            MOBILESKETCH = 16384,
             /// <summary>
             /// Two-bit mask: ENT (512) | X12 (16) = 528. (options &amp; ENTMASK) != 0 is true when
             /// either bit is set, while == ENTMASK is true only when both are set.
