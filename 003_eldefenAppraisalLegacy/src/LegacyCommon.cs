@@ -9,8 +9,14 @@ namespace eldefen.Appraisal.Legacy
         /// Blocks the calling thread. On a Windows Forms UI thread the window stops repainting and
         /// responding until the call returns.
         /// </summary>
+        public static int Sleep(long dwMilliseconds)
+        {
+            NativeSleep(unchecked((uint)dwMilliseconds));
+            return 0;
+        }
+
         [DllImport("KERNEL32.DLL", EntryPoint = "Sleep", CharSet = System.Runtime.InteropServices.CharSet.Ansi)]
-        public static extern int Sleep(long dwMilliseconds);
+        private static extern void NativeSleep(uint dwMilliseconds);
 
         // -----------------------------------------------------
         //  ConversionHistory function
