@@ -242,7 +242,10 @@ namespace eldefen.Appraisal.MobileSync
                         // Every MobileSyncFolder must carry PairingGUID or this throws. All nodes
                         // with this GUID are removed, duplicates included.
                         if (xNodeSyncFolder.Attributes.GetNamedItem("PairingGUID").Value == strPairingGUID)
+                        {
                             xNodeSyncFolder.ParentNode.RemoveChild(xNodeSyncFolder);
+                            IsDirty = true;
+                        }
                     }
                     // This save also runs folder validation, so missing folders are dropped in the
                     // same write.
@@ -306,7 +309,7 @@ namespace eldefen.Appraisal.MobileSync
         /// </summary>
         public XmlNode AddSyncFolder(string strFolderPath, string strPairingGuid)
         {
-            XmlNode xNodeSyncFolder = m_DocSync.SelectSingleNode("/MobileSync/MobileSyncFolder[@Location='" + strFolderPath + "']");
+            XmlNode xNodeSyncFolder = m_DocSync.SelectSingleNode("/MobileSync/MobileSyncFolder[@Location=" + ToXPathLiteral(strFolderPath) + "]");
 
             if (xNodeSyncFolder == null)
             {
@@ -316,7 +319,7 @@ namespace eldefen.Appraisal.MobileSync
                 oSFI.Save();
 
                 // Save does not return the node, so it is looked up again after being appended.
-                xNodeSyncFolder = m_DocSync.SelectSingleNode("/MobileSync/MobileSyncFolder[@Location='" + strFolderPath + "']");
+                xNodeSyncFolder = m_DocSync.SelectSingleNode("/MobileSync/MobileSyncFolder[@Location=" + ToXPathLiteral(strFolderPath) + "]");
 
                 ApplicationHandler.LogDebugImmediate("\r\n" + "AddSyncFolder", m_eProductInfoType);
                 // The Value of an element node is null, so only the label is logged.
@@ -344,7 +347,7 @@ namespace eldefen.Appraisal.MobileSync
         public XmlNode AddSyncFolder(string strFolderPath, string strPairingGuid,
             int nFolderQLMode, string strFolderTDBUser, string strPairedUser)
         {
-            XmlNode xNodeSyncFolder = m_DocSync.SelectSingleNode("/MobileSync/MobileSyncFolder[@Location='" + strFolderPath + "']");
+            XmlNode xNodeSyncFolder = m_DocSync.SelectSingleNode("/MobileSync/MobileSyncFolder[@Location=" + ToXPathLiteral(strFolderPath) + "]");
 
             if (xNodeSyncFolder == null)
             {
@@ -354,7 +357,7 @@ namespace eldefen.Appraisal.MobileSync
                 oSFI.FolderQLMode = nFolderQLMode; oSFI.FolderTDBUser = strFolderTDBUser; oSFI.PairedUser = strPairedUser;
                 oSFI.Save();
 
-                xNodeSyncFolder = m_DocSync.SelectSingleNode("/MobileSync/MobileSyncFolder[@Location='" + strFolderPath + "']");
+                xNodeSyncFolder = m_DocSync.SelectSingleNode("/MobileSync/MobileSyncFolder[@Location=" + ToXPathLiteral(strFolderPath) + "]");
 
                 ApplicationHandler.LogDebugImmediate("\r\n" + "AddSyncFolder", m_eProductInfoType);
                 ApplicationHandler.LogDebugImmediate("xNodeSyncFolder:" + xNodeSyncFolder.Value, m_eProductInfoType);
@@ -484,7 +487,7 @@ namespace eldefen.Appraisal.MobileSync
                 CreateSyncFile();
 
 			// Find the folder if it exists.
-			xNodeSyncFolder = m_DocSync.SelectSingleNode("MobileSync/MobileSyncFolder[@Location='" + strFolder + "']");
+			xNodeSyncFolder = m_DocSync.SelectSingleNode("MobileSync/MobileSyncFolder[@Location=" + ToXPathLiteral(strFolder) + "]");
 
             if (xNodeSyncFolder == null)
                 return MobileSyncFolderState.None;
@@ -634,7 +637,7 @@ namespace eldefen.Appraisal.MobileSync
         public SyncFolderInfo GetSyncFolderInfo(string strFolderPath)
         {
             SyncFolderInfo oSFI = null;
-            XmlNode xNodeSyncFolder = m_DocSync.SelectSingleNode("/MobileSync/MobileSyncFolder[@Location='" + strFolderPath + "']");
+            XmlNode xNodeSyncFolder = m_DocSync.SelectSingleNode("/MobileSync/MobileSyncFolder[@Location=" + ToXPathLiteral(strFolderPath) + "]");
 
             if (xNodeSyncFolder != null)
                 oSFI = new SyncFolderInfo(m_eProductInfoType, this, xNodeSyncFolder);
@@ -645,6 +648,18 @@ namespace eldefen.Appraisal.MobileSync
         #endregion
 
         #region Private functions
+
+        /// <summary>
+        /// Quotes a value as an XPath string literal, using concat when it holds both quote kinds.
+        /// </summary>
+        private static string ToXPathLiteral(string strValue)
+        {
+            if (strValue == null || !strValue.Contains("'"))
+                return "'" + strValue + "'";
+            if (!strValue.Contains("\""))
+                return "\"" + strValue + "\"";
+            return "concat('" + strValue.Replace("'", "',\"'\",'") + "')";
+        }
 
         /// <summary>
         /// ReasonCode is the service's ValidPairingID, 1 when no GUID was given, or -1 with the

@@ -91,6 +91,21 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void AFolderNamedWithAnApostropheIsPaired_AndItsBrokenPairingIsSaved()
+        {
+            string obrien = Folder("O'Brien"), sync = Path.Combine(m_dir, "sync");
+            var manager = new MobileSyncManager(ProductInfo.Applications.WinTOTAL, sync);
+            manager.CreateSyncFile();
+            string guid = manager.PairWithDevice(obrien, "482913", "100200");
+            Assert.Equal(MobileSyncFolderState.SyncFolderPaired, manager.GetSyncFolderState(obrien));
+
+            manager.BreakPairing(guid);
+            var reader = new MobileSyncManager(ProductInfo.Applications.WinTOTAL, sync);
+            Assert.True(reader.RefreshXMLDoc());
+            Assert.Empty(reader.GetSyncFolders(false));
+        }
+
+        [Fact]
         public void SavingDropsFoldersGoneFromDisk_AndKeepsUnpairedOnesMarked()
         {
             string smith = Folder("Smith"), jones = Folder("Jones");
