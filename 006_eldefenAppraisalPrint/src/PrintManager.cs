@@ -397,6 +397,8 @@ namespace eldefen.Appraisal.Print
                 oDialog.m_PrinterProfiles = new PrinterProfiles(oCommonSettings);
                 oPrinterProfiles = oDialog.m_PrinterProfiles;
             }
+            else
+                oDialog.m_PrinterProfiles = oPrinterProfiles;
 
             oDialog.txtName.Text = Path.GetFileName(strFileName);
 
@@ -461,15 +463,14 @@ namespace eldefen.Appraisal.Print
             PrinterProfiles PrinterProfiles = m_oPrintDialog.PrinterProfile;
 
 
-            // BeginInvoke queues the five-argument overload on a thread-pool thread, so this
-            // method returns before that call completes. PDF and fax output instead run on the
-            // calling thread before returning.
+            // The five-argument overload runs on the calling thread for every mode, so this
+            // method returns only after that call completes.
             if (Mode == PrintMode.Printer)
             {
-                // use the async call here to make the printing dialog responsive while printing the pdf
+                // call through the delegate on the calling thread, which owns the dialog
                 SendToPrinterCallback Caller = new SendToPrinterCallback(SendToPrinter);
 
-                Caller.BeginInvoke(Mode, strPDFFileName, LaunchMode, PDFOptions, DialogOwner, null, null);
+                Caller.Invoke(Mode, strPDFFileName, LaunchMode, PDFOptions, DialogOwner);
             }
             else
             {
