@@ -195,7 +195,11 @@ namespace eldefen.Appraisal.Print
             // already set.
             var oNode = GetProfileByName(a_Name);
             if (oNode != null)
+            {
                 oNode.ParentNode.RemoveChild(oNode);
+                m_ProfileList.Remove(a_Name);
+                m_ProfileNodeList = m_Xml.SelectNodes(PRINT_PROFILE);
+            }
             Save();
         }
 
@@ -206,7 +210,13 @@ namespace eldefen.Appraisal.Print
             // A rename always targets the current profile, not a_Profile. Other attributes are
             // updated in place on a_Profile, or appended when missing. Nothing is saved here.
             if (a_Attribute == "Name" || a_Attribute == "name")
+            {
+                int iIndex = m_ProfileList.IndexOf(m_Profile.Attributes["name"].Value);
+                if (iIndex >= 0)
+                    m_ProfileList[iIndex] = a_Value;
                 m_Profile.Attributes["name"].Value = a_Value;
+                m_strCurrentProfileName = a_Value;
+            }
             else
                 if (a_Profile != null && a_Profile.Attributes[a_Attribute] != null)
                     a_Profile.Attributes[a_Attribute].Value = a_Value;
@@ -403,8 +413,10 @@ namespace eldefen.Appraisal.Print
                     XmlNode xnParent = m_Xml.SelectSingleNode(PRINT_PROFILES);
                     xnParent.AppendChild(xePrintProfile);
 
-                    // Keeps the cached name list in step with the document.
-                    m_ProfileList.Add(a_Name);
+                    // Keeps the node list, and the cached name list once loaded, in step with the document.
+                    m_ProfileNodeList = m_Xml.SelectNodes(PRINT_PROFILE);
+                    if (m_ProfileList.Count > 0)
+                        m_ProfileList.Add(a_Name);
                     return true;
                 }
                 catch (System.Xml.XmlException)
@@ -478,6 +490,9 @@ namespace eldefen.Appraisal.Print
             oRoot.RemoveChild(oRootReport);
 
             oRoot.AppendChild(m_ProfilesRestore);
+            m_ProfileNodeList = m_CommonSettings.SettingsDoc.SelectNodes(PRINT_PROFILE);
+            if (m_Profile != null)
+                m_Profile = GetProfileByName(m_strCurrentProfileName);
 
             // The cached names are rebuilt from ProfileNodeList.
             m_ProfileList.Clear();

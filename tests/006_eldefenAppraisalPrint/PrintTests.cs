@@ -76,5 +76,16 @@ namespace eldefen.Tests
             Assert.Equal("0.40", reread.MainTopMargin);
             Assert.Equal("Photo Jet", reread.PhotoPrinter);
         }
+
+        [Fact]
+        public void TheProfileListFollowsProfilesAddedAndDeleted()
+        {
+            var profiles = new PrinterProfiles(WinTOTALSettings());
+            Assert.True(profiles.AddProfile("Legal tray", "Office Laser", "0.9", "0.25", "0.40", "True",
+                "", "1.0", "0.5", "0.5", "False", "", "0.0", "0.5", "0.5"));
+            Assert.Equal(new[] { "Default Profile", "Legal tray" }, profiles.ProfileList);
+            profiles.DeleteProfile("Legal tray");
+            Assert.Equal(new[] { "Default Profile" }, profiles.ProfileList);
+        }
     }
 }
