@@ -562,7 +562,8 @@ namespace eldefen.Appraisal.Print
         private void dgvForms_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             // Commits the fax mark of the edited row to Pages and to the separate-invoice option.
-            UpdateSeperateInvoiceCheck(e.RowIndex, (bool)dataGridView1.Rows[e.RowIndex].Cells[ClmFaxMarked.Name].Value);
+            if (e.ColumnIndex == ClmFaxMarked.Index)
+                UpdateSeperateInvoiceCheck(e.RowIndex, (bool)dataGridView1.Rows[e.RowIndex].Cells[ClmFaxMarked.Name].Value);
         }
 
         /// <summary>
@@ -1206,8 +1207,9 @@ namespace eldefen.Appraisal.Print
             this.nudHighlightedCopiesPdf.Value = a_PageCopies;
             this.nudCopies.Value = a_PageCopies;
             this.nudHighlightedCopies.Value = a_PageCopies;
-            // Report copies are stored as the value minus one; e.g. 4 gives 3.
-            this.m_oEngine.CopiesPerReport = this.m_iReportCopies = a_PageCopies - 1;
+            // Report copies are stored as in nudCopies_ValueChanged_1: the full value in Printer
+            // mode, otherwise the value minus one; e.g. 4 gives 3.
+            this.m_oEngine.CopiesPerReport = this.m_iReportCopies = this.m_oMode == PrintMode.Printer ? a_PageCopies : a_PageCopies - 1;
             this.m_bIgnoreNumericValueChange = false;
         }
 
@@ -1556,7 +1558,9 @@ namespace eldefen.Appraisal.Print
                 // A ComboBox raises SelectedIndexChanged only when the index actually changes, so
                 // this sync and the reverse one below stop after one round. An empty selection
                 // (-1) is not forwarded.
-                this.cboPrintProfile.SelectedIndex = a_ProfileIndex;
+                PrinterProfiles.ProfilesProfile oProfile = this.cboPrintProfile.Items.Cast<PrinterProfiles.ProfilesProfile>().FirstOrDefault(x => x.Name == (string)this.cboPdfProfiles.SelectedItem);
+                if (oProfile != null)
+                    this.cboPrintProfile.SelectedItem = oProfile;
             }
         }
 
@@ -1586,7 +1590,7 @@ namespace eldefen.Appraisal.Print
                 this.m_oPrinterSettingsMain = oProfile.PrinterSettings;
             }
 
-            this.cboPdfProfiles.SelectedIndex = this.cboPrintProfile.SelectedIndex;
+            this.cboPdfProfiles.SelectedItem = this.cboPrintProfile.SelectedIndex >= 0 ? ((PrinterProfiles.ProfilesProfile)this.cboPrintProfile.SelectedItem).Name : null;
         }
 
         /// <summary>
