@@ -183,8 +183,8 @@ namespace eldefen.Tests
                 "<File><LegacyData dataCode='NOTE'/></File></Form>");
             string data = Path.Combine(m_dir, "report.data");
             // two header entries, then per form: form id, task id, values two entries apart,
-            // and three entries before the next form's id
-            File.WriteAllLines(data, new[] { "H1", "H2", "101", "7", "250000", "-", "3", "-", "-", "102", "8", "hello" });
+            // and the next form's id right after the last value
+            File.WriteAllLines(data, new[] { "H1", "H2", "101", "7", "250000", "-", "3", "102", "8", "hello" });
 
             XmlDocument report = LegacyDataConverter.ConvertDataFileToXmlReportDocument(data, form);
 
@@ -208,7 +208,7 @@ namespace eldefen.Tests
             string form = Path.Combine(m_dir, "form.xml");
             File.WriteAllText(form, "<Form><File><LegacyData dataCode='PRICE'/></File><File><LegacyData dataCode='NOTE'/></File></Form>");
             string data = Path.Combine(m_dir, "short.data");
-            File.WriteAllLines(data, new[] { "H1", "H2", "101", "7", "250000", "-", "-", "102", "8" });
+            File.WriteAllLines(data, new[] { "H1", "H2", "101", "7", "250000", "102", "8" });
 
             XmlDocument report = LegacyDataConverter.ConvertDataFileToXmlReportDocument(data, form);
 

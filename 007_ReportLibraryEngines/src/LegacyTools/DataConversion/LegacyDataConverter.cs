@@ -143,9 +143,9 @@ namespace ReportLibrary.Engines.LegacyTools.DataConversion
                     iStartIndex += 2;
                 }
 
-                // After the last field, the index moves three more to reach the next form's ID.
-                // Example: last field at 8, iStartIndex 6, next form starts at 9.
-                iStartIndex += 3;
+                // After the last field, the index moves one more to reach the next form's ID.
+                // Example: last field at 8, iStartIndex 8, next form starts at 9.
+                iStartIndex += 1;
 
                 ReportData.AppendChild(p_ReportDataSeq);
             }
