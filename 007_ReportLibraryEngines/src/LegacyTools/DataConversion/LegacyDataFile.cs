@@ -257,15 +257,15 @@ namespace ReportLibrary.Engines.LegacyTools.DataConversion
                                         // its first character is tested, so "Name = X" becomes
                                         // "name=x"; an all-blank line leaves it empty and indexing
                                         // the first character throws.
+                                        string strRawLine = strLine;
                                         strLine = Regex.Replace(strLine.ToLower(), @"\s", string.Empty);
                                         cStrLine = strLine.ToCharArray();
 
                                         if (cStrLine[0] == Convert.ToChar("n"))						// if its the form name
                                         {                                                   // replace all blanks with underlines
-                                            // The line has no whitespace left here, so the
-                                            // replacement has nothing to change and the form name
-                                            // keeps the "name=" prefix.
-                                            m_formName = Regex.Replace(strLine, @"\s", "_");
+                                            // The name is taken from the original line after the
+                                            // '=', keeping its case, with inner blanks replaced.
+                                            m_formName = Regex.Replace(strRawLine.Substring(strRawLine.IndexOf('=') + 1).Trim(), @"\s", "_");
                                         }
                                         else if (cStrLine[0] == Convert.ToChar("v"))				// not relevant for Aurora 3.9.0
                                         {
@@ -285,16 +285,11 @@ namespace ReportLibrary.Engines.LegacyTools.DataConversion
                                         }
                                         else if (cStrLine[0] == Convert.ToChar("p"))				// page count
                                         {
-                                            // After dropping the last character the rest must
-                                            // parse as an integer, so a line like "pages=3;"
-                                            // throws here, because the prefix stays in the text.
-                                            m_formPageCount = Int32.Parse(strLine.Remove(strLine.Length - 1, 1));
+                                            // Only the digits of the line are parsed as the
+                                            // page count.
+                                            m_formPageCount = Int32.Parse(Regex.Replace(strLine, @"\D", string.Empty));
                                         }
 
-                                        // The file type is replaced by the processed line, so
-                                        // later lines no longer match "Aurora Report Form" and
-                                        // fall to the default case.
-                                        sFileType = strLine;
                                         break;
                                     case "myCommander Dataform File":						// no code here yet for Dataform
                                         break;
@@ -320,9 +315,10 @@ namespace ReportLibrary.Engines.LegacyTools.DataConversion
         {
             // Assign types and read data file.
             int fileDataType = OLD_AURORA_DATA;
+            ByteStreamReader sr_File = null;
             try
             {
-                ByteStreamReader sr_File = new ByteStreamReader(strDataFile);
+                sr_File = new ByteStreamReader(strDataFile);
                 char[] cStrLine = null;
                 byte[] byteLine = sr_File.GetLineBin();
 
@@ -380,13 +376,16 @@ namespace ReportLibrary.Engines.LegacyTools.DataConversion
                                     {
                                         // An unknown version makes the method return 0, meaning
                                         // the file was not read.
+                                        sr_File.Close();
                                         return 0;
                                     }
                                 }
                                 if (fileDataType == NEW_AURORA_DATA)
                                 {
                                     // Version 4 files are handed whole to the binary reader, and
-                                    // this line reader is left open.
+                                    // this line reader is closed first.
+                                    sr_File.Close();
+                                    sr_File = null;
                                     return ReadBinaryDataFile(strDataFile) ? 1 : 0;
                                 }
 
@@ -467,7 +466,9 @@ namespace ReportLibrary.Engines.LegacyTools.DataConversion
             catch (Exception ex)
             {
                 System.Diagnostics.Trace.WriteLine(ex.ToString());
-                // Any exception while reading yields 0 and leaves the data reader open.
+                // Any exception while reading yields 0 and closes the data reader.
+                if (sr_File != null)
+                    sr_File.Close();
                 return 0;
             }
 
