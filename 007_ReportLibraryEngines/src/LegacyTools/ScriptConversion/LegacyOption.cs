@@ -208,6 +208,7 @@ namespace ReportLibrary.Engines.LegacyTools.ScriptConversion
                     //
                     // Know no argument to follow
                     //
+                    bResult = true;
                     a_OptionList.Add(opt);
                 }
                 else if (opt.OptionDataType == OptionDataTypes.RGBColor)
@@ -215,7 +216,7 @@ namespace ReportLibrary.Engines.LegacyTools.ScriptConversion
                     LegacyRgbColorOption rgbOpt = new LegacyRgbColorOption();
                     rgbOpt.Option = opt.Option;
                     rgbOpt.OptionDataType = opt.OptionDataType;
-                    if (!rgbOpt.ParseHelper(ref strLegacyContent))
+                    if (!(bResult = rgbOpt.ParseHelper(ref strLegacyContent)))
                     {
                         // ERROR ***
                         break;
@@ -247,8 +248,7 @@ namespace ReportLibrary.Engines.LegacyTools.ScriptConversion
 
                 }
             }
-            // The result reflects only the last delimited value parsed; input of only
-            // argument-less options returns false.
+            // The result reflects the last option parsed; input with no options returns false.
             return bResult;
         }
         #endregion
