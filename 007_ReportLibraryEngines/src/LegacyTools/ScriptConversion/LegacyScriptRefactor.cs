@@ -64,10 +64,9 @@ namespace ReportLibrary.Engines.LegacyTools.ScriptConversion
 
                 x_EditCommand = Form.FindEdit(FieldToken.GetVarNameFieldToken(x_iOperandIndex));
 
-                // Returns at the first reference that is not found as an edit, so later references
-                // in the same calc are never checked.
+                // Skips any reference that is not found as an edit and goes on with the next one.
                 if (x_EditCommand == null)
-                    return;
+                    continue;
 
                 if (x_EditCommand.VarName.StartsWith(SubjectPlaceholder.IF_TRACKER_PREFIX))
                 {// x_EditCommandInfoList is a list of edits to determine to if carry results
@@ -114,7 +113,8 @@ namespace ReportLibrary.Engines.LegacyTools.ScriptConversion
                             int ar_iRegionNumber, ar_iDistanceNumber;
 
                             EditCommand.GetMarketAndDistanceRegionsBasedOnFieldNameEnding(x_strLengthCalledFor, out ar_iRegionNumber, out ar_iDistanceNumber);
-                            x_AutoCopyCommand.DescriptionRegionsNeeded.Union(new int[] { ar_iRegionNumber, ar_iDistanceNumber });
+                            x_AutoCopyCommand.DescriptionRegionsNeeded.Add(ar_iRegionNumber);
+                            x_AutoCopyCommand.DescriptionRegionsNeeded.Add(ar_iDistanceNumber);
                         }
                     }
 
@@ -148,9 +148,10 @@ namespace ReportLibrary.Engines.LegacyTools.ScriptConversion
                         x_AutoCopyCommand.UseSourceCallInName = true;
                     }
         
-                    // Dictionary.Add throws when two trackers on a page end up with the same
-                    // AutoCopyName.
-                    ar_dcAutoCopyList.Add(x_AutoCopyCommand.AutoCopyName, x_AutoCopyCommand);
+                    // Only the first tracker on a page with a given AutoCopyName is kept; trackers
+                    // left without an AutoCopyName are skipped.
+                    if (x_AutoCopyCommand.AutoCopyName != null && !ar_dcAutoCopyList.ContainsKey(x_AutoCopyCommand.AutoCopyName))
+                        ar_dcAutoCopyList.Add(x_AutoCopyCommand.AutoCopyName, x_AutoCopyCommand);
                 }
             }
         }
