@@ -233,6 +233,8 @@ namespace ReportLibrary.Engines.Rendering
 							Debug.WriteLine(ex.ToString());
 						}
 #endif
+						// Focus of this thread cannot change while it sleeps, so retry once only.
+						break;
 					}
 				}
 				
