@@ -212,7 +212,7 @@ namespace ReportLibrary.Engines.Rendering
             // 
             // indicatedValueLabel
             // 
-			indicatedValueLabel.Text = "Gross %:";
+			indicatedValueLabel.Text = "Ind. Value:";
 			indicatedValueLabel.Width = 60;
 			indicatedValueLabel.TextAlign = LabelUserComponent.TextAlignNearFarCenter.Center;
             indicatedValueLabel.Top = 0;
@@ -228,7 +228,7 @@ namespace ReportLibrary.Engines.Rendering
             // 
             // weightLabel
             // 
-			weightLabel.Text = "Gross %:";
+			weightLabel.Text = "Weight:";
 			weightLabel.Width = 60;
 			weightLabel.TextAlign = LabelUserComponent.TextAlignNearFarCenter.Center;
             weightLabel.Top = 0;
