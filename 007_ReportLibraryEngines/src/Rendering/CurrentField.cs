@@ -183,7 +183,7 @@ namespace ReportLibrary.Engines.Rendering
 
             // A null or unprotected field gets an empty selection at index 0. Only a protected
             // field has its whole value selected.
-            if (this.FieldCommand.IsNull || !this.FieldCommand.IsProtected)
+            if (this.FieldCommand == null || this.FieldCommand.IsNull || !this.FieldCommand.IsProtected)
             {
                 this.CaretIndex = 0;
                 this.Select(0, 0);
