@@ -139,6 +139,10 @@ namespace ReportLibrary.Engines.Rendering
                     // use and deleted later by ClearFontPointers.
                     fontPointerCache[key] = fontPointer;
                 }
+                else
+                {
+                    this.LayoutContext.FontImpl.DeleteObject(fontPointer);
+                }
             };
             UseFont(key, asFontAction);
         }
@@ -251,6 +255,7 @@ namespace ReportLibrary.Engines.Rendering
 
             IntPtr hFont = this.LayoutContext.FontImpl.CreateFontIndirect(description);
             var fnt = Font.FromHfont(hFont);           
+            this.LayoutContext.FontImpl.DeleteObject(hFont);
             return fnt;
         }
 
@@ -328,6 +333,7 @@ namespace ReportLibrary.Engines.Rendering
 
             Font nativeFont = this.CreateNativeFont(key);
             hFont = nativeFont.ToHfont();
+            nativeFont.Dispose();
 
             return hFont;
         }
