@@ -313,7 +313,7 @@ namespace ReportLibrary.Engines.Rendering
 				System.Windows.Forms.ListControl lc = (System.Windows.Forms.ListControl)varControl;
 				return lc.Text;
 			}
-			else if (varControl.GetType().IsSubclassOf(typeof(System.Windows.Forms.Label)))
+			else if (varControl is System.Windows.Forms.Label)
 			{
 				System.Windows.Forms.Label lb = (System.Windows.Forms.Label)varControl;
 				return lb.Text;
@@ -645,6 +645,7 @@ namespace ReportLibrary.Engines.Rendering
 
 		private void picPhoto_MouseDoubleClick(object sender, MouseEventArgs e)
 		{
+			Image = null;
 			LoadImage();
 		}
 
