@@ -47,15 +47,15 @@ namespace ReportLibrary.Engines.Rendering
 			else
 				currentPosition = this.VerticalScroll.Value;
 
-			if (this.scrollPosition.Y < this.HorizontalScroll.Value)
+			if (this.scrollPosition.X < this.HorizontalScroll.Value)
 			{
-				int diff = this.scrollPosition.Y - this.HorizontalScroll.Value;
+				int diff = this.scrollPosition.X - this.HorizontalScroll.Value;
 				this.HorizontalScroll.Value += diff;
 			}
 
-			if (this.scrollPosition.X < this.VerticalScroll.Value)
+			if (this.scrollPosition.Y < this.VerticalScroll.Value)
 			{
-				int diff = this.scrollPosition.X - this.VerticalScroll.Value;
+				int diff = this.scrollPosition.Y - this.VerticalScroll.Value;
 				this.VerticalScroll.Value += diff;
 			}
 
@@ -104,9 +104,9 @@ namespace ReportLibrary.Engines.Rendering
 			int scrollLength = scrollMax - clientMax;
 
 
-			// scrollMax must exceed clientMax, or this division is by zero. Negative results are
+			// The bar moves by the same distance as the position. Negative results are
 			// clamped to 0 below.
-			int newPosition = scrollInfo.nPos + (diffScrollBarVals * diffPositions) / scrollLength;
+			int newPosition = scrollInfo.nPos - diffPositions;
 			if (newPosition < 0)
 				newPosition = 0;
 
