@@ -854,13 +854,16 @@ namespace ReportLibrary.Engines.Rendering
                     {
                         a_PrintDocument.PrinterSettings = a_PrinterSettings;
 
+                        m_bPrintSuccess = true;
                         a_PrintDocument.Print ( );
                     }
                     catch ( Exception a_Exception )
                     {
                         // A failure inside Print is only written to the debug output. It does not
-                        // reach the outer handler and does not make this method return false.
+                        // reach the outer handler, but it makes this method return false.
                         Debug.WriteLine ( "Error in print operation:  " + a_Exception.Message );
+                        m_bPrintSuccess = false;
+                        return ( false );
                     }
 
                     m_bPrintSuccess = true;
