@@ -468,7 +468,7 @@ namespace ReportLibrary.Utilities
         {
             string output = string.Join(", ", new List<byte>(RecordData).ConvertAll(b => b.ToString()).ToArray());
 
-            string strFillRGBIndicator = "13, 0, 20, 00";
+            string strFillRGBIndicator = "13, 0, 20, 0, ";
 
             int fillgloc = output.IndexOf(strFillRGBIndicator);
             int temppos = -1;
@@ -476,17 +476,21 @@ namespace ReportLibrary.Utilities
 
             if (fillgloc != -1)
             {
-                // The loop ends only when a match lands on the last character, or when a non-"0"
-                // alpha is found.
+                // The loop ends when a match lands on the last character, when no further match
+                // is found, or when a non-"0" alpha is found.
                 while (temppos != output.Length - 1)
                 {
                     temppos = output.IndexOf(strFillRGBIndicator, temppos + 1);
+                    if (temppos == -1)
+                    {
+                        break;
+                    }
 
                     if (temppos != -1 && temppos >= fillgloc)
                     {
                         // The offset counts characters in the joined text, not bytes.
-                        fillalphapos = temppos + 13;
-                        string strFillAlpha = output.Substring(fillalphapos, 2);
+                        fillalphapos = temppos + strFillRGBIndicator.Length;
+                        string strFillAlpha = output.Substring(fillalphapos).Split(',')[0];
 
                         if (strFillAlpha != "0")
                         {
