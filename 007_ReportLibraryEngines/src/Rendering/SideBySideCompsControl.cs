@@ -340,6 +340,7 @@ namespace ReportLibrary.Engines.Rendering
 					UserComponent ch = CreateCompHeader(page);
 					if (ch != null) compHeaderControls[page] = ch;
 				}
+				SetControls();
 			}
 			else reportEngineControl.Clear();
 			ShowHeaders();

@@ -1,0 +1,50 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using ReportLibrary;
+using ReportLibrary.Engines.Rendering;
+using ReportLibrary.Engines.Rendering.UserComponents;
+using ReportLibrary.Engines.Reporting;
+using Xunit;
+
+namespace eldefen.Tests
+{
+    public class MendsBTests
+    {
+        [Fact]
+        public void DroppingACompKeepsTheNavigationKeysOfItsPages()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "t007mendsb_" + Guid.NewGuid().ToString("N"));
+            string data = Path.Combine(Path.GetDirectoryName(new Uri(typeof(MendsBTests).Assembly.CodeBase).LocalPath), "Data", "Sxs");
+            Directory.CreateDirectory(dir);
+            try
+            {
+                using (Form form = new Form { Width = 1000, Height = 700 })
+                {
+                    SideBySideCompsControl control = new SideBySideCompsControl { Dock = DockStyle.Fill };
+                    form.Controls.Add(control);
+                    form.Show();
+                    Assert.True(new SideBySideFormBuilder(Path.Combine(data, "major.xml"), Path.Combine(data, "subject.xml"),
+                        Path.Combine(data, "comp.xml"), Path.Combine(dir, "sxs.xml"), "1A", 3, PropertyType.Comparable,
+                        SideBySideFormBuilder.QuickListArrowSide.Right, null, control).BuildSxSForm());
+                    var keys = (Dictionary<string, string>)typeof(SideBySideCompsControl)
+                        .GetProperty("AltKeyNav", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(control, null);
+                    int count = keys.Count;
+                    Assert.NotEqual(0, count);
+
+                    Assert.True(control.ReportEngineControl.DropPage(7, 3));
+
+                    Assert.Equal(count, keys.Count);
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+    }
+}
