@@ -347,14 +347,16 @@ namespace ReportLibrary.Engines.Rendering
 					{
 						// these guys should be set to nFirstElemNum
 						XmlNodeList pageFields = field.ParentNode.SelectNodes("text[@type='Field' and @targetExpressionId >= '4021' and @targetExpressionId <= '4038']");
-						var remElems = from f in pageFields.Cast<XmlNode>() where FieldLibrary.IsExpressionId(field.Attributes.GetOptionalAttributeValue<int>("targetExpressionId", FieldLibrary.None.TargetExpressionId), new string[] { FieldLibrary.CheckShaded.Grp09, FieldLibrary.CheckShaded.Grp10 }) select f;
-						if (!remElems.Any())
-							foreach (var area in remElems)
+						var remElems = from f in pageFields.Cast<XmlNode>() where FieldLibrary.IsExpressionId(f.Attributes.GetOptionalAttributeValue<int>("targetExpressionId", FieldLibrary.None.TargetExpressionId), new string[] { FieldLibrary.CheckShaded.Grp09, FieldLibrary.CheckShaded.Grp10 }) select f;
+						if (remElems.Any())
+							foreach (var area in remElems.ToList())
 							{
-								field.ParentNode.RemoveChild(area);
+								if (area.ParentNode != null)
+									area.ParentNode.RemoveChild(area);
 								foreach (XmlNode annot in pageFields)
 								{
-									annot.ParentNode.RemoveChild(annot);
+									if (annot.ParentNode != null)
+										annot.ParentNode.RemoveChild(annot);
 								}
 							}
 					}
@@ -367,14 +369,16 @@ namespace ReportLibrary.Engines.Rendering
 					{
 						// these guys should be set to nFirstElemNum
 						XmlNodeList pageFields = field.ParentNode.SelectNodes("text[@type='Field' and @targetExpressionId >= '4039' and @targetExpressionId <= '4056']");
-						var remElems = from f in pageFields.Cast<XmlNode>() where FieldLibrary.IsExpressionId(field.Attributes.GetOptionalAttributeValue<int>("targetExpressionId", FieldLibrary.None.TargetExpressionId), new string[] { FieldLibrary.CheckShaded.Grp09, FieldLibrary.CheckShaded.Grp10 }) select f;
-						if (!remElems.Any())
-							foreach (var area in remElems)
+						var remElems = from f in pageFields.Cast<XmlNode>() where FieldLibrary.IsExpressionId(f.Attributes.GetOptionalAttributeValue<int>("targetExpressionId", FieldLibrary.None.TargetExpressionId), new string[] { FieldLibrary.CheckShaded.Grp09, FieldLibrary.CheckShaded.Grp10 }) select f;
+						if (remElems.Any())
+							foreach (var area in remElems.ToList())
 							{
-								field.ParentNode.RemoveChild(area);
+								if (area.ParentNode != null)
+									area.ParentNode.RemoveChild(area);
 								foreach (XmlNode annot in pageFields)
 								{
-									annot.ParentNode.RemoveChild(annot);
+									if (annot.ParentNode != null)
+										annot.ParentNode.RemoveChild(annot);
 								}
 							}
 					}
@@ -387,14 +391,16 @@ namespace ReportLibrary.Engines.Rendering
 					{
 						// these guys should be set to nFirstElemNum
 						XmlNodeList pageFields = field.ParentNode.SelectNodes("text[@type='Field' and @targetExpressionId >= '4057' and @targetExpressionId <= '4074']");
-						var remElems = from f in pageFields.Cast<XmlNode>() where FieldLibrary.IsExpressionId(field.Attributes.GetOptionalAttributeValue<int>("targetExpressionId", FieldLibrary.None.TargetExpressionId), new string[] { FieldLibrary.CheckShaded.Grp09, FieldLibrary.CheckShaded.Grp10 }) select f;
-						if (!remElems.Any())
-							foreach (var area in remElems)
+						var remElems = from f in pageFields.Cast<XmlNode>() where FieldLibrary.IsExpressionId(f.Attributes.GetOptionalAttributeValue<int>("targetExpressionId", FieldLibrary.None.TargetExpressionId), new string[] { FieldLibrary.CheckShaded.Grp09, FieldLibrary.CheckShaded.Grp10 }) select f;
+						if (remElems.Any())
+							foreach (var area in remElems.ToList())
 							{
-								field.ParentNode.RemoveChild(area);
+								if (area.ParentNode != null)
+									area.ParentNode.RemoveChild(area);
 								foreach (XmlNode annot in pageFields)
 								{
-									annot.ParentNode.RemoveChild(annot);
+									if (annot.ParentNode != null)
+										annot.ParentNode.RemoveChild(annot);
 								}
 							}
 					}
@@ -407,14 +413,16 @@ namespace ReportLibrary.Engines.Rendering
 					{
 						// these guys should be set to nFirstElemNum
 						XmlNodeList pageFields = field.ParentNode.SelectNodes("text[@type='Field' and @targetExpressionId >= '4075' and @targetExpressionId <= '4092']");
-						var remElems = from f in pageFields.Cast<XmlNode>() where FieldLibrary.IsExpressionId(field.Attributes.GetOptionalAttributeValue<int>("targetExpressionId", FieldLibrary.None.TargetExpressionId), new string[] { FieldLibrary.CheckShaded.Grp09, FieldLibrary.CheckShaded.Grp10 }) select f;
-						if (!remElems.Any())
-							foreach (var area in remElems)
+						var remElems = from f in pageFields.Cast<XmlNode>() where FieldLibrary.IsExpressionId(f.Attributes.GetOptionalAttributeValue<int>("targetExpressionId", FieldLibrary.None.TargetExpressionId), new string[] { FieldLibrary.CheckShaded.Grp09, FieldLibrary.CheckShaded.Grp10 }) select f;
+						if (remElems.Any())
+							foreach (var area in remElems.ToList())
 							{
-								field.ParentNode.RemoveChild(area);
+								if (area.ParentNode != null)
+									area.ParentNode.RemoveChild(area);
 								foreach (XmlNode annot in pageFields)
 								{
-									annot.ParentNode.RemoveChild(annot);
+									if (annot.ParentNode != null)
+										annot.ParentNode.RemoveChild(annot);
 								}
 							}
 					}
@@ -427,14 +435,16 @@ namespace ReportLibrary.Engines.Rendering
 					{
 						// these guys should be set to nFirstElemNum
 						XmlNodeList pageFields = field.ParentNode.SelectNodes("text[@type='Field' and @targetExpressionId >= '4093' and @targetExpressionId <= '4110']");
-						var remElems = from f in pageFields.Cast<XmlNode>() where FieldLibrary.IsExpressionId(field.Attributes.GetOptionalAttributeValue<int>("targetExpressionId", FieldLibrary.None.TargetExpressionId), new string[] { FieldLibrary.CheckShaded.Grp09, FieldLibrary.CheckShaded.Grp10 }) select f;
-						if (!remElems.Any())
-							foreach (var area in remElems)
+						var remElems = from f in pageFields.Cast<XmlNode>() where FieldLibrary.IsExpressionId(f.Attributes.GetOptionalAttributeValue<int>("targetExpressionId", FieldLibrary.None.TargetExpressionId), new string[] { FieldLibrary.CheckShaded.Grp09, FieldLibrary.CheckShaded.Grp10 }) select f;
+						if (remElems.Any())
+							foreach (var area in remElems.ToList())
 							{
-								field.ParentNode.RemoveChild(area);
+								if (area.ParentNode != null)
+									area.ParentNode.RemoveChild(area);
 								foreach (XmlNode annot in pageFields)
 								{
-									annot.ParentNode.RemoveChild(annot);
+									if (annot.ParentNode != null)
+										annot.ParentNode.RemoveChild(annot);
 								}
 							}
 					}
@@ -609,7 +619,7 @@ namespace ReportLibrary.Engines.Rendering
 						for (int i = 0; i < subjectOverride.ChildNodes.Count; i++)
 						{
 							XmlNode childNode = subjectOverride.ChildNodes[(i + nSrcCol) % subjectOverride.ChildNodes.Count];
-							formOverride.ParentNode.ReplaceChild(ret.OwnerDocument.ImportNode(childNode, true), ret);
+							ret.AppendChild(ret.OwnerDocument.ImportNode(childNode, true));
 						}
 					}
 					else if (compOverride != XmlDoc.NullNode)
@@ -617,7 +627,7 @@ namespace ReportLibrary.Engines.Rendering
 						for (int i = 0; i < compOverride.ChildNodes.Count; i++)
 						{
 							XmlNode compNode = compOverride.ChildNodes[i];
-							formOverride.ParentNode.ReplaceChild(ret.OwnerDocument.ImportNode(compNode, true), ret);
+							ret.AppendChild(ret.OwnerDocument.ImportNode(compNode, true));
 						}
 					}
 				}
@@ -687,7 +697,7 @@ namespace ReportLibrary.Engines.Rendering
 
 				int majorIndex = GetMatchingMajorNodeIndex(majorNodeList, tmpNode, sourceCol);
 				// no next comp row on page for this item.  Create one.
-				nextRow = BuildPseudoSourceNode(tmpNode, sourceCol, nodelist[i - 1].Item(majorIndex), nodelist[i + 1].Item(majorIndex));
+				nextRow = BuildPseudoSourceNode(tmpNode, sourceCol, nodelist[i - 1].Item(majorIndex), i + 1 < nodelist.Length ? nodelist[i + 1].Item(majorIndex) : null);
 				if (tmpNode != null && nextRow != null)
 				{
 					wrap = false;
@@ -767,7 +777,7 @@ namespace ReportLibrary.Engines.Rendering
 
 				int majorIndex = GetMatchingMajorNodeIndex(majorNodeList, tmpNode, sourceCol);
 				// no next comp row on page for this item.  Create one.
-				prevRow = BuildPseudoSourceNode(tmpNode, sourceCol, nodelist[i - 1].Item(majorIndex), nodelist[i + 1].Item(majorIndex));
+				prevRow = BuildPseudoSourceNode(tmpNode, sourceCol, nodelist[i - 1].Item(majorIndex), i + 1 < nodelist.Length ? nodelist[i + 1].Item(majorIndex) : null);
 				if (tmpNode != null && prevRow != null) break;
 			}
 			return prevRow;
@@ -854,7 +864,7 @@ namespace ReportLibrary.Engines.Rendering
 
 		private string SetFocusToField(string fieldName)
 		{
-			return "eldefen.Engine.Pdf.SetFocusToField('" + fieldName + "');";
+			return "eldefen.Engine.Pdf.SetFocusToField(\"" + fieldName + "\");";
 		}
 
 		private string BuildSetFocusToScriptPart(XmlNode targetFieldNode, int sourceCol, int targetCol, int compCount, string value, string scriptEvent, XmlNodeList subjectNodes, XmlNodeList lastCompNodes)
