@@ -178,7 +178,8 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
                 {
                     System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(printBitmap);
                     g.Clear(System.Drawing.Color.Transparent);
-                    g.FillRectangle(new System.Drawing.SolidBrush(this.FillColor), this.RenderControl.ScaleRectangle(this.Rectangle, RenderingUtilities.NULL_RELATIVE_SIZE));
+                    using (System.Drawing.SolidBrush fillBrush = new System.Drawing.SolidBrush(this.FillColor))
+                        g.FillRectangle(fillBrush, this.RenderControl.ScaleRectangle(this.Rectangle, RenderingUtilities.NULL_RELATIVE_SIZE));
                     g.ApplyRenderingQuality();
                     g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
                     return g;
@@ -192,12 +193,13 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
                 using (System.Drawing.Graphics graphics = printGraphics.Value)
                 using (new LazyResource(printHdc))
                 {
-                    System.Drawing.Font f = this.RenderControl.DuplicateFontWithSize(this.Font, (float)(e.ScaleRatio));
+                    using (System.Drawing.Font f = this.RenderControl.DuplicateFontWithSize(this.Font, (float)(e.ScaleRatio)))
                     RenderingUtilities.DrawString(printHdc, this.Text, new System.Drawing.Point(), this.TextColor, this.Alignment, this.RenderControl.ScaleRectangle(this.Rectangle), f, graphics,
                         eldefen.Common.PDFLib.PDFTextRenderingMode.Fill);
                 }
 
                 e.Graphics.DrawImage(printBitmap, this.Rectangle, new System.Drawing.Rectangle(0, 0, printBitmap.Width, printBitmap.Height), System.Drawing.GraphicsUnit.Pixel);
+                printBitmap.Dispose();
             }
             else
             {
@@ -440,7 +442,7 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
 
                 if (point.X - this.X < textLocation)
                 {
-                    moveSize = textLocation == moveSize ? moveSize / 2 : moveSize - (textLocation - moveSize / 2);
+                    moveSize = offset + (moveSize - offset) / 2;
                 }
                 else if (point.X - this.X > textLocation)
                 {
@@ -456,7 +458,7 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
                 }
                 else
                 {
-                    return offset + moveSize;
+                    return moveSize;
                 }
             }
         }
@@ -782,6 +784,7 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
             {
                 if (this.selectionLength > 0)
                 {
+                    this.AddUndoStack();
                     this.DeleteSelection();
                     // DeleteSelection does not change selectionStart, so this puts the caret at
                     // the start of the removed range.
@@ -794,6 +797,7 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
                 // at the end. The caret stays where it is.
                 if (this.caretIndex != this.text.Length)
                 {
+                    this.AddUndoStack();
                     string firstHalf = this.text.Substring(0, this.caretIndex);
                     string secondHalf = this.text.Substring(this.caretIndex + 1, this.text.Length - (this.caretIndex + 1));
 
@@ -806,6 +810,7 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
         {
             if (this.selectionLength > 0)
             {
+                this.AddUndoStack();
                 this.DeleteSelection();
                 this.SetCaretIndex(this.selectionStart);
 
@@ -814,6 +819,7 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
 
             if (this.caretIndex > 0)
             {
+                this.AddUndoStack();
                 string firstHalf = this.text.Substring(0, this.caretIndex - 1);
                 string secondHalf = this.text.Substring(this.caretIndex, this.text.Length - this.caretIndex);
 
@@ -907,7 +913,7 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
         {
             if (this.caretIndex != this.text.Length)
             {
-                this.SetSelection(this.caretIndex, this.selectionLength + 1, this.caretIndex + 1);
+                this.SetSelection(this.selectionLength > 0 ? this.selectionStart : this.caretIndex, this.selectionLength + 1, this.caretIndex + 1);
             }
         }
 
