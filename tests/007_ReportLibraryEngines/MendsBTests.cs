@@ -16,6 +16,23 @@ namespace eldefen.Tests
     public class MendsBTests
     {
         [Fact]
+        public void ANestedPartIsPlacedAtItsParentsOffsetOnceAndIsNotHitWhenHidden()
+        {
+            using (ReportEngineControl control = new ReportEngineControl { Size = new Size(300, 200) })
+            {
+                LabelUserComponent parent = new LabelUserComponent(control) { Location = new PointF(100, 50), Size = new SizeF(150, 100) };
+                LabelUserComponent child = new LabelUserComponent(control) { Location = new PointF(10, 10), Size = new SizeF(20, 20) };
+                parent.Controls.Add(child);
+                control.UserComponents.Add(parent);
+
+                Assert.Equal(new PointF(110, 60), child.GetScreenPosition().Location);
+                Assert.Same(child, control.GetUserComponentAt(new Point(115, 65)));
+                child.Visible = false;
+                Assert.Same(parent, control.GetUserComponentAt(new Point(115, 65)));
+            }
+        }
+
+        [Fact]
         public void DroppingACompKeepsTheNavigationKeysOfItsPages()
         {
             string dir = Path.Combine(Path.GetTempPath(), "t007mendsb_" + Guid.NewGuid().ToString("N"));

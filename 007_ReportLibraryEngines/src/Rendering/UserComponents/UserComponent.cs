@@ -701,23 +701,13 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
     }
 
     /// <summary>
-    /// Sums Left and Top from this part up to the root. Example: a child at (5,5) inside a parent
-    /// at (10,20) under a root at (0,0) gives (15,25). The size is this part's own.
+    /// Uses this part's own Left and Top, relative to its parent. Ancestor offsets are added by
+    /// GetScreenPosition. The size is this part's own.
     /// </summary>
     private RectangleF ComputeDisplayRectangle()
     {
-      float x = 0;
-      float y = 0;
-
-      UserComponent p = this;
-
-      while (p != null)
-      {
-        x += p.Left;
-        y += p.Top;
-
-        p = p.parent;
-      }
+      float x = this.Left;
+      float y = this.Top;
 
       return new RectangleF(new PointF(x, y), this.size);
     }
@@ -870,6 +860,9 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
     {
       foreach (UserComponent component in this.components)
       {
+        if (!component.visible)
+          continue;
+
         UserComponent found = component.GetChildAtScreenPoint(point);
 
         if (found != null)
@@ -1099,6 +1092,9 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
       this.displayRectangle.Dispose();
 
       // If a focused part is being disposed, the control's focused component is cleared.
+      if (this.Focused)
+        this.ReportEngineControl.FocusedComponent = null;
+
       this.foreach_descendant(c =>
       {
         if (c.Focused)
@@ -1167,9 +1163,9 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
                     p.Top + this.ReportEngineControl.ReportFooterLocation.Y),
                 p.Size);
 
-        // Only fields ending at or above this part's top are considered. Y can move down, but the
+        // Only fields overlapping this part's top are considered. Y can move down, but the
         // height is left as it is.
-        if (pr.Bottom <= screenPosition.Top)
+        if (pr.Top <= screenPosition.Top && pr.Bottom > screenPosition.Top)
           screenPosition.Y = Math.Max(screenPosition.Y, (int)pr.Bottom);
       }
 
