@@ -63,5 +63,20 @@ namespace eldefen.Tests
                 Directory.Delete(dir, true);
             }
         }
+
+        [Fact]
+        public void AThreadSafeDictionaryCanBeWrittenWhileWalkedAndAMissingKeyReadsAsNull()
+        {
+            ThreadSafeDictionary<string, string> fields = new ThreadSafeDictionary<string, string>();
+            fields.Add("Price", "250000");
+            fields.Add("Address", "12 Elm Street");
+
+            foreach (KeyValuePair<string, string> field in fields)
+                fields[field.Key + " Copy"] = field.Value;
+
+            Assert.Equal(4, fields.Count);
+            Assert.Equal("250000", fields["Price Copy"]);
+            Assert.Null(((IDictionary)fields)["Owner"]);
+        }
     }
 }

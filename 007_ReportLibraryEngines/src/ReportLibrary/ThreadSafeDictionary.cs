@@ -475,10 +475,9 @@ namespace ReportLibrary
             IEnumerator<KeyValuePair<TKey, TValue>> result = null;
             this.ExecuteRead(delegate()
             {
-                // Only the creation of the enumerator is locked. Iterating it later runs without
-                // the lock, so a concurrent write can make MoveNext throw
-                // InvalidOperationException.
-                result = ((IDictionary<TKey, TValue>)this.m_Items).GetEnumerator();
+                // The entries are copied under the lock, so iterating the copy later is not
+                // affected by concurrent writes.
+                result = this.m_Items.ToList().GetEnumerator();
             });
 
             return result;
@@ -655,7 +654,11 @@ namespace ReportLibrary
                 object result = null;
                 this.ExecuteRead(delegate()
                 {
-                    result = this.m_Items[(TKey)key];
+                    TValue found;
+                    if (this.m_Items.TryGetValue((TKey)key, out found))
+                    {
+                        result = found;
+                    }
                 });
                 return result;
             }
