@@ -214,15 +214,15 @@ namespace ReportLibrary
         #region IEnumerable<T> Members
 
         /// <summary>
-        /// The enumerator is created under the read lock, but iterating it happens after the lock
-        /// is released.
+        /// A copy of the items is taken under the read lock, and the enumerator walks that copy
+        /// after the lock is released.
         /// </summary>
         public IEnumerator<T> GetEnumerator()
         {
             IEnumerator<T> result = null;
             ExecuteRead(delegate()
             {
-                result = m_Items.GetEnumerator();
+                result = new List<T>(m_Items).GetEnumerator();
             });
 
             return result;
@@ -233,8 +233,8 @@ namespace ReportLibrary
         #region IEnumerable Members
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            // This path takes no lock at all.
-            return m_Items.GetEnumerator();
+            // This path uses the same locked copy as the generic enumerator.
+            return GetEnumerator();
         }
         #endregion
     }
