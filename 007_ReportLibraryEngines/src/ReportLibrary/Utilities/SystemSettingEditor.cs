@@ -182,6 +182,10 @@ namespace ReportLibrary.Utilities
         void m_btAddSub_Click(object sender, EventArgs e)
         {
             TreeNode selectedNode = m_tvSystemSettings.SelectedNode;
+            if (selectedNode == null)
+            {
+                return;
+            }
             SystemSetting selectedSetting = (SystemSetting)selectedNode.Tag;
             SystemSettingEditor editor = new SystemSettingEditor();
             editor.ParentSystemSettingToAddTo = selectedSetting;
@@ -197,6 +201,10 @@ namespace ReportLibrary.Utilities
         void m_btRemove_Click(object sender, EventArgs e)
         {
             TreeNode selectedNode = m_tvSystemSettings.SelectedNode;
+            if (selectedNode == null)
+            {
+                return;
+            }
             SystemSetting selectedSetting = (SystemSetting)selectedNode.Tag;
             // Only leaf settings may be removed; a parent must be emptied first.
             if (selectedSetting.SubSystemSettings.Count > 0)
@@ -222,7 +230,7 @@ namespace ReportLibrary.Utilities
 
         void m_btClose_Click(object sender, EventArgs e)
         {
-            DialogResult = System.Windows.Forms.DialogResult.OK;
+            DialogResult = m_bNewSetting ? System.Windows.Forms.DialogResult.Cancel : System.Windows.Forms.DialogResult.OK;
             Close();
         } //end m_btClose_Click
 
@@ -256,7 +264,8 @@ namespace ReportLibrary.Utilities
                 SystemSetting parentOfFoundSetting;
                 // The message names the key the setting had before this edit, not the one typed in
                 // the box.
-                if (ListedSettingCollection.KeyExistsAnywhereInCollection(m_CurrentSystemSetting, parentSetting.SubSystemSettings, out parentOfFoundSetting))
+                if (ListedSettingCollection.KeyExistsAnywhereInCollection(m_CurrentSystemSetting, parentSetting.SubSystemSettings, out parentOfFoundSetting)
+                    || (m_tbKey.Text.Trim() != strOldValue && parentSetting.SubSystemSettings.KeyExists(m_tbKey.Text.Trim())))
                 {
                     string strMessage = "Can not update since the setting \"" + strOldValue + "\" already exists in \"" + parentSetting.Key + "\".";
                     MessageBox.Show(strMessage, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
