@@ -2299,14 +2299,14 @@ namespace ReportLibrary.Engines.Reporting.Commands
 
                 // Only a single-digit suffix such as "[3]" is recognised and incremented. Any
                 // parse error is swallowed, and the name is left as it was.
-                if (strCommandNameInKey[strCommandNameInKey.Length - 2] == '[')
+                if (strCommandNameInKey.Length >= 3 && strCommandNameInKey[strCommandNameInKey.Length - 3] == '[')
                 {
                     try
                     {
                         int iIndex;
                         if (bDuplicate)
                         {
-                            iIndex = Int32.Parse(strCommandNameInKey[strCommandNameInKey.Length - 1].ToString()) + 1;
+                            iIndex = Int32.Parse(strCommandNameInKey[strCommandNameInKey.Length - 2].ToString()) + 1;
                         }
                         else
                         {
@@ -2314,7 +2314,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
                             bDuplicate = true;
                         }
                         strCommandNameInKey =
-                            strCommandNameInKey.Substring(0, strCommandNameInKey.Length - 2) +
+                            strCommandNameInKey.Substring(0, strCommandNameInKey.Length - 3) +
                             "[" + iIndex.ToString() + "]";
                     }
                     catch { }
@@ -2818,7 +2818,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
             if (!(bc is GenericEditCommand))
                 return null;
             ScriptPart mv = bc.GetMemberValue("editfield");
-            if (mv == null || mv.SubPartsList.Count != 1)
+            if (mv == null || mv.SubPartsList == null || mv.SubPartsList.Count != 1)
                 return null;
             return mv.SubPartsList[0].ValueDataObject as BaseFieldCommand;
         }
