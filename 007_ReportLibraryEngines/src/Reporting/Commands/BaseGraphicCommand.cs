@@ -120,6 +120,10 @@ namespace ReportLibrary.Engines.Reporting.Commands
 			{
 				strHasXWithSpaceSet = " " + strHasXWithSpaceSet;
 			}
+			else
+			{
+				strHasXWithSpaceSet = null;
+			}
 
 			string	strHasYWithSpaceSet	= null;
 			if (GraphicCommandType == GraphicCommandTypes.Complex) {
@@ -245,11 +249,10 @@ namespace ReportLibrary.Engines.Reporting.Commands
 				}
 				else {
 					Color c = ReportLibraryCommonAppearance.GetColorValue(new EngineNavigation(), m_strLineColorKey, EngineName);
-					// ToArgb gives 8 hex digits when alpha is 0x80 or more; Substring(2) drops the
-					// alpha byte. For opaque red 0xFFFF0000 this gives "FF0000". With a low alpha,
-					// "X" prints fewer digits, and the cut no longer lands on the alpha byte.
+					// "X8" always gives 8 hex digits; Substring(2) drops the alpha byte. For
+					// opaque red 0xFFFF0000 this gives "FF0000".
 					strHasLineColor = string.Concat(" linecolor=\"",
-						c.ToArgb().ToString("X").Substring(2) , "\"");
+						c.ToArgb().ToString("X8").Substring(2) , "\"");
 				}
 			}
 
@@ -263,7 +266,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 				else
 				{
 					strHasFillColor = string.Format(" fillcolor=\"{0}\"", ReportLibraryCommonAppearance.GetColor(new EngineNavigation(),
-						m_strFillColorKey, EngineName).ToArgb().ToString("X").Substring(2));
+						m_strFillColorKey, EngineName).ToArgb().ToString("X8").Substring(2));
 				}
 			}
 
