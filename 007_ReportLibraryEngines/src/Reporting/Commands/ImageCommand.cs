@@ -674,20 +674,12 @@ namespace ReportLibrary.Engines.Reporting.Commands
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void RasterizeMetafileToImage(string strMetafilePath, Metafile metafile)
         {
-            if (this.m_Metafile != null)
-                this.m_Metafile.Dispose();
+            // The previous metafile is kept aside so it can be released once it has been replaced.
+            Metafile oldMetafile = this.m_Metafile;
 
             this.m_Metafile = metafile;
 
-            // oldMetafile refers to the same object just assigned, so both branches dispose the
-            // metafile that was passed in.
-            Metafile oldMetafile = this.m_Metafile;
-
-            if (this.m_CustomRenderImage != null)
-            {
-                this.m_Metafile.Dispose();
-            }
-            else
+            if (oldMetafile != null && !object.ReferenceEquals(oldMetafile, metafile))
             {
                 oldMetafile.Dispose();
             }
@@ -722,7 +714,11 @@ namespace ReportLibrary.Engines.Reporting.Commands
                 // ClearBackground, and that PNG is then loaded as the render image.
                 EmfToPngFilename(filename, ClearBackground, newImageName);
                 
-                RenderImage = new Bitmap(newImageName);
+                Image oldRenderImage = RenderImage;
+                using (Bitmap loadedImage = new Bitmap(newImageName))
+                    RenderImage = new Bitmap(loadedImage);
+                if (oldRenderImage != null)
+                    oldRenderImage.Dispose();
             }
             else
             {
@@ -773,8 +769,9 @@ namespace ReportLibrary.Engines.Reporting.Commands
 
             bool bResult = this.SetFieldDataValueFromString(a_Navigation, a_strValue, true);
 
-            // The old file is removed only when both the old and the new value are paths.
-            if (strFile != null && this.m_FieldData.Value is string)
+            // The old file is removed only when both the old and the new value are paths and the
+            // value has actually changed.
+            if (strFile != null && this.m_FieldData.Value is string && strFile != (string)this.m_FieldData.Value)
                 File.Delete(strFile);
 
             this.EndDrawRefreshCycle();

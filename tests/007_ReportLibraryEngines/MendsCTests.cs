@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using ReportLibrary.Engines.Reporting;
+using ReportLibrary.Engines.Reporting.Commands;
+using ReportLibrary.Engines.Reporting.ScriptParts;
+using Xunit;
+
+namespace eldefen.Tests
+{
+    // Issue 42: the report engine's calcs on plain input that once made them fail.
+    public class MendsCTests
+    {
+        // Picking a missing file for an image field leaves the field's own image file on disk.
+        [Fact]
+        public void ImageFieldKeepsItsFileWhenTheNewOneIsMissing()
+        {
+            string png = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+            using (var bitmap = new System.Drawing.Bitmap(4, 4))
+                bitmap.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+            string form = png + ".xml";
+            File.WriteAllText(form, "<Form name=\"ImageForm\" title=\"Image Form\" version=\"1\"><Page width=\"8.5\" height=\"11\">"
+                + "<Image name=\"Photo\" x=\"1in\" y=\"1in\" width=\"2in\" height=\"2in\"/></Page></Form>");
+            ReportEngine engine = new ReportEngine();
+            Assert.True(engine.LoadForm(form, "ImageForm", "Image Form", "1"));
+            ImageCommand image = (ImageCommand)engine.GetFields(new[] { "Photo" }, true)[0];
+            Assert.True(image.SetFieldDataValueFromString(new EngineNavigation(engine), png));
+
+            Assert.False(image.SetFieldDataValueFromString(new EngineNavigation(engine), png + ".missing"));
+            Assert.True(File.Exists(png));
+            File.Delete(png);
+            File.Delete(form);
+        }
+    }
+}
