@@ -451,8 +451,10 @@ namespace ReportLibrary.Engines.Reporting.Commands
 		[DebuggerHidden]
 		public TextCommand FindHyperlinkOnPage(double MousePageX, double MousePageY)
 		{
-			// Reads the backing field directly, so this throws when no hyperlink has been added
-			// through the Hyperlinks getter.
+			// Reads the backing field directly; with no hyperlink added there is nothing to hit.
+			if (this.m_lstHyperlinks == null)
+				return null;
+
 			for (int iPos = this.m_lstHyperlinks.Count - 1; iPos >= 0; iPos--)
 			{
 				TextCommand tcHyperlink = this.m_lstHyperlinks[iPos];
@@ -630,8 +632,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 
 		/// <summary>
 		/// Applies a select, deselect or invert to every sub-command that passes the filter. In
-		/// Normal/Add mode with a_bSelected, Dictionary.Add throws if a command is already in the
-		/// list.
+		/// Normal/Add mode with a_bSelected, a command already in the list keeps a single entry.
 		/// </summary>
 		[DebuggerHidden]
 		public void SetAllCommandsSelected(Guid a_gOwnerID, bool a_bSelected, Dictionary<Guid, BaseCommand> a_SelectionList, ReportEngine.SelectModes a_SelectionMode, ReportEngine.SelectionFilterModes a_FilterMode)
@@ -661,7 +662,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 				if ((a_SelectionMode == ReportEngine.SelectModes.Normal || a_SelectionMode == ReportEngine.SelectModes.AddSelection) && a_bSelected)
 				{
 					scSubCommand.IsSelected = true;
-					a_SelectionList.Add(scSubCommand.ControlDataGuid, scSubCommand);
+					a_SelectionList[scSubCommand.ControlDataGuid] = scSubCommand;
 				}
 				else if (a_SelectionMode == ReportEngine.SelectModes.Normal || a_SelectionMode == ReportEngine.SelectModes.RemoveSelection)
 				{
@@ -1841,13 +1842,13 @@ namespace ReportLibrary.Engines.Reporting.Commands
 				}
 
 				// Assumes a single field remains: the tail moves to the head's successor.
-				if (m_strLastEnterField.Equals(fieldCommand.FieldName))
+				if (string.Equals(m_strLastEnterField, fieldCommand.FieldName))
 				{
 					m_strLastEnterField = rec.EnterNextField.FieldName;
 					this.FieldNavigation[m_strLastEnterField].EnterNextField = null;
 					this.FieldNavigation[m_strLastEnterField].EnterInsertedBefore = "";
 				}
-				if (m_strLastTabField.Equals(fieldCommand.FieldName))
+				if (string.Equals(m_strLastTabField, fieldCommand.FieldName))
 				{
 					m_strLastTabField = rec.EditNextField.FieldName;
 					this.FieldNavigation[m_strLastTabField].EditNextField = null;
@@ -1918,10 +1919,13 @@ namespace ReportLibrary.Engines.Reporting.Commands
 
 				// Re-reads the head names through the collection; this throws if the head field is
 				// no longer registered.
-				m_strFirstTabField = ((BaseFieldCommand) m_Fields[FirstTabField]).FieldName;
-				this.FieldNavigation.FirstField = m_strFirstTabField;
-				m_strFirstEnterField = ((BaseFieldCommand) m_Fields[FirstEnterField]).FieldName;
-				this.FieldNavigation.FirstField = m_strFirstEnterField;
+				if (m_strFirstTabField != null && m_strFirstEnterField != null)
+				{
+					m_strFirstTabField = ((BaseFieldCommand) m_Fields[FirstTabField]).FieldName;
+					this.FieldNavigation.FirstField = m_strFirstTabField;
+					m_strFirstEnterField = ((BaseFieldCommand) m_Fields[FirstEnterField]).FieldName;
+					this.FieldNavigation.FirstField = m_strFirstEnterField;
+				}
 
 				if (this.FieldNavigation.ContainsKey(fieldCommand.FieldName))
 				{
