@@ -421,23 +421,23 @@ namespace ReportLibrary.Engines.Reporting.Commands
                     // initialize all the variables.
                     double dOffsetX = Columns[iColumn - 1].X;
                     double dOffsetY = Rows[iRow - 1].Top;
-                    double dSizeX = Columns[iColumnEnd - 1].X2;
-                    double dSizeY = Rows[iRowEnd - 1].Top + Rows[iRowEnd - 1].Height;
+                    double dSizeX = Columns[iColumnEnd - 1].X2 - dOffsetX;
+                    double dSizeY = Rows[iRowEnd - 1].Top + Rows[iRowEnd - 1].Height - dOffsetY;
 
                     // translate the x,y,x2,y2 from the engines to design(PDF)
                     PointF pntTablePointOffset = new PointF((float)dOffsetX, (float)dOffsetY);
                     pntTablePointOffset = ParentFormCommand.Navigation.EngineToDesignTranslate(pntTablePointOffset);
 
-                    // The far corner is translated as a point, not as a size, so it is added to
-                    // Size as an absolute design coordinate.
-                    PointF pntTablePointSize = new PointF((float)dSizeX, (float)dSizeY);
+                    // The span is translated as a size, so it is added to Size as a width and
+                    // height.
+                    SizeF pntTablePointSize = new SizeF((float)dSizeX, (float)dSizeY);
                     pntTablePointSize = ParentFormCommand.Navigation.EngineToDesignTranslate(pntTablePointSize);
 
                     dOffsetX = pntTablePointOffset.X;
                     dOffsetY = pntTablePointOffset.Y;
 
-                    dSizeX = pntTablePointSize.X;
-                    dSizeY = pntTablePointSize.Y;
+                    dSizeX = pntTablePointSize.Width;
+                    dSizeY = pntTablePointSize.Height;
 
                     // add to the translated x,y,x2,y2 to the commands offset and size.
                     Command.Offset.X = (int)(Command.Offset.X + dOffsetX);
