@@ -57,6 +57,7 @@ namespace ReportLibrary.Engines.Reporting.DataValues
         public bool CopyToPreviousVersion()
         {
             m_PreviousVersion = Copy();
+            m_PreviousVersion.m_ParentField = m_ParentField;
             return true;
         }
 
@@ -261,6 +262,13 @@ namespace ReportLibrary.Engines.Reporting.DataValues
 
         #region Xml Load/Save
 
+        private FieldOverrides EnsureManualOverrides()
+        {
+            if (m_ManualOverrides == null)
+                m_ManualOverrides = new FieldOverrides();
+            return m_ManualOverrides;
+        }
+
         /// <summary>
         /// Builds field data from one XML node. Each attribute maps to one member, and any unknown
         /// attribute name throws, so new attributes must be added here before they are written by
@@ -283,13 +291,13 @@ namespace ReportLibrary.Engines.Reporting.DataValues
                         case BaseFieldCommand.XOER_TEXTALIGNJUST:
                             // Enum.Parse throws if the stored text is not a JustificationTypes
                             // name.
-                            r_FieldData.m_ManualOverrides.HorizJust = (JustificationTypes)Enum.Parse(typeof(JustificationTypes), l_XmlAttribute.Value);
+                            r_FieldData.EnsureManualOverrides().HorizJust = (JustificationTypes)Enum.Parse(typeof(JustificationTypes), l_XmlAttribute.Value);
                             break;
                         case BaseFieldCommand.XOER_TEXTSIZE:
-                            r_FieldData.m_ManualOverrides.FontSize = l_XmlAttribute.Value;
+                            r_FieldData.EnsureManualOverrides().FontSize = l_XmlAttribute.Value;
                             break;
                         case BaseFieldCommand.XOER_OVERRIDEALIGNCENTER:
-                            r_FieldData.m_ManualOverrides.AlignCenter = (l_XmlAttribute.Value == BaseFieldCommand.XTV_YES);
+                            r_FieldData.EnsureManualOverrides().AlignCenter = (l_XmlAttribute.Value == BaseFieldCommand.XTV_YES);
                             break;
                         // The version attribute only signals that a child version element exists;
                         // the previous version is read from that child node, which recurses with
@@ -330,7 +338,7 @@ namespace ReportLibrary.Engines.Reporting.DataValues
                             break;
 
                         case BaseFieldCommand.XOER_OVERRIDEWORDBREAK:
-                            r_FieldData.m_ManualOverrides.Break = (l_XmlAttribute.Value == BaseFieldCommand.XTV_YES);
+                            r_FieldData.EnsureManualOverrides().Break = (l_XmlAttribute.Value == BaseFieldCommand.XTV_YES);
                             break;
 
                         default:
@@ -442,6 +450,7 @@ namespace ReportLibrary.Engines.Reporting.DataValues
             // -------------------------------------------------
             if (m_PreviousVersion != null) 
             {
+                ar_XmlNode.Attributes.Append(ReportXmlDocument.MakeAttribute(ar_XmlNode, BaseFieldCommand.XOER_VERSION, BaseFieldCommand.XTV_YES));
                 XmlNode versionNode = ar_XmlNode.OwnerDocument.CreateNode(XmlNodeType.Element, BaseFieldCommand.XOER_VERSION, "");
                 ar_XmlNode.AppendChild(versionNode);
                 m_PreviousVersion.ToXmlNode(ref versionNode);
