@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Xml;
 using ReportLibrary.Engines.Reporting.Commands;
@@ -67,10 +68,10 @@ namespace ReportLibrary.Engines.Reporting.DataValues
 			attrib.InnerText = m_OverrideTouched ? "True" : "False";
 			ar_XmlNode.Attributes.Append( attrib );
 			attrib = ar_XmlNode.OwnerDocument.CreateAttribute( "ChangedOn" );
-			// The timestamp uses the current culture's format and is cut at any 'Z'.
-			// FromXmlNodeHelper parses it back with Convert.ToDateTime, so both ends depend on the
-			// same culture settings.
-			string changedOn = m_ChangedOn.ToString();
+			// The timestamp uses the invariant round-trip format and is cut at any 'Z'.
+			// FromXmlNodeHelper parses it back in that format, falling back to Convert.ToDateTime
+			// for timestamps written in a culture format.
+			string changedOn = m_ChangedOn.ToString( "o", CultureInfo.InvariantCulture );
 			int zIndex = changedOn.IndexOf( 'Z' );
 			attrib.InnerText = zIndex >= 0 ? changedOn.Substring( 0, zIndex ) : changedOn;
 			ar_XmlNode.Attributes.Append( attrib );
@@ -134,7 +135,13 @@ namespace ReportLibrary.Engines.Reporting.DataValues
 			// Version History XML Node Value -- "JobNumberVersion"
 			m_NodeId = new Guid( a_XmlNode.Attributes["ID"].Value );
 			if( a_XmlNode.Attributes[ "ChangedOn" ] != null )
-				m_ChangedOn = Convert.ToDateTime( a_XmlNode.Attributes[ "ChangedOn" ].Value );
+			{
+				DateTime changedOn;
+				if( DateTime.TryParseExact( a_XmlNode.Attributes[ "ChangedOn" ].Value, "o", CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out changedOn ) )
+					m_ChangedOn = changedOn;
+				else
+					m_ChangedOn = Convert.ToDateTime( a_XmlNode.Attributes[ "ChangedOn" ].Value );
+			}
 			if( a_XmlNode.Attributes[ "ChangedBy" ] != null )
 				m_ChangedBy = a_XmlNode.Attributes[ "ChangedBy" ].Value;
 			if( a_XmlNode.Attributes[ "OverrideLocked" ] != null )
