@@ -183,9 +183,8 @@ namespace ReportLibrary.Engines.Reporting.DataValues
 
 		/// <summary>
 		/// Takes the field's current values only while no overrides are flagged and a field is
-		/// given; otherwise every setting goes back to the constructor defaults (left aligned, 2
-		/// decimal digits, round 2, all flags false), so flagged overrides are wiped rather than
-		/// kept.
+		/// given; with no field every setting goes back to the constructor defaults (left aligned, 2
+		/// decimal digits, round 2, all flags false), and flagged overrides with a field are kept.
 		/// </summary>
 		public void CopyFromField(BaseFieldCommand a_ParentFieldCommand)
 		{
@@ -208,7 +207,7 @@ namespace ReportLibrary.Engines.Reporting.DataValues
 				m_bRoundWhole = m_ParentFieldCommand.RoundWhole;
 				m_iDisplayDecimalDigits = m_ParentFieldCommand.DisplayDecimalDigits;
 			}
-			else
+			else if (m_ParentFieldCommand == null)
 			{
 				m_bReadOnly = false;
 				m_bLocked = false;
