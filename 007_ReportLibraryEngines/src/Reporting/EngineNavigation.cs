@@ -483,6 +483,9 @@ namespace ReportLibrary.Engines.Reporting
             EngineNavigation ret = new EngineNavigation()
             {
                 IgnoreFormLoad = this.IgnoreFormLoad,
+                State = this.State,
+                ScriptEventName = this.ScriptEventName,
+                SkipSubCommandsOfCurrentCommand = this.SkipSubCommandsOfCurrentCommand,
                 SkipReadOnly = this.SkipReadOnly,
                 DisplayPages = ReferenceEquals(this.DisplayPages, null) ? null : new List<Commands.PageCommand>(this.DisplayPages.ToArray()),
                 IgnoreSkipCalc = this.IgnoreSkipCalc,
