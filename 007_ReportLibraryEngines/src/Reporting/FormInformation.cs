@@ -34,6 +34,7 @@ namespace ReportLibrary.Engines.Reporting
             this.m_strSecCode = null;
             this.m_nFirstComp = 0;
             this.m_nFirstRental = 0;
+            this.VerifyAttibutesHashTable();
 
             this.Data = new Hashtable();
         }
