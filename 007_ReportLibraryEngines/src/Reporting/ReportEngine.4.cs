@@ -79,12 +79,17 @@ namespace ReportLibrary.Engines.Reporting
 			else
 				this.InEvent = true;
 
-			if( m_OnMouseDown != null )
-				m_OnMouseDown( a_Control, a_Field, a_dX, a_dY, a_mbButton );
-
-			// Clearing the flag is what lets the next event dispatch instead of being queued.
-			// Every path that set InEvent must reach this line.
-			this.InEvent = false;
+			try
+			{
+				if( m_OnMouseDown != null )
+					m_OnMouseDown( a_Control, a_Field, a_dX, a_dY, a_mbButton );
+			}
+			finally
+			{
+				// Clearing the flag is what lets the next event dispatch instead of being queued.
+				// Every path that set InEvent must reach this line.
+				this.InEvent = false;
+			}
 		}
 		#endregion Event Handler Delegates
 
