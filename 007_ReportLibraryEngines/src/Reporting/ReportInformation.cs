@@ -162,42 +162,41 @@ namespace ReportLibrary.Engines.Reporting
 		}
 
 		/// <summary>
-		/// These accessors read and write the attribute table under the bare keys "Latitude",
-		/// "Longitude" and so on. LoadAttributes and SaveAttributes use the "Attribute"-prefixed
-		/// names, so the two sets of keys never meet.
+		/// These accessors read and write the attribute table under the "Attribute"-prefixed
+		/// keys that LoadAttributes and SaveAttributes use.
 		/// </summary>
 		public string Latititude
 		{
 			// The table is only created by LoadAttributes, or by a constructor that calls it. On
 			// an instance made with the empty constructor, this property throws a
 			// NullReferenceException.
-			get{ return (string)m_htAttributes[ "Latitude" ]; }
-			set{ m_htAttributes[ "Latitude" ]= value; }
+			get{ return (string)m_htAttributes[ "AttributeLatitude" ]; }
+			set{ m_htAttributes[ "AttributeLatitude" ]= value; }
 		}
 
 		public string Longitude
 		{
-			get{ return (string)m_htAttributes[ "Longitude" ]; }
-			set{ m_htAttributes[ "Longitude" ]= value; }
+			get{ return (string)m_htAttributes[ "AttributeLongitude" ]; }
+			set{ m_htAttributes[ "AttributeLongitude" ]= value; }
 		}
 
 		public string WinTOTALVer
 		{
-			get{ return (string)m_htAttributes[ "WinTOTALVer" ]; }
-			set{ m_htAttributes[ "WinTOTALVer" ]= value; }
+			get{ return (string)m_htAttributes[ "AttributeWinTOTALVer" ]; }
+			set{ m_htAttributes[ "AttributeWinTOTALVer" ]= value; }
 		}
 		public string DaVinciVer
 		{
-			get{ return (string)m_htAttributes[ "DaVinciVer" ]; }
-			set{ m_htAttributes[ "DaVinciVer" ]= value; }
+			get{ return (string)m_htAttributes[ "AttributeDaVinciVer" ]; }
+			set{ m_htAttributes[ "AttributeDaVinciVer" ]= value; }
 		}
 		
 		public string DemoID
 		{
 			// "as string" gives null for a value that is not a string, where the direct casts on
 			// the other accessors would throw.
-			get{ return ( m_htAttributes[ "DemoID" ] ) as string; }
-			set{ m_htAttributes[ "DemoID" ]= value; }
+			get{ return ( m_htAttributes[ "AttributeDemoID" ] ) as string; }
+			set{ m_htAttributes[ "AttributeDemoID" ]= value; }
 		}
 
 		public int LastSaveProduct
