@@ -211,6 +211,7 @@ namespace ReportLibrary.Engines.Reporting
             // without a lookup.
             if (a_strColor.Length > 0)
             {
+                a_strColor = a_strColor.Capitalize();
                 // In printer mode only the printer table is tried. In standard mode only the
                 // standard table is tried. On a miss, TryGetValue has set Result to an empty
                 // Color, so the default is assigned again.
