@@ -30,5 +30,14 @@ namespace eldefen.Tests
             File.Delete(png);
             File.Delete(form);
         }
+
+        // Comparing a field that holds text gives the invalid result, not an error.
+        [Fact]
+        public void EqualToOnATextFieldIsInvalid()
+        {
+            ReportEngine engine = LoadedEngine();
+            engine.SetFieldText("Area", "north");
+            Assert.Equal(-1.0, ScriptPart.Parse("Area == 5", null).CalculateValue(new EngineNavigation(engine)));
+        }
     }
 }

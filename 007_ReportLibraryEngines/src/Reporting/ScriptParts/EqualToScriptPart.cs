@@ -48,14 +48,23 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
             object x_ObjectRight = Right.CalculateValue(a_Navigation);
             object x_ObjectLeft = Left.CalculateValue(a_Navigation);
 
-            // Convert.ToInt32 of null is 0, so a null side equals a 0 side and yields 1 before the
-            // null check is reached.
-            if (Convert.ToInt32(x_ObjectLeft) == Convert.ToInt32(x_ObjectRight))
-                return 1;
-            else if (x_ObjectLeft == null || x_ObjectRight == null
-                || EngineInterface.INVALIDITEM == Convert.ToInt32(x_ObjectLeft)
-                || EngineInterface.INVALIDITEM == Convert.ToInt32(x_ObjectRight))
+            // Convert.ToInt32 of null is 0, so the null check comes first to keep a null side
+            // from equalling a 0 side.
+            if (x_ObjectLeft == null || x_ObjectRight == null)
                 return -1.0;
+            try
+            {
+                if (Convert.ToInt32(x_ObjectLeft) == Convert.ToInt32(x_ObjectRight))
+                    return 1;
+                else if (x_ObjectLeft == null || x_ObjectRight == null
+                    || EngineInterface.INVALIDITEM == Convert.ToInt32(x_ObjectLeft)
+                    || EngineInterface.INVALIDITEM == Convert.ToInt32(x_ObjectRight))
+                    return -1.0;
+            }
+            catch (FormatException)
+            {
+                return -1.0;
+            }
             return 0;
         }
 
