@@ -572,6 +572,11 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
                     // the previous part's root type so a chain like a.b(c) resolves against the
                     // type reached so far.
                     ScriptPart spBracketScriptPart = ScriptPart.Parse(a_strValue.Substring(iPos+1, iEndMatchingCharPos - (iPos + 1)).Trim(), (spPrevious == null) ? a_RootSystemType : spPrevious.RootSystemType, false);
+                    if (spBracketScriptPart == null)
+                    {
+                        iPos = iEndMatchingCharPos + 1;
+                        continue;
+                    }
                     spBracketScriptPart.OrderOfOperationPriority = sOrderOfOperationLevelStack.Peek();
                     // Bracket groups are flagged like operators so ordering treats them as a unit
                     // rather than as loose content.
