@@ -10,6 +10,34 @@ namespace eldefen.Tests
     // Issue 42: the report engine's calcs on plain input that once made them fail.
     public class MendsCTests
     {
+        static readonly string FormFile = Path.Combine(
+            Path.GetDirectoryName(new Uri(typeof(MendsCTests).Assembly.CodeBase).LocalPath), "Data", "ExtraCommandsForm.xml");
+
+        static ReportEngine LoadedEngine()
+        {
+            ReportEngine engine = new ReportEngine();
+            Assert.True(engine.LoadForm(FormFile, "ExtraCommandsForm", "Extra Commands Test Form", "1"));
+            return engine;
+        }
+
+        // A number beyond the 32-bit range still has its root taken (Side = Sqrt(Area)).
+        [Fact]
+        public void SqrtOfANumberBeyondTheIntegerRangeGivesItsRoot()
+        {
+            ReportEngine engine = LoadedEngine();
+            engine.SetFieldText("Area", "10000000000");
+            Assert.Equal("100000", engine.GetFieldText("Side"));
+        }
+
+        // Comparing a field that holds text gives the invalid result, not an error.
+        [Fact]
+        public void EqualToOnATextFieldIsInvalid()
+        {
+            ReportEngine engine = LoadedEngine();
+            engine.SetFieldText("Area", "north");
+            Assert.Equal(-1.0, ScriptPart.Parse("Area == 5", null).CalculateValue(new EngineNavigation(engine)));
+        }
+
         // Picking a missing file for an image field leaves the field's own image file on disk.
         [Fact]
         public void ImageFieldKeepsItsFileWhenTheNewOneIsMissing()
@@ -29,15 +57,6 @@ namespace eldefen.Tests
             Assert.True(File.Exists(png));
             File.Delete(png);
             File.Delete(form);
-        }
-
-        // Comparing a field that holds text gives the invalid result, not an error.
-        [Fact]
-        public void EqualToOnATextFieldIsInvalid()
-        {
-            ReportEngine engine = LoadedEngine();
-            engine.SetFieldText("Area", "north");
-            Assert.Equal(-1.0, ScriptPart.Parse("Area == 5", null).CalculateValue(new EngineNavigation(engine)));
         }
     }
 }

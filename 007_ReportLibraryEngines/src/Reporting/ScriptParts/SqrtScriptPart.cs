@@ -31,7 +31,7 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
         {
             // Convert.ToInt32 rounds half to even, so values near the marker also match; for
             // example, 2.5 rounds to 2.
-            if ((a_dField < 0) || (Convert.ToInt32(a_dField) == EngineInterface.LISTISEMPTY))
+            if ((a_dField < 0) || ((a_dField < int.MaxValue + 0.5) && (Convert.ToInt32(a_dField) == EngineInterface.LISTISEMPTY)))
                 return EngineInterface.INVALIDNUMBER;
 
             return Math.Sqrt(a_dField);
