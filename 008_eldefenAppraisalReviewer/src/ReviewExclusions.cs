@@ -258,6 +258,7 @@ namespace eldefen.Appraisal.Reviewer {
             oReader                 = File.OpenText( strFilePath );
 
 
+            using (oReader)
             if (oReader != null)
             {
                 if (m_oUserSettings.ScriptLanguage.Contains("VBScript"))
