@@ -709,7 +709,8 @@ namespace eldefen.Appraisal.Reviewer
       {
         try
         {
-          Return = Double.Parse((String)this.m_Value, System.Globalization.NumberStyles.Currency);
+          // Read as US text ("$", ',' and '.') whatever the current culture, like the operands.
+          Return = Double.Parse((String)this.m_Value, System.Globalization.NumberStyles.Currency, CultureInfo.GetCultureInfo("en-US"));
         }
         catch (Exception)
         {
@@ -732,8 +733,8 @@ namespace eldefen.Appraisal.Reviewer
     /// </returns>
     public override int GetHashCode()
     {
-      // Hashes the stored object, so a null value throws here.
-      return this.m_Value.GetHashCode();
+      // Hashes the text form, which is what Equals compares.
+      return this.ToString().GetHashCode();
     }
 
     /// <summary>
