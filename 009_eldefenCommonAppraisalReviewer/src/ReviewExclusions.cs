@@ -242,8 +242,9 @@ namespace eldefen.Common.Appraisal.Reviewer
     {
       if (m_oReport != null)
       {
-        // The report resource is updated only when at least one report exclusion is present.
-        if (m_ReportExcludedRules.Count > 0)
+        // The report resource is updated when report exclusions are present or the report has forms,
+        // so that removing every exclusion is stored as well.
+        if (m_ReportExcludedRules.Count > 0 || m_oReport.HasPopulatedForms)
         {
           m_oReport.AppraisalForms.UpdateResourceRules(m_ReportExcludedRules);
         }
