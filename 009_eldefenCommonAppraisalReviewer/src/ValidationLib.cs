@@ -343,8 +343,9 @@ namespace eldefen.Common.Appraisal.Reviewer
 			
 			// With no names the result is double.MinValue. The value is round-tripped through its
 			// text, so the parse must match the culture that produced it; a blank winning field
-			// would throw here.
-			return double.Parse( sngValue.ToString() );
+			// counts as 0.
+			string strMax = sngValue.ToString().Trim();
+			return ( strMax == "" ) ? 0 : double.Parse( strMax );
 		}
 	
 		/// <summary>
@@ -372,10 +373,10 @@ namespace eldefen.Common.Appraisal.Reviewer
 			dblMin = double.MaxValue;
 			foreach( string str in a_strFieldNames )
 			{				
-				// Unlike Max, the field text is not trimmed and goes straight to double.Parse, so
-				// a blank field throws instead of counting as 0.
-				rvVariant = new ReviewVariant( m_SelectedForm.SelectElement( str.Trim() ).ToString() );
-				dblValue = double.Parse( rvVariant.ToString() );
+				// As in Max, the field text is trimmed and a blank field counts as 0.
+				rvVariant = new ReviewVariant( m_SelectedForm.SelectElement( str.Trim() ).ToString().Trim() );
+				string strValue = rvVariant.ToString().Trim();
+				dblValue = ( strValue == "" ) ? 0 : double.Parse( strValue );
 			
 				if ( dblValue < dblMin )
 					dblMin = dblValue;
@@ -647,7 +648,7 @@ namespace eldefen.Common.Appraisal.Reviewer
 				}
 			
 				// Test for numbers
-				strPattern =  @"^(?:[$]?[1-9]\d{0,"+(nMaxDigits-nMaxDecimals-1).ToString()+@"})(?:\x2E\d{0,"+ nMaxDecimals.ToString() +@"})?$";
+				strPattern =  @"^(?:[$]?(?:0|[1-9]\d{0,"+(nMaxDigits-nMaxDecimals-1).ToString()+@"}))(?:\x2E\d{0,"+ nMaxDecimals.ToString() +@"})?$";
 				r = new System.Text.RegularExpressions.Regex( strPattern );
 				bSuccess = r.IsMatch( strValidateText );
 			
@@ -656,7 +657,7 @@ namespace eldefen.Common.Appraisal.Reviewer
 				{					
 					// This second pattern accepts exactly the same strings as the first, so it
 					// never changes the result.
-					strPattern = @"^(?:[$]?[1-9]\d{0,"+(nMaxDigits-nMaxDecimals-1).ToString()+@"}(?:\x2E\d{0,"+nMaxDecimals.ToString()+@"})?)$";
+					strPattern = @"^(?:[$]?(?:0|[1-9]\d{0,"+(nMaxDigits-nMaxDecimals-1).ToString()+@"})(?:\x2E\d{0,"+nMaxDecimals.ToString()+@"})?)$";
 					r = new System.Text.RegularExpressions.Regex( strPattern );
 				
 					bSuccess = r.IsMatch( strValidateText );
@@ -706,6 +707,10 @@ namespace eldefen.Common.Appraisal.Reviewer
 							}
 						}
 					
+						//	A whole number without a point may not exceed the integer digits allowed.
+						if ( bTest && ( aStrParts.GetLength( 0 ) == 1 ) && ( aStrParts[0].Trim().Length > nMaxDigits - nMaxDecimals ) )
+							bTest = false;
+
 						//	This means the first test passed that a leading 0 was not present
 						//	and the second test passed that all the following numbers were numeric
 						if ( bTest )
@@ -781,9 +786,13 @@ namespace eldefen.Common.Appraisal.Reviewer
 			char[] aChar = new char[1];
 			
 			aChar[0] = '.';
-			// A null string throws here. Exactly one point is required, so "12" with no decimals
-			// returns false and "1.2.3" also fails.
+			// A null string throws here. At most one point is allowed, so "12" with no decimals
+			// passes and "1.2.3" fails.
 			string[] aStrParts = strValue.Split( aChar );
+
+			// a whole number has no decimal places.
+			if ( aStrParts.GetLength( 0 ) == 1 )
+				bSuccess = true;
 
 			// test for only 1 decimal place.
 			if ( aStrParts.GetLength( 0 ) == 2 )
