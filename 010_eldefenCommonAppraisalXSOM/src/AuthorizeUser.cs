@@ -65,9 +65,9 @@ namespace eldefen.Common.Appraisal.XSOM
             dialog.ShowDialog();
             //Assign the path of the selected file to the textbox
             if (dialog.SafeFileName != "" &&
-                "" + System.IO.Path.GetExtension(dialog.SafeFileName) == ("" + ".waf"))
+                String.Equals("" + System.IO.Path.GetExtension(dialog.SafeFileName), "" + ".waf", StringComparison.OrdinalIgnoreCase))
             {
-                // The extension test is case-sensitive, so only a lowercase .waf name gets here.
+                // The extension test ignores case, so only a .waf name gets here.
                 // Until then Save stays disabled unless a location was preset.
                 this.txtWAFFileLocation.Text = dialog.FileName;
                 btnSave.Enabled = true;
