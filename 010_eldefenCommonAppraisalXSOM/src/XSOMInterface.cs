@@ -413,9 +413,10 @@ namespace eldefen.Common.Appraisal.XSOM
             try
             {
                 ProcessHelper processHelper = new ProcessHelper();
-                // The delivery's own return code is returned directly. retVal stays Success in
-                // that case and becomes Unknown only when this call throws.
-                return eldefen.WinTOTAL.Library.MercuryDesktopIntegration.LaunchDelivery( processHelper, this.m_strMercuryPath, strXapPath, productItemId );
+                // The delivery's own return code is kept in retVal and returned. retVal becomes
+                // Unknown only when this call throws.
+                retVal = eldefen.WinTOTAL.Library.MercuryDesktopIntegration.LaunchDelivery( processHelper, this.m_strMercuryPath, strXapPath, productItemId );
+                return retVal;
             }
             catch( Exception exception )
             {
