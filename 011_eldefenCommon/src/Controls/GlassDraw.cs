@@ -203,7 +203,12 @@ namespace eldefen.Common.Controls
             }
             set
             {
-                m_padding = value;
+                if (m_padding != value)
+                {
+                    m_padding = value;
+                    DestroyFrames();
+                    CreateFrames();
+                }
             }
         }
 
