@@ -188,6 +188,7 @@ namespace eldefen.Common.Controls
 
         private void moResize_Tick(object sender, EventArgs e)
         {
+            moResize.Stop();
             int actualTabVisibleWidth = 0, selectedTabs = 0;
 
             foreach (GlassLabel o in this.Controls)
@@ -232,9 +233,6 @@ namespace eldefen.Common.Controls
         // EVENT
         protected override void OnPaint(PaintEventArgs e)
         {
-            // The first paint after a resize cancels the pending layout tick. Layout then runs
-            // only if a tick fires before the paint.
-            moResize.Stop();
             // Keeps the selected tab at least 5 px taller than the unselected ones. For example
             // 20/20 becomes a selected height of 25.
             if (mnSelectedHeight <= mnUnselectedHeight)
@@ -409,11 +407,10 @@ namespace eldefen.Common.Controls
 
         public void RepositionTab(int Index, int NewIndex)
         {
-            // Tab indexes are offset by 3 because Controls is assumed to start with panel1,
-            // btnLeft and btnRight.
-            GlassLabel gl = this.Controls[Index + 3] as GlassLabel;
+            // Controls holds only the tabs, so tab indexes map directly to child indexes.
+            GlassLabel gl = this.Controls[Index] as GlassLabel;
 
-            Controls.RemoveAt(Index + 3);
+            Controls.RemoveAt(Index);
 
             if (NewIndex == -1)
                 Controls.Add(gl);
@@ -421,29 +418,30 @@ namespace eldefen.Common.Controls
             {
                 Controls.Add(gl);
                 // NewIndex −1 leaves the tab at the end of the collection.
-                Controls.SetChildIndex(gl, NewIndex + 3);
+                Controls.SetChildIndex(gl, NewIndex);
             }
         }
 
         public void MoveTabLeft(int Index)
         {
-            GlassLabel gl = Controls[Index + 3] as GlassLabel;
+            GlassLabel gl = Controls[Index] as GlassLabel;
 
             if (gl.Left == btnLeft.Width - 1)
                 mbScrolls = true;
 
-            Controls.RemoveAt(Index + 3);
+            Controls.RemoveAt(Index);
 
             Controls.Add(gl);
+            Controls.SetChildIndex(gl, Math.Max(Index - 1, 0));
 
             RepositionTabs();
         }
 
         public void MoveTabRight(int Index)
         {
-            GlassLabel gl = Controls[Index + 3] as GlassLabel;
+            GlassLabel gl = Controls[Index] as GlassLabel;
 
-            Controls.RemoveAt(Index + 3);
+            Controls.RemoveAt(Index);
 
             Controls.Add(gl);
 
