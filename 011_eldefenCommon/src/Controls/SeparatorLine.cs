@@ -29,7 +29,7 @@ namespace eldefen.Common.Controls
         /// Content visibility is meant for complex objects. On an enum, the designer serializes the
         /// value itself.
         /// </summary>
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         [DefaultValue(DefaultOrientation)]
         [Browsable(true)]
         public Orientation Orientation
