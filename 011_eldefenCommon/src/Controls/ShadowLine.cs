@@ -60,6 +60,7 @@ namespace eldefen.Common.Controls
 			set
 			{
 				mShadowColor = value;
+				mPenLineShadow.Color = value;
 				Invalidate();
 			}
 		}
@@ -81,17 +82,20 @@ namespace eldefen.Common.Controls
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			// The main line always runs corner to corner of the client area, whatever the
-			// Orientation.
-			e.Graphics.DrawLine(mPenLine, 0, 0, ClientSize.Width, ClientSize.Height);
+			// The main line runs along the top edge for Horizontal and the left edge for
+			// Vertical.
+			if (mOrientation == ORIENTATION.Horizontal)
+				e.Graphics.DrawLine(mPenLine, 0, 0, ClientSize.Width, 0);
+			else
+				e.Graphics.DrawLine(mPenLine, 0, 0, 0, ClientSize.Height);
 			if (mbShadow)
 			{
 				// The shadow copies that line shifted one pixel: down for Horizontal, right for
 				// Vertical.
 				switch (mOrientation)
 				{
-					case ORIENTATION.Horizontal: e.Graphics.DrawLine(mPenLineShadow, 0, 1, ClientSize.Width, this.ClientSize.Height + 1); break;
-					case ORIENTATION.Vertical: e.Graphics.DrawLine(mPenLineShadow, 1, 0, this.ClientSize.Width + 1, this.ClientSize.Height); break;
+					case ORIENTATION.Horizontal: e.Graphics.DrawLine(mPenLineShadow, 0, 1, ClientSize.Width, 1); break;
+					case ORIENTATION.Vertical: e.Graphics.DrawLine(mPenLineShadow, 1, 0, 1, this.ClientSize.Height); break;
 				}
 			}
 		}
