@@ -64,6 +64,23 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void DraggingAnItemUpToTheFirstRowMovesThatItem()
+        {
+            TestListBox list = CreateList(true);
+            using (Form form = new Form())
+            {
+                form.Controls.Add(list);
+                form.Show();
+
+                list.Press(20, 50);
+                list.Move(20, 10);
+                Pump();
+                list.Release(20, 10);
+                Assert.Equal(new object[] { "Comp 2", "Subject", "Comp 1", "Comp 3" }, list.Items.ToArray());
+            }
+        }
+
+        [Fact]
         public void NoReorderBelowThresholdOrWhenDragReorderIsOff()
         {
             TestListBox list = CreateList(true);

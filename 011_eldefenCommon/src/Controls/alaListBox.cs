@@ -865,6 +865,7 @@ namespace eldefen.Common.Controls
         protected override void OnResize(EventArgs e)
         {
             this.CalculateListSize();
+            base.OnResize(e);
             // Update paints any invalidated area straight away, at the new size.
             this.Update();
         }
@@ -897,6 +898,7 @@ namespace eldefen.Common.Controls
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            base.OnMouseDown(e);
             this.mouseDown = true;
             this.mouseDownPoint = e.Location;
 
@@ -983,6 +985,9 @@ namespace eldefen.Common.Controls
                     this.selectedIndices.Add(i);
                     this.selectedItems.Add(this.items[i]);
                 }
+
+                this.OnSelectedIndicesChanged();
+                this.OnSelectedItemsChanged();
             }
             else if (this.keyboardSelectionMode == KeyboardSelectionMode.Word &&
                 e.KeyCode != Keys.ControlKey &&
@@ -1126,19 +1131,23 @@ namespace eldefen.Common.Controls
                     int width = this.listSize.Width;
                     Rectangle backgroundLocation = new Rectangle(0, itemHeight * index, width, itemHeight);
 
-                    // A prefix match of the typed text is drawn with the selected colours. It
-                    // takes precedence over the hot-track row, which is drawn with the reorder
-                    // brush and pen.
-                    if (this.keyboardSelectionMode == KeyboardSelectionMode.Word &&
+                    // A selected row, or a prefix match of the typed text, is drawn with the
+                    // selected colours. It takes precedence over the hot-track row, which is drawn
+                    // with the hot-track colours.
+                    if ((this.keyboardSelectionMode == KeyboardSelectionMode.Word &&
                         this.keyboardSelectionCache.Count > 0 &&
-                        itemDisplay.StartsWith(new string(this.keyboardSelectionCache.ToArray()), StringComparison.InvariantCultureIgnoreCase))
+                        itemDisplay.StartsWith(new string(this.keyboardSelectionCache.ToArray()), StringComparison.InvariantCultureIgnoreCase)) ||
+                        this.selectedIndices.Contains(index))
                     {
                         this.DrawItemBackground(this.graphics, context.SelectedItemBackgroundBrush, context.SelectedItemBackgroundBorderPen, backgroundLocation);
                     }
                     else if (this.hotTrackIndex != -1 &&
                         this.hotTrackIndex == index)
                     {
-                        this.DrawItemBackground(this.graphics, context.ReorderItemBackgroundBrush, context.ReorderItemBackgroundBorderPen, backgroundLocation);
+                        using (Brush hotTrackBrush = new SolidBrush(this.hotTrackItemBackgroundColor))
+                        {
+                            this.DrawItemBackground(this.graphics, hotTrackBrush, context.HotTrackItemBackgroundBorderPen, backgroundLocation);
+                        }
                     }
 
                     // Text is centred vertically within its row.
@@ -1231,18 +1240,9 @@ namespace eldefen.Common.Controls
             {
                 this.items.RemoveAt(currentIndex);
 
-                if (newIndex < currentIndex)
-                {
-                    this.items.Insert(newIndex, item);
-                }
-                else
-                {
-                    // The removal above shifts every later item down by one, so a forward move
-                    // inserts one slot earlier. For example, moving the item at 2 to index 5
-                    // removes it, leaving the old item 5 at 4, and inserts at 4 so it lands just
-                    // before that item. A backward move keeps its index.
-                    this.items.Insert(newIndex - 1, item);
-                }
+                // The item lands on the target row either way: moving the item at 2 to index 5
+                // removes it, leaving the old item 5 at 4, and inserts it at 5, just after that item.
+                this.items.Insert(newIndex, item);
             }
 
             this.items.ListChanged += this.items_ListChanged;
@@ -1348,9 +1348,13 @@ namespace eldefen.Common.Controls
                 if (distanceX >= this.reorderDistanceThreshold ||
                     distanceY >= this.reorderDistanceThreshold)
                 {
-                    // The item dragged is the one under the pointer at the moment the threshold is
-                    // crossed.
-                    this.dragReorderItem = this.items[this.hotTrackIndex];
+                    // The item dragged is the one that was under the pointer when the button was
+                    // pressed, taken when the drag starts.
+                    if (this.dragReorderScrollTimer == null)
+                    {
+                        int pressedIndex = this.HitTest(this.mouseDownPoint.Value.X, this.mouseDownPoint.Value.Y);
+                        this.dragReorderItem = pressedIndex != -1 ? this.items[pressedIndex] : null;
+                    }
 
                     // Only one scroll timer runs per drag. StopDragReorder clears it on mouse up,
                     // so the next drag creates a fresh one.
@@ -1583,6 +1587,15 @@ namespace eldefen.Common.Controls
             if (selectionIndex < 0 || selectionIndex >= this.items.Count)
             {
                 this.SelectedIndex = 0;
+            }
+            else
+            {
+                this.selectedItems.Clear();
+
+                foreach (int index in this.selectedIndices)
+                {
+                    this.selectedItems.Add(this.items[index]);
+                }
             }
         }
 
