@@ -232,9 +232,9 @@ namespace eldefen.Common.Imaging
          
          // if the location of the control  + the height
          // is greater than the owners control
-         if ( ( ptLocation.Y - this.Height ) < 0 )
+         if ( ( ptLocation.Y + this.Height ) > m_ctlOwner.Height )
             // move it up a little.
-            ptLocation.Y -= (Int32)Math.Floor( ( float)( ptLocation.Y + this.Height ) );
+            ptLocation.Y -= (Int32)Math.Floor( ( float)( ( ptLocation.Y + this.Height ) - m_ctlOwner.Height ) );
 
          // If the right edge passes the owner's width, the control shifts left by the overflow.
          // Example: X 250, width 100 and owner width 300 give X 200.
