@@ -92,7 +92,7 @@ namespace eldefen.Common.Imaging
             UpdateStyles();
             g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
             // draw over the entire client area basically - default it to the settings.
-            g.DrawImage( m_imgThumb, new Rectangle( 0, 0, Width, Height ) );
+            g.DrawImage( m_imgThumb, new Rectangle( 0, 0, ClientSize.Width, ClientSize.Height ) );
          }
       }
 
@@ -134,8 +134,9 @@ namespace eldefen.Common.Imaging
             // Example: a 400×300 image and a 500×240 client area give 320×240.
             Size szReSized = new Size( ClientRectangle.Width, ClientRectangle.Height );
             ResizeToAspect( ref szReSized );
-            this.ClientSize = szReSized;
             m_bResizedByCode = true;
+            this.ClientSize = szReSized;
+            m_bResizedByCode = false;
          }
          else
             m_bResizedByCode = false;
