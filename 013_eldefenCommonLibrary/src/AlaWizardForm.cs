@@ -165,7 +165,7 @@ namespace eldefen.Common.Library
             foreach (dznets.Intralink.WizardPage oWI in dznets.Intralink.WizardPages)
             {
                 WizardPage oWL = new WizardPage();
-                oWL.Visible = false;
+                oWL.Visible = true;
                 oWL.WizardParent = this;
                 oWL.Dock = DockStyle.Fill;
                 ctlPage = (IWizardPage)BindDirect.BindPublicMemberToID((System.Windows.Forms.UserControl)oWL, "Managed", "Yes");
@@ -270,7 +270,7 @@ namespace eldefen.Common.Library
             // The active page starts as a fresh WizardPage created in InitializeComponent that is
             // not in the list, so IndexOf returns -1 and every wizard button does nothing until
             // LoadWizardPages picks the first page.
-            if (m_lstWizardPages.IndexOf((WizardPage)m_ctlActivePage) != -1)
+            if (m_lstWizardPages.IndexOf((WizardPage)m_ctlActivePage) > 0)
             {
                 int pageIndex = m_lstWizardPages.IndexOf((WizardPage)m_ctlActivePage);
                 m_ctlActivePage.OnWizardBack();
@@ -278,6 +278,11 @@ namespace eldefen.Common.Library
                 ActiveWizardPage = m_lstWizardPages[(pageIndex - 1)];
                 ActiveWizardPage.OnSetActive();
                 WizardPagesPanel.Controls.Add((Control)m_lstWizardPages[(pageIndex - 1)]);
+                if (m_ctlActivePage.WizardState != AlaWizardPage.WizardButtonState.FINISH)
+                {
+                    ButtonFinish.Visible = false;
+                    ButtonNext.Visible = true;
+                }
             }
         }
 

@@ -148,6 +148,28 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void AlaWizardForm_BackFromTheFinishPageOffersNextAgainAndStopsAtTheFirstPage()
+        {
+            var first = new Page();
+            var last = new Page { WizardState = AlaWizardPage.WizardButtonState.FINISH };
+            var wizard = new AlaWizardForm();
+            wizard.WizardPages.Add(first);
+            wizard.WizardPages.Add(last);
+            wizard.LoadWizardPages();
+            wizard.Show();
+
+            wizard.ButtonNext.PerformClick();
+            wizard.ButtonBack.PerformClick();
+            Assert.Same(first, wizard.ActiveWizardPage);
+            Assert.True(wizard.ButtonNext.Visible);
+            Assert.False(wizard.ButtonFinish.Visible);
+
+            wizard.ButtonBack.PerformClick();
+            Assert.Same(first, wizard.ActiveWizardPage);
+            wizard.Close();
+        }
+
+        [Fact]
         public void SplashScreen_ShowsClosesAndHonoursDoNotShow()
         {
             string xml = Path.Combine(m_dir, "splash.xml");
