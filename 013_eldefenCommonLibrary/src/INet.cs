@@ -527,7 +527,7 @@ namespace eldefen.Common.Library
             try
             {
                 urlInfo = UrlInfo.Empty;
-                var objRegEx = new Regex("(.*?://)(.*?)(/.*?)$");
+                var objRegEx = new Regex("(.*?://)(.*?)(/.*?)?$");
                 var objMatcher = objRegEx.Match(url);
 
                 // sets the following :: URL, Host, Path
