@@ -760,9 +760,9 @@ namespace eldefen.Common.Library
         protected override bool IsValidImage(byte[] header)
         {
             // Little-endian "II" headers have 0x2A at byte 2, but big-endian "MM" headers are
-            // tested at byte 3; both forms need bytes 4 and 5 to be zero.
-            bool bResult = (((header[0] == 'I') && (header[1] == 'I') && (header[2] == 0x2A)) || (header[0] == 'M') && (header[1] == 'M') && (header[3] == 0x2A))
-                && (header[4] == 0) && (header[5] == 0);
+            // tested at byte 3; the other byte of the 16-bit magic number must be zero.
+            bool bResult = (((header[0] == 'I') && (header[1] == 'I') && (header[2] == 0x2A) && (header[3] == 0))
+                || ((header[0] == 'M') && (header[1] == 'M') && (header[2] == 0) && (header[3] == 0x2A)));
             return bResult;
         }
 

@@ -40,6 +40,16 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void ImageDetector_NamesALittleEndianTiff()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "img013_" + Guid.NewGuid().ToString("N") + ".tif");
+            using (var bitmap = new Bitmap(4, 4))
+                bitmap.Save(file, ImageFormat.Tiff);
+            try { Assert.Equal(ImageDetectorFormat.Tiff, ImageDetector.GetImageFormat(file)); }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
         public void ControlUtilities_CountsNestedSuspendsAndCompactsPaths()
         {
             using (var form = new Form())
