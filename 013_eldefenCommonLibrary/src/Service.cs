@@ -280,19 +280,6 @@ namespace eldefen.Common.Library
                     strRedunFile = CommonSettings.GetAliasesEntry(strKey, strDef, ref m_bSelfUpdate);
                 }
 
-                // Read the redundancy file, which loads this object. If it doesn't exist or is defunct,
-                // automatically replace it.
-                if (UpdateRedundancyFile(strRedunFile) == false)
-                {
-                    throw new Exception("Couldn't update redundancy file.");
-                }
-                else if(m_bSelfUpdate == true)
-                {
-                	strKey = INIFile.CreateINIKey(m_oCommonSettings.AliasesFilename, strSection, eldefen.Common.Library.SettingsManager.INIFILE_KEY_BETA);
-                	strDef = "0";
-                	m_bBeta = Convert.ToBoolean(Convert.ToInt32(CommonSettings.GetAliasesEntry(strKey, strDef)));
-                }
-
                 // This is the order of precedence for determining the product name:
                 // 1)  Application enumeration (caller)
                 // 2)  Product name (caller)
@@ -314,6 +301,19 @@ namespace eldefen.Common.Library
                     m_strCustomerNumber = dblCustomerNumber.ToString();
                 else if (m_Registration != null)
                     m_strCustomerNumber = m_Registration.CustomerNumber;
+
+                // Read the redundancy file, which loads this object. If it doesn't exist or is defunct,
+                // automatically replace it.
+                if (UpdateRedundancyFile(strRedunFile) == false)
+                {
+                    throw new Exception("Couldn't update redundancy file.");
+                }
+                else if(m_bSelfUpdate == true)
+                {
+                	strKey = INIFile.CreateINIKey(m_oCommonSettings.AliasesFilename, strSection, eldefen.Common.Library.SettingsManager.INIFILE_KEY_BETA);
+                	strDef = "0";
+                	m_bBeta = Convert.ToBoolean(Convert.ToInt32(CommonSettings.GetAliasesEntry(strKey, strDef)));
+                }
                     
                 // Verify contract only if necessary.
                 if( bForceUpdate == true )
@@ -636,6 +636,7 @@ namespace eldefen.Common.Library
                 if ((nServices > 1) && (m_bLoadBalance == true))
                 {
                     LoadBalancedService();
+                    eResult = m_ServiceArray.Any(s => s.bPingable) ? RDREDUN.RD_SUCCESS : RDREDUN.RD_SERVICESNONE;
                 }
                 else if (nServices > 1)
                 {
@@ -1184,8 +1185,9 @@ namespace eldefen.Common.Library
                 if (System.Environment.TickCount - nStart > 5000)
                     break;
             }
+            bool bConnected = m_cInet.Connected();
             m_cInet.Disconnect();
-            return m_cInet.Connected();
+            return bConnected;
         }
 
         public string GetCustomerSnapShotPage(string strCustomerNumber, SnapshotProduct product)

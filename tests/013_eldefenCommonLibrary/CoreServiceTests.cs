@@ -58,6 +58,14 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void LoadBalancingFindsNoServiceWhenNoneAnswers()
+        {
+            string redun = WriteRedundancy("127.0.0.1:" + CoreHttpServer.ClosedPort() + "/a", "127.0.0.1:" + CoreHttpServer.ClosedPort() + "/b");
+            var service = new Service(ProductInfo.Applications.WinTOTAL, "MERCURY", redun, new CommonSettings("node"));
+            Assert.Equal(Service.RDREDUN.RD_SERVICESNONE, service.LoadSection("MERCURY"));
+        }
+
+        [Fact]
         public void AMissingRedundancyFileStopsTheService()
         {
             Assert.ThrowsAny<Exception>(() => new Service(ProductInfo.Applications.WinTOTAL, "MERCURY", Path.Combine(m_folder.Root, "none.ini"), new CommonSettings("node")));
