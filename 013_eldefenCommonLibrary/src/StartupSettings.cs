@@ -48,6 +48,7 @@ namespace eldefen.Common.Library
                 if(bReadOutput)
                     strOutput = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
+                functionReturnValue = process.ExitCode;
             }
 
             return functionReturnValue;
