@@ -65,6 +65,7 @@ namespace eldefen.Common.Library
             }
             catch(Exception)
             {
+                throw;
             }
         }
         #endregion
