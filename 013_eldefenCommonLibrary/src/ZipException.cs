@@ -94,6 +94,7 @@ namespace eldefen.Common.Library
     /// <param name="context">Streaming context for serialization details</param>
     [SecurityPermissionAttribute(SecurityAction.Demand, SerializationFormatter = true)]
     protected ZipException(System.Runtime.Serialization.SerializationInfo info, StreamingContext context)
+      : base(info, context)
     {
 
     }
