@@ -111,11 +111,14 @@ namespace eldefen.Common.Library
 
             var lastDistanceValue = 0.0;
 
+            var charIndex = -1;
+
             foreach (var currentChar in arycSides)
             {
-                // Comparing a Type with a string is always false, so strName is never built from
-                // the characters and stays empty.
-                if (currentChar.GetType().Equals("Char"))
+                charIndex += 1;
+
+                // Every character is a Char, so each one is added to strName.
+                if (currentChar.GetType().Name.Equals("Char"))
                 {
                     strName = strName + currentChar;
                 }
@@ -184,7 +187,7 @@ namespace eldefen.Common.Library
 
                                 // pos is reused as the attribute cursor here, then also advanced
                                 // per token below, so both meanings share one counter.
-                                pos = intInnerCount + 1;
+                                pos = intInnerCount;
                             }
 
                             strName = "";
@@ -244,9 +247,8 @@ namespace eldefen.Common.Library
                     if (char.IsNumber(strName,0))
                     {
                         // A value from 1 to 8 followed by a separator is read as a polygon side
-                        // count and not written out; pos + 1 may run past the array at the last
-                        // character.
-                        if (Convert.ToDouble(strName) > 0 && Convert.ToDouble(strName) <= 8 && arycSides[pos + 1] == Convert.ToChar(Separator))
+                        // count and not written out.
+                        if (Convert.ToDouble(strName) > 0 && Convert.ToDouble(strName) <= 8 && arycSides[charIndex + 1] == Convert.ToChar(Separator))
                         {
                             polygonSideLength = Convert.ToDouble(strName); ;
                             
@@ -261,7 +263,7 @@ namespace eldefen.Common.Library
 
                         finalString.Append(Separator);
 
-                        if(arycSides[pos] == Convert.ToChar(Separator))
+                        if(arycSides[charIndex] == Convert.ToChar(Separator))
                         {
                             lastDistanceValue = polygonSideLength;
                         }
@@ -464,9 +466,9 @@ namespace eldefen.Common.Library
 
             // Counts pairs whose first value matches a type marker and whose next is zero; the
             // count is not read afterwards.
-            while (count < alSides.Length - 31)
+            while (count < alSides.Length - 36)
             {
-                if (count + 1 < alSides.Length - 31)
+                if (count + 1 < alSides.Length - 36)
                 {
                     if ((cornerLocations[count] == Convert.ToDouble(alSides[1]) && cornerLocations[count + 1] == 0)
                         || (cornerLocations[count] == Convert.ToDouble(alSides[(int) rectangularElementAtEnd]) && cornerLocations[count + 1] == 0))
@@ -487,7 +489,7 @@ namespace eldefen.Common.Library
                 // skipped.
                 count += 6;
 
-                if (count < alSides.Length - 36)
+                if (count + 5 < alSides.Length - 36)
                 {
                     if (cornerLocationsm[count] == Convert.ToDouble(alSides[1]))
                     {
@@ -561,8 +563,6 @@ namespace eldefen.Common.Library
                     alSides[(int) rectangularElementAtEnd] = Convert.ToDouble(1);
                 }
                 }
-
-                count += 6;
             }
 
             count = 0;
@@ -682,9 +682,8 @@ namespace eldefen.Common.Library
 
                     count = 0;
 
-                    // Reads six values per step up to the array end, so a length not a multiple of
-                    // six runs past the array.
-                    while (count < alSides.Length)
+                    // Reads six values per step while a whole group of six remains.
+                    while (count + 5 < alSides.Length)
                     {
                         TotalApothemLength += Convert.ToDouble(alSides[count]) + Convert.ToDouble(alSides[count + 1]) + Convert.ToDouble(alSides[count + 2]) + Convert.ToDouble(alSides[count + 3]) + Convert.ToDouble(alSides[count + 4]) + Convert.ToDouble(alSides[count + 5]);
 
@@ -692,7 +691,7 @@ namespace eldefen.Common.Library
                     }
 
                     // Divides the summed lengths by the side count to get an average side.
-                    var averageApothemLength = TotalApothemLength / (polygonSides + 1);
+                    var averageApothemLength = TotalApothemLength / (polygonSides);
 
                     // Interior angle of a regular n-gon, (n - 2) * 180 / n degrees, converted to
                     // radians; for n = 6 this is 120 degrees.
