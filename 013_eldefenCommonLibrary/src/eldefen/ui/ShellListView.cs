@@ -147,7 +147,7 @@ namespace eldefen.ui
 		}
 
 		//path to the folder that the control should list
-		public ShellListView (string path)
+		public ShellListView (string path) : this ()
 		{
 			Path = path;
 		}
@@ -159,10 +159,14 @@ namespace eldefen.ui
 			{
 				m_clrSelectionColor = value;
 				DisposeSelectionGDIResources ();
-				FindForm ().Opacity = 0.99;
-				Application.DoEvents ();
-				FindForm ().Opacity = 1;
-				Application.DoEvents ();
+				Form frm = FindForm ();
+				if(frm != null)
+				{
+					frm.Opacity = 0.99;
+					Application.DoEvents ();
+					frm.Opacity = 1;
+					Application.DoEvents ();
+				}
 				Refresh ();
 			}
 		}
@@ -173,10 +177,14 @@ namespace eldefen.ui
 			{
 				m_clrSelectionBorderColor = value;
 				DisposeSelectionBorderGDIResources ();
-				FindForm ().Opacity = 0.99;
-				Application.DoEvents ();
-				FindForm ().Opacity = 1;
-				Application.DoEvents ();
+				Form frm = FindForm ();
+				if(frm != null)
+				{
+					frm.Opacity = 0.99;
+					Application.DoEvents ();
+					frm.Opacity = 1;
+					Application.DoEvents ();
+				}
 				Refresh ();
 			}
 		}
@@ -214,7 +222,7 @@ namespace eldefen.ui
 		[Category ("Behavior")]
 		public string Path
 		{
-			get { return m_dirInfo.FullName;}
+			get { return m_dirInfo == null ? null : m_dirInfo.FullName;}
 			set
 			{
 				if(Directory.Exists (value) == false)
