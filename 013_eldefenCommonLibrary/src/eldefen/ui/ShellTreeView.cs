@@ -43,9 +43,13 @@ namespace eldefen.ui
 			{
 				m_clrSelectionColor = value;
 				DisposeSelectionGDIResources ();
-				FindForm ().Opacity = 0.99;
-				Application.DoEvents ();
-				FindForm ().Opacity = 1;
+				var frm = FindForm ();
+				if(frm != null)
+				{
+					frm.Opacity = 0.99;
+					Application.DoEvents ();
+					frm.Opacity = 1;
+				}
 				Application.DoEvents ();
 				Refresh ();
 			}
@@ -145,7 +149,7 @@ namespace eldefen.ui
 		}
 
 		//path to the folder the control is listing
-		public ShellTreeView (string path)
+		public ShellTreeView (string path) : this ()
 		{
 			this.Path = path;
 		}
@@ -165,7 +169,7 @@ namespace eldefen.ui
 			n = -1;
 			for(i = 0; i <= fiPPs.Length - 1; i++)
 			{
-				if(fiPPs [i].Name.Substring (fiPPs [i].Name.Length - 3) == "ppa")
+				if(fiPPs [i].Name.EndsWith ("ppa", StringComparison.Ordinal))
 				{
 					n = i;
 				}
@@ -189,7 +193,7 @@ namespace eldefen.ui
 		[MethodImpl (MethodImplOptions.NoInlining)]
 		public void AddSubNode(TreeNode tnParent, bool bAddSubNodes)
 		{
-			var di = new DirectoryInfo (Path + tnParent.FullPath);
+			var di = new DirectoryInfo (Path + tnParent.FullPath.Substring (m_dirInfo.Name.Length).TrimStart (PathSeparator.ToCharArray ()));
 			if(bAddSubNodes == true)
 			{
 				tnParent.Nodes.Clear ();
@@ -202,7 +206,7 @@ namespace eldefen.ui
 		[Category ("Behavior")]
 		public string Path
 		{
-			get { return m_dirInfo.FullName;}
+			get { return m_dirInfo == null ? null : m_dirInfo.FullName;}
 			set
 			{
 				if(Directory.Exists (value) == false)
