@@ -195,7 +195,7 @@ namespace eldefen.Common.PDFLib
 
                 if (this.Canvas != null)
                 {
-                    this.Canvas.ReleaseHdc();
+                    this.Canvas.Dispose();
                     this.Canvas = null;
                 }
 
@@ -234,8 +234,9 @@ namespace eldefen.Common.PDFLib
 
         #region EndPage function
         /// <summary>
-        /// Draws the queued bitmaps onto the current page and empties the queue. Every image is
-        /// placed at the page origin; its stored Rectangle position is not used.
+        /// Draws the page's recorded metafile and the queued bitmaps onto the current page, empties
+        /// the queue and lets the next StartPage add a new page. Every image is placed at the page
+        /// origin; its stored Rectangle position is not used.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override bool EndPage()
@@ -243,6 +244,18 @@ namespace eldefen.Common.PDFLib
             if( this.Canvas != null )
             {
                 this.Canvas.Flush();
+                this.Canvas.Dispose();
+                this.Canvas = null;
+
+                if( ( m_Metafile != null ) && ( m_BSPage != null ) )
+                {
+                    m_BSPage.DrawImage(
+                                m_Metafile as System.Drawing.Image,
+                                new System.Drawing.Rectangle( System.Drawing.Point.Empty, new Size(
+                                    (int)this.PixelsToPointF( m_Metafile.Width, m_BSEngine.Context.Resolution.Pixel ) + 1,
+                                    (int)this.PixelsToPointF( m_Metafile.Height, m_BSEngine.Context.Resolution.Pixel ) + 1 ) )
+                                );
+                }
                 m_Metafile = null;
             }
 
@@ -269,6 +282,8 @@ namespace eldefen.Common.PDFLib
             }
 
             m_lstPDFImages.Clear();
+
+            m_BSPage = null;
 
             return true;
         }
@@ -708,7 +723,7 @@ namespace eldefen.Common.PDFLib
         {
             if (this.Canvas != null)
             {
-                this.Canvas.ReleaseHdc();
+                this.Canvas.Dispose();
                 this.Canvas = null;
             }
         }
