@@ -102,9 +102,9 @@ namespace eldefen.Common.PDFLib
                             System.Drawing.Imaging.ImageLockMode.WriteOnly,
                             PixelFormat.Format1bppIndexed );
 
-            // tolerance is a percentage of 255; 50 gives 127.5, which is compared against the
-            // 0..765 channel sum.
-            float       fThreshold = tolerance / 100 * 255;
+            // tolerance is a percentage of 255, scaled by 3 to the 0..765 channel sum; 50 gives
+            // 382.5.
+            float       fThreshold = tolerance / 100 * 255 * 3;
 
             int         x;
             int         y;
@@ -255,11 +255,11 @@ namespace eldefen.Common.PDFLib
                             case BWMode.Simplistic:
                                 if ( fGrayScale >= fThreshold )
                                 {
-                                    SetIndexedPixel( x, y, bmd, !bInvert );
+                                    SetIndexedPixel( x, y, bmd, bInvert );
                                 }
                                 else
                                 {
-                                    SetIndexedPixel( x, y, bmd, bInvert );
+                                    SetIndexedPixel( x, y, bmd, !bInvert );
                                 }
                                 break;
                             // Ignores tolerance. A channel sum under 384 sets the bit (black)
@@ -280,6 +280,8 @@ namespace eldefen.Common.PDFLib
                 }
 
             }
+
+            pTempImage.Dispose();
 
             // Must be unlocked before Palette is read or assigned.
             bmp.UnlockBits( bmd );
@@ -340,7 +342,7 @@ namespace eldefen.Common.PDFLib
                 //
                 ColorMatrix m = new ColorMatrix();
                 m.Matrix00 = m.Matrix11 = m.Matrix22 = m.Matrix33 = m.Matrix44 = 1;
-                m.Matrix33 = 0.0F;
+                m.Matrix33 = 1.0F;
 
                 //
                 // create the new image attributes to store the
