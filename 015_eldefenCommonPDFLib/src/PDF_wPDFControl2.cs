@@ -246,7 +246,7 @@ namespace eldefen.Common.PDFLib
 			Image TransparentingImage = a_srcImage;
 			base.DrawTransparentImage(a_Graphics, TransparentingImage, a_Rect,
 											   a_srcX, a_srcY, a_srcWidth, a_srcHeight,
-											   a_srcUnit, null);
+											   a_srcUnit, a_ImgAttributes);
 
 			return 0;
 		}
