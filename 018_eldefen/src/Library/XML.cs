@@ -58,7 +58,8 @@ namespace eldefen.Library
 
 			DataSet ds = new DataSet();
 			StringReader sr = new StringReader(XML);
-			sr.Read();
+			if (sr.Peek() == 0xFEFF)
+				sr.Read();
 			ds.ReadXml(sr);
 			return ds;
 
