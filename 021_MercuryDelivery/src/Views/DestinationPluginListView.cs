@@ -294,7 +294,7 @@ namespace Mercury.Delivery.Views
         {
             // The base properties are set directly because the new properties of the same name on
             // this class are read-only.
-            base.FullRowSelect = false;
+            base.FullRowSelect = true;
             GridLines = false;
             base.HeaderStyle = ColumnHeaderStyle.None;
             base.HideSelection = false;
