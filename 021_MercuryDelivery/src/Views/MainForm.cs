@@ -46,6 +46,8 @@ namespace Mercury.Delivery.Views
             this.Controller = controller;
 
             InitializeComponent();
+
+            chkTransactionAgree.CheckedChanged += (s, e) => SetAgreeState();
             HookWizard();
         }
         #endregion
