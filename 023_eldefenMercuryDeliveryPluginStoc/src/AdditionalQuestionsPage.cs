@@ -8,9 +8,9 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages
         public string AdditionalQuestions { get; set; }
 
         /// <summary>
-        /// Base receives null rather than the given host.
+        /// Base receives the given host.
         /// </summary>
-        public AdditionalQuestionsPage(IDeliveryPluginHost host) : base(null)
+        public AdditionalQuestionsPage(IDeliveryPluginHost host) : base(host)
         {
         }
 
