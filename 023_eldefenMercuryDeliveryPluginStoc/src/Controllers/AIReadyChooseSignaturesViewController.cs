@@ -65,8 +65,16 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
             else if ( validate == true && File.Exists(filename) == false )
             {
                 //do not allow a non-existant file
-                this.View.ErrorProvider.SetError(this.View.Controls["appraiserSig"], "Appraiser signature required!");
-                this.View.ErrorProvider.SetError(this.View.Controls["changeAppraiserSig"], "Appraiser signature required!");
+                if ( signatureType == TotalXmlData.SignatureTypes.Supervisor )
+                {
+                    this.View.ErrorProvider.SetError(this.View.Controls["supervisorSig"], "Supervisor signature required!");
+                    this.View.ErrorProvider.SetError(this.View.Controls["changeSupervisorSig"], "Supervisor signature required!");
+                }
+                else
+                {
+                    this.View.ErrorProvider.SetError(this.View.Controls["appraiserSig"], "Appraiser signature required!");
+                    this.View.ErrorProvider.SetError(this.View.Controls["changeAppraiserSig"], "Appraiser signature required!");
+                }
 			}
             else
             {
@@ -156,7 +164,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
                 cfg.Save();
             }
             //call .asp to update data server for remember settings
-            string uploadresults = @"http://dataservice.example/services/UpdateRememberSignatureSettings.aspx?xrv_id={0}&type={1}&value={2}".xFormat(XRVNumber, Convert.ToString(signatureType), filename);
+            string uploadresults = @"http://dataservice.example/services/UpdateRememberSignatureSettings.aspx?xrv_id={0}&type={1}&value={2}".xFormat(XRVNumber, Convert.ToString(signatureType), Convert.ToString(remember));
             //parse response
 
             Dictionary<string, string> results = ((uploadresults.LoadValidXmlDataFromUrl().ToString()) ?? "").ConvertKeyValuePairStringToDictionary("¿");
