@@ -36,6 +36,7 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
 		    // by the parentheses at the end.
 		    sbSearchQuery.Append("READ [$.Babel.OrderStatusDescription NOTEQUALS 'REVISION PENDING'] (");
 
+		    int iLengthBeforeDateFilter = sbSearchQuery.Length;
 		    switch (filter)
 			{
 				case OrderDateFilter.Today :
@@ -71,7 +72,8 @@ namespace eldefen.Mercury.DeliveryPlugin.StockPages.Controllers
                     sbSearchQuery.Append("READ [---the list of orders/orders-list should be empty 0054322d-ba84-4354-a173-3dfa1bc2eb97---]");
                     break;
             }
-		    sbSearchQuery.Append(")");
+		    if (sbSearchQuery.Length > iLengthBeforeDateFilter + 0 && sbSearchQuery.ToString(iLengthBeforeDateFilter, sbSearchQuery.Length - iLengthBeforeDateFilter).StartsWith("READ [$.Babel.COMPLETE_DATE"))
+		        sbSearchQuery.Append(")");
 
             sbSearchQuery.Append(")"); // Closing bracket to the READ Revision Pending
 
