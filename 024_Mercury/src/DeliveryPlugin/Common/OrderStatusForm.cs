@@ -155,6 +155,7 @@ namespace Mercury.DeliveryPlugin.Common
             TResult result = default(TResult);
             OrderStatusForm statusForm = null;
             Exception workerException = null;
+            bool bWorkerDone = false;
 
             // The worker starts only once the form is shown, so the form has a handle by the time
             // the worker calls Invoke to close it.
@@ -179,6 +180,7 @@ namespace Mercury.DeliveryPlugin.Common
                     // form is closed, and closing ends the ShowDialog call in Execute.
                     statusForm.Invoke((Action)delegate()
                     {
+                        bWorkerDone = true;
                         statusForm.Close();
                     });
                 };
@@ -188,6 +190,12 @@ namespace Mercury.DeliveryPlugin.Common
 
             statusForm = new OrderStatusForm();
             statusForm.Shown += shown;
+            // The form stays open until the worker has finished and closes it.
+            statusForm.FormClosing += delegate(object o, FormClosingEventArgs e)
+            {
+                if (!bWorkerDone)
+                    e.Cancel = true;
+            };
             // These run before the form has a handle, so each setter applies directly on this
             // thread. SetProgressText and SetProgressIsMarquee both force the bar visible, so
             // SetProgressVisible must come last or a false bProgressVisible is lost.
