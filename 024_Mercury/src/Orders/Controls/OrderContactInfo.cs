@@ -95,7 +95,7 @@ namespace Mercury.Orders.Controls
 
 		/// <summary>
 		/// Copies the clicked text to the clipboard. A FONT element copies its own text. A DIV
-		/// copies each direct child whose id is one of the contact ids, one per line. Any other tag
+		/// copies each child of its parent whose id is one of the contact ids, one per line. Any other tag
 		/// leaves the builder empty, and an empty string is placed on the clipboard.
 		/// </summary>
 		private void Body_MouseDown(object sender, HtmlElementEventArgs e)
@@ -112,7 +112,7 @@ namespace Mercury.Orders.Controls
 					sbContactInfo.Append(element.InnerText);
 				else if (element.TagName == "DIV")
 				{
-					HtmlElementCollection m_ChildElements = element.Children;
+					HtmlElementCollection m_ChildElements = element.Parent.Children;
 					
 					for (int x = 0; x < m_ChildElements.Count; x++)
 					{
