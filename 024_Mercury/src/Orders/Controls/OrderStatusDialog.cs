@@ -461,8 +461,9 @@ namespace Mercury.Orders.Controls
 				}
 			}
 
-			// The resume date defaults to the due date chosen above.
-			this.dtpResumeOrder.Value = this.dtpDueDate.Value;
+			// The resume date defaults to the due date chosen above, unless a stored resume time was loaded.
+			if (!((oOrder.AltStatusID.Value == AltStatus.Delayed) && (oOrder.PreviousAltStatusID.Value == AltStatus.Revision)))
+				this.dtpResumeOrder.Value = this.dtpDueDate.Value;
 
 			if (oOrder.AltStatusID.Value == AltStatus.Review)
 			{
@@ -649,8 +650,8 @@ namespace Mercury.Orders.Controls
 			foreach (object item in this.cboNearbyDistance.Items)
 			{
 				// Setting SelectedItem raises the SelectedIndexChanged handlers wired in
-				// InitializeComponent. They run a nearby query and save the distance before the
-				// explicit call below.
+				// InitializeComponent. Once a time frame is selected, they run a nearby query and
+				// save the distance.
 				if (item is ListItem)
 				{
 					ListItem<int> distance = (ListItem<int>)item;
@@ -1091,6 +1092,9 @@ namespace Mercury.Orders.Controls
 
 		private void cboNearbyDistance_SelectedIndexChanged(object sender, EventArgs e)
 		{
+			if (this.cboNearbyTimeFrame.SelectedItem == null)
+				return;
+
 			// Get the Distance (in Miles).
 			int nDistance = (int)((ListItem<int>)this.cboNearbyDistance.SelectedItem).Value;
 			int nMinutes = (int)((ListItem<int>)this.cboNearbyTimeFrame.SelectedItem).Value;
