@@ -340,9 +340,9 @@ namespace Mercury.ReviewViewer.Views
 		///-------------------------------------------------------------
 		private void MainForm_Resize(object sender, EventArgs e)
 		{
-			// On every resize the help text is pinned to x = 4, replacing the designer location of
-			// 555.
-			this.lblHelpText.Left = 4;
+			// On every resize the help text is pinned to x = 555, its designer location beside the
+			// status label.
+			this.lblHelpText.Left = 555;
 			this.ResizeComponents();
 		}
 		
