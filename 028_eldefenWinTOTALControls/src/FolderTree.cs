@@ -404,7 +404,10 @@ namespace eldefen.WinTOTAL.Controls
 				}
 			}
 
-			this.AddSubNodeFileSystem(a_NodeParent, bAddSubNodes);
+			if (a_NodeParent.FolderType == FMFolderType.DaVinciSyncFolder || a_NodeParent.FolderType == FMFolderType.Drive)
+				this.AddSubNodeFileSystem(a_NodeParent, bAddSubNodes);
+			else
+				this.AddSubNodeFileSystem(a_NodeParent, a_NodeParent.SelectedImageIndex, false, a_NodeParent.FolderType);
 
 			a_NodeParent.SubFoldersLoaded = true;
 			a_NodeParent.Expand();
@@ -1223,8 +1226,12 @@ namespace eldefen.WinTOTAL.Controls
 						IntPtr.Zero, IntPtr.Zero, IntPtr.Zero,
 						sbFileSystemName, 261);
 
-					if (this.FindDriveNode(Drive.Name.Substring(0, 2)) == null)
-						this.AddRootNodeFileSystem(Drive.Name, Drive.Name.Substring(0, 2) + "  " + sbVolName.ToString(), FMFolderType.Drive, 0, 1, false, false);						
+					string strVolName = sbVolName.ToString();
+					this.Invoke((MethodInvoker)delegate
+					{
+						if (this.FindDriveNode(Drive.Name.Substring(0, 2)) == null)
+							this.AddRootNodeFileSystem(Drive.Name, Drive.Name.Substring(0, 2) + "  " + strVolName, FMFolderType.Drive, 0, 1, false, false);
+					});
 				}
 			}
 			catch(Exception oEx)

@@ -69,6 +69,7 @@ namespace eldefen.Tests
             Report("Jones");
             Report(Path.Combine("Jones", "2025"));
             Directory.CreateDirectory(Path.Combine(m_dir, "Reports", "NotAReportFolder"));
+            Directory.CreateDirectory(Path.Combine(m_dir, "Reports", "Jones", "Scans"));
 
             using (var form = new Form { Size = new Size(700, 400) })
             {
@@ -101,7 +102,11 @@ namespace eldefen.Tests
                 Assert.Equal("Private Reports", root.Text);
                 Assert.Equal(new[] { "Jones", "Smith" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t).ToArray());
                 // A folder with folders inside waits to be opened.
-                Assert.Equal("- waiting -", tree.GetNodeByFileSystemPath(Path.Combine(m_dir, "Reports", "Jones")).Nodes[0].Text);
+                TreeNode jones = tree.GetNodeByFileSystemPath(Path.Combine(m_dir, "Reports", "Jones"));
+                Assert.Equal("- waiting -", jones.Nodes[0].Text);
+                // Opened, it shows its report folders only.
+                jones.Expand();
+                Assert.Equal(new[] { "2025" }, jones.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
 
                 view.SelectedNode = tree.GetNodeByFileSystemPath(smith);
                 PumpUntil(() => selected != null);
