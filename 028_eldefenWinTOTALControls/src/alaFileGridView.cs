@@ -201,6 +201,7 @@ namespace eldefen.WinTOTAL.Controls
 						// no col elements leaves the grid with no columns, and a bad col element
 						// part-way through leaves only the columns before it.
 						this.Columns.Clear();
+						this.m_eCurrentColumnLayout = eLayoutType;
 						foreach(XmlNode xNode in nodesColumns)
 						{
 							// Each col needs HeaderText, DataPropertyName, width and type
