@@ -100,6 +100,7 @@ namespace eldefen.WinTOTAL.DataCourier
 
                  //MISMO
                 XmlNode xmlAttachmentsNode = XMLUtility.GetXMLNode(m_strReportXML, "REPORT//ADDENDA//ATTACHMENTS");
+                if (xmlAttachmentsNode != null)
                 foreach (XmlNode node in xmlAttachmentsNode)
                 {
                     if (XMLUtility.GetXmlAttributeValue(node, "TYPE") == "MISMOGSEXML")
@@ -272,6 +273,11 @@ namespace eldefen.WinTOTAL.DataCourier
             catch (Exception e)
             {
                 Logging.eLog(Logging.eLogProducts.WinTOTAL, e);
+                if (objWriter != null)
+                    objWriter.Close();
+                if (File.Exists(strXMLFile))
+                    File.Delete(strXMLFile);
+                strXMLFile = String.Empty;
             }
             finally
             {
@@ -440,7 +446,7 @@ namespace eldefen.WinTOTAL.DataCourier
                         {
                             if (File.Exists(m_strXAPPath))
                             {
-                                if (!this.m_bMISMOAlreadyInXAP)
+                                if (!this.m_bMISMOAlreadyInXAP && strMISMOFilename != string.Empty)
                                 {
                                     // add MISMO to the XAP
                                     XmlDocument doc = new XmlDocument();
@@ -694,7 +700,7 @@ namespace eldefen.WinTOTAL.DataCourier
             const string MatchEmailPattern =
                 @"^([a-zA-Z0-9_\-\.]+)@((\[[0-9]{1,3}" +
                 @"\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([a-zA-Z0-9\-]+\" +
-                @".)+))([a-zA-Z]{2,4}|[0-9]{1,3})(\]?)$";
+                @".)+))([a-zA-Z]{2,}|[0-9]{1,3})(\]?)$";
 
             Regex regex = new Regex(MatchEmailPattern, RegexOptions.IgnoreCase);
             if (!regex.IsMatch(email))

@@ -222,6 +222,12 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void AddressesWithLongTopLevelDomains_AreSent()
+        {
+            Assert.Equal(new[] { "Success!" }, Run(Open(false, ""), f => Send(f, "appraiser@office.online", "client@lender.insurance")));
+        }
+
+        [Fact]
         public void DebugMode_CopiesTheMismoWithThePdfEmbeddedAndThePdfToTheDebugPath_SendingNothing()
         {
             string debugPath = Path.Combine(m_root, "debug");
