@@ -251,7 +251,7 @@ namespace eldefen.WinTOTAL.Library
 
                 // The loop walks backwards so RemoveAt does not shift rows that are still to be
                 // visited.
-                for (int i = m_dtReports.Rows.Count - 1; i >= 0 && !m_bCancelBackgroundVerify; i--)
+                for (int i = m_dtReports.Rows.Count - 1; i >= 0 && !m_bCancelBackgroundVerify && m_FolderSyncThread == Thread.CurrentThread; i--)
                 {
                     DataRow oRow = m_dtReports.Rows[i];
                     string strFilename = oRow["FileName"] as string;
@@ -298,7 +298,7 @@ namespace eldefen.WinTOTAL.Library
                 // Now find new files
                 foreach (FileInfo info in zapFiles.Values)
                 {
-                    if (m_bCancelBackgroundVerify)
+                    if (m_bCancelBackgroundVerify || m_FolderSyncThread != Thread.CurrentThread)
                         break;
 
                     if (AddReportRow(info, bUpdateZapHeaders))
@@ -344,7 +344,8 @@ namespace eldefen.WinTOTAL.Library
             {
                 // Clearing this lets StopBackGroundVerify and InBackgroundVerify see that the
                 // thread has ended.
-                m_FolderSyncThread = null;
+                if (m_FolderSyncThread == Thread.CurrentThread)
+                    m_FolderSyncThread = null;
             }
         }
 
