@@ -86,8 +86,8 @@ namespace eldefen.WinTOTAL.Library
 
 
 		/// <summary>
-		/// Rows are added in the order of MobileSyncInfoFiles, and the click handlers index that
-		/// collection by row number, so the two orders must stay the same.
+		/// Rows are added in the order of MobileSyncInfoFiles. Each row's Tag holds its
+		/// MobileSyncInfo, which the click handlers read, so sorting the grid is safe.
 		/// </summary>
 		private void LoadFiles()
 		{
@@ -116,6 +116,7 @@ namespace eldefen.WinTOTAL.Library
 
 					// Determine the tag...
 					m_MobileFilesDataGridView.Tag = filePath;
+					m_MobileFilesDataGridView.Rows[m_MobileFilesDataGridView.Rows.Count - 1].Tag = file;
 				}
 			}
 
@@ -144,13 +145,24 @@ namespace eldefen.WinTOTAL.Library
 
 				// Clear folder if existed
 				if (Directory.Exists(m_TOCDir))
-					Directory.Delete(m_TOCDir, true);
+				{
+					try
+					{
+						Directory.Delete(m_TOCDir, true);
+					}
+					catch (IOException ex)
+					{
+						Cursor = Cursors.Default;
+						MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						return;
+					}
+				}
 				// The folder is wiped and recreated on every extract, so it holds only the latest
-				// copy. The delete throws IOException while a file from an earlier extract is
-				// still open.
+				// copy. While a file from an earlier extract is still open the delete fails and
+				// the extract stops with a message.
 				Directory.CreateDirectory(m_TOCDir);
 
-				string sourcePath = ((MobileSyncInfo)m_Report.MobileSyncInfoFiles[e.RowIndex]).FilePath;
+				string sourcePath = ((MobileSyncInfo)m_MobileFilesDataGridView.Rows[e.RowIndex].Tag).FilePath;
 				string targetFilePath = Path.Combine(m_TOCDir, "Notes" + Path.GetExtension(sourcePath));
 
 				targetFilePath = Path.Combine(m_TOCDir, "Notes" + Path.GetExtension(sourcePath));
@@ -194,10 +206,21 @@ namespace eldefen.WinTOTAL.Library
 
 			// Clear folder if existed
 			if (Directory.Exists(m_TOCDir))
-				Directory.Delete(m_TOCDir, true);
+			{
+				try
+				{
+					Directory.Delete(m_TOCDir, true);
+				}
+				catch (IOException ex)
+				{
+					Cursor = Cursors.Default;
+					MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					return;
+				}
+			}
 			Directory.CreateDirectory(m_TOCDir);
 
-			string sourcePath = ((MobileSyncInfo)m_Report.MobileSyncInfoFiles[e.RowIndex]).FilePath;
+			string sourcePath = ((MobileSyncInfo)m_MobileFilesDataGridView.Rows[e.RowIndex].Tag).FilePath;
 			string targetFilePath = Path.Combine(m_TOCDir, "Notes" + Path.GetExtension(sourcePath));
 
 			targetFilePath = Path.Combine(m_TOCDir, "Notes" + Path.GetExtension(sourcePath));
