@@ -181,8 +181,8 @@ namespace eldefen.WinTOTAL.Library
 		}
 		
 		/// <summary>
-		/// An empty PrinterName means the default printer. The combo selection is read only when
-		/// this button becomes checked.
+		/// An empty PrinterName means the default printer. The combo selection is read when
+		/// this button becomes checked and again when Print is clicked.
 		/// </summary>
 		private void m_PrinterRadioButton_CheckedChanged(object sender, EventArgs e)
 		{
@@ -201,7 +201,9 @@ namespace eldefen.WinTOTAL.Library
 		/// dialog closes.
 		/// </summary>
 		private void m_PrintGlassButton_Click(object sender, EventArgs e)
-		{	this.Close();
+		{	if (m_PrinterRadioButton.Checked == true)
+				PrinterName = Convert.ToString(m_PrinterListComboBox.SelectedItem);
+			this.Close();
 		}
 
 		private void m_MarkAllGlassButton_Click(object sender, EventArgs e)
