@@ -292,6 +292,14 @@ namespace eldefen.WinTOTAL.Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                if (tmrImageResize != null)
+                    tmrImageResize.Dispose();
+                if (components != null)
+                    components.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
