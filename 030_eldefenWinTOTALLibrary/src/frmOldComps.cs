@@ -139,14 +139,17 @@ namespace eldefen.WinTOTAL.Library
             if (!this.m_MobileSyncManager.IsBusy)
             {
                 // clear off the "Loading" row that we display while we're busy
+                bool bRebound = false;
                 if (this.dgReports.DataSource == null)
                 {
                     this.RebindReportsGrid();
+                    bRebound = true;
                 }
                 // if we've unhandled a data refresh, always call RebindReportsGrid again, to clear that message
                 else if (AppInfo.Instance.HasUpdates)
                 {
                     this.RebindReportsGrid();
+                    bRebound = true;
                 }
                 if (this.txtSearch.Enabled == false)
                 {
@@ -154,9 +157,9 @@ namespace eldefen.WinTOTAL.Library
                     this.btnFind.Enabled = true;
                 }
                 // Moving to the first row raises SelectionChanged, which reloads the comps list.
-                // Clearing the search text each tick is skipped while the search box has focus, so
-                // typing is not wiped out.
-                if (this.dgReports.Rows.Count > 0 && this.txtSearch.Focused == false)
+                // This only happens after a rebind, and is skipped while the search box has focus,
+                // so typing is not wiped out.
+                if (bRebound && this.dgReports.Rows.Count > 0 && this.txtSearch.Focused == false)
                 {
                     this.dgReports.CurrentCell = this.dgReports.Rows[0].Cells[0];
                     this.txtSearch.Text = "";
@@ -174,9 +177,7 @@ namespace eldefen.WinTOTAL.Library
             if (dgReports.SortOrder == System.Windows.Forms.SortOrder.Descending)
                 nOrderDirection = -1;
 
-            // The header width grows with the row count, 34 pixels per row, so 10 rows give a
-            // width of 340.
-            this.dgReports.RowHeadersWidth = dgReports.Rows.Count * 34;
+            // The header width is fitted to the header numbers once they have been set.
             for (int Index = 0; dgReports.Rows.Count > Index; Index++)
             {
                 int newIndex = Index * (nOrderDirection);
@@ -184,6 +185,7 @@ namespace eldefen.WinTOTAL.Library
                     newIndex += dgReports.Rows.Count - 1;
                 dgReports.Rows[Index].HeaderCell.Value = (newIndex + 1).ToString();
             }
+            this.dgReports.AutoResizeRowHeadersWidth(DataGridViewRowHeadersWidthSizeMode.AutoSizeToAllHeaders);
         }
 
         private void folderTree1_AfterFolderSelected(object sender, FolderTreeEventsArgs e)
