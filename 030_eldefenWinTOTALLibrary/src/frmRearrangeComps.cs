@@ -278,8 +278,8 @@ namespace eldefen.WinTOTAL.Library
 
         /// <summary>
         /// Writes each ticked row back to the report's comps grid, keyed by CompNumber, and stores
-        /// the weight as a fraction. A cell reading "25%" must parse as a number for that
-        /// conversion to work. When bVerbose is set, a confirmation message is shown.
+        /// the weight as a fraction. A cell reading "25%" is stored as 0.25. When bVerbose is
+        /// set, a confirmation message is shown.
         /// </summary>
         private void ApplyChanges(bool bVerbose)
         {
@@ -298,7 +298,7 @@ namespace eldefen.WinTOTAL.Library
 
             foreach (DataGridViewRow oRow in this.dgComps.Rows)
             {
-                if (oRow.Cells[this.Column1.Index].Value != null)
+                if (oRow.Cells[this.Column1.Index].Value != null && oRow.Cells[this.Column1.Index].Value.ToString() == "1")
                 {
                     nComp = Convert.ToInt32(oRow.Cells[this.CompNumber.Index].Value);
 
@@ -325,7 +325,8 @@ namespace eldefen.WinTOTAL.Library
 
                     nComp = Convert.ToInt32(oRow.Cells[this.CompNumber.Index].Value);
 
-                    dblWeightLabel = Convert.ToDouble(oRow.Cells[this.Weight.Index].Value) / 100;
+                    string sWeight = Convert.ToString(oRow.Cells[this.Weight.Index].Value).Replace("%", "");
+                    dblWeightLabel = (sWeight != "" ? Convert.ToDouble(sWeight) : 0) / 100;
                     this.m_oReport.IntegratedCompsGrid[CompManagerType.PropertyType + nComp].Weight = dblWeightLabel;
 
                     // The Key Compnent....
@@ -381,7 +382,7 @@ namespace eldefen.WinTOTAL.Library
                     (nComp - 1).ToString(),
                     drSelRow["AD_ADDR1"].ToString(),
                     Converter.ToPriceString(Convert.ToDouble(drSelRow["PR_SALEPR1"])),
-                    this.FieldTextToDouble(drSelRow["ADJSALEPRC_ADJ"].ToString()).ToString("$0,;($0,); $0,"),
+                    this.FieldTextToDouble(drSelRow["ADJSALEPRC_ADJ"].ToString()).ToString("$#,##0;($#,##0); $0"),
                     this.FieldTextToDouble(drSelRow["PROX1"].ToString()).ToString("###\\%;(###\\%);0\\%"),
                     drSelRow["DT_SALTIM1"].ToString(),
 					
@@ -455,7 +456,7 @@ namespace eldefen.WinTOTAL.Library
                     nNetAdj = Convert.ToInt32(Converter.FromPriceString(oNetAdj.GetFieldValue()).ToString());
 
                     // Get the Sum of the Gross Adjustment
-                    dblGrsTotal += Math.Abs(oNetAdj.GetFieldValue() != "" ? double.Parse(oNetAdj.GetFieldValue()) : 0);
+                    dblGrsTotal += Math.Abs(oNetAdj.GetFieldValue() != "" ? this.FieldTextToDouble(oNetAdj.GetFieldValue()) : 0);
                     nCompleteComps++;
 
                     // If any line item is missing, warn the user about the transactions
@@ -478,8 +479,8 @@ namespace eldefen.WinTOTAL.Library
                         Logger.LogWarning(this, "The first comparable is not designated to have a sale date or required adjustments (no dates were adjusted at all)");
                     }
 
-                    // Reset Completed Counter Here because reason contains "No Comp"
-                    if (reason.Contains("No Comps"))
+                    // Reset Completed Counter Here because the row is a "No Comp" placeholder
+                    if (oRow.Cells[this.Address.Index].Value.ToString().IndexOf("No Comp") > -1)
                     {
                         nCompleteComps--;
                     }
@@ -623,9 +624,7 @@ namespace eldefen.WinTOTAL.Library
         }
 
         /// <summary>
-        /// Repeatedly moves each "No Comp" row downward through cmdMoveFormDown_Click. Because that
-        /// method works on the current cell, the grid's current cell decides which row is actually
-        /// moved.
+        /// Moves each "No Comp" row to the bottom of the grid.
         /// </summary>
         private void MoveNoCompsToBottom()
         {
@@ -655,13 +654,24 @@ namespace eldefen.WinTOTAL.Library
                         Console.WriteLine("Compare " + nIndexRow + " to " + (nIndexRow + 1) + "...");
                         Console.WriteLine("   " + this.dgComps.Rows[nIndexRow].Cells[this.Address.Index].Value);
                         // Rows passed over get an " (Adj)" suffix, and the suffix is stripped
-                        // again from the row above where the loop stopped.
+                        // again from every row once the loop stops.
                         this.dgComps.Rows[nIndexRow + 1].Cells[this.Address.Index].Value += ((this.dgComps.Rows[nIndexRow + 1].Cells[this.Address.Index].Value.ToString().IndexOf("No Comp") == -1) ? " (Adj)" : "");
                         Console.WriteLine("   " + this.dgComps.Rows[nIndexRow + 1].Cells[this.Address.Index].Value);
-                        this.cmdMoveFormDown_Click(null, System.EventArgs.Empty);
+                        this.MoveRowToBottom(dgRowOuter);
                     }
-                    this.dgComps.Rows[nIndexRow - 1].Cells[this.Address.Index].Value = this.dgComps.Rows[nIndexRow - 1].Cells[this.Address.Index].Value.ToString().Replace(" (Adj)", "");
+                    foreach (DataGridViewRow oAdjRow in this.dgComps.Rows)
+                        oAdjRow.Cells[this.Address.Index].Value = oAdjRow.Cells[this.Address.Index].Value.ToString().Replace(" (Adj)", "");
+                    this.MoveRowToBottom(dgRowOuter);
                 }
+            }
+        }
+
+        private void MoveRowToBottom(DataGridViewRow oRow)
+        {
+            if (this.dgComps.Rows.IndexOf(oRow) < this.dgComps.Rows.Count - 1)
+            {
+                this.dgComps.Rows.Remove(oRow);
+                this.dgComps.Rows.Add(oRow);
             }
         }
 
@@ -681,7 +691,7 @@ namespace eldefen.WinTOTAL.Library
                 {
                     // Proceed with the drag and drop, passing in the From Row Index.
                     int j = this.dgComps.Rows.IndexOf(dgComps.CurrentRow);
-                    DataGridViewRow dgRow = (DataGridViewRow)dgComps.CurrentRow.Clone();
+                    DataGridViewRow dgRow = dgComps.CurrentRow;
 
                     dgComps.Rows.Remove(dgComps.CurrentRow);
                     dgComps.Rows.Insert(j, dgRow);
