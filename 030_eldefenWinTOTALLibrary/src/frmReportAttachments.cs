@@ -102,7 +102,10 @@ namespace eldefen.WinTOTAL.Library
             
             // Display updated list of files
             foreach (string[] strValues in this.m_oReport.AttachmentManager.AttachmentsDescriptor)
-                this.dgReportAttachments.Rows.Add(new object[] { GetAssociatedIcon(strValues[2]), strValues[0], strValues[1], System.IO.File.GetLastWriteTime(strValues[2]), System.Drawing.Image.FromFile(@"Resources/icons/luxIcon_1616_FolderOpen.png"), System.Drawing.Image.FromFile(this.m_oSettingsManager.CommonSettings.ToolTipIconPath) });
+            {
+                int nNewRow = this.dgReportAttachments.Rows.Add(new object[] { GetAssociatedIcon(strValues[2]), strValues[0], strValues[1], System.IO.File.GetLastWriteTime(strValues[2]), System.Drawing.Image.FromFile(@"Resources/icons/luxIcon_1616_FolderOpen.png"), System.Drawing.Image.FromFile(this.m_oSettingsManager.CommonSettings.ToolTipIconPath) });
+                this.dgReportAttachments.Rows[nNewRow].Tag = strValues[2];
+            }
 
             dgReportAttachments.AutoResizeColumn(3, DataGridViewAutoSizeColumnMode.AllCells);
         }
@@ -147,13 +150,13 @@ namespace eldefen.WinTOTAL.Library
 
         private void dgReportAttachments_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            DataGridViewButtonCell oButton;
-            // Only column 2 whose current cell is a button cell opens a file. The path is read
+            DataGridViewImageCell oButton;
+            // Only the open icon column opens a file. The path is read
             // from the row's Tag, so rows must have it set.
-            if (e.ColumnIndex != 2)
+            if (e.ColumnIndex != Extract.Index || e.RowIndex < 0)
                 return;
-            if (this.dgReportAttachments.CurrentCell.GetType() == typeof(DataGridViewButtonCell))
-                oButton = (DataGridViewButtonCell)this.dgReportAttachments.CurrentCell;
+            if (this.dgReportAttachments[e.ColumnIndex, e.RowIndex].GetType() == typeof(DataGridViewImageCell))
+                oButton = (DataGridViewImageCell)this.dgReportAttachments[e.ColumnIndex, e.RowIndex];
             else
                 return;
 
@@ -169,7 +172,7 @@ namespace eldefen.WinTOTAL.Library
                 ShExInfo.Show = SW_NORMAL;
                 ShExInfo.hwnd = IntPtr.Zero;
                 ShExInfo.Verb = "open";
-                ShExInfo.File = (string)this.dgReportAttachments.Rows[this.dgReportAttachments.CurrentRow.Index].Tag;
+                ShExInfo.File = (string)this.dgReportAttachments.Rows[e.RowIndex].Tag;
 
                 ShellExecuteEx(ref ShExInfo);
             }
@@ -201,9 +204,10 @@ namespace eldefen.WinTOTAL.Library
             if ( nRowCount < 0 ||  nRowIndex > nRowCount - 1)
                 return;
 
-            if (!System.IO.File.Exists((string)this.dgReportAttachments[ColName.Index, nRowIndex].Value))
+            if (!System.IO.File.Exists((string)this.dgReportAttachments.Rows[nRowIndex].Tag))
             {
-                this.dgReportAttachments.Rows.RemoveAt(e.RowIndex);
+                DataGridViewRow oRow = this.dgReportAttachments.Rows[nRowIndex];
+                this.BeginInvoke(new MethodInvoker(delegate { if (oRow.DataGridView != null) this.dgReportAttachments.Rows.Remove(oRow); }));
                 AlaMessageBox.Show(this, "File not found - file not attached.", "Attachments Manager", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             return;
@@ -220,7 +224,8 @@ namespace eldefen.WinTOTAL.Library
 				m_oReport.AttachmentManager.AttachExistingFile( oOpenFileDialog.SelectedFile );
             
                 string[] lstrAttachment = this.m_oReport.AttachmentManager.GetAttachment( oOpenFileDialog.SelectedFile );
-                this.dgReportAttachments.Rows.Add(new object[] { GetAssociatedIcon(lstrAttachment[2]), lstrAttachment[0], lstrAttachment[1], System.IO.File.GetLastWriteTime(lstrAttachment[2]), System.Drawing.Image.FromFile(@"Resources/icons/luxIcon_1616_FolderOpen.png"), System.Drawing.Image.FromFile(this.m_oSettingsManager.CommonSettings.ToolTipIconPath) });
+                int nNewRow = this.dgReportAttachments.Rows.Add(new object[] { GetAssociatedIcon(lstrAttachment[2]), lstrAttachment[0], lstrAttachment[1], System.IO.File.GetLastWriteTime(lstrAttachment[2]), System.Drawing.Image.FromFile(@"Resources/icons/luxIcon_1616_FolderOpen.png"), System.Drawing.Image.FromFile(this.m_oSettingsManager.CommonSettings.ToolTipIconPath) });
+                this.dgReportAttachments.Rows[nNewRow].Tag = lstrAttachment[2];
             }
         }
 
