@@ -728,9 +728,10 @@ namespace eldefen.WinTOTAL.Library
 					// example, with the forms panel at 160 wide, no padding, the viewer at Left 8
 					// and the signature origin at X 19, the X offset is 160 + 0 + 8 + 19 = 187.
 					m_nXOffset = pnlFormsInReport.Width + viewerCombined.Padding.Left + viewerCombined.Left + ctlImageOverlay._Origin.X;
-					// The Y offset has no header term. With no padding, the viewer at Top 8 and
-					// the origin at Y 104, it is 0 + 8 + 104 = 112.
-					m_nYOffset = viewerCombined.Padding.Top + viewerCombined.Top + ctlImageOverlay._Origin.Y;
+					// The Y offset includes the header panels docked above the viewer. With headers
+					// of 36 and 150, no padding, the viewer at Top 8 and the origin at Y 104, it is
+					// 36 + 150 + 0 + 8 + 104 = 298.
+					m_nYOffset = headerPanel1.Height + headerPanel2.Height + viewerCombined.Padding.Top + viewerCombined.Top + ctlImageOverlay._Origin.Y;
 					
 					// Find out which forms the user wants to sign.
 					switch ( dgFormsInReport.NumberOfPagesMarkedToSign )
