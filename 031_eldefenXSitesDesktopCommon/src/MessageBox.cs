@@ -267,6 +267,9 @@ namespace eldefen.XSitesDesktop.Common
                 }
                 case MessageBoxDefaultButton.Button2:
                 {
+                    if (btnButtonB == null)
+                        goto case MessageBoxDefaultButton.Button1;
+
                     btnButtonB.Select();
 
                     if (btnButtonB.ImageIndex == 0)
@@ -278,6 +281,9 @@ namespace eldefen.XSitesDesktop.Common
                 }
                 case MessageBoxDefaultButton.Button3:
                 {
+                    if (btnButtonC == null)
+                        goto case MessageBoxDefaultButton.Button1;
+
                     btnButtonC.Select();
 
                     if (btnButtonC.ImageIndex == 0)
