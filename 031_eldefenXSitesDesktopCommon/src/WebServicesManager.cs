@@ -49,7 +49,7 @@ namespace eldefen.XSitesDesktop.Common
 
         public static eldefen.XSitesDesktop.Common.WebServices.wsXSDPIP.PIP XSDPip(string strWebSite)
         {
-            return new WebServices.wsXSDPIP.PIP();
+            return WebServices.wsXSDPIP.PIP.GetInstance(strWebSite);
         }
 
 		/// <summary>

@@ -86,3 +86,16 @@ namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDLoanApp
         }
     }
 }
+
+namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDPIP
+{
+    public partial class PIP
+    {
+        public static PIP GetInstance(string strWebSite)
+        {
+            PIP ws = new PIP();
+            ws.Url = ServiceUrl.OnSite(global::eldefen.XSitesDesktop.Common.Properties.Settings.Default.eldefen_XSitesDesktop_Common_WebServices_wsXSDPIP_PIP, strWebSite);
+            return ws;
+        }
+    }
+}
