@@ -159,9 +159,9 @@ namespace eldefen.XSitesDesktop.Common
             {
                 // Only the last segment is created, under the parent found by GetNode, so every
                 // earlier segment must already exist. Example: "Window/Pos" creates Pos under
-                // Window. A path without '/' makes Remove throw ArgumentOutOfRangeException.
+                // Window. A path without '/' is created directly under the root node.
                 xmlParentNode = xmlDoc.CreateElement(strPath.Substring(strPath.LastIndexOf("/") + 1));
-                xmlCurrentNode = GetNode(strPath.Remove(strPath.LastIndexOf("/"), (strPath.Length - (strPath.LastIndexOf("/")))));
+                xmlCurrentNode = (strPath.LastIndexOf("/") < 0) ? xmlNodeRoot : GetNode(strPath.Remove(strPath.LastIndexOf("/"), (strPath.Length - (strPath.LastIndexOf("/")))));
                 xmlCurrentNode = xmlCurrentNode.AppendChild(xmlParentNode);
             }
             else
@@ -180,8 +180,8 @@ namespace eldefen.XSitesDesktop.Common
         /// <returns></returns>
         public bool GetBooleanValue(string strParentNode, string strSubNode, bool bDefault)
         {
-            // This method adds no PARENT_NODE or configuration-section prefix, unlike SetValue.
-            XmlNode xmlValueNode = this.GetNode(strParentNode + PATH_SEPERATOR + strSubNode);
+            // The path is prefixed with PARENT_NODE and the configuration section, as in SetValue.
+            XmlNode xmlValueNode = this.GetNode(PARENT_NODE + PATH_SEPERATOR + CONFIGURATION_SECTION + PATH_SEPERATOR + strParentNode + PATH_SEPERATOR + strSubNode);
 
             if (xmlValueNode != null)
             {
@@ -236,7 +236,7 @@ namespace eldefen.XSitesDesktop.Common
         /// <returns></returns>
         public DateTime GetDateTimeValue(string strParentNode, string strSubNode, DateTime dtDefault)
         {
-            XmlNode xmlValueNode = this.GetNode(strParentNode + PATH_SEPERATOR + strSubNode);
+            XmlNode xmlValueNode = this.GetNode(PARENT_NODE + PATH_SEPERATOR + CONFIGURATION_SECTION + PATH_SEPERATOR + strParentNode + PATH_SEPERATOR + strSubNode);
 
             if (xmlValueNode != null)
             {
@@ -258,7 +258,7 @@ namespace eldefen.XSitesDesktop.Common
         /// <returns></returns>
         public int GetInt32Value(string strParentNode, string strSubNode, int nDefault)
         {
-            XmlNode xmlValueNode = this.GetNode(strParentNode + PATH_SEPERATOR + strSubNode);
+            XmlNode xmlValueNode = this.GetNode(PARENT_NODE + PATH_SEPERATOR + CONFIGURATION_SECTION + PATH_SEPERATOR + strParentNode + PATH_SEPERATOR + strSubNode);
 
             if (xmlValueNode != null)
             {

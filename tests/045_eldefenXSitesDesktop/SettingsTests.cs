@@ -20,7 +20,7 @@ namespace eldefen.Tests
 
             XSDSettings oReread = new XSDSettings(strFile);
             Assert.Equal("/data/xsd/files", oReread.FilesDir);
-            Assert.Equal(15, oReread.GetInt32Value(XSDSettings.PARENT_NODE + "/Configuration/Root", "PollMinutes", 0));
+            Assert.Equal(15, oReread.GetInt32Value("Root", "PollMinutes", 0));
             Assert.Equal("http://127.0.0.1:9/users", oReread.UsersRequestDomain);
             Assert.Equal("1", oReread.get_Setting(XSDSettings.CONTACTSYNCREQUIREEMAIL, "0"));
             Assert.Equal("0", oReread.get_Setting(XSDSettings.CONTACTSYNCREQUIREPHONE, "0"));
