@@ -29,7 +29,7 @@ namespace eldefen.XSitesDesktop.UI.Controls
         #region VisualStudio Designer Generated Code
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override void Dispose(bool disposing){}
+        protected override void Dispose(bool disposing){ if (disposing && components != null) components.Dispose(); base.Dispose(disposing); }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent(){}
