@@ -187,6 +187,8 @@ namespace eldefen.XSitesDesktop.Common
 								frmToast.m_nState = StateConstants.Closing;
 								frmToast.Opacity = 0d;
 								frmToast.Visible = false;
+								if (frmToastBase.m_arrToasts != null)
+									frmToastBase.m_arrToasts.Remove(this);
 								frmToast.Close();
 							}
 						}
@@ -218,7 +220,9 @@ namespace eldefen.XSitesDesktop.Common
 						try
 						{
 							// Fades in slowly, 0.02 per tick, while rising by m_nMoveDelta until
-							// the next step would pass m_ptLocation.Y; then State_Show takes over.
+							// the next step would pass m_ptLocation.Y; then State_Show takes over,
+							// and once fully faded in it is Showing, checked once a second like a
+							// lone toast.
 							frmToast.Opacity += .02;
 
 							if ((frmToast.Top - frmToast.m_nMoveDelta) >= frmToast.m_ptLocation.Y)
@@ -236,6 +240,11 @@ namespace eldefen.XSitesDesktop.Common
 							}
 							else
 							{
+								if (frmToast.Opacity >= 1d)
+								{
+									frmToast.m_nState = StateConstants.Showing;
+									frmToast.m_tmrManager.Interval = 1;
+								}
 								frmToast.State_Show();
 							}
 						}
@@ -329,7 +338,7 @@ namespace eldefen.XSitesDesktop.Common
             if (m_arrToasts.Count > 1)
             {
                 //Start Positioning/Fading factors
-                this.m_nMoveDelta = 0;
+                this.m_nMoveDelta = 1 + (this.Height / 10);
                 this.m_nState = StateConstants.Moving;
 
                 //Stop the timer so that the tick cant process while we are getting setup
@@ -407,7 +416,7 @@ namespace eldefen.XSitesDesktop.Common
             {
                 //Convert the wParameter of the message into a Point,
                 //That gives the location of the mouse when the message is generated. 
-                //this is absolute coordinate 
+                //relative to the client area of the clicked window
                 Point p = new Point((int)m.LParam);
 
                 //If this message was called by the default screensaver
@@ -416,7 +425,8 @@ namespace eldefen.XSitesDesktop.Common
                     return false;
 
                 //Convert the point into client/form coordinates
-                p = this.PointToClient(p);
+                Control ctlTarget = Control.FromHandle(m.HWnd);
+                p = (ctlTarget != null) ? this.PointToClient(ctlTarget.PointToScreen(p)) : this.PointToClient(Control.MousePosition);
 
                 //if the mouse click is within the Control bounds announce the event listener
                 if (p.X >= 0 && p.X <= this.Size.Width &&
