@@ -34,6 +34,7 @@ namespace eldefen.XSitesDesktop.Common
 
       private const int DEFAULT_TRIAL_LENGTH = 20;
       private AWSAccountLevel m_nCreatedLevel = AWSAccountLevel.Unknown;
+      private string m_strLearnLink = null;
 
       public AWSAccountLevel CreatedAWSLevel
       {
@@ -168,6 +169,7 @@ namespace eldefen.XSitesDesktop.Common
          if ( strLink == null || strLink == "" )
             return;
 
+         m_strLearnLink = strLink;
          lnkLearn.Visible = true;
       }
 
@@ -193,7 +195,7 @@ namespace eldefen.XSitesDesktop.Common
          if ( m_oUserData.XSDAccount.Settings.UpgradeMessage == null )
             return;
 
-         string strMessageLink = m_oUserData.XSDAccount.Settings.UpgradeMessage.LoanImportExportLink;
+         string strMessageLink = m_strLearnLink != null ? m_strLearnLink : m_oUserData.XSDAccount.Settings.UpgradeMessage.LoanImportExportLink;
 
          if ( strMessageLink == null || strMessageLink == "" )
             return;
