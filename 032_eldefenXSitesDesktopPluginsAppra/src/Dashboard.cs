@@ -260,7 +260,16 @@ namespace eldefen.XSitesDesktop.Plugins.Appraiser
 
                 // This removes every dashboard control, so the labels and list are replaced by the
                 // downloaded view.
+                List<Control> oOldViews = new List<Control>();
+                foreach (Control oControl in this.Controls)
+                {
+                    if (oControl is ShowHtml) oOldViews.Add(oControl);
+                }
                 this.Controls.Clear();
+                foreach (Control oOldView in oOldViews)
+                {
+                    oOldView.Dispose();
+                }
                 this.Controls.Add(oShowHtml);
                 oShowHtml.BringToFront();
 
@@ -364,9 +373,9 @@ namespace eldefen.XSitesDesktop.Plugins.Appraiser
 
             strSQL = "WHERE ";
             // DATEDIFF from day 0 counts whole years, so the start is January 1 of @date's year.
-            // The end is the day before the next January 1, which is December 31.
+            // The end is @date itself.
             strSQL += " D1.SolicitDate2 >= DATEADD(yy, DATEDIFF(yy, 0, '@date'), 0) AND ";
-            strSQL += " D1.SolicitDate2 <= DATEADD(d, -1, DATEADD(yy, DATEDIFF(yy, 0, '@date') + 1, 0))";
+            strSQL += " D1.SolicitDate2 <= '@date'";
             m_oFilters.Add(new Filter("Year to Date (YTD)", strSQL, false));
 
             foreach (Filter oFilter in m_oFilters)
@@ -488,7 +497,11 @@ namespace eldefen.XSitesDesktop.Plugins.Appraiser
                 strHTML = Shell.ServerDownload().RetreiveHTMLData(strPortal, this.UserData, Shell, null, true);
 
                 //get the secure key
-                int iPos = strHTML.IndexOf("SECURE_KEY");
+                int iPos = strHTML == null ? -1 : strHTML.IndexOf("SECURE_KEY");
+                if (iPos < 0 || strHTML.Length < iPos + 12 + 32)
+                {
+                    return;
+                }
                 // Skips the 10-character "SECURE_KEY" marker plus two more characters and reads a
                 // 32-character key. For example, a marker at index 100 gives a key spanning indexes
                 // 112 to 143.

@@ -66,6 +66,25 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void YearToDate_LeavesOutOrdersAfterToday()
+        {
+            using (XSitesServerFixture oServer = new XSitesServerFixture())
+            {
+                // An order of January 1 (out of the default last 30 days from February on) and one of tomorrow.
+                WriteOrders(oServer, (DateTime.Today - new DateTime(DateTime.Today.Year, 1, 1)).Days, -1);
+                using (frmMain oMain = XSDPluginDesktop.Open(oServer, typeof(Dashboard)))
+                {
+                    XSDPluginDesktop.Find<ListBox>(oMain).Single().SelectedItem = "Year to Date (YTD)";
+                    Assert.True(XSitesServerFixture.PumpUntil(() => XSDPluginDesktop.Find<ShowHtml>(oMain).Any(), 15000));
+                    string strPage = XSDPluginDesktop.Find<ShowHtml>(oMain).Single().PlainText;
+
+                    Assert.Contains("Order 3001", strPage);
+                    Assert.DoesNotContain("3002", strPage);
+                }
+            }
+        }
+
+        [Fact]
         public void OpenOrders_ReadsTheKeyFromTheCompanysPortal_AndTheDesktopStaysUp()
         {
             using (XSitesServerFixture oServer = new XSitesServerFixture())
