@@ -267,6 +267,11 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		#region Designer code
         protected override void Dispose(bool disposing)
         {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
 		private void InitializeComponent()
