@@ -590,11 +590,14 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
         private void frmChatWindow_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing only hides the form, keeping its history and state for reuse; clearing the
-            // flags ends both worker loops at their next check.
-            Hide();
+            // A user or programmatic close only hides the form, keeping its history and state for
+            // reuse; clearing the flags ends both worker loops at their next check.
+            if (e.CloseReason == CloseReason.UserClosing || e.CloseReason == CloseReason.None)
+            {
+                Hide();
 
-            e.Cancel = true;
+                e.Cancel = true;
+            }
 
             m_bFlash = false;
             m_bTyping = false;
