@@ -275,8 +275,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         }
 
         /// <summary>
-        /// This property is set-only. Offline and Blocked disable Add Files here, but Online and
-        /// Away do not re-enable it; only UpdateSyncStatus does that.
+        /// This property is set-only. Offline and Blocked disable Add Files here, Online re-enables
+        /// it when no sync is running, and Away leaves it as is; UpdateSyncStatus also sets it.
         /// </summary>
         public ctlState.OnlineState State
         {
@@ -289,6 +289,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
                 {
                     case ctlState.OnlineState.Online:
                         lblStatus.Text = eldefen.XSitesDesktop.Plugins.Chat.Properties.Resources.Online;
+                        this.btnAddFiles.Enabled = !this.m_bTransferUpdate;
                         break;
                     case ctlState.OnlineState.Away:
                         lblStatus.Text = "Away";
@@ -348,6 +349,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
                     FileTransferComplete( this, m_strTransferFile, this.m_bTransferUpdate );
 
                 m_bTransferUpdate = false;
+                this.Invoke(new EmptyDelegate(UpdateSyncStatus));
             }
         }
 
@@ -473,11 +475,11 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 		{
             try
             {
-                // Offline wins over every other state. It returns early so a sync in progress
-                // cannot re-enable Add Files.
-                if( m_oState == ctlState.OnlineState.Offline )
+                // Offline and Blocked win over every other state. They return early so a sync in
+                // progress cannot re-enable Add Files.
+                if( m_oState == ctlState.OnlineState.Offline || m_oState == ctlState.OnlineState.Blocked )
                 {
-                    lblStatus.Text = eldefen.XSitesDesktop.Plugins.Chat.Properties.Resources.Offline;
+                    lblStatus.Text = m_oState == ctlState.OnlineState.Blocked ? "Blocked" : eldefen.XSitesDesktop.Plugins.Chat.Properties.Resources.Offline;
                     this.btnAddFiles.Enabled = false;
                     return;
                 }
@@ -491,7 +493,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
                 }
                 else
                 {
-                    lblStatus.Text = eldefen.XSitesDesktop.Plugins.Chat.Properties.Resources.Online;
+                    lblStatus.Text = m_oState == ctlState.OnlineState.Away ? "Away" : eldefen.XSitesDesktop.Plugins.Chat.Properties.Resources.Online;
                     this.btnAddFiles.Enabled = true;
                 }
             }
