@@ -732,11 +732,11 @@ namespace Mercury.DeliveryPlugin.Common
         {
             // convert nameValue Collection to a string
             var postBuilder = new StringBuilder();
-            // Keys and values are sent without URL encoding, and the body starts with "&".
+            // Keys and values are URL-encoded, and the body starts with "&".
             // Example: {a:1,b:2} becomes "&a=1&b=2".
             foreach (var pair in postData)
             {
-                postBuilder.AppendFormat("&{0}={1}", pair.Key, pair.Value);
+                postBuilder.AppendFormat("&{0}={1}", System.Net.WebUtility.UrlEncode(pair.Key), System.Net.WebUtility.UrlEncode(pair.Value));
             }
 
             // create webclient
