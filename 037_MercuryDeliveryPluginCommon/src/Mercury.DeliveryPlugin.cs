@@ -127,14 +127,24 @@ namespace Mercury.DeliveryPlugin.Common
 									// Closing from finally marshals onto the UI thread. This runs
 									// whether func succeeds or throws, so the modal loop always
 									// ends.
-									statusForm.Invoke(
-										new Action(
-											delegate()
-											{
-												statusForm.Close();
-											}
-										)
-									);
+									// After a user cancel the form may already be closed and disposed.
+									try
+									{
+										statusForm.Invoke(
+											new Action(
+												delegate()
+												{
+													statusForm.Close();
+												}
+											)
+										);
+									}
+									catch (ObjectDisposedException)
+									{
+									}
+									catch (InvalidOperationException)
+									{
+									}
 								}
 							}
 						);
