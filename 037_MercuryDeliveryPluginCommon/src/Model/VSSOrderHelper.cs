@@ -363,7 +363,7 @@ namespace Mercury.DeliveryPlugin.Common.Model
 						success = Util.CopyFileToDirectory(filename,
 								Util.VendorCodeToId(this.m_vc), m_strOrderNumber);
 						success = Util.CopyFileToDirectory(filename.Replace("pending", "orders")
-								.Replace("xml", "pdf"), Util.VendorCodeToId(this.m_vc), m_strOrderNumber);
+								.Replace("xml", "pdf"), Util.VendorCodeToId(this.m_vc), m_strOrderNumber) && success;
 
 						if(success)
 						{
