@@ -277,7 +277,7 @@ namespace eldefen.Appraisal.XmlData.Mismo
         {
             get
             {
-                XmlNode xmlNode = this.XmlDocument.SelectSingleNode("//Attachment/EmbeddedData[@MIMEType='application/pdf']");
+                XmlNode xmlNode = this.XmlDocument.SelectSingleNode("//Attachment/EmbeddedDocument/EmbeddedData[@MIMEType='application/pdf']");
                 string strPdf = (xmlNode == null) ? null : xmlNode.InnerText;
 
                 return !string.IsNullOrEmpty(strPdf) ? strPdf : null;
@@ -476,7 +476,7 @@ namespace eldefen.Appraisal.XmlData.Mismo
                 for (int i = 0; i < attachments.Count; ++i)
                 {
                     XmlNode attachment = attachments[i];
-                    XmlNode embeddedData = attachment.SelectSingleNode("./EMBEDDED_DATA[@MIMEType='application/pdf']");
+                    XmlNode embeddedData = attachment.SelectSingleNode("./EmbeddedDocument[EmbeddedData/@MIMEType='application/pdf']");
 
                     if (embeddedData != null)
                     {
