@@ -178,9 +178,16 @@ namespace eldefen.Appraisal.XmlData.TOTAL
 
         public void AddField(TotalXmlField field)
         {
-            // Lookup uses TotalXmlFieldDataComparer, which compares name and value together, so a
-            // field with the same name and a new value is added as a second entry instead of
-            // replacing the first.
+            // Lookup uses TotalXmlFieldDataComparer, which compares name and value together, so an
+            // existing field with the same name is found first and its value replaced.
+            foreach (TotalXmlData.FieldData existing in Fields)
+            {
+                if (existing.Name == field.Name)
+                {
+                    existing.Value = field.Value;
+                    return;
+                }
+            }
             TotalXmlData.FieldData fd = Fields.GetOrCreateItem(new TotalXmlData.FieldData(field.Name, field.Value));
             // The returned item already equals the new one under that comparer, so this
             // reassignment has no visible effect on the value.
