@@ -139,7 +139,7 @@ namespace eldefen.Appraisal.XmlData
             string strCode = "";
             switch (strType) {
                 case "ACI":
-                    strCode = "1.0";
+                    strCode = "ACI";
                     break;
                 case "Redun":
                     // Throws if the Redun report lacks this attribute; the stored value "2055_" is
@@ -167,8 +167,7 @@ namespace eldefen.Appraisal.XmlData
 
         public bool IsConversionSupported(string strType, string strMajorForm) {
             SortedList xslFiles = GetSupportedMinorForms(strType);
-            // For ACI the major form is "1.0", which is not the key "ACI", so the overload that
-            // takes a document reports ACI as unsupported.
+            // For ACI the major form is "ACI", which matches the single supported key "ACI".
             return (xslFiles != null && xslFiles.ContainsKey(strMajorForm));
         }
 
