@@ -214,6 +214,8 @@ namespace eldefen.MapWiz
 		private void CreateProperty()
 		{	
 			PropAddrBase propaddr = (PropAddrBase) cboAddressType.SelectedItem;
+			if( propaddr == null )
+				return;
 			mbCreateNew = true;
 			// If the caption dialog is cancelled, Create receives a null caption.
 			moSelectedPropAddr = propaddr.Create( GetCaption_Property(propaddr), "" );
