@@ -283,6 +283,7 @@ namespace eldefen.MapWiz
                 int row = this.moMapWizData.PropAddrList.IndexOf(propaddr);
                 if (row < 0) return;
 
+                this.grdProperties.CurrentCell = this.grdProperties.Rows[row].Cells[0];
                 this.SetLatLongEdits(propaddr.Coordinate);
             }
             finally
@@ -307,6 +308,8 @@ namespace eldefen.MapWiz
             GeoCoordinate coordNew = e.Annotation is IGeoPointAnnotation ?
                 m_MapBrowser.GeoCoordinateFrom((IGeoPointAnnotation)e.Annotation) :
                 null;
+            if (coordNew == null)
+                return;
 
             // Ensure the pushpin state?
             AnnotationUI anno = m_AnnoViewer.FindUI(e.Annotation);
@@ -474,12 +477,21 @@ namespace eldefen.MapWiz
 
         private void SetLatLongEdits(GeoCoordinate coord)
         {
-            // Null blanks both boxes. Setting Text raises TextChanged, so callers that must not
-            // write back set mbIgnoreUpdates first.
-            this.txtLatitude.Text =
-                this.FormatValue(coord != null ? coord.Lat : double.NaN);
-            this.txtLongitude.Text =
-                this.FormatValue(coord != null ? coord.Lon : double.NaN);
+            // Null blanks both boxes. Updates are suppressed while Text is set, so the
+            // TextChanged it raises writes nothing back.
+            bool bIgnore = this.mbIgnoreUpdates;
+            this.mbIgnoreUpdates = true;
+            try
+            {
+                this.txtLatitude.Text =
+                    this.FormatValue(coord != null ? coord.Lat : double.NaN);
+                this.txtLongitude.Text =
+                    this.FormatValue(coord != null ? coord.Lon : double.NaN);
+            }
+            finally
+            {
+                this.mbIgnoreUpdates = bIgnore;
+            }
             this.txtLatitude.ReadOnly = this.txtLongitude.ReadOnly =
                 !this.Enabled || mbReadOnly;
         }
@@ -489,7 +501,15 @@ namespace eldefen.MapWiz
             if (this.mbIgnoreUpdates)
                 return;
 
-            oTextBox.Text = this.FormatValue(double.NaN);
+            this.mbIgnoreUpdates = true;
+            try
+            {
+                oTextBox.Text = this.FormatValue(double.NaN);
+            }
+            finally
+            {
+                this.mbIgnoreUpdates = false;
+            }
         }
 
         private void SetLatLongValue(TextBox oTextBox, string szValue)
@@ -528,9 +548,10 @@ namespace eldefen.MapWiz
                 new GeoCoordinate(dblValue, oPropAddr.Coordinate.Lon) :
                 new GeoCoordinate(oPropAddr.Coordinate.Lat, dblValue);
 
-	        // Rewriting the text re-enters through TextChanged with the six-decimal form. A typed
-	        // 40.1234567 is shown as 40.123457, and that value is then stored.
-	        this.SetLatLongEdits(oPropAddr.Coordinate);
+	        // The boxes are refreshed only when the edit did not come from typing in the box, so
+	        // the caret and the typed digits are left alone.
+	        if (!oTextBox.Focused)
+	            this.SetLatLongEdits(oPropAddr.Coordinate);
             this.OnLatLongChanged(new LatLongChangedEventArgs(
                 oPropAddr,
                 oPropAddr.Coordinate,
