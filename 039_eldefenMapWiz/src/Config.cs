@@ -364,7 +364,7 @@ namespace eldefen.MapWiz
                 szTemp = szKey + "=1";	// default is TRUE
             }
 
-            GetIniValue(szFile, szSection, szKey, szTemp);
+            szTemp = GetIniValue(szFile, szSection, szKey, szTemp);
             return !(szTemp == szKey + "=0");
         }
 
@@ -1311,6 +1311,7 @@ namespace eldefen.MapWiz
 
             // Replaces the user INI path that CommonConstructor set from the ALA_REDUN entry.
             mszUserINI = mszUserSaveTempFolder + kINI_eldefen;
+            mszUserIniPath = mszUserINI;
             util.Log("eldeFen.INI (MapMaker) (user): " + mszUserINI + " path was [" + mszEldefenINI + "]");
 
             StartAndSavePath();
@@ -1376,6 +1377,8 @@ namespace eldefen.MapWiz
                 Debug.Assert(System.IO.Directory.Exists(mszUserSaveTempFolder));
 
                 mszUserINI = attributes.GetValue("ALA_REDUN", "OPTIONAL", "mapwiz.ini", mszAlaRedunINI);
+                // A file name without a folder (the default) is in the user's save folder.
+                mszUserIniPath = Path.Combine(mszUserSaveTempFolder, mszUserINI);
 
                 util.Log("Object Save (user): " + mszUserSaveTempFolder + " path was " + mszUserINI);
                 util.Log("eldeFen.INI (user): " + mszUserINI + " path was [" + mszEldefenINI + "]");
