@@ -939,9 +939,9 @@ namespace eldefen.MapWiz
     public class PropAddrCustom : PropAddrBase
     {
         public PropAddrCustom(Config Config, String Caption, PropAddrBase Subject, PropDispOptions DisplayOptions)
-            : base(null)
+            : base(Config, PropAddrType.Custom, DisplayOptions)
         {
-
+            mszCaption = Caption;
         }
 
         public override String EditedCaption
