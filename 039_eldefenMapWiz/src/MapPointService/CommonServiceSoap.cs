@@ -133,7 +133,7 @@ namespace eldefen.MapWiz.MapPointService
 			{
 				this.GetVersionInfoOperationCompleted = new SendOrPostCallback(this.OnGetVersionInfoOperationCompleted);
 			}
-			bool flag2 = !this.IsLocalFileSystemWebService(base.Url);
+			bool flag2 = this.IsLocalFileSystemWebService(base.Url);
 			if (flag2)
 			{
 				bool flag3 = !this.useDefaultCredentialsSetExplicitly;
@@ -179,7 +179,7 @@ namespace eldefen.MapWiz.MapPointService
 			{
 				this.GetCountryRegionInfoOperationCompleted = new SendOrPostCallback(this.OnGetCountryRegionInfoOperationCompleted);
 			}
-			bool flag2 = !this.IsLocalFileSystemWebService(base.Url);
+			bool flag2 = this.IsLocalFileSystemWebService(base.Url);
 			if (flag2)
 			{
 				bool flag3 = !this.useDefaultCredentialsSetExplicitly;
@@ -228,7 +228,7 @@ namespace eldefen.MapWiz.MapPointService
 			{
 				this.GetEntityTypesOperationCompleted = new SendOrPostCallback(this.OnGetEntityTypesOperationCompleted);
 			}
-			bool flag2 = !this.IsLocalFileSystemWebService(base.Url);
+			bool flag2 = this.IsLocalFileSystemWebService(base.Url);
 			if (flag2)
 			{
 				bool flag3 = !this.useDefaultCredentialsSetExplicitly;
@@ -277,7 +277,7 @@ namespace eldefen.MapWiz.MapPointService
 			{
 				this.GetDataSourceInfoOperationCompleted = new SendOrPostCallback(this.OnGetDataSourceInfoOperationCompleted);
 			}
-			bool flag2 = !this.IsLocalFileSystemWebService(base.Url);
+			bool flag2 = this.IsLocalFileSystemWebService(base.Url);
 			if (flag2)
 			{
 				bool flag3 = !this.useDefaultCredentialsSetExplicitly;
@@ -326,7 +326,7 @@ namespace eldefen.MapWiz.MapPointService
 			{
 				this.GetGreatCircleDistancesOperationCompleted = new SendOrPostCallback(this.OnGetGreatCircleDistancesOperationCompleted);
 			}
-			bool flag2 = !this.IsLocalFileSystemWebService(base.Url);
+			bool flag2 = this.IsLocalFileSystemWebService(base.Url);
 			if (flag2)
 			{
 				bool flag3 = !this.useDefaultCredentialsSetExplicitly;
@@ -375,7 +375,7 @@ namespace eldefen.MapWiz.MapPointService
 			{
 				this.GetClientTokenOperationCompleted = new SendOrPostCallback(this.OnGetClientTokenOperationCompleted);
 			}
-			bool flag2 = !this.IsLocalFileSystemWebService(base.Url);
+			bool flag2 = this.IsLocalFileSystemWebService(base.Url);
 			if (flag2)
 			{
 				bool flag3 = !this.useDefaultCredentialsSetExplicitly;
