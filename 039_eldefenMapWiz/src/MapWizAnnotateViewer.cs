@@ -848,7 +848,7 @@ namespace eldefen.MapWiz
 
 				this.MapSize = new Size( sizeNewMap.Width, sizeNewMap.Height );
 
-				this.DisplayCenterPoint = new Point( sizeCurrentCenter.Width, sizeCurrentCenter.Height );
+				this.DisplayCenterPoint = new Point( sizeNewCenter.Width, sizeNewCenter.Height );
 			}
 
 		}
@@ -1185,7 +1185,7 @@ namespace eldefen.MapWiz
 
 				this.LoadLegacyXML_BalloonGetPosition( nodeObject, oCalloutAnnotation, ref ptTargetPosition, ref ptLocation, ref oAnnoSize );
 
-				oCalloutAnnotation.LocationF		= ptTargetPosition;
+				oCalloutAnnotation.ExtendedLayerData.TargetPoint	= ptTargetPosition;
 				oCalloutAnnotation.LocationF		= ptLocation;
 				oCalloutAnnotation.FrameStyle.Size	= oAnnoSize;
 				oCalloutAnnotation.ArrowStyle.Style	= ArrowHeadStyle.ArroesShape;
@@ -1551,8 +1551,13 @@ namespace eldefen.MapWiz
 				ptTargetPosition = new System.Drawing.PointF( ( float ) (( this.ClientSize.Width / 2F ) + ( ( ( float ) Math.Sin( 0 ) * dblAdjustedRadius ) + ( ptOffsetCenter.X - this.ClientSize.Width / 2F ) )), ( float ) (( this.ClientSize.Height / 2F ) + ( ( ( float ) Math.Cos( 0 ) * dblAdjustedRadius ) + ( ptOffsetCenter.Y - this.ClientSize.Height / 2F ) )));
 
 				// Every element is cast to CalloutAnnotation, so the layer must hold only
-				// callouts.
-				foreach ( CalloutAnnotation oCalloutAnnotation in layerballoons )
+				// callouts. The loop runs over a copy, since a move may take a balloon out of
+				// the layer.
+				List<AnnotationUI> lstBalloons = new List<AnnotationUI>();
+				foreach ( AnnotationUI loopBalloon in layerballoons )
+					lstBalloons.Add( loopBalloon );
+
+				foreach ( CalloutAnnotation oCalloutAnnotation in lstBalloons )
 				{
 					oCalloutAnnotation.EmulateLoading = true;
 					sizeArray = new SizeF[4];
@@ -1605,6 +1610,8 @@ namespace eldefen.MapWiz
 							return false;
 						}
 					}
+
+					ncount = ncount + 1;
 				}
 				// Each pass grows the radius by nRadiusAdjustmentIncrement.
 				nadjustcount = nadjustcount + 1;
@@ -2102,8 +2109,8 @@ namespace eldefen.MapWiz
 			Config.Scale nTempScale;
 			string szSaveAsFile;
 
-			// The global config is swapped for oConfig. At the end only maptype is copied back
-			// from the old config, so WizardMain.Instance.Config is still oConfig after return.
+			// The global config is swapped for oConfig. It is put back after a successful save;
+			// on other paths only maptype is copied back from the old config.
 			oldconfig = WizardMain.Instance.Config;
 			WizardMain.Instance.Config = oConfig;
 
@@ -2427,7 +2434,7 @@ namespace eldefen.MapWiz
 							oMainImage.Dispose();
 							oMainImage = null;
 							oConfig.saveAs = szSaveAsFile;
-							oConfig = oldconfig;
+							WizardMain.Instance.Config = oldconfig;
 							this.Cursor = this.mcurDefault;
 						}
 						catch ( Exception ex )
@@ -2582,6 +2589,8 @@ namespace eldefen.MapWiz
 						if ( oDoubleRect1.Contains( nBalloonX, nBalloonY ) )
 						{
 							nIndex2 ++;
+							if ( nIndex2 > nLastIndex )
+								break;
 							oCalloutAnnotation2 = ( CalloutAnnotation ) layerballoons[nIndex2];
 							bPostionCheck = false;
 						}
@@ -2608,6 +2617,9 @@ namespace eldefen.MapWiz
 						}
 
 					} while ( !bPostionCheck );
+
+					if ( nIndex2 > nLastIndex )
+						break;
 
 					// The second balloon is moved to the position FreeArrow computes, and only its
 					// region is repainted.
@@ -3035,7 +3047,7 @@ namespace eldefen.MapWiz
 
 #if MAPWIZ_VIEWER_LEGACY
 		/// <summary>
-		/// Disposes the dashboard annotations, drops every layer, then removes duplicate balloons.
+		/// Disposes the dashboard annotations, drops the dashboard layer, then removes duplicate balloons.
 		/// bLoadRetVal starts true and is only ever set to true, so this always returns true.
 		/// </summary>
 		private bool LoadXML_CheckDups()
@@ -3090,10 +3102,14 @@ namespace eldefen.MapWiz
 			this.m_nDashboardButtonXBorderPadding = 0;
 			this.m_nDashboardButtonYBorderPadding = 0;
 
-			// All layers are dropped here, including the dashboard layer. The balloon, highlight,
-			// icon and line layers are rebuilt from GlobEditAnnotations below, and only when the
-			// duplicate check removed something.
-			this.Annotations.Layers.Clear();
+			// Only the dashboard layer is dropped here. The balloon, highlight, icon and line
+			// layers are rebuilt from GlobEditAnnotations below, and only when the duplicate
+			// check removed something.
+			if ( this.moLayerDashboard != null )
+			{
+				this.Annotations.Layers.Remove( this.moLayerDashboard );
+				this.moLayerDashboard = null;
+			}
 
 			// remove duplicate street name annotations
 
@@ -3182,7 +3198,7 @@ namespace eldefen.MapWiz
 							}
 							else
 							{
-								break;
+								continue;
 							}
 						}
 
