@@ -388,6 +388,8 @@ namespace eldefen.MapWiz
                 {
                     //once is not enough. Fill out the overall numbers by repeating the comp loop once.
                     bProceed = true;
+                    // The repeated pass adds each comp again, so drop the ones from the first pass.
+                    mlstProperties.Clear();
                 }
                 else
                 {

@@ -86,6 +86,21 @@ namespace eldefen.Tests
             Assert.Equal("1", IniFile.Read(strIni, "MapWiz", "SubjectProp.FEMA_InFloodZone"));
         }
 
+        [Fact]
+        public void RentalModeListsEachCompOnce()
+        {
+            string strIni = Path.Combine(m_strRoot, "Rental.ini");
+            File.WriteAllText(strIni, "[RentalTotals]\nRentalMode=1\n[Comp 1]\nAddress=1315 Maple Avenue\nCity=Springfield\nState=IL\nZip=62704\n");
+            Assert.Equal(1, RunInProgram(strIni, "CountProperties"));
+        }
+
+        /// <summary>The number of properties MapWizData loads from the INI (run inside the program RunInProgram makes).</summary>
+        public static int CountProperties(string strIni, string strSettingsRoot)
+        {
+            CommonSettings.SettingsRoot = strSettingsRoot;
+            return new MapWizData(Path.ChangeExtension(strIni, ".user")).AllProperties.Count;
+        }
+
         /// <summary>Steps the wizard through (run inside the program RunInProgram makes); 0 when every step went as expected.</summary>
         public static int StepThrough(string strIni, string strSettingsRoot)
         {
@@ -100,14 +115,14 @@ namespace eldefen.Tests
             return 0;
         }
 
-        private int RunInProgram(string strIni)
+        private int RunInProgram(string strIni, string strMethod = "StepThrough")
         {
             string strDir = Path.GetDirectoryName(typeof(MapWizWizardTests).Assembly.Location);
             string strExe = Path.Combine(m_strRoot, "StepThrough.exe");
             var oParams = new System.CodeDom.Compiler.CompilerParameters(new[] { typeof(MapWizWizardTests).Assembly.Location }, strExe) { GenerateExecutable = true };
             var oResults = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(oParams,
                 "[assembly: System.Reflection.AssemblyProduct(\"Aurora\")] static class P { static int Main(string[] a) { " +
-                "return eldefen.Tests.MapWizWizardTests.StepThrough(a[0], a[1]); } }");
+                "return eldefen.Tests.MapWizWizardTests." + strMethod + "(a[0], a[1]); } }");
             Assert.Empty(oResults.Errors);
             // Its own process (Mono), with the test's folder as its assembly path.
             var oStart = new System.Diagnostics.ProcessStartInfo("mono", "\"" + strExe + "\" \"" + strIni + "\" \"" + m_strRoot + "\"") { UseShellExecute = false };
