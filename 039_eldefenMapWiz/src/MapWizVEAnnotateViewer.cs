@@ -203,6 +203,7 @@ namespace eldefen.MapWiz
                         WizardMain.kMaxFileWaitTryTime, WizardMain.kMaxFileWaitSleepTime);
 
                     string strOutFileNameTemp = WizardMain.AppendTempNumberSlotInTryCatch(tempFolder, nOptions.m_strDestinationFileName);
+                    nOptions.m_strDestinationFileName = strOutFileNameTemp;
 
                     BitmapToJpegDrawingLib.BitmapToXxxConversion(nOptions, out nstatus);
 
