@@ -225,8 +225,7 @@ namespace eldefen.MapWiz
             // is not what the code below examines.
             s_oSiteToSite.GeocodeBatch(out nError, out arrProperties, dblCustomerNumber, "US");
 
-            // A single result writes the static szLatReturn/szLonReturn and returns SearchLevel
-            // rather than an error code. The list is not updated.
+            // A single result also writes the static szLatReturn/szLonReturn.
             if (arrProperties.Length == 1)
             {
                 // called from GeoCodeProperty, return as much data as possible
@@ -241,10 +240,7 @@ namespace eldefen.MapWiz
                 {
                     szLonReturn = "";
                     szLatReturn = "";
-                    return nError;
                 }
-
-                return (int)((cGeoMatchCode)(oPropertyCode.GeoMatchCode[0])).SearchLevel;
             }
 
             PropAddrGeoCode.GeoCodeBatchScrubUpdate(alstPropAddresses, arrProperties, nOverRideMatchType);
@@ -333,7 +329,7 @@ namespace eldefen.MapWiz
                 catch (NullReferenceException e)
                 {
                     string szStreetData = "";
-                    if (arrPropertyInfo[nX].UspsScrubbedData.Address != null)
+                    if (arrPropertyInfo[nX].UspsScrubbedData != null && arrPropertyInfo[nX].UspsScrubbedData.Address != null)
                     {
                         szStreetData = arrPropertyInfo[nX].UspsScrubbedData.Address + " " +
                             arrPropertyInfo[nX].UspsScrubbedData.City + " " + arrPropertyInfo[nX].UspsScrubbedData.State +
