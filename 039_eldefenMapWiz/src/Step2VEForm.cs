@@ -289,6 +289,9 @@ namespace eldefen.MapWiz
 					oBalloonRenderer.DirectionValue = null;
 				}
 
+				if ( oDataReader != null )
+					oDataReader.Dispose();
+
 				oBalloonRenderer.CustomPaintDelegate = oBalloonPaintDelegate;
 				oBalloonRenderer.Refresh();
 			}
