@@ -205,6 +205,7 @@ namespace eldefen.MapWiz
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
         }
     }
 }
