@@ -73,6 +73,8 @@ namespace eldefen.MapWiz
 		public WizardForm( MapWizData oMapWizData, NavigationInfo oNavigationInfo)
 		{
 			InitializeComponent();
+			moMapWizData = oMapWizData;
+			moNavigationInfo = oNavigationInfo;
 		}
 		#endregion
 
