@@ -116,6 +116,9 @@ namespace Mercury.Library.Classes
                 {
                     // Convert.ToDateTime throws FormatException on text it cannot parse.
                     dtTempStartDateTime = Convert.ToDateTime(strTempBuffer);
+                    // The end date runs from the first tag's '>' to the next '<'.
+                    strBuffer = strBuffer.Substring(strBuffer.IndexOf(">", iPosEnd) + 1);
+                    strBuffer = (strBuffer.IndexOf("<") == -1 ? strBuffer : strBuffer.Substring(0, strBuffer.IndexOf("<"))).Trim();
 
                     // The comparisons use local time, but the stored times keep the parsed values.
                     if(DateTime.Now >= dtTempStartDateTime.ToLocalTime() && DateTime.Now <= Convert.ToDateTime(strBuffer).ToLocalTime())
