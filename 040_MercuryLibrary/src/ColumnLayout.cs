@@ -589,11 +589,11 @@ namespace Mercury.Library
         /// </param>
         public void AddGridColumn(int nInsertAtIndex, string strHeaderText, string strDataPropertyName, string strName, string strValueType, int nColumnWidth)
         {
-            // The node is looked up by matching datapropertyname against strHeaderText. The six
+            // The node is looked up by matching datapropertyname against strDataPropertyName. The six
             // attributes must already exist on that node: this code sets their values and creates
-            // none. Adding to AvailableItems changes its count against DisplayedItems, so the
-            // UpdateGrid call below always rebuilds the columns.
-            ColumnXmlNode l_oColNode = new ColumnXmlNode(m_oSettingsManager.LoadSetting(m_oSettingsManager[m_strXPathUserColumns + "/columns"], "//column[@datapropertyname = '" + strHeaderText+ "']"));
+            // none. The column is inserted into the grid and added to both lists, so it stays
+            // shown whether or not the UpdateGrid call below rebuilds the columns.
+            ColumnXmlNode l_oColNode = new ColumnXmlNode(m_oSettingsManager.LoadSetting(m_oSettingsManager[m_strXPathUserColumns + "/columns"], "//column[@datapropertyname = '" + strDataPropertyName+ "']"));
 
             l_oColNode.Node.Attributes["datapropertyname"].Value = strDataPropertyName;
             l_oColNode.Node.Attributes["header"].Value = strHeaderText;
@@ -603,6 +603,8 @@ namespace Mercury.Library
             l_oColNode.Node.Attributes["width"].Value = nColumnWidth.ToString();
 
             AvailableItems.Add(l_oColNode);
+            DisplayedItems.Add(l_oColNode);
+            AddGridColumn(l_oColNode, nInsertAtIndex);
 
             UpdateGrid();
             
@@ -673,14 +675,17 @@ namespace Mercury.Library
             }
 
             // Null, "" and "none" sort ascending, as do "asc" and "ascending"; any other value
-            // sorts descending. m_strSortByColumn must name a column that exists after the
-            // rebuild, since the grid's columns may just have been replaced.
-            if (m_strSortOrder == "none" || m_strSortOrder == "" || m_strSortOrder == null)
-                m_oDataGridView.Sort(m_oDataGridView.Columns[m_strSortByColumn], System.ComponentModel.ListSortDirection.Ascending);
-            else if (m_strSortOrder == "asc" || m_strSortOrder == "ascending")
-                m_oDataGridView.Sort(m_oDataGridView.Columns[m_strSortByColumn], System.ComponentModel.ListSortDirection.Ascending);
-            else
-                m_oDataGridView.Sort(m_oDataGridView.Columns[m_strSortByColumn], System.ComponentModel.ListSortDirection.Descending);
+            // sorts descending. The sort is skipped when m_strSortByColumn names no column after
+            // the rebuild, since the grid's columns may just have been replaced.
+            if (m_oDataGridView.Columns[m_strSortByColumn] != null)
+            {
+                if (m_strSortOrder == "none" || m_strSortOrder == "" || m_strSortOrder == null)
+                    m_oDataGridView.Sort(m_oDataGridView.Columns[m_strSortByColumn], System.ComponentModel.ListSortDirection.Ascending);
+                else if (m_strSortOrder == "asc" || m_strSortOrder == "ascending")
+                    m_oDataGridView.Sort(m_oDataGridView.Columns[m_strSortByColumn], System.ComponentModel.ListSortDirection.Ascending);
+                else
+                    m_oDataGridView.Sort(m_oDataGridView.Columns[m_strSortByColumn], System.ComponentModel.ListSortDirection.Descending);
+            }
 
             m_oDataGridView.ClearSelection();
 
@@ -739,7 +744,7 @@ namespace Mercury.Library
                             {
                                 l_item.Enabled = true;
                                 m_oSearchListBox.Items[i] = l_item;
-                                m_oSearchListBox.SetItemChecked(l_item.Index, true);
+                                m_oSearchListBox.SetItemChecked(i, true);
                             }
                         }
                     }
@@ -761,7 +766,9 @@ namespace Mercury.Library
             if (m_oDataGridView != null)
             {
                 AvailableItems = new List<ColumnXmlNode>();
-                foreach (DataGridViewColumn l_col in m_oDataGridView.Columns)
+                DataGridViewColumn[] l_cols = new DataGridViewColumn[m_oDataGridView.Columns.Count];
+                m_oDataGridView.Columns.CopyTo(l_cols, 0);
+                foreach (DataGridViewColumn l_col in l_cols)
                 {
                     if (l_col.HeaderText == "GTFINFO")
                     {
@@ -771,7 +778,7 @@ namespace Mercury.Library
                         AvailableItems.Add(new ColumnXmlNode(m_oSettingsManager.LoadSetting(m_oSettingsManager[m_strXPathUserColumns + "/columns"],
                                     "//column[@datapropertyname = '" + cc.Column.DataPropertyName + "']")));
 
-                        AvailableItems[m_oDataGridView.Columns.IndexOf(l_col)] = new ColumnXmlNode(m_oSettingsManager.LoadSetting(m_oSettingsManager[m_strXPathUserColumns + "/columns"],
+                        AvailableItems[cc.Index] = new ColumnXmlNode(m_oSettingsManager.LoadSetting(m_oSettingsManager[m_strXPathUserColumns + "/columns"],
                                     "//column[@datapropertyname = '" + cc.Column.DataPropertyName + "']"));
 
                         m_oDataGridView.Columns.Insert(cc.Index, cc.Column);
