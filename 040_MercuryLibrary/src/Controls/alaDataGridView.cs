@@ -198,16 +198,16 @@ namespace Mercury.Library.Controls
                 ControlPaint.DrawBorder(e.Graphics,
                 e.RowBounds,
                 m_PenRowSelectedBorder.Color,
-                this.Width,
+                (int)m_PenRowSelectedBorder.Width,
                 ButtonBorderStyle.Solid,
                 m_PenRowSelectedBorder.Color,
-                this.Width,
+                (int)m_PenRowSelectedBorder.Width,
                 ButtonBorderStyle.Solid,
                 m_PenRowSelectedBorder.Color,
-                this.Width,
+                (int)m_PenRowSelectedBorder.Width,
                 ButtonBorderStyle.Solid,
                 m_PenRowSelectedBorder.Color,
-                this.Width,
+                (int)m_PenRowSelectedBorder.Width,
                 ButtonBorderStyle.Solid);
 
                 //mark this row as being the last selected row
