@@ -19,8 +19,8 @@ namespace Mercury.Library.Controls
         {
         }
 
-        const int WM_HSCROLL = 277;
-        const int WM_VSCROLL = 276;
+        const int WM_HSCROLL = 276;
+        const int WM_VSCROLL = 277;
 
         [DllImport("user32.dll")]
         private static extern int SendMessage(IntPtr hWnd, int wMsg, int wParam, int lParam);
