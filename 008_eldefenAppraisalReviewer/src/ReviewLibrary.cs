@@ -1074,8 +1074,8 @@ namespace eldefen.Appraisal.Reviewer
 
         //==========================================
         // Computes the maximum numeric value found in
-        // any of the fields specified. Blank or non-numeric text compares as 0 but fails to parse
-        // (FormatException) when it is the greatest; no fields give double.MinValue.
+        // any of the fields specified. Blank or non-numeric text compares as 0; as the greatest,
+        // blank gives 0 and other text throws FormatException; no fields give double.MinValue.
         //==========================================
         public double Max(params string[] a_strFieldNames)
         {
@@ -1086,7 +1086,8 @@ namespace eldefen.Appraisal.Reviewer
                 if (rvTest > rvMax)
                     rvMax = rvTest;
             }
-            return double.Parse(rvMax.ToString());
+            string strMax = rvMax.ToString();
+            return strMax == "" ? 0 : double.Parse(strMax);
         }
 
         //==========================================
@@ -1103,14 +1104,17 @@ namespace eldefen.Appraisal.Reviewer
 
         //==========================================
         // Computes the minimum numeric value found in
-        // any of the fields specified. Each field's text must parse (a blank one throws
-        // FormatException); no fields give double.MaxValue.
+        // any of the fields specified. A blank field counts as 0, any other text must parse
+        // (FormatException); no fields give double.MaxValue.
         //==========================================
         public double Min(params string[] a_strFieldNames)
         {
             double dblMin = double.MaxValue;
             foreach (string strFieldName in a_strFieldNames)
-                dblMin = Math.Min(dblMin, double.Parse(FieldText(SelectedForm, strFieldName.Trim()) ?? ""));
+            {
+                string strValue = (FieldText(SelectedForm, strFieldName.Trim()) ?? "").Trim();
+                dblMin = Math.Min(dblMin, strValue == "" ? 0 : double.Parse(strValue));
+            }
             return dblMin;
         }
 
@@ -1455,13 +1459,13 @@ namespace eldefen.Appraisal.Reviewer
 
         /// <summary>
         /// 009's ValidationLib.ValidateNumericFormat with its defaults (2 decimals, 13 digits, currency sign and parentheses
-        /// allowed): "$1250.50", "(5)", "0", ".5" and "$0.50" pass; a sign, a thousands separator or a third decimal fail.
+        /// allowed): "$1250.50", "(5)", "0", ".5" and "$0.50" pass; a sign, a thousands separator, a third decimal or a 12th whole digit fail.
         /// </summary>
         private static bool IsNumericFormat(string strText)
         {
             if ((strText.IndexOf('(') >= 0) != (strText.IndexOf(')') >= 0))
                 return false;
-            return System.Text.RegularExpressions.Regex.IsMatch(strText.Replace("(", "").Replace(")", ""), @"^(?:\$?[1-9]\d{0,10}(?:\.\d{0,2})?|\d*|\.\d*|\$[^$.]+\.\d*)$");
+            return System.Text.RegularExpressions.Regex.IsMatch(strText.Replace("(", "").Replace(")", ""), @"^(?:\$?[1-9]\d{0,10}(?:\.\d{0,2})?|\d{0,11}|\.\d*|\$[^$.]+\.\d*)$");
         }
 
 

@@ -102,6 +102,12 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void MinCountsABlankPriceAsZero()
+        {
+            Assert.Equal("PRICEVALUE", Ids(Review("Price=")));
+        }
+
+        [Fact]
         public void ReportHelpersCountCompsAndPhotos()
         {
             Assert.Equal("COMPCOUNT PHOTO", Ids(Review("Address=no photo", "Comp3 Address=", "Comp3 City=", "Comp3 Zip=", "Comp3 SalePrice=", "Comp3 GLA=", "Comp3 Age=", "Comp3 NetAdj=", "Comp3 GrossAdj=")));
