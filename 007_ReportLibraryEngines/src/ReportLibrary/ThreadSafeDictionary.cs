@@ -496,7 +496,7 @@ namespace ReportLibrary
             IEnumerator result = null;
             this.ExecuteRead(delegate()
             {
-                result = ((IDictionary<TKey, TValue>)this.m_Items).GetEnumerator();
+                result = this.m_Items.ToList().GetEnumerator();
             });
 
             return result;
@@ -571,9 +571,14 @@ namespace ReportLibrary
         [MethodImpl(MethodImplOptions.NoInlining)]
         IDictionaryEnumerator IDictionary.GetEnumerator()
         {
-            // This enumerator is returned without taking any lock, so iterating it has the same
-            // exposure to concurrent writes.
-            return ((IDictionary)this.m_Items).GetEnumerator();
+            // The entries are copied under the lock, so iterating the copy later is not
+            // affected by concurrent writes.
+            IDictionaryEnumerator result = null;
+            this.ExecuteRead(delegate()
+            {
+                result = ((IDictionary)new Dictionary<TKey, TValue>(this.m_Items)).GetEnumerator();
+            });
+            return result;
         }
 
         /// <summary>
