@@ -21,6 +21,11 @@ namespace eldefen.MapWiz
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         #region Code généré par le Concepteur Windows Form

@@ -242,6 +242,11 @@ namespace Mercury.Library.Controls
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         private System.ComponentModel.IContainer components;
