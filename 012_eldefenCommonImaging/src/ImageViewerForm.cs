@@ -146,6 +146,7 @@ namespace eldefen.Common.Imaging
             m_brBack.Dispose();
          m_brBack = CreateSolidBrush( this.BackColor );
          this.Invalidate();
+         base.OnResize( e );
       }
       #endregion
 
