@@ -148,8 +148,7 @@ namespace ReportLibrary.Engines.Rendering
         }
 
         /// <summary>
-        /// Takes no lock, and a handle dropped here is removed from the dictionary without being
-        /// deleted.
+        /// Takes no lock; a handle dropped here is deleted as it is removed from the dictionary.
         /// </summary>
         public void RemoveFont(FontCacheKey key)
         {
@@ -157,6 +156,7 @@ namespace ReportLibrary.Engines.Rendering
             {
                 if (fontPointerCache.ContainsKey(key))
                 {
+                    this.LayoutContext.FontImpl.DeleteObject(fontPointerCache[key]);
                     fontPointerCache.Remove(key);
                 }
                 fonts.Remove(key);
