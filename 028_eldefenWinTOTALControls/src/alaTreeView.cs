@@ -13,8 +13,8 @@ namespace eldefen.WinTOTAL.Controls
 	/// </summary>
 	public class alaTreeView : TreeView
 	{
-		private const int WM_HSCROLL = 0x115;
-		private const int WM_VSCROLL = 0x114;
+		private const int WM_HSCROLL = 0x114;
+		private const int WM_VSCROLL = 0x115;
 		public const int TVIF_STATE = 0x8;
 		public const int TVIS_STATEIMAGEMASK = 0xF000;
 		public const int TV_FIRST = 0x1100;
