@@ -61,9 +61,13 @@ namespace eldefen.ui
 			{
 				m_clrSelectionBorderColor = value;
 				DisposeSelectionBorderGDIResources ();
-				FindForm ().Opacity = 0.99;
-				Application.DoEvents ();
-				FindForm ().Opacity = 1;
+				var frm = FindForm ();
+				if(frm != null)
+				{
+					frm.Opacity = 0.99;
+					Application.DoEvents ();
+					frm.Opacity = 1;
+				}
 				Application.DoEvents ();
 				Refresh ();
 			}
