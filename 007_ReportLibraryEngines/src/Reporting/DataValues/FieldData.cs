@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using ReportLibrary.Engines.Reporting.Commands;
 
@@ -317,9 +318,10 @@ namespace ReportLibrary.Engines.Reporting.DataValues
                             r_FieldData.m_strChangedBy = l_XmlAttribute.Value;
                             break;
                         case BaseFieldCommand.XOER_CHANGEDON:
-                            // DateTime.Parse uses the current culture, the same as the ToString
-                            // that ToXmlNode uses to write it.
-                            r_FieldData.m_dtChangedOn = DateTime.Parse(l_XmlAttribute.Value);
+                            // ToXmlNode writes the invariant round-trip format; a date written
+                            // in a culture format is read with DateTime.Parse.
+                            if (!DateTime.TryParseExact(l_XmlAttribute.Value, "o", CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out r_FieldData.m_dtChangedOn))
+                                r_FieldData.m_dtChangedOn = DateTime.Parse(l_XmlAttribute.Value);
                             break;
                         case BaseFieldCommand.XOER_ACTIVECONDISION:
                             // Stored on the parent field, not here; the parent field must be set
@@ -398,7 +400,7 @@ namespace ReportLibrary.Engines.Reporting.DataValues
             if (m_strChangedBy != null)
                 ar_XmlNode.Attributes.Append(ReportXmlDocument.MakeAttribute(ar_XmlNode, BaseFieldCommand.XOER_CHANGEDBY, m_strChangedBy));
             // Date and active condition are always written, so a loaded node always has both.
-            ar_XmlNode.Attributes.Append(ReportXmlDocument.MakeAttribute(ar_XmlNode, BaseFieldCommand.XOER_CHANGEDON, m_dtChangedOn.ToString()));
+            ar_XmlNode.Attributes.Append(ReportXmlDocument.MakeAttribute(ar_XmlNode, BaseFieldCommand.XOER_CHANGEDON, m_dtChangedOn.ToString("o", CultureInfo.InvariantCulture)));
             ar_XmlNode.Attributes.Append(ReportXmlDocument.MakeAttribute(ar_XmlNode, BaseFieldCommand.XOER_ACTIVECONDISION, "" + m_ParentField.ActiveConditionRev));
             // -------------------------------------------------
             // Save Manual Overrides Settings
