@@ -134,6 +134,8 @@ namespace ReportLibrary.Engines.Reporting.Commands
 			{
 				strHasYWithSpaceSet = " " + strHasYWithSpaceSet;
 			}
+			else
+				strHasYWithSpaceSet = null;
 
 			string	strHasWidthWithSpaceSet	= null;
 			if (GraphicCommandType == GraphicCommandTypes.Complex) {
@@ -144,6 +146,8 @@ namespace ReportLibrary.Engines.Reporting.Commands
 			{
 				strHasWidthWithSpaceSet = " " + strHasWidthWithSpaceSet;
 			}
+			else
+				strHasWidthWithSpaceSet = null;
 
 			string	strHasHeightWithSpaceSet	= null;
 			if (GraphicCommandType == GraphicCommandTypes.Complex) {
@@ -154,6 +158,8 @@ namespace ReportLibrary.Engines.Reporting.Commands
 			{
 				strHasHeightWithSpaceSet = " " + strHasHeightWithSpaceSet;
 			}
+			else
+				strHasHeightWithSpaceSet = null;
 				
 			string	strHasX2WithSpaceSet	= null;
 			if (GraphicCommandType == GraphicCommandTypes.Complex) {
@@ -165,6 +171,8 @@ namespace ReportLibrary.Engines.Reporting.Commands
 			{
 				strHasX2WithSpaceSet = " " + strHasX2WithSpaceSet;
 			}
+			else
+				strHasX2WithSpaceSet = null;
 
 			string	strHasY2WithSpaceSet	= null;
 			if (GraphicCommandType == GraphicCommandTypes.Complex) {
@@ -174,6 +182,8 @@ namespace ReportLibrary.Engines.Reporting.Commands
 			{
 				strHasY2WithSpaceSet = " " + strHasY2WithSpaceSet;
 			}
+			else
+				strHasY2WithSpaceSet = null;
 
 			CurrentMessageLocation.CurrentCommand	= this;
 
