@@ -305,6 +305,8 @@ namespace eldefen.Tests
                     Raise(Named(oA, "pnlButtons").Controls["btnFileSharing"], "Click");
                     string strArrived = Path.Combine(oMainB.GetStoragePath(), "Chat", "Files", Path.GetFileName(strFile));
                     Assert.True(XSitesServerFixture.PumpUntil(() => Conversation("amy@localhost").Contains("Received the file " + Path.GetFileName(strFile)), 10000), "no file");
+                    // The window's pause over, ben's desktop announces the file with its toast.
+                    Assert.True(XSitesServerFixture.PumpUntil(() => Application.OpenForms.OfType<frmFileToast>().Any(), 10000), "no toast for the file");
                     Assert.Equal("appraisal notes for ben", File.ReadAllText(strArrived));
                     File.Delete(strArrived);
                     File.Delete(Path.Combine(oMainA.GetStoragePath(), "Chat", "Files", "ben@localhost", Path.GetFileName(strFile)));
@@ -363,7 +365,7 @@ namespace eldefen.Tests
                     Assert.True(XSitesServerFixture.PumpUntil(() => !File.Exists(strShared), 10000), "not deleted");
                     oProbe.Disconnect();
                     // What ben's desktop received.
-                    XSitesServerFixture.PumpUntil(() => File.Exists(Path.Combine(oMainB.GetStoragePath(), "Chat", "Files", strName)), 10000);
+                    Assert.True(XSitesServerFixture.PumpUntil(() => File.Exists(Path.Combine(oMainB.GetStoragePath(), "Chat", "Files", strName)) && Application.OpenForms.OfType<frmFileToast>().Any(), 10000), "ben got no file");
                     File.Delete(Path.Combine(oMainB.GetStoragePath(), "Chat", "Files", strName));
                 });
             }

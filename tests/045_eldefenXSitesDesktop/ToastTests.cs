@@ -35,6 +35,8 @@ namespace eldefen.Tests
         {
             XSitesServerFixture.UseWinFormsContext();
             UserData oUser = new UserData();
+            // Toasts of earlier tests that were disposed stay on the shared stack.
+            int nEarlier = frmToastBase.ToastCount;
 
             frmToast frmOrders = new frmToast("New orders", "2 new appraisal orders arrived.");
             frmToastRenewals frmRenewals = new frmToastRenewals(Site());
@@ -45,7 +47,7 @@ namespace eldefen.Tests
             clsToastBackground.ShowToastBackground(frmSite, oUser, false);
 
             Assert.True(XSitesServerFixture.PumpUntil(() => frmOrders.Visible && frmRenewals.Visible && frmSite.Visible, 5000));
-            Assert.Equal(3, frmToastBase.ToastCount);
+            Assert.Equal(nEarlier + 3, frmToastBase.ToastCount);
             Assert.NotNull(Find<Label>(frmOrders, l => l.Text == "2 new appraisal orders arrived."));
 
             // Clicking the site toast's title opens the site's detail.
@@ -59,7 +61,7 @@ namespace eldefen.Tests
             PictureBox pbClose = Find<PictureBox>(frmOrders, p => true);
             typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pbClose, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0) });
             Assert.True(XSitesServerFixture.PumpUntil(() => frmOrders.IsDisposed || !frmOrders.Visible, 5000));
-            Assert.True(XSitesServerFixture.PumpUntil(() => frmToastBase.ToastCount == 2, 3000));
+            Assert.True(XSitesServerFixture.PumpUntil(() => frmToastBase.ToastCount == nEarlier + 2, 3000));
 
             frmRenewals.Close();
             frmSite.Close();
