@@ -157,7 +157,7 @@ namespace Mercury.Library
                 }
                 else
                 {
-                    this.propertyChanged(this, args);
+                    handler(this, args);
                 }
             }
         }
