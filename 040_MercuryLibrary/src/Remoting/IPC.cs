@@ -163,7 +163,7 @@ namespace Mercury.Library.Remoting
             {
                 if (!m_clientChannels.ContainsKey(strPortName))
                 {
-                    IChannel channel = new IpcChannel();
+                    IChannel channel = new IpcClientChannel("IpcMessenger client " + strPortName, new BinaryClientFormatterSinkProvider());
                     ChannelServices.RegisterChannel(channel, channel is ISecurableChannel);
                     m_clientChannels.Add(strPortName, channel);
                 }
