@@ -35,10 +35,10 @@ namespace Mercury.Library
             if ((object)x == null) return false;
             if ((object)y == null) return false;
 
-            // Items are compared with their own Equals, so Item1 and Item2 of x must not be null.
-            if (x.Item1.Equals(y.Item1) == false)
+            // Items are compared with the default equality comparer of their type, which allows null items.
+            if (EqualityComparer<T1>.Default.Equals(x.Item1, y.Item1) == false)
                 return false;
-            if (x.Item2.Equals(y.Item2) == false)
+            if (EqualityComparer<T2>.Default.Equals(x.Item2, y.Item2) == false)
                 return false;
 
             return true;
@@ -55,6 +55,11 @@ namespace Mercury.Library
             return this.Equals(this, cast);
         }
 
+        public override int GetHashCode()
+        {
+            return this.GetHashCode(this);
+        }
+
         public int GetHashCode(Tuple<T1, T2> obj)
         {
             if ((object)obj == null)
@@ -62,7 +67,7 @@ namespace Mercury.Library
 
             // XOR of the item hashes makes swapped pairs collide; with ints (1, 2) and (2, 1) both
             // hash to 3.
-            return obj.Item1.GetHashCode() ^ obj.Item2.GetHashCode();
+            return EqualityComparer<T1>.Default.GetHashCode(obj.Item1) ^ EqualityComparer<T2>.Default.GetHashCode(obj.Item2);
         }
 
         public static bool operator ==(Tuple<T1, T2> left, Tuple<T1, T2> right)
