@@ -103,7 +103,7 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
             }
 
             // Each part starts with "--boundary" and has a blank line between its headers and its
-            // value. No closing "--boundary--" line is written after the last part.
+            // value. The closing "--boundary--" line is written by BuildFormData after the last part.
             byte[] parameterBytes = encoding.GetBytes(string.Format("--{0}\r\nContent-Disposition: form-data; name=\"{1}\"\r\n\r\n{2}\r\n", FormBoundary, parameter.Key, parameter.Value));
             formStream.Write(parameterBytes, 0, parameterBytes.Length);
         }
@@ -139,6 +139,9 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
             }
 
             formStream.Write(dataBytes, 0, dataBytes.Length);
+
+            byte[] lineEndBytes = encoding.GetBytes("\r\n");
+            formStream.Write(lineEndBytes, 0, lineEndBytes.Length);
         }
 
         /// <summary>
@@ -166,6 +169,9 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
                 {
                     AddFile(formStream, Encoding.ASCII, file);
                 }
+
+                byte[] closingBytes = Encoding.ASCII.GetBytes(string.Format("--{0}--\r\n", FormBoundary));
+                formStream.Write(closingBytes, 0, closingBytes.Length);
 
                 formStream.Seek(0, SeekOrigin.Begin);
 

@@ -36,6 +36,10 @@ namespace eldefen.Tests
             var delivery = new HttpDelivery(plugin, xml, new DeliveryInitiateReturn { GUID = "g-1" }) { Url = m_server.Url + "upload" };
             delivery.Parameters["ORDERID"] = "77";
             delivery.Files["XMLRESPONSE"] = xml;
+            // the last part: a file that ends with a line break keeps it
+            string notes = Path.Combine(m_dir, "NOTES.txt");
+            File.WriteAllText(notes, "Inspected 3 May\r\n");
+            delivery.Files["NOTES"] = notes;
             long progress = 0;
             delivery.HttpPostProgress += (s, e) => progress += e.BytesWritten;
 
@@ -43,6 +47,7 @@ namespace eldefen.Tests
 
             string upload = Path.Combine(m_dir, "out", "1");
             Assert.Equal("<VALUATION_RESPONSE>12 Elm Street</VALUATION_RESPONSE>", File.ReadAllText(Path.Combine(upload, "XMLRESPONSE")));
+            Assert.Equal("Inspected 3 May\r\n", File.ReadAllText(Path.Combine(upload, "NOTES")));
             Assert.Contains("ORDERID=77", File.ReadAllText(Path.Combine(upload, "fields.txt")));
             Assert.Contains("SOAPAction=urn:UploadServices#DTUPLOADORDEREX.DLL", File.ReadAllText(Path.Combine(upload, "fields.txt")));
             Assert.True(progress > 0);
