@@ -219,96 +219,108 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
 
         /// <summary>
         /// Tries each host in order until one send succeeds. A failed recipient or a timeout moves
-        /// on to the next host. The finally block deletes temp attachments and disposes them after
-        /// every attempt, so later hosts send attachments that are already disposed.
+        /// on to the next host. Temp attachments are deleted after every attempt; the attachments are
+        /// disposed once the last attempt is over, and an SmtpException says that no host took the message.
         /// </summary>
         public override void Deliver()
         {
             var message = this.BuildMessage();
-            var username = this.GetSmtpUserName();
-            var password = this.GetSmtpPassword();
 
-            var hosts  = this.GetSmtpHosts();
-
-            SmtpClient client;
-
-            bool fSucceeded = false;
-            // iterate until a good host is found
-            foreach (var host in hosts)
+            try
             {
-                if (fSucceeded)
+                var username = this.GetSmtpUserName();
+                var password = this.GetSmtpPassword();
+
+                var hosts  = this.GetSmtpHosts();
+
+                SmtpClient client;
+
+                bool fSucceeded = false;
+                // iterate until a good host is found
+                foreach (var host in hosts)
                 {
-                    break;
-                }
-
-                client = new SmtpClient();
-
-                client.Port = host.Item2;
-                client.Host = host.Item1;
-                // Timeout in milliseconds.
-                client.Timeout = 60000; // 1 minute
-                client.DeliveryMethod = SmtpDeliveryMethod.Network;
-                client.UseDefaultCredentials = false;
-
-                this.DiReturn.WriteEntry(String.Format("Sending: {0}:{1} To: {2} From: {3}", client.Host, client.Port, message.To, message.From), "debug");
-
-                try
-                {
-                    NetworkCredential credential = new NetworkCredential(username, password);
-                    client.Credentials = credential;
-
-                    client.Send(message);
-                    fSucceeded = true;
-
-                    message.Attachments.ToList().ForEach(i => i.Dispose());
-
-                    break;
-                }
-                catch (SmtpFailedRecipientException ex)
-                {
-                    this.DiReturn.WriteEntry(String.Format("Became hung up on one of these recipients -- {0}, {1}, {2}...", ex.FailedRecipient, message.To[0].Address, message.CC.Count > 0 ? message.CC[0].Address : string.Empty), "warn");
-                }
-                catch (TimeoutException ex)
-                {
-                    this.DiReturn.WriteEntry(String.Format("Timed out on {0}:{1}, proceeding to next one...", host.Item1, host.Item2), "warn");
-
-                    continue;
-                }
-                catch (SmtpException ex)
-                {
-                    if (!hosts.Contains(hosts.Last()))
+                    if (fSucceeded)
                     {
+                        break;
+                    }
+
+                    client = new SmtpClient();
+
+                    client.Port = host.Item2;
+                    client.Host = host.Item1;
+                    // Timeout in milliseconds.
+                    client.Timeout = 60000; // 1 minute
+                    client.DeliveryMethod = SmtpDeliveryMethod.Network;
+                    client.UseDefaultCredentials = false;
+
+                    this.DiReturn.WriteEntry(String.Format("Sending: {0}:{1} To: {2} From: {3}", client.Host, client.Port, message.To, message.From), "debug");
+
+                    try
+                    {
+                        NetworkCredential credential = new NetworkCredential(username, password);
+                        client.Credentials = credential;
+
+                        client.Send(message);
+                        fSucceeded = true;
+
+                        message.Attachments.ToList().ForEach(i => i.Dispose());
+
+                        break;
+                    }
+                    catch (SmtpFailedRecipientException ex)
+                    {
+                        this.DiReturn.WriteEntry(String.Format("Became hung up on one of these recipients -- {0}, {1}, {2}...", ex.FailedRecipient, message.To[0].Address, message.CC.Count > 0 ? message.CC[0].Address : string.Empty), "warn");
+                    }
+                    catch (TimeoutException ex)
+                    {
+                        this.DiReturn.WriteEntry(String.Format("Timed out on {0}:{1}, proceeding to next one...", host.Item1, host.Item2), "warn");
+
                         continue;
                     }
-                    throw ex;
-                }
-                finally
-                {
-
-                    IEnumerable<string> tempFileNames;
-                    // Attachments count as temp files only when their name starts with the
-                    // destination's external ID, so other attachment files are left in place.
-                    tempFileNames = from att in message.Attachments
-                                    where att.Name.StartsWith(DestinationPlugin.Config.ExternalDestination.ExternalId.Value)
-                                    select att.Name;
-
-                    tempFileNames.ToList().ForEach(i =>
+                    catch (SmtpException ex)
                     {
-                        if (File.Exists(i))
+                        if (!ReferenceEquals(host, hosts.Last()))
                         {
-                            try
-                            {
-                                File.Delete(i);
-                            }
-                            catch (Exception e)
-                            {
-                                // Exception deleting file
-                            }
+                            continue;
                         }
-                    });
+                        throw ex;
+                    }
+                    finally
+                    {
 
-                    message.Attachments.ToList().ForEach(i => i.Dispose());
+                        IEnumerable<string> tempFileNames;
+                        // Attachments count as temp files only when their name starts with the
+                        // destination's external ID, so other attachment files are left in place.
+                        tempFileNames = from att in message.Attachments
+                                        where att.Name.StartsWith(DestinationPlugin.Config.ExternalDestination.ExternalId.Value)
+                                        select att.Name;
+
+                        tempFileNames.ToList().ForEach(i =>
+                        {
+                            if (File.Exists(i))
+                            {
+                                try
+                                {
+                                    File.Delete(i);
+                                }
+                                catch (Exception e)
+                                {
+                                    // Exception deleting file
+                                }
+                            }
+                        });
+                    }
                 }
+
+                if (!fSucceeded)
+                {
+                    throw new SmtpException("The message could not be sent through any configured SMTP host.");
+                }
+            }
+            finally
+            {
+                // Every path, sent or not, releases the attachment files.
+                message.Attachments.ToList().ForEach(i => i.Dispose());
             }
 
             return;

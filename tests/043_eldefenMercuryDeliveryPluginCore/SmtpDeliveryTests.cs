@@ -23,11 +23,15 @@ namespace eldefen.Tests
             m_server = new SmtpServer.Server(0, Path.Combine(m_dir, "out"));
             m_server.Start();
             Environment.SetEnvironmentVariable("APPDATA", m_dir);
-            // The delivery reads %APPDATA%\Eldefen\Mercury\mercury.xml
+            WriteHosts("<server host=\"127.0.0.1\" port=\"" + m_server.Port + "\"/>");
+        }
+
+        // The delivery reads %APPDATA%\Eldefen\Mercury\mercury.xml
+        void WriteHosts(string strServers)
+        {
             string settings = Environment.ExpandEnvironmentVariables(@"%APPDATA%\Eldefen\Mercury").Replace('\\', '/');
             Directory.CreateDirectory(settings);
-            File.WriteAllText(Path.Combine(settings, "mercury.xml"),
-                "<mercury><smtpServers><server host=\"127.0.0.1\" port=\"" + m_server.Port + "\"/></smtpServers></mercury>");
+            File.WriteAllText(Path.Combine(settings, "mercury.xml"), "<mercury><smtpServers>" + strServers + "</smtpServers></mercury>");
         }
 
         public void Dispose()
@@ -89,6 +93,36 @@ namespace eldefen.Tests
             m_server.Dispose();
 
             Assert.Throws<System.Net.Mail.SmtpException>(() => Delivery("client@lender.test", xap).Deliver());
+        }
+
+        [Fact]
+        public void Deliver_WithTheFirstHostDown_SendsTheMessageWithItsAttachmentThroughTheNextHost()
+        {
+            string xap = Path.Combine(m_dir, "report.xap");
+            File.WriteAllText(xap, "XAP CONTENT");
+            var down = new SmtpServer.Server(0, Path.Combine(m_dir, "down"));
+            down.Start();
+            int nDownPort = down.Port;
+            down.Dispose();
+            WriteHosts("<server host=\"127.0.0.1\" port=\"" + nDownPort + "\"/><server host=\"127.0.0.1\" port=\"" + m_server.Port + "\"/>");
+
+            Delivery("client@lender.test", xap).Deliver();
+
+            string mail = File.ReadAllText(Directory.GetFiles(Path.Combine(m_dir, "out")).Single());
+            Assert.Contains(Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes("XAP CONTENT")), mail);
+        }
+
+        [Fact]
+        public void Deliver_WithNoSmtpHostSet_ThrowsSendsNothingAndReleasesTheReport()
+        {
+            string xap = Path.Combine(m_dir, "report.xap");
+            File.WriteAllText(xap, "XAP CONTENT");
+            WriteHosts("");
+
+            Assert.Throws<System.Net.Mail.SmtpException>(() => Delivery("client@lender.test", xap).Deliver());
+            Assert.Empty(Directory.GetFiles(Path.Combine(m_dir, "out")));
+            // the report file is released: it opens for writing with no sharing
+            using (new FileStream(xap, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
         }
     }
 }
