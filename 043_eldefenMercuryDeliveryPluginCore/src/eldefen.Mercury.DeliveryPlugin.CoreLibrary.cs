@@ -548,7 +548,7 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
             }
             else if( oNewImage != null )
             {
-                oNewImage.Save(strSavedFile);
+                oNewImage.Save(strSavedFile, image.RawFormat);
             }
             else
             {
@@ -878,7 +878,7 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
                 m_nSupportedPhotosComparable = 0;
 
             // Repeat for the supported additional maps.
-            m_nSupportedMapsAdditional = (m_nSupportedMapsAdditional - 1) / 4 + 1;
+            m_nSupportedMapsAdditional = m_nSupportedMapsAdditional > 0 ? (m_nSupportedMapsAdditional - 1) / 4 + 1 : 0;
         }
 
         /// <summary>
