@@ -29,10 +29,10 @@ namespace eldefen.Appraisal.XSOM
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.LoadXml(strInput);
                 // Successful is true only when SuccessfulCode equals 1. A missing SuccessfulCode
-                // or Errormsg node, or an empty element, leaves FirstChild null and throws, which
-                // sends the whole result to the catch branch.
+                // or Errormsg node, or an empty SuccessfulCode element, throws, which
+                // sends the whole result to the catch branch. An empty Errormsg gives an empty message.
                 this.Successful = Convert.ToInt16(xmlDoc.SelectSingleNode("//result/SuccessfulCode").FirstChild.Value) == 1;
-                this.ErrorMessage = xmlDoc.SelectSingleNode("//result/Errormsg").FirstChild.Value;
+                this.ErrorMessage = xmlDoc.SelectSingleNode("//result/Errormsg").InnerText;
                 this.Xml = xmlDoc.OuterXml;
                 this.AdditionalXml = new Dictionary<String, String>();
                 XmlNodeList nl = xmlDoc.SelectNodes("//result/UpdatedXMLData");

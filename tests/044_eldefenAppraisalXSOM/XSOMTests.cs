@@ -68,6 +68,19 @@ namespace eldefen.Tests
         }
     }
 
+    public class MercuryDesktopIntegrationResultTests
+    {
+        [Fact]
+        public void ASuccessWithAnEmptyErrorMessage_IsASuccessWithItsXml()
+        {
+            var result = new MercuryDesktopIntegrationResult("<result><SuccessfulCode>1</SuccessfulCode><Errormsg></Errormsg></result>");
+
+            Assert.True(result.Successful);
+            Assert.Equal("", result.ErrorMessage);
+            Assert.NotNull(result.Xml);
+        }
+    }
+
     [Collection("WinForms")]
     public class XSOMLicenceTests
     {
