@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
@@ -55,6 +56,19 @@ namespace eldefen.Tests
             return Path.Combine(timeline.GetUnzippedTempTimelineFolderPath(), "timelinetoc.xml");
         }
 
+        /// <summary>The table of contents holding the snapshot, after it is written to timelinetoc.xml and read back twice.</summary>
+        ReportTimelineSnapshot SaveAndLoadTwice(ReportTimelineSnapshot snapshot)
+        {
+            string toc = Path.Combine(m_dir, "timelinetoc.xml");
+            var contents = new ReportTimelineTableOfContents { Snapshots = new List<ReportTimelineSnapshot> { snapshot } };
+            for (int i = 0; i < 2; i++)
+            {
+                ReportTimelineTableOfContents.ToFile(toc, contents);
+                contents = ReportTimelineTableOfContents.FromFile(toc);
+            }
+            return Assert.Single(contents.Snapshots);
+        }
+
         [Fact]
         public void ASnapshotIsListedAndRestoredAfterTheReportIsChangedAndSaved()
         {
@@ -107,6 +121,14 @@ namespace eldefen.Tests
                 Assert.True(reopened.Open(file));
                 Assert.Equal("300", reopened.GetFieldByNameValue("Price"));
             }
+        }
+
+        [Fact]
+        public void ASnapshotsNotesAndCommentWithAnAmpersandReadBackAsWritten()
+        {
+            ReportTimelineSnapshot snapshot = SaveAndLoadTwice(new ReportTimelineSnapshot { Notes = "Kitchen & bath", ReportComment = "Smith & Sons" });
+            Assert.Equal("Kitchen & bath", snapshot.Notes);
+            Assert.Equal("Smith & Sons", snapshot.ReportComment);
         }
     }
 }

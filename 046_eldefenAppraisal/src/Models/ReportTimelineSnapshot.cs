@@ -66,23 +66,22 @@ namespace eldefen.Appraisal.Models
         public XmlCDataSection NotesData
         {
             get { return string.IsNullOrWhiteSpace(notes) ? null : new XmlDocument().CreateCDataSection(eldefen.ReflectionHelper.Xml.xmlvalid(notes)); }
-            // On load each '&' becomes "&amp;", so "x & y" reads back as "x &amp; y". A missing
+            // On load the CDATA text is kept as written. A missing
             // element gives null.
             set
             {
-                notes = value == null ? null : value.Data.Replace("&", "&amp;");
+                notes = value == null ? null : value.Data;
             }
         }
 
         /// <summary>
-        /// Uses the same CDATA rules as NotesData, including the '&amp;' to "&amp;amp;" change on
-        /// load.
+        /// Uses the same CDATA rules as NotesData.
         /// </summary>
         [XmlElement("ReportComment")]
         public XmlCDataSection ReportCommentData
         {
             get { return string.IsNullOrWhiteSpace(reportComment) ? null : new XmlDocument().CreateCDataSection(eldefen.ReflectionHelper.Xml.xmlvalid(reportComment)); }
-            set { reportComment = value == null ? null : value.Data.Replace("&", "&amp;"); }
+            set { reportComment = value == null ? null : value.Data; }
         }
 
         /// <summary>
