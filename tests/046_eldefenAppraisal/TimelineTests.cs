@@ -130,5 +130,13 @@ namespace eldefen.Tests
             Assert.Equal("Kitchen & bath", snapshot.Notes);
             Assert.Equal("Smith & Sons", snapshot.ReportComment);
         }
+
+        [Fact]
+        public void AnActionsNotesWithAnAmpersandReadBackAsWritten()
+        {
+            var action = new ReportTimelineSnapshotQueueItem(ReportTimelineSnapshotAction.ReportOpened, DateTime.Now) { Notes = "Doors & windows" };
+            ReportTimelineSnapshot snapshot = SaveAndLoadTwice(new ReportTimelineSnapshot { Actions = new List<ReportTimelineSnapshotQueueItem> { action } });
+            Assert.Equal("Doors & windows", Assert.Single(snapshot.Actions).Notes);
+        }
     }
 }

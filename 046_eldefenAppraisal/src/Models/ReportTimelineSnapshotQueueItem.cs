@@ -42,8 +42,8 @@ namespace eldefen.Appraisal.Models
         public XmlCDataSection NotesData
         {
             get { return string.IsNullOrWhiteSpace(notes) ? null : new XmlDocument().CreateCDataSection(eldefen.ReflectionHelper.Xml.xmlvalid(notes)); }
-            // On load each '&' is stored as "&amp;", so "A & B" reads back as "A &amp; B".
-            set { notes = value == null ? null : value.Data.Replace("&", "&amp;"); }
+            // On load the CDATA text is stored as is, so "A & B" reads back as "A & B".
+            set { notes = value == null ? null : value.Data; }
         }
 
         /// <summary>
