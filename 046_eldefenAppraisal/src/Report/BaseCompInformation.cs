@@ -133,6 +133,7 @@ namespace eldefen.Appraisal.Report
             // a two-comp form also takes the next slot. When two forms claim the same slot, the
             // one later in the list keeps it and the other is deleted below.
             List<FormCommand> oCompForms = GetCompForms();
+            if (oCompForms == null) oCompForms = new List<FormCommand>();
             FormCommand[] oEndForms = new FormCommand[6];
             
             for (int nIndex = 0; nIndex < oEndForms.Length; nIndex++)
@@ -286,7 +287,7 @@ namespace eldefen.Appraisal.Report
                         if (!oFormImages[nImageIndex].HasLinkedObject)
                         {
                             // return the index of this empty slot
-                            return EngineCompCount + nImageIndex;
+                            return EngineCompCount + GetFirstCompFromForm(oCandidateForm) + nImageIndex;
                         }
                     }
                 }
@@ -531,7 +532,7 @@ namespace eldefen.Appraisal.Report
                     // Taken when the first record has no data, holds data of another type, or
                     // holds an empty list. Its key and data are replaced, and other records stay
                     // as they are.
-                    oC.FieldCollections[0].Key = FieldCollection.GenerateFieldCollectionKey(oC.ReportEngine.MainDocumentCommand, ReportEngine.MainDocumentCommand) + "-CompFields";
+                    oC.FieldCollections[0].Key = FieldCollection.GenerateFieldCollectionKey(oC.ReportEngine.MainDocumentCommand, oC) + "-CompFields";
                     oC.FieldCollections[0].Data = oCompList;
                 }
                 BuildCompsFieldCollections(nComp, bAddIfNotFound);
@@ -670,12 +671,12 @@ namespace eldefen.Appraisal.Report
         {
             int nMaxComp = EngineCompCount + 6;
             int nLastComp = this.GetLastPopulatedComp();
-            EnsureCompPhotoSlot(nLastComp);
+            EnsureCompPhotoSlot(nLastComp + 1);
 
-            // Shifts comps nIndex through nLastComp - 1 up by one. The walk goes downward so each
+            // Shifts comps nIndex through nLastComp up by one. The walk goes downward so each
             // source is read before it is overwritten. nIndex is then emptied, both photo and
             // fields, for the new comp.
-            for (int nIndexToCopy = nLastComp; nIndexToCopy > nIndex; nIndexToCopy--)
+            for (int nIndexToCopy = nLastComp + 1; nIndexToCopy > nIndex; nIndexToCopy--)
             {
                 this.CopyCompPhoto(nIndexToCopy - 1, this, nIndexToCopy);
                 this.CopyComp(nIndexToCopy - 1, this, nIndexToCopy);
@@ -757,15 +758,15 @@ namespace eldefen.Appraisal.Report
                         // Find the first slot that has empty address fields.
                         int emptyAddressSlot = -1;
 
-                        // The scan picks the first slot whose field name at 6 + x has text after
-                        // its last space, or has no space at all. It searches 2 to 7 with SxS and
+                        // The scan picks the first slot whose field name at 6 + x has no text
+                        // after its last space. It searches 2 to 7 with SxS and
                         // 0 to 5 without.
                         if (isSxS)
                         {
                             for (int x = 2; x < 8; x++)
                             {
                                 string strAddress = ParentReport.GetFieldFileFieldByIndex(6 + x, true).FriendlyName;
-                                if (strAddress.LastIndexOf(' ') != strAddress.Length - 1)
+                                if (strAddress.LastIndexOf(' ') == strAddress.Length - 1)
                                 {
                                     emptyAddressSlot = x;
                                     break;
@@ -777,7 +778,7 @@ namespace eldefen.Appraisal.Report
                             for (int x = 0; x < 6; x++)
                             {
                                 string strAddress = ParentReport.GetFieldFileFieldByIndex(6 + x, true).FriendlyName;
-                                if (strAddress.LastIndexOf(' ') != strAddress.Length - 1)
+                                if (strAddress.LastIndexOf(' ') == strAddress.Length - 1)
                                 {
                                     emptyAddressSlot = x;
                                     break;
@@ -786,7 +787,8 @@ namespace eldefen.Appraisal.Report
                         }
 
                         // Take that slot and put our item in it.
-                        this.CopyCompInformation(NewOrder[i], this, emptyAddressSlot, false);
+                        if (emptyAddressSlot >= 0)
+                            this.CopyCompInformation(NewOrder[i], this, emptyAddressSlot, false);
 
                         // Copy the data that's in the expanded slot to where it belongs, not exclusive to the expanded slot.
                         this.CopyCompInformation(NewOrder[i] - 2, this, i);
@@ -1154,7 +1156,9 @@ namespace eldefen.Appraisal.Report
             // FieldDefinitionCommands, FieldCommands, HeaderCommands, FormCommands, and FormDefCommands.	
 
             XmlNode xNode = GetCompNodeFromXmlFile(ParentReport.GetReportFormPath(((alaReportSox)ParentReport).GRIDFORM));
-            xNode.ParentNode.RemoveChild(xNode);
+            XmlNode xNodeParent = xNode.ParentNode;
+            XmlNode xNodeNext = xNode.NextSibling;
+            xNodeParent.RemoveChild(xNode);
 
             XmlNode xNode2 = GetCompNodeFromXmlFile(ParentReport.GetReportFormPath(((alaReportSox)ParentReport).ANOTHERGRIDFORM));
 
@@ -1233,6 +1237,7 @@ namespace eldefen.Appraisal.Report
             xNodeCompCopy.SelectSingleNode("DataCollection").ReplaceChild(nodeCompCommands, xNodeCompCopy.SelectSingleNode("Commands"));
 
             xNode.SelectSingleNode("FormDef").ReplaceChild(xNode.OwnerDocument.ImportNode(xNodeCompCopy, true), xNode.SelectSingleNode("FormDef/FormDef"));
+            xNodeParent.InsertBefore(xNode, xNodeNext);
             xNode.OwnerDocument.Save(strFileName);
             return 0;
         }
@@ -1304,9 +1309,9 @@ namespace eldefen.Appraisal.Report
                     imcTemp.LinkedObject.LinkedObjectLocation = "";
                     imcTemp.LinkedObject.LinkedObjectPath = "";
 
-                    ClearCompPhoto(nComp - a_nComp);
                     if (nComp - a_nComp < 0)
                         break;
+                    ClearCompPhoto(nComp - a_nComp);
                 }
 
                 XmlNode xNodeForm = fcKill.FindDefinitionCommand(typeof(FormDefCommand)).GetXmlNode();
