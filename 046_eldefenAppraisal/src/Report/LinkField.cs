@@ -61,7 +61,7 @@ namespace eldefen.Appraisal.Report
                     int nColumn;
                     nRow=arguments[1].GetInt32(0, 0);
                     nColumn = arguments[1].GetInt32(0, 1);
-                    strParam[3] = (nColumn + 64).ToString() + nRow.ToString();
+                    strParam[3] = ((char)(nColumn + 64)).ToString() + nRow.ToString();
                     strFormName = custRef[3].ToString() + "DLL";
                     // A type name with no assembly part is found only in the calling assembly or
                     // mscorlib. Failures are written into the cell as text instead of being
