@@ -194,6 +194,8 @@ namespace eldefen.Appraisal.Report
 				if (m_oWorkfileObjects == null)
 				{
 					m_xWorkfileNode = m_xMainNode.SelectSingleNode("Workfile");
+					if (m_xWorkfileNode == null)
+						m_xWorkfileNode = m_xMainNode.AppendChild(m_xMainNode.OwnerDocument.CreateElement("Workfile"));
 					xNodes = m_xWorkfileNode.SelectNodes("WFItem");
 
 					m_oWorkfileObjects = new Dictionary<string, RepInfoWorkfileItem>(StringComparer.OrdinalIgnoreCase);
@@ -637,7 +639,7 @@ namespace eldefen.Appraisal.Report
 
 			if(oWorkfileItem != null)
 			{
-				return RemoveWorkfileItem(oWorkfileItem.ID);
+				return RemoveWorkfileItem(strFileName);
 			}
 			else
 			{
@@ -660,6 +662,7 @@ namespace eldefen.Appraisal.Report
 		public void Save()
 		{
             #region contacts
+            var oLoadedContacts = this.Contacts;
             
             m_xContactsNode = m_xMainNode.SelectSingleNode("Contacts");
 			
@@ -711,6 +714,7 @@ namespace eldefen.Appraisal.Report
             #endregion
 
             #region Workfile
+            var oLoadedWorkfile = this.Workfile;
 
             m_xWorkfileNode = m_xMainNode.SelectSingleNode("Workfile");
 			
@@ -759,7 +763,7 @@ namespace eldefen.Appraisal.Report
             #endregion
             #region WorkSurePowerView Settings
 
-	            XmlNode xWorkfilePowerViewNode = m_xDoc.SelectSingleNode("//" + m_WorkfilePowerViewInfoSettings.RepInfoBaseNodePath);
+	            XmlNode xWorkfilePowerViewNode = m_xDoc.SelectSingleNode("//" + WorkfilePowerViewInfoSettings.RepInfoBaseNodePath);
 
 	            if (xWorkfilePowerViewNode != null)
 	            {
