@@ -105,7 +105,7 @@ namespace eldefen.Appraisal.Report
 				}
 				else
 				{
-					xCompPhotoNode.ParentNode.InnerXml = oNode.SelectSingleNode("COMP_PHOTO").OuterXml;
+					xCompPhotoNode.ParentNode.ReplaceChild(m_oXml.ImportNode(oNode.SelectSingleNode("COMP_PHOTO"), true), xCompPhotoNode);
 				}
 				xCompPhotoNode = null;
 			}
