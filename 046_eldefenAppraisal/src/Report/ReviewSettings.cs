@@ -169,7 +169,9 @@ namespace eldefen.Appraisal.Report
                         // The above section didn't correctly setup a detail or summary matching that of the Rule to be saved, so will create a matching 
                         // attribute from the ruleset prefix that should match.
                         string strRuleIDPrefix = oPair.Key.Substring(0, oPair.Key.IndexOf(" - "));
-                        oNewRuleAttr.Value = oPair.Key + this.ReviewRuleSets[strRuleIDPrefix].RuleSetSummary;
+                        RuleSetInfo oRuleSet;
+                        if (this.ReviewRuleSets != null && this.ReviewRuleSets.TryGetValue(strRuleIDPrefix, out oRuleSet))
+                            oNewRuleAttr.Value = oPair.Key + oRuleSet.RuleSetSummary;
                     }
                     oNewRuleAttr.Value = oNewRuleAttr.Value.Trim();
                     if (oNewRuleAttr.Value.EndsWith(" -"))
