@@ -104,5 +104,15 @@ namespace eldefen.Tests
                 Assert.Equal(0, report.FormCount);
             }
         }
+
+        // A queued save that skips a part (as NonCriticalSaveReportException.SkipItemsInError leaves it) is
+        // compared with a plain save of the same file when that one is queued.
+        [Fact]
+        public void ASaveThatSkipsAPartIsNotEqualToAPlainSaveOfTheSameFile()
+        {
+            var queued = new SaveReportRequest(alaReport.SaveOptions.None, "Report.zip");
+            queued.SubItemsToSkip.Add(new SaveReportSubItem(SaveReportSubItemType.AutoAdjustments));
+            Assert.False(queued.Equals(new SaveReportRequest(alaReport.SaveOptions.None, "Report.zip")));
+        }
     }
 }

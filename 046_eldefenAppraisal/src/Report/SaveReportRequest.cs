@@ -95,7 +95,7 @@ namespace eldefen.Appraisal.Report
                 this.UpdateReportInfo.Equals(item.UpdateReportInfo) &&
                 (this.subItemsToSkip == null ?
                     item.subItemsToSkip == null :
-                    this.subItemsToSkip.SequenceEqual(item.subItemsToSkip));
+                    item.subItemsToSkip != null && this.subItemsToSkip.SequenceEqual(item.subItemsToSkip));
         }
 
         /// <summary>
