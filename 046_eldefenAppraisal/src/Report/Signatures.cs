@@ -144,11 +144,11 @@ namespace eldefen.Appraisal.Report
 				oNode.Attributes.SetNamedItem(oAttribute);
 			}
 
-			// The row takes elements 0, 1 and 3, so at least two pairs are needed. Fewer throw
+			// The row takes elements 1, 3 and 5, so at least three pairs are needed. Fewer throw
 			// IndexOutOfRangeException once the XML has already been changed.
-			item = this.m_listHistory.Items.Add((string)strNameValue.GetValue(0));
-            item.SubItems.Add((string)strNameValue.GetValue(1));
+			item = this.m_listHistory.Items.Add((string)strNameValue.GetValue(1));
             item.SubItems.Add((string)strNameValue.GetValue(3));
+            item.SubItems.Add((string)strNameValue.GetValue(5));
 			item.SubItems.Add(DateTime.Now.ToString());
 			item.Tag = oNode;
 		}
@@ -230,13 +230,18 @@ namespace eldefen.Appraisal.Report
 				this.m_strAppraiser = oNode.SelectSingleNode("Appraiser").InnerText;
 			if(oNode.SelectSingleNode("Supervisor") != null) 
 				this.m_strSupervisor = oNode.SelectSingleNode("Supervisor").InnerText;
+			oSubNode = oNode.SelectSingleNode("Appraiser");
+			if(oSubNode != null && oSubNode.Attributes.GetNamedItem("guid") != null)
+				this.m_strAppraiserGUID = oSubNode.Attributes.GetNamedItem("guid").Value;
+			oSubNode = oNode.SelectSingleNode("Supervisor");
+			if(oSubNode != null && oSubNode.Attributes.GetNamedItem("guid") != null)
+				this.m_strSupervisorGUID = oSubNode.Attributes.GetNamedItem("guid").Value;
 
-			// Returning here also skips the sign dates below, so they are read only when an
-			// AppraiserSigning element exists.
+			// The sign dates below are read whether or not an AppraiserSigning element exists.
 			oSubNode = oNode.SelectSingleNode("AppraiserSigning");
             
-            if(oSubNode==null)
-                return;
+            if(oSubNode!=null)
+            {
 
 			if(oSubNode.Attributes.GetNamedItem("Address")!=null)
 				this.m_strAddress = oSubNode.Attributes.GetNamedItem("Address").Value;
@@ -246,6 +251,7 @@ namespace eldefen.Appraisal.Report
 				this.m_strState = oSubNode.Attributes.GetNamedItem("State").Value;
 			if(oSubNode.Attributes.GetNamedItem("Zip")!=null)
 				this.m_strZip = oSubNode.Attributes.GetNamedItem("Zip").Value;
+            }
 			
 			oSubNode = oNode.SelectSingleNode("AppraiserSignDate");
 			if(oSubNode!=null)
@@ -295,9 +301,9 @@ namespace eldefen.Appraisal.Report
             if(this.m_oNode.SelectSingleNode("SupervisorSignDate") != null) 
                 this.m_oNode.RemoveChild(this.m_oNode.SelectSingleNode("SupervisorSignDate"));
 
-            // GUIDs are written as a guid attribute on Appraiser and Supervisor. ParseNode reads
-            // them from the AppraiserGUID and SupervisorGUID elements, which Save neither removes
-            // nor writes.
+            // GUIDs are written as a guid attribute on Appraiser and Supervisor, where ParseNode
+            // reads them; older AppraiserGUID and SupervisorGUID elements are neither removed
+            // nor written.
             if(this.m_strAppraiser != null)
 			{
 				XmlNode oNode = this.m_oNode.AppendChild(this.m_oXml.CreateElement("Appraiser"));
