@@ -49,6 +49,24 @@ namespace eldefen.Tests
             }
         }
 
+        // Job: a links file is saved and read back; a workbook name with an apostrophe comes back whole.
+        [Fact]
+        public void ALinksFileWithAnApostropheInItsWorkbookNameSavesAndReadsBack()
+        {
+            string info = Path.Combine(m_dir, "Info.xml"), saved = Path.Combine(m_dir, "Saved.xml");
+            File.WriteAllText(info, "<SpreadsheetInfo Workbook=\"O'Neil Rent\"><SpreadsheetItem FieldName='Form' Cell='A1' " +
+                "LinkType='FormName' FormCode='TwoPageForm' SecCode='' FirstComp='0' FirstListing='0' FirstRental='0' " +
+                "Workbook=\"O'Neil Rent\"/></SpreadsheetInfo>");
+
+            var data = new SpreadsheetData();
+            Assert.True(data.LoadDataFile(info));
+            Assert.True(data.SaveDataFile(saved));
+
+            var back = new SpreadsheetData();
+            Assert.True(back.LoadDataFile(saved));
+            Assert.Equal("O'Neil Rent", back.Workbook);
+        }
+
         // Job: the spell checker reads the report text through TXTextSpellChecker and selects each misspelt word there.
         [Fact]
         public void TheSpellCheckerFindsAMisspeltWordInTheReportText()

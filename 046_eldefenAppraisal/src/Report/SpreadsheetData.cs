@@ -89,7 +89,8 @@ namespace eldefen.Appraisal.Report
 
                 // The root Workbook comes from the item keyed "FormName". Without that key, or
                 // before any load, the save fails and no file is written.
-                xDoc.LoadXml("<SpreadsheetInfo Workbook='" + m_Items["FormName"].Workbook + "'/>");
+                xDoc.LoadXml("<SpreadsheetInfo/>");
+                xDoc.DocumentElement.SetAttribute("Workbook", m_Items["FormName"].Workbook);
                 foreach (KeyValuePair<string, SpreadsheetItem> pair in m_Items)
                 {
                     XmlNode xSheetItemNode = xDoc.CreateElement("SpreadsheetItem");
