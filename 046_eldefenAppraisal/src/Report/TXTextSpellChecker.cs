@@ -193,7 +193,8 @@ public class TXTextSpellChecker : TextControl, ISpellCheckableRichEditor
                     new RectangleF(0, 0, tmpBmp.Width * zoom, tmpBmp.Height * zoom),
                     new RectangleF(0, 0, tmpBmp.Width, tmpBmp.Height),
                     0);
-                Document.StripLeftMarginArea.Width += 1;
+                if (Document != null && Document.StripLeftMarginArea != null)
+                    Document.StripLeftMarginArea.Width += 1;
             }
 
             metafile = Document.SaveToMetaFileEx(graphics.GetHdc(), zoom, rcBorder, MeasurementSystem.Inch);
@@ -400,17 +401,17 @@ public class TXTextSpellChecker : TextControl, ISpellCheckableRichEditor
     protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
     {
         // Only the copy and cut shortcuts go through the event-raising methods here. The base
-        // still receives every key afterwards.
+        // receives every other key.
         switch (keyData)
         {
             case Keys.Control | Keys.C:
             case Keys.Control | Keys.Insert:
                 Copy();
-                break;
+                return true;
             case Keys.Control | Keys.X:
             case Keys.Shift | Keys.Delete:
                 Cut();
-                break;
+                return true;
         }
 
         return base.ProcessCmdKey(ref msg, keyData);
