@@ -22,10 +22,10 @@ namespace Mercury.Review
 		#region Fields
 		private bool    m_bNodesSelectable      = false;
 		/// <summary>
-		/// Cell index of the comments text; each node gets cells for image, rule ID, result and
-		/// comments, in that order.
+		/// Cell index of the comments column; the tree has image, rule description and comments
+		/// columns, in that order.
 		/// </summary>
-		private int      m_nCommentsColumnIndex   = 3;
+		private int      m_nCommentsColumnIndex   = 2;
 
 		private System.Drawing.Image m_ruleImageError        = null;
 		private System.Drawing.Image m_ruleImageWarning      = null;

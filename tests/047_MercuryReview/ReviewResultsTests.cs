@@ -7,6 +7,8 @@ using Mercury.Review;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.Advanced;
 using PdfSharp.Pdf.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 namespace eldefen.Tests
@@ -103,6 +105,31 @@ namespace eldefen.Tests
             finally
             {
                 File.Delete(pdf);
+            }
+        }
+
+        [Fact]
+        public void APressInTheCommentsColumnRaisesCommentsClickedForItsFinding()
+        {
+            ReviewResults results = ReviewXmlParser.ReadXml(ResultsXml);
+            using (Form form = new Form { Width = 700, Height = 500 })
+            using (ReviewResultsTree tree = new ReviewResultsTree { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(tree);
+                form.Show();
+                tree.LoadReviewErrors(results.ReviewErrors);
+                Application.DoEvents();
+                ReviewError clicked = null;
+                tree.ReviewErrorCommentsClicked += (s, e) => clicked = e.ReviewError;
+                AdvTree advTree = tree.Controls.OfType<AdvTree>().Single();
+                MethodInfo onMouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
+                int y = advTree.Nodes[0].Bounds.Top + 2;
+
+                // Rule column (image 50 + rule description 250 wide), then the comments column.
+                onMouseDown.Invoke(advTree, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 100, y, 0) });
+                Assert.Null(clicked);
+                onMouseDown.Invoke(advTree, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 350, y, 0) });
+                Assert.Same(results.ReviewErrors[0], clicked);
             }
         }
     }
