@@ -31,7 +31,7 @@ namespace Mercury.Review
 		{
 			// Matching is case-insensitive. An unknown type throws, so one bad RESULT aborts the
 			// whole read.
-			string lowerCase = strTypeValue.ToLower();
+			string lowerCase = strTypeValue.ToLowerInvariant();
 			switch (lowerCase)
 			{
 				case "information": return ReviewErrorType.INFORMATION;

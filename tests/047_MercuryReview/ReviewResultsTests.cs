@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using DevComponents.AdvTree;
 using eldefen.Appraisal.Reviewer;
 using Mercury.Review;
@@ -66,6 +68,22 @@ namespace eldefen.Tests
             finally
             {
                 File.Delete(pdf);
+            }
+        }
+
+        [Fact]
+        public void ReviewResultsAreReadUnderATurkishCulture()
+        {
+            // Lowercased in Turkish, "BLIND_ERROR" has a dotless i.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("tr-TR");
+            try
+            {
+                Assert.Equal(ReviewErrorType.BLIND_ERROR, ReviewXmlParser.ReadXml(ResultsXml).ReviewErrors[2].ErrorType);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
             }
         }
 
