@@ -90,7 +90,7 @@ namespace eldefen.Common.MenuControl
       }
     }
 
-    [DefaultValue(true)]
+    [DefaultValue(false)]
     public bool ShowEldefenButton
     {
       get
