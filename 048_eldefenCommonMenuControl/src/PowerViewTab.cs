@@ -40,6 +40,7 @@ namespace eldefen.Common.MenuControl
     public PowerViewTab()
       : base()
     {
+      SetStyle(ControlStyles.SupportsTransparentBackColor, true);
       BackColor = Color.Transparent;
       Font = new Font("Arial", 10);
     }
