@@ -24,7 +24,7 @@ namespace Mercury.Library
         {
             // Item3 is compared only after Item1 and Item2 match by the pair rule.
             if (!this.Equals(x as Tuple<T1, T2>, y as Tuple<T1, T2>)) return false;
-            if (!x.Item3.Equals(y.Item3)) return false;
+            if (!EqualityComparer<T3>.Default.Equals(x.Item3, y.Item3)) return false;
             return true;
         }
 
@@ -45,7 +45,7 @@ namespace Mercury.Library
             // This null test uses the overloaded ==, which goes through object.Equals.
             if (obj == null) return 0;
             // XOR of three hashes; with ints 1, 2 and 3 the result is 1 ^ 2 ^ 3 = 0.
-            return obj.Item1.GetHashCode() ^ obj.Item2.GetHashCode() ^ obj.Item3.GetHashCode();
+            return base.GetHashCode(obj) ^ EqualityComparer<T3>.Default.GetHashCode(obj.Item3);
         }
 
 
