@@ -1,5 +1,5 @@
 // EventsCache: the queue of engine events raised while another engine event was being handled
-// (see the InEvent guard in ReportEngine.4.cs), kept with the engine's in-event flag.
+// (see the InEvent guard in ReportEngine.GuardedEvents.cs), kept with the engine's in-event flag.
 using System.Collections.Generic;
 
 namespace ReportLibrary.Engines.Reporting

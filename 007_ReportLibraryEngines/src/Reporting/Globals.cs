@@ -1,5 +1,5 @@
 // Globals: application-wide settings the engine consults (the Chinese appraisal edition turns off
-// the content-change events of ReportEngine.5.cs).
+// the content-change events of ReportEngine.Events.cs).
 namespace ReportLibrary.Engines.Reporting
 {
     public static class Globals

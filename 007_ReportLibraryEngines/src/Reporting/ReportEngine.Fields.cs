@@ -1,5 +1,5 @@
-// Fields ReportEngine.cs and ReportEngine.4.cs use without declaring them (the backing delegates of
-// the .4 events, the engine's state kept by Init), and the small helpers they call.
+// Fields ReportEngine.cs and ReportEngine.GuardedEvents.cs use without declaring them (the backing delegates of
+// the guarded events, the engine's state kept by Init), and the small helpers they call.
 using System;
 using System.Collections;
 using System.Collections.Generic;

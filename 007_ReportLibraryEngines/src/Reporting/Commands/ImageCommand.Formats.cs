@@ -1,4 +1,4 @@
-// ImageCommand.2.cs: the rest of ImageCommand — the value it holds (the image file path), the
+// ImageCommand.Formats.cs: the rest of ImageCommand — the value it holds (the image file path), the
 // image formats it reads, refresh-cycle and XML helpers, and the EMF to PNG conversion.
 using System;
 using System.Collections.Generic;
