@@ -7,11 +7,10 @@ using Xunit;
 
 namespace eldefen.Tests
 {
-    // Issue 42: the report engine's calcs on plain input that once made them fail.
-    public class MendsCTests
+    public class UnusualFieldValueTests
     {
         static readonly string FormFile = Path.Combine(
-            Path.GetDirectoryName(new Uri(typeof(MendsCTests).Assembly.CodeBase).LocalPath), "Data", "ExtraCommandsForm.xml");
+            Path.GetDirectoryName(new Uri(typeof(UnusualFieldValueTests).Assembly.CodeBase).LocalPath), "Data", "ExtraCommandsForm.xml");
 
         static ReportEngine LoadedEngine()
         {

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace eldefen.Tests
 {
-    public class MendsBTests
+    public class ComponentsAndCollectionsTests
     {
         [Fact]
         public void ANestedPartIsPlacedAtItsParentsOffsetOnceAndIsNotHitWhenHidden()
@@ -35,8 +35,8 @@ namespace eldefen.Tests
         [Fact]
         public void DroppingACompKeepsTheNavigationKeysOfItsPages()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "t007mendsb_" + Guid.NewGuid().ToString("N"));
-            string data = Path.Combine(Path.GetDirectoryName(new Uri(typeof(MendsBTests).Assembly.CodeBase).LocalPath), "Data", "Sxs");
+            string dir = Path.Combine(Path.GetTempPath(), "t007sxsdrop_" + Guid.NewGuid().ToString("N"));
+            string data = Path.Combine(Path.GetDirectoryName(new Uri(typeof(ComponentsAndCollectionsTests).Assembly.CodeBase).LocalPath), "Data", "Sxs");
             Directory.CreateDirectory(dir);
             try
             {
