@@ -77,8 +77,7 @@ namespace ReportLibrary.Engines.Rendering
 				// is expected to be a font file name there.
 				PrivateFontCollection pfc = new PrivateFontCollection();
 				pfc.AddFontFile(Application.StartupPath + "\\" + familyName);
-				Font ret = new Font(pfc.Families[0], emSize, style);
-				return ret;
+				return new Font(pfc.Families[0], emSize, style);
 			}
 			catch
 			{
@@ -299,14 +298,12 @@ namespace ReportLibrary.Engines.Rendering
 			else if (varControl.GetType().IsSubclassOf(typeof(System.Windows.Forms.TextBoxBase)))
 			{
 				System.Windows.Forms.TextBoxBase tb = (System.Windows.Forms.TextBoxBase)varControl;
-				string strValue = tb.Text;
-				return strValue;
+				return tb.Text;
 			}
 			else if (varControl.GetType().IsSubclassOf(typeof(System.Windows.Forms.ButtonBase)))
 			{
 				System.Windows.Forms.ButtonBase bu = (System.Windows.Forms.ButtonBase)varControl;
-				string strValue = bu.Text;
-				return strValue;
+				return bu.Text;
 			}
 			else if (varControl.GetType().IsSubclassOf(typeof(System.Windows.Forms.ListControl)))
 			{
@@ -327,9 +324,7 @@ namespace ReportLibrary.Engines.Rendering
 			if (varControl == null)
 				return null;
 
-			System.Windows.Forms.PictureBox p = (System.Windows.Forms.PictureBox)varControl;
-			Image img = p.Image;
-			return img;
+			return varControl.Image;
 		}
 
 		PageCommand m_ParentPage;

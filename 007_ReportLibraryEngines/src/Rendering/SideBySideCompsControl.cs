@@ -840,14 +840,12 @@ namespace ReportLibrary.Engines.Rendering
 
 		private SubjectHeader CreateSubjectHeader(PageCommand page)
 		{
-			SubjectHeader sh = new SubjectHeader(reportEngineControl) { Page = page };
-			return sh;
+			return new SubjectHeader(reportEngineControl) { Page = page };
 		}
 
 		private AdjusterHeader CreateAdjusterHeader(PageCommand page)
 		{
-			AdjusterHeader ah = new AdjusterHeader(reportEngineControl) { Page = page };
-			return ah;
+			return new AdjusterHeader(reportEngineControl) { Page = page };
 		}
 		#endregion
 		#region Event T:...SubjectHeader.Navigate

@@ -252,7 +252,7 @@ namespace ReportLibrary.Engines.LegacyTools.DataConversion
 			string str = Convert.ToString(dwFmt,16);
 			// The loop stops at index 1, so the first character is never checked and str[i-1]
 			// always exists.
-			for (int i = ((int)((Convert.ToString(dwFmt,16).Length)-1)); i>0;--i)
+			for (int i = (Convert.ToString(dwFmt,16).Length-1); i>0;--i)
 			{
 				if ((str[i] == 'C')||(str[i] =='c'))
 				{
@@ -261,8 +261,7 @@ namespace ReportLibrary.Engines.LegacyTools.DataConversion
 					int j = str[i-1];
 					if (j != 0)
 					{
-						uint h = (uint)(Convert.ToInt32(str,16) & ~FF_COMMAS);
-						return h;
+						return (uint)(Convert.ToInt32(str,16) & ~FF_COMMAS);
 					}
 
 				}
@@ -278,15 +277,14 @@ namespace ReportLibrary.Engines.LegacyTools.DataConversion
             uint dwFmt = (Format & ~FV_NOPRINT);
             string str = Convert.ToString(dwFmt, 16);
             // Unlike ClearCommas, this loop reaches index 0.
-            for (int i = ((int)((Convert.ToString(dwFmt, 16).Length) - 1)); i > -1; --i)
+            for (int i = (Convert.ToString(dwFmt, 16).Length - 1); i > -1; --i)
             {
                 if ((str[i] == 'N') || (str[i] == 'n'))
                 {
                     int j = str[i - 1];
                     if (j != 0)
                     {
-                        uint h = (uint)(Convert.ToInt32(str, 16) & ~FV_NOPRINT);
-                        return h;
+                        return (uint)(Convert.ToInt32(str, 16) & ~FV_NOPRINT);
                     }
 
                 }

@@ -348,14 +348,12 @@ namespace ReportLibrary.Engines.Reporting.Commands
 
         public override bool SetCheck(EngineNavigation a_Navigation, char a_cCheckValue, bool a_bDataEntryChange)
         {
-            bool bResult = this.SetCheck(a_Navigation, a_cCheckValue, a_bDataEntryChange, false, true);
-            return (bResult);
+            return this.SetCheck(a_Navigation, a_cCheckValue, a_bDataEntryChange, false, true);
         }
 
         protected bool SetCheck(EngineNavigation a_Navigation, char a_cCheckValue, bool a_bDataEntryChange, bool a_bWasCheckedWithSpaceBar)
         {
-            bool bResult = this.SetCheck(a_Navigation, a_cCheckValue, a_bDataEntryChange, a_bWasCheckedWithSpaceBar, false);
-            return (bResult);
+            return this.SetCheck(a_Navigation, a_cCheckValue, a_bDataEntryChange, a_bWasCheckedWithSpaceBar, false);
         }
 
         protected override bool SetFromSharedValueHelper(EngineNavigation a_Navigation, SharedValue a_SharedValue)

@@ -156,8 +156,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
             // OriginalValueAsString is neither read nor updated by them.
             get
             {
-                object objValue = m_Navigation.ResolveVariable(m_strVariableName);
-                return objValue;
+                return m_Navigation.ResolveVariable(m_strVariableName);
             }
             set
             {

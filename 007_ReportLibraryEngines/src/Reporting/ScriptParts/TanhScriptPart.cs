@@ -33,8 +33,7 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
             // This is tanh computed from exponentials, for example x=1 gives
             // (2.718-0.368)/(2.718+0.368)≈0.762. For |x| above about 710, Exp overflows to
             // infinity and the result is NaN, not ±1.
-            Double result = (Math.Exp(a_dField) - Math.Exp(-a_dField)) / (Math.Exp(a_dField) + Math.Exp(-a_dField));
-            return result;
+            return (Math.Exp(a_dField) - Math.Exp(-a_dField)) / (Math.Exp(a_dField) + Math.Exp(-a_dField));
         }
     }
     //-----------
