@@ -639,9 +639,7 @@ namespace ReportLibrary.Engines.Reporting
 
         public object GetDataByKey(string strKey)
         {
-            object oRes = this.m_htData[strKey];
-
-            return (oRes);
+            return this.m_htData[strKey];
         }
         /// <summary>
         /// A key that is missing and a key stored with a null value both return the default.

@@ -1660,9 +1660,7 @@ namespace ReportLibrary.Engines.Reporting
 		]
 		internal bool UpdateFunctionalityContent()
 		{
-			bool bResult = false;
-
-			return bResult;
+			return false;
 		}
 
 		[

@@ -476,9 +476,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
         internal override bool ProcessXmlAttribute(ReportEngine a_ReportEngine, BaseCommand a_FutureParentCommand, XmlAttribute a_XmlAttribute)
         {
             // no attributes yet, but if we don't call base no base commands will be parsed
-            bool bRes = base.ProcessXmlAttribute(a_ReportEngine, a_FutureParentCommand, a_XmlAttribute);
-
-            return (bRes);
+            return base.ProcessXmlAttribute(a_ReportEngine, a_FutureParentCommand, a_XmlAttribute);
         }
 
         internal override bool ValidateAttributes(ReportEngine a_ReportEngine, BaseCommand a_FutureParentCommand)

@@ -140,9 +140,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 				int InnerSize = (int)(NewSize * ExtraScale + 0.5);
 				TestFont.Dispose();
 
-				FontCacheKey NewKey = new FontCacheKey(a_Current.FamilyName, InnerSize, a_Current.Style, a_Current.UseGdiVerticalFont);
-
-				return NewKey;
+				return new FontCacheKey(a_Current.FamilyName, InnerSize, a_Current.Style, a_Current.UseGdiVerticalFont);
 			}
 
 		}
