@@ -41,7 +41,7 @@ namespace ReportLibrary.Engines.Rendering
 		}
 
 		/// <summary>Follows a drag over the panel: the thumbnail tracks the mouse.</summary>
-		protected void OnMouseMove2(object sender, DragEventArgs e)
+		protected void MoveThumbnailWithDrag(object sender, DragEventArgs e)
 		{
 			if (e.X == lastX && e.Y == lastY)
 				return;

@@ -525,8 +525,8 @@ namespace ReportLibrary.Engines.Rendering
 
 		private void panel1_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
 		{
-			// Calls OnMouseMove2 before the image is read, the same call DragOver makes.
-			OnMouseMove2(sender, e);
+			// Calls MoveThumbnailWithDrag before the image is read, the same call DragOver makes.
+			MoveThumbnailWithDrag(sender, e);
 			string filename;
 			if (GetFilename(out filename, e))
 			{
@@ -552,7 +552,7 @@ namespace ReportLibrary.Engines.Rendering
 
 		private void panel1_DragOver(object sender, System.Windows.Forms.DragEventArgs e)
 		{
-			OnMouseMove2(sender, e);
+			MoveThumbnailWithDrag(sender, e);
 		}
 
 		protected void SetThumbnailLocation(System.Drawing.Point p)
