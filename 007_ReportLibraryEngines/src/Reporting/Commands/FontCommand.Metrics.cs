@@ -11,7 +11,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
         /// <summary>
         /// Scale of each point size (the index) against the 12 point reference font, 0 to 96 points.
         /// </summary>
-        private static readonly double[] RatioManager = CreateRatios();
+        private static readonly double[] PointSizeRatios = CreateRatios();
 
         private static double[] CreateRatios()
         {

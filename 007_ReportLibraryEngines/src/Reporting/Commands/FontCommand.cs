@@ -90,28 +90,28 @@ namespace ReportLibrary.Engines.Reporting.Commands
 			}
 			double RatioCursor = 1;
 			double BestSoFar = -1;
-			int Index = RatioManager.Length / 2;
+			int Index = PointSizeRatios.Length / 2;
 			// The step halves each pass; a step that moves further from the target is undone, so
 			// the cursor settles on the nearest ratio found.
 			while (Index > 0)
 			{
-				if (RatioManager[Index] > a_dScale){
+				if (PointSizeRatios[Index] > a_dScale){
 					Index /= 2;
-					while (RatioManager[Index] > a_dScale)
+					while (PointSizeRatios[Index] > a_dScale)
 						Index--;
 				}
 				RatioCursor += Index;
-				double NewTime = Math.Abs(a_dScale - RatioManager[(int) RatioCursor]);
-				if ((NewTime < BestSoFar)||(BestSoFar < 0))
-					BestSoFar = NewTime;
-				else if (NewTime > BestSoFar)
+				double NewDistance = Math.Abs(a_dScale - PointSizeRatios[(int) RatioCursor]);
+				if ((NewDistance < BestSoFar)||(BestSoFar < 0))
+					BestSoFar = NewDistance;
+				else if (NewDistance > BestSoFar)
 				{
 					RatioCursor -= Index;
 				}
 				Index /= 2;
 			}
 			int NewSize = (int)(RatioCursor + 0.5);
-			double BestScale = RatioManager[(int)RatioCursor];
+			double BestScale = PointSizeRatios[(int)RatioCursor];
 			// A best ratio of exactly 1 means no scaling, so the current key is returned
 			// unchanged.
 			if (BestScale == 1)
@@ -124,11 +124,11 @@ namespace ReportLibrary.Engines.Reporting.Commands
 				int ActualSize = NewSize;
 				// Walks down to the last ratio above 1, so the reference scale is the smallest one
 				// greater than 1.
-				while (RatioManager[--ActualSize] > 1)
+				while (PointSizeRatios[--ActualSize] > 1)
 				{
 				}
 				++ActualSize;
-				double RefScale = RatioManager[ActualSize];
+				double RefScale = PointSizeRatios[ActualSize];
 				
 				Font TestFont = new Font(FF, NewSize, FontStyleMatcher(FontStyle.Regular), GraphicsUnit.Point); ;
 				// The width of "N.N" in the reference and test fonts is compared after undoing
