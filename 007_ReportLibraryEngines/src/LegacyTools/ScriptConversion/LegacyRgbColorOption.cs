@@ -31,7 +31,7 @@ namespace ReportLibrary.Engines.LegacyTools.ScriptConversion
                     // rather than clamp.
                     if ((nDispval0_220 >= 0) && (nDispval0_220 < ScriptDrawContext.sm_dispVals.Length))
                     {
-                        this.RGBColor = ScriptDrawContext.sm_dispVals[(int)nDispval0_220];
+                        this.RGBColor = ScriptDrawContext.sm_dispVals[nDispval0_220];
                         return true;
                     }
                 }
