@@ -1332,13 +1332,13 @@ namespace Mercury.PowerViews.Orders
             this.lblThirdLink.Visible = false;
             this.pbNext.Enabled = false;
             this.pbLast.Enabled = false;
-            // Pages are shown in blocks that start at num = floor(page / 11) * 10 + 1.
-            // lblSecondLink shows num and lblThirdLink shows num + 1. Pages 1–10 give 1, pages
+            // Pages are shown in blocks that start at blockStart = floor(page / 11) * 10 + 1.
+            // lblSecondLink shows blockStart and lblThirdLink shows blockStart + 1. Pages 1–10 give 1, pages
             // 11–21 give 11, and pages 22–32 give 21. For example, page 25 gives floor(2.27) * 10
             // + 1 = 21, so the links read 21 and 22.
-            decimal num = (decimal)Math.Floor((double)((decimal)this._CurrentPage / 11m)) * 10m + 1m;
-            this.lblSecondLink.Text = num.ToString();
-            this.lblThirdLink.Text = (num + 1m).ToString();
+            decimal blockStart = (decimal)Math.Floor((double)((decimal)this._CurrentPage / 11m)) * 10m + 1m;
+            this.lblSecondLink.Text = blockStart.ToString();
+            this.lblThirdLink.Text = (blockStart + 1m).ToString();
             this.lblPagingNumber.Text = "of " + TotalPages.ToString();
             if (TotalPages == 1)
             {
@@ -1346,7 +1346,7 @@ namespace Mercury.PowerViews.Orders
                 this.lblSecondLink.Enabled = false;
                 this.lblSecondLink.BackColor = Color.LightGray;
             }
-            else if (num > 1m)
+            else if (blockStart > 1m)
             {
                 this.lblFirstLink.Visible = true;
                 this.pbFirst.Enabled = true;
@@ -1354,20 +1354,20 @@ namespace Mercury.PowerViews.Orders
                 this.lblSecondLink.Enabled = true;
                 this.lblSecondLink.BackColor = SystemColors.Window;
                 this.pbPrevious.Enabled = true;
-                // num has no fractional digits, so its string equals the page number's string
+                // blockStart has no fractional digits, so its string equals the page number's string
                 // exactly when the values are equal, e.g. "11" and "11".
-                if (num.ToString() == this._CurrentPage.ToString())
+                if (blockStart.ToString() == this._CurrentPage.ToString())
                 {
                     this.lblSecondLink.BackColor = Color.LightGray;
                     this.lblSecondLink.Enabled = false;
                 }
-                if ((num + 1m).ToString() == this._CurrentPage.ToString())
+                if ((blockStart + 1m).ToString() == this._CurrentPage.ToString())
                 {
                     this.lblThirdLink.Visible = true;
                     this.lblThirdLink.Enabled = false;
                     this.lblThirdLink.BackColor = Color.LightGray;
                 }
-                else if (TotalPages > 2 && num + 1m > (decimal)this._CurrentPage)
+                else if (TotalPages > 2 && blockStart + 1m > (decimal)this._CurrentPage)
                 {
                     this.lblThirdLink.Visible = true;
                     this.lblThirdLink.Enabled = true;
@@ -1386,12 +1386,12 @@ namespace Mercury.PowerViews.Orders
                     this.lblThirdLink.Visible = true;
                     this.lblThirdLink.Enabled = true;
                     this.lblThirdLink.BackColor = SystemColors.Window;
-                    if (num.ToString() == this._CurrentPage.ToString())
+                    if (blockStart.ToString() == this._CurrentPage.ToString())
                     {
                         this.lblSecondLink.BackColor = Color.LightGray;
                         this.lblSecondLink.Enabled = false;
                     }
-                    if ((num + 1m).ToString() == this._CurrentPage.ToString())
+                    if ((blockStart + 1m).ToString() == this._CurrentPage.ToString())
                     {
                         this.lblThirdLink.BackColor = Color.LightGray;
                         this.lblThirdLink.Enabled = false;
