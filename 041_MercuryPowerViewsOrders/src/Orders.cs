@@ -1162,8 +1162,7 @@ namespace Mercury.PowerViews.Orders
 
         void MenuItem_Click(object sender, EventArgs e)
         {
-            object obj = sender;
-            DevComponents.DotNetBar.ButtonItem m_oButtonItem = (DevComponents.DotNetBar.ButtonItem)obj;
+            DevComponents.DotNetBar.ButtonItem m_oButtonItem = (DevComponents.DotNetBar.ButtonItem)sender;
             // The Tag cast throws if the Tag holds another type; a null Tag does nothing.
             AvailablePlugin m_oAvailablePlugin = (AvailablePlugin)m_oButtonItem.Tag;
             if (m_oAvailablePlugin != null)
