@@ -722,9 +722,7 @@ namespace Mercury.DeliveryPlugin.Common
                     client.Headers.Add(pair.Key, pair.Value);
                 }
 
-                string strResult = client.UploadString(strUrl, strXml);
-
-                return strResult;
+                return client.UploadString(strUrl, strXml);
             }
         }
 

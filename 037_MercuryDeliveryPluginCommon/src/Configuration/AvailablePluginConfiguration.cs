@@ -179,9 +179,7 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
 
 		public static AvailablePluginConfiguration LoadXml(string strXml)
 		{
-			AvailablePluginConfiguration apc = XmlLoader.Deserialize<AvailablePluginConfiguration>(strXml);
-
-			return apc;
+			return XmlLoader.Deserialize<AvailablePluginConfiguration>(strXml);
 		}
 
 		public void Save(string strFilePath)

@@ -103,15 +103,12 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
 
         public static PluginConfiguration FromPackageName( string strPackageName )
         {
-            PluginConfiguration config;
             List<AvailablePlugin> plugins = PluginManager.GetAvailablePlugins();
 
             // Get the plugin with the matching package name
             AvailablePlugin plugin = plugins.Find( delegate( AvailablePlugin p ) { return p.PackageName == strPackageName; } );
 
-            config = FromAvailablePlugin( plugin );
-
-            return config;
+            return FromAvailablePlugin( plugin );
         }
 
         public static PluginConfiguration FromPluginCode( string strPluginCode )
