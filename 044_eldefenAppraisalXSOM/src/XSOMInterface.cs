@@ -474,11 +474,11 @@ namespace eldefen.Appraisal.XSOM
                         astrFiles.Add(new XSOMPluginInfo(lib.XmlStrToXmlNode(Convert.ToString(strPlugin))));
                 }
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
                 // Only the message is kept; the original exception is not attached as the inner
                 // exception.
-                throw new Exception("Failed in GetMPIFiles. Exception: " + ex1.Message);
+                throw new Exception("Failed in GetMPIFiles. Exception: " + ex.Message);
             }
             return astrFiles;
 
