@@ -449,8 +449,7 @@ namespace eldefen.Appraisal.XSOM
         /// <returns>A XSOMPluginInfo containing the read data. Null if the read failed.</returns>
         public XSOMPluginInfo ReadMPIFile(string strMPIFile)
         {
-            XSOMPluginInfo xpi = null;
-            return xpi;
+            return null;
         }
 
         /// <summary>
