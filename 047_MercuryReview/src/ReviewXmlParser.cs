@@ -93,8 +93,7 @@ namespace Mercury.Review
 			}
 
 			// Return return variables
-			ReviewResults reviewResults = new ReviewResults(listReviewErrors, document);
-			return reviewResults;
+			return new ReviewResults(listReviewErrors, document);
 		}
 
 		//=========================================
