@@ -195,17 +195,13 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
         private string GetSmtpUserName()
         {
             XmlNode node;
-            string ret;
 
             node = this.DestinationPlugin.Config.Settings.SelectSingleNode("mailTo/@user");
-            ret = node.InnerText;
-
-            return ret;
+            return node.InnerText;
         }
 
         private string GetSmtpPassword()
         {
-            string ret;
             XmlNode node;
             NetworkCredential cred;
 
