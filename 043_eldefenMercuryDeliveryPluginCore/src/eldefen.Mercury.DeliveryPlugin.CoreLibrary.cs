@@ -740,11 +740,11 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
 
             // Repeat for the additional images.
             // Supported additional image count.
-            var gp3 = from t in m_oTotalXmlData.AllImages
+            var additionalMapsByForm = from t in m_oTotalXmlData.AllImages
                       where t.Value.ImageFileName.Contains("Map") && t.Value.MapData.WhichMap == "ADDITIONAL_MAP"
                       group t by t.Value.FormCode;
 
-            foreach( var group in gp3 )
+            foreach( var group in additionalMapsByForm )
             {
                 string strFormSecCode = group.Key;
 
@@ -756,11 +756,11 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
                     m_nSupportedMapsAdditional++;
             }
 
-            var gp4 = from t in m_oTotalXmlData.AllImages
+            var locationMapsByForm = from t in m_oTotalXmlData.AllImages
                       where t.Value.FormLabel == "Location Map"
                       group t by t.Value.FormCode;
 
-            foreach( var group in gp4 )
+            foreach( var group in locationMapsByForm )
             {
                 string strFormSecCode = group.Key;
 
@@ -772,11 +772,11 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
                     m_nSupportedMapsLocation++;
             }
 
-            var gp2 = from t in m_oTotalXmlData.AllImages
+            var platMapsByForm = from t in m_oTotalXmlData.AllImages
                       where t.Value.ImageFileName.Contains("Map") && t.Value.MapData.WhichMap == "PLAT_MAP"
                       group t by t.Value.FormCode;
 
-            foreach( var group in gp2 )
+            foreach( var group in platMapsByForm )
             {
                 string strFormSecCode = group.Key;
 
@@ -789,11 +789,11 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
             }
 
             // PhotoMetaData is read for every image in AllImages here, including map images.
-            var gp5 = from t in m_oTotalXmlData.AllImages
+            var subjectImagesByForm = from t in m_oTotalXmlData.AllImages
                       where t.Value.PhotoMetaData.WhichImage == "Subj"
                       group t by t.Value.FormCode;
 
-            foreach( var group in gp5 )
+            foreach( var group in subjectImagesByForm )
             {
                 string strFormSecCode = group.Key;
 
@@ -808,16 +808,16 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
             // Subject photos are picked by the "_Sub_" marker in the dictionary key and then
             // narrowed to WhichImage "Subj". Unlike the map counts, every matching photo is
             // counted, and its form code is not checked against the included forms.
-            var gp6 = from t in m_oTotalXmlData.AllImages
+            var subjectPhotosByForm = from t in m_oTotalXmlData.AllImages
                       where t.Key.Contains("_Sub_")
                       group t by t.Value.FormCode;
 
-            foreach( var group in gp6 )
+            foreach( var group in subjectPhotosByForm )
             {
-                    var gpSub = from t in @group
+                    var subjectPhotosByImage = from t in @group
                               group t by t.Value.PhotoMetaData.WhichImage;
 
-                    foreach( var groupImg in gpSub )
+                    foreach( var groupImg in subjectPhotosByImage )
                     {
                         if( groupImg.Key == "Subj" )
                             m_nSupportedPhotosSubject += groupImg.Count();
@@ -826,16 +826,16 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
 
             // Comparable photos are picked by the "_Comp" key marker and WhichImage "Comp", and
             // every matching photo is counted.
-            var gp7 = from t in m_oTotalXmlData.AllImages
+            var compPhotosByForm = from t in m_oTotalXmlData.AllImages
                       where t.Key.Contains("_Comp")
                       group t by t.Value.FormCode;
 
-            foreach( var group in gp7 )
+            foreach( var group in compPhotosByForm )
             {
-                    var gp8 = from t in @group
+                    var compPhotosByImage = from t in @group
                               group t by t.Value.PhotoMetaData.WhichImage;
 
-                    foreach( var groupImg in gp8 )
+                    foreach( var groupImg in compPhotosByImage )
                     {
                         if( groupImg.Key == "Comp" )
                             m_nSupportedPhotosComparable += groupImg.Count();
