@@ -748,11 +748,11 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
             {
                 string strFormSecCode = group.Key;
 
-                AIReadySupportedForm oUnsupportedForm = Array.Find<AIReadySupportedForm>(
+                AIReadySupportedForm oIncludedForm = Array.Find<AIReadySupportedForm>(
                     m_lstFormsToInclude.ToArray(),
                     p => p.FormCode == strFormSecCode );
 
-                if( oUnsupportedForm != null )
+                if( oIncludedForm != null )
                     m_nSupportedMapsAdditional++;
             }
 
@@ -764,11 +764,11 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
             {
                 string strFormSecCode = group.Key;
 
-                AIReadySupportedForm oUnsupportedForm = Array.Find<AIReadySupportedForm>(
+                AIReadySupportedForm oIncludedForm = Array.Find<AIReadySupportedForm>(
                     m_lstFormsToInclude.ToArray(),
                     p => p.FormCode == strFormSecCode );
 
-                if( oUnsupportedForm != null )
+                if( oIncludedForm != null )
                     m_nSupportedMapsLocation++;
             }
 
@@ -780,11 +780,11 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
             {
                 string strFormSecCode = group.Key;
 
-                AIReadySupportedForm oUnsupportedForm = Array.Find<AIReadySupportedForm>(
+                AIReadySupportedForm oIncludedForm = Array.Find<AIReadySupportedForm>(
                     m_lstFormsToInclude.ToArray(),
                     p => p.FormCode == strFormSecCode );
 
-                if( oUnsupportedForm != null )
+                if( oIncludedForm != null )
                     m_nSupportedMapsPlat++;
             }
 
@@ -797,11 +797,11 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
             {
                 string strFormSecCode = group.Key;
 
-                AIReadySupportedForm oUnsupportedForm = Array.Find<AIReadySupportedForm>(
+                AIReadySupportedForm oIncludedForm = Array.Find<AIReadySupportedForm>(
                     m_lstFormsToInclude.ToArray(),
                     p => p.FormCode == strFormSecCode );
 
-                if( oUnsupportedForm != null )
+                if( oIncludedForm != null )
                     m_nSupportedPhotosSubjectAdditional++;
             }
 
@@ -845,11 +845,11 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
             // Determine what additional photos pages are required.
             foreach( string oFormCode in m_arySupportedFormCodesAdditionalPhotos )
             {
-                AIReadySupportedForm oUnsupportedForm = Array.Find<AIReadySupportedForm>(
+                AIReadySupportedForm oIncludedForm = Array.Find<AIReadySupportedForm>(
                     m_lstFormsToInclude.ToArray(),
                     p => p.FormCode == oFormCode );
 
-                if( oUnsupportedForm != null )
+                if( oIncludedForm != null )
                     m_nSupportedPhotosAdditional = m_nSupportedPhotosAdditional + 1;
             }
 
