@@ -433,7 +433,7 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
             }
 
             int retval = 0;
-            eldefen.Mercury.Library.Tuple<bool, string> oTuple1;
+            eldefen.Mercury.Library.Tuple<bool, string> oConversion;
 
             // Get the image data.
             Dictionary<string, TotalXmlData.PhotoData> oAllImages = m_oTotalXmlData.AllImages;
@@ -451,10 +451,10 @@ namespace eldefen.Mercury.DeliveryPlugin.CoreLibrary
             {
                 if( oPhotoData.ImageData != null )
                 {
-                    oTuple1 = ConvertImage(oPhotoData.ImageFileName);
+                    oConversion = ConvertImage(oPhotoData.ImageFileName);
 
-                    bool bIsConverted = oTuple1.First;
-                    String strFilenameBase = oTuple1.Second;
+                    bool bIsConverted = oConversion.First;
+                    String strFilenameBase = oConversion.Second;
 
                     // The lower-cased base name becomes the image Id, while Filename and
                     // Programfile keep the original case.
