@@ -133,19 +133,19 @@ namespace Mercury.DeliveryPlugin.Common
             {
                 bool bWorksheetInUse = false;
                 string [] strDirectories = Directory.GetDirectories(tempPath);             // Get sub-folders within this directory
-                int nRecursionIndex = 0;
+                int nDirectoryIndex = 0;
 
                 // The temp directory is kept whenever any sub-folder name contains one of the
                 // current data ids, so another open worksheet may still be using it.
-                while ( !bWorksheetInUse && nRecursionIndex < strDirectories.Length )     // Check whether any worksheets are using these files
+                while ( !bWorksheetInUse && nDirectoryIndex < strDirectories.Length )     // Check whether any worksheets are using these files
                 {
                     int nDataIdIndex = 0;
                     while ( !bWorksheetInUse && nDataIdIndex < strDataIDs.Length )
                     {
-                        bWorksheetInUse |= strDirectories [nRecursionIndex].Contains ( strDataIDs [nDataIdIndex++] );
+                        bWorksheetInUse |= strDirectories [nDirectoryIndex].Contains ( strDataIDs [nDataIdIndex++] );
                     }
 
-                    nRecursionIndex++;
+                    nDirectoryIndex++;
                 }
 
                 if ( !bWorksheetInUse )
