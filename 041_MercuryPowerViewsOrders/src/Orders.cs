@@ -260,8 +260,7 @@ namespace Mercury.PowerViews.Orders
                 // _TotalPages is overwritten through the out parameter on every load.
                 // CheckButtonEnabled and NavigatePaging below read the new value, so they must
                 // stay after this call.
-                var orders = m_oOrders.GetPagedOrdersView(searchCriteria, FolderID, pageNumber, _PageSize, out _TotalPages);
-                m_dvOrders = orders;
+                m_dvOrders = m_oOrders.GetPagedOrdersView(searchCriteria, FolderID, pageNumber, _PageSize, out _TotalPages);
                 bSuccess = m_oOrders.OrdersLoaded;
                 ftFolders.LoadData();
                 SetColumnSortOrder();
