@@ -605,12 +605,12 @@ namespace Mercury.PowerViews.Orders
             // skips it through IsDefaultDeliveryPlugin.
             if (defaultAvailablePlugin != null)
             {
-                DevComponents.DotNetBar.ButtonItem m_oDefaultButtonItem = new DevComponents.DotNetBar.ButtonItem();
-                m_oDefaultButtonItem.Name = defaultAvailablePlugin.Name;
-                m_oDefaultButtonItem.Text = defaultAvailablePlugin.Name + " (Default)";
-                m_oDefaultButtonItem.Tag = defaultAvailablePlugin;
-                m_oDefaultButtonItem.Click += MenuItem_Click;
-                biDeliver.SubItems.Add(m_oDefaultButtonItem);
+                DevComponents.DotNetBar.ButtonItem oDefaultButtonItem = new DevComponents.DotNetBar.ButtonItem();
+                oDefaultButtonItem.Name = defaultAvailablePlugin.Name;
+                oDefaultButtonItem.Text = defaultAvailablePlugin.Name + " (Default)";
+                oDefaultButtonItem.Tag = defaultAvailablePlugin;
+                oDefaultButtonItem.Click += MenuItem_Click;
+                biDeliver.SubItems.Add(oDefaultButtonItem);
             }
             List<AvailablePlugin> availablePlugins = null;
             if ((availablePlugins = Configuration.GetAvailableExportPlugins()) != null)
@@ -625,22 +625,22 @@ namespace Mercury.PowerViews.Orders
                             // exists; export entries below have no such check.
                             if (!biDeliver.SubItems.ContainsKey(availablePlugin.Name))
                             {
-                                DevComponents.DotNetBar.ButtonItem m_oButtonItem = new DevComponents.DotNetBar.ButtonItem();
-                                m_oButtonItem.Name = availablePlugin.Name;
-                                m_oButtonItem.Text = availablePlugin.MenuName;
-                                m_oButtonItem.Tag = availablePlugin;
-                                m_oButtonItem.Click += MenuItem_Click;
-                                biDeliver.SubItems.Add(m_oButtonItem);
+                                DevComponents.DotNetBar.ButtonItem oButtonItem = new DevComponents.DotNetBar.ButtonItem();
+                                oButtonItem.Name = availablePlugin.Name;
+                                oButtonItem.Text = availablePlugin.MenuName;
+                                oButtonItem.Tag = availablePlugin;
+                                oButtonItem.Click += MenuItem_Click;
+                                biDeliver.SubItems.Add(oButtonItem);
                             }
                         }
                         if (!string.IsNullOrEmpty(availablePlugin.ExportLabel))
                         {
-                            DevComponents.DotNetBar.ButtonItem m_oButtonItem = new DevComponents.DotNetBar.ButtonItem();
-                            m_oButtonItem.Name = availablePlugin.Name;
-                            m_oButtonItem.Text = availablePlugin.ExportLabel;
-                            m_oButtonItem.Tag = availablePlugin;
-                            m_oButtonItem.Click += new EventHandler(ExportTo);
-                            biExport.SubItems.Add(m_oButtonItem);
+                            DevComponents.DotNetBar.ButtonItem oButtonItem = new DevComponents.DotNetBar.ButtonItem();
+                            oButtonItem.Name = availablePlugin.Name;
+                            oButtonItem.Text = availablePlugin.ExportLabel;
+                            oButtonItem.Tag = availablePlugin;
+                            oButtonItem.Click += new EventHandler(ExportTo);
+                            biExport.SubItems.Add(oButtonItem);
                         }
                     }
                 }
@@ -1161,27 +1161,27 @@ namespace Mercury.PowerViews.Orders
 
         void MenuItem_Click(object sender, EventArgs e)
         {
-            DevComponents.DotNetBar.ButtonItem m_oButtonItem = (DevComponents.DotNetBar.ButtonItem)sender;
+            DevComponents.DotNetBar.ButtonItem oButtonItem = (DevComponents.DotNetBar.ButtonItem)sender;
             // The Tag cast throws if the Tag holds another type; a null Tag does nothing.
-            AvailablePlugin m_oAvailablePlugin = (AvailablePlugin)m_oButtonItem.Tag;
-            if (m_oAvailablePlugin != null)
+            AvailablePlugin oAvailablePlugin = (AvailablePlugin)oButtonItem.Tag;
+            if (oAvailablePlugin != null)
             {
-                if (m_oAvailablePlugin.RequiresPlugin)
+                if (oAvailablePlugin.RequiresPlugin)
                 {
                     // Only the first entry of RequirePluginSoftwareMap is checked, converted to an
                     // int.
-                    if (_VendorSoftwares.HasVendorSoftware((Convert.ToInt32(m_oAvailablePlugin.RequirePluginSoftwareMap[0]))))
+                    if (_VendorSoftwares.HasVendorSoftware((Convert.ToInt32(oAvailablePlugin.RequirePluginSoftwareMap[0]))))
                     {
-                        Deliver(m_oAvailablePlugin);
+                        Deliver(oAvailablePlugin);
                     }
                     else
                     {
-                        MessageBox.Show("You do not have the necessary software required to access the "+m_oAvailablePlugin.Name+".", "Required Software", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show("You do not have the necessary software required to access the "+oAvailablePlugin.Name+".", "Required Software", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
                 else
                 {
-                    Deliver(m_oAvailablePlugin);
+                    Deliver(oAvailablePlugin);
                 }
             }
         }
