@@ -251,17 +251,17 @@ namespace Mercury.Delivery
 
 			m_Alerts = null;
 
-			ThreadStart cd = null;
+			ThreadStart alertAndSnapshotCheck = null;
 
 			try
 			{
 				// the alert and snapshot checks run on their own thread, on a fresh INet
-				if (cd == null)
+				if (alertAndSnapshotCheck == null)
 				{
-					cd = new ThreadStart(() => CheckforAlertandSnapshot(new INet()));
+					alertAndSnapshotCheck = new ThreadStart(() => CheckforAlertandSnapshot(new INet()));
 				}
 
-				new Thread(cd) { IsBackground = true }.Start();
+				new Thread(alertAndSnapshotCheck) { IsBackground = true }.Start();
 
 			}
 			catch (Exception ex)

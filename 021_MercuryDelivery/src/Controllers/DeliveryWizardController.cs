@@ -848,11 +848,11 @@ namespace Mercury.Delivery.Controllers
 
                             //Try for the pdf version
                             if (totalFile is null) {
-                                string strDirectory2 = GetHostPath(HostPath.Working) + "pdf"+Path.DirectorySeparatorChar;
-                                string[] files2 = Directory.GetFiles(strDirectory2);
-                                totalFile = files2.FirstOrDefault(item => item.Contains("Total.xml"));
+                                string strPdfDirectory = GetHostPath(HostPath.Working) + "pdf"+Path.DirectorySeparatorChar;
+                                string[] pdfDirectoryFiles = Directory.GetFiles(strPdfDirectory);
+                                totalFile = pdfDirectoryFiles.FirstOrDefault(item => item.Contains("Total.xml"));
                                 if (totalFile == null) {
-                                    totalFile = files2.FirstOrDefault(item => item.Contains("total.xml"));
+                                    totalFile = pdfDirectoryFiles.FirstOrDefault(item => item.Contains("total.xml"));
                                 }
                             }
 
