@@ -108,7 +108,6 @@ namespace Mercury.Delivery
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CheckforAlertandSnapshot(INet oInet)
 		{
-			ThreadStart cd = null;
 	
 			try
 			{
