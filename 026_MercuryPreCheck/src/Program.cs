@@ -161,15 +161,13 @@ namespace Mercury.PreCheck
             {
                 // Constructing the two checkers performs the checks; their results stay in
                 // m_Alerts and m_SnapShot for later use.
-                Logger.LogAction(String.Format("Checking for alerts / snapshot..."), LogLevel.Information);
+                Logger.LogAction("Checking for alerts / snapshot...", LogLevel.Information);
 
                 // STEP 1: CHECK FOR ANY ALERTS
-                MercuryAlertChecker oAlertChecker = new MercuryAlertChecker(oSettingsManager);
-                m_Alerts = oAlertChecker;
+                m_Alerts = new MercuryAlertChecker(oSettingsManager);
 
                 // STEP 2: CHECK FOR ANY SNAPSHOT
-                SnapShotChecker oSnapShotChecker = new SnapShotChecker(oSettingsManager, oInet);
-                m_SnapShot = oSnapShotChecker;
+                m_SnapShot = new SnapShotChecker(oSettingsManager, oInet);
 
             }
             catch (Exception ex)
