@@ -1,4 +1,4 @@
-// Generated-proxy delegates of the DeliveryPlugins service that the first commit names and lacks.
+// Generated-proxy delegates of the DeliveryPlugins service, which its proxy class names.
 namespace Mercury.Library.DeliveryPluginSvc {
     public delegate void GetAvailablePluginsCompletedEventHandler(object sender, GetAvailablePluginsCompletedEventArgs e);
     public delegate void GetAvailablePluginsVersionedCompletedEventHandler(object sender, GetAvailablePluginsVersionedCompletedEventArgs e);

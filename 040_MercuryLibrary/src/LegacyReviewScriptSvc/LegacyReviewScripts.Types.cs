@@ -1,4 +1,4 @@
-// Generated-proxy types of the LegacyReviewScripts service that the first commit names and lacks.
+// Generated-proxy types of the LegacyReviewScripts service, which its proxy class names.
 namespace Mercury.Library.LegacyReviewScriptSvc
 {
     using System.Xml.Serialization;

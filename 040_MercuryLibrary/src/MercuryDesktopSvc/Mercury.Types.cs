@@ -1,4 +1,4 @@
-// Generated-proxy data types of the MercuryDesktop service that the first commit names and lacks.
+// Generated-proxy data types of the MercuryDesktop service, which its proxy class names.
 namespace Mercury.Library.MercuryDesktopSvc {
     using System.Xml.Serialization;
 
