@@ -5,7 +5,7 @@ using IButtonXControlViewClickActionStateProvider =
 namespace eldefen.Common.UI.ViewProviders
 {
     /// <summary>
-    /// Button view interface; its members are declared in IButtonXControlViewProvider.2.cs.
+    /// Button view interface; its members are declared in IButtonXControlViewProvider.Members.cs.
     /// </summary>
     public partial interface IButtonXControlViewProvider
     {
