@@ -751,7 +751,7 @@ namespace eldefen.Common.PluginLib
 
         public void LoadPlugin(PluginStruct plugin)
         {
-            // Matches the first definition with this name. AddResource is in PluginController.2.cs.
+            // Matches the first definition with this name. AddResource is in PluginController.AddResource.cs.
             foreach (DynamicPlugin dynamicPlugin in this.m_oPlugins)
                 if (dynamicPlugin.ToolName == plugin.Name)
                 {
