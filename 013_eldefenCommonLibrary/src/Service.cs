@@ -447,7 +447,7 @@ namespace eldefen.Common.Library
             {
                 bSection = (strSection == null);
                 if (bSection == true)
-                    strSection = StringTools.CStrSafe((string)ConfigurationManager.AppSettings.Get(SettingsManager.CM_AL_GENERAL_SECTION));
+                    strSection = StringTools.CStrSafe(ConfigurationManager.AppSettings.Get(SettingsManager.CM_AL_GENERAL_SECTION));
 
                 strService = GetService(strSection, bUpdateRedunFile);
 

@@ -192,7 +192,7 @@ namespace eldefen.Common.Library
             if (strList == "") return "";
             // InStr is 1-based and returns 0 when there is no match; for "ab,cd" it gives 3, so
             // the token is "ab" and "cd" is left.
-            nComma = Microsoft.VisualBasic.Strings.InStr(strList, (string)TOKEN_DELIM);
+            nComma = Microsoft.VisualBasic.Strings.InStr(strList, TOKEN_DELIM);
             if (nComma > 0)
             {
                 temp = Microsoft.VisualBasic.Strings.Left(strList, nComma - 1);

@@ -10,13 +10,13 @@ namespace eldefen.Common.Library
     /// </summary>
     public class WebZipFileUpdate
     {
-        private string m_strCustomDir = (string)null;
-        private string m_strDownloadDir = (string)null;
-        private string m_strFallbackDir = (string)null;
-        private string m_strZipFileName = (string)null;
-        private string m_strZipFilePath = (string)null;
-        private string m_strAlaredunSection = (string)null;
-        private string m_strRelativeUrl = (string)null;
+        private string m_strCustomDir = null;
+        private string m_strDownloadDir = null;
+        private string m_strFallbackDir = null;
+        private string m_strZipFileName = null;
+        private string m_strZipFilePath = null;
+        private string m_strAlaredunSection = null;
+        private string m_strRelativeUrl = null;
         /// <summary>
         /// Set to skip the download and go straight to the fallback package.
         /// </summary>
@@ -319,9 +319,9 @@ namespace eldefen.Common.Library
         public string GetCustomFilePath(string strFileName)
         {
             if (string.IsNullOrEmpty(m_strCustomDir))
-                return (string)null;
+                return null;
             string strPath = Path.Combine(m_strCustomDir, strFileName);
-            return File.Exists(strPath) ? strPath : (string)null;
+            return File.Exists(strPath) ? strPath : null;
         }
 
         /// <summary>
