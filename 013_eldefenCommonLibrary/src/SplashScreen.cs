@@ -238,13 +238,12 @@ namespace eldefen.Common.Library
         #region ConstructForm
         private int ConstructForm(XmlNode xSourceNode)
         {
-            int functionReturnValue = 0;
             foreach(XmlNode xn in xSourceNode.ChildNodes)
             {
                 AddControl(xn);
             }
 
-            return functionReturnValue;
+            return 0;
         }
         #endregion
 
@@ -261,10 +260,9 @@ namespace eldefen.Common.Library
             // One element of the splash XML becomes one control on the splash panel: label (text),
             // link (text, href) or image (src), placed by its x, y, width and height attributes.
             // Returns 1 when a control was added.
-            int functionReturnValue = 0;
             XmlElement xElement = xControlNode as XmlElement;
             if(xElement == null)
-                return functionReturnValue;
+                return 0;
             Control ctl;
             switch(xElement.Name.ToLowerInvariant())
             {
@@ -279,18 +277,17 @@ namespace eldefen.Common.Library
                 case "image":
                     string strSrc = xElement.GetAttribute("src");
                     if(!File.Exists(strSrc))
-                        return functionReturnValue;
+                        return 0;
                     ctl = new PictureBox { Image = Image.FromFile(strSrc), SizeMode = PictureBoxSizeMode.StretchImage };
                     break;
                 default:
-                    return functionReturnValue;
+                    return 0;
             }
             Rectangle rc = new UtilityItem(xElement).ReadShape();
             ctl.Bounds = new Rectangle(rc.Location, new System.Drawing.Size(rc.Width > 0 ? rc.Width : 100, rc.Height > 0 ? rc.Height : 20));
             pnlSplash.Controls.Add(ctl);
             ctl.BringToFront();
-            functionReturnValue = 1;
-            return functionReturnValue;
+            return 1;
         }
         #endregion
 

@@ -28,7 +28,7 @@ namespace eldefen.Common.Library
         #region Run an application
         private int RunApplication(string strExecutablePath, bool bWaitForExit, string strArguments, string strWorkingDirectory, ProcessWindowStyle windowStyle, bool bReadOutput, out string strOutput)
         {
-            int functionReturnValue = 0;
+            int exitCode = 0;
             strOutput = "";
             Process process = new Process();
             if(strArguments != null)
@@ -48,20 +48,18 @@ namespace eldefen.Common.Library
                 if(bReadOutput)
                     strOutput = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
-                functionReturnValue = process.ExitCode;
+                exitCode = process.ExitCode;
             }
 
-            return functionReturnValue;
+            return exitCode;
         }
         #endregion
 
         #region Get a setting value
         public TItem GetSetting<TItem>(string strKey)
         {
-            TItem functionReturnValue = default(TItem);
             var item = m_data[strKey];
-            functionReturnValue = (TItem)item;
-            return functionReturnValue;
+            return (TItem)item;
         }
         #endregion
 
@@ -75,16 +73,14 @@ namespace eldefen.Common.Library
         /// <remarks></remarks>
         public TItem TryGetSetting<TItem>(string strKey)
         {
-            TItem functionReturnValue = default(TItem);
             object item = null;
             m_data.TryGetValue(strKey, out item);
             if(item is TItem)
             {
-                functionReturnValue = (TItem)item;
-                return functionReturnValue;
+                return (TItem)item;
             }
 
-            return functionReturnValue;
+            return default(TItem);
         }
         #endregion
 
