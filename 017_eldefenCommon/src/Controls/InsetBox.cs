@@ -608,7 +608,7 @@ namespace eldefen.Common.Controls
 		/// This DefaultValue must stay equal to kDefaultBottomCornerFactor, or the designer leaves
 		/// a changed default unsaved.
 		/// </summary>
-		[DefaultValue(10)]
+		[DefaultValue(kDefaultBottomCornerFactor)]
 		[Category("Appearance")]
 		[Description("Bottom Corner Factor.")]
 		public int BottomCornerFactor
@@ -632,7 +632,7 @@ namespace eldefen.Common.Controls
 		/// <summary>
 		/// The accepted width is 0 to 20, and DefaultValue must stay equal to kDefaultShadowOffset.
 		/// </summary>
-		[DefaultValue(10)]
+		[DefaultValue(kDefaultShadowOffset)]
 		[Category("Appearance")]
 		[Description("Shadow Width.")]
 		public virtual int ShadowOffset
@@ -673,7 +673,7 @@ namespace eldefen.Common.Controls
 		/// <summary>
 		/// This DefaultValue must stay equal to kDefaultTopCornerFactor (5).
 		/// </summary>
-		[DefaultValue(5)]
+		[DefaultValue(kDefaultTopCornerFactor)]
 		[Category("Appearance")]
 		[Description("Top Corner Factor.")]
 		public virtual int TopCornerFactor

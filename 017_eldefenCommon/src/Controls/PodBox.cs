@@ -166,14 +166,14 @@ namespace eldefen.Common.Controls
 			this.HeaderLineVisible = false;
 			// Defaults pass through the property setters, so they must stay inside the setters'
 			// ranges or the constructor throws.
-			this.ShadowOffset = 4;
+			this.ShadowOffset = kDefaultShadowOffset;
 			this.Shape = ShapeConstants.RoundRectangle;
 			this.MinimumSize = new Size(100,25);
 			this.HeaderImagePosition = new Point(2,2);
-			this.HeaderGradientHeight = 30;
-			this.BottomCornerFactor = 10;
-			this.TopCornerFactor = 5;
-			this.TextOffset = 2;
+			this.HeaderGradientHeight = kDefaultHeaderGradientHeight;
+			this.BottomCornerFactor = kDefaultBottomCornerFactor;
+			this.TopCornerFactor = kDefaultTopCornerFactor;
+			this.TextOffset = kDefaultTextOffset;
 			// Text is cleared so no caption shows until one is assigned.
 			this.Text = null;
 			this.Width = 150;
@@ -245,7 +245,7 @@ namespace eldefen.Common.Controls
 			}
 		}
 
-		[DefaultValue(10)]
+		[DefaultValue(kDefaultBottomCornerFactor)]
 		[Category("Appearance")]
 		[Description("Bottom Corner Factor.")]
 		public virtual int BottomCornerFactor
@@ -258,7 +258,7 @@ namespace eldefen.Common.Controls
 			{
 				// Allowed range 1 to 25, the same as kMinCornerFactor and kMaxCornerFactor.
 				// Out-of-range values throw and the old value stays.
-				if(value < 1 || value > 25)
+				if(value < kMinCornerFactor || value > kMaxCornerFactor)
 				{
 					throw(
 						new ArgumentOutOfRangeException(
@@ -329,7 +329,7 @@ namespace eldefen.Common.Controls
 			}
 		}
 
-		[DefaultValue(30)]
+		[DefaultValue(kDefaultHeaderGradientHeight)]
 		[Description("Header gradient height.")]
 		[Category("Appearance")]
 		public virtual int HeaderGradientHeight
@@ -342,7 +342,7 @@ namespace eldefen.Common.Controls
 			{
 				// Allowed range 5 to 50. This height also sets the height of the header buffer
 				// bitmap and the area repainted on activation.
-				if(value < 5 || value > 50)
+				if(value < kMinHeaderGradientHeight || value > kMaxHeaderGradientHeight)
 				{
 					throw(new ArgumentOutOfRangeException("HeaderGradientHeight",value,"HeaderGradientHeight must be between "+PodBox.kMinHeaderGradientHeight.ToString()+" and "+PodBox.kMaxHeaderGradientHeight.ToString()));
 				}
@@ -450,7 +450,7 @@ namespace eldefen.Common.Controls
 
 		[Description("Shadow Width.")]
 		[Category("Appearance")]
-		[DefaultValue(4)]
+		[DefaultValue(kDefaultShadowOffset)]
 		public virtual int ShadowOffset
 		{
 			get
@@ -460,7 +460,7 @@ namespace eldefen.Common.Controls
 			set
 			{
 				// Allowed range 0 to 10. A value of 0 turns off all shadow drawing in DrawShadow.
-				if(value < 0 || value > 10)
+				if(value < kMinShadowOffset || value > kMaxShadowOffset)
 				{
 					throw(new ArgumentOutOfRangeException("ShadowOffset",value,"ShadowOffset must be between "+PodBox.kMinShadowOffset.ToString()+" and "+PodBox.kMaxShadowOffset.ToString()));
 				}
@@ -483,7 +483,7 @@ namespace eldefen.Common.Controls
 			}
 		}
 
-		[DefaultValue(2)]
+		[DefaultValue(kDefaultTextOffset)]
 		[Description("Amount to offset the text from the image or top.")]
 		[Category("Appearance")]
 		public virtual int TextOffset
@@ -495,7 +495,7 @@ namespace eldefen.Common.Controls
 			set
 			{
 				// Allowed range 0 to 15.
-				if(value < 0 || value > 15)
+				if(value < kMinTextOffset || value > kMaxTextOffset)
 				{
 					throw(new ArgumentOutOfRangeException("TextOffset",value,"TextOffset must be between "+PodBox.kMinTextOffset.ToString()+" and "+PodBox.kMaxTextOffset.ToString()));
 				}
@@ -503,7 +503,7 @@ namespace eldefen.Common.Controls
 			}
 		}
 
-		[DefaultValue(5)]
+		[DefaultValue(kDefaultTopCornerFactor)]
 		[Description("Top Corner Factor.")]
 		[Category("Appearance")]
 		public virtual int TopCornerFactor
@@ -516,7 +516,7 @@ namespace eldefen.Common.Controls
 			{
 				// Allowed range 1 to 25. It is also the pixel size of the top corner cut and the
 				// width of the top-left background bitmap.
-				if(value < 1 || value > 25)
+				if(value < kMinCornerFactor || value > kMaxCornerFactor)
 				{
 					throw(
 						new ArgumentOutOfRangeException(
