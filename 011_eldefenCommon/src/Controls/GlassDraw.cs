@@ -1024,7 +1024,7 @@ namespace eldefen.Common.Controls
                     m_nDirection = +1;
                     // This branch is only reached when animation is off. It sets the count to the
                     // end so that the next tick stops the timer at once.
-                    m_nCurrentFrame = 10;
+                    m_nCurrentFrame = m_nFrameCount;
                     timer.Start();
                 }
             }
@@ -1042,7 +1042,7 @@ namespace eldefen.Common.Controls
             else
             {
                 m_nDirection = -1;
-                m_nCurrentFrame = 10;
+                m_nCurrentFrame = m_nFrameCount;
                 timer.Start();
             }
         }
@@ -1051,7 +1051,7 @@ namespace eldefen.Common.Controls
         {
             if (m_nDirection == +1) // fade in
             {
-                if (m_nCurrentFrame == 10) // at end of fade-in?
+                if (m_nCurrentFrame == m_nFrameCount) // at end of fade-in?
                 {
                     timer.Stop();
                 }

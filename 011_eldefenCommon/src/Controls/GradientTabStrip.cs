@@ -215,7 +215,7 @@ namespace eldefen.Common.Controls
         /// Must stay identical to DefaultDockToolTipText so that the designer recognises the
         /// default.
         /// </summary>
-        [DefaultValue("Dock PowerView back to main window")]
+        [DefaultValue(DefaultDockToolTipText)]
         [Category("Appearance")]
         [Description("The text used for the dock tooltip.")]
         public string DockToolTipText
@@ -278,7 +278,7 @@ namespace eldefen.Common.Controls
         /// <summary>
         /// Must stay equal to DefaultMinimumTabWidth.
         /// </summary>
-        [DefaultValue(40)]
+        [DefaultValue(DefaultMinimumTabWidth)]
         [Category("Appearance")]
         public int MinimumTabWidth
         {
@@ -324,13 +324,13 @@ namespace eldefen.Common.Controls
             {
                 // Reading assumes selectedIndex is still valid for the current list; a shrinking
                 // list must reset it first, or the indexer throws.
-                return (this.tabs != null && this.selectedIndex != -1) ? this.tabs[this.selectedIndex] : null;
+                return (this.tabs != null && this.selectedIndex != NotSelected) ? this.tabs[this.selectedIndex] : null;
             }
             set
             {
                 if (this.tabs == null)
                 {
-                    this.selectedIndex = -1;
+                    this.selectedIndex = NotSelected;
                     return;
                 }
                 // A tab that is not in the list, including null, clears the selection without
@@ -338,7 +338,7 @@ namespace eldefen.Common.Controls
                 int selectedIndex = this.tabs.IndexOf(value);
                 if (selectedIndex == -1)
                 {
-                    this.selectedIndex = -1;
+                    this.selectedIndex = NotSelected;
                     return;
                 }
                 // Reselecting the current tab is a no-op, so listeners only hear about real
@@ -451,7 +451,7 @@ namespace eldefen.Common.Controls
             }
         }
 
-        [DefaultValue("Undock this PowerView into its own window")]
+        [DefaultValue(DefaultUndockToolTipText)]
         [Description("The text used for the undock tooltip.")]
         [Category("Appearance")]
         public string UndockToolTipText
