@@ -336,7 +336,7 @@ namespace eldefen.Common.Controls
             // This centres one font line inside the inset rectangle, then lifts it by 1 pixel.
             // With Y=1, Height=28 and Font.Height=13, the result is 1 + 15/2 - 1 = 7, using
             // integer division.
-            int TextUp = (int)(rect.Y + (rect.Height - Font.Height) / 2) - 1;
+            int TextUp = rect.Y + (rect.Height - Font.Height) / 2 - 1;
 
             SolidBrush brush = mbSelected ? new SolidBrush(mSelectedForeColor) : new SolidBrush(ForeColor);
 
