@@ -164,7 +164,7 @@ namespace eldefen.Common.PDFLib
 							this.checklist.SetItemChecked(checklist.Items.Count - 1, true);
 
 							// Update the incoming value
-							value = (int)(Convert.ToInt32(value) | lvalue);
+							value = Convert.ToInt32(value) | lvalue;
 						}
 						else
 						{
@@ -173,7 +173,7 @@ namespace eldefen.Common.PDFLib
 					}
 				}
 
-				this.allparent.sel_value = (int)Convert.ToInt32(value);
+				this.allparent.sel_value = Convert.ToInt32(value);
 
 				// Blocks until the user closes the drop-down.
 				edSvc.DropDownControl(listpanel);
