@@ -1160,8 +1160,7 @@ namespace eldefen.MapWiz
 
             try
             {
-                int retVal = Convert.ToInt32(szValue);
-                return retVal;
+                return Convert.ToInt32(szValue);
             }
             catch
             {

@@ -40,8 +40,7 @@ namespace eldefen.MapWiz.MapPointService
 		public CommonServiceSoap()
 		{
 			this.Url = global::eldefen.MapWiz.Properties.Settings.Default.eldefen_MapWiz_MapPointService_CommonService;
-			bool flag = this.IsLocalFileSystemWebService(this.Url);
-			if (flag)
+			if (this.IsLocalFileSystemWebService(this.Url))
 			{
 				this.UseDefaultCredentials = true;
 				this.useDefaultCredentialsSetExplicitly = false;
@@ -128,16 +127,13 @@ namespace eldefen.MapWiz.MapPointService
 
 		public void GetVersionInfoAsync(object userState)
 		{
-			bool flag = this.GetVersionInfoOperationCompleted == null;
-			if (flag)
+			if (this.GetVersionInfoOperationCompleted == null)
 			{
 				this.GetVersionInfoOperationCompleted = new SendOrPostCallback(this.OnGetVersionInfoOperationCompleted);
 			}
-			bool flag2 = this.IsLocalFileSystemWebService(base.Url);
-			if (flag2)
+			if (this.IsLocalFileSystemWebService(base.Url))
 			{
-				bool flag3 = !this.useDefaultCredentialsSetExplicitly;
-				if (flag3)
+				if (!this.useDefaultCredentialsSetExplicitly)
 				{
 					this.UseDefaultCredentials = true;
 				}
@@ -147,8 +143,7 @@ namespace eldefen.MapWiz.MapPointService
 
 		private void OnGetVersionInfoOperationCompleted(object arg)
 		{
-			bool flag = this.GetVersionInfoCompleted != null;
-			if (flag)
+			if (this.GetVersionInfoCompleted != null)
 			{
 				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
 				GetVersionInfoCompletedEventArgs e = new GetVersionInfoCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState);
@@ -174,16 +169,13 @@ namespace eldefen.MapWiz.MapPointService
 
 		public void GetCountryRegionInfoAsync(int[] entityIDs, object userState)
 		{
-			bool flag = this.GetCountryRegionInfoOperationCompleted == null;
-			if (flag)
+			if (this.GetCountryRegionInfoOperationCompleted == null)
 			{
 				this.GetCountryRegionInfoOperationCompleted = new SendOrPostCallback(this.OnGetCountryRegionInfoOperationCompleted);
 			}
-			bool flag2 = this.IsLocalFileSystemWebService(base.Url);
-			if (flag2)
+			if (this.IsLocalFileSystemWebService(base.Url))
 			{
-				bool flag3 = !this.useDefaultCredentialsSetExplicitly;
-				if (flag3)
+				if (!this.useDefaultCredentialsSetExplicitly)
 				{
 					this.UseDefaultCredentials = true;
 				}
@@ -196,8 +188,7 @@ namespace eldefen.MapWiz.MapPointService
 
 		private void OnGetCountryRegionInfoOperationCompleted(object arg)
 		{
-			bool flag = this.GetCountryRegionInfoCompleted != null;
-			if (flag)
+			if (this.GetCountryRegionInfoCompleted != null)
 			{
 				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
 				GetCountryRegionInfoCompletedEventArgs e = new GetCountryRegionInfoCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState);
@@ -223,16 +214,13 @@ namespace eldefen.MapWiz.MapPointService
 
 		public void GetEntityTypesAsync(string dataSourceName, object userState)
 		{
-			bool flag = this.GetEntityTypesOperationCompleted == null;
-			if (flag)
+			if (this.GetEntityTypesOperationCompleted == null)
 			{
 				this.GetEntityTypesOperationCompleted = new SendOrPostCallback(this.OnGetEntityTypesOperationCompleted);
 			}
-			bool flag2 = this.IsLocalFileSystemWebService(base.Url);
-			if (flag2)
+			if (this.IsLocalFileSystemWebService(base.Url))
 			{
-				bool flag3 = !this.useDefaultCredentialsSetExplicitly;
-				if (flag3)
+				if (!this.useDefaultCredentialsSetExplicitly)
 				{
 					this.UseDefaultCredentials = true;
 				}
@@ -245,8 +233,7 @@ namespace eldefen.MapWiz.MapPointService
 
 		private void OnGetEntityTypesOperationCompleted(object arg)
 		{
-			bool flag = this.GetEntityTypesCompleted != null;
-			if (flag)
+			if (this.GetEntityTypesCompleted != null)
 			{
 				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
 				GetEntityTypesCompletedEventArgs e = new GetEntityTypesCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState);
@@ -272,16 +259,13 @@ namespace eldefen.MapWiz.MapPointService
 
 		public void GetDataSourceInfoAsync(string[] dataSourceNames, object userState)
 		{
-			bool flag = this.GetDataSourceInfoOperationCompleted == null;
-			if (flag)
+			if (this.GetDataSourceInfoOperationCompleted == null)
 			{
 				this.GetDataSourceInfoOperationCompleted = new SendOrPostCallback(this.OnGetDataSourceInfoOperationCompleted);
 			}
-			bool flag2 = this.IsLocalFileSystemWebService(base.Url);
-			if (flag2)
+			if (this.IsLocalFileSystemWebService(base.Url))
 			{
-				bool flag3 = !this.useDefaultCredentialsSetExplicitly;
-				if (flag3)
+				if (!this.useDefaultCredentialsSetExplicitly)
 				{
 					this.UseDefaultCredentials = true;
 				}
@@ -294,8 +278,7 @@ namespace eldefen.MapWiz.MapPointService
 
 		private void OnGetDataSourceInfoOperationCompleted(object arg)
 		{
-			bool flag = this.GetDataSourceInfoCompleted != null;
-			if (flag)
+			if (this.GetDataSourceInfoCompleted != null)
 			{
 				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
 				GetDataSourceInfoCompletedEventArgs e = new GetDataSourceInfoCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState);
@@ -321,16 +304,13 @@ namespace eldefen.MapWiz.MapPointService
 
 		public void GetGreatCircleDistancesAsync(LatLong[] latLongs, object userState)
 		{
-			bool flag = this.GetGreatCircleDistancesOperationCompleted == null;
-			if (flag)
+			if (this.GetGreatCircleDistancesOperationCompleted == null)
 			{
 				this.GetGreatCircleDistancesOperationCompleted = new SendOrPostCallback(this.OnGetGreatCircleDistancesOperationCompleted);
 			}
-			bool flag2 = this.IsLocalFileSystemWebService(base.Url);
-			if (flag2)
+			if (this.IsLocalFileSystemWebService(base.Url))
 			{
-				bool flag3 = !this.useDefaultCredentialsSetExplicitly;
-				if (flag3)
+				if (!this.useDefaultCredentialsSetExplicitly)
 				{
 					this.UseDefaultCredentials = true;
 				}
@@ -343,8 +323,7 @@ namespace eldefen.MapWiz.MapPointService
 
 		private void OnGetGreatCircleDistancesOperationCompleted(object arg)
 		{
-			bool flag = this.GetGreatCircleDistancesCompleted != null;
-			if (flag)
+			if (this.GetGreatCircleDistancesCompleted != null)
 			{
 				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
 				GetGreatCircleDistancesCompletedEventArgs e = new GetGreatCircleDistancesCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState);
@@ -370,16 +349,13 @@ namespace eldefen.MapWiz.MapPointService
 
 		public void GetClientTokenAsync(TokenSpecification specification, object userState)
 		{
-			bool flag = this.GetClientTokenOperationCompleted == null;
-			if (flag)
+			if (this.GetClientTokenOperationCompleted == null)
 			{
 				this.GetClientTokenOperationCompleted = new SendOrPostCallback(this.OnGetClientTokenOperationCompleted);
 			}
-			bool flag2 = this.IsLocalFileSystemWebService(base.Url);
-			if (flag2)
+			if (this.IsLocalFileSystemWebService(base.Url))
 			{
-				bool flag3 = !this.useDefaultCredentialsSetExplicitly;
-				if (flag3)
+				if (!this.useDefaultCredentialsSetExplicitly)
 				{
 					this.UseDefaultCredentials = true;
 				}
@@ -392,8 +368,7 @@ namespace eldefen.MapWiz.MapPointService
 
 		private void OnGetClientTokenOperationCompleted(object arg)
 		{
-			bool flag = this.GetClientTokenCompleted != null;
-			if (flag)
+			if (this.GetClientTokenCompleted != null)
 			{
 				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
 				GetClientTokenCompletedEventArgs e = new GetClientTokenCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState);
@@ -408,19 +383,17 @@ namespace eldefen.MapWiz.MapPointService
 
 		private bool IsLocalFileSystemWebService(string url)
 		{
-			bool flag = url == null || url == string.Empty;
 			checked
 			{
 				bool result;
-				if (flag)
+				if (url == null || url == string.Empty)
 				{
 					result = false;
 				}
 				else
 				{
 					Uri uri = new Uri(url);
-					bool flag2 = uri.Port >= 1024 && string.Compare(uri.Host, "localHost", StringComparison.OrdinalIgnoreCase) == 0;
-					result = flag2;
+					result = uri.Port >= 1024 && string.Compare(uri.Host, "localHost", StringComparison.OrdinalIgnoreCase) == 0;
 				}
 				return result;
 			}
