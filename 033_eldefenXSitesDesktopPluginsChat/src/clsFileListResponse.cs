@@ -60,9 +60,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
     public override Packet CreateInstance()
     {
       // The reply starts with an empty list; entries are not copied.
-      clsFileListResponse p = new clsFileListResponse(FromJID, ToJID);
-
-      return p;
+      return new clsFileListResponse(FromJID, ToJID);
     }
 
     /// <summary>

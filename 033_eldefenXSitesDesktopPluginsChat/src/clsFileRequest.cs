@@ -63,9 +63,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
     public override Packet CreateInstance()
     {
       // The file name carries over unchanged; only the addressing is reversed.
-      clsFileRequest p = new clsFileRequest(FromJID, ToJID, m_strFile);
-
-      return p;
+      return new clsFileRequest(FromJID, ToJID, m_strFile);
     }
 
     public override void GetProperties(XmlNode properties)

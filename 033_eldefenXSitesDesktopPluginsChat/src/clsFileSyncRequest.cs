@@ -60,9 +60,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
     public override Packet CreateInstance()
     {
       // The reply starts with an empty list; entries are not copied.
-      clsFileSyncRequest p = new clsFileSyncRequest(FromJID, ToJID);
-
-      return p;
+      return new clsFileSyncRequest(FromJID, ToJID);
     }
 
     /// <summary>

@@ -198,8 +198,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
             get
             {
                 // Sound paths have no default; a missing value returns null.
-                string strValue = m_oXSDSettings.GetValue(XSDSettings.XML_NODE_CHATSETTINGS, null, XML_VALUE_SOUND_NEW_WEBSITE_VISITOR);
-                return strValue;
+                return m_oXSDSettings.GetValue(XSDSettings.XML_NODE_CHATSETTINGS, null, XML_VALUE_SOUND_NEW_WEBSITE_VISITOR);
             }
             set
             {
@@ -230,8 +229,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         {
             get
             {
-                string strValue = m_oXSDSettings.GetValue(XSDSettings.XML_NODE_CHATSETTINGS, null, XML_VALUE_SOUND_VISITOR_ONLOANAPP);
-                return strValue;
+                return m_oXSDSettings.GetValue(XSDSettings.XML_NODE_CHATSETTINGS, null, XML_VALUE_SOUND_VISITOR_ONLOANAPP);
             }
             set
             {
@@ -259,8 +257,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         {
             get
             {
-                string strValue = m_oXSDSettings.GetValue(XSDSettings.XML_NODE_CHATSETTINGS, null, XML_VALUE_SOUND_VISTOR_ONLISTINGS);
-                return strValue;
+                return m_oXSDSettings.GetValue(XSDSettings.XML_NODE_CHATSETTINGS, null, XML_VALUE_SOUND_VISTOR_ONLISTINGS);
             }
             set
             {
@@ -288,8 +285,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         {
             get
             {
-                string strValue = m_oXSDSettings.GetValue(XSDSettings.XML_NODE_CHATSETTINGS, null, XML_VALUE_SOUND_VISTOR_ONORDERS);
-                return strValue;
+                return m_oXSDSettings.GetValue(XSDSettings.XML_NODE_CHATSETTINGS, null, XML_VALUE_SOUND_VISTOR_ONORDERS);
             }
             set
             {
@@ -317,8 +313,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         {
             get
             {
-                string strValue = m_oXSDSettings.GetValue(XSDSettings.XML_NODE_CHATSETTINGS, null, XML_VALUE_SOUND_FIRST_MESSAGE);
-                return strValue;
+                return m_oXSDSettings.GetValue(XSDSettings.XML_NODE_CHATSETTINGS, null, XML_VALUE_SOUND_FIRST_MESSAGE);
             }
             set
             {
@@ -346,8 +341,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         {
             get
             {
-                string strValue = m_oXSDSettings.GetValue(XSDSettings.XML_NODE_CHATSETTINGS, null, XML_VALUE_SOUND_EXISTING_MESSAGE);
-                return strValue;
+                return m_oXSDSettings.GetValue(XSDSettings.XML_NODE_CHATSETTINGS, null, XML_VALUE_SOUND_EXISTING_MESSAGE);
             }
             set
             {
@@ -375,8 +369,7 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
         {
             get
             {
-                string strValue = m_oXSDSettings.GetValue(XSDSettings.XML_NODE_CHATSETTINGS, null, XML_VALUE_SOUND_MESSAGE_REMINDER);
-                return strValue;
+                return m_oXSDSettings.GetValue(XSDSettings.XML_NODE_CHATSETTINGS, null, XML_VALUE_SOUND_MESSAGE_REMINDER);
             }
             set
             {
