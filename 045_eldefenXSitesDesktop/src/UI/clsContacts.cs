@@ -744,23 +744,23 @@ namespace eldefen.XSitesDesktop.UI
         private string GetMAPIProperty(object oMAPIObject, uint uiPropertyTag)
         {
             IntPtr pmp = IntPtr.Zero;
-            IntPtr num2 = IntPtr.Zero;
+            IntPtr pSetValue = IntPtr.Zero;
             string str = string.Empty;
 
             try
             {
                 HrGetOneProp(Marshal.GetIUnknownForObject(oMAPIObject), uiPropertyTag, out pmp);
                 SPropValue sPropValue = (SPropValue)Marshal.PtrToStructure(pmp, typeof(SPropValue));
-                num2 = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(SPropValue)));
-                Marshal.WriteInt32(num2, 0, (int)sPropValue.ulPropTag);
-                Marshal.WriteInt32(num2, 8, (int)sPropValue.Value);
-                HrSetOneProp(Marshal.GetIUnknownForObject(oMAPIObject), num2);
+                pSetValue = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(SPropValue)));
+                Marshal.WriteInt32(pSetValue, 0, (int)sPropValue.ulPropTag);
+                Marshal.WriteInt32(pSetValue, 8, (int)sPropValue.Value);
+                HrSetOneProp(Marshal.GetIUnknownForObject(oMAPIObject), pSetValue);
             }
             finally
             {
-                if (num2 != IntPtr.Zero)
+                if (pSetValue != IntPtr.Zero)
                 {
-                    Marshal.FreeHGlobal(num2);
+                    Marshal.FreeHGlobal(pSetValue);
                 }
                 if (pmp != IntPtr.Zero)
                 {
