@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace eldefen.XSitesDesktop.Common
 {
 	/// <summary>
-	/// The content of a toast (x): title and description labels, and the item the toast is about
+	/// The content of a toast (ctlContent): title and description labels, and the item the toast is about
 	/// in tag.
 	/// </summary>
 	public class ToastContent : Panel
@@ -44,7 +44,7 @@ namespace eldefen.XSitesDesktop.Common
 	{
 		protected internal Panel panel1;
 		protected internal PictureBox pbClose;
-		protected internal ToastContent x;
+		protected internal ToastContent ctlContent;
 
 		/// <summary>
 		/// The wait before the toast fades out on its own; it only fades out while
@@ -65,7 +65,7 @@ namespace eldefen.XSitesDesktop.Common
 		{
 			this.panel1 = new Panel();
 			this.pbClose = new PictureBox();
-			this.x = new ToastContent();
+			this.ctlContent = new ToastContent();
 			this.timerWait = new System.Windows.Forms.Timer(this.components);
 
 			this.panel1.BorderStyle = BorderStyle.FixedSingle;
@@ -78,10 +78,10 @@ namespace eldefen.XSitesDesktop.Common
 			this.pbClose.Cursor = Cursors.Hand;
 			this.pbClose.MouseDown += delegate { this.HideToast(); };
 
-			this.x.Dock = DockStyle.Fill;
+			this.ctlContent.Dock = DockStyle.Fill;
 
 			this.panel1.Controls.Add(this.pbClose);
-			this.panel1.Controls.Add(this.x);
+			this.panel1.Controls.Add(this.ctlContent);
 			this.Controls.Add(this.panel1);
 
 			this.ShowInTaskbar = false;
@@ -129,9 +129,9 @@ namespace eldefen.XSitesDesktop.Common
 		/// </summary>
 		protected void ResizeToContent()
 		{
-			Size szText = TextRenderer.MeasureText(x.lblDescription.Text, x.lblDescription.Font, new Size(x.lblDescription.Width, int.MaxValue), TextFormatFlags.WordBreak);
-			x.lblDescription.Height = Math.Max(x.lblDescription.Height, szText.Height);
-			this.Height = Math.Max(this.Height, x.lblDescription.Bottom + 8);
+			Size szText = TextRenderer.MeasureText(ctlContent.lblDescription.Text, ctlContent.lblDescription.Font, new Size(ctlContent.lblDescription.Width, int.MaxValue), TextFormatFlags.WordBreak);
+			ctlContent.lblDescription.Height = Math.Max(ctlContent.lblDescription.Height, szText.Height);
+			this.Height = Math.Max(this.Height, ctlContent.lblDescription.Bottom + 8);
 		}
 
 		/// <summary>

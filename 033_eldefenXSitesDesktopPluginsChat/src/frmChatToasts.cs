@@ -9,8 +9,8 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
     {
         public frmColleagueToast(string strName, string strDescription)
         {
-            x.lblTitle.Text = strName;
-            x.lblDescription.Text = strDescription;
+            ctlContent.lblTitle.Text = strName;
+            ctlContent.lblDescription.Text = strDescription;
         }
     }
 
@@ -30,15 +30,15 @@ namespace eldefen.XSitesDesktop.Plugins.Chat
 
         public frmFileToast(string strID, string strName, string strFile, bool bUpdated)
         {
-            x.lblTitle.Text = strName;
-            x.lblDescription.Text = (bUpdated ? "updated the shared file " : "shared the file ") + strFile;
+            ctlContent.lblTitle.Text = strName;
+            ctlContent.lblDescription.Text = (bUpdated ? "updated the shared file " : "shared the file ") + strFile;
 
             LinkLabel lnkPreview = new LinkLabel { Text = "Preview", AutoSize = true, Location = new System.Drawing.Point(6, 84) };
             LinkLabel lnkFolder = new LinkLabel { Text = "Open Folder", AutoSize = true, Location = new System.Drawing.Point(80, 84) };
             lnkPreview.LinkClicked += delegate { m_nClicked = Clicked.Preview; };
             lnkFolder.LinkClicked += delegate { m_nClicked = Clicked.OpenFolder; };
-            x.Controls.Add(lnkPreview);
-            x.Controls.Add(lnkFolder);
+            ctlContent.Controls.Add(lnkPreview);
+            ctlContent.Controls.Add(lnkFolder);
         }
 
         public Clicked ClickedButton

@@ -6,7 +6,7 @@ using DevComponents.DotNetBar;
 namespace eldefen.XSitesDesktop.UI.Forms
 {
 	/// <summary>
-	/// Simple toast whose title and text are set on labels reached through x.
+	/// Simple toast whose title and text are set on labels reached through ctlContent.
 	/// </summary>
 	public class frmToast : frmToastBase
 	{
@@ -21,8 +21,8 @@ namespace eldefen.XSitesDesktop.UI.Forms
 			InitializeComponent();
 
 			// Set after InitializeComponent so the designer defaults do not replace them.
-			x.lblTitle.Text = Title;
-			x.lblDescription.Text = Message;
+			ctlContent.lblTitle.Text = Title;
+			ctlContent.lblDescription.Text = Message;
 		}
 
 		/// <summary> 

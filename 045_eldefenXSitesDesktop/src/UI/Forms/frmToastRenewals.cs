@@ -43,11 +43,11 @@ namespace eldefen.XSitesDesktop.UI.Forms
 				{
 						InitializeComponent();
 
-						x.lblDescription.Cursor = Cursors.Hand;
-						x.lblTitle.Cursor = Cursors.Hand;
+						ctlContent.lblDescription.Cursor = Cursors.Hand;
+						ctlContent.lblTitle.Cursor = Cursors.Hand;
 
-						x.lblDescription.Click += new EventHandler(onClick);
-						x.lblTitle.Click += new EventHandler(onClick);
+						ctlContent.lblDescription.Click += new EventHandler(onClick);
+						ctlContent.lblTitle.Click += new EventHandler(onClick);
 				}
 
 				public frmToastRenewals(UserSite UserSite)
@@ -55,24 +55,24 @@ namespace eldefen.XSitesDesktop.UI.Forms
 				{
 						InitializeComponent();
 
-						x.lblDescription.Cursor = Cursors.Hand;
-						x.lblTitle.Cursor = Cursors.Hand;
+						ctlContent.lblDescription.Cursor = Cursors.Hand;
+						ctlContent.lblTitle.Cursor = Cursors.Hand;
 
-						x.lblDescription.Click += new EventHandler(onClick);
-						x.lblTitle.Click += new EventHandler(onClick);
+						ctlContent.lblDescription.Click += new EventHandler(onClick);
+						ctlContent.lblTitle.Click += new EventHandler(onClick);
 
 						// Both server types get the same icon; other types keep the designer
 						// image.
 						if (UserSite.XSiteType == XSiteType.Server)
 						{
-								x.lblTitle.Image = global::eldefen.XSitesDesktop.UI.Properties.Resources.icon_32;
+								ctlContent.lblTitle.Image = global::eldefen.XSitesDesktop.UI.Properties.Resources.icon_32;
 						}
 						else if (UserSite.XSiteType == XSiteType.Server_x64)
 						{
-								x.lblTitle.Image = global::eldefen.XSitesDesktop.UI.Properties.Resources.icon_32;
+								ctlContent.lblTitle.Image = global::eldefen.XSitesDesktop.UI.Properties.Resources.icon_32;
 						}
 
-						this.SetLinkLabelColor(x.lblDescription);
+						this.SetLinkLabelColor(ctlContent.lblDescription);
 						this.ResizeToContent();
 				}
 

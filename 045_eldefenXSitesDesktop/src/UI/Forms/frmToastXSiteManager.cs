@@ -7,7 +7,7 @@ namespace eldefen.XSitesDesktop.UI.Forms
 {
 	/// <summary>
 	/// Site toast. Clicking the title or description opens frmToastXSiteManagerDetail for the
-	/// UserSite held in x.tag.
+	/// UserSite held in ctlContent.tag.
 	/// </summary>
 	public class frmToastXSiteManager : frmToastBase
 	{
@@ -16,11 +16,11 @@ namespace eldefen.XSitesDesktop.UI.Forms
 		{
 			InitializeComponent();
 
-			x.lblDescription.Cursor = Cursors.Hand;
-			x.lblTitle.Cursor = Cursors.Hand;
+			ctlContent.lblDescription.Cursor = Cursors.Hand;
+			ctlContent.lblTitle.Cursor = Cursors.Hand;
 
-			x.lblDescription.Click += new EventHandler(onClick);
-			x.lblTitle.Click += new EventHandler(onClick);
+			ctlContent.lblDescription.Click += new EventHandler(onClick);
+			ctlContent.lblTitle.Click += new EventHandler(onClick);
 		}
 
 		public frmToastXSiteManager(UserSite UserSite
@@ -31,26 +31,26 @@ namespace eldefen.XSitesDesktop.UI.Forms
 		{
 			InitializeComponent();
 
-			x.lblDescription.Cursor = Cursors.Hand;
-			x.lblTitle.Cursor = Cursors.Hand;
+			ctlContent.lblDescription.Cursor = Cursors.Hand;
+			ctlContent.lblTitle.Cursor = Cursors.Hand;
 
-			x.lblDescription.Click += new EventHandler(onClick);
-			x.lblTitle.Click += new EventHandler(onClick);
+			ctlContent.lblDescription.Click += new EventHandler(onClick);
+			ctlContent.lblTitle.Click += new EventHandler(onClick);
 
 			// Both server types get the same icon; other types keep the designer image.
 			if (UserSite.XSiteType == XSiteType.Server)
 			{
-				x.lblTitle.Image = global::eldefen.XSitesDesktop.UI.Properties.Resources.icon_32;
+				ctlContent.lblTitle.Image = global::eldefen.XSitesDesktop.UI.Properties.Resources.icon_32;
 			}
 			else if (UserSite.XSiteType == XSiteType.Server_x64)
 			{
-				x.lblTitle.Image = global::eldefen.XSitesDesktop.UI.Properties.Resources.icon_32;
+				ctlContent.lblTitle.Image = global::eldefen.XSitesDesktop.UI.Properties.Resources.icon_32;
 			}
 
-			x.tag = UserSite;
-			x.lblTitle.Text = Title;
-			x.lblDescription.Text = Description;
-			x.lblDescription.Width = 202;
+			ctlContent.tag = UserSite;
+			ctlContent.lblTitle.Text = Title;
+			ctlContent.lblDescription.Text = Description;
+			ctlContent.lblDescription.Width = 202;
 
 			this.ResizeToContent();
 		}
@@ -65,8 +65,8 @@ namespace eldefen.XSitesDesktop.UI.Forms
 			this.m_bFadeOutOnTimer = false;
 			this.Show();
 
-			// x.tag must hold a UserSite; anything else throws InvalidCastException here.
-			eldefen.XSitesDesktop.UI.Forms.frmToastXSiteManagerDetail detail = new frmToastXSiteManagerDetail((UserSite)x.tag);
+			// ctlContent.tag must hold a UserSite; anything else throws InvalidCastException here.
+			eldefen.XSitesDesktop.UI.Forms.frmToastXSiteManagerDetail detail = new frmToastXSiteManagerDetail((UserSite)ctlContent.tag);
 			detail.TopMost = true;
 			detail.Show(this);
 		}
