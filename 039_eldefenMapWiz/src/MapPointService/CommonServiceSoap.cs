@@ -146,8 +146,7 @@ namespace eldefen.MapWiz.MapPointService
 			if (this.GetVersionInfoCompleted != null)
 			{
 				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				GetVersionInfoCompletedEventArgs e = new GetVersionInfoCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState);
-				this.GetVersionInfoCompleted(this, e);
+				this.GetVersionInfoCompleted(this, new GetVersionInfoCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
 			}
 		}
 
@@ -191,8 +190,7 @@ namespace eldefen.MapWiz.MapPointService
 			if (this.GetCountryRegionInfoCompleted != null)
 			{
 				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				GetCountryRegionInfoCompletedEventArgs e = new GetCountryRegionInfoCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState);
-				this.GetCountryRegionInfoCompleted(this, e);
+				this.GetCountryRegionInfoCompleted(this, new GetCountryRegionInfoCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
 			}
 		}
 
@@ -236,8 +234,7 @@ namespace eldefen.MapWiz.MapPointService
 			if (this.GetEntityTypesCompleted != null)
 			{
 				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				GetEntityTypesCompletedEventArgs e = new GetEntityTypesCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState);
-				this.GetEntityTypesCompleted(this, e);
+				this.GetEntityTypesCompleted(this, new GetEntityTypesCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
 			}
 		}
 
@@ -281,8 +278,7 @@ namespace eldefen.MapWiz.MapPointService
 			if (this.GetDataSourceInfoCompleted != null)
 			{
 				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				GetDataSourceInfoCompletedEventArgs e = new GetDataSourceInfoCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState);
-				this.GetDataSourceInfoCompleted(this, e);
+				this.GetDataSourceInfoCompleted(this, new GetDataSourceInfoCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
 			}
 		}
 
@@ -326,8 +322,7 @@ namespace eldefen.MapWiz.MapPointService
 			if (this.GetGreatCircleDistancesCompleted != null)
 			{
 				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				GetGreatCircleDistancesCompletedEventArgs e = new GetGreatCircleDistancesCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState);
-				this.GetGreatCircleDistancesCompleted(this, e);
+				this.GetGreatCircleDistancesCompleted(this, new GetGreatCircleDistancesCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
 			}
 		}
 
@@ -371,8 +366,7 @@ namespace eldefen.MapWiz.MapPointService
 			if (this.GetClientTokenCompleted != null)
 			{
 				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				GetClientTokenCompletedEventArgs e = new GetClientTokenCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState);
-				this.GetClientTokenCompleted(this, e);
+				this.GetClientTokenCompleted(this, new GetClientTokenCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
 			}
 		}
 
