@@ -3255,9 +3255,9 @@ namespace eldefen.MapWiz
  
 			if ( !this.Annotations.Layers.Contains( this.moLayerIcons ) )
 			{
-				for (int oAnnotationIndex = 0; oAnnotationIndex < oAnnotationsCallouts.Count; oAnnotationIndex++)
+				for (int nAnnotationIndex = 0; nAnnotationIndex < oAnnotationsCallouts.Count; nAnnotationIndex++)
 				{
-					oAnnotation = oAnnotationsCallouts[oAnnotationIndex];
+					oAnnotation = oAnnotationsCallouts[nAnnotationIndex];
 
 					if ( !( oAnnotation is CalloutAnnotation ) )
 					{
@@ -3265,7 +3265,7 @@ namespace eldefen.MapWiz
 						oAnnotationsCallouts.Remove( oAnnotation );
 						// Remove shifts the next element into this slot, so the index steps back
 						// to avoid skipping it.
-						oAnnotationIndex--;
+						nAnnotationIndex--;
 					}
 				}
 
@@ -3280,9 +3280,9 @@ namespace eldefen.MapWiz
 			{	
 				oAnnotationsIcons = this.moLayerIcons.Annotations;
 				
-				for (int oAnnotationIndex = 0; oAnnotationIndex < oAnnotationsIcons.Count; oAnnotationIndex++)
+				for (int nAnnotationIndex = 0; nAnnotationIndex < oAnnotationsIcons.Count; nAnnotationIndex++)
 				{
-					oAnnotation = oAnnotationsIcons[oAnnotationIndex];
+					oAnnotation = oAnnotationsIcons[nAnnotationIndex];
 
 					if ( oAnnotation is ComplexAnnotation )
 					{

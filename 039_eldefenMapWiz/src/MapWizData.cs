@@ -295,7 +295,7 @@ namespace eldefen.MapWiz
             //UA21 - LN2 - Fast Path DataDirectory shenanigans
 
             DialogResult dialogresult;
-            string nErrors;
+            string szErrors;
 
             // Only AuroraFP reloads the client files. A failed reload throws, with the error text
             // appended to the message.
@@ -303,9 +303,9 @@ namespace eldefen.MapWiz
             {
                 //on aurora, ExitMapWiz == 2.
 
-                if (false == moConfig.TryReLoadClientFilesAtSaveAndExit(2, out dialogresult, out nErrors))
+                if (false == moConfig.TryReLoadClientFilesAtSaveAndExit(2, out dialogresult, out szErrors))
                 {
-                        throw new Exception("Unable to reload client settings" + nErrors);
+                        throw new Exception("Unable to reload client settings" + szErrors);
                 } 
             }
 
