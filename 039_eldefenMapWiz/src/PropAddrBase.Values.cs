@@ -7,7 +7,7 @@ namespace eldefen.MapWiz
 {
 	/// <summary>
 	/// The half of PropAddrBase that MapWizData and the subject/comparable classes call and
-	/// DistributeWorkload.cs does not hold: the construction from values, the slot and map flags,
+	/// PropAddrBase.cs does not hold: the construction from values, the slot and map flags,
 	/// the property's values as a one-row table (what MapWizData saves) and their load back.
 	/// </summary>
 	public partial class PropAddrBase
