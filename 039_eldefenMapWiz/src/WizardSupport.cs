@@ -316,7 +316,7 @@ namespace eldefen.MapWiz
 
 namespace eldefen.MapWiz.Geocoding
 {
-	/// <summary>The names DistributeWorkload.cs reads the geocoding answer by.</summary>
+	/// <summary>The names PropAddrBase.cs reads the geocoding answer by.</summary>
 	public partial class PropertyInfo
 	{
 		[XmlIgnore] public double Lat { get { return Latitude; } }
