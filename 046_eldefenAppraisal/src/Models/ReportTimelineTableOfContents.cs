@@ -35,8 +35,7 @@ namespace eldefen.Appraisal.Models
                 // Picks the snapshot with the latest LastActionDateTimeStamp, not the last one in
                 // the list. On equal timestamps, the earlier one in the list wins, because
                 // OrderByDescending is stable.
-                var lastSnapshot = Snapshots.OrderByDescending(s => s.LastActionDateTimeStamp).FirstOrDefault();
-                return lastSnapshot;
+                return Snapshots.OrderByDescending(s => s.LastActionDateTimeStamp).FirstOrDefault();
 
             }
         }

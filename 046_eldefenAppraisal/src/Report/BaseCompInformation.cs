@@ -444,8 +444,7 @@ namespace eldefen.Appraisal.Report
         /// </summary>
         public virtual List<FormCommand> GetFormsContainingCompPhoto(int nComp)
         {
-            List<FormCommand> oFC = ReportEngine.FindReportDescriptionFormsByType<FormCommand>("CompPhotos");
-            return oFC;
+            return ReportEngine.FindReportDescriptionFormsByType<FormCommand>("CompPhotos");
         }
 
         /// <summary>
