@@ -252,7 +252,7 @@ namespace eldefen.WinTOTAL.Controls
 
 				// DPI-scaled 8, passed to Font as points: 96/72*8 is about 10.67 at 96 DPI and
 				// 13.33 at 120 DPI.
-				fSize = (float) g.DpiX * fSizePerPoint * 8 ; ;
+				fSize = g.DpiX * fSizePerPoint * 8 ; ;
 				Font oFont = new Font( oFontFamily, fSize, (FontStyle) nFontStyle  )  ;
 
 				float fwNow = g.MeasureString("The quick brown fox jumps over the lazy rabbits", oFont).Width ;
@@ -293,17 +293,17 @@ namespace eldefen.WinTOTAL.Controls
 				System.Drawing.Font oSysFont = Type.GetType("Mono.Runtime") == null ? System.Drawing.Font.FromLogFont(nm.lfMessageFont) : SystemFonts.MessageBoxFont;
 
 				// Force to get the requested ( 8-point ) font - when possible.
-				if ( m_Font.SizeInPoints == (float) 8.0F )
+				if ( m_Font.SizeInPoints == 8.0F )
 				{
-					if ( fwNow > (float) 100.0F )
-						fSize = (float) 8.0F;   // Requested size is still too large
+					if ( fwNow > 100.0F )
+						fSize = 8.0F;   // Requested size is still too large
 					else
                     {
                         // Can we get closer to requested, without larger-size graininess?
                         fwNow = g.MeasureString("The quick brown fox jumps over the lazy rabbits", oSysFont ).Width ;
 
-						if ( fwNow > (float) 100.0F )
-							fSize = (float) 8.0F;   // No closer than this.
+						if ( fwNow > 100.0F )
+							fSize = 8.0F;   // No closer than this.
                         else
                         {
                             fSize = oSysFont.SizeInPoints ;
@@ -315,8 +315,8 @@ namespace eldefen.WinTOTAL.Controls
                             for ( int i = 0; i < nPoints ; i++ )
                                 fSize++ ;
 
-                            if ( fSize > (float) 16.0F )
-                                fSize = (float) 16.0F ;
+                            if ( fSize > 16.0F )
+                                fSize = 16.0F ;
                         }
 					}
 				}
