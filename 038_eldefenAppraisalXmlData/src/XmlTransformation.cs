@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 using eldefen.Common.Library;
-using x = System.Xml.Xsl;
+using System.Xml.Xsl;
 
 namespace eldefen.Appraisal.XmlData
 {
@@ -228,10 +228,10 @@ namespace eldefen.Appraisal.XmlData
 					var resolver = new XmlResourceResolver(this.fileUpdate);
 					// Enables the document() function and embedded script, so stylesheets from the
 					// archive can pull in more files through the resolver.
-					var settings = new x.XsltSettings(true, true);
+					var settings = new XsltSettings(true, true);
 					// The debug flag from the application configuration decides whether the
 					// stylesheet is compiled with debug information.
-					var xslTransform = new x.XslCompiledTransform(ApplicationConfiguration.Instance.DebugMode);
+					var xslTransform = new XslCompiledTransform(ApplicationConfiguration.Instance.DebugMode);
 					xslTransform.Load(new System.Xml.XmlTextReader(xslStream), settings, resolver);
 					lock (m_ServiceLock) {
 						xslTransform.Transform(source, null, writer, resolver);
@@ -250,14 +250,14 @@ namespace eldefen.Appraisal.XmlData
 
         public void ConvertXml(string strDirection, string strType, string strXmlSource, string strOutFile) {
 
-            XmlDocument d1 = new XmlDocument {XmlResolver = fileUpdate.XmlResolver};
+            XmlDocument xmlSource = new XmlDocument {XmlResolver = fileUpdate.XmlResolver};
 	        // FileShare.ReadWrite lets the source be read while another process still holds it
 	        // open for writing.
 	        using (var fs = new FileStream(strXmlSource, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-	            d1.Load(fs);
+	            xmlSource.Load(fs);
             // The major form comes from the file itself, so GetMajorForm can throw before any
             // stylesheet lookup.
-            string strMajorForm = GetMajorForm(strType, d1);
+            string strMajorForm = GetMajorForm(strType, xmlSource);
             Stream resource = GetXsl(strType, strMajorForm);
 
             if (resource == null) {
@@ -272,11 +272,11 @@ namespace eldefen.Appraisal.XmlData
         }
 
         public void ConvertXml(string strDirection, string strType, string strXmlSource, string strOutFile, string strMajorForm) {
-            // d1 is loaded but not used afterward; the overload that takes a stream reloads the
+            // xmlSource is loaded but not used afterward; the overload that takes a stream reloads the
             // file itself.
-            XmlDocument d1 = new XmlDocument { XmlResolver = fileUpdate.XmlResolver };
+            XmlDocument xmlSource = new XmlDocument { XmlResolver = fileUpdate.XmlResolver };
 	        using (var fs = new FileStream(strXmlSource, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-	            d1.Load(fs);
+	            xmlSource.Load(fs);
             Stream resource = GetXsl(strType, strMajorForm);
 
             if (resource == null) {
@@ -293,8 +293,8 @@ namespace eldefen.Appraisal.XmlData
                 XmlDocument xmlDocument = new XmlDocument {XmlResolver = fileUpdate.XmlResolver};
 	            using (var fs = new FileStream(strXmlSource, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 	                xmlDocument.Load(fs);
-		        var settings = new x.XsltSettings(true, true);
-		        var xslTransform = new x.XslCompiledTransform(ApplicationConfiguration.Instance.DebugMode);
+		        var settings = new XsltSettings(true, true);
+		        var xslTransform = new XslCompiledTransform(ApplicationConfiguration.Instance.DebugMode);
                 var resolver = new XmlResourceResolver(this.fileUpdate);
                 xslTransform.Load(new XmlTextReader(xslStream), settings, resolver);
                 lock (m_ServiceLock) {
@@ -304,7 +304,7 @@ namespace eldefen.Appraisal.XmlData
                         xslTransform.Transform(xmlDocument, null, writer, resolver);
                 }
                 return true;
-            } catch (x.XsltException e) {
+            } catch (XsltException e) {
                 throw new Exception("Exception in xsl file, " + e.Message, e);
             }
         }
