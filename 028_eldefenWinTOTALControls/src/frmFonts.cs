@@ -25,7 +25,7 @@ namespace eldefen.WinTOTAL.Controls
 		private Font m_Font = null;
 		private FontFamily[] m_oFontFamilies ;
 		/// <summary>
-		/// Stays true until Form1_Load finishes. Selecting the initial font, style and colour
+		/// Stays true until frmFonts_Load finishes. Selecting the initial font, style and colour
 		/// raises events, and the checkbox, colour and size handlers return at once while this is
 		/// set.
 		/// </summary>
@@ -79,7 +79,7 @@ namespace eldefen.WinTOTAL.Controls
 		/// returns -1, SetSelected throws, and the catch skips everything after it, m_bLoading
 		/// included.
 		/// </summary>
-		private void Form1_Load(object sender, System.EventArgs e)
+		private void frmFonts_Load(object sender, System.EventArgs e)
 		{
 			try
 			{
@@ -581,7 +581,7 @@ namespace eldefen.WinTOTAL.Controls
 
 			try
 			{
-				// The name comes from the list built in Form1_Load, so FromName yields a
+				// The name comes from the list built in frmFonts_Load, so FromName yields a
 				// predefined colour. Both the preview and the returned Color follow it.
 				string strColor = cboColors.SelectedItem.ToString();
 				lblSample.ForeColor = System.Drawing.Color.FromName( strColor ) ;
@@ -934,7 +934,7 @@ namespace eldefen.WinTOTAL.Controls
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "Font";
-			this.Load += new System.EventHandler(this.Form1_Load);
+			this.Load += new System.EventHandler(this.frmFonts_Load);
 			this.grpEffects.ResumeLayout(false);
 			this.grpSample.ResumeLayout(false);
 			this.ResumeLayout(false);
