@@ -1,4 +1,4 @@
-// Types of the XSites account that the first commit uses and does not hold: the kind of an
+// Types of the XSites account: the kind of an
 // XSite, the certificate mode of the contact service, the Passport product IDs and the account
 // levels the upgrade form reports.
 namespace eldefen.XSitesDesktop.Common

@@ -3,7 +3,7 @@ namespace eldefen.XSitesDesktop.Common
 	partial class frmFreeTrial
 	{
 		/// <summary>
-		/// Designer half of frmFreeTrial (missing in the first commit): the Cancel button.
+		/// Designer half of frmFreeTrial: the Cancel button.
 		/// </summary>
 		private void InitializeComponent()
 		{

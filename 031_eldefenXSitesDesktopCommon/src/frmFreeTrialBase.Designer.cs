@@ -3,7 +3,7 @@ namespace eldefen.XSitesDesktop.Common
 	partial class frmFreeTrialBase
 	{
 		/// <summary>
-		/// Designer half of frmFreeTrialBase (missing in the first commit): title band, the
+		/// Designer half of frmFreeTrialBase: title band, the
 		/// message link and OK.
 		/// </summary>
 		private void InitializeComponent()

@@ -3,7 +3,7 @@ namespace eldefen.XSitesDesktop.Common
 	partial class frmUpgrade
 	{
 		/// <summary>
-		/// Designer half of frmUpgrade (missing in the first commit): the form's name and title.
+		/// Designer half of frmUpgrade: the form's name and title.
 		/// </summary>
 		private void InitializeComponent()
 		{

@@ -3,7 +3,7 @@ namespace eldefen.XSitesDesktop.Common
 	partial class frmUpgradeBase
 	{
 		/// <summary>
-		/// Designer half of frmUpgradeBase (missing in the first commit): title band, logo, the
+		/// Designer half of frmUpgradeBase: title band, logo, the
 		/// upgrade text with its links, and Purchase / Free Trial / Cancel.
 		/// </summary>
 		private void InitializeComponent()

@@ -1,4 +1,4 @@
-// Generated-proxy types of the MobileSync service that the first commit names and lacks: the return
+// Generated-proxy types of the MobileSync service that its proxy names: the return
 // types (with the members MobileSyncManager reads) and the *Completed delegates and event args.
 namespace eldefen.Appraisal.MobileSync.wsSync
 {

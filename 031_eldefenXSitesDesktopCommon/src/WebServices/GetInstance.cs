@@ -1,5 +1,4 @@
-// GetInstance of each XSites desktop proxy (WebServicesManager calls them; the first commit
-// lacks them): a client whose Url is the service's URL setting on strWebSite's host.
+// GetInstance of each XSites desktop proxy (WebServicesManager calls them): a client whose Url is the service's URL setting on strWebSite's host.
 namespace eldefen.XSitesDesktop.Common.WebServices
 {
     internal static class ServiceUrl

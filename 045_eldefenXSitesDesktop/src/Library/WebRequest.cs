@@ -5,7 +5,7 @@ using System.Text;
 namespace eldefen.XSitesDesktop.Library
 {
     /// <summary>
-    /// Client of the XSite users request service (the first commit lacks it; clsContacts posts
+    /// Client of the XSite users request service (clsContacts posts
     /// contacts through it): postRequest sends the request fragment as
     /// &lt;request action="..."&gt;...&lt;/request&gt; to the service address and returns its answer.
     /// </summary>

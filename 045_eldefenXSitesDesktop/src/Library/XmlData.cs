@@ -5,7 +5,7 @@ using System.Xml;
 namespace eldefen.XSitesDesktop.Library
 {
     /// <summary>
-    /// Reads the answers of the users request service (the first commit lacks it).
+    /// Reads the answers of the users request service.
     /// </summary>
     public class XmlData
     {
@@ -30,7 +30,7 @@ namespace eldefen.XSitesDesktop.Library
     }
 
     /// <summary>
-    /// An error the program reports with its own message (the first commit lacks the class).
+    /// An error the program reports with its own message.
     /// </summary>
     public class AppException : System.Exception
     {

@@ -1,5 +1,5 @@
-// The Application SOAP proxy of the XSites desktop service, which the first commit lacks (only its
-// callers are there): written in the generated form of its neighbours, with the calls they use.
+// The Application SOAP proxy of the XSites desktop service, written in the generated form of its
+// neighbours, with the calls its callers use.
 namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDApplication {
     using System.Web.Services;
     using System.Web.Services.Protocols;

@@ -1,4 +1,4 @@
-// Generated SOAP proxy pieces the first commit lacks: the *Completed delegates
+// Generated SOAP proxy pieces: the *Completed delegates
 // (and their event args where missing) for the events declared in LoanApp.cs.
 namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDLoanApp {
 

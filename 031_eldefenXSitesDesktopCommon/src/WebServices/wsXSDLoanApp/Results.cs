@@ -1,4 +1,4 @@
-// The Results/XMLResults types of the wsXSDLoanApp proxy (generated SOAP types the first commit lacks).
+// The Results/XMLResults types of the wsXSDLoanApp proxy (generated SOAP types).
 namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDLoanApp {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]

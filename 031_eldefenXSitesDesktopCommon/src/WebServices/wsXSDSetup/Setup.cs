@@ -1,5 +1,5 @@
 // The Setup SOAP proxy namespace of the XSites desktop service (clsPostException names it);
-// the first commit holds no call of it, so the proxy carries no methods.
+// nothing calls it, so the proxy carries no methods.
 namespace eldefen.XSitesDesktop.Common.WebServices.wsXSDSetup {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Web.Services.WebServiceBindingAttribute(Name="SetupSoap", Namespace="http://www.sitesvc.example/XSitesDesktopSVC/Setup")]
