@@ -26,7 +26,7 @@ namespace Atalasoft.Imaging
 		/// <summary>Saves in the format the file's extension names (PNG when it names none known).</summary>
 		public void Save(string fileName)
 		{
-			Save(fileName, (ImageEncoder)null);
+			Save(fileName, null);
 		}
 
 		public void Save(string fileName, ImageEncoder encoder)

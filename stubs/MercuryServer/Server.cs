@@ -232,7 +232,7 @@ namespace MercuryServer
                             for (int i = 0; i < columns.GetLength(0); i++)
                             {
                                 string c = columns[i, 0], v = o.Attribute(c).Value;
-                                row[columns[i, 1]] = c == "productItemId" || c == "loanId" ? (object)int.Parse(v) : c.EndsWith("Date") ? (object)ParseDate(v, DateTime.MinValue) : v;
+                                row[columns[i, 1]] = c == "productItemId" || c == "loanId" ? int.Parse(v) : c.EndsWith("Date") ? ParseDate(v, DateTime.MinValue) : v;
                             }
                             row["STATUSTYPEID"] = (int?)statuses.FirstOrDefault(st => (string)st.Attribute("name") == (string)o.Attribute("status"))?.Attribute("id") ?? 0;
                             row["ARCHIVED"] = (int?)o.Attribute("archived") ?? 0;

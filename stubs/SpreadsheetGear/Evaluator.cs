@@ -141,7 +141,7 @@ namespace SpreadsheetGear
 				{
 					m_i++;
 					object a = Scalar(v), b = Scalar(Additive());
-					v = a is ErrorValue ? a : b is ErrorValue ? b : (object)(Range.Show(a) + Range.Show(b));
+					v = a is ErrorValue ? a : b is ErrorValue ? b : Range.Show(a) + Range.Show(b);
 				}
 				return v;
 			}
@@ -181,7 +181,7 @@ namespace SpreadsheetGear
 					case '+': return x + y;
 					case '-': return x - y;
 					case '*': return x * y;
-					default: return y == 0 ? (object)ErrorValue.Div0 : x / y;
+					default: return y == 0 ? ErrorValue.Div0 : x / y;
 				}
 			}
 
