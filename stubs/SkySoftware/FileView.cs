@@ -4,7 +4,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 
-namespace SkySoftware.FileView { internal class _ns { } }
+namespace SkySoftware.FileView { internal class Placeholder { } }
 
 namespace SkySoftware.FileViewControl
 {
