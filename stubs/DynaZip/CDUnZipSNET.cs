@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 
 public class CDUnZipSNET
@@ -47,15 +48,28 @@ public class CDUnZipSNET
                     string target = Path.Combine(Destination ?? ".", rel);
                     if (File.Exists(target) && !OverWriteFlag) continue;
                     Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(target)));
+                    var crc = new Crc32();
                     using (Stream s = zip.GetInputStream(e))
                     using (var o = File.Create(target))
-                        s.CopyTo(o);
+                    {
+                        var block = new byte[81920];
+                        int read;
+                        while ((read = s.Read(block, 0, block.Length)) > 0)
+                        {
+                            crc.Update(new ArraySegment<byte>(block, 0, read));
+                            o.Write(block, 0, read);
+                        }
+                    }
+                    // SharpZipLib's ZipFile does not check the data it inflated against the member's CRC (an AES
+                    // member has its own authentication code and may leave its CRC 0).
+                    if (e.HasCrc && e.AESKeySize == 0 && crc.Value != e.Crc)
+                        return crypted ? UNZIPRESPONSE.UE_BADKEY : UNZIPRESPONSE.UE_BADCRC;
                     ExtractedFiles.Add(target);
                 }
                 return found == 0 ? UNZIPRESPONSE.UE_NOFILE : UNZIPRESPONSE.UE_OK;
             }
         }
-        // A wrong key passes the one-byte key check one time in 256; the member's data then fails to inflate.
+        // A wrong key passes the one-byte key check one time in 256; the member's data then fails to inflate or to match its CRC.
         catch (Exception ex) when (crypted && !(ex is IOException)) { return UNZIPRESPONSE.UE_BADKEY; }
         catch (ZipException ex) { return IsPasswordError(ex) ? UNZIPRESPONSE.UE_BADKEY : UNZIPRESPONSE.UE_STRUCT; }
         catch (IOException) { return UNZIPRESPONSE.UE_OUTPUT; }
