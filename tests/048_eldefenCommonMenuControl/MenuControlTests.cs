@@ -114,7 +114,7 @@ namespace eldefen.Tests
             menu.AddMenu(Item("Extra", "File", Item("Export", "Export")));
 
             Assert.Same(file, menu.GetMenuItemByText("File"));
-            Assert.Equal("Export", ((BaseItem)menu.GetMenuItemByText("Export")).Text);
+            Assert.Equal("Export", menu.GetMenuItemByText("Export").Text);
             Assert.Null(menu.GetMenuItemByText("Print"));
 
             menu.RemoveMenu(file);
