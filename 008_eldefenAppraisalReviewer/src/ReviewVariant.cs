@@ -41,12 +41,12 @@ namespace eldefen.Appraisal.Reviewer
     /// <summary>
     /// Initializes a new instance of the ReviewVariant class.
     /// </summary>
-    /// <param name="a_strValue">
-    /// The string to use.
+    /// <param name="a_dValue">
+    /// The value to use.
     /// </param>
-    public ReviewVariant(double a_strValue)
+    public ReviewVariant(double a_dValue)
     {
-      this.m_Value = a_strValue;
+      this.m_Value = a_dValue;
     }
 
     /// <summary>
@@ -96,19 +96,19 @@ namespace eldefen.Appraisal.Reviewer
     /// <summary>
     /// Adds two variants.
     /// </summary>
-    /// <param name="obj1">
+    /// <param name="left">
     /// The variant the variant to add to.
     /// </param>
-    /// <param name="obj2">
+    /// <param name="right">
     /// The string to add.
     /// </param>
     /// <returns>
     /// A new variant containing the results.
     /// </returns>
-    public static ReviewVariant operator +(ReviewVariant obj1, ReviewVariant obj2)
+    public static ReviewVariant operator +(ReviewVariant left, ReviewVariant right)
     {
-      double Value = obj1.GetValue();
-      Value += obj2.GetValue();
+      double Value = left.GetValue();
+      Value += right.GetValue();
 
       ReviewVariant Return = new ReviewVariant(Value);
       return Return;
@@ -159,19 +159,19 @@ namespace eldefen.Appraisal.Reviewer
     /// <summary>
     /// Substracts two variants.
     /// </summary>
-    /// <param name="obj1">
+    /// <param name="left">
     /// The variant the variant to subtract from.
     /// </param>
-    /// <param name="obj2">
+    /// <param name="right">
     /// The variant to subtract.
     /// </param>
     /// <returns>
     /// A new variant containing the results.
     /// </returns>
-    public static ReviewVariant operator -(ReviewVariant obj1, ReviewVariant obj2)
+    public static ReviewVariant operator -(ReviewVariant left, ReviewVariant right)
     {
-      double Value = obj1.GetValue();
-      Value -= obj2.GetValue();
+      double Value = left.GetValue();
+      Value -= right.GetValue();
 
       ReviewVariant Return = new ReviewVariant(Value);
       return Return;
@@ -224,19 +224,19 @@ namespace eldefen.Appraisal.Reviewer
     /// <summary>
     /// Modulates two variants.
     /// </summary>
-    /// <param name="obj1">
+    /// <param name="left">
     /// The variant the variant to use.
     /// </param>
-    /// <param name="obj2">
+    /// <param name="right">
     /// The variant to use.
     /// </param>
     /// <returns>
     /// A new variant containing the results.
     /// </returns>
-    public static ReviewVariant operator %(ReviewVariant obj1, ReviewVariant obj2)
+    public static ReviewVariant operator %(ReviewVariant left, ReviewVariant right)
     {
-      double Value = obj1.GetValue();
-      Value %= obj2.GetValue();
+      double Value = left.GetValue();
+      Value %= right.GetValue();
 
       ReviewVariant Return = new ReviewVariant(Value);
       return Return;
@@ -287,19 +287,19 @@ namespace eldefen.Appraisal.Reviewer
     /// <summary>
     /// Multiplies two variants.
     /// </summary>
-    /// <param name="obj1">
+    /// <param name="left">
     /// The variant the variant to multiply to.
     /// </param>
-    /// <param name="obj2">
+    /// <param name="right">
     /// The variant to multiply.
     /// </param>
     /// <returns>
     /// A new variant containing the results.
     /// </returns>
-    public static ReviewVariant operator *(ReviewVariant obj1, ReviewVariant obj2)
+    public static ReviewVariant operator *(ReviewVariant left, ReviewVariant right)
     {
-      double Value = obj1.GetValue();
-      Value *= obj2.GetValue();
+      double Value = left.GetValue();
+      Value *= right.GetValue();
 
       ReviewVariant Return = new ReviewVariant(Value);
       return Return;
@@ -352,19 +352,19 @@ namespace eldefen.Appraisal.Reviewer
     /// <summary>
     /// Divides two variants.
     /// </summary>
-    /// <param name="obj1">
+    /// <param name="left">
     /// The variant the variant to divide.
     /// </param>
-    /// <param name="obj2">
+    /// <param name="right">
     /// The variant to divide by.
     /// </param>
     /// <returns>
     /// A new variant containing the results.
     /// </returns>
-    public static ReviewVariant operator /(ReviewVariant obj1, ReviewVariant obj2)
+    public static ReviewVariant operator /(ReviewVariant left, ReviewVariant right)
     {
-      double Value = obj1.GetValue();
-      Value /= obj2.GetValue();
+      double Value = left.GetValue();
+      Value /= right.GetValue();
 
       ReviewVariant Return = new ReviewVariant(Value);
       return Return;
@@ -394,26 +394,26 @@ namespace eldefen.Appraisal.Reviewer
     /// <summary>
     /// Determines not equality.
     /// </summary>
-    /// <param name="obj1">
+    /// <param name="left">
     /// The left hand operator.
     /// </param>
-    /// <param name="obj2">
+    /// <param name="right">
     /// The right hand operator.
     /// </param>
     /// <returns>
     /// True if the do no match.
     /// </returns>
-    public static bool operator !=(ReviewVariant obj1, ReviewVariant obj2)
+    public static bool operator !=(ReviewVariant left, ReviewVariant right)
     {
       // Because == is false whenever either side is null, != is true even when both sides are
       // null.
-      return !(obj1 == obj2);
+      return !(left == right);
     }
 
     /// <summary>
     /// Determines not equality.
     /// </summary>
-    /// <param name="obj1">
+    /// <param name="obj">
     /// The left hand operator.
     /// </param>
     /// <param name="a_strValue">
@@ -422,19 +422,19 @@ namespace eldefen.Appraisal.Reviewer
     /// <returns>
     /// True if the do no match.
     /// </returns>
-    public static bool operator !=(ReviewVariant obj1, String a_strValue)
+    public static bool operator !=(ReviewVariant obj, String a_strValue)
     {
       // Unlike the variant-to-variant overload, this compares numbers, so a variant holding 5
       // matches both "5" and "5.00".
       double Value = ReviewVariant.ToDouble(a_strValue);
 
-      return obj1.GetValue() != Value;
+      return obj.GetValue() != Value;
     }
 
     /// <summary>
     /// Determines not equality.
     /// </summary>
-    /// <param name="obj1">
+    /// <param name="obj">
     /// The left hand operator.
     /// </param>
     /// <param name="a_dValue">
@@ -443,27 +443,27 @@ namespace eldefen.Appraisal.Reviewer
     /// <returns>
     /// True if the do no match.
     /// </returns>
-    public static bool operator !=(ReviewVariant obj1, double a_dValue)
+    public static bool operator !=(ReviewVariant obj, double a_dValue)
     {
-      return obj1.GetValue() != a_dValue;
+      return obj.GetValue() != a_dValue;
     }
 
     /// <summary>
     /// Determines equality.
     /// </summary>
-    /// <param name="obj1">
+    /// <param name="left">
     /// The left hand operator.
     /// </param>
-    /// <param name="obj2">
+    /// <param name="right">
     /// The right hand operator.
     /// </param>
     /// <returns>
     /// True if they match.
     /// </returns>
-    public static bool operator ==(ReviewVariant obj1, ReviewVariant obj2)
+    public static bool operator ==(ReviewVariant left, ReviewVariant right)
     {
       // Two null references are also treated as not equal.
-      if (object.ReferenceEquals(obj1, null) || object.ReferenceEquals(obj2, null))
+      if (object.ReferenceEquals(left, null) || object.ReferenceEquals(right, null))
       {
         return false;
       }
@@ -471,13 +471,13 @@ namespace eldefen.Appraisal.Reviewer
       // Compares the text forms, not the numbers. Doubles print with two decimals, so 1.004 and
       // 1.001 both give "1.00" and are equal, while the string "5" and the double 5 give "5" and
       // "5.00" and are not.
-      return obj1.ToString() == obj2.ToString();
+      return left.ToString() == right.ToString();
     }
 
     /// <summary>
     /// Determines equality.
     /// </summary>
-    /// <param name="obj1">
+    /// <param name="obj">
     /// The left hand operator.
     /// </param>
     /// <param name="a_strValue">
@@ -486,17 +486,17 @@ namespace eldefen.Appraisal.Reviewer
     /// <returns>
     /// True if they match.
     /// </returns>
-    public static bool operator ==(ReviewVariant obj1, String a_strValue)
+    public static bool operator ==(ReviewVariant obj, String a_strValue)
     {
       double Value = ReviewVariant.ToDouble(a_strValue);
 
-      return obj1.GetValue() == Value;
+      return obj.GetValue() == Value;
     }
 
     /// <summary>
     /// Determines equality.
     /// </summary>
-    /// <param name="obj1">
+    /// <param name="obj">
     /// The left hand operator.
     /// </param>
     /// <param name="a_dValue">
@@ -505,26 +505,26 @@ namespace eldefen.Appraisal.Reviewer
     /// <returns>
     /// True if they match.
     /// </returns>
-    public static bool operator ==(ReviewVariant obj1, double a_dValue)
+    public static bool operator ==(ReviewVariant obj, double a_dValue)
     {
-      return obj1.GetValue() == a_dValue;
+      return obj.GetValue() == a_dValue;
     }
 
     /// <summary>
     /// Determines less than.
     /// </summary>
-    /// <param name="obj1">
+    /// <param name="left">
     /// The left operator.
     /// </param>
-    /// <param name="obj2">
+    /// <param name="right">
     /// The right operator.
     /// </param>
     /// <returns>
     /// True if the left value is less than the right.
     /// </returns>
-    public static bool operator <(ReviewVariant obj1, ReviewVariant obj2)
+    public static bool operator <(ReviewVariant left, ReviewVariant right)
     {
-      return obj1.GetValue() < obj2.GetValue();
+      return left.GetValue() < right.GetValue();
     }
 
     /// <summary>
@@ -582,18 +582,18 @@ namespace eldefen.Appraisal.Reviewer
     /// <summary>
     /// Determines greater than.
     /// </summary>
-    /// <param name="obj1">
+    /// <param name="left">
     /// The left operator.
     /// </param>
-    /// <param name="obj2">
+    /// <param name="right">
     /// The right operator.
     /// </param>
     /// <returns>
     /// True if the left value is greater than the right.
     /// </returns>
-    public static bool operator >(ReviewVariant obj1, ReviewVariant obj2)
+    public static bool operator >(ReviewVariant left, ReviewVariant right)
     {
-      return obj1.GetValue() > obj2.GetValue();
+      return left.GetValue() > right.GetValue();
     }
 
     /// <summary>

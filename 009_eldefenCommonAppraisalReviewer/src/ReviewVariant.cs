@@ -37,10 +37,10 @@ namespace eldefen.Common.Appraisal.Reviewer
 		/// <summary>
 		/// Constructor
 		/// </summary>
-		/// <param name="a_strValue">Initialization value.</param>
-		public ReviewVariant( double a_strValue )
+		/// <param name="a_dValue">Initialization value.</param>
+		public ReviewVariant( double a_dValue )
 		{
-			m_Value = a_strValue;
+			m_Value = a_dValue;
 		}
 		
 		
@@ -79,9 +79,9 @@ namespace eldefen.Common.Appraisal.Reviewer
 			return new ReviewVariant( obj.ToString() + a_strValue );
 		}
 		
-		public static ReviewVariant operator +( ReviewVariant obj1, ReviewVariant obj2 )
+		public static ReviewVariant operator +( ReviewVariant left, ReviewVariant right )
 		{
-			return new ReviewVariant( obj1.ToString() + obj2.ToString() );
+			return new ReviewVariant( left.ToString() + right.ToString() );
 		}
 
 		public static ReviewVariant operator +( ReviewVariant obj, double a_dValue )
@@ -99,9 +99,9 @@ namespace eldefen.Common.Appraisal.Reviewer
 			return new ReviewVariant( ( op1 - op2 ) );
 		}
 
-		public static ReviewVariant operator -( ReviewVariant obj1, ReviewVariant obj2 )
+		public static ReviewVariant operator -( ReviewVariant left, ReviewVariant right )
 		{
-			return new ReviewVariant( ( obj1.GetValue() - obj2.GetValue() ) );
+			return new ReviewVariant( ( left.GetValue() - right.GetValue() ) );
 		}
 
 		public static ReviewVariant operator -( ReviewVariant obj, double a_dValue )
@@ -119,9 +119,9 @@ namespace eldefen.Common.Appraisal.Reviewer
 			return new ReviewVariant( ( op1 % op2 ) );
 		}
 
-		public static ReviewVariant operator %( ReviewVariant obj1, ReviewVariant obj2 )
+		public static ReviewVariant operator %( ReviewVariant left, ReviewVariant right )
 		{
-			return new ReviewVariant( ( obj1.GetValue() % obj2.GetValue() ) );
+			return new ReviewVariant( ( left.GetValue() % right.GetValue() ) );
 		}
 
 		public static ReviewVariant operator %( ReviewVariant obj, double a_dValue )
@@ -137,9 +137,9 @@ namespace eldefen.Common.Appraisal.Reviewer
 			return new ReviewVariant( ( op1 * op2 ) );
 		}
 
-		public static ReviewVariant operator *( ReviewVariant obj1, ReviewVariant obj2 )
+		public static ReviewVariant operator *( ReviewVariant left, ReviewVariant right )
 		{
-			return new ReviewVariant( ( obj1.GetValue() * obj2.GetValue() ) );
+			return new ReviewVariant( ( left.GetValue() * right.GetValue() ) );
 		}
 
 		public static ReviewVariant operator *( ReviewVariant obj, double a_dValue )
@@ -157,9 +157,9 @@ namespace eldefen.Common.Appraisal.Reviewer
 			return new ReviewVariant( ( op1 / op2 ) );
 		}
 
-		public static ReviewVariant operator /( ReviewVariant obj1, ReviewVariant obj2 )
+		public static ReviewVariant operator /( ReviewVariant left, ReviewVariant right )
 		{
-			return new ReviewVariant( ( obj1.GetValue() / obj2.GetValue() ) );
+			return new ReviewVariant( ( left.GetValue() / right.GetValue() ) );
 		}
 
 		public static ReviewVariant operator /( ReviewVariant obj, double a_dValue )
@@ -170,85 +170,85 @@ namespace eldefen.Common.Appraisal.Reviewer
 		/// <summary>
 		/// Boolean logical operator
 		/// </summary>
-		/// <param name="obj1">ReviewVariant value.</param>
-		/// <param name="obj2">ReviewVariant value.</param>
+		/// <param name="left">ReviewVariant value.</param>
+		/// <param name="right">ReviewVariant value.</param>
 		/// <returns>Returns a boolean value.</returns>
-		public static bool operator !=( ReviewVariant obj1, ReviewVariant obj2 ) 
+		public static bool operator !=( ReviewVariant left, ReviewVariant right ) 
 		{			
 			// Equality and inequality between two variants compare text, ignoring case, not
 			// numbers, so "1.0" and "1" are unequal while 1.0 and 1 given as doubles are equal.
-			return ( string.Compare( obj1.ToString(), obj2.ToString(), true ) != 0 );
+			return ( string.Compare( left.ToString(), right.ToString(), true ) != 0 );
 		}
 		
 		/// <summary>
 		/// Boolean logical operator
 		/// </summary>
-		/// <param name="obj1">ReviewVariant value.</param>
+		/// <param name="obj">ReviewVariant value.</param>
 		/// <param name="a_strValue">String value.</param>
 		/// <returns>Returns a boolean value.</returns>
-		public static bool operator !=( ReviewVariant obj1, string a_strValue ) 
+		public static bool operator !=( ReviewVariant obj, string a_strValue ) 
 		{			
-			return ( string.Compare( obj1.ToString(), a_strValue, true ) != 0 );
+			return ( string.Compare( obj.ToString(), a_strValue, true ) != 0 );
 		}
 		
 		/// <summary>
 		/// Boolean logical operator
 		/// </summary>
-		/// <param name="obj1">ReviewVariant value.</param>
+		/// <param name="obj">ReviewVariant value.</param>
 		/// <param name="a_dValue">Double value.</param>
 		/// <returns>Returns a boolean value.</returns>
-		public static bool operator !=( ReviewVariant obj1, double a_dValue )
+		public static bool operator !=( ReviewVariant obj, double a_dValue )
 		{						
-			return obj1.GetValue() != a_dValue;
+			return obj.GetValue() != a_dValue;
 		}
 		
 		/// <summary>
 		/// Boolean logical operator
 		/// </summary>
-		/// <param name="obj1">ReviewVariant value.</param>
-		/// <param name="obj2">ReviewVariant value.</param>
+		/// <param name="left">ReviewVariant value.</param>
+		/// <param name="right">ReviewVariant value.</param>
 		/// <returns>Returns a boolean value.</returns>
-		public static bool operator ==( ReviewVariant obj1, ReviewVariant obj2 ) 
+		public static bool operator ==( ReviewVariant left, ReviewVariant right ) 
 		{			
-			return ( string.Compare( obj1.ToString(), obj2.ToString(), true ) == 0 );
+			return ( string.Compare( left.ToString(), right.ToString(), true ) == 0 );
 		}
 		
 		/// <summary>
 		/// Boolean logical operator
 		/// </summary>
-		/// <param name="obj1">ReviewVariant value.</param>
+		/// <param name="obj">ReviewVariant value.</param>
 		/// <param name="a_strValue">String value.</param>
 		/// <returns>Returns a boolean value.</returns>
-		public static bool operator ==( ReviewVariant obj1, string a_strValue ) 
+		public static bool operator ==( ReviewVariant obj, string a_strValue ) 
 		{			
-			return ( string.Compare( obj1.ToString(), a_strValue, true ) == 0 );
+			return ( string.Compare( obj.ToString(), a_strValue, true ) == 0 );
 		}
 		
 		/// <summary>
 		/// Boolean logical operator
 		/// </summary>
-		/// <param name="obj1">ReviewVariant value.</param>
+		/// <param name="obj">ReviewVariant value.</param>
 		/// <param name="a_dValue">Double value.</param>
 		/// <returns>Returns a boolean value.</returns>
-		public static bool operator ==( ReviewVariant obj1, double a_dValue )
+		public static bool operator ==( ReviewVariant obj, double a_dValue )
 		{						
 			// The double overloads compare numerically, so a variant holding "" equals 0 here but
 			// does not equal "0" under the string overload.
-			return obj1.GetValue() == a_dValue;
+			return obj.GetValue() == a_dValue;
 		}
 		
 		
 		/// <summary>
 		/// Boolean logical operator
 		/// </summary>
-		/// <param name="obj1">ReviewVariant value.</param>
-		/// <param name="obj2">ReviewVariant value.</param>
+		/// <param name="left">ReviewVariant value.</param>
+		/// <param name="right">ReviewVariant value.</param>
 		/// <returns>Returns a boolean value.</returns>
-		public static bool operator <( ReviewVariant obj1, ReviewVariant obj2 ) 
+		public static bool operator <( ReviewVariant left, ReviewVariant right ) 
 		{									
 			// Ordering is always numeric, unlike ==, so < and > can disagree with == for the same
 			// pair of values.
-			return ( obj1.GetValue() < obj2.GetValue() );
+			return ( left.GetValue() < right.GetValue() );
 		}
 		
 		/// <summary>
@@ -276,12 +276,12 @@ namespace eldefen.Common.Appraisal.Reviewer
 		/// <summary>
 		/// Boolean logical operator
 		/// </summary>
-		/// <param name="obj1">ReviewVariant value.</param>
-		/// <param name="obj2">ReviewVariant value.</param>
+		/// <param name="left">ReviewVariant value.</param>
+		/// <param name="right">ReviewVariant value.</param>
 		/// <returns>Returns a boolean value.</returns>
-		public static bool operator >( ReviewVariant obj1, ReviewVariant obj2 ) 
+		public static bool operator >( ReviewVariant left, ReviewVariant right ) 
 		{					
-			return ( obj1.GetValue() > obj2.GetValue() );
+			return ( left.GetValue() > right.GetValue() );
 		}
 		
 		/// <summary>
