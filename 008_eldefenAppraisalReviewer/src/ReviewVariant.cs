@@ -89,8 +89,7 @@ namespace eldefen.Appraisal.Reviewer
       double Value = obj.GetValue();
       Value += ReviewVariant.ToDouble(a_strValue);
 
-      ReviewVariant Return = new ReviewVariant(Value);
-      return Return;
+      return new ReviewVariant(Value);
     }
 
     /// <summary>
@@ -110,8 +109,7 @@ namespace eldefen.Appraisal.Reviewer
       double Value = left.GetValue();
       Value += right.GetValue();
 
-      ReviewVariant Return = new ReviewVariant(Value);
-      return Return;
+      return new ReviewVariant(Value);
     }
 
     /// <summary>
@@ -131,8 +129,7 @@ namespace eldefen.Appraisal.Reviewer
       double Value = obj.GetValue();
       Value += a_dValue;
 
-      ReviewVariant Return = new ReviewVariant(Value);
-      return Return;
+      return new ReviewVariant(Value);
     }
 
     /// <summary>
@@ -152,8 +149,7 @@ namespace eldefen.Appraisal.Reviewer
       double Value = obj.GetValue();
       Value -= ReviewVariant.ToDouble(a_strValue);
 
-      ReviewVariant Return = new ReviewVariant(Value);
-      return Return;
+      return new ReviewVariant(Value);
     }
 
     /// <summary>
@@ -173,8 +169,7 @@ namespace eldefen.Appraisal.Reviewer
       double Value = left.GetValue();
       Value -= right.GetValue();
 
-      ReviewVariant Return = new ReviewVariant(Value);
-      return Return;
+      return new ReviewVariant(Value);
     }
 
     /// <summary>
@@ -194,8 +189,7 @@ namespace eldefen.Appraisal.Reviewer
       double Value = obj.GetValue();
       Value -= a_dValue;
 
-      ReviewVariant Return = new ReviewVariant(Value);
-      return Return;
+      return new ReviewVariant(Value);
     }
 
     /// <summary>
@@ -217,8 +211,7 @@ namespace eldefen.Appraisal.Reviewer
       // exception.
       Value %= ReviewVariant.ToDouble(a_strValue);
 
-      ReviewVariant Return = new ReviewVariant(Value);
-      return Return;
+      return new ReviewVariant(Value);
     }
 
     /// <summary>
@@ -238,8 +231,7 @@ namespace eldefen.Appraisal.Reviewer
       double Value = left.GetValue();
       Value %= right.GetValue();
 
-      ReviewVariant Return = new ReviewVariant(Value);
-      return Return;
+      return new ReviewVariant(Value);
     }
 
     /// <summary>
@@ -259,8 +251,7 @@ namespace eldefen.Appraisal.Reviewer
       double Value = obj.GetValue();
       Value %= a_dValue;
 
-      ReviewVariant Return = new ReviewVariant(Value);
-      return Return;
+      return new ReviewVariant(Value);
     }
 
     /// <summary>
@@ -280,8 +271,7 @@ namespace eldefen.Appraisal.Reviewer
       double Value = obj.GetValue();
       Value *= ReviewVariant.ToDouble(a_strValue);
 
-      ReviewVariant Return = new ReviewVariant(Value);
-      return Return;
+      return new ReviewVariant(Value);
     }
 
     /// <summary>
@@ -301,8 +291,7 @@ namespace eldefen.Appraisal.Reviewer
       double Value = left.GetValue();
       Value *= right.GetValue();
 
-      ReviewVariant Return = new ReviewVariant(Value);
-      return Return;
+      return new ReviewVariant(Value);
     }
 
     /// <summary>
@@ -322,8 +311,7 @@ namespace eldefen.Appraisal.Reviewer
       double Value = obj.GetValue();
       Value *= a_dValue;
 
-      ReviewVariant Return = new ReviewVariant(Value);
-      return Return;
+      return new ReviewVariant(Value);
     }
 
     /// <summary>
@@ -345,8 +333,7 @@ namespace eldefen.Appraisal.Reviewer
       // Infinity, or NaN for 0 / 0, with no exception.
       Value /= ReviewVariant.ToDouble(a_strValue);
 
-      ReviewVariant Return = new ReviewVariant(Value);
-      return Return;
+      return new ReviewVariant(Value);
     }
 
     /// <summary>
@@ -366,8 +353,7 @@ namespace eldefen.Appraisal.Reviewer
       double Value = left.GetValue();
       Value /= right.GetValue();
 
-      ReviewVariant Return = new ReviewVariant(Value);
-      return Return;
+      return new ReviewVariant(Value);
     }
 
     /// <summary>
@@ -387,8 +373,7 @@ namespace eldefen.Appraisal.Reviewer
       double Value = obj.GetValue();
       Value /= a_dValue;
 
-      ReviewVariant Return = new ReviewVariant(Value);
-      return Return;
+      return new ReviewVariant(Value);
     }
 
     /// <summary>
