@@ -224,10 +224,10 @@ namespace eldefen.Appraisal.Contacts
 			this.m_oAppSettings.SealHShift = this.m_oLicense.SealOffSetX;
 			this.m_oAppSettings.SealVShift = this.m_oLicense.SealOffSetY;
 			this.m_oAppSettings.SealZoom = (float)this.m_oLicense.SealOffSetZoom;
-			this.cmbSealColor.BackColor = Color.FromArgb((int)this.m_oLicense.LicenseSealColor);
+			this.cmbSealColor.BackColor = Color.FromArgb(this.m_oLicense.LicenseSealColor);
 			
 			//Signature Tab
-			this.cmbSignatureColor.BackColor = Color.FromArgb( (int)this.m_oLicense.SignatureColor );
+			this.cmbSignatureColor.BackColor = Color.FromArgb( this.m_oLicense.SignatureColor );
 			SetSignatureSetupMode(SignatureSetupMode.Signature);
 
 			if ( oLicense.LicenseType == CertLicense.eLicenseType.Licensed )
@@ -515,15 +515,15 @@ namespace eldefen.Appraisal.Contacts
 		public void nudSealOffset_ValueChanged(object sender, System.EventArgs e)
 		{
 			this.picSeal.Location = new Point(
-				(int)(frmAddEditLicense.SealBaseline.X + (int)this.nudSealHorz.Value), 
-				(int)(frmAddEditLicense.SealBaseline.Y + (int)this.nudSealVert.Value));
+				frmAddEditLicense.SealBaseline.X + (int)this.nudSealHorz.Value, 
+				frmAddEditLicense.SealBaseline.Y + (int)this.nudSealVert.Value);
 		}
 
 		public void nudSignatureOffset_ValueChanged(object sender, System.EventArgs e)
 		{
 			this.picSignature.Location = new Point(
-				(int)(frmAddEditLicense.SignatureBaseline.X + (int)this.nudHorz.Value), 
-				(int)(frmAddEditLicense.SignatureBaseline.Y + (int)this.nudVert.Value));
+				frmAddEditLicense.SignatureBaseline.X + (int)this.nudHorz.Value, 
+				frmAddEditLicense.SignatureBaseline.Y + (int)this.nudVert.Value);
 		}
 
 		/// <summary>
