@@ -18,7 +18,6 @@ using ReportLibrary.Engines.Rendering;
 using ReportLibrary.Engines.Reporting;
 using ReportLibrary.Engines.Reporting.Commands;
 using TX = TXTextControl.TextControl;
-using elleVio = eldefen.Appraisal.Report.alaReport;
 
 namespace eldefen.Appraisal.Print
 {
@@ -127,7 +126,7 @@ namespace eldefen.Appraisal.Print
         private string m_strPDFFileName;                          // Der Filename des PDF Files
         private bool m_bDemoMode;                                 // Gibt an ob Demomode eingestellt ist
         private bool m_bUserCanceled;                             // Gibt an, ob das Drucken vom User abgebrochen wurde
-        private elleVio m_oReport;                                 // Die aktuelle Report-Klasse
+        private alaReport m_oReport;                                 // Die aktuelle Report-Klasse
 
         private bool m_bFirstPageHandled;
         private bool m_bLaunchPDF;										 // Gibt an, ob das PDF nach dem Erstellen aufgerufen werden soll
@@ -258,7 +257,7 @@ namespace eldefen.Appraisal.Print
         /// <param name="oCommonSettings">The o common settings.</param>
         /// <param name="bDemoMode">if set to <c>true</c> [b demo mode].</param>
         /// <param name="bSilent">if set to <c>true</c> [b silent].</param>
-        public PrintManager(elleVio oReport, UserSettings oUserSettings, CommonSettings oCommonSettings, bool bDemoMode, bool bSilent)
+        public PrintManager(alaReport oReport, UserSettings oUserSettings, CommonSettings oCommonSettings, bool bDemoMode, bool bSilent)
         {
             m_oReport = oReport;
             m_oUserSettings = oUserSettings;
@@ -277,7 +276,7 @@ namespace eldefen.Appraisal.Print
         /// <param name="oSettingsManager">The o settings manager.</param>
         /// <param name="bDemoMode">if set to <c>true</c> [b demo mode].</param>
         /// <param name="bSilent">if set to <c>true</c> [b silent].</param>
-        public PrintManager(elleVio oReport, SettingsManager oSettingsManager, bool bDemoMode, bool bSilent)
+        public PrintManager(alaReport oReport, SettingsManager oSettingsManager, bool bDemoMode, bool bSilent)
         {
             m_oReport = oReport;
             // Common and user settings both come from the settings manager, which is kept as well.

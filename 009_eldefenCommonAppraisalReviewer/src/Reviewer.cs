@@ -62,7 +62,7 @@ namespace eldefen.Common.Appraisal.Reviewer
         private int m_nExcludedWarningCount = 0;							// I hate warnings
         private int m_nExcludedErrorCount = 0;								// I hate more warnings
         private bool m_bShowExcludedErrors = false;							// I hate anything that might show the faults of humankind
-        private eldefen.Common.Appraisal.Report.elleVio m_oReport;
+        private eldefen.Common.Appraisal.Report.alaReport m_oReport;
 
         private string m_strAppName = null;
         private string m_strFormalAppName = null;							// Same as above, just longer & wordier
