@@ -1,5 +1,5 @@
 // The SureDocsIdentity proxy (the identity service of SureDocs): the class and completed-event
-// arguments its web service reference generates; the delegates are in Reference1.cs.
+// arguments its web service reference generates; the delegates are in Reference.Delegates.cs.
 #pragma warning disable 1591
 
 namespace eldefen.Appraisal.Contacts.SureDocsIdentity {
