@@ -100,7 +100,7 @@ namespace eldefen.Appraisal.BusinessUI.Preview
 
 		#endregion
 
-		#region IDispsble Members
+		#region IDisposable Members
 
 		/// <summary>
 		/// Cleans up unmanaged and managed resources.
