@@ -417,8 +417,7 @@ namespace eldefen.Appraisal.Reviewer {
                 reviewLibrary               = new ReviewLibrary(this);
                 // Enum.Parse is case-sensitive here and throws for a null or unknown name; that
                 // lands in the general catch as a System Exception entry.
-                eldefen.Common.Script.Language theLanguage   = (eldefen.Common.Script.Language)Enum.Parse(typeof(eldefen.Common.Script.Language), UserSettings.ScriptLanguage);
-                ScriptLanguage              = theLanguage;
+                ScriptLanguage              = (eldefen.Common.Script.Language)Enum.Parse(typeof(eldefen.Common.Script.Language), UserSettings.ScriptLanguage);
 
                 if (reviewLibrary != null) {
                     if (File.Exists(UserSettings.ReviewRuleFile)) {
@@ -492,9 +491,7 @@ namespace eldefen.Appraisal.Reviewer {
 
                         // Empty jump field. This entry is not sorted or post-processed, because
                         // that happens only in the branch above.
-                        ReviewError reviewError     = new ReviewError("CONFIG", ReviewErrorType.Warning, "Review Configuration", "You do not have a rules file to run the review on, report or run the Extract utility.", "");
-
-                        m_ReviewErrors.Add(reviewError);
+                        m_ReviewErrors.Add(new ReviewError("CONFIG", ReviewErrorType.Warning, "Review Configuration", "You do not have a rules file to run the review on, report or run the Extract utility.", ""));
 
                         reviewLibrary = null;
                     }
