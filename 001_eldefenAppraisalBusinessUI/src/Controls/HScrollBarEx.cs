@@ -8,23 +8,23 @@ namespace eldefen.Appraisal.BusinessUI.Controls
 		//--- scroll event 만들기 (track thumb drag & page up/down : play autoscroll)
 		public event ScrollExHandler ScrollEx
 		{
-			add { m += value; }
-			remove { m -= value; }
+			add { m_ScrollEx += value; }
+			remove { m_ScrollEx -= value; }
 		}
 		public delegate void ScrollExHandler(object sender, ScrollEventArgs e);
-		ScrollExHandler m;
+		ScrollExHandler m_ScrollEx;
 		public void SetValue(int nNewValue, bool bRaiseScrollExEvent)
 		{
 			//--- raise event 일경우만 event 를 발생시키도록
 			if(bRaiseScrollExEvent)
 			{
 				ScrollEventArgs si;
-				if(m!=null)
+				if(m_ScrollEx!=null)
 				{
 					// Value is not set here; the handler gets current Value as old and nNewValue
 					// as new.
 					si = new ScrollEventArgs(ScrollEventType.ThumbTrack, this.Value, nNewValue);
-					m(this,si);
+					m_ScrollEx(this,si);
 				}
 			}
 			else 					base.Value = nNewValue;
@@ -34,7 +34,7 @@ namespace eldefen.Appraisal.BusinessUI.Controls
 			// EndScroll reaches no handler; only small steps and ThumbPosition reach base.OnScroll
 			// and the Scroll event.
 			if(se.Type == ScrollEventType.EndScroll)	return;
-			if(m != null)	m(this, se);
+			if(m_ScrollEx != null)	m_ScrollEx(this, se);
 			//--- track thumb scrolling
 			if(se.Type == ScrollEventType.ThumbTrack)	return;
 			//--- page scrolling => ScrollExHandler로 넘기고 return
