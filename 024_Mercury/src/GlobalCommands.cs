@@ -5,6 +5,3 @@ using eldefen.Network;
 using eldefen.Common;
 using eldefen.Common.Interop;
 using eldefen.Common.Messaging;
-
-using t = DevComponents.DotNetBar;
-using tt = DevComponents.DotNetBar.Controls;
