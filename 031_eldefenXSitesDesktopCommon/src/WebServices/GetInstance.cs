@@ -1,4 +1,5 @@
-// GetInstance of each XSites desktop proxy (WebServicesManager calls them): a client whose Url is the service's URL setting on strWebSite's host.
+// GetInstance of each XSites desktop proxy (WebServicesManager calls them): a client whose Url is the
+// service's URL setting on strWebSite's host.
 namespace eldefen.XSitesDesktop.Common.WebServices
 {
     internal static class ServiceUrl
