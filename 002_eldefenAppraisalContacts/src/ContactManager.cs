@@ -342,8 +342,7 @@ namespace eldefen.Appraisal.Contacts
             ArrayList alCol;
             int nIndex = 0;
 
-            // nIndex is incremented before use, so Values[nIndex] refers to the group after the
-            // one being tested, and the last company group steps past the end.
+            // nIndex is incremented on entry, so the group being tested is Values[nIndex - 1].
             foreach (ArrayList ar in m_ccContacts.Values)
             {
                 nIndex++;
@@ -354,7 +353,7 @@ namespace eldefen.Appraisal.Contacts
                 if (c.IsCompany)
                 {
                     alCol = new ArrayList();
-                    foreach (Contact d in m_ccContacts.Values[nIndex])
+                    foreach (Contact d in m_ccContacts.Values[nIndex - 1])
                     {
                                 alCol.Add(d);
                     }
@@ -384,11 +383,11 @@ namespace eldefen.Appraisal.Contacts
                 if (ar.Count == 0)
                     continue;
 
-                // Here the counter increments only for non-empty groups and before GetAt, so the
-                // returned position is one past the matching group when counted from zero.
+                // The counter increments before GetAt (groups are never kept empty), so the
+                // matching group is at nIndex - 1.
                 nIndex++;
                     if ( ((Contact)ar[0]).Guid == c.Guid )
-                        return m_ccContacts.GetAt(nIndex);
+                        return m_ccContacts.GetAt(nIndex - 1);
                 
             }
             return null;
@@ -411,7 +410,7 @@ namespace eldefen.Appraisal.Contacts
                 if (Contact.IsIndependentContact(c.GetType()))
                 {
                     alCol = new ArrayList();
-                    foreach (Contact d in m_ccContacts.Values[nIndex])
+                    foreach (Contact d in m_ccContacts.Values[nIndex - 1])
                     {
                         if (Contact.IsIndependentContact(d.GetType()) )
                             alCol.Add(d);
@@ -447,7 +446,7 @@ namespace eldefen.Appraisal.Contacts
                 if (c.IsUser )
                 {
                     alCol = new ArrayList();
-                    foreach (Contact d in m_ccContacts.Values[nIndex])
+                    foreach (Contact d in m_ccContacts.Values[nIndex - 1])
                     {
                         if ( d.IsUser )
                             alCol.Add(d);

@@ -175,6 +175,23 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void CompaniesContactsAndSubContactsAreTakenFromTheirOwnGroups()
+        {
+            var cm = new ContactManager(m_oSettings);
+            var company = new Contact(Contact.ContactType.COMPANY) { Company = "Prairie Appraisal" };
+            company.SubContacts.Add(new Contact { UserName = { FirstName = "Lena", LastName = "Webb" } });
+            cm.Add(company);
+            cm.Add(new Contact { UserName = { FirstName = "Jane", LastName = "Morrow" } });
+            cm.Save();
+
+            cm = new ContactManager(m_oSettings);
+            var companies = Assert.Single(cm.GetCompanies().Values);
+            Assert.Equal(new[] { "Prairie Appraisal", "Lena Webb" }, companies.Cast<Contact>().Select(c => c.ContactName));
+            Assert.Equal("Jane Morrow", Assert.Single(Assert.Single(cm.GetContacts().Values).Cast<Contact>()).ContactName);
+            Assert.Equal(companies, Assert.Single(cm.GetSubContacts(company).Values));
+        }
+
+        [Fact]
         public void IdentityCheckPassesForAKnownPersonAndIsRefusedForAnUnknownOne()
         {
             string strData = Path.Combine(m_folder.Root, "identity");
