@@ -304,6 +304,10 @@ namespace Mercury.Delivery.Controllers
 
             bool bInstalled = false;
 
+            // The form's window is made here, on the caller's thread, so the work's BeginInvoke
+            // reaches it even when the work ends before ShowDialog runs.
+            IntPtr hStatusForm = statusForm.Handle;
+
             ThreadPool.QueueUserWorkItem((o) =>
             {
                 try
@@ -350,6 +354,8 @@ namespace Mercury.Delivery.Controllers
                 // fails and the error is only logged.
                 returns = UpdatePluginReturns.ReinitializeRequired;
                 waitHandle = new AutoResetEvent(false);
+                // Made again: the first ShowDialog destroyed the window when it closed.
+                hStatusForm = statusForm.Handle;
 
                 ThreadPool.QueueUserWorkItem((o) =>
                 {
