@@ -919,14 +919,14 @@ namespace ReportLibrary.Engines.Rendering.UserComponents
 
         private void DrawText(System.IntPtr hdc, string text, System.Drawing.Rectangle position, System.Drawing.Color textColor, System.Drawing.Rectangle clipRectangle)
         {
-            System.IntPtr font = this.FontHdc;
+            // A GDI font handle of this draw's own, so the one FontHdc keeps for measuring stays valid.
+            System.IntPtr font = this.CreateFontHdc();
 
             RenderingUtilities.SetTextAlign(hdc, RenderingUtilities.TextAlignment.TA_LEFT);
             RenderingUtilities.Write(hdc, text, position, new System.Drawing.Color[] { textColor }, font, clipRectangle);
 
-            // The font handle is freed after each draw, while the Lazy keeps returning the same
-            // pointer for later calls.
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(font);
+            // The draw's font handle is a GDI object, so it is deleted as one.
+            NativeMethods.DeleteObject(font);
         }
 
         private System.Drawing.Size MeasureText(string text)
