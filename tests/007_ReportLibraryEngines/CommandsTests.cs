@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Xml;
+using ReportLibrary.Engines.LegacyTools.ScriptConversion;
 using ReportLibrary.Engines.Reporting;
 using ReportLibrary.Engines.Reporting.Commands;
 using ReportLibrary.Engines.Reporting.ScriptParts;
@@ -269,6 +270,22 @@ namespace eldefen.Tests
                 ((System.Drawing.Color)ScriptPart.ConvertStringToValueType(typeof(System.Drawing.Color), "#FF0000")).ToArgb());
             Assert.Equal(false, ScriptPart.ConvertStringToValueType(typeof(bool), "0"));
             Assert.Equal(HorzAligns.Right, GenericEditCommand.ConvertObjectToEditCommandHAlign("r"));
+        }
+
+        // Legacy script options: a number or a colour after its option name is read, and the options after it too.
+        [Fact]
+        public void LegacyNumberAndColourOptionsAreReadWithTheirValues()
+        {
+            LegacyOption.OptionTypes[LegacyOption.Options.SZ] = LegacyOption.OptionDataTypes.Number;
+            LegacyOption.OptionTypes[LegacyOption.Options.FG] = LegacyOption.OptionDataTypes.Color;
+            LegacyOption.OptionTypes[LegacyOption.Options.ITALIC] = LegacyOption.OptionDataTypes.Null;
+            System.Collections.ArrayList options = new System.Collections.ArrayList();
+
+            Assert.True(LegacyOption.Parse("SZ=12 FG=0,0,255 ITALIC", options));
+            Assert.Equal(new[] { LegacyOption.Options.SZ, LegacyOption.Options.FG, LegacyOption.Options.ITALIC },
+                options.Cast<LegacyOption>().Select(o => o.Option).ToArray());
+            Assert.Equal(12.0, ((LegacyOption)options[0]).Value);
+            Assert.Equal(System.Drawing.Color.FromArgb(0, 0, 255), ((LegacyOption)options[1]).Value);
         }
     }
 }

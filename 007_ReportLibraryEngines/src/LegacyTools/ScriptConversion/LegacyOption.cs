@@ -145,8 +145,8 @@ namespace ReportLibrary.Engines.LegacyTools.ScriptConversion
 
         public virtual bool ParseHelper(ref string ar_strPostOptionNameContent)
         {
-            // Only Text and RGBColor values are delimited; every other data type returns false
-            // without consuming input.
+            // Only Text and RGBColor values are delimited; every other data type reads the next
+            // whitespace-delimited word (a number, colour or field name).
             if (m_OptionDataType == OptionDataTypes.Text || m_OptionDataType == OptionDataTypes.RGBColor)
             {
                 try
@@ -178,7 +178,7 @@ namespace ReportLibrary.Engines.LegacyTools.ScriptConversion
                     throw ex;
                 }
             }
-            return false;
+            return ParseValue(ref ar_strPostOptionNameContent, false);
         }
 
         public static bool Parse(string a_strLegacyContent, System.Collections.ArrayList a_OptionList)
