@@ -64,11 +64,12 @@ namespace ReportLibrary.Engines.Rendering
         private LayoutContext layoutContext;
         /// <summary>
         /// Assigning a new context disposes the one it replaces, so a context handed in here
-        /// becomes owned by this cache.
+        /// becomes owned by this cache. A cache given none (the Desktop one) makes the system's
+        /// on first use.
         /// </summary>
         private LayoutContext LayoutContext
         {
-            get { return layoutContext; }
+            get { return layoutContext ?? (layoutContext = new LayoutContext()); }
             set
             {
                 if (layoutContext != null)
@@ -203,7 +204,7 @@ namespace ReportLibrary.Engines.Rendering
                     });
                 }
                 
-                if (LayoutContext != null)
+                if (layoutContext != null)
                 {
                     LayoutContext.Dispose();
                     LayoutContext = null;
