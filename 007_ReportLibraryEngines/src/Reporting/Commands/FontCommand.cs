@@ -65,10 +65,9 @@ namespace ReportLibrary.Engines.Reporting.Commands
 
 			// If the font does not have a regular style, try another:
 			if(!RefFont.FontFamily.IsStyleAvailable(FontStyle.Regular)){
-				RefFont.Dispose();
 				// Families that lack a regular face are retried under these suffixed names, and
 				// the first that loads becomes the reference font. If none loads, RefFont stays
-				// disposed and later measuring uses it.
+				// the family's own font.
 				string[] FontStyles = new string[] {"Demibold Roman", "Light", "ExtraBold", "Italic", "Medium", "SemiBold", "Thin", "Ultra", "UltraLight"};
 				foreach(string style in FontStyles)
 				{
@@ -83,6 +82,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
 					catch { test = null; }
 					if(test != null)
 					{
+						RefFont.Dispose();
 						RefFont = new Font(test, 12, FontStyleMatcher(FontStyle.Regular), GraphicsUnit.Point);
 						break;
 					}
