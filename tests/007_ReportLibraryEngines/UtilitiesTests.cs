@@ -61,6 +61,17 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void SetSystemSettingCreatesAnUnknownKeyOnlyWhenAsked()
+        {
+            Assert.False(SystemSetting.SetSystemSetting("/Display/Grid/Size", "Default", "12", false, false, false));
+            Assert.Empty(SystemSetting.GetRootSystemSettings());
+
+            Assert.True(SystemSetting.SetSystemSetting("/Display/Grid/Size", "Default", "12", true, false, false));
+            Assert.True(SystemSetting.SetSystemSetting("/Display/Grid/Size", "Default", "14", false, false, false));
+            Assert.Equal("14", SystemSetting.GetSystemSettingValue("/Display/Grid/Size", "Default", false, null));
+        }
+
+        [Fact]
         public void SystemSettingsLoadFailsOnMissingOrForeignFiles()
         {
             Assert.False(SystemSetting.Load(Path.Combine(m_dir, "none.xml")));

@@ -513,7 +513,10 @@ namespace ReportLibrary.Utilities
 
 			try
 			{
-				SystemSetting objSystemSetting = GetSystemSetting(a_strFullKey);
+				// GetSystemSetting creates a missing key, so an unknown key is only looked up when it
+				// may be created.
+				SystemSetting objSystemSetting = (a_bCreateAsNeeded || SystemSettingsByFullKey.ContainsKey(a_strFullKey)) ?
+					GetSystemSetting(a_strFullKey) : null;
 
 				if (objSystemSetting != null)
 				{
