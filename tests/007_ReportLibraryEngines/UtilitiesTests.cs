@@ -126,6 +126,22 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void ReportInformationLoadsTheAttributesItSaved()
+        {
+            ReportInformation info = new ReportInformation();
+            info.LoadAttributes(null);
+            info["AttributeWinTOTALVer"] = "7.1";
+            info["AttributeSoftwareRelease"] = "2K9";
+            XmlDocument doc = new XmlDocument();
+            XmlNode project = doc.AppendChild(doc.CreateElement("ProjectInfo"));
+            Assert.True(info.SaveAttributes(ref project));
+
+            ReportInformation loaded = new ReportInformation(project);
+            Assert.Equal("7.1", loaded["AttributeWinTOTALVer"]);
+            Assert.Equal(ReportInformation.eCountryCode.US, loaded.CountryCode);
+        }
+
+        [Fact]
         public void LegacyScriptLinesBecomeLegacyCommands()
         {
             LegacyFieldCommandBase.ForbiddenFieldnameKeywords = new Hashtable();

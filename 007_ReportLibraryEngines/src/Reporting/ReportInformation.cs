@@ -253,9 +253,8 @@ namespace ReportLibrary.Engines.Reporting
 					// kept in the child table above.
 					switch (node.Name)
 					{
-						// These three form keys are read from the element text. Most other
-						// attributes take the value of the node's first XML attribute, which
-						// throws if the node has none.
+						// Each value is read from the element text, where SaveAttributes writes
+						// it; the node's attribute is its LongName key.
 						case "AttributeOrderForm":
 							this[node.Name] = node.InnerText;
 							break;
@@ -266,47 +265,47 @@ namespace ReportLibrary.Engines.Reporting
 							this[node.Name] = node.InnerText;
 							break;
 						case "AttributeWinTOTALVer":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						case "AttributeDaVinciVer":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						case "AttributeSketchFilename":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						case "AttributeLatitude":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						case "AttributeLongitude":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						case "AttributeDemoID":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						case "AttributeAppraiserID":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						case "AttributeClientID":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						case "AttributeInspectorID":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						case "AttributeLenderID":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						case "AttributeBorrowerID":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						// The country is derived from the first two characters, compared without
 						// regard to case. A value starting "2K" gives US and anything else gives
 						// Canadian. Substring(0, 2) throws when the value is shorter than two
 						// characters.
 						case "AttributeSoftwareRelease":
-							m_eCountryCode = (String.Compare(node.Attributes[0].Value.Substring(0, 2), "2K", 
+							m_eCountryCode = (String.Compare(node.InnerText.Substring(0, 2), "2K", 
 								true) == 0 ? ReportInformation.eCountryCode.US : 
 								ReportInformation.eCountryCode.Canadian);
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						case "AttributeTitle":
 							this[node.Name] = node.InnerText;
@@ -315,55 +314,55 @@ namespace ReportLibrary.Engines.Reporting
 							// The counts go straight into the fields and never into the attribute
 							// table, so SaveAttributes does not write them back. A failed parse
 							// sets the field to 0.
-							Int32.TryParse(node.Attributes[0].Value, out m_nComps);
+							Int32.TryParse(node.InnerText, out m_nComps);
 							break;
 						case "AttributeRentalCount":
-							Int32.TryParse(node.Attributes[0].Value, out m_nRentals);
+							Int32.TryParse(node.InnerText, out m_nRentals);
 							break;
 						case "AttributeListingCount":
-							Int32.TryParse(node.Attributes[0].Value, out m_nListings);
+							Int32.TryParse(node.InnerText, out m_nListings);
 							break;
 						case "AttributeReportDLLBuild":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						case "AttributeLastSaveProduct":
-							Int32.TryParse(node.Attributes[0].Value, out m_nLastSaveProduct);
+							Int32.TryParse(node.InnerText, out m_nLastSaveProduct);
 							break;
 						case "AttributePersonalQualifier":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						case "AttributeProjectTypeQualifier":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						case "AttributePUDIndicator":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						case "AttributeFinancialAssistance":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						case "AttributeReportType":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						case "AttributePhotoVersion":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						case "AttributeFieldDataVersion":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						case "AttributeAthenaVersion":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						case "AttributePhotoHandlerVersion":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						case "AttributeImageHandlerVersion":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						case "AttributeBadCheckDigit":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						case "AttributeBadCheckDigitReason":
-							this[node.Name] = node.Attributes[0].Value;
+							this[node.Name] = node.InnerText;
 							break;
 						default:
 							break;
