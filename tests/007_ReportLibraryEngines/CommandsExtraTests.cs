@@ -68,8 +68,8 @@ namespace eldefen.Tests
 
             Assert.Equal(1, ScriptPart.Parse("Area == 9", null).CalculateValue(nav));
             Assert.Equal(0, ScriptPart.Parse("Area == Side", null).CalculateValue(nav));
-            // NotEqualTo compares truth values: 9 and 3 are both true, 9 and 0 differ.
-            Assert.Equal(false, ScriptPart.Parse("Area != Side", null).CalculateValue(nav));
+            // NotEqualTo compares the values: 9 and 3 differ, as do 9 and 0.
+            Assert.Equal(true, ScriptPart.Parse("Area != Side", null).CalculateValue(nav));
             Assert.Equal(true, ScriptPart.Parse("Area != 0", null).CalculateValue(nav));
 
             // A side holding the invalid-item marker makes the comparison invalid, not false.

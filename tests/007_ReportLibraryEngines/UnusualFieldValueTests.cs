@@ -37,6 +37,19 @@ namespace eldefen.Tests
             Assert.Equal(-1.0, ScriptPart.Parse("Area == 5", null).CalculateValue(new EngineNavigation(engine)));
         }
 
+        // NotEqualTo compares text as text, and numbers by value whatever their types.
+        [Fact]
+        public void NotEqualToComparesTextAndNumbersOfEitherType()
+        {
+            ReportEngine engine = LoadedEngine();
+            EngineNavigation nav = new EngineNavigation(engine);
+            engine.SetFieldText("Area", "north");
+            Assert.Equal(false, ScriptPart.Parse("Area != \"north\"", null).CalculateValue(nav));
+            Assert.Equal(true, ScriptPart.Parse("Area != \"south\"", null).CalculateValue(nav));
+            engine.SetFieldText("Area", "9");
+            Assert.Equal(false, ScriptPart.Parse("Area / 3 != Side", null).CalculateValue(nav));
+        }
+
         // Picking a missing file for an image field leaves the field's own image file on disk.
         [Fact]
         public void ImageFieldKeepsItsFileWhenTheNewOneIsMissing()
@@ -57,5 +70,6 @@ namespace eldefen.Tests
             File.Delete(png);
             File.Delete(form);
         }
+
     }
 }

@@ -44,11 +44,14 @@ namespace ReportLibrary.Engines.Reporting.ScriptParts
 		/// <returns></returns>
 		protected  override Object CalculateValueHelper(EngineNavigation a_Navigation)
 		{
-			// Both operands are converted to Boolean, so truth values are compared, not raw
-			// values. For example, 1 and 2 are both true, so the result is false. The two
-			// negations cancel out.
-			return !Convert.ToBoolean(this.ScriptParts[0].GetValue(a_Navigation)) !=
-				!Convert.ToBoolean(this.ScriptParts[1].GetValue(a_Navigation));
+			// Two numbers compare as numbers, whatever their types (a field's 3 equals 9 / 3);
+			// any other values compare as text.
+			Object oValue1 = this.ScriptParts[0].GetValue(a_Navigation);
+			Object oValue2 = this.ScriptParts[1].GetValue(a_Navigation);
+			Double dValue1, dValue2;
+			if (Double.TryParse(Convert.ToString(oValue1), out dValue1) && Double.TryParse(Convert.ToString(oValue2), out dValue2))
+				return dValue1 != dValue2;
+			return Convert.ToString(oValue1) != Convert.ToString(oValue2);
 		}
 		#endregion
 	}
