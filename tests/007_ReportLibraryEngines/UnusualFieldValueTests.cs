@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Xml;
 using ReportLibrary.Engines.Reporting;
 using ReportLibrary.Engines.Reporting.Commands;
+using ReportLibrary.Engines.Reporting.DataValues;
 using ReportLibrary.Engines.Reporting.ScriptParts;
 using Xunit;
 
@@ -71,5 +73,17 @@ namespace eldefen.Tests
             File.Delete(form);
         }
 
+        // An edit field's value saved to its node loads again with its text.
+        [Fact]
+        public void EditFieldValueLoadsItsSavedText()
+        {
+            EditFieldDataValue value = new EditFieldDataValue { Content = new EditContent("12  Oak St") };
+            XmlDocument doc = new XmlDocument();
+            XmlNode node = doc.AppendChild(doc.CreateElement(Consts.FIELD_DATA));
+            Assert.True(value.ToXmlNode(ref node, null));
+
+            EditFieldDataValue loaded = Assert.IsType<EditFieldDataValue>(FieldDataValue.FromXmlNode(node, new EditCommand()));
+            Assert.Equal("12  Oak St", loaded.Content.Text);
+        }
     }
 }

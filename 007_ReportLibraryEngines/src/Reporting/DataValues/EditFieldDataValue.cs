@@ -152,8 +152,14 @@ namespace ReportLibrary.Engines.Reporting.DataValues
       if (a_XmlNode.Name != Consts.FIELD_DATA)
         return Prompter.ShowError("Incompatible node");
 
-      // Content is not read back from the node; after loading it is always empty and analyzed.
-      m_Content = new EditContent();
+      // The text is read back from the spaces parts ToXmlNodeHelper writes; a chunk holds only
+      // its color and command, so it adds no text.
+      string strText = "";
+      XmlNode nodeFieldLine = a_XmlNode.SelectSingleNode(Consts.FIELD_LINE);
+      if (nodeFieldLine != null)
+        foreach (XmlNode nodePart in nodeFieldLine.SelectNodes(Consts.SPACES))
+          strText += nodePart.InnerText;
+      m_Content = new EditContent(strText);
       m_Content.Analyze();
 
       return true;

@@ -91,9 +91,9 @@ namespace ReportLibrary.Engines.Reporting.DataValues
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static FieldDataValue FromXmlNode( XmlNode a_XmlNode, ReportLibrary.Engines.Reporting.Commands.BaseFieldCommand a_FieldCommand)
         {
-            // Always builds the base type, so subclass FromXmlNodeHelper overrides are not reached
-            // through this method.
-            FieldDataValue oNew = new FieldDataValue();
+            // Builds the value type of the given field command, so its FromXmlNodeHelper reads the
+            // node; with no command, the base type.
+            FieldDataValue oNew = (a_FieldCommand != null) ? a_FieldCommand.CreateFieldDataValue() : new FieldDataValue();
 
             if( !oNew.FromXmlNodeHelper( a_XmlNode, a_FieldCommand ) )
                 return null;
