@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using eldefen.Common.Controls;
 using Xunit;
@@ -9,6 +10,7 @@ namespace eldefen.Tests
     public class HeaderPanelTests
     {
         private const int WM_NCLBUTTONDOWN = 0x00A1;
+        private const int WM_NCCALCSIZE = 0x0083;
 
         /// <summary>Records where the panel drew its close button and passes messages on to WndProc.</summary>
         private class TestHeaderPanel : HeaderPanel
@@ -25,6 +27,13 @@ namespace eldefen.Tests
             {
                 Point screen = this.PointToScreen(client);
                 Message m = Message.Create(this.Handle, WM_NCLBUTTONDOWN, IntPtr.Zero, new IntPtr((screen.Y << 16) | (screen.X & 0xFFFF)));
+                this.WndProc(ref m);
+            }
+
+            /// <summary>WM_NCCALCSIZE as Windows sends it at creation: WParam FALSE, LParam one RECT.</summary>
+            public void SendNonClientCalcSize(IntPtr rect)
+            {
+                Message m = Message.Create(IntPtr.Zero, WM_NCCALCSIZE, IntPtr.Zero, rect);
                 this.WndProc(ref m);
             }
         }
@@ -85,6 +94,27 @@ namespace eldefen.Tests
                 plain.SendNonClientClick(new Point(plain.Width - 12, 10));
                 Assert.Equal(0, raised);
                 Assert.False(plain.Closed);
+            }
+        }
+
+        [Fact]
+        public void NonClientCalcSizeWithOneRectangleWritesNothingPastIt()
+        {
+            // One RECT and the 16 bytes after it, which belong to someone else.
+            int[] memory = { 0, 0, 392, 304, 7, 7, 7, 7 };
+            IntPtr buffer = Marshal.AllocHGlobal(32);
+            try
+            {
+                Marshal.Copy(memory, 0, buffer, 8);
+                using (TestHeaderPanel panel = new TestHeaderPanel())
+                    panel.SendNonClientCalcSize(buffer);
+                int[] after = new int[8];
+                Marshal.Copy(buffer, after, 0, 8);
+                Assert.Equal(memory, after);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(buffer);
             }
         }
 

@@ -445,8 +445,9 @@ namespace eldefen.Common.Controls
 		#region Message Handlers
 		/// <summary>
 		/// The first rectangle at LParam is read as four ints. RecalcNonClientArea only reads it,
-		/// so it goes back as read; the call is what refreshes mrectNC and mrectClient. WVR_REDRAW
-		/// asks Windows to redraw the whole window.
+		/// so it goes back as read; the call is what refreshes mrectNC and mrectClient. Only with a
+		/// nonzero WParam does LParam hold more than that one rectangle, and then the second is
+		/// zeroed. WVR_REDRAW asks Windows to redraw the whole window.
 		/// </summary>
 		private void WmNCCalcSize(ref Message m)
 		{
@@ -463,10 +464,13 @@ namespace eldefen.Common.Controls
 			Marshal.WriteInt32(m.LParam, 4,  rect.Y);
 			Marshal.WriteInt32(m.LParam, 8,  rect.Width);
 			Marshal.WriteInt32(m.LParam, 12, rect.Height);
-			Marshal.WriteInt32(m.LParam, 16, 0);
-			Marshal.WriteInt32(m.LParam, 20, 0);
-			Marshal.WriteInt32(m.LParam, 24, 0);
-			Marshal.WriteInt32(m.LParam, 28, 0);
+			if(m.WParam != IntPtr.Zero)
+			{
+				Marshal.WriteInt32(m.LParam, 16, 0);
+				Marshal.WriteInt32(m.LParam, 20, 0);
+				Marshal.WriteInt32(m.LParam, 24, 0);
+				Marshal.WriteInt32(m.LParam, 28, 0);
+			}
 
 			m.Result = new IntPtr((int) (Win32.WVR.REDRAW));
 		}
