@@ -29,7 +29,11 @@ namespace eldefen.Common.Library
                 var keySerializer = new XmlSerializer(typeof(string));
                 var key = (string)keySerializer.Deserialize(reader);
                 string typeName = reader.ReadElementString("Type");
-                var valueType = Type.GetType(typeName);
+                // A value is a string or a primitive (a switch, a number) of the core library; no other
+                // type that the input names is resolved.
+                var valueType = typeof(string).Assembly.GetType(typeName.Split(',')[0].Trim());
+                if(valueType == null || (valueType != typeof(string) && !valueType.IsPrimitive))
+                    throw new InvalidOperationException("Unsupported setting type: " + typeName);
                 reader.ReadStartElement("Value");
                 var valueSerializer = new XmlSerializer(valueType);
                 object value = valueSerializer.Deserialize(reader);
