@@ -7,8 +7,8 @@ namespace eldefen.Common.Library
     public static class AdvApi
     {
         [DllImport("advapi32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
-        public static extern int LookupAccountNameW(string lpSystemName, string lpAccountName, ref IntPtr psid, ref int cbsid,
-            ref IntPtr domainName, ref int cbdomainLength, out int use);
+        public static extern int LookupAccountNameW(string lpSystemName, string lpAccountName, IntPtr psid, ref int cbsid,
+            IntPtr domainName, ref int cbdomainLength, out int use);
 
         [DllImport("advapi32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
         public static extern int ConvertSidToStringSidW(ref Advapi32.SID sid, ref IntPtr pStringSid);

@@ -251,18 +251,18 @@ namespace eldefen.Common.Library
                 IntPtr sid_ptr = IntPtr.Zero;
                 IntPtr domainName_ptr = IntPtr.Zero;
 
-                // Starting sizes of 128 go with null buffers; the first call is expected to fail
+                // Starting sizes of 0 go with null buffers; the first call is expected to fail
                 // with ERROR_INSUFFICIENT_BUFFER and write the real sizes back.
-                int cbSid = 128;
-                int cbDomainNameSize = 128;
+                int cbSid = 0;
+                int cbDomainNameSize = 0;
 
                 // Get size.
                 int rc = AdvApi.LookupAccountNameW(
                     systemName,
                     accountName,
-                    ref sid_ptr,
+                    sid_ptr,
                     ref cbSid,
-                    ref domainName_ptr,
+                    domainName_ptr,
                     ref cbDomainNameSize,
                     out int peUse);
 
@@ -288,9 +288,9 @@ namespace eldefen.Common.Library
                 rc = AdvApi.LookupAccountNameW(
                     systemName,
                     accountName,
-                    ref sid_ptr,
+                    sid_ptr,
                     ref cbSid,
-                    ref domainName_ptr,
+                    domainName_ptr,
                     ref cbDomainNameSize,
                     out peUse);
 
