@@ -44,8 +44,8 @@ namespace eldefen.Common.Library
             char[] spaceChars = { ' ' };
             string ptr = address.Trim();
             // The last token is removed only if the text ends in a 5-digit or ZIP+4 code;
-            // otherwise zip gets the last token and ptr is left unchanged.
-            zip = GetLastToken(ref ptr, spaceChars, ZipRegEx.IsMatch(ptr));
+            // otherwise zip is empty and ptr is left unchanged.
+            zip = ZipRegEx.IsMatch(ptr) ? GetLastToken(ref ptr, spaceChars, true) : string.Empty;
 
             // Parse the known states
             if (StateUtils.USStateInfoRegEx.IsMatch(ptr))

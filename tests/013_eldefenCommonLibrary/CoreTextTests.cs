@@ -43,6 +43,10 @@ namespace eldefen.Tests
             // No known state: the last two single words are taken as state and city.
             AddressParser.ParseCityStateZip("North Springfield Nowhere 12345", out city, out state, out zip);
             Assert.Equal(("Springfield", "Nowhere", "12345"), (city, state, zip));
+
+            // No ZIP at the end: zip stays empty and the state is still the last word.
+            AddressParser.ParseCityStateZip("Boston, MA", out city, out state, out zip);
+            Assert.Equal(("Boston", "MA", ""), (city, state, zip));
         }
 
         [Fact]
