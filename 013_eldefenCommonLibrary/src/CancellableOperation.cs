@@ -30,8 +30,7 @@ namespace eldefen.Common.Library
         private bool inProgress;
         private object result;
         /// <summary>
-        /// Guards Result; Start also reads whether the worker thread holds this lock to decide if
-        /// the run counts as cancelled.
+        /// Guards Result.
         /// </summary>
         private readonly object resultLock = new object();
 
@@ -209,12 +208,8 @@ namespace eldefen.Common.Library
                     }
                 }
 
-                // The run counts as cancelled only if the worker thread still holds resultLock
-                // here; that lock is then released before Completed is raised.
-                var cancelled = Monitor.IsEntered(resultLock);
-
-                if (cancelled)
-                    Monitor.Exit(resultLock);
+                // The run counts as cancelled when Cancel signalled its token.
+                var cancelled = cancellationToken.IsCancellationRequested;
 
                 // Raised after inProgress is cleared, so a Cancel from a Completed handler does
                 // not signal the token.

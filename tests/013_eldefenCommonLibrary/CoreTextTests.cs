@@ -49,6 +49,32 @@ namespace eldefen.Tests
             Assert.Equal(("Boston", "MA", ""), (city, state, zip));
         }
 
+        private class SelfCancellingOperation : CancellableOperation
+        {
+            public bool CancelWhileRunning;
+            public bool? Cancelled;
+
+            public SelfCancellingOperation() { Completed += (s, e) => Cancelled = e.Cancel; }
+
+            protected override void PerformOperation(AlaCancellationToken cancellationToken)
+            {
+                if (CancelWhileRunning)
+                    Cancel();
+            }
+        }
+
+        [Fact]
+        public void AnOperationCancelledWhileRunningCompletesAsCancelled()
+        {
+            var cancelled = new SelfCancellingOperation { CancelWhileRunning = true };
+            cancelled.Start(CancellableOperation.WaitOption.Wait);
+            var finished = new SelfCancellingOperation();
+            finished.Start(CancellableOperation.WaitOption.Wait);
+
+            Assert.True(cancelled.Cancelled);
+            Assert.False(finished.Cancelled);
+        }
+
         [Fact]
         public void AreasAreComputedAndShownInTheChosenUnits()
         {
