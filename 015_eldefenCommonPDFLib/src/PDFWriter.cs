@@ -366,7 +366,7 @@ namespace eldefen.Common.PDFLib
                 case PDFLibrary.ByteScout:
                     #region Bytescout Code
 
-                    if( ReferencePrinterName.Length > 0 )
+                    if( !string.IsNullOrEmpty( ReferencePrinterName ) )
                     {
                         ClearDC();
                         m_hRefDC = CreateDC( "Winspool", ReferencePrinterName, "", IntPtr.Zero );
@@ -395,7 +395,7 @@ namespace eldefen.Common.PDFLib
 
                 #region wPDF Selection
                 case PDFLibrary.wPDFControl:
-                    if( ReferencePrinterName.Length > 0 )
+                    if( !string.IsNullOrEmpty( ReferencePrinterName ) )
                     {
                         ClearDC();
                         m_hRefDC = CreateDC( "Winspool", ReferencePrinterName, "", IntPtr.Zero );

@@ -164,6 +164,26 @@ namespace eldefen.Tests
             Assert.False(File.Exists(path));
         }
 
+        // A writer whose reference printer was never set begins as with an empty name: the wPDF engine
+        // writes the page, the Bytescout engine begins nothing.
+        [Fact]
+        public void PDFWriter_ReferencePrinterNeverSet_BeginsAsWithoutPrinter()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            using (PDFWriter writer = new PDFWriter(PDFLibrary.ByteScout))
+                Assert.False(writer.BeginDoc(path));
+            using (PDFWriter writer = new PDFWriter(PDFLibrary.wPDFControl))
+            {
+                Assert.True(writer.BeginDoc(path));
+                Assert.True(writer.StartPage(612, 792, false));
+                writer.EndPage();
+                Assert.True(writer.EndDoc());
+            }
+            using (PdfDocument doc = PdfReader.Open(path, PdfDocumentOpenMode.Import))
+                Assert.Equal(1, doc.PageCount);
+            File.Delete(path);
+        }
+
         // An encrypted PDF through the writer: it asks for its password, and the key length and
         // permissions set on the writer reach the engine (SetAllProps' integer settings).
         [Fact]
