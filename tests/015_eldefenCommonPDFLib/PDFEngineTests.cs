@@ -251,6 +251,32 @@ namespace eldefen.Tests
             File.Delete(path);
         }
 
+        // The control's StartPage with a paper format, and without one (of DefaultSize): the format's
+        // portrait size in points.
+        [Fact]
+        public void PDFControl_StartPageWithFormat_WritesPageOfThatSize()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            using (PDFControl control = new PDFControl())
+            {
+                Assert.True(control.BeginDoc(path));
+                Assert.True(control.StartPage(ePage.Letter, false));
+                control.EndPage();
+                control.DefaultSize = ePage.DinA4;
+                Assert.True(control.StartPage());
+                control.EndPage();
+                control.EndDoc();
+            }
+            using (PdfDocument doc = PdfReader.Open(path, PdfDocumentOpenMode.Import))
+            {
+                Assert.Equal(612, doc.Pages[0].Width.Point, 1);
+                Assert.Equal(792, doc.Pages[0].Height.Point, 1);
+                Assert.Equal(595, doc.Pages[1].Width.Point, 1);
+                Assert.Equal(842, doc.Pages[1].Height.Point, 1);
+            }
+            File.Delete(path);
+        }
+
         [Fact]
         public void PDFControl_SecondBeginDocWhileOpen_Throws()
         {
