@@ -45,8 +45,8 @@ namespace eldefen.Common.PDFLib
         }
 
         // Width and height in points, in the order of ePage: Letter, Legal, Executive, A3, A4, A5,
-        // A6, A0, A1, A2, Quarto.
-        private static readonly int[][] s_PageSizes =
+        // A6, A0, A1, A2, Quarto. PDFControl's StartPage and StartWatermark read it too.
+        internal static readonly int[][] s_PageSizes =
         {
             new[] { 612, 792 }, new[] { 612, 1008 }, new[] { 522, 756 }, new[] { 842, 1191 },
             new[] { 595, 842 }, new[] { 420, 595 }, new[] { 298, 420 }, new[] { 2384, 3370 },

@@ -1065,22 +1065,9 @@ namespace eldefen.Common.PDFLib
 	}
 	[Description("Starts a page with a certain page\tformat")]
 	public bool StartPage(ePage format, bool landscape)
-	{ int w = 0, h = 0;
-		switch(format)
-		{ case ePage.DinA4: w = 595; h = 842; break;
-		  case ePage.DinA3: w = 842; h = 1191; break;
-		  case ePage.DinA5: w = 420; h = 595; break;
-		  case ePage.DinA0: w = 2384; h = 3370; break;
-		  case ePage.DinA1: w = 1684; h = 2384; break;
-		  case ePage.DinA2: w = 1191; h = 1684; break;
-		  case ePage.Executive: w = 522; h = 756; break;
-		  case ePage.Legal: w = 612; h = 1008; break;
-		  case ePage.Letter: w = 612; h = 792; break;
-		  case ePage.Quarto: w = 610; h = 780; break;
-		  case ePage.DinA6: w = 298; h = 420; break;
-		}
-	return StartPage(w,
-				   h ,landscape);
+	{ int[] size = BasePDFEngine.s_PageSizes[(int)format];
+	return StartPage(size[0],
+				   size[1] ,landscape);
 	}
 	[Description("Starts a page using the DefaultPageSize")]
 	public bool StartPage()
@@ -1090,29 +1077,16 @@ namespace eldefen.Common.PDFLib
 	[Description("Starts a watermark with a\tcertain\tpage format and\tname")]
 	public bool StartWatermark(string Name, ePage format)
 	{
-		int w = 0, h = 0;
-		switch(format)
-		{ case ePage.DinA4: w = 595; h = 842; break;
-		  case ePage.DinA3: w = 842; h = 1191; break;
-		  case ePage.DinA5: w = 420; h = 595; break;
-		  case ePage.DinA0: w = 2384; h = 3370; break;
-		  case ePage.DinA1: w = 1684; h = 2384; break;
-		  case ePage.DinA2: w = 1191; h = 1684; break;
-		  case ePage.Executive: w = 522; h = 756; break;
-		  case ePage.Legal: w = 612; h = 1008; break;
-		  case ePage.Letter: w = 612; h = 792; break;
-		  case ePage.Quarto: w = 610; h = 780; break;
-		  case ePage.DinA6: w = 298; h = 420; break;
-		}
+		int[] size = BasePDFEngine.s_PageSizes[(int)format];
 		// The same portrait size as in StartPage(ePage, bool) is sent to the engine and to StartPage.
-		int ret = wPDFWrap.StartWatermark(pdf_env,w,h, Name);
+		int ret = wPDFWrap.StartWatermark(pdf_env,size[0],size[1], Name);
 	  if (ret == wPDFDefines.WPDFW_ERROR)
 	  {
 		  page_is_open = false;
 		  wPDFWrap.EndPage(pdf_env);
 		  return false;
 	  }
-		return StartPage(w,h,
+		return StartPage(size[0],size[1],
 					   false);
 	}
 	[Description("Starts a watermark with the DafaultPageSize and a\tcertain\tname")]
