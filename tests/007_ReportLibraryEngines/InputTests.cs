@@ -181,5 +181,17 @@ namespace eldefen.Tests
             Assert.Equal("", m_Engine.GetFieldText("Quantity"));
             Assert.Null(Field("Taxable").GetFieldDataValueAsString(true));
         }
+
+        [Fact]
+        public void TabbingIntoAFieldWithAValueSelectsItAllSoTypingReplacesIt()
+        {
+            m_Engine.SetFieldText("Quantity", "12");
+            Click(Field("Price"), false);
+
+            Key(Keys.Tab);
+            Assert.Equal(2, m_Control.CurrentFieldState.SelectionLength);
+            Type("9");
+            Assert.Equal("9", m_Engine.GetFieldText("Quantity"));
+        }
     }
 }

@@ -181,9 +181,9 @@ namespace ReportLibrary.Engines.Rendering
         {
             this.FieldCommand = fieldCommand;
 
-            // A null or unprotected field gets an empty selection at index 0. Only a protected
+            // A null, empty or protected field gets an empty selection at index 0. Any other
             // field has its whole value selected.
-            if (this.FieldCommand == null || this.FieldCommand.IsNull || !this.FieldCommand.IsProtected)
+            if (this.FieldCommand == null || this.FieldCommand.IsNull || this.FieldCommand.IsProtected)
             {
                 this.CaretIndex = 0;
                 this.Select(0, 0);
