@@ -320,5 +320,25 @@ namespace eldefen.Tests
                 SideBySideFormBuilder.QuickListArrowSide.Right, null, null).BuildSxSForm());
             Assert.False(File.Exists(output));
         }
+
+        [Fact]
+        public void LegacyFieldLineNamedByACalculationKeywordIsRefused()
+        {
+            LegacyFieldCommandBase.ForbiddenFieldnameKeywords = new Hashtable { { "MAX", null } };
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                // The converter's notice about the reserved name is answered with OK.
+                var box = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Text == "Form Converter Says...");
+                if (box == null) return;
+                timer.Stop();
+                box.Controls.OfType<System.Windows.Forms.Button>().First().PerformClick();
+            };
+            timer.Start();
+            LegacyCommand max = LegacyCommand.Parse("EDIT MAX X10", null);
+            timer.Stop();
+
+            Assert.Null(max);
+        }
     }
 }

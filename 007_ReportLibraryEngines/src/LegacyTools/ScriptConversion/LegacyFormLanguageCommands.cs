@@ -699,7 +699,7 @@ namespace ReportLibrary.Engines.LegacyTools.ScriptConversion
             }
 
             // A reserved keyword fails the whole command, and FieldText is never set in that case.
-            if (!IsValidFieldName(ar_strPostCommandContent))
+            if (!IsValidFieldName(m_strFieldName))
             {
                 return (false);
             }
