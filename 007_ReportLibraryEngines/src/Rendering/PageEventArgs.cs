@@ -63,8 +63,9 @@ namespace ReportLibrary.Engines.Rendering
         /// <summary>
         /// Raised for a page together with the Graphics it is drawn onto.
         /// </summary>
-        public PagePaintEventArgs(PageCommand page, Graphics graphics) : base(null)
+        public PagePaintEventArgs(PageCommand page, Graphics graphics) : base(page)
         {
+            Graphics = graphics;
         }
 
         #endregion LOCAL DEFINED METHODS
