@@ -69,13 +69,13 @@ namespace ReportLibrary.Engines.LegacyTools.DataConversion
             if (!bIsExtends)
             {
                 Fg |= bytData[0];
-                // bytData[0] is a byte, so masks above 255 (1792, 63408) reduce to the bits that
-                // fit in the byte: Style always comes out 0 and Pts keeps only bits 4 to 7,
-                // shifted right 11.
+                // bytData[0] and bytData[1] make the attribute word, low byte first: Style is
+                // bits 8 to 10 of it and Pts bits 11 to 15.
+                int iAttr = bytData[0] | (bytData[1] << 8);
                 Bg |= (byte)((bytData[0] & 192) / 8);
                 Frame |= (byte)((bytData[0] & 48) / 16);
-                Style = (byte)((bytData[0] & 1792) / 256);
-                Pts = (byte)((bytData[0] & 63408) / 2048);
+                Style = (byte)((iAttr & 1792) / 256);
+                Pts = (byte)((iAttr & 63488) / 2048);
                 Face = "Arial";
             }
         }
