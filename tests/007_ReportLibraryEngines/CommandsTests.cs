@@ -287,5 +287,21 @@ namespace eldefen.Tests
             Assert.Equal(12.0, ((LegacyOption)options[0]).Value);
             Assert.Equal(System.Drawing.Color.FromArgb(0, 0, 255), ((LegacyOption)options[1]).Value);
         }
+
+        // Typing after every edit of a field has been undone starts a new undo item.
+        [Fact]
+        public void TypingAfterEveryEditIsUndoneStartsANewUndoItem()
+        {
+            EditInnerUndoStack stack = new EditInnerUndoStack();
+            stack.ResetStack(null);
+            Assert.True(stack.AddChange(EditInnerUndo.ActionTypes.Typing, 0, 0, 0, 1, new EditContent(""), false));
+            Assert.NotNull(stack.ExtractUndoItem());
+            Assert.Null(stack.ExtractUndoItem());
+
+            Assert.True(stack.AddChange(EditInnerUndo.ActionTypes.Typing, 0, 0, 0, 1, new EditContent(""), false));
+            EditInnerUndo item = stack.ExtractUndoItem();
+            Assert.Equal(1, item.NewContentLength);
+            Assert.Equal(0, item.CaretIndex);
+        }
     }
 }

@@ -139,7 +139,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
         {
             if (InUndoProcess) return false;
 
-            if (m_UndoStack.Count == 0 || a_bForceAsNewItem == true)
+            if (m_nUndoIndex < 0 || a_bForceAsNewItem == true)
             {
                 EditInnerUndo l_EditInnerUndo = new EditInnerUndo();
                 l_EditInnerUndo.ActionType = a_ActionType;
