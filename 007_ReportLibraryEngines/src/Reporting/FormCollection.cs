@@ -370,9 +370,15 @@ namespace ReportLibrary.Engines.Reporting
     /// </summary>
     public List<Commands.FormCommand> Clone()
     {
-      // The copy is made after the reader lock is released, so it can race with a writer running
-      // on another thread.
-      return new List<Commands.FormCommand>(Forms);
+      // The copy is made under the reader lock, so it cannot race with a writer running on
+      // another thread.
+      List<Commands.FormCommand> result = null;
+      ExecuteRead(
+        delegate
+        {
+          result = new List<Commands.FormCommand>(Forms);
+        });
+      return result;
     }
 
     /// <summary>
@@ -435,8 +441,14 @@ namespace ReportLibrary.Engines.Reporting
     /// </summary>
     public List<Commands.FormCommand> GetFormsAsList()
     {
-      // This copy is made without taking the lock, unlike GetFormsAsArrayList.
-      return new List<Commands.FormCommand>(m_lsForms);
+      // The copy is made under the reader lock, as in GetFormsAsArrayList.
+      List<Commands.FormCommand> result = null;
+      ExecuteRead(
+        delegate
+        {
+          result = new List<Commands.FormCommand>(m_lsForms);
+        });
+      return result;
     }
 
     /// <summary>
