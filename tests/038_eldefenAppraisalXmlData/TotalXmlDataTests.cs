@@ -104,5 +104,25 @@ namespace eldefen.Tests
             }
             Assert.False(transformation.IsConversionSupported("XAP", "1073"));
         }
+
+        [Fact]
+        public void EachXap_ReportsTheSubjectOfItsOwnFields()
+        {
+            Func<string, string, string> xap = (address, city) =>
+            {
+                TotalXmlForm form = new TotalXmlForm("1004UAD", "Uniform Residential Appraisal Report");
+                form.AddField(new TotalXmlField("Address", address));
+                form.AddField(new TotalXmlField("City", city));
+                return "<Xap version=\"1.0\">" + form.ToXmlNode().OuterXml + "</Xap>";
+            };
+
+            TOTALXmlDocument cedar = TOTALXmlDocument.FromXap(xap("3 Cedar Court", "Peoria"));
+            TOTALXmlDocument maple = TOTALXmlDocument.FromXap(xap("8 Maple Drive", "Decatur"));
+
+            Assert.Equal("3 Cedar Court", cedar.SubjectAddress);
+            Assert.Equal("Peoria", cedar.SubjectCity);
+            Assert.Equal("8 Maple Drive", maple.SubjectAddress);
+            Assert.Equal("Decatur", maple.SubjectCity);
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Xml;
 
 namespace eldefen.Appraisal.XmlData.TOTAL
@@ -35,9 +36,9 @@ namespace eldefen.Appraisal.XmlData.TOTAL
             // Throws if the root is not named Xap or has no version attribute, because
             // SelectSingleNode or the attribute indexer returns null.
             tdoc.version = doc.SelectSingleNode("Xap").Attributes["version"].InnerText;
-            // Field values are read from the shared TotalXmlData.Instance, not from the XML just
-            // loaded; only the version attribute comes from this document.
-            foreach (TotalXmlData.FieldData field in TotalXmlData.Instance.Fields)
+            // Field values are read from this document's Field elements (name and value
+            // attributes, as TotalXmlField writes them); the last of a name wins.
+            foreach (TotalXmlField field in doc.SelectNodes("Xap//Field").Cast<XmlElement>().Select(f => new TotalXmlField(f.GetAttribute("name"), f.GetAttribute("value"))))
                 if (field.Name == "ReportDescription")
                     tdoc.reportDescription = field.Value;
                 else if (field.Name == "Address")
