@@ -695,9 +695,9 @@ namespace eldefen.MapWiz
 
 			for( int nAddr = 0; nAddr < arrAddress.Length; nAddr++)
 			{
-				XmlNode nodeAddress = nodeItem.SelectSingleNode("address" + (nAddr == 0 ? "" : "#" + nAddr.ToString()));
+				XmlNode nodeAddress = nodeItem.SelectSingleNode("address" + (nAddr == 0 ? "" : nAddr.ToString()));
 				if (nodeAddress == null)
-					nodeAddress = nodeItem.AppendChild(nodeItem.OwnerDocument.CreateNode(XmlNodeType.Element, "address" + (nAddr == 0 ? "" : "#" + nAddr .ToString()), null));
+					nodeAddress = nodeItem.AppendChild(nodeItem.OwnerDocument.CreateNode(XmlNodeType.Element, "address" + (nAddr == 0 ? "" : nAddr .ToString()), null));
 
 				// Splits at the last space, so "123 MAIN ST 62701" gives address "123 MAIN ST" and
 				// zip "62701". With no space the whole string goes to the zip and the address text
@@ -722,9 +722,9 @@ namespace eldefen.MapWiz
 					nodeAddrPlus4 = nodeAddress.AppendChild(nodeAddress.OwnerDocument.CreateNode(XmlNodeType.Element, "zip-plus-four", null));
 
 				// Only the part before the first '-' is written, so "62701-1234" gives "62701".
-				arrAddress = oPostalItem.m_SecondAddr.Split('-');
-				for (int nPlus4 = 0; nPlus4 < arrAddress.Length; nPlus4++)
-					nodeAddrPlus4.InnerText = arrAddress[0];
+				string[] arrPlus4 = oPostalItem.m_SecondAddr.Split('-');
+				for (int nPlus4 = 0; nPlus4 < arrPlus4.Length; nPlus4++)
+					nodeAddrPlus4.InnerText = arrPlus4[0];
 			}
 		}
 
@@ -768,12 +768,12 @@ namespace eldefen.MapWiz
 
 				szKey = "_USPS_ZipPlus4" + (nAddr == 0 ? "" : "#" + nAddr.ToString());
 
-				arrAddress = oPostalItem.m_SecondAddr.Split('-');
-				for (int nPlus4 = 0; nPlus4 < arrAddress.Length; nPlus4++)
+				string[] arrPlus4 = oPostalItem.m_SecondAddr.Split('-');
+				for (int nPlus4 = 0; nPlus4 < arrPlus4.Length; nPlus4++)
 				WritePrivateProfileString(
 				szSection,		// section
 				szKey,		// key'
-				arrAddress[0],
+				arrPlus4[0],
 				gcArmstrongIniPath);
 			}
 		}

@@ -31,7 +31,7 @@ namespace eldefen.Tests
         {
             m_oServer.Dispose();
             CommonSettings.SettingsRoot = m_strOldRoot;
-            WizardMain.s_strVEAnnotationsXmlPath = WizardMain.s_strIniFile = null;
+            WizardMain.s_strVEAnnotationsXmlPath = WizardMain.s_strIniFile = WizardMain.s_strUserIni = null;
         }
 
         [Fact]
@@ -84,6 +84,29 @@ namespace eldefen.Tests
             oSubject.SaveIni(strIni);
             Assert.Equal("AE", IniFile.Read(strIni, "MapWiz", "SubjectProp.FEMA_FloodZone"));
             Assert.Equal("1", IniFile.Read(strIni, "MapWiz", "SubjectProp.FEMA_InFloodZone"));
+        }
+
+        [Fact]
+        public void SubjectPostalItemWithASecondAddressLineSavesBothLines()
+        {
+            string strIni = Path.Combine(m_strRoot, "Postal.user");
+            File.WriteAllText(strIni, "[subjectprop]\n");
+            WizardMain.s_strUserIni = strIni;
+            Config oConfig = new Config(1001d);
+            PropAddrSubject oSubject = new PropAddrSubject(oConfig, new PropDispOptions(oConfig));
+            oSubject.GetPostalInfo(oConfig);
+            PostalInfoItem oItem = oSubject.PostalItems.FindLast(i => i.m_Primary);
+            oItem.m_PrimaryAddr = "1200 MAPLE AVE 62704";
+            oItem.m_SecondAddr = "SPRINGFIELD IL 62704-1234";
+
+            XmlDocument oDoc = new XmlDocument();
+            oSubject.SaveXml_PostalItems(oDoc.AppendChild(oDoc.CreateElement("Subject")));
+            Assert.Equal("SPRINGFIELD IL", oDoc.SelectSingleNode("/Subject/USPS/postal-item/address1").FirstChild.Value);
+            Assert.Equal("62704-1234", oDoc.SelectSingleNode("/Subject/USPS/postal-item/address1/zip-code").InnerText);
+
+            oSubject.Save_PostalItems_Armstrong(false);
+            Assert.Equal("SPRINGFIELD IL", IniFile.Read(strIni, "subjectprop", "_USPS_StandardizedAddress#1"));
+            Assert.Equal("62704-1234", IniFile.Read(strIni, "subjectprop", "_USPS_ZipCode#1"));
         }
 
         [Fact]
