@@ -59,5 +59,18 @@ namespace eldefen.Tests
                 Assert.NotNull(oMain.Controls.OfType<MenuControl2>().Single());
             }
         }
+
+        [Fact]
+        public void DayRangeControl_LoadsItsImagesFromTheProgramFolder()
+        {
+            Type tDarla = typeof(frmMain).Assembly.GetType("eldefen.XSitesDesktop.UI.Controls.ctlDARLA", true);
+            using (Control oDarla = (Control)Activator.CreateInstance(tDarla))
+            {
+                PictureBox pb7 = (PictureBox)tDarla.GetField("pb7", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(oDarla);
+                Assert.NotNull(pb7.Image);
+                // The day label and the four images side by side.
+                Assert.Equal(51 + 20 + 26 + 34 + 51, oDarla.Width);
+            }
+        }
     }
 }

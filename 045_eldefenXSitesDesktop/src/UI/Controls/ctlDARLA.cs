@@ -132,8 +132,10 @@ namespace eldefen.XSitesDesktop.UI.Controls
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
 
-			this.BuildImage(@"Documents and Settings\jdoe\Desktop\7.png", @"Documents and Settings\jdoe\Desktop\720.png",
-							@"Documents and Settings\jdoe\Desktop\2060.png", @"Documents and Settings\jdoe\Desktop\60.png");
+			// The day-range images ship in the program folder.
+			string strFolder = AppDomain.CurrentDomain.BaseDirectory;
+			this.BuildImage(System.IO.Path.Combine(strFolder, "7.png"), System.IO.Path.Combine(strFolder, "720.png"),
+							System.IO.Path.Combine(strFolder, "2060.png"), System.IO.Path.Combine(strFolder, "60.png"));
 		}
 
 		/// <summary>
@@ -198,8 +200,9 @@ namespace eldefen.XSitesDesktop.UI.Controls
 				}
 				else
 				{
-					this.BuildImage(@"Documents and Settings\jdoe\Desktop\7.png", @"Documents and Settings\jdoe\Desktop\720.png",
-						@"Documents and Settings\jdoe\Desktop\2060.png", @"Documents and Settings\jdoe\Desktop\60.png");
+					string strFolder = AppDomain.CurrentDomain.BaseDirectory;
+					this.BuildImage(System.IO.Path.Combine(strFolder, "7.png"), System.IO.Path.Combine(strFolder, "720.png"),
+						System.IO.Path.Combine(strFolder, "2060.png"), System.IO.Path.Combine(strFolder, "60.png"));
 				}
 
 			}
