@@ -52,6 +52,7 @@ namespace Mercury.Library
         /// </summary>
         public VendorManagement()
         {
+            m_oUser = Get.User;
             m_arrVendorSoftware = new List<VendorSoftware>();
 
             Init();            
