@@ -786,17 +786,21 @@ namespace eldefen.XSitesDesktop.Plugins.LoanApps
 				if (this.Visible == true)
 					this.BeginInvoke(new NewLoanDataDelegate(this.ShowToastExport), oLoanApp);
 				else
-				{
-					// Shown as a toast when the plugin is hidden. It is placed 10 px inside the
-					// bottom-right of the primary working area, so a 1920 px wide area and a 300
-					// px toast give Left = 1610.
-					frmToast frmToast = new frmToast(oLoanApp);
-					// set the position of the new toaster
-					frmToast.Left = Screen.PrimaryScreen.WorkingArea.Right - frmToast.Width - 10;
-					frmToast.Top = Screen.PrimaryScreen.WorkingArea.Bottom - frmToast.Height - 10;
-					frmToast.ToastClicked += new eldefen.XSitesDesktop.Common.frmToastBase.ToastClickedDelegate(frmToast_ToastClicked);
-					frmToast.Show(this.Parent.Parent);
-				}
+					// Made and shown on the UI thread, as the export prompt is.
+					this.BeginInvoke(new MethodInvoker(delegate
+					{
+						// Shown as a toast when the plugin is hidden. It is placed 10 px inside the
+						// bottom-right of the primary working area, so a 1920 px wide area and a 300
+						// px toast give Left = 1610.
+						frmToast frmToast = new frmToast(oLoanApp);
+						// set the position of the new toaster
+						frmToast.Left = Screen.PrimaryScreen.WorkingArea.Right - frmToast.Width - 10;
+						frmToast.Top = Screen.PrimaryScreen.WorkingArea.Bottom - frmToast.Height - 10;
+						frmToast.ToastClicked += new eldefen.XSitesDesktop.Common.frmToastBase.ToastClickedDelegate(frmToast_ToastClicked);
+						// ShowToast puts it on the toasts' shared stack, which the toast's Load reads.
+						frmToast.Owner = (Form)this.Parent.Parent;
+						frmToast.ShowToast();
+					}));
 			}
 		}
 		private void ExportLoanToFolder(int nLoanAppID, string strFileName)

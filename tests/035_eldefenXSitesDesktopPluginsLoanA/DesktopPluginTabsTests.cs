@@ -66,8 +66,21 @@ namespace eldefen.Tests
                     Assert.DoesNotContain("Dashboard", oBar.Items.Cast<BaseItem>().Select(i => i.Text));
                     LoanApps oLoanApps = XSDPluginDesktop.Find<LoanApps>(oMain).Single();
                     Assert.Same(oMain, oLoanApps.Parent.Parent);
-                    Assert.Empty(XSDPluginDesktop.Find<Dashboard>(oMain));
+                    Assert.False(XSDPluginDesktop.Find<Dashboard>(oMain).Single().Visible);
                     Assert.True(XSitesServerFixture.PumpUntil(() => XSDPluginDesktop.Find<ctlLoanApp>(oMain).Count() == 2, 15000));
+
+                    // Back on the Dashboard, Loan Apps stays in the window, hidden, so its download-folder
+                    // scan still reaches the window as Parent.Parent.
+                    oTabs.SelectedTab = oTabs.Tabs.Cast<TabItem>().Single(t => t.Text == "Dashboard");
+                    Application.DoEvents();
+                    Assert.Same(oMain, oLoanApps.Parent.Parent);
+                    Assert.False(oLoanApps.Visible);
+                    // A loan file dropped into its download folder meanwhile is announced by a toast.
+                    string strDownloads = Path.Combine(oServer.DataDir, "downloads");
+                    Directory.CreateDirectory(strDownloads);
+                    oMain.XSDSettings.set_Setting("LOANAPPS_DownloadFolder", strDownloads);
+                    File.WriteAllText(Path.Combine(strDownloads, "ann.hcons"), "<LoanApp><LoanApplicationID>1</LoanApplicationID><BOFirst>Ann</BOFirst><BOLast>Smith</BOLast><Status>Submitted</Status></LoanApp>");
+                    Assert.True(XSitesServerFixture.PumpUntil(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "frmToast" && f.Owner == oMain), 15000));
                 }
             }
         }

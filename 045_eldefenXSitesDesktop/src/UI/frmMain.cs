@@ -102,10 +102,13 @@ namespace eldefen.XSitesDesktop.UI
 			Control oControl = oPlugin as Control;
 			if (oControl != null && oControl.Parent != pnlPlugin)
 			{
-				pnlPlugin.Controls.Clear();
 				oControl.Dock = DockStyle.Fill;
 				pnlPlugin.Controls.Add(oControl);
 			}
+			// The other tabs' plug-ins stay in the panel, hidden: they go on working (Loan Apps scans
+			// its download folder) and reach this window as Parent.Parent.
+			foreach (Control oPluginControl in pnlPlugin.Controls)
+				oPluginControl.Visible = oPluginControl == oControl;
 			tabStrip.Text = tabStrip.SelectedTab.Text;
 			tabStrip.Invalidate();
 		}
@@ -317,7 +320,12 @@ namespace eldefen.XSitesDesktop.UI
 			if (tabStrip.SelectedTab != null)
 			{
 				tabStrip.Tabs.Remove(tabStrip.SelectedTab);
-				pnlPlugin.Controls.Clear();
+				foreach (Control oPluginControl in pnlPlugin.Controls)
+					if (oPluginControl.Visible)
+					{
+						pnlPlugin.Controls.Remove(oPluginControl);
+						break;
+					}
 				tabStrip.SelectedTab = tabStrip.Tabs.Count > 0 ? tabStrip.Tabs[0] : null;
 			}
 		}
