@@ -124,6 +124,28 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void SaveWithAFileQueuedTakesTheSnapshotAndReturns()
+        {
+            using (var report = new alaReport(FormsDir))
+            {
+                string file;
+                string toc = OpenAndSnapshot(report, out file);
+                string photo = Path.Combine(m_dir, "front.jpg");
+                File.WriteAllText(photo, "photo");
+                var timeline = ReportTimelineController.GetInstance(report);
+                timeline.QueueSnapshotItem(new ReportTimelineSnapshotQueueItem(ReportTimelineSnapshotAction.AfterSave, DateTime.Now)
+                    { ReportTimelineItemSourcePath = photo, ReportTimelineItemSourceDir = m_dir + "\\", ReportTimelineItemType = ReportTimelineItemType.File });
+
+                // Called from a thread of its own, as from the editor's, and waited for a bounded time, so a Save
+                // that never returns fails the test instead of hanging the run.
+                var save = new Thread(() => timeline.Save(true)) { IsBackground = true };
+                save.Start();
+                Assert.True(save.Join(TimeSpan.FromSeconds(30)), "Save did not return");
+                Assert.Equal(2, ReportTimelineTableOfContents.FromFile(toc).Snapshots.Count);
+            }
+        }
+
+        [Fact]
         public void ASnapshotsNotesAndCommentWithAnAmpersandReadBackAsWritten()
         {
             ReportTimelineSnapshot snapshot = SaveAndLoadTwice(new ReportTimelineSnapshot { Notes = "Kitchen & bath", ReportComment = "Smith & Sons" });

@@ -1006,10 +1006,13 @@ namespace eldefen.Appraisal.Controllers {
 		public void Save(bool reportHasChanges) {
 			lock (this.snapshotContextQueueSyncObject) {
 				// A forced snapshot with an empty queue is not taken through this method.
-				if (this.snapshotContextQueue.Count != 0) {
-					this.TakeSnapshot(reportHasChanges);
+				if (this.snapshotContextQueue.Count == 0) {
+					return;
 				}
 			}
+
+			// Taken outside the lock: the snapshot's task takes the same lock to copy the queue.
+			this.TakeSnapshot(reportHasChanges);
 		}
 
 		/// <summary>
