@@ -74,6 +74,18 @@ namespace Mercury.Review
 		}
 
 		/// <summary>
+		/// Shows the finding the dialog was opened for.
+		/// </summary>
+		private void ReviewCommentsForm_Load(object sender, System.EventArgs e)
+		{
+			this.lblRuleID.Text      = m_reviewError.RuleID;
+			this.lblSection.Text     = m_reviewError.Section;
+			this.lblResult.Text      = m_reviewError.Result;
+			this.txtDescription.Text = m_reviewError.Description;
+			this.txtComment.Text     = m_reviewError.Comments;
+		}
+
+		/// <summary>
 		/// Runs on every activation, so focus returns to the comment box each time the dialog
 		/// regains focus.
 		/// </summary>
@@ -192,9 +204,9 @@ namespace Mercury.Review
 			//
 			this.lblResult.BackColor = System.Drawing.Color.WhiteSmoke;
 			this.lblResult.ForeColor = System.Drawing.Color.Black;
-			this.lblResult.Location = new System.Drawing.Point(96, 84);
+			this.lblResult.Location = new System.Drawing.Point(96, 12);
 			this.lblResult.Name = "lblResult";
-			this.lblResult.Size = new System.Drawing.Size(576, 300);
+			this.lblResult.Size = new System.Drawing.Size(576, 17);
 			this.lblResult.TabIndex = 5;
 			this.lblResult.UseWaitCursor = true;
 			//
@@ -313,6 +325,7 @@ namespace Mercury.Review
 			this.Text = " Review Comments";
 			this.UseWaitCursor = true;
 			this.Activated += new System.EventHandler(this.ReviewCommentsForm_Activated);
+			this.Load += new System.EventHandler(this.ReviewCommentsForm_Load);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 

@@ -150,5 +150,23 @@ namespace eldefen.Tests
                 Assert.Same(results.ReviewErrors[0], clicked);
             }
         }
+
+        [Fact]
+        public void TheCommentsDialogShowsTheFindingItIsOpenedFor()
+        {
+            ReviewError finding = ReviewXmlParser.ReadXml(ResultsXml).ReviewErrors[0];
+            using (var form = new ReviewCommentsForm(finding, true))
+            {
+                form.Show();
+                Application.DoEvents();
+                Assert.Equal("PRICE1", form.Controls["lblRuleID"].Text);
+                Assert.Equal("Sales Comparison", form.Controls["lblSection"].Text);
+                Assert.Equal("The sale price is missing.", form.Controls["lblResult"].Text);
+                Assert.Equal("Sale price", form.Controls["txtDescription"].Text);
+                Assert.Equal("Line one line two", form.Controls["txtComment"].Text);
+                // The result shows on its own row, not under the description box.
+                Assert.False(form.Controls["lblResult"].Bounds.IntersectsWith(form.Controls["txtDescription"].Bounds));
+            }
+        }
     }
 }
