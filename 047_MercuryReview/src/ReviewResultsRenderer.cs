@@ -62,9 +62,9 @@ namespace Mercury.Review
 	    public void Dispose()
 		//=========================================
 		{
-            // The public Dispose only drops the image references without disposing them and leaves
-            // the PDF writer alone; the fuller cleanup lives in Dispose(bool), which nothing shown
-            // calls.
+            // Disposes the images, the fonts and the PDF writer; the lines after it then find
+            // them released.
+            Dispose(true);
             m_ruleImageError       = null;
             m_ruleImageWarning     = null;
             m_ruleImageInformation = null;

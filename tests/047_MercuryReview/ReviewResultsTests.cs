@@ -168,5 +168,31 @@ namespace eldefen.Tests
                 Assert.False(form.Controls["lblResult"].Bounds.IntersectsWith(form.Controls["txtDescription"].Bounds));
             }
         }
+
+        [Fact]
+        public void TheRendererOfAPdfDisposesItsImagesAndPdfWriterWhenDisposed()
+        {
+            Type type = typeof(ReviewUtility).Assembly.GetType("Mercury.Review.ReviewResultsRenderer");
+            Func<object, string, object> field = (o, name) => type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+            string pdf = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            try
+            {
+                // As ReviewUtility.PrintToPdf uses it.
+                var renderer = (IDisposable)Activator.CreateInstance(type, ReviewXmlParser.ReadXml(ResultsXml), pdf, false);
+                type.GetMethod("BeginPrint").Invoke(renderer, null);
+                while ((bool)type.GetMethod("PrintPage").Invoke(renderer, new object[] { null, null })) { }
+                type.GetMethod("EndPrint").Invoke(renderer, null);
+                var image = (System.Drawing.Image)field(renderer, "m_ruleImageError");
+                object writer = field(renderer, "m_pdfWriter");
+
+                renderer.Dispose();
+                Assert.Throws<ArgumentException>(() => image.Width);
+                Assert.True((bool)writer.GetType().GetProperty("IsDisposed", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(writer));
+            }
+            finally
+            {
+                File.Delete(pdf);
+            }
+        }
     }
 }
