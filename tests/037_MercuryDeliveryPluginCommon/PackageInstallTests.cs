@@ -71,5 +71,22 @@ namespace eldefen.Tests
                 Assert.False(Directory.Exists(DeliveryPluginPackage.GetBinPath("NoSuchPlugin")));
             }
         }
+
+        [Fact]
+        public void APackageOfAnotherCoreLibraryUpdate_IsRefusedAsNotInstalled()
+        {
+            using (var mercury = new MercuryStandIn())
+            {
+                // Update 2 of the package, while the Core Library installed is update 3.
+                string package = Path.Combine(mercury.DataDir, "packages", "OldPlugin");
+                Directory.CreateDirectory(Path.Combine(package, "bin", "OldPlugin"));
+                foreach (string details in new[] { Path.Combine(package, "bin"), Path.Combine(package, "bin", "OldPlugin") })
+                    new PackageDetails { Name = "OldPlugin", Update = 2 }.Save(Path.Combine(details, PackageDetails.FileName));
+                AvailablePlugin plugin = Offered(mercury, "OldPlugin");
+
+                Exception ex = Assert.ThrowsAny<Exception>(() => new PackageUpdateProcess(plugin).InstallUpdates());
+                Assert.Contains("not compatible with the current Core Library version", ex.Message);
+            }
+        }
     }
 }

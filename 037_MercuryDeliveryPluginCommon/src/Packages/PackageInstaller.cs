@@ -145,6 +145,9 @@ namespace Mercury.DeliveryPlugin.Common.Packages
                         SafeDirectoryMove(strBackupPath, package.InstallPath);
                     }
                 }
+
+                // The caller learns that the package was not installed.
+                throw;
             }
         }
 
