@@ -370,15 +370,9 @@ namespace ReportLibrary.Engines.Reporting
     /// </summary>
     public List<Commands.FormCommand> Clone()
     {
-      // The copy is made under the reader lock, so it cannot race with a writer running on
-      // another thread.
-      List<Commands.FormCommand> result = null;
-      ExecuteRead(
-        delegate
-        {
-          result = new List<Commands.FormCommand>(Forms);
-        });
-      return result;
+      // The same copy as GetFormsAsList, made under the reader lock, so it cannot race with a
+      // writer running on another thread.
+      return GetFormsAsList();
     }
 
     /// <summary>
