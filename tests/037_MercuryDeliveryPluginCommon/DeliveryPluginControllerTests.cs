@@ -78,5 +78,23 @@ namespace eldefen.Tests
                 Assert.Null(controller.GetPage(3));
             }
         }
+
+        [Fact]
+        public void AConfigurationSavedWithPages_LoadsThemAgain()
+        {
+            Directory.CreateDirectory(m_dir);
+            string file = Path.Combine(m_dir, "TestPlugin.xml");
+            new PluginConfiguration
+            {
+                Name = "Test lender",
+                Pages = new PluginPageConfigurationCollection { new PluginPageConfiguration { Index = 1, Name = "Find order", TypeName = "eldefen.Tests.TestOrderPage" } },
+                PrecheckPages = new PluginPrecheckPageConfigurationCollection { new PluginPageConfiguration { Index = 1, Name = "Check report" } }
+            }.Save(file);
+
+            PluginConfiguration config = PluginConfiguration.FromFile(file);
+            Assert.Equal("Test lender", config.Name);
+            Assert.Equal("eldefen.Tests.TestOrderPage", Assert.Single(config.Pages).TypeName);
+            Assert.Equal("Check report", Assert.Single(config.PrecheckPages).Name);
+        }
     }
 }

@@ -234,17 +234,13 @@ namespace Mercury.DeliveryPlugin.Common.Configuration
             // Update is written unconditionally, so a file saved without that attribute comes back
             // with it set to 0.
             writer.WriteAttributeString("Update", m_nUpdate.ToString());
-            writer.WriteStartElement("Pages");
-            // A null collection still produces an empty Pages wrapper with whatever the serializer
-            // writes for null inside it.
+            // Each serializer writes its collection's own Pages or PrecheckPages element, the one
+            // ReadXml hands back to it; a null collection is written as a nil element.
             pageSer.Serialize(writer, m_pageCollection);
-            writer.WriteEndElement();
 
 
 
-            writer.WriteStartElement("PrecheckPages");
             preCheckSer.Serialize(writer, m_precheckPageCollection);
-            writer.WriteEndElement();
         }
         #endregion
     }
