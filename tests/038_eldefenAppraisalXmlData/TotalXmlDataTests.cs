@@ -106,6 +106,19 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void TheMismoXmlAttachment_IsTheMismoFileOfTheReport()
+        {
+            using (TotalXmlData data = new TotalXmlData(Package("Report", "Report.xml", "front.jpg")))
+            {
+                data.XMLDocument.SelectSingleNode("/REPORT/ADDENDA/ATTACHMENTS").InnerXml =
+                    "<ATTACHMENT TYPE=\"APPRAISALPDF\"><FILENAME>Report.pdf</FILENAME></ATTACHMENT>" +
+                    "<ATTACHMENT TYPE=\"MISMOXML\"><FILENAME>Mismo.xml</FILENAME></ATTACHMENT>";
+
+                Assert.Equal(Path.Combine(data.WorkingDirectory, "Mismo.xml"), data.GetAttachment(TotalXmlData.AttachmentType.MismoXml));
+            }
+        }
+
+        [Fact]
         public void EachXap_ReportsTheSubjectOfItsOwnFields()
         {
             Func<string, string, string> xap = (address, city) =>

@@ -1755,8 +1755,8 @@ namespace eldefen.Appraisal.XmlData.TOTAL
             {
                 case AttachmentType.MismoXml:
                     {
-                        // The MismoXml case reads the APPRAISALPDF attachment path.
-                        XmlNode attachment = XMLDocument.SelectSingleNode(AppraisalPdfXPath);
+                        // The MismoXml case reads the MISMOXML attachment path.
+                        XmlNode attachment = XMLDocument.SelectSingleNode(MismoXmlPath);
 
                         // The attachment path is resolved against the working folder and rejected
                         // (null) if it would resolve outside it, for example through "..".
