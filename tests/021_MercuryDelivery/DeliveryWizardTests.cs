@@ -121,6 +121,31 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void APackageAStepSetsAsTheWorkingXap_IsTheOneTheSmtpPluginSends()
+        {
+            using (new MercuryStandIn())
+            {
+                DeliveryWizardController wizard;
+                using (MainForm form = Start("<FIELD NAME=\"Price\">250000</FIELD>", out wizard, "Errors and omissions"))
+                {
+                    string revised = Path.Combine(m_dir, "Revised.xap");
+                    File.WriteAllText(revised, "REVISED PACKAGE OF 12 ELM STREET");
+                    wizard.SetHostPath(HostPath.WorkingXap, revised);
+                    Button next = Find<Button>(form, "btnNext");
+                    next.PerformClick();
+                    Assert.True(PumpUntil(() => wizard.CurrentPage.Name == "E-mail"), "on page " + wizard.CurrentPage);
+                    Find<TextBox>(form, "txtYourEmailAddress").Text = "reviewer@review.test";
+                    Find<TextBox>(form, "txtDestinationEmailAddress").Text = "client@lender.test";
+                    next.PerformClick();
+                    Assert.True(PumpUntil(() => wizard.CurrentPage.Name == "Delivered"), "on page " + wizard.CurrentPage);
+                    string mail = File.ReadAllText(Directory.GetFiles(Path.Combine(m_dir, "out")).Single());
+                    Assert.Contains("filename=Revised.xap", mail);
+                    Assert.Contains(Convert.ToBase64String(File.ReadAllBytes(revised)), mail);
+                }
+            }
+        }
+
+        [Fact]
         public void AReportWithAPlantedReviewError_StopsAtTheErrorsAndOmissionsPage()
         {
             using (new MercuryStandIn())

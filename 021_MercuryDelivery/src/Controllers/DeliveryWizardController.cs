@@ -241,12 +241,15 @@ namespace Mercury.Delivery.Controllers
         public void SetHostPath(HostPath hostPath, string strPath)
         {
 
-            // Only the Temporary path can be set here. Every other value leaves all paths
-            // unchanged.
+            // The temporary folder and the working XAP (the package a step opens to work on) can be
+            // set here. Every other value leaves all paths unchanged.
             switch (hostPath)
             {
                 case (HostPath.TemporaryDirectory):
                     TemporaryDirectory = strPath;
+                    break;
+                case (HostPath.WorkingXap):
+                    WorkingXapPath = strPath;
                     break;
             }
         }
