@@ -71,8 +71,8 @@ namespace Mercury.Delivery
                     this.ControlBox.Buttons.Next.Enabled = true;
                     generationPackageGmbtText = MercuryStrings.kSelectMoreDestinationText;
                 }
+            }
 
-            
             this.TitleText = MercuryStrings.kPleaseSelectDeliveryText;
             string selectDestinationText;
             switch (this.Host.PrintView.DocumentType)
@@ -85,19 +85,18 @@ namespace Mercury.Delivery
                     selectDestinationText = MercuryStrings.kSelectMismoDestinationText;
                     break;
 
-                    default:
-                        // Document types other than Print and Package get no prompt.
-                        selectDestinationText = string.Empty;
-                        break;
-                }
-
-                // Both package buttons get the same hint, anchored at each button's top-left
-                // corner.
-                var toolbar = new ToolTip();
-                toolbar.Show(generationPackageGmbtText, this.ControlBox.Buttons.GenerateAndPackage, new Point(0, 0));
-                var toolbarSplit = new ToolTip();
-                toolbarSplit.Show(generationPackageGmbtText, this.ControlBox.Buttons.SplitPackageButton, new Point(0, 0));
+                default:
+                    // Document types other than Print and Package get no prompt.
+                    selectDestinationText = string.Empty;
+                    break;
             }
+
+            // Both package buttons get the same hint, anchored at each button's top-left
+            // corner.
+            var toolbar = new ToolTip();
+            toolbar.Show(generationPackageGmbtText, this.ControlBox.Buttons.GenerateAndPackage, new Point(0, 0));
+            var toolbarSplit = new ToolTip();
+            toolbarSplit.Show(generationPackageGmbtText, this.ControlBox.Buttons.SplitPackageButton, new Point(0, 0));
 #endif
             this.PageTitle = "Please select a delivery destination";
         }
