@@ -86,6 +86,8 @@ namespace eldefen.Tests
 
                 Exception ex = Assert.ThrowsAny<Exception>(() => new PackageUpdateProcess(plugin).InstallUpdates());
                 Assert.Contains("not compatible with the current Core Library version", ex.Message);
+                // Its first install leaves no plug-in behind for the controller to load.
+                Assert.False(Directory.Exists(new DeliveryPluginPackage("OldPlugin").InstallPath));
             }
         }
     }

@@ -19,6 +19,7 @@ namespace Mercury.DeliveryPlugin.Common.Packages
             string strCurDateTime = DateTime.Now.ToString("yyyyMMddHHmmss");
             string strBackupPath = package.InstallPath + "_" + strCurDateTime;
             bool bHadExistingVersion = false;
+            bool bMovedIn = false;
 
             try
             {
@@ -36,6 +37,7 @@ namespace Mercury.DeliveryPlugin.Common.Packages
 
                 // Copy resources.
                 SafeDirectoryMove(strSourcePackagePath, package.InstallPath);
+                bMovedIn = true;
 
                 // Check if installing the delivery plugin with the source package name.
                 if (!String.IsNullOrEmpty(strSourcePackageName))
@@ -136,7 +138,8 @@ namespace Mercury.DeliveryPlugin.Common.Packages
             }
             catch(Exception)
             {
-                // The installation process failed, restore the existing if we deleted one during the process.
+                // The installation process failed, restore the existing if we deleted one during the process,
+                // else take out the package moved in.
                 if (!String.Equals(strSourcePackagePath, strBackupPath, StringComparison.CurrentCultureIgnoreCase))
                 {
                     if (bHadExistingVersion)
@@ -144,6 +147,8 @@ namespace Mercury.DeliveryPlugin.Common.Packages
                         TryDeleteDirectory(package.InstallPath, 5);
                         SafeDirectoryMove(strBackupPath, package.InstallPath);
                     }
+                    else if (bMovedIn)
+                        TryDeleteDirectory(package.InstallPath, 5);
                 }
 
                 // The caller learns that the package was not installed.
