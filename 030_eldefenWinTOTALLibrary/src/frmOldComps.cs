@@ -571,7 +571,7 @@ namespace eldefen.WinTOTAL.Library
             foreach ( DataGridViewRow oRow in this.dgCompsInReport.Rows)
                 if (oRow.Cells["Column1"].Value != null)
                     if (oRow.Cells["Column1"].Value.ToString() == "1")
-                        listRows.Add(oRow.Cells["Description"].Value.ToString());
+                        listRows.Add(oRow.Cells["PropType"].Value + CompManagerType.DelMarker + oRow.Cells["Description"].Value);
 
             // When nothing is ticked the user is asked whether to close; answering No leaves the
             // dialog open.
@@ -624,16 +624,19 @@ namespace eldefen.WinTOTAL.Library
             alaReport oReport = new alaReport(oXmlDoc);
             for (int i = 0; i < listRows.Count; i++)
             {
-                // A row that matches the subject's Changes to Sales value is renamed, so it is
-                // looked up under that name instead.
+                // A row that matches the subject's Changes to Sales value is renamed to that name.
                 if (oReport.IntegratedSubjectPage.ChangeToSales.GetFieldValue() == listRows[i].ToString())
                     listRows[i] = "Changes to Sales";
 
-                // Each description must hold CompManagerType.DelMarker. The address begins 3
-                // characters after the marker's position, so this code assumes the marker is 3
-                // characters long.
-                string strPropType = listRows[i].Substring(0, listRows[i].IndexOf(CompManagerType.DelMarker));
-                string strAddr = listRows[i].Substring(listRows[i].IndexOf(CompManagerType.DelMarker) + 3);
+                // Each ticked row is its comp type, CompManagerType.DelMarker and its address; a row
+                // renamed above holds no marker and names no comp, so it is skipped. The address
+                // begins 3 characters after the marker's position, so this code assumes the marker
+                // is 3 characters long.
+                int nMarker = listRows[i].IndexOf(CompManagerType.DelMarker);
+                if (nMarker == -1)
+                    continue;
+                string strPropType = listRows[i].Substring(0, nMarker);
+                string strAddr = listRows[i].Substring(nMarker + 3);
 
                 BaseCompInformation oCompInfo = oReport.GetCompInformation(strPropType);
                 foreach (IBaseReportComp oComp in oCompInfo.Comps())
