@@ -264,6 +264,26 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void ASubscriptionChangedInsideAHandlerTakesEffect()
+        {
+            ReportEngine engine = new ReportEngine();
+            int first = 0, second = 0;
+            ReportEngine.OnMouseDownHandler once = null;
+            once = (c, f, x, y, b) =>
+            {
+                first++;
+                engine.OnMouseDown -= once;
+                engine.OnMouseDown += (c2, f2, x2, y2, b2) => second++;
+            };
+            engine.OnMouseDown += once;
+
+            engine.MouseDown(null, null, 1, 2, MouseButtons.Left);
+            engine.MouseDown(null, null, 1, 2, MouseButtons.Left);
+            Assert.Equal(1, first);
+            Assert.Equal(1, second);
+        }
+
+        [Fact]
         public void CommandIdDictionaryEnumeratesEveryGroup()
         {
             CommandIdDictionary dictionary = new CommandIdDictionary();

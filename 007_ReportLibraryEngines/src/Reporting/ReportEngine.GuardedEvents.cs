@@ -25,14 +25,14 @@ namespace ReportLibrary.Engines.Reporting
 		public event OnMouseDownHandler OnMouseDown
 		{
 			// The add and remove accessors share the InEvent flag with the raise methods. A
-			// subscribe or unsubscribe made while any handler is running is only recorded in
-			// EventsCache. The delegate list keeps its old contents, so a handler that detaches
-			// itself during its own call is still attached when that call returns.
+			// subscribe or unsubscribe made while any handler is running is applied at once and
+			// leaves the flag set; the call already dispatching keeps its own handler list, so
+			// the change takes effect from the next raise.
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnMouseDown" );
+					m_OnMouseDown += value;
 				else
 				{
 					// InEvent is a plain bool, not a lock. NoInlining only keeps the accessor from
@@ -48,7 +48,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnMouseDown" );
+					m_OnMouseDown -= value;
 				else
 				{
 					this.InEvent = true;
@@ -104,7 +104,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnMouseUp" );
+					m_OnMouseUp += value;
 				else
 				{
 					this.InEvent = true;
@@ -117,7 +117,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnMouseUp" );
+					m_OnMouseUp -= value;
 				else
 				{
 					this.InEvent = true;
@@ -159,7 +159,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnMouseClick" );
+					m_OnMouseClick += value;
 				else
 				{
 					this.InEvent = true;
@@ -172,7 +172,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnMouseClick" );
+					m_OnMouseClick -= value;
 				else
 				{
 					this.InEvent = true;
@@ -214,7 +214,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnHyperlinkClick" );
+					m_OnHyperlinkClick += value;
 				else
 				{
 					this.InEvent = true;
@@ -227,7 +227,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnHyperlinkClick" );
+					m_OnHyperlinkClick -= value;
 				else
 				{
 					this.InEvent = true;
@@ -270,7 +270,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnFieldRightClick" );
+					m_OnFieldRightClick += value;
 				else
 				{
 					this.InEvent = true;
@@ -283,7 +283,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnFieldRightClick" );
+					m_OnFieldRightClick -= value;
 				else
 				{
 					this.InEvent = true;
@@ -331,7 +331,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnMouseDoubleClick" );
+					m_OnMouseDoubleClick += value;
 				else
 				{
 					this.InEvent = true;
@@ -344,7 +344,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnMouseDoubleClick" );
+					m_OnMouseDoubleClick -= value;
 				else
 				{
 					this.InEvent = true;
@@ -386,7 +386,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnPreLoadImage" );
+					m_OnPreLoadImage += value;
 				else
 				{
 					this.InEvent = true;
@@ -399,7 +399,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnPreLoadImage" );
+					m_OnPreLoadImage -= value;
 				else
 				{
 					this.InEvent = true;
@@ -445,7 +445,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnDragDrop" );
+					m_OnDragDrop += value;
 				else
 				{
 					this.InEvent = true;
@@ -458,7 +458,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnDragDrop" );
+					m_OnDragDrop -= value;
 				else
 				{
 					this.InEvent = true;
@@ -500,7 +500,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnMouseLeftClick" );
+					m_OnMouseLeftClick += value;
 				else
 				{
 					this.InEvent = true;
@@ -513,7 +513,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnMouseLeftClick" );
+					m_OnMouseLeftClick -= value;
 				else
 				{
 					this.InEvent = true;
@@ -555,7 +555,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnMouseRightClick" );
+					m_OnMouseRightClick += value;
 				else
 				{
 					this.InEvent = true;
@@ -568,7 +568,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnMouseRightClick" );
+					m_OnMouseRightClick -= value;
 				else
 				{
 					this.InEvent = true;
@@ -610,7 +610,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnMouseHover" );
+					m_OnMouseHover += value;
 				else
 				{
 					this.InEvent = true;
@@ -623,7 +623,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnMouseHover" );
+					m_OnMouseHover -= value;
 				else
 				{
 					this.InEvent = true;
@@ -666,7 +666,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnMouseEnter" );
+					m_OnMouseEnter += value;
 				else
 				{
 					this.InEvent = true;
@@ -679,7 +679,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnMouseEnter" );
+					m_OnMouseEnter -= value;
 				else
 				{
 					this.InEvent = true;
@@ -721,7 +721,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnMouseLeave" );
+					m_OnMouseLeave += value;
 				else
 				{
 					this.InEvent = true;
@@ -734,7 +734,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnMouseLeave" );
+					m_OnMouseLeave -= value;
 				else
 				{
 					this.InEvent = true;
@@ -776,7 +776,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnPreCalcChain" );
+					m_OnPreCalcChain += value;
 				else
 				{
 					this.InEvent = true;
@@ -789,7 +789,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnPreCalcChain" );
+					m_OnPreCalcChain -= value;
 				else
 				{
 					this.InEvent = true;
@@ -834,7 +834,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnPostCalcChain" );
+					m_OnPostCalcChain += value;
 				else
 				{
 					this.InEvent = true;
@@ -847,7 +847,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnPostCalcChain" );
+					m_OnPostCalcChain -= value;
 				else
 				{
 					this.InEvent = true;
@@ -890,7 +890,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnPostCalc" );
+					m_OnPostCalc += value;
 				else
 				{
 					this.InEvent = true;
@@ -903,7 +903,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnPostCalc" );
+					m_OnPostCalc -= value;
 				else
 				{
 					this.InEvent = true;
@@ -947,7 +947,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnPreCalc" );
+					m_OnPreCalc += value;
 				else
 				{
 					this.InEvent = true;
@@ -960,7 +960,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnPreCalc" );
+					m_OnPreCalc -= value;
 				else
 				{
 					this.InEvent = true;
@@ -1003,7 +1003,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnComboBoxSelected" );
+					m_OnComboBoxSelected += value;
 				else
 				{
 					this.InEvent = true;
@@ -1016,7 +1016,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnComboBoxSelected" );
+					m_OnComboBoxSelected -= value;
 				else
 				{
 					this.InEvent = true;
@@ -1072,7 +1072,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnPopulateComboBoxListValues" );
+					m_OnPopulateComboBoxListValues += value;
 				else
 				{
 					this.InEvent = true;
@@ -1085,7 +1085,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnPopulateComboBoxListValues" );
+					m_OnPopulateComboBoxListValues -= value;
 				else
 				{
 					this.InEvent = true;
@@ -1129,7 +1129,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnComboBoxArrowEvent" );
+					m_OnComboBoxArrowPressed += value;
 				else
 				{
 					this.InEvent = true;
@@ -1144,7 +1144,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnComboBoxArrowEvent" );
+					m_OnComboBoxArrowPressed -= value;
 				else
 				{
 					this.InEvent = true;
@@ -1187,7 +1187,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnComboBoxMouseClick" );
+					m_OnComboBoxMouseClick += value;
 				else
 				{
 					this.InEvent = true;
@@ -1200,7 +1200,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnComboBoxMouseClick" );
+					m_OnComboBoxMouseClick -= value;
 				else
 				{
 					this.InEvent = true;
@@ -1271,7 +1271,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnAllowDragDrop" );
+					m_OnAllowDragDrop += value;
 				else
 				{
 					this.InEvent = true;
@@ -1284,7 +1284,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnAllowDragDrop" );
+					m_OnAllowDragDrop -= value;
 				else
 				{
 					this.InEvent = true;
@@ -1336,7 +1336,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnPaste" );
+					m_OnPaste += value;
 				else
 				{
 					this.InEvent = true;
@@ -1349,7 +1349,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnPaste" );
+					m_OnPaste -= value;
 				else
 				{
 					this.InEvent = true;
@@ -1392,7 +1392,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnReportChanged" );
+					m_OnReportChanged += value;
 				else
 				{
 					this.InEvent = true;
@@ -1405,7 +1405,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnReportChanged" );
+					m_OnReportChanged -= value;
 				else
 				{
 					this.InEvent = true;
@@ -1448,7 +1448,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnCommandHideOnScreenChanged" );
+					m_OnCommandHideOnScreenChanged += value;
 				else
 				{
 					this.InEvent = true;
@@ -1461,7 +1461,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnCommandHideOnScreenChanged" );
+					m_OnCommandHideOnScreenChanged -= value;
 				else
 				{
 					this.InEvent = true;
@@ -1508,7 +1508,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnFieldValueChanged" );
+					m_OnFieldValueChanged += value;
 				else
 				{
 					this.InEvent = true;
@@ -1521,7 +1521,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnFieldValueChanged" );
+					m_OnFieldValueChanged -= value;
 				else
 				{
 					this.InEvent = true;
@@ -1565,7 +1565,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnDataValueChanged" );
+					m_OnDataValueChanged += value;
 				else
 				{
 					this.InEvent = true;
@@ -1578,7 +1578,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnDataValueChanged" );
+					m_OnDataValueChanged -= value;
 				else
 				{
 					this.InEvent = true;
@@ -1623,7 +1623,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnSendContentChangeNotice" );
+					m_OnSendContentChangeNotice += value;
 				else
 				{
 					this.InEvent = true;
@@ -1636,7 +1636,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnSendContentChangeNotice" );
+					m_OnSendContentChangeNotice -= value;
 				else
 				{
 					this.InEvent = true;
@@ -1679,7 +1679,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnLockStateChanged" );
+					m_OnLockStateChanged += value;
 				else
 				{
 					this.InEvent = true;
@@ -1692,7 +1692,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnLockStateChanged" );
+					m_OnLockStateChanged -= value;
 				else
 				{
 					this.InEvent = true;
@@ -1735,7 +1735,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnShowCopyCompPopupMenu" );
+					m_OnShowCopyCompPopupMenu += value;
 				else
 				{
 					this.InEvent = true;
@@ -1748,7 +1748,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnShowCopyCompPopupMenu" );
+					m_OnShowCopyCompPopupMenu -= value;
 				else
 				{
 					this.InEvent = true;
@@ -1796,7 +1796,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnTextChanged" );
+					m_OnTextChanged += value;
 				else
 				{
 					this.InEvent = true;
@@ -1809,7 +1809,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnTextChanged" );
+					m_OnTextChanged -= value;
 				else
 				{
 					this.InEvent = true;
@@ -1855,7 +1855,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnEditTextOverFlow" );
+					m_OnEditTextOverFlow += value;
 				else
 				{
 					this.InEvent = true;
@@ -1868,7 +1868,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnEditTextOverFlow" );
+					m_OnEditTextOverFlow -= value;
 				else
 				{
 					this.InEvent = true;
@@ -1987,9 +1987,9 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				// Guarded like the other events. Subscribing to debug output from inside a handler
-				// is only recorded, not applied.
+				// is applied at once and leaves the flag set.
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnDebugMessage" );
+					m_OnDebugMessage += value;
 				else
 				{
 					this.InEvent = true;
@@ -2002,7 +2002,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnDebugMessage" );
+					m_OnDebugMessage -= value;
 				else
 				{
 					this.InEvent = true;
@@ -2119,7 +2119,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized removeOnPreFormLoad" );
+					m_OnPreFormLoad += value;
 				else
 				{
 					this.InEvent = true;
@@ -2132,7 +2132,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnPreFormLoad" );
+					m_OnPreFormLoad -= value;
 				else
 				{
 					this.InEvent = true;
@@ -2236,7 +2236,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnPostFormLoad" );
+					m_OnPostFormLoad += value;
 				else
 				{
 					this.InEvent = true;
@@ -2249,7 +2249,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnPostFormLoad" );
+					m_OnPostFormLoad -= value;
 				else
 				{
 					this.InEvent = true;
@@ -2289,7 +2289,7 @@ namespace ReportLibrary.Engines.Reporting
 			{
 				// Guarded subscription, while the raise method PostFormLoadResult is not guarded.
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnPostFormLoadResult" );
+					m_OnPostFormLoadResult += value;
 				else
 				{
 					this.InEvent = true;
@@ -2302,7 +2302,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnPostFormLoadResult" );
+					m_OnPostFormLoadResult -= value;
 				else
 				{
 					this.InEvent = true;
@@ -2338,7 +2338,7 @@ namespace ReportLibrary.Engines.Reporting
 			{
 				// Guarded subscription, while the raise method FormRemoved is not guarded.
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnFormRemoved" );
+					m_OnFormRemoved += value;
 				else
 				{
 					this.InEvent = true;
@@ -2351,7 +2351,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnFormRemoved" );
+					m_OnFormRemoved -= value;
 				else
 				{
 					this.InEvent = true;
@@ -2389,7 +2389,7 @@ namespace ReportLibrary.Engines.Reporting
 			{
 				// Guarded subscription, while the raise method PostFormRemoved is not guarded.
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnPostFormRemoved" );
+					m_OnPostFormRemoved += value;
 				else
 				{
 					this.InEvent = true;
@@ -2402,7 +2402,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnPostFormRemoved" );
+					m_OnPostFormRemoved -= value;
 				else
 				{
 					this.InEvent = true;
@@ -2439,7 +2439,7 @@ namespace ReportLibrary.Engines.Reporting
 				// Guarded subscription, while the raise method RenderChildCommandToDevice is not
 				// guarded.
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnRenderChildCommandToDevice" );
+					m_OnRenderChildCommandToDevice += value;
 				else
 				{
 					this.InEvent = true;
@@ -2452,7 +2452,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnRenderChildCommandToDevice" );
+					m_OnRenderChildCommandToDevice -= value;
 				else
 				{
 					this.InEvent = true;
@@ -2500,7 +2500,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnPreLeaveField" );
+					m_OnPreLeaveField += value;
 				else
 				{
 					this.InEvent = true;
@@ -2513,7 +2513,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnPreLeaveField" );
+					m_OnPreLeaveField -= value;
 				else
 				{
 					this.InEvent = true;
@@ -2562,7 +2562,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnLeaveField" );
+					m_OnLeaveField += value;
 				else
 				{
 					this.InEvent = true;
@@ -2575,7 +2575,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnLeaveField" );
+					m_OnLeaveField -= value;
 				else
 				{
 					this.InEvent = true;
@@ -2623,7 +2623,7 @@ namespace ReportLibrary.Engines.Reporting
 			add
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnEnterField" );
+					m_OnEnterField += value;
 				else
 				{
 					this.InEvent = true;
@@ -2636,7 +2636,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnEnterField" );
+					m_OnEnterField -= value;
 				else
 				{
 					this.InEvent = true;
@@ -2682,7 +2682,7 @@ namespace ReportLibrary.Engines.Reporting
 				// Internal event, guarded the same way as the public ones. No raise method for it
 				// is declared here.
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized add OnRenderComboBoxButton" );
+					m_OnRenderComboBoxButton += value;
 				else
 				{
 					this.InEvent = true;
@@ -2695,7 +2695,7 @@ namespace ReportLibrary.Engines.Reporting
 			remove
 			{
 				if( this.InEvent )
-					this.EventsCache.Enqueue( "MethodImplOptions.Synchronized remove OnRenderComboBoxButton" );
+					m_OnRenderComboBoxButton -= value;
 				else
 				{
 					this.InEvent = true;
