@@ -52,6 +52,8 @@ namespace eldefen.Appraisal.Reviewer {
         public ReviewExclusions( alaReport a_Report )
         {
             m_oReport               = a_Report;
+            // The settings of the editor the report is open in (WinTOTAL), as ReviewEngine takes them.
+            m_oUserSettings         = SettingsManager.GetSettingsManager(ProductInfo.Applications.WinTOTAL).UserSettings;
             m_strFormCode           = m_oReport.FormCode; 
             m_strSecCode            = a_Report.ReportData["OVERRIDE_FORM_CODE"].Split(new char[] { '=' }, StringSplitOptions.RemoveEmptyEntries)[1];
         }
@@ -293,8 +295,14 @@ namespace eldefen.Appraisal.Reviewer {
                                         k.Add(f, true);
                                 }
 
-                                m_oReport.AddExcludedRules(k);
-                                m_oReport.AddOriginalExceptions(k);
+                                // Built from user settings alone there is no report: the rules are the user's.
+                                if (m_oReport == null)
+                                    UserExcludedRules       = k;
+                                else
+                                {
+                                    m_oReport.AddExcludedRules(k);
+                                    m_oReport.AddOriginalExceptions(k);
+                                }
 
                                 nRes = 0;
                                 return nRes;

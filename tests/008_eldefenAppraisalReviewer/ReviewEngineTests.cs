@@ -62,5 +62,20 @@ namespace eldefen.Tests
             Assert.Empty(clean.ReviewErrors);
             Assert.Equal(0, clean.ReviewErrorCount);
         }
+
+        [Fact]
+        public void ExclusionsOfAReportLoadTheUsersExclusionFile()
+        {
+            string file = AlaReportTests.MakeReport(m_dir, "TwoPageForm", "");
+            UserSettings settings = SettingsManager.GetSettingsManager(ProductInfo.Applications.WinTOTAL).UserSettings;
+            settings.ScriptLanguage = "CSharp";
+            settings.ReportReviewRuleFile = Path.Combine(m_dir, "exclusions.xml");
+            File.WriteAllText(settings.ReportReviewRuleFile, "<REPORT_SETTINGS><UCD_RULES>PRICE1</UCD_RULES></REPORT_SETTINGS>");
+            using (alaReport report = new alaReport(Path.Combine(TestDir, "Data")))
+            {
+                Assert.True(report.Open(file));
+                Assert.Equal(0, new ReviewExclusions(report).LoadSettings());
+            }
+        }
     }
 }
