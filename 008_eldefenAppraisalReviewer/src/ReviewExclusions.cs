@@ -25,14 +25,14 @@ namespace eldefen.Appraisal.Reviewer {
         {
             set;
             get;
-        }
+        } = new Dictionary<string, bool>();
 
 
         public Dictionary<string, bool> ReportExcludedRules
         {
             set;
             get;
-        }
+        } = new Dictionary<string, bool>();
         #endregion
 
 

@@ -14,7 +14,8 @@ namespace eldefen.Tests
 
         public void Dispose()
         {
-            Directory.Delete(m_dir, true);
+            if (Directory.Exists(m_dir))
+                Directory.Delete(m_dir, true);
         }
 
         /// <summary>Reviews a report whose Price field holds the given value, with the rule file downloaded from the Mercury stand-in.</summary>
@@ -76,6 +77,17 @@ namespace eldefen.Tests
                 Assert.True(report.Open(file));
                 Assert.Equal(0, new ReviewExclusions(report).LoadSettings());
             }
+        }
+
+        [Fact]
+        public void ARuleTheUserExcludesIsExcludedAndOthersAreNot()
+        {
+            ReviewExclusions exclusions = new ReviewExclusions(SettingsManager.GetSettingsManager(ProductInfo.Applications.WinTOTAL).UserSettings, "SALE", "SALE");
+            exclusions.UserExcludedRules.Add("PRICE1", true);
+            Assert.True(exclusions.IsRuleExcluded("PRICE1"));
+            Assert.Equal(ReviewExclusions.ReviewExclusionType.User, exclusions.GetRuleExclusionType("PRICE1"));
+            Assert.False(exclusions.IsRuleExcluded("ADDR1"));
+            Assert.Equal(ReviewExclusions.ReviewExclusionType.None, exclusions.GetRuleExclusionType("ADDR1"));
         }
     }
 }
