@@ -596,7 +596,7 @@ namespace eldefen.Examples.Host
                     AvailablePlugin plugin = AvailablePluginConfiguration.Load(Path.GetFullPath(args[2])).FindPluginByCode(args[3]);
                     if (plugin == null) { Console.Error.WriteLine("no plug-in " + args[3] + " in " + args[2]); return 1; }
                     try { new global::Mercury.DeliveryPlugin.Common.Packages.PackageUpdateProcess(plugin).InstallUpdates(); }
-                    catch (System.Net.WebException ex) { Console.Error.WriteLine("not installed: " + plugin.PackageName + " from " + plugin.UpdateURL + ": " + ex.Message); return 1; }
+                    catch (Exception ex) { Console.Error.WriteLine("not installed: " + plugin.PackageName + " from " + plugin.UpdateURL + ": " + ex.Message); return 1; }
                     Console.WriteLine("installed update " + global::Mercury.DeliveryPlugin.Common.Packages.PluginUpdateStatus.ForAvailablePlugin(plugin).CurrentPluginUpdate
                         + " in " + global::Mercury.DeliveryPlugin.Common.Packages.DeliveryPluginPackage.GetBinPath(plugin.PackageName));
                     return 0;
