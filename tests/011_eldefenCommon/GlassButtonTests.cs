@@ -93,6 +93,19 @@ namespace eldefen.Tests
             using (Bitmap bmp = Draw(button))
                 Assert.True(CountNear(bmp, Color.FromArgb(90, 170, 60), 40) > 0);
         }
+
+        [Fact]
+        public void HoverButtonDrawsTheShapeSetAfterConstruction()
+        {
+            HoverButton button = new HoverButton();
+            button.Size = new Size(80, 26);
+            button.OuterBorderColor = Color.Red;
+            button.Shape = GlassDraw.ButtonShape.Rectangle;
+
+            // The rectangle's red outline runs along all four sides.
+            using (Bitmap bmp = Draw(button))
+                Assert.True(CountNear(bmp, Color.Red, 100) > 2 * 80);
+        }
     }
 
     public class AlaCheckBoxTests

@@ -29,8 +29,7 @@ namespace eldefen.Common.Controls
         public HoverButton()
         {
             InitializeComponent();
-            // The shape is read once, when the button is built, and mShape still holds its default
-            // value at that point.
+            // The glass starts with mShape's default value; setting Shape passes the new one on.
             Glass = CreateGlassDraw(this);
         }
         /// <summary>
@@ -133,7 +132,7 @@ namespace eldefen.Common.Controls
         public GlassDraw.ButtonShape Shape
         {
             get { return mShape; }
-            set { mShape = value; }
+            set { mShape = value; Glass.Parameters.Shape = value; }
         }
 
         public Color ShineColor
