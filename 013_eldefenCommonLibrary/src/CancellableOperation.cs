@@ -163,9 +163,9 @@ namespace eldefen.Common.Library
         /// </param>
         public void Start(WaitOption wait)
         {
-            // Creates a token only when none was supplied, so a token supplied earlier is reused
-            // on every later start.
-            if (cancellationToken == null)
+            // Creates a token when none was supplied, or anew when its own was cancelled, so a
+            // token supplied earlier is reused on every later start.
+            if (cancellationToken == null || (cancellationTokenIsOwned && cancellationToken.IsCancellationRequested))
             {
                 cancellationToken = new AlaCancellationToken();
                 cancellationTokenIsOwned = true;

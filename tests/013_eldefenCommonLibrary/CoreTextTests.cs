@@ -76,6 +76,17 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void AnOperationStartedAgainAfterACancelledRunIsNotCancelled()
+        {
+            var operation = new SelfCancellingOperation { CancelWhileRunning = true };
+            operation.Start(CancellableOperation.WaitOption.Wait);
+            operation.CancelWhileRunning = false;
+            operation.Start(CancellableOperation.WaitOption.Wait);
+
+            Assert.False(operation.Cancelled);
+        }
+
+        [Fact]
         public void AreasAreComputedAndShownInTheChosenUnits()
         {
             var estimator = new cAreaEstimator();
