@@ -98,6 +98,24 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void MovedAndResizedPanelTakesItsNewBoundsAndRaisesResize()
+        {
+            using (Form form = new Form())
+            {
+                form.Size = new Size(600, 500);
+                TestHeaderPanel panel = ShowPanel(form, false);
+                int resized = 0;
+                panel.Resize += (s, e) => resized++;
+
+                panel.Bounds = new Rectangle(40, 30, 400, 300);
+                Application.DoEvents();
+
+                Assert.Equal(new Rectangle(40, 30, 400, 300), panel.Bounds);
+                Assert.True(resized > 0);
+            }
+        }
+
+        [Fact]
         public void NonClientCalcSizeWithOneRectangleWritesNothingPastIt()
         {
             // One RECT and the 16 bytes after it, which belong to someone else.

@@ -63,6 +63,7 @@ namespace eldefen.Common.Controls
 		/// </summary>
 		private Bitmap		m_bmpHeader				= null;
 		private bool		m_bClosed				= false;
+		private bool		m_bInWindowPosChanged	= false;
 		
 		private System.ComponentModel.IContainer components = null;
 
@@ -345,7 +346,8 @@ namespace eldefen.Common.Controls
 		}
 
 		/// <summary>
-		/// The five messages handled here skip base.WndProc; all others go to it.
+		/// WM_NCCALCSIZE, WM_NCPAINT and the two button-down messages handled here skip base.WndProc;
+		/// all others go to it.
 		/// </summary>
 		protected override void WndProc(ref Message m)
 		{
@@ -406,6 +408,13 @@ namespace eldefen.Common.Controls
                     }
 					break;
 				case (int) Win32.Message.WM_WINDOWPOSCHANGED:
+					base.WndProc (ref m);
+
+					// The frame changes below send this message again; that one only updates the bounds.
+					if (m_bInWindowPosChanged)
+						break;
+					m_bInWindowPosChanged = true;
+
 					Win32.User.SetWindowPos(this.Handle, new IntPtr((int) Win32.ZOrder.HWND_TOP), 0, 0, 0, 0, 
 											(int) Win32.PosFlags.SWP_FRAMECHANGED |
 											(int) Win32.PosFlags.SWP_NOMOVE |
@@ -421,6 +430,7 @@ namespace eldefen.Common.Controls
 
 					this.Invalidate();
 					this.InvalidateNC();
+					m_bInWindowPosChanged = false;
 					break;
 				default: 
 					base.WndProc (ref m);
