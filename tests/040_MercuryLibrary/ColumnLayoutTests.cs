@@ -1,9 +1,13 @@
+using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Threading;
 using System.Xml;
 using eldefen.Common.Library;
 using Mercury.Library;
+using Mercury.Library.Controls;
 using Xunit;
 
 namespace eldefen.Tests
@@ -81,6 +85,57 @@ namespace eldefen.Tests
             {
                 File.Delete(file);
             }
+        }
+
+        [Fact]
+        public void GridWithASingleFocusCell_LeftWithARowSelected_PaintsWithoutThrowing()
+        {
+            Exception error = null;
+            string current = null;
+            ThreadExceptionEventHandler onError = (s, e) => error = e.Exception;
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    using (var form = new Form { Width = 400, Height = 300 })
+                    {
+                        var grid = new alaDataGridView { Dock = DockStyle.Top, Height = 200, SelectionMode = DataGridViewSelectionMode.FullRowSelect, SingleFocusCellName = "colStatus", RowSelectedBorderColor = Color.Navy };
+                        grid.Columns.Add("colTracking", "Tracking #");
+                        grid.Columns.Add("colStatus", "Status");
+                        grid.Rows.Add("TRK1", "New");
+                        grid.Rows.Add("TRK2", "Open");
+                        var button = new Button { Dock = DockStyle.Bottom, Text = "Next" };
+                        form.Controls.Add(grid);
+                        form.Controls.Add(button);
+                        form.Show();
+                        grid.Focus();
+                        grid.CurrentCell = grid.Rows[1].Cells[0];
+                        Application.DoEvents();
+                        button.Focus();
+                        Application.DoEvents();
+                        using (var bitmap = new Bitmap(grid.Width, grid.Height))
+                            grid.DrawToBitmap(bitmap, new Rectangle(0, 0, grid.Width, grid.Height));
+                        Application.DoEvents();
+                        current = grid.CurrentCell.OwningColumn.Name + " " + grid.CurrentCell.RowIndex;
+                    }
+                }
+                catch (Exception ex) { error = ex; }
+            });
+            Application.ThreadException += onError;
+            try
+            {
+                thread.IsBackground = true;
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.Start();
+                Assert.True(thread.Join(20000), "the grid did not finish painting");
+            }
+            finally
+            {
+                Application.ThreadException -= onError;
+            }
+            Assert.Null(error);
+            // Once focus has left, the current cell is the single focus cell of the selected row.
+            Assert.Equal("colStatus 1", current);
         }
     }
 }

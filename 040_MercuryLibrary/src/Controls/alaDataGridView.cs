@@ -166,8 +166,8 @@ namespace Mercury.Library.Controls
             }
 
             // This applies only when the grid lacks focus and SingleFocusCellName is set, and
-            // Parent must not be null. SelectLastRow then moves the current cell to the
-            // "GTFMAILCENTERBINDERID" column of CurrentRow, so that column must exist.
+            // Parent must not be null. It only paints: the selection and current cell are set when
+            // focus leaves (OnLeave), as setting them here would paint the grid again.
             if (ContainsFocus == false && SingleFocusCellName != null)
             {
                 ////in essence, this means that MailMessages took focus from us
@@ -186,7 +186,6 @@ namespace Mercury.Library.Controls
                         e.RowBounds.Height - 1);
 
                     g.FillRectangle(Brushes.LightSteelBlue, rectangle);
-                    SelectLastRow();
                 }
             }
 
@@ -223,6 +222,14 @@ namespace Mercury.Library.Controls
         protected override void OnScroll(ScrollEventArgs e)
         {
             base.OnScroll(e);
+        }
+
+        protected override void OnLeave(EventArgs e)
+        {
+            base.OnLeave(e);
+
+            if (SingleFocusCellName != null && this.SelectedRows.Count > 0)
+                SelectLastRow();
         }
 
         protected override void OnMouseEnter(EventArgs e)
@@ -338,7 +345,7 @@ namespace Mercury.Library.Controls
             if (m_dgvSelectedRow != null)
             {
                 ClearSelection();
-                CurrentCell = Rows[CurrentRow.Index].Cells["GTFMAILCENTERBINDERID"];
+                CurrentCell = Rows[CurrentRow.Index].Cells[SingleFocusCellName];
             }
         }
 
