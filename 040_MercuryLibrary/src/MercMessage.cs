@@ -170,8 +170,7 @@ namespace Mercury.Library
             var msgBox = UIFactory.GetAppMessageBox();
             msgBox.ShowDontShowAgain = DontShowAgainVisible;
 
-            // Only OKCancel and AbortRetryIgnore change the button set. Any other value keeps the
-            // buttons the factory box shows by default.
+            // OK alone is the button set the factory box shows by default.
             if (Buttons == MessageBoxButtons.OKCancel)
             {
                 msgBox.ShowButtonCancel = true;
@@ -183,6 +182,19 @@ namespace Mercury.Library
                 msgBox.ShowButtonIgnore = true;
                 msgBox.ShowButtonAbort = true;
                 // Abort, Retry and Ignore replace OK rather than adding to it.
+                msgBox.ShowButtonOk = false;
+            }
+            else if (Buttons == MessageBoxButtons.YesNo || Buttons == MessageBoxButtons.YesNoCancel)
+            {
+                msgBox.ShowButtonYes = true;
+                msgBox.ShowButtonNo = true;
+                msgBox.ShowButtonCancel = Buttons == MessageBoxButtons.YesNoCancel;
+                msgBox.ShowButtonOk = false;
+            }
+            else if (Buttons == MessageBoxButtons.RetryCancel)
+            {
+                msgBox.ShowButtonRetry = true;
+                msgBox.ShowButtonCancel = true;
                 msgBox.ShowButtonOk = false;
             }
 

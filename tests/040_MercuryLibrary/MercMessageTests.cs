@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using eldefen.Common.Library;
+using Eldefen.Mercury;
 using Mercury.Library;
 using Xunit;
 
@@ -43,6 +45,36 @@ namespace eldefen.Tests
             Assert.False(oShown.ShowButton1 || oShown.ShowButton3);
             Assert.Equal("", oShown.ButtonText1);
             Assert.Equal(CompoundMessageBox.ButtonAlignment.Left, oShown.ButtonAlign3);
+        }
+
+        static IEnumerable<Button> VisibleButtons(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is Button b && b.Visible)
+                    yield return b;
+                foreach (Button inner in VisibleButtons(c))
+                    yield return inner;
+            }
+        }
+
+        [Theory]
+        [InlineData(MessageBoxButtons.YesNo, "No", new[] { "No", "Yes" })]
+        [InlineData(MessageBoxButtons.YesNoCancel, "Yes", new[] { "Cancel", "No", "Yes" })]
+        [InlineData(MessageBoxButtons.RetryCancel, "Retry", new[] { "Cancel", "Retry" })]
+        public void Show_OffersTheButtonsAsked_AndAnswersTheOneClicked(MessageBoxButtons buttons, string click, string[] expected)
+        {
+            string[] arrShown = null;
+            DialogResult result = MercuryStandIn.RunModal<MercMessageBox, DialogResult>(
+                () => MercMessage.Show("Save the order?", "Orders", buttons),
+                dlg =>
+                {
+                    arrShown = VisibleButtons(dlg).Select(b => b.Text).OrderBy(t => t).ToArray();
+                    Button button = VisibleButtons(dlg).FirstOrDefault(b => b.Text == click);
+                    if (button != null) button.PerformClick(); else dlg.Close();
+                });
+            Assert.Equal(expected, arrShown);
+            Assert.Equal((DialogResult)System.Enum.Parse(typeof(DialogResult), click), result);
         }
     }
 }

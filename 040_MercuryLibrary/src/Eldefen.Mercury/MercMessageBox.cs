@@ -14,7 +14,7 @@ namespace Eldefen.Mercury
         private readonly CheckBox chkDontShowAgain = new CheckBox();
         private readonly FlowLayoutPanel pnlLeft = new FlowLayoutPanel();
         private readonly FlowLayoutPanel pnlRight = new FlowLayoutPanel();
-        private readonly Button btnOk, btnCancel, btnAbort, btnRetry, btnIgnore;
+        private readonly Button btnOk, btnYes, btnNo, btnCancel, btnAbort, btnRetry, btnIgnore;
         private static readonly DialogResult[] SlotResults = { DialogResult.Yes, DialogResult.No, DialogResult.Cancel };
 
         public MercMessageBox()
@@ -39,6 +39,8 @@ namespace Eldefen.Mercury
             btnRetry = AddStandard("Retry", DialogResult.Retry, false);
             btnAbort = AddStandard("Abort", DialogResult.Abort, false);
             btnCancel = AddStandard("Cancel", DialogResult.Cancel, false);
+            btnNo = AddStandard("No", DialogResult.No, false);
+            btnYes = AddStandard("Yes", DialogResult.Yes, false);
             btnOk = AddStandard("OK", DialogResult.OK, true);
         }
 
@@ -54,6 +56,8 @@ namespace Eldefen.Mercury
         public bool ShowDontShowAgain { get { return chkDontShowAgain.Visible; } set { chkDontShowAgain.Visible = value; } }
         public bool DontShowAgainResult { get { return chkDontShowAgain.Checked; } set { chkDontShowAgain.Checked = value; } }
         public bool ShowButtonOk { get { return btnOk.Visible; } set { btnOk.Visible = value; } }
+        public bool ShowButtonYes { get { return btnYes.Visible; } set { btnYes.Visible = value; } }
+        public bool ShowButtonNo { get { return btnNo.Visible; } set { btnNo.Visible = value; } }
         public bool ShowButtonCancel { get { return btnCancel.Visible; } set { btnCancel.Visible = value; } }
         public bool ShowButtonAbort { get { return btnAbort.Visible; } set { btnAbort.Visible = value; } }
         public bool ShowButtonRetry { get { return btnRetry.Visible; } set { btnRetry.Visible = value; } }
