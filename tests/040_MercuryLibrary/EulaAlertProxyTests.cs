@@ -1,5 +1,7 @@
+using System.Linq;
 using System.Net;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Eldefen.Mercury;
 using Mercury.Library;
 using Mercury.Library.Classes;
@@ -96,6 +98,38 @@ namespace eldefen.Tests
             finally
             {
                 WebRequest.DefaultWebProxy = saved;
+            }
+        }
+
+        [Fact]
+        public void AutoDetectIsTheSystemsSetting()
+        {
+            const string path = @"Software\Microsoft\Windows\CurrentVersion\Internet Settings\Connections";
+            IWebProxy saved = WebRequest.DefaultWebProxy;
+            // The first key of the path that is not there yet, which the test takes away again.
+            string[] names = path.Split('\\');
+            string made = Enumerable.Range(1, names.Length).Select(n => string.Join(@"\", names, 0, n)).FirstOrDefault(k => Registry.CurrentUser.OpenSubKey(k) == null);
+            RegistryKey key = Registry.CurrentUser.CreateSubKey(path);
+            object old = key.GetValue("DefaultConnectionSettings");
+            try
+            {
+                WebRequest.DefaultWebProxy = new WebProxy();
+                // Version, counter, then the flags: 1 direct, 9 direct with auto-detect.
+                key.SetValue("DefaultConnectionSettings", new byte[] { 0x46, 0, 0, 0, 2, 0, 0, 0, 1, 0, 0, 0 }, RegistryValueKind.Binary);
+                Assert.False(AutomaticConfiguration.AutomaticallyDetectSettings);
+                key.SetValue("DefaultConnectionSettings", new byte[] { 0x46, 0, 0, 0, 3, 0, 0, 0, 9, 0, 0, 0 }, RegistryValueKind.Binary);
+                Assert.True(AutomaticConfiguration.AutomaticallyDetectSettings);
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = saved;
+                if (old != null)
+                    key.SetValue("DefaultConnectionSettings", old, RegistryValueKind.Binary);
+                else
+                    key.DeleteValue("DefaultConnectionSettings", false);
+                key.Close();
+                if (made != null)
+                    Registry.CurrentUser.DeleteSubKeyTree(made, false);
             }
         }
     }

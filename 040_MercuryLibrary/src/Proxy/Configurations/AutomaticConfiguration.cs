@@ -18,7 +18,13 @@ namespace Mercury.Library.Proxy.Configurations
             {
                 if (System.Net.WebRequest.DefaultWebProxy == null)
                     return false;
-                return System.Net.WebRequest.DefaultWebProxy.IsBypassed(new Uri("http://localhost:8132")) == true;
+                // The proxy object bypasses loopback whatever the setting: the setting is the auto-detect
+                // flag (8) of the flags at byte 8 of the system's default connection settings.
+                using (var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Internet Settings\Connections"))
+                {
+                    var settings = (key == null ? null : key.GetValue("DefaultConnectionSettings")) as byte[];
+                    return settings != null && settings.Length > 8 && (settings[8] & 8) != 0;
+                }
             }
         }
 
