@@ -1405,10 +1405,11 @@ namespace Mercury.PowerViews.Orders
                 }
             }
             // GetOrderInfo calls this with LoadOrders false. Passing true from there would call
-            // RefreshOrders, which calls GetOrderInfo again without end.
+            // RefreshOrders, which calls GetOrderInfo again without end. The reload asks for the
+            // current folder's page just set.
             if (LoadOrders)
             {
-                this.RefreshOrders();
+                this.RefreshOrders(this.ftFolders.CurrentNode, false);
             }
 
             // This runs last, so its pbNext and pbPrevious states and visibility override the ones

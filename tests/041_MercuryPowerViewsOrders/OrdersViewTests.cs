@@ -140,5 +140,23 @@ namespace eldefen.Tests
                 MercOrders.PollSeconds = seconds;
             }
         }
+
+        [Fact]
+        public void NextPage_ShowsTheSecondPageOfTheOrders()
+        {
+            using (new MercuryStandIn())
+                WithView(view =>
+                {
+                    // Two orders a page: the four orders of appraiser1 make two pages.
+                    typeof(Orders).GetField("_PageSize", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(view, 2);
+                    typeof(Orders).GetMethod("RefreshCurrentFolder", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, null);
+                    List<int> first = Listed(view);
+                    Assert.Equal(2, first.Count);
+                    typeof(Orders).GetMethod("pbNext_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { null, EventArgs.Empty });
+                    Application.DoEvents();
+                    Assert.Equal(2, Field<int>(view, "_CurrentPage"));
+                    Assert.Equal(new[] { 5001, 5002, 5003, 5004 }, first.Concat(Listed(view)).OrderBy(n => n));
+                });
+        }
     }
 }
