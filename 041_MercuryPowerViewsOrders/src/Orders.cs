@@ -1266,11 +1266,11 @@ namespace Mercury.PowerViews.Orders
                 }
                 else if (sender.Equals(this.lblSecondLink))
                 {
-                    this.NavigatePaging(2, true);
+                    this.NavigatePaging(int.Parse(this.lblSecondLink.Text), true);
                 }
                 else if (sender.Equals(this.lblThirdLink))
                 {
-                    this.NavigatePaging(3, true);
+                    this.NavigatePaging(int.Parse(this.lblThirdLink.Text), true);
                 }
             }
         }

@@ -142,7 +142,7 @@ namespace eldefen.Tests
         }
 
         [Fact]
-        public void NextPage_ShowsTheSecondPageOfTheOrders()
+        public void NextPageAndPageLink_ShowTheirPageOfTheOrders()
         {
             using (new MercuryStandIn())
                 WithView(view =>
@@ -156,6 +156,13 @@ namespace eldefen.Tests
                     Application.DoEvents();
                     Assert.Equal(2, Field<int>(view, "_CurrentPage"));
                     Assert.Equal(new[] { 5001, 5002, 5003, 5004 }, first.Concat(Listed(view)).OrderBy(n => n));
+                    // The page link "1" goes back to the first page.
+                    Label link = Field<Label>(view, "lblSecondLink");
+                    Assert.Equal("1", link.Text);
+                    typeof(Orders).GetMethod("lblLink_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { link, EventArgs.Empty });
+                    Application.DoEvents();
+                    Assert.Equal(1, Field<int>(view, "_CurrentPage"));
+                    Assert.Equal(first, Listed(view));
                 });
         }
     }
