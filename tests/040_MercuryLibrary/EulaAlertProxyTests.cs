@@ -102,7 +102,7 @@ namespace eldefen.Tests
         }
 
         [Fact]
-        public void AutoDetectIsTheSystemsSetting()
+        public void AutoDetectAndScriptAreTheSystemsSettings()
         {
             const string path = @"Software\Microsoft\Windows\CurrentVersion\Internet Settings\Connections";
             IWebProxy saved = WebRequest.DefaultWebProxy;
@@ -110,7 +110,8 @@ namespace eldefen.Tests
             string[] names = path.Split('\\');
             string made = Enumerable.Range(1, names.Length).Select(n => string.Join(@"\", names, 0, n)).FirstOrDefault(k => Registry.CurrentUser.OpenSubKey(k) == null);
             RegistryKey key = Registry.CurrentUser.CreateSubKey(path);
-            object old = key.GetValue("DefaultConnectionSettings");
+            RegistryKey settingsKey = Registry.CurrentUser.CreateSubKey(path.Substring(0, path.LastIndexOf('\\')));
+            object old = key.GetValue("DefaultConnectionSettings"), oldScript = settingsKey.GetValue("AutoConfigURL");
             try
             {
                 WebRequest.DefaultWebProxy = new WebProxy();
@@ -119,6 +120,14 @@ namespace eldefen.Tests
                 Assert.False(AutomaticConfiguration.AutomaticallyDetectSettings);
                 key.SetValue("DefaultConnectionSettings", new byte[] { 0x46, 0, 0, 0, 3, 0, 0, 0, 9, 0, 0, 0 }, RegistryValueKind.Binary);
                 Assert.True(AutomaticConfiguration.AutomaticallyDetectSettings);
+
+                // 5: direct with a configuration script, at the address AutoConfigURL.
+                settingsKey.SetValue("AutoConfigURL", "http://proxy.example/proxy.pac");
+                Assert.False(AutomaticConfiguration.UseAutomaticConfigurationScript);
+                Assert.Null(AutomaticConfiguration.AutomaticConfigurationScriptAddress);
+                key.SetValue("DefaultConnectionSettings", new byte[] { 0x46, 0, 0, 0, 4, 0, 0, 0, 5, 0, 0, 0 }, RegistryValueKind.Binary);
+                Assert.True(AutomaticConfiguration.UseAutomaticConfigurationScript);
+                Assert.Equal("http://proxy.example/proxy.pac", AutomaticConfiguration.AutomaticConfigurationScriptAddress);
             }
             finally
             {
@@ -127,7 +136,12 @@ namespace eldefen.Tests
                     key.SetValue("DefaultConnectionSettings", old, RegistryValueKind.Binary);
                 else
                     key.DeleteValue("DefaultConnectionSettings", false);
+                if (oldScript != null)
+                    settingsKey.SetValue("AutoConfigURL", oldScript);
+                else
+                    settingsKey.DeleteValue("AutoConfigURL", false);
                 key.Close();
+                settingsKey.Close();
                 if (made != null)
                     Registry.CurrentUser.DeleteSubKeyTree(made, false);
             }

@@ -18,13 +18,7 @@ namespace Mercury.Library.Proxy.Configurations
             {
                 if (System.Net.WebRequest.DefaultWebProxy == null)
                     return false;
-                // The proxy object bypasses loopback whatever the setting: the setting is the auto-detect
-                // flag (8) of the flags at byte 8 of the system's default connection settings.
-                using (var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Internet Settings\Connections"))
-                {
-                    var settings = (key == null ? null : key.GetValue("DefaultConnectionSettings")) as byte[];
-                    return settings != null && settings.Length > 8 && (settings[8] & 8) != 0;
-                }
+                return (ConnectionFlags() & 8) != 0;
             }
         }
 
@@ -38,7 +32,7 @@ namespace Mercury.Library.Proxy.Configurations
                 var proxy = System.Net.WebRequest.DefaultWebProxy;
                 if (proxy == null)
                     return false;
-                return proxy.GetProxy(new Uri("http://127.0.0.1/wpad.dat")).Host != "127.0.0.1";
+                return (ConnectionFlags() & 4) != 0;
             }
         }
 
@@ -54,11 +48,24 @@ namespace Mercury.Library.Proxy.Configurations
             {
                 if (System.Net.WebRequest.DefaultWebProxy == null)
                     return null;
-                var proxy = System.Net.WebRequest.DefaultWebProxy.GetProxy(new Uri("http://127.0.0.1/wpad.dat"));
-                if (proxy.Host != "127.0.0.1")
-                    return proxy.Host;
-                else
+                if ((ConnectionFlags() & 4) == 0)
                     return null;
+                using (var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Internet Settings"))
+                    return key == null ? null : key.GetValue("AutoConfigURL") as string;
+            }
+        }
+
+        /// <summary>
+        /// The flags at byte 8 of the system's default connection settings (4: configuration script,
+        /// 8: auto-detect), 0 when there are none. The proxy object cannot show them: it bypasses
+        /// loopback addresses whatever they are.
+        /// </summary>
+        static int ConnectionFlags()
+        {
+            using (var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Internet Settings\Connections"))
+            {
+                var settings = (key == null ? null : key.GetValue("DefaultConnectionSettings")) as byte[];
+                return settings != null && settings.Length > 8 ? settings[8] : 0;
             }
         }
     }
