@@ -100,5 +100,19 @@ namespace eldefen.Tests
 				Assert.True(bmp.GetPixel(100, 9).GetBrightness() < 0.9f, bmp.GetPixel(100, 9).ToString());
 			}
 		}
+
+		[Fact]
+		public void PodBoxDrawsItsShadowUnderTheOutline()
+		{
+			PodBox oBox = NewPodBox();
+			oBox.BackColor = Color.Lime;
+			using (Bitmap bmp = ShowAndCapture(oBox, new Size(200, 120)))
+			{
+				// The bottom rows lie outside the outline: the shadow's gradient darkens BackColor there,
+				// and its strips are drawn below.
+				Assert.True(bmp.GetPixel(50, 116).G < 240, bmp.GetPixel(50, 116).ToString());
+				Assert.NotEqual(Color.Lime.ToArgb(), bmp.GetPixel(50, 118).ToArgb());
+			}
+		}
 	}
 }

@@ -660,10 +660,11 @@ namespace eldefen.Common.Controls
 				// A premultiplied ARGB buffer keeps transparent pixels when it is drawn onto the
 				// control.
 				Bitmap image = new Bitmap(rectNC.Width,rectNC.Height,PixelFormat.Format32bppPArgb);
-				Region region = new Region(this.mpathMain);
+				Region region = new Region(rectNC);
 				Graphics oBufferGraphics = Graphics.FromImage(image);
 				oBufferGraphics.PageUnit = GraphicsUnit.Pixel;
-				// Drawing into the buffer is clipped to the main outline.
+				// Drawing into the buffer is clipped to the control, so the fill outside the
+				// outline and the shadow are drawn too.
 				oBufferGraphics.Clip = region;
 				this.DrawBorder(oBufferGraphics);
 				this.DrawShadow(oBufferGraphics);
