@@ -1,4 +1,3 @@
-#define DebugPDF
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;

@@ -218,6 +218,32 @@ namespace eldefen.Tests
             File.Delete(path);
         }
 
+        // BeginDoc with a file name alone keeps the permissions the caller set on the writer.
+        [Fact]
+        public void PDFWriter_WPDF_BeginDocWithFileName_KeepsCallersPermissions()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            using (PDFWriter writer = new PDFWriter(PDFLibrary.wPDFControl))
+            {
+                writer.ReferencePrinterName = "Reference Printer";
+                writer.UserPassword = "user";
+                writer.OwnerPassword = "owner";
+                writer.AllowPrint = false;
+                writer.AllowExtractContent = true;
+                Assert.True(writer.BeginDoc(path));
+                Assert.True(writer.StartPage(612, 792, false));
+                writer.EndPage();
+                Assert.True(writer.EndDoc());
+            }
+            using (PdfDocument doc = PdfReader.Open(path, "user", PdfDocumentOpenMode.Import))
+            {
+                int permissions = doc.SecurityHandler.Elements.GetInteger("/P");
+                Assert.Equal(0, permissions & 4);         // no printing
+                Assert.NotEqual(0, permissions & 16);     // copying
+            }
+            File.Delete(path);
+        }
+
         // StartPage with a paper format: a landscape Letter page is a 612 x 792 point sheet turned by 90
         // degrees, drawn in landscape.
         [Fact]
