@@ -68,5 +68,28 @@ namespace eldefen.Tests
                 }
             }
         }
+
+        // Stop called while a poll runs (here from its ShowMessage handler) ends the polling: no later poll
+        // shows the message again.
+        [Fact]
+        public void Stop_DuringAPoll_EndsPolling()
+        {
+            using (XSitesServerFixture oServer = new XSitesServerFixture())
+            {
+                File.WriteAllText(Path.Combine(oServer.DataDir, "messages.xml"), "<messages>"
+                    + "<message id='3' type='2' product='7' displaytype='4' displayonce='0' preventload='0' position='0' title='Now' page='http://127.0.0.1/c.html' windowsize='' closebutton='0' start='2001-01-01T00:00:00' end='2099-01-01T00:00:00' text='' />"
+                    + "</messages>");
+                ProductMessageTests.PointProductMessagesAt(oServer.Server.ProductMessagesUrl, 1);
+                int nShown = 0;
+                using (Messages oMessages = new Messages(7, 7, 1001))
+                {
+                    oMessages.ShowMessage += delegate(object sender, ShowMessageEventArgs e) { Interlocked.Increment(ref nShown); oMessages.Stop(); };
+                    oMessages.Start();
+                    Assert.True(SpinWait.SpinUntil(() => nShown > 0, 10000));
+                    Thread.Sleep(2500);
+                    Assert.Equal(1, nShown);
+                }
+            }
+        }
     }
 }

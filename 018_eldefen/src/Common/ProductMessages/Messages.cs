@@ -40,6 +40,8 @@ namespace eldefen.Common.ProductMessages
         private List<string> moErrors;
 
 		private System.Timers.Timer moTimer;
+		private bool mbStopped;
+		private readonly object moTimerLock = new object();
 
         #endregion
 
@@ -136,6 +138,7 @@ namespace eldefen.Common.ProductMessages
 			this.moTimer = new System.Timers.Timer((Settings.Default.PollRate * 1000));
 			this.moTimer.Enabled = false;
 			this.moTimer.Elapsed += new System.Timers.ElapsedEventHandler(this.moTimer_Elapsed);
+			this.mbStopped = false;
 			this.moTimer.Start();
 
 		}
@@ -143,13 +146,18 @@ namespace eldefen.Common.ProductMessages
 		public void Stop()
 		{
 
-			this.moTimer.Stop();
+			lock(this.moTimerLock)
+			{
+				this.mbStopped = true;
+				this.moTimer.Stop();
+			}
 
 		}
 
 		/// <summary>
 		/// The timer is stopped while work runs and restarted in finally, so polls never overlap,
-		/// and an exception still leads to the next poll.
+		/// and an exception still leads to the next poll. A Stop or Dispose during the poll keeps it
+		/// stopped.
 		/// </summary>
 		private void moTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs args)
 		{
@@ -216,7 +224,11 @@ namespace eldefen.Common.ProductMessages
 			}
 			finally
 			{
-				this.moTimer.Start();
+				lock(this.moTimerLock)
+				{
+					if(!this.mbStopped)
+						this.moTimer.Start();
+				}
 			}
 
 		}
@@ -282,7 +294,10 @@ namespace eldefen.Common.ProductMessages
 				if(disposing)
 				{
 					if(this.moTimer != null)
+					{
+						this.Stop();
 						this.moTimer.Dispose();
+					}
 				}
 			}
 
