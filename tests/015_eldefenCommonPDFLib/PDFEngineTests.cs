@@ -189,19 +189,11 @@ namespace eldefen.Tests
         [Fact]
         public void PDFWriter_WPDF_WithPassword_WritesEncryptedPDFWithPermissions()
         {
-            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
-            using (PDFWriter writer = new PDFWriter(PDFLibrary.wPDFControl))
+            string path = WritePasswordedPage(writer =>
             {
-                writer.ReferencePrinterName = "Reference Printer";
-                writer.UserPassword = "user";
-                writer.OwnerPassword = "owner";
                 writer.SecurityKeyLength = PDFSecurityKeyLength.Use128BitKey;
                 writer.AllowPrint = true;
-                Assert.True(writer.BeginDoc(path));
-                Assert.True(writer.StartPage(612, 792, false));
-                writer.EndPage();
-                Assert.True(writer.EndDoc());
-            }
+            });
 
             Assert.ThrowsAny<Exception>(() => PdfReader.Open(path, PdfDocumentOpenMode.Import).Dispose());
             using (PdfDocument doc = PdfReader.Open(path, "user", PdfDocumentOpenMode.Import))
@@ -222,19 +214,11 @@ namespace eldefen.Tests
         [Fact]
         public void PDFWriter_WPDF_BeginDocWithFileName_KeepsCallersPermissions()
         {
-            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
-            using (PDFWriter writer = new PDFWriter(PDFLibrary.wPDFControl))
+            string path = WritePasswordedPage(writer =>
             {
-                writer.ReferencePrinterName = "Reference Printer";
-                writer.UserPassword = "user";
-                writer.OwnerPassword = "owner";
                 writer.AllowPrint = false;
                 writer.AllowExtractContent = true;
-                Assert.True(writer.BeginDoc(path));
-                Assert.True(writer.StartPage(612, 792, false));
-                writer.EndPage();
-                Assert.True(writer.EndDoc());
-            }
+            });
             using (PdfDocument doc = PdfReader.Open(path, "user", PdfDocumentOpenMode.Import))
             {
                 int permissions = doc.SecurityHandler.Elements.GetInteger("/P");
@@ -242,6 +226,25 @@ namespace eldefen.Tests
                 Assert.NotEqual(0, permissions & 16);     // copying
             }
             File.Delete(path);
+        }
+
+        /// <summary>One page through a wPDF writer with user and owner passwords, set up further by the
+        /// caller before BeginDoc with a file name; returns the PDF's path.</summary>
+        static string WritePasswordedPage(Action<PDFWriter> setUp)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            using (PDFWriter writer = new PDFWriter(PDFLibrary.wPDFControl))
+            {
+                writer.ReferencePrinterName = "Reference Printer";
+                writer.UserPassword = "user";
+                writer.OwnerPassword = "owner";
+                setUp(writer);
+                Assert.True(writer.BeginDoc(path));
+                Assert.True(writer.StartPage(612, 792, false));
+                writer.EndPage();
+                Assert.True(writer.EndDoc());
+            }
+            return path;
         }
 
         // StartPage with a paper format: a landscape Letter page is a 612 x 792 point sheet turned by 90

@@ -91,6 +91,20 @@ namespace eldefen.Tests
             return form;
         }
 
+        /// <summary>From the page before E-mail: Next, the two addresses, Next to Delivered; returns the mail
+        /// the SMTP stand-in received.</summary>
+        string MailThroughTheEmailPage(MainForm form, DeliveryWizardController wizard)
+        {
+            Button next = Find<Button>(form, "btnNext");
+            next.PerformClick();
+            Assert.True(PumpUntil(() => wizard.CurrentPage.Name == "E-mail"), "on page " + wizard.CurrentPage);
+            Find<TextBox>(form, "txtYourEmailAddress").Text = "reviewer@review.test";
+            Find<TextBox>(form, "txtDestinationEmailAddress").Text = "client@lender.test";
+            next.PerformClick();
+            Assert.True(PumpUntil(() => wizard.CurrentPage.Name == "Delivered"), "on page " + wizard.CurrentPage + ": " + wizard.GetStateItem<object>(DeliveryReturnFlags.FAILED_DELIVERY));
+            return File.ReadAllText(Directory.GetFiles(Path.Combine(m_dir, "out")).Single());
+        }
+
         [Fact]
         public void TheWizardStartedOnAReport_GoesThroughTheSmtpPluginsPages_AndDeliversTheReportToTheSmtpServer()
         {
@@ -101,19 +115,12 @@ namespace eldefen.Tests
                 {
                     Assert.Equal("SMTP", wizard.DestinationPlugin.PluginCode);
                     Assert.Equal(6002, wizard.GetSelectedOrder().ProductItemID);
-                    Button next = Find<Button>(form, "btnNext");
-                    next.PerformClick();
-                    Assert.True(PumpUntil(() => wizard.CurrentPage.Name == "E-mail"), "on page " + wizard.CurrentPage);
-                    Find<TextBox>(form, "txtYourEmailAddress").Text = "reviewer@review.test";
-                    Find<TextBox>(form, "txtDestinationEmailAddress").Text = "client@lender.test";
-                    next.PerformClick();
-                    Assert.True(PumpUntil(() => wizard.CurrentPage.Name == "Delivered"), "on page " + wizard.CurrentPage + ": " + wizard.GetStateItem<object>(DeliveryReturnFlags.FAILED_DELIVERY));
-                    string mail = File.ReadAllText(Directory.GetFiles(Path.Combine(m_dir, "out")).Single());
+                    string mail = MailThroughTheEmailPage(form, wizard);
                     Assert.Contains("X-Envelope-To: client@lender.test", mail);
                     // the report, as the working XAP, is the attachment
                     Assert.Contains("filename=Report.xap", mail);
                     Assert.Contains(Convert.ToBase64String(File.ReadAllBytes(m_report)).Substring(0, 76), mail);
-                    next.PerformClick();
+                    Find<Button>(form, "btnNext").PerformClick();
                     Assert.True(PumpUntil(() => form.IsDisposed), "the wizard did not close after its last page");
                     Assert.Null(wizard.NotDeliveredReason);
                 }
@@ -131,14 +138,7 @@ namespace eldefen.Tests
                     string revised = Path.Combine(m_dir, "Revised.xap");
                     File.WriteAllText(revised, "REVISED PACKAGE OF 12 ELM STREET");
                     wizard.SetHostPath(HostPath.WorkingXap, revised);
-                    Button next = Find<Button>(form, "btnNext");
-                    next.PerformClick();
-                    Assert.True(PumpUntil(() => wizard.CurrentPage.Name == "E-mail"), "on page " + wizard.CurrentPage);
-                    Find<TextBox>(form, "txtYourEmailAddress").Text = "reviewer@review.test";
-                    Find<TextBox>(form, "txtDestinationEmailAddress").Text = "client@lender.test";
-                    next.PerformClick();
-                    Assert.True(PumpUntil(() => wizard.CurrentPage.Name == "Delivered"), "on page " + wizard.CurrentPage);
-                    string mail = File.ReadAllText(Directory.GetFiles(Path.Combine(m_dir, "out")).Single());
+                    string mail = MailThroughTheEmailPage(form, wizard);
                     Assert.Contains("filename=Revised.xap", mail);
                     Assert.Contains(Convert.ToBase64String(File.ReadAllBytes(revised)), mail);
                 }
