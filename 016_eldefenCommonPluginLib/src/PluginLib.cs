@@ -649,10 +649,9 @@ namespace eldefen.Common.PluginLib
         #region Private Methods
         private IPlugin CreatePluginInstance(DynamicPlugin plugin)
         {
-            // The type name is resolved with Type.GetType, so it must be assembly-qualified unless
-            // the type is already loadable. An unresolved name gives null, and CreateInstance then
-            // throws.
-            IPlugin oPlugin = (IPlugin)Activator.CreateInstance(System.Type.GetType(plugin.DLLTypeName));
+            // The type name is assembly-qualified, and its assembly is the DLL at PathToDLL, loaded
+            // from there. An unresolved name gives null, and CreateInstance then throws.
+            IPlugin oPlugin = (IPlugin)Activator.CreateInstance(System.Type.GetType(plugin.DLLTypeName, oName => System.Reflection.Assembly.LoadFrom(plugin.PathToDLL), null));
             return oPlugin;
         }
 

@@ -159,6 +159,19 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void PluginInItsOwnFolderOutsideTheProgramsPathIsLoadedFromItsFile()
+        {
+            // A plug-in assembly that only its folder under Plugins holds.
+            var parameters = new System.CodeDom.Compiler.CompilerParameters(new[] { typeof(PluginLibTestPlugin).Assembly.Location, typeof(IPlugin).Assembly.Location },
+                Path.Combine(dir, "Plugins", "FolderPlugin.dll"));
+            Assert.Empty(new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(parameters, "public class FolderPlugin : eldefen.Tests.PluginLibTestPlugin { }").Errors);
+            PluginController controller = CreateController(new PluginLibTestShell(),
+                Definition("Folder", false, "FolderPlugin, FolderPlugin", "Plugins/FolderPlugin.dll", ""));
+
+            Assert.Equal("FolderPlugin", controller.ActivatePlugin("Folder").GetType().Name);
+        }
+
+        [Fact]
         public void PluginWhoseFileIsMissingOrWhoseNameIsUnknownActivatesToNull()
         {
             PluginController controller = CreateController(new PluginLibTestShell(),
