@@ -717,9 +717,9 @@ namespace eldefen.Common.PluginLib
             List<ButtonItem> oOutList = new List<ButtonItem>();
             foreach (DynamicPlugin plugin in this.m_oPlugins)
             {
-                // Throws a NullReferenceException for a plugin that is marked Loaded but has no
-                // control, which happens after a failed load or after UnloadAllPlugins.
-                if (plugin.Loaded)
+                // A plugin marked Loaded without a control (after a failed load or after
+                // UnloadAllPlugins) has no menus.
+                if (plugin.Loaded && plugin.LoadedControl != null)
                 {
                     IPlugin oPlugin = plugin.LoadedControl;
                     List<DynamicMenu> oMenuList = oPlugin.GetMenuItems();

@@ -179,6 +179,7 @@ namespace eldefen.Tests
 
             Assert.Null(controller.ActivatePlugin("Missing"));
             Assert.Null(controller.ActivatePlugin("Nobody"));
+            Assert.Empty(controller.GetPluginMenus());
             Assert.Empty(PluginLibTestPlugin.Created);
             Assert.False(controller.CanActivePluginUnload());
         }
