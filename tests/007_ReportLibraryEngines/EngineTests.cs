@@ -446,5 +446,20 @@ namespace eldefen.Tests
             }
             Assert.Equal(new[] { "Up Price", "Down Price", "CtrlLeft Price", "Right Price", "ShiftEnter Price", "Enter Price" }, keys);
         }
+
+        // A check box joins the group of another whose group lists a field that is not on the form.
+        [Fact]
+        public void CheckBoxJoinsAGroupThatListsAFieldNotOnTheForm()
+        {
+            ReportEngine engine = LoadedEngine();
+            CheckBoxCommand approved = (CheckBoxCommand)engine.GetFields("Approved").Single();
+            approved.AddFieldGroup("G");
+            approved.FieldGroupsByName["G"].TargetFieldNames.Add("Missing", null);
+
+            CheckBoxCommand taxable = (CheckBoxCommand)engine.GetFields("Taxable").Single();
+
+            Assert.True(taxable.AddFieldToFieldGroup("G", "Approved"));
+            Assert.Equal(new[] { "Missing" }, taxable.FieldGroupsByName["G"].TargetFieldNames.Keys);
+        }
     }
 }

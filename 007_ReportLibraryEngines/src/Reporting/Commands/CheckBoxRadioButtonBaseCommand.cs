@@ -258,7 +258,7 @@ namespace ReportLibrary.Engines.Reporting.Commands
         /// <summary>
         /// With a null field name, this field is registered under its own name, or under a
         /// generated name if it has none yet. With a named field, that field's members of the same
-        /// group are copied into this field's group, each new member is refreshed, and the named
+        /// group are copied into this field's group, each new member that is loaded is refreshed, and the named
         /// field is expected to hold a group of this name already.
         /// </summary>
         public bool AddFieldToFieldGroup(string a_strFieldGroupName, string a_strFieldName)
@@ -298,13 +298,17 @@ namespace ReportLibrary.Engines.Reporting.Commands
                     foreach (string strFieldName in newFieldNames)
                     {
                         BaseControl bcControl = this.FindControlByFieldName(strFieldName, typeof(CheckBoxRadioButtonBaseControl));
-                        CheckBoxRadioButtonBaseCommand crbbcCommand = (CheckBoxRadioButtonBaseCommand)bcControl.ReportCommand;
+                        // A member that is not loaded has no control: it is listed but not refreshed.
+                        CheckBoxRadioButtonBaseCommand crbbcCommand = (bcControl != null) ? (CheckBoxRadioButtonBaseCommand)bcControl.ReportCommand : null;
 
                         if (!(fgFieldGroup.TargetFieldNames.ContainsKey(strFieldName)))
                         {
                             fgFieldGroup.TargetFieldNames.Add(strFieldName, null);
 
-                            crbbcCommand.UpdateGroup();
+                            if (crbbcCommand != null)
+                            {
+                                crbbcCommand.UpdateGroup();
+                            }
                         }
                     }
 
