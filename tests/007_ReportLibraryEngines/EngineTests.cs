@@ -447,6 +447,22 @@ namespace eldefen.Tests
             Assert.Equal(new[] { "Up Price", "Down Price", "CtrlLeft Price", "Right Price", "ShiftEnter Price", "Enter Price" }, keys);
         }
 
+        // A field joining a share with the adopt flag gives the share its value, and the other fields take it.
+        [Fact]
+        public void FieldAddedToAShareToAdoptGivesItsValueToTheShare()
+        {
+            ReportEngine engine = LoadedEngine();
+            EngineNavigation nav = new EngineNavigation(engine);
+            BaseFieldCommand price = engine.GetFields("Price").Single();
+            price.SetFieldDataValueFromString(nav, "5", false);
+            ReportLibrary.Engines.Reporting.DataValues.SharedValue share = new ReportLibrary.Engines.Reporting.DataValues.SharedValue("S", false);
+
+            Assert.True(share.AddSharingCommand(nav, engine.GetFields("Notes").Single(), false, true, true, false));
+            Assert.True(share.AddSharingCommand(nav, price, true, true, true, false));
+            Assert.Equal("5", share.Value);
+            Assert.Equal("5", engine.GetFieldText("Notes"));
+        }
+
         // A check box joins the group of another whose group lists a field that is not on the form.
         [Fact]
         public void CheckBoxJoinsAGroupThatListsAFieldNotOnTheForm()

@@ -339,10 +339,11 @@ namespace ReportLibrary.Engines.Reporting.DataValues
 
 			this.SharingCommandsByCommandID.Add(a_SharingCommand.CommandID, a_SharingCommand);
 
-			// When adopting, the stored value is broadcast to all commands. Otherwise only the new
-			// command receives the stored value and edit content.
+			// When adopting, the new command's value becomes the shared value and is broadcast to
+			// the other commands. Otherwise only the new command receives the stored value and edit
+			// content.
 			if (a_bAdoptCommandValue)
-				this.SetShareValues(a_Navigation, this.Value, this.LastChangedByCommandID);
+				this.SetShareValues(a_Navigation, a_SharingCommand);
 			else
 				a_SharingCommand.SetFromSharedValue(a_Navigation, this);
 
