@@ -226,8 +226,15 @@ namespace Microsoft.Office.Interop.Outlook
 
         internal PropertyAccessor(XElement x) { m_x = x; }
 
+        /// <summary>
+        /// As in Outlook, a property is named by its namespace (a schema name such as
+        /// "http://schemas.microsoft.com/mapi/string/{guid}/NAME"); a plain name cannot be parsed.
+        /// </summary>
         public void SetProperty(string strSchemaName, object oValue)
         {
+            if (!strSchemaName.StartsWith("http://schemas.microsoft.com/", StringComparison.OrdinalIgnoreCase)
+                && !strSchemaName.StartsWith("urn:schemas", StringComparison.OrdinalIgnoreCase))
+                throw new System.Runtime.InteropServices.COMException("The property \"" + strSchemaName + "\" cannot be parsed or has an invalid format.");
             XElement p = m_x.Elements("Property").FirstOrDefault(e => (string)e.Attribute("name") == strSchemaName);
             if (p == null)
                 m_x.Add(p = new XElement("Property", new XAttribute("name", strSchemaName)));

@@ -65,6 +65,8 @@ namespace eldefen.Tests
                 // The new contact ID is written back to Outlook, so the next sync updates it.
                 Outlook.ContactItem oSynced = new Outlook.Application().GetNamespace("MAPI").GetDefaultFolder(Outlook.OlDefaultFolders.olFolderContacts).Items.Cast<Outlook.ContactItem>().Single();
                 Assert.Equal((string)oPosted.Attribute("cid"), oSynced.ItemProperties[clsContacts.CONTACTSYNCUPDATE].Value);
+                // The sync time is stamped on the contact under its schema name.
+                Assert.Single(XElement.Load(Outlook.Application.StorePath).Descendants("Property"), p => ((string)p.Attribute("name")).EndsWith("}/CONTACTSLASTSYNC"));
                 oSynced.BusinessTelephoneNumber = "555-0199";
                 oSynced.Save();
 

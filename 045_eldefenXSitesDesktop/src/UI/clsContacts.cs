@@ -25,7 +25,7 @@ namespace eldefen.XSitesDesktop.UI
         /// <summary>
         /// CONTACTSYNCUPDATE is the user property on each Outlook item that holds the online
         /// contact ID. CONTACTSLASTSYNC is written through PropertyAccessor with the time of the
-        /// last sync.
+        /// last sync, so it is the schema name of that user property (PS_PUBLIC_STRINGS).
         /// </summary>
         public const string CONTACTSYNC = "CONTACTSYNC";
         public const string CONTACTSYNCINTERVAL = "CONACTSYNCINTERVAL";
@@ -36,7 +36,7 @@ namespace eldefen.XSitesDesktop.UI
         public const string CONTACTSYNCREQUIREPHONE = "CONTACTSYNCREQUIREPHONE";
         public const string CONTACTSYNCREQUIREADDR = "CONTACTSYNCREQUIREADDR";
         public const string CONTACTSYNCGROUPID = "CONTACTSYNCGROUPID";
-        public const string CONTACTSLASTSYNC = "CONTACTSLASTSYNC";
+        public const string CONTACTSLASTSYNC = "http://schemas.microsoft.com/mapi/string/{00020329-0000-0000-C000-000000000046}/CONTACTSLASTSYNC";
         public const string CONTACTSYNCPUBLIC = "CONTACTSYNCPUBLIC";
 
         #region DLLs
