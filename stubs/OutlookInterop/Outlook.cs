@@ -1,13 +1,15 @@
 // Stand-in for Microsoft.Office.Interop.Outlook (Office automation, not to be had here): the
 // members the XSites desktop contact sync uses. The profile's contacts folder is an XML file
 // (Application.StorePath, by default <ApplicationData>/OutlookStandIn/contacts.xml): each
-// contact with its fields, user properties and MAPI properties; Save writes it back.
+// contact with its fields, user properties and MAPI properties; Save writes it back. An Exchange
+// address's SMTP address, which its address list entry answers, is the contact's EmailNSmtpAddress.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Xml.Linq;
 
 namespace Microsoft.Office.Interop.Outlook
@@ -278,7 +280,8 @@ namespace Microsoft.Office.Interop.Outlook
                         string strFullName = ((string)x.Element("FirstName") + " " + (string)x.Element("LastName")).Trim();
                         if (string.Equals(strType + ":" + strAddress, strName, StringComparison.OrdinalIgnoreCase)
                             || string.Equals(strFullName, strName, StringComparison.OrdinalIgnoreCase))
-                            return new AddressEntry { Address = strAddress };
+                            return new AddressEntry { Address = strAddress,
+                                SmtpAddress = strType == "SMTP" ? strAddress : (string)x.Element("Email" + n + "SmtpAddress") };
                     }
                 return null;
             }
@@ -288,5 +291,64 @@ namespace Microsoft.Office.Interop.Outlook
     public class AddressEntry
     {
         public string Address { get; set; }
+
+        /// <summary>
+        /// The entry's SMTP address: an SMTP address itself, or for an Exchange one the
+        /// contact's EmailNSmtpAddress in the store file.
+        /// </summary>
+        internal string SmtpAddress { get; set; }
+
+        /// <summary>
+        /// The entry's MAPI object: its IMAPIProp answers PR_SMTP_ADDRESS.
+        /// </summary>
+        public object MAPIOBJECT { get { return new MapiEntry(SmtpAddress); } }
+    }
+
+    /// <summary>
+    /// The IMAPIProp methods up to GetProps, in their vtable order (mapi32's HrGetOneProp calls
+    /// GetProps).
+    /// </summary>
+    [ComVisible(true), Guid("00020303-0000-0000-C000-000000000046"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    public interface IMAPIProp
+    {
+        [PreserveSig] int GetLastError(int hResult, uint ulFlags, out IntPtr lppMAPIError);
+        [PreserveSig] int SaveChanges(uint ulFlags);
+        [PreserveSig] int GetProps(IntPtr lpPropTagArray, uint ulFlags, out uint lpcValues, out IntPtr lppPropArray);
+    }
+
+    [ComVisible(true), ClassInterface(ClassInterfaceType.None)]
+    public class MapiEntry : IMAPIProp
+    {
+        private const uint PR_SMTP_ADDRESS = 0x39FE001E;
+        private const int MAPI_E_NOT_FOUND = unchecked((int)0x8004010F);
+        private readonly string m_strSmtp;
+
+        internal MapiEntry(string strSmtp) { m_strSmtp = strSmtp; }
+
+        public int GetLastError(int hResult, uint ulFlags, out IntPtr lppMAPIError) { lppMAPIError = IntPtr.Zero; return 0; }
+
+        public int SaveChanges(uint ulFlags) { return 0; }
+
+        /// <summary>
+        /// One SPropValue (tag, pad, value) followed by its ANSI string, in one buffer that
+        /// MAPIFreeBuffer frees.
+        /// </summary>
+        public int GetProps(IntPtr lpPropTagArray, uint ulFlags, out uint lpcValues, out IntPtr lppPropArray)
+        {
+            lpcValues = 0;
+            lppPropArray = IntPtr.Zero;
+            uint ulTag = (uint)Marshal.ReadInt32(lpPropTagArray, 4);
+            if (ulTag != PR_SMTP_ADDRESS || m_strSmtp == null)
+                return MAPI_E_NOT_FOUND;
+            byte[] ab = System.Text.Encoding.Default.GetBytes(m_strSmtp + "\0");
+            IntPtr p = Marshal.AllocHGlobal(16 + ab.Length);
+            Marshal.WriteInt32(p, 0, (int)ulTag);
+            Marshal.WriteInt32(p, 4, 0);
+            Marshal.WriteInt64(p, 8, p.ToInt64() + 16);
+            Marshal.Copy(ab, 0, new IntPtr(p.ToInt64() + 16), ab.Length);
+            lpcValues = 1;
+            lppPropArray = p;
+            return 0;
+        }
     }
 }

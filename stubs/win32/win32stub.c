@@ -71,20 +71,38 @@ void MAPIUninitialize(void)
 }
 
 /* mapi32 HrGetOneProp / HrSetOneProp / MAPIFreeBuffer (the contact sync reads a property of an
-   address entry and writes it back): the stand-in Outlook store keeps no MAPI properties, so a
-   property reads as its tag with an empty value, in a buffer that MAPIFreeBuffer frees; a property
-   set is kept nowhere. The callers' entry names (HrGetOneProp@12, ...) are mapped to these with
-   <dllentry> lines in their .config. */
+   address entry and writes it back): HrGetOneProp asks the object for one property through its
+   IMAPIProp GetProps, as mapi32 does; the Outlook stand-in's entries are managed objects whose
+   IUnknown is not their IMAPIProp, so it is asked for first. The value comes in one buffer that
+   MAPIFreeBuffer frees; a property set is kept nowhere. The callers' entry names
+   (HrGetOneProp@12, ...) are mapped to these with <dllentry> lines in their .config. */
 typedef struct { uint32_t ulPropTag; uint32_t dwAlignPad; int64_t Value; } SPropValue;
+typedef struct { uint32_t cValues; uint32_t aulPropTag[1]; } SPropTagArray;
+typedef struct MAPIProp MAPIProp;
+typedef struct {
+    int (*QueryInterface)(MAPIProp *self, const void *riid, void **ppv);
+    uint32_t (*AddRef)(MAPIProp *self);
+    uint32_t (*Release)(MAPIProp *self);
+    int (*GetLastError)(MAPIProp *self, int hResult, uint32_t ulFlags, void **lppMAPIError);
+    int (*SaveChanges)(MAPIProp *self, uint32_t ulFlags);
+    int (*GetProps)(MAPIProp *self, SPropTagArray *lpPropTagArray, uint32_t ulFlags, uint32_t *lpcValues, SPropValue **lppPropArray);
+} MAPIPropVtbl;
+struct MAPIProp { MAPIPropVtbl *lpVtbl; };
+static const unsigned char IID_IMAPIProp[16] = { 0x03, 0x03, 0x02, 0x00, 0x00, 0x00, 0x00, 0x00, 0xC0, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x46 };
 
-int HrGetOneProp(void *lpMapiProp, uint32_t ulPropTag, SPropValue **lppProp)
+int HrGetOneProp(MAPIProp *lpMapiProp, uint32_t ulPropTag, SPropValue **lppProp)
 {
-    SPropValue *p = calloc(1, sizeof *p);
-    if (!p)
-        return (int)0x8007000E; /* E_OUTOFMEMORY */
-    p->ulPropTag = ulPropTag;
-    *lppProp = p;
-    return 0;
+    MAPIProp *prop = 0;
+    SPropTagArray tags = { 1, { ulPropTag } };
+    uint32_t count = 0;
+    int hr;
+    *lppProp = 0;
+    hr = lpMapiProp->lpVtbl->QueryInterface(lpMapiProp, IID_IMAPIProp, (void **)&prop);
+    if (hr != 0)
+        return hr;
+    hr = prop->lpVtbl->GetProps(prop, &tags, 0, &count, lppProp);
+    prop->lpVtbl->Release(prop);
+    return hr;
 }
 
 int HrSetOneProp(void *lpMapiProp, SPropValue *lpProp)

@@ -41,11 +41,15 @@ namespace eldefen.Tests
                 Outlook.ContactItem oItem = new Outlook.Application().GetNamespace("MAPI").GetDefaultFolder(Outlook.OlDefaultFolders.olFolderContacts).Items.Add();
                 oItem.FirstName = "Pat";
                 oItem.LastName = "Lender";
-                // An Exchange address is looked up in the address list.
+                // An Exchange address is looked up in the address list, and its SMTP address uploaded.
                 oItem.Email1Address = "/o=Lender/ou=Exchange/cn=Recipients/cn=pat";
                 oItem.Email1AddressType = "EX";
                 oItem.BusinessTelephoneNumber = "555-0100";
                 oItem.Save();
+                // Its address list entry holds its SMTP address.
+                XElement oStore = XElement.Load(Outlook.Application.StorePath);
+                oStore.Element("contact").Add(new XElement("Email1SmtpAddress", "pat@lender.example"));
+                oStore.Save(Outlook.Application.StorePath);
 
                 UserData oUser = UpgradeTests.LogIn(oServer, "demo", "demo");
                 oUser.Settings.MID = "M77";
@@ -59,7 +63,7 @@ namespace eldefen.Tests
                 XElement oPosted = oServer.Server.Contacts.Elements("contact").Single();
                 Assert.Equal("Pat", (string)oPosted.Element("firstname"));
                 Assert.Equal("555-0100", (string)oPosted.Element("phonebusiness"));
-                Assert.Equal("/o=Lender/ou=Exchange/cn=Recipients/cn=pat", (string)oPosted.Element("email1"));
+                Assert.Equal("pat@lender.example", (string)oPosted.Element("email1"));
                 Assert.Equal("3", (string)oPosted.Attribute("groupid"));
 
                 // The new contact ID is written back to Outlook, so the next sync updates it.

@@ -589,7 +589,8 @@ namespace eldefen.XSitesDesktop.UI
         }
 
         /// <summary>
-        /// Looks the key up in the Global Address List. Returns empty when no entry is found.
+        /// Looks the key up in the Global Address List and returns the entry's SMTP address.
+        /// Returns empty when no entry is found.
         /// </summary>
         private string GetEmailAddress(string strEmail)
         {
@@ -600,8 +601,7 @@ namespace eldefen.XSitesDesktop.UI
             }
             else
             {
-                this.GetMAPIProperty(((AddressEntry)oRecipient).Address, PR_SMTP_ADDRESS).ToString();
-                return (((AddressEntry)oRecipient).Address);
+                return (this.GetMAPIProperty(((AddressEntry)oRecipient).MAPIOBJECT, PR_SMTP_ADDRESS));
             }
         }
         #endregion
@@ -751,6 +751,7 @@ namespace eldefen.XSitesDesktop.UI
             {
                 HrGetOneProp(Marshal.GetIUnknownForObject(oMAPIObject), uiPropertyTag, out pmp);
                 SPropValue sPropValue = (SPropValue)Marshal.PtrToStructure(pmp, typeof(SPropValue));
+                str = Marshal.PtrToStringAnsi(new IntPtr(sPropValue.Value));
                 pSetValue = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(SPropValue)));
                 Marshal.WriteInt32(pSetValue, 0, (int)sPropValue.ulPropTag);
                 Marshal.WriteInt32(pSetValue, 8, (int)sPropValue.Value);
