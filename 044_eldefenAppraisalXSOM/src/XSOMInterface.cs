@@ -366,11 +366,12 @@ namespace eldefen.Appraisal.XSOM
 
                         // For background processes, wait for exit
                         // does not block long enough for the window to show.
-                        while (!IsMercuryRunning(win32Window.Handle))
+                        int nPolls = 0;
+                        while (!IsMercuryRunning(win32Window.Handle) && nPolls++ < 150)
                         {
-                            // This polls every 200 ms until IsMercuryRunning reports true, with no
-                            // upper bound on the wait, and each poll creates and disposes a COM
-                            // instance.
+                            // This polls every 200 ms until IsMercuryRunning reports true, for at
+                            // most 30 seconds, so a Mercury that never starts or has already closed
+                            // does not hang the caller. Each poll creates and disposes a COM instance.
                             System.Threading.Thread.Sleep(200);
                         }
                     }
