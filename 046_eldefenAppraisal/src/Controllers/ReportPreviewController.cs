@@ -129,7 +129,8 @@ namespace eldefen.Appraisal.Controllers
         /// <summary>
         /// The first GetEnhMetaFileBits call, given a zero length and no buffer, returns the size
         /// needed. The second call fills a buffer of that size, which is then written out whole. An
-        /// existing file at fileName is overwritten.
+        /// existing file at fileName is overwritten. The handle is taken once: GetHenhmetafile
+        /// leaves the Metafile invalid, so a second call would throw.
         /// </summary>
         private static void SaveAsEmf(Metafile me, String fileName)
         {
@@ -138,10 +139,11 @@ namespace eldefen.Appraisal.Controllers
             byte[] buffer = null;
             int iBufLen = 0;
             int ret = 0;
-            iBufLen = GetEnhMetaFileBits((int)me.GetHenhmetafile(), 0, buffer);
+            int hemf = (int)me.GetHenhmetafile();
+            iBufLen = GetEnhMetaFileBits(hemf, 0, buffer);
 
             buffer = new byte[iBufLen];
-            ret = GetEnhMetaFileBits((int)me.GetHenhmetafile(), iBufLen, buffer);
+            ret = GetEnhMetaFileBits(hemf, iBufLen, buffer);
             fsemf.Write(buffer, 0, iBufLen);
             fsemf.Flush();
             fsemf.Close();
