@@ -431,29 +431,18 @@ namespace eldefen.WinTOTAL.Library
 
 
 		/// <summary>
-		/// If the current page belongs to this form, every page of the form is searched. Otherwise
-		/// only a page equal to m_CurPage is searched.
+		/// Every page of the form is searched in order, up to the first page with a match, whose
+		/// count is returned (0 when none matched).
 		/// </summary>
 		private int Find(ReportLibrary.Engines.Reporting.Commands.FormCommand a_Form, bool a_bCount)
 		{
-			bool bFound = m_CurPage != null && m_CurPage.Parent == a_Form;
+			int nFound = 0;
 			foreach (ReportLibrary.Engines.Reporting.Commands.PageCommand page in a_Form.Pages)
 			{
-				if (bFound)
-				{
-					if (Find(page, a_bCount) > 0)
-						break;
-				}
-				else
-				{
-					if (page == m_CurPage)
-					{
-						if (Find(page, a_bCount)>0)
-							break;
-					}
-				}
+				if ((nFound = Find(page, a_bCount)) > 0)
+					break;
 			}
-			return 0;
+			return nFound;
 		}
 
 
@@ -465,26 +454,17 @@ namespace eldefen.WinTOTAL.Library
 
 		private int Find(ReportLibrary.Engines.Reporting.Commands.PageCommand a_Page, bool a_bCount)
 		{
-			// Same rule one level down: every field if the current field is on this page, else
-			// only the current field itself.
-			bool bFound = m_CurField != null && m_CurField.Page == a_Page;
+			// Same rule one level down: every field in order, up to the first with a match.
+			int nFound = 0;
 			foreach (ReportLibrary.Engines.Reporting.Commands.BaseFieldCommand field in a_Page.Fields)
 			{
 				if (field.Visible==false && (m_strVisibleExceptionFields.Contains(field.Name)==false))
 					continue;	// This check has been added for 'recon_cost_' field. When the cost approach is turned off, that field remains hidden in the form but actually it doesn't have any form fields. So this condition check helps here. It also now skips handling any disabled fields.
 
-				if (bFound)
-				{	if (Find(field, a_bCount) > 0)
-						break;
-				}
-				else
-				{	if (field == m_CurField)
-					{	if (Find(field, a_bCount) > 0)
-							break;
-					}
-				}
+				if ((nFound = Find(field, a_bCount)) > 0)
+					break;
 			}
-			return 0;
+			return nFound;
 		}
 
 

@@ -159,6 +159,29 @@ namespace eldefen.Tests
                 Assert.Equal("no match", saved.GetFieldByNameValue("Quantity"));
             }
         }
+        [Fact]
+        public void TheFirstFindNextInTheEntireReportFindsAWordOnTheSecondPage()
+        {
+            string file = AlaReportTests.MakeReport(m_dir, "TwoPageForm", "<FIELD NAME=\"Notes\">kitchen remodel</FIELD>");
+            using (var report = new alaReport(FormsDir))
+            {
+                Assert.True(report.Open(file));
+                string heading = null;
+                using (var dlg = new frmSearchReplace(report, new SettingsManager(ProductInfo.Applications.DaVinci).UserSettings))
+                {
+                    WhenShown(dlg, () =>
+                    {
+                        Find<TextBox>(dlg, "txtFind").Text = "kitchen";
+                        Find<Button>(dlg, "btnFindNext").PerformClick();
+                        heading = Find<Label>(dlg, "lblHeading").Text;
+                        dlg.Close();
+                    });
+                    dlg.ShowDialog();
+                }
+                Assert.EndsWith("found on form TwoPageForm, page 2.", heading);
+            }
+        }
+
             [Fact]
         public void MatchCaseShowsUnticked_AndTheFindIgnoresCase()
         {
