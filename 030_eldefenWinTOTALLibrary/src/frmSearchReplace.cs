@@ -363,8 +363,8 @@ namespace eldefen.WinTOTAL.Library
 		private int Find(bool a_bCount)
 		{
 			// Returns NO_MORE_MATHCES when the find text is empty, when field or form scope has no
-			// current field, or when the index is unknown. Otherwise it returns 0, whether or not
-			// anything matched.
+			// current field, when page scope has no current field or page (after a Replace All), or
+			// when the index is unknown. Otherwise it returns 0, whether or not anything matched.
 			m_strFind = this.txtFind.Text;
 			if (m_strFind == "")
 				return NO_MORE_MATHCES;
@@ -395,6 +395,8 @@ namespace eldefen.WinTOTAL.Library
 						else
 							Find(pr, a_bCount);
 					}
+					else if (m_CurPage == null)
+						return NO_MORE_MATHCES;
 					else
 						Find(m_CurPage, a_bCount);
 					break;
@@ -595,9 +597,10 @@ namespace eldefen.WinTOTAL.Library
 		}
 
 		/// <summary>
-		/// Form scope needs m_CurPage set, and page scope needs m_CurField set. Only
-		/// ArgumentException is caught here. Form, page and field scopes clear m_CurField
-		/// afterwards, so a later field-scope Find returns NO_MORE_MATHCES.
+		/// Form scope needs m_CurPage set, and page scope needs m_CurField set: without them (after
+		/// an earlier Replace All) nothing is replaced. Only ArgumentException is caught here. Form,
+		/// page and field scopes clear m_CurField afterwards, so a later field-scope Find returns
+		/// NO_MORE_MATHCES.
 		/// </summary>
 		private void ReplaceAll()
 		{
@@ -608,6 +611,8 @@ namespace eldefen.WinTOTAL.Library
 			try
 			{	switch ((Lookin)this.cboLookin.SelectedIndex)
 				{	case Lookin.CurrentForm:
+						if (m_CurPage == null)
+							break;
 						ReportLibrary.Engines.Reporting.Commands.FormCommand fr = m_CurPage.Parent as ReportLibrary.Engines.Reporting.Commands.FormCommand;
 						if (fr == null)
 							ReplaceAll(m_CurPage);
@@ -617,6 +622,8 @@ namespace eldefen.WinTOTAL.Library
 						break;
 
 					case Lookin.CurrentPage:
+						if (m_CurField == null)
+							break;
 						ReportLibrary.Engines.Reporting.Commands.PageCommand pr = (ReportLibrary.Engines.Reporting.Commands.PageCommand)m_CurField.Parent;
 						if (pr == null)
 							ReplaceAll(m_CurPage);

@@ -104,8 +104,8 @@ namespace eldefen.Tests
             }
         }
 
-        /// <summary>Presses OK on the message box with this caption once it shows.</summary>
-        static void PressOkOn(string caption)
+        /// <summary>Presses OK (or the button given) on the message box with this caption once it shows.</summary>
+        static void PressOkOn(string caption, string button = "OK")
         {
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
@@ -115,7 +115,7 @@ namespace eldefen.Tests
                     return;
                 timer.Stop();
                 timer.Dispose();
-                box.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                box.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
             };
             timer.Start();
         }
@@ -179,6 +179,39 @@ namespace eldefen.Tests
                     dlg.ShowDialog();
                 }
                 Assert.EndsWith("found on form TwoPageForm, page 2.", heading);
+            }
+        }
+
+        [Fact]
+        public void AfterReplaceAllInPageScope_ReplaceAllAndFindNextFindNothingMore()
+        {
+            string file = AlaReportTests.MakeReport(m_dir, "TwoPageForm", "<FIELD NAME=\"Price\">kitchen</FIELD>");
+            using (var report = new alaReport(FormsDir))
+            {
+                Assert.True(report.Open(file));
+                string replaced = null;
+                bool canFindNext = true;
+                using (var dlg = new frmSearchReplace(report, new SettingsManager(ProductInfo.Applications.DaVinci).UserSettings))
+                {
+                    WhenShown(dlg, () =>
+                    {
+                        Find<TextBox>(dlg, "txtFind").Text = "kitchen";
+                        Find<TextBox>(dlg, "txtReplace").Text = "galley";
+                        Find<ComboBox>(dlg, "cboLookin").SelectedIndex = 1; // Current Page
+                        PressOkOn("Replace All");
+                        Find<Button>(dlg, "btnReplaceAll").PerformClick();
+                        PressOkOn("No Fields to Change");
+                        Find<Button>(dlg, "btnReplaceAll").PerformClick();
+                        replaced = Find<Label>(dlg, "lblHeading").Text;
+                        PressOkOn("Search the rest of the report?", "Yes");
+                        Find<Button>(dlg, "btnFindNext").PerformClick();
+                        canFindNext = Find<Button>(dlg, "btnFindNext").Enabled;
+                        dlg.Close();
+                    });
+                    dlg.ShowDialog();
+                }
+                Assert.EndsWith("All 0 occurances replaced.", replaced);
+                Assert.False(canFindNext);
             }
         }
 
