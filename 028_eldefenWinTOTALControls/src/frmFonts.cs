@@ -520,11 +520,11 @@ namespace eldefen.WinTOTAL.Controls
 				// Enum.Parse accepts the comma list that FontStyle.ToString writes, e.g. "Bold,
 				// Strikeout". Any other text throws and is reported by the catch.
 				FontStyle fs = (FontStyle) System.Enum.Parse( typeof( FontStyle ), strStyle );
-				// XOR clears the flag only when txtStyle already contains it.
+				// Unticking clears the flag, whether or not txtStyle contains it.
 				if ( chkStrikeout.Checked )
 					fs = fs | FontStyle.Strikeout ;
 				else
-					fs = ( fs ^ FontStyle.Strikeout )  ;
+					fs = ( fs & ~FontStyle.Strikeout )  ;
 
 				m_FontSample = new System.Drawing.Font( new FontFamily( strFont) , lblSample.Font.Size, fs );
 
@@ -558,7 +558,7 @@ namespace eldefen.WinTOTAL.Controls
 				if ( chkUnderline.Checked )
 					fs = fs | FontStyle.Underline ;
 				else
-					fs = ( fs ^ FontStyle.Underline )  ;
+					fs = ( fs & ~FontStyle.Underline )  ;
 
 				m_FontSample = new System.Drawing.Font( new FontFamily( strFont) , lblSample.Font.Size, fs );
 

@@ -174,5 +174,32 @@ namespace eldefen.Tests
                 Assert.Equal(FontStyle.Italic, picker.Font.Style);
             }
         }
+
+        [Fact]
+        public void FontPickerDropsTheUnderlineUntickedAfterAnotherStyleWasPicked()
+        {
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.OfType<frmFonts>().FirstOrDefault(f => f.Visible);
+                if (form == null)
+                    return;
+                timer.Stop();
+                var underline = (CheckBox)form.Controls.Find("chkUnderline", true).Single();
+                underline.Checked = true;
+                var styles = (ListBox)form.Controls.Find("lstStyle", true).Single();
+                styles.SelectedIndex = styles.FindStringExact("Italic");
+                underline.Checked = false;
+                ((Button)form.Controls.Find("btnOK", true).Single()).PerformClick();
+            };
+            timer.Start();
+
+            using (var picker = new frmFonts { Font = new Font("DejaVu Serif", 12f, FontStyle.Bold) })
+            {
+                Assert.Equal(DialogResult.OK, picker.ShowDialog());
+                timer.Dispose();
+                Assert.Equal(FontStyle.Italic, picker.Font.Style);
+            }
+        }
     }
 }
