@@ -3,6 +3,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Xml;
 using eldefen.Appraisal.XmlData;
+using eldefen.Appraisal.XmlData.Mismo;
 using eldefen.Appraisal.XmlData.TOTAL;
 using Xunit;
 
@@ -136,6 +137,14 @@ namespace eldefen.Tests
             Assert.Equal("Peoria", cedar.SubjectCity);
             Assert.Equal("8 Maple Drive", maple.SubjectAddress);
             Assert.Equal("Decatur", maple.SubjectCity);
+        }
+
+        [Fact]
+        public void AMismoDocumentOfADottedVersion_IsMismo()
+        {
+            XmlDocument xml = new XmlDocument();
+            xml.LoadXml("<VALUATION_RESPONSE MISMOVersionID=\"2.6\"/>");
+            Assert.True(new MismoDocument(xml).IsMismoDocument);
         }
     }
 }

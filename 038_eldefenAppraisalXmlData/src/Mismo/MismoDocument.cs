@@ -231,7 +231,7 @@ namespace eldefen.Appraisal.XmlData.Mismo
         {
             get
             {
-                return Enum.IsDefined(typeof(Appraisal.Mismo.MappingProfile.MappingProfileType), this.version);
+                return Enum.IsDefined(typeof(Appraisal.Mismo.MappingProfile.MappingProfileType), "MISMO" + this.version.Replace(".", string.Empty));
             }
         }
 
