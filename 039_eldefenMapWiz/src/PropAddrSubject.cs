@@ -180,7 +180,7 @@ namespace eldefen.MapWiz
 						szName = "mapdate";
 					else if (szName == "floodpanel-number")
 						szName = "femamapno";
-					else if (szName == "hazard-areaparticipation-status")
+					else if (szName == "special-flood-hazard-areaparticipation-status")
 						continue;
 					AddFloodInfoItem(
 						GeocodingConfidence.Verified,
@@ -603,8 +603,9 @@ namespace eldefen.MapWiz
 					break;
 				case "FEMASpecialFloodHazardArea":
 					nodeParent = Geocoder.GetXmlNode(nodeParent, "fema/special-flood-hazard-area");
-					// The second value is a Y/N flag taken from the first letter, ignoring case.
-					// "Yes" gives "Y", and anything else, including an empty string, gives "N".
+					// The value is kept as the node's text; the second value, a Y/N flag taken from the
+					// first letter ignoring case ("Yes" gives "Y", anything else, including an empty
+					// string, "N"), goes in its participation-status child.
 					asData = new string[] { oFloodItem.Data, oFloodItem.Data.StartsWith("Y", StringComparison.OrdinalIgnoreCase) == true ? "Y" : "N" };
 					break;
 				case "mapdate":
@@ -640,7 +641,7 @@ namespace eldefen.MapWiz
 			}
 
 			for (int n = 0; n < asData.Length; n++)
-				nodeParent.InnerText = asData[n];
+				(n == 0 ? nodeParent : Geocoder.GetXmlNode(nodeParent, "participation-status")).InnerText = asData[n];
 		}
 
 		/// <summary>

@@ -110,6 +110,19 @@ namespace eldefen.Tests
         }
 
         [Fact]
+        public void SubjectFloodXmlKeepsTheSpecialFloodHazardAreaBesideItsFlag()
+        {
+            Config oConfig = new Config(1001d);
+            PropAddrSubject oSubject = new PropAddrSubject(oConfig, new PropDispOptions(oConfig));
+            oSubject.FloodItems.Add(new FloodInfoItem("FEMASpecialFloodHazardArea", "FEMA Special Flood Hazard Area", "Yes", PropAddrBase.GeocodingConfidence.Verified, true));
+
+            XmlDocument oDoc = new XmlDocument();
+            oSubject.SaveXml_FloodItems(oDoc.AppendChild(oDoc.CreateElement("Flood")));
+            Assert.Equal("Yes", oDoc.SelectSingleNode("/Flood/fema/special-flood-hazard-area").FirstChild.Value);
+            Assert.Equal("Y", oDoc.SelectSingleNode("/Flood/fema/special-flood-hazard-area/participation-status").InnerText);
+        }
+
+        [Fact]
         public void RentalModeListsEachCompOnce()
         {
             string strIni = Path.Combine(m_strRoot, "Rental.ini");
