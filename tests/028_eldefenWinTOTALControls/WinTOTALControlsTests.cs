@@ -158,33 +158,7 @@ namespace eldefen.Tests
                 styleAfterFamily = form.Controls.Find("txtStyle", true).Single().Text;
                 var sizes = (ListBox)form.Controls.Find("lstSize", true).Single();
                 sizes.SelectedIndex = sizes.FindStringExact("14");
-                var styles = (ListBox)form.Controls.Find("lstStyle", true).Single();
-                styles.SelectedIndex = styles.FindStringExact("Italic");
-                ((Button)form.Controls.Find("btnOK", true).Single()).PerformClick();
-            };
-            timer.Start();
-
-            using (var picker = new frmFonts { Font = new Font("DejaVu Serif", 12f, FontStyle.Bold) })
-            {
-                Assert.Equal(DialogResult.OK, picker.ShowDialog());
-                timer.Dispose();
-                Assert.Equal("Bold", styleAfterFamily);
-                Assert.Equal(chosen, picker.Font.FontFamily.Name);
-                Assert.Equal(14f, picker.Font.SizeInPoints);
-                Assert.Equal(FontStyle.Italic, picker.Font.Style);
-            }
-        }
-
-        [Fact]
-        public void FontPickerDropsTheUnderlineUntickedAfterAnotherStyleWasPicked()
-        {
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                var form = Application.OpenForms.OfType<frmFonts>().FirstOrDefault(f => f.Visible);
-                if (form == null)
-                    return;
-                timer.Stop();
+                // Underline, ticked before Italic is picked and unticked after, is dropped.
                 var underline = (CheckBox)form.Controls.Find("chkUnderline", true).Single();
                 underline.Checked = true;
                 var styles = (ListBox)form.Controls.Find("lstStyle", true).Single();
@@ -198,6 +172,9 @@ namespace eldefen.Tests
             {
                 Assert.Equal(DialogResult.OK, picker.ShowDialog());
                 timer.Dispose();
+                Assert.Equal("Bold", styleAfterFamily);
+                Assert.Equal(chosen, picker.Font.FontFamily.Name);
+                Assert.Equal(14f, picker.Font.SizeInPoints);
                 Assert.Equal(FontStyle.Italic, picker.Font.Style);
             }
         }

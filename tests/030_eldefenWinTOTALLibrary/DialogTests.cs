@@ -128,7 +128,7 @@ namespace eldefen.Tests
             using (var report = new alaReport(FormsDir))
             {
                 Assert.True(report.Open(file));
-                string heading = null, replaced = null;
+                string heading = null, secondPage = null, replaced = null;
                 using (var dlg = new frmSearchReplace(report, new SettingsManager(ProductInfo.Applications.DaVinci).UserSettings))
                 {
                     WhenShown(dlg, () =>
@@ -137,6 +137,11 @@ namespace eldefen.Tests
                         Find<TextBox>(dlg, "txtReplace").Text = "galley";
                         Find<Button>(dlg, "btnFindNext").PerformClick();
                         heading = Find<Label>(dlg, "lblHeading").Text;
+                        // A word only on the second page is found there.
+                        Find<TextBox>(dlg, "txtFind").Text = "floor";
+                        Find<Button>(dlg, "btnFindNext").PerformClick();
+                        secondPage = Find<Label>(dlg, "lblHeading").Text;
+                        Find<TextBox>(dlg, "txtFind").Text = "kitchen";
                         PressOkOn("Replace All");
                         Find<Button>(dlg, "btnReplaceAll").PerformClick();
                         replaced = Find<Label>(dlg, "lblHeading").Text;
@@ -146,6 +151,7 @@ namespace eldefen.Tests
                 }
                 // The search starts on the report's first page.
                 Assert.EndsWith("found on form TwoPageForm, page 1.", heading);
+                Assert.EndsWith("found on form TwoPageForm, page 2.", secondPage);
                 // Replace All asks about the matches it counted: one in Price, two in Notes.
                 Assert.EndsWith("All 3 occurances replaced.", replaced);
                 report.Save(alaReport.SaveOptions.None);
@@ -157,28 +163,6 @@ namespace eldefen.Tests
                 Assert.Equal("galley", saved.GetFieldByNameValue("Price"));
                 Assert.Equal("galley remodel, galley floor", saved.GetFieldByNameValue("Notes"));
                 Assert.Equal("no match", saved.GetFieldByNameValue("Quantity"));
-            }
-        }
-        [Fact]
-        public void TheFirstFindNextInTheEntireReportFindsAWordOnTheSecondPage()
-        {
-            string file = AlaReportTests.MakeReport(m_dir, "TwoPageForm", "<FIELD NAME=\"Notes\">kitchen remodel</FIELD>");
-            using (var report = new alaReport(FormsDir))
-            {
-                Assert.True(report.Open(file));
-                string heading = null;
-                using (var dlg = new frmSearchReplace(report, new SettingsManager(ProductInfo.Applications.DaVinci).UserSettings))
-                {
-                    WhenShown(dlg, () =>
-                    {
-                        Find<TextBox>(dlg, "txtFind").Text = "kitchen";
-                        Find<Button>(dlg, "btnFindNext").PerformClick();
-                        heading = Find<Label>(dlg, "lblHeading").Text;
-                        dlg.Close();
-                    });
-                    dlg.ShowDialog();
-                }
-                Assert.EndsWith("found on form TwoPageForm, page 2.", heading);
             }
         }
 
